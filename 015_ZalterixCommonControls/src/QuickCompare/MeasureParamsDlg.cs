@@ -1,0 +1,97 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using Zalterix.CommonControls.Annotations;
+using Zalterix.ColorLibrary;
+using DaldaVex.WinformsReactivity.Extensions;
+
+namespace Zalterix.CommonControls.QuickCompare
+{
+    public partial class MeasureParamsDlg : Form, INotifyPropertyChanged
+    {
+        /// <summary>
+        /// Hiding the measurement-condition controls leaves the MeasurementCondition property and
+        /// its value unchanged.
+        /// </summary>
+        public MeasureParamsDlg(bool hideMeasurementCondition = false)
+        {
+            InitializeComponent();
+
+            InitIlluminantMenu();
+            InitObserverMenu();
+            InitMeasurementConditionMenu();
+
+            if (hideMeasurementCondition)
+            {
+                measurementConditionComboBox.Hide();
+                measurementConditionLabel.Hide();
+            }
+        }
+
+        /// <summary>
+        /// Initialize the UI for selecting the Observer type.
+        /// </summary>
+        private void InitObserverMenu()
+        {
+            var observers = new[]
+            {
+                ObserverType.Two,
+                ObserverType.Ten
+            };
+
+            ComboBoxItem<ObserverType>.Init(observerComboBox, observers);
+            ComboBoxItem<ObserverType>.Bind(observerComboBox, this, nameof(Observer), GetBindingGenericExtension.BindingDirection.TwoWay, true);
+            // This is set after Bind so the two-way binding carries the starting value to the
+            // combo box. If the field already equals Two, SetField raises nothing.
+            Observer = ObserverType.Two;
+        }
+
+        private ObserverType _observer;
+
+        private IlluminantType _illuminant;
+
+        private MeasurementConditionType _measurementCondition;
+
+        public IlluminantType Illuminant
+        {
+            get => _illuminant;
+            set => SetField(ref _illuminant, value);
+        }
+
+        public ObserverType Observer
+        {
+            get => _observer;
+            set => SetField(ref _observer, value);
+        }
+
+        public MeasurementConditionType MeasurementCondition
+        {
+            get => _measurementCondition;
+            set => SetField(ref _measurementCondition, value);
+        }
+
+        #region NotifyPropertyChanged
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        [NotifyPropertyChangedInvocator]
+        protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+
+        private bool SetField<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
+        {
+            // Equal values return false without notifying, so a two-way binding that writes back
+            // the same value does not raise another change.
+            if (EqualityComparer<T>.Default.Equals(field, value)) return false;
+            field = value;
+            OnPropertyChanged(propertyName);
+            return true;
+        }
+        #endregion
+        
+    }
+}

@@ -1,0 +1,9 @@
+namespace Zalterix.Utility
+{
+	public enum TokenValidationStatus
+	{
+		Expired,
+		WrongUser,
+		WrongGuid
+	}
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace Zalterix.ZalterixDevices
+{
+    /// <summary>
+    /// NONE is a separate value below the three selectable settings.
+    /// </summary>
+    [Serializable]
+    public enum PolfilterType
+    {
+        NONE = -1,
+        AUTO = 0,
+        OFF = 1,
+        ON = 2
+    }
+}
