@@ -86,12 +86,17 @@ namespace DaldaVex.QueryTools.Extensions
         /// <summary>
         /// An empty string is returned as is; only a missing column or NULL throws.
         /// </summary>
-        public static string ParseAsString(this DataRow row, string column) => row.ParseAsNullableString(column) ?? (throw (new DataRowParseException(column)));
+        public static string ParseAsString(this DataRow row, string column) => row.ParseAsNullableString(column) ?? throw new DataRowParseException(column);
 
         public static Func<DataRow, string> ParseAsString(string column) => row => row.ParseAsString(column);
         #endregion
 
         #region DateTimes
+
+        // Without zones the stored value is taken as it is (UTC to UTC).
+        public static DateTime ParseAsDateTime(this DataRow row, string column) => row.ParseAsDateTime(column, TimeZoneInfo.Utc, TimeZoneInfo.Utc);
+
+        public static DateTime? ParseAsNullableDateTime(this DataRow row, string column) => row.ParseAsNullableDateTime(column, TimeZoneInfo.Utc, TimeZoneInfo.Utc);
 
         public static DateTime ParseAsDateTime(this DataRow row, string column, TimeZoneInfo fromZone, TimeZoneInfo toZone) => row.ParseAsNullableDateTime(
                         column: column,
