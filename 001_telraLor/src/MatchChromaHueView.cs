@@ -11,16 +11,6 @@ using System.Resources;
 namespace telraLor
 {
     /// <summary>
-    /// Report hides the title, turns off scrolling and uses a fixed graph size; Dashboard halves
-    /// the available area.
-    /// </summary>
-    public enum ViewType
-    {
-        Normal,
-        Dashboard,
-        Report
-    }
-    /// <summary>
     /// Each load adds one SpotDeltaLabGraph. The graph compares a spot standard with its measured
     /// samples or with matching library colours. The view raises events when a sample is clicked or
     /// a graph is double-clicked.

@@ -204,7 +204,7 @@ namespace telraLor
 		    // chosen PantoneOnly. All other values go straight to the licence check.
 		    switch (Settings.UserSettings.LicenseType)
 		    {
-		        case (int) LicenseType.NoSelection:
+		        case (int) LicenseType.None:
 		        case (int) LicenseType.PantoneOnly:
 		            HomeWindow.SelectPanel(PanelType.ProductType);
 		            HomeWindow.Show();
@@ -443,7 +443,7 @@ namespace telraLor
 	            NotifyUserOfOtherZalterixAppsRunning();
 	            HomeWindow.AdjustForUser(ChromaDatabase.GlobalChromaDatabase.User);
 
-                if (HomeWindow.SingleModuleType != ModuleType.Unknown)
+                if (HomeWindow.SingleModuleType != ModuleType.None)
 	            {
 	                HomeWindow.GotoSingleModule();
 	            }

@@ -734,10 +734,5 @@ namespace telraLor
 
 		private TreeNode loadedColorBookNodeEx = null;
 		private System.ComponentModel.IContainer components = null;
-
-		private void StandardsWindow_Resize(object sender, EventArgs e)
-		{
-			setMainTabsWidth();
-		}
 	}
 }

@@ -33,6 +33,10 @@ namespace telraLor
         ProductType,
         License
     }
+    /// <summary>
+    /// Report hides the title, turns off scrolling and uses a fixed graph size; Dashboard halves
+    /// the available area.
+    /// </summary>
     public enum ViewType
     {
         Normal = 0,

@@ -47,7 +47,7 @@ namespace Zalterix.ES5000
         {
             m_message = new tk_message();
 
-            m_message.hdr.size = tk_message.NO_REC_MSG_SIZE;
+            m_message.hdr.size = tk_header.REC_SIZE;
             m_message.hdr.ID = (int)msgID;
             m_message.hdr.seqNumber = s_sequenceCounter++;
         }
@@ -60,8 +60,8 @@ namespace Zalterix.ES5000
         {
             m_message = new tk_message();
 
-            m_message.hdr.size = tk_message.udp_tk_cfg_cmd.RecSize;
-            m_message.hdr.ID = (int)tk_message_id.cfg_cmd;
+            m_message.hdr.size = tk_header.REC_SIZE + tk_cmd_config.REC_SIZE;
+            m_message.hdr.ID = (int)tk_message_id.msg_Config;
             m_message.hdr.seqNumber = s_sequenceCounter++;
 
             m_message.configCmd.flags = (int)flags;
@@ -71,8 +71,8 @@ namespace Zalterix.ES5000
         {
             m_message = new tk_message();
 
-            m_message.hdr.size = tk_message.udp_tk_ip_address_cmd.RecSize;
-            m_message.hdr.ID = (int)tk_message_id.ip_address_cmd;
+            m_message.hdr.size = tk_header.REC_SIZE + tk_cmd_ipAddr.REC_SIZE;
+            m_message.hdr.ID = (int)tk_message_id.msg_IPAddr;
             m_message.hdr.seqNumber = s_sequenceCounter++;
 
             if (option == 0)
@@ -89,8 +89,8 @@ namespace Zalterix.ES5000
         {
             m_message = new tk_message();
 
-            m_message.hdr.size = tk_message.udp_tk_date_cmd.RecSize;
-            m_message.hdr.ID = (int)tk_message_id.date_cmd;
+            m_message.hdr.size = tk_header.REC_SIZE + tk_cmd_date.REC_SIZE;
+            m_message.hdr.ID = (int)tk_message_id.msg_Date;
             m_message.hdr.seqNumber = s_sequenceCounter++;
 
             if (dt.Equals(DateTime.MinValue))
@@ -121,8 +121,8 @@ namespace Zalterix.ES5000
         {
             m_message = new tk_message();
 
-            m_message.hdr.size = tk_message.udp_tk_ir_adtest_cmd.RecSize;
-            m_message.hdr.ID = (int)tk_message_id.ir_adtest_cmd;
+            m_message.hdr.size = tk_header.REC_SIZE + tk_cmd_adtest.REC_SIZE;
+            m_message.hdr.ID = (int)tk_message_id.msg_ADTest;
             m_message.hdr.seqNumber = s_sequenceCounter++;
 
             m_message.adtestCmd.samples = samples;
@@ -132,8 +132,8 @@ namespace Zalterix.ES5000
         {
             m_message = new tk_message();
 
-            m_message.hdr.size = tk_message.udp_tk_xpos_cmd.RecSize;
-            m_message.hdr.ID = (int)tk_message_id.xpos_cmd;
+            m_message.hdr.size = tk_header.REC_SIZE + tk_cmd_xposition.REC_SIZE;
+            m_message.hdr.ID = (int)tk_message_id.msg_XPosition;
             m_message.hdr.seqNumber = s_sequenceCounter++;
 
             m_message.xposCmd.position = position;
@@ -144,7 +144,7 @@ namespace Zalterix.ES5000
         public SpectroMessage(int[] positions_tenth_mm)
         {
             m_message = new tk_message();
-            m_message.hdr.ID = (int)tk_message_id.xpos_array_cmd;
+            m_message.hdr.ID = (int)tk_message_id.msg_XPositionArray;
             m_message.hdr.seqNumber = s_sequenceCounter++;
 
             m_message.xposArrayCmd.index = 0;
@@ -153,7 +153,7 @@ namespace Zalterix.ES5000
             for (int i = 0; i < positions_tenth_mm.Length; i++)
                 m_message.xposArrayCmd.pos_tenth_mm[i] = positions_tenth_mm[i];
 
-            m_message.hdr.size = tk_message.NO_REC_MSG_SIZE +
+            m_message.hdr.size = tk_header.REC_SIZE +
                                  m_message.xposArrayCmd.RecSize;
         }
 
@@ -161,22 +161,22 @@ namespace Zalterix.ES5000
         {
             m_message = new tk_message();
 
-            m_message.hdr.size = tk_message.udp_tk_xpos_rsp.RecSize;
-            m_message.hdr.ID = (int)tk_message_id.xpos_evt;
+            m_message.hdr.size = tk_header.REC_SIZE + tk_resp_xposition.REC_SIZE;
+            m_message.hdr.ID = unchecked((int)((uint)tk_message_id.msg_XPosition | tk_header.ID_MASK_EVENT));
             m_message.hdr.seqNumber = s_sequenceCounter;
 
-            m_message.xposRsp.errorCode = info.error == TransportError.ok ? (int)tk_error.tkerr_none : (int)tk_error.tkerr_badposition;
+            m_message.xposRsp.errorCode = info.error == TransportError.none ? (int)tk_error.tkerr_none : (int)tk_error.tkerr_badposition;
             m_message.xposRsp.position = info.position;
             m_message.xposRsp.speed = info.speed;
         }
 
         public SpectroMessage(string srcFilePath, int srcFileSize, string destFilePath, int flags)
         {
-            int sizeDestFilePath = 256; // tk_message.udp_tk_post_file_cmd.fileNameMaxLen == 256
+            int sizeDestFilePath = 256; // tk_cmd_postfile.REC_SIZE == 256
 
-            m_message.hdr.size = tk_message.udp_tk_message_hdr.RecSize + sizeDestFilePath + srcFileSize + 4;
+            m_message.hdr.size = tk_header.REC_SIZE + sizeDestFilePath + srcFileSize + 4;
 
-            m_message.hdr.ID = (int)tk_message_id.post_file_cmd;
+            m_message.hdr.ID = (int)tk_message_id.msg_PostFile;
             m_message.hdr.seqNumber = s_sequenceCounter++;
 
             if (sizeDestFilePath > 0)
@@ -190,8 +190,8 @@ namespace Zalterix.ES5000
         {
             m_message = new tk_message();
 
-            m_message.hdr.size = tk_message.udp_tk_get_file_cmd.RecSize;
-            m_message.hdr.ID = (int)tk_message_id.get_file_cmd;
+            m_message.hdr.size = tk_header.REC_SIZE + tk_cmd_getfile.REC_SIZE;
+            m_message.hdr.ID = (int)tk_message_id.msg_GetFile;
             m_message.hdr.seqNumber = s_sequenceCounter++;
 
             m_message.getFileCmd.setFilePath(srcFilePath);
@@ -203,8 +203,8 @@ namespace Zalterix.ES5000
         {
             m_message = new tk_message();
 
-            m_message.hdr.size = tk_message.udp_tk_meas_cmd.RecSize;
-            m_message.hdr.ID = (int)tk_message_id.meas_cmd;
+            m_message.hdr.size = tk_header.REC_SIZE + tk_cmd_measure.REC_SIZE;
+            m_message.hdr.ID = (int)tk_message_id.msg_Measure;
             m_message.hdr.seqNumber = s_sequenceCounter++;
 
             m_message.measCmd.mode = (int)mode;
@@ -225,8 +225,8 @@ namespace Zalterix.ES5000
         {
             m_message = new tk_message();
 
-            m_message.hdr.size = tk_message.udp_tk_patch_cmd.RecSize;
-            m_message.hdr.ID = (int)tk_message_id.patch_cmd;
+            m_message.hdr.size = tk_header.REC_SIZE + tk_cmd_patchDef.REC_SIZE;
+            m_message.hdr.ID = (int)tk_message_id.msg_PatchDef;
             m_message.hdr.seqNumber = s_sequenceCounter++;
 
             m_message.patchCmd.numPatches = numPatches;
@@ -241,8 +241,8 @@ namespace Zalterix.ES5000
         {
             m_message = new tk_message();
 
-            m_message.hdr.size = tk_message.udp_tk_patch_cmd.RecSize;
-            m_message.hdr.ID = (int)tk_message_id.patch_cmd;
+            m_message.hdr.size = tk_header.REC_SIZE + tk_cmd_patchDef.REC_SIZE;
+            m_message.hdr.ID = (int)tk_message_id.msg_PatchDef;
             m_message.hdr.seqNumber = s_sequenceCounter++;
 
             m_message.patchCmd.numPatches = numPatches;
@@ -257,7 +257,7 @@ namespace Zalterix.ES5000
         {
             m_message = new tk_message();
 
-            m_message.hdr.size = tk_message.udp_tk_slopeOffs_cmd.RecSize;
+            m_message.hdr.size = tk_header.REC_SIZE + tk_cmd_slopeOffs.REC_SIZE;
             m_message.hdr.ID = (int)msgID;
             m_message.hdr.seqNumber = s_sequenceCounter++;
 
@@ -268,8 +268,8 @@ namespace Zalterix.ES5000
         {
             m_message = new tk_message();
 
-            m_message.hdr.size = tk_message.udp_tk_temp_cal_cmd.RecSize;
-            m_message.hdr.ID = (int)tk_message_id.temp_cal_cmd;
+            m_message.hdr.size = tk_header.REC_SIZE + tk_cmd_tempcal.REC_SIZE;
+            m_message.hdr.ID = (int)tk_message_id.msg_CalTemp;
             m_message.hdr.seqNumber = s_sequenceCounter++;
 
             m_message.tempCalCmd.state = (int)state;
@@ -287,8 +287,8 @@ namespace Zalterix.ES5000
         {
             m_message = new tk_message();
 
-            m_message.hdr.size = tk_message.udp_tk_correct_cmd.RecSize;
-            m_message.hdr.ID = (int)tk_message_id.correct_cmd;
+            m_message.hdr.size = tk_header.REC_SIZE + tk_cmd_correct.REC_SIZE;
+            m_message.hdr.ID = (int)tk_message_id.msg_Correction;
             m_message.hdr.seqNumber = s_sequenceCounter++;
 
             m_message.correctCmd.isGet = isGet ? 1 : 0;
@@ -300,8 +300,8 @@ namespace Zalterix.ES5000
         {
             m_message = new tk_message();
 
-            m_message.hdr.size = tk_message.udp_tk_vled_warmup_cmd.RecSize;
-            m_message.hdr.ID = (int)tk_message_id.vled_warmup_cmd;
+            m_message.hdr.size = tk_header.REC_SIZE + tk_cmd_vledwarmup.REC_SIZE;
+            m_message.hdr.ID = (int)tk_message_id.msg_VLEDWhiteWarmup;
             m_message.hdr.seqNumber = s_sequenceCounter++;
             m_message.vledWarmupCmd.threshold = isGet ? tk_message.GET_VALUE : vledWarmup;
         }
@@ -310,8 +310,8 @@ namespace Zalterix.ES5000
         {
             m_message = new tk_message();
 
-            m_message.hdr.size = tk_message.udp_tk_lamp_cmd.RecSize;
-            m_message.hdr.ID = (int)tk_message_id.lamp_cmd;
+            m_message.hdr.size = tk_header.REC_SIZE + tk_cmd_lamp.REC_SIZE;
+            m_message.hdr.ID = (int)tk_message_id.msg_Lamp;
             m_message.hdr.seqNumber = s_sequenceCounter++;
 
             m_message.lampCmd.timeout_msecs = cmd.timeout_msecs;
@@ -321,8 +321,8 @@ namespace Zalterix.ES5000
         {
             m_message = new tk_message();
 
-            m_message.hdr.size = tk_message.udp_tk_mediaSpeed_cmd.RecSize;
-            m_message.hdr.ID = (int)tk_message_id.mediaSpeed_cmd;
+            m_message.hdr.size = tk_header.REC_SIZE + tk_cmd_mediaSpeed.REC_SIZE;
+            m_message.hdr.ID = (int)tk_message_id.msg_MediaSpeed;
             m_message.hdr.seqNumber = s_sequenceCounter++;
 
             m_message.mediaSpeedCmd.pageLen_mm = cmd.pageLen_mm;
@@ -335,8 +335,8 @@ namespace Zalterix.ES5000
         {
             m_message = new tk_message();
 
-            m_message.hdr.size = tk_message.udp_tk_leds_cmd.RecSize;
-            m_message.hdr.ID = (int)tk_message_id.leds_cmd;
+            m_message.hdr.size = tk_header.REC_SIZE + tk_cmd_leds.REC_SIZE;
+            m_message.hdr.ID = (int)tk_message_id.msg_LEDSettings;
             m_message.hdr.seqNumber = s_sequenceCounter++;
 
             m_message.ledsCmd.isGet = cmd.isGet;
@@ -347,8 +347,8 @@ namespace Zalterix.ES5000
         {
             m_message = new tk_message();
 
-            m_message.hdr.size = tk_message.udp_tk_leds_all_cmd.RecSize;
-            m_message.hdr.ID = (int)tk_message_id.leds_all_cmd;
+            m_message.hdr.size = tk_header.REC_SIZE + tk_cmd_leds_all.REC_SIZE;
+            m_message.hdr.ID = (int)tk_message_id.msg_LEDAllSettings;
             m_message.hdr.seqNumber = s_sequenceCounter++;
 
             m_message.ledsAllCmd.isGet = cmd.isGet;
@@ -359,8 +359,8 @@ namespace Zalterix.ES5000
         {
             m_message = new tk_message();
 
-            m_message.hdr.size = tk_message.udp_tk_meas_cond_cmd.RecSize;
-            m_message.hdr.ID = (int)tk_message_id.meas_cond_cmd;
+            m_message.hdr.size = tk_header.REC_SIZE + tk_cmd_meas_cond.REC_SIZE;
+            m_message.hdr.ID = (int)tk_message_id.msg_MeasCondition;
             m_message.hdr.seqNumber = s_sequenceCounter++;
 
             m_message.measCondCmd.measCond = cmd.measCond;
@@ -370,8 +370,8 @@ namespace Zalterix.ES5000
         {
             m_message = new tk_message();
 
-            m_message.hdr.size = tk_message.udp_tk_vled_limit_cmd.RecSize;
-            m_message.hdr.ID = (int)tk_message_id.vled_limit_cmd;
+            m_message.hdr.size = tk_header.REC_SIZE + tk_cmd_vled_limit.REC_SIZE;
+            m_message.hdr.ID = (int)tk_message_id.msg_VLEDLimit;
             m_message.hdr.seqNumber = s_sequenceCounter++;
 
             m_message.vledLimitCmd.limit = cmd.limit;
@@ -381,8 +381,8 @@ namespace Zalterix.ES5000
         {
             m_message = new tk_message();
 
-            m_message.hdr.size = tk_message.udp_tk_lampcomp_info_cmd.RecSize;
-            m_message.hdr.ID = (int)tk_message_id.lampcomp_info_cmd;
+            m_message.hdr.size = tk_header.REC_SIZE + tk_cmd_lampcomp_info.REC_SIZE;
+            m_message.hdr.ID = (int)tk_message_id.msg_LampCompInfo;
             m_message.hdr.seqNumber = s_sequenceCounter++;
 
             m_message.lampCompInfoCmd.stepSamples = cmd.stepSamples;
@@ -395,8 +395,8 @@ namespace Zalterix.ES5000
         {
             m_message = new tk_message();
 
-            m_message.hdr.size = tk_message.udp_tk_dutycycle_cmd.RecSize;
-            m_message.hdr.ID = (int)tk_message_id.dutycycle_cmd;
+            m_message.hdr.size = tk_header.REC_SIZE + tk_cmd_dutycycle.REC_SIZE;
+            m_message.hdr.ID = (int)tk_message_id.msg_DutyCycle;
             m_message.hdr.seqNumber = s_sequenceCounter++;
 
             m_message.dutyCycleCmd.on_msecs = cmd.on_msecs ;
@@ -411,7 +411,7 @@ namespace Zalterix.ES5000
         public void SetAutoAlignParams(int pageLen_tenth_mm, int pageSpeed_mmPerSec, int patchWidth_tenth_mm)
         {
             m_message.hdr.size = 24;
-            m_message.hdr.ID = (int)ES5000.tk_message_id.autoAlign_cmd;
+            m_message.hdr.ID = (int)ES5000.tk_message_id.msg_AutoAlign;
             m_message.hdr.seqNumber = s_sequenceCounter++;
 
             m_message.autoAlignCmd.pageLen_mm = pageLen_tenth_mm;
@@ -439,11 +439,11 @@ namespace Zalterix.ES5000
         {
             int nBytes = m_message.hdr.size;
 
-            int msgID = (int)(m_message.hdr.ID & tk_message_idmask.MSGID_NO_GET);
-            if (msgID == (int)tk_message_id.post_file_cmd)
+            int msgID = (int)(m_message.hdr.ID & tk_header.ID_MASK_CMD);
+            if (msgID == (int)tk_message_id.msg_PostFile)
             {
-                int postFileMsgSize = tk_message.udp_tk_post_file_cmd.fileNameMaxLen;
-                nBytes = tk_message.udp_tk_message_hdr.RecSize + postFileMsgSize;
+                int postFileMsgSize = tk_cmd_postfile.REC_SIZE;
+                nBytes = tk_header.REC_SIZE + postFileMsgSize;
             }
 
             byte[] outBuf = new byte[nBytes];
@@ -458,19 +458,19 @@ namespace Zalterix.ES5000
 
         public void setGetFileError(tk_error err)
         {
-            int msgid = (int)(m_message.hdr.ID & tk_message_idmask.MSGID_NO_GET);
-            bool isGet = (m_message.hdr.ID & tk_message_idmask.MSGID_GET) != 0;
-            if (msgid == (int)(tk_message_id.get_file_cmd) && isGet == true)
+            int msgid = (int)(m_message.hdr.ID & tk_header.ID_MASK_CMD);
+            bool isGet = (m_message.hdr.ID & tk_header.ID_MASK_RESP) != 0;
+            if (msgid == (int)(tk_message_id.msg_GetFile) && isGet == true)
                 m_message.getFileRsp.errorCode = (int)err;
         }
 
         public bool pendingMessage()
         {
-            int msgid = (int)(m_message.hdr.ID & tk_message_idmask.MSGID_NO_GET);
-            if (msgid == (int)tk_message_id.meas_cmd)
+            int msgid = (int)(m_message.hdr.ID & tk_header.ID_MASK_CMD);
+            if (msgid == (int)tk_message_id.msg_Measure)
             {
-                bool isGetID = (m_message.hdr.ID & tk_message_idmask.MSGID_GET) != 0;
-                bool isEvtID = (m_message.hdr.ID & tk_message_idmask.MSGID_EVT) != 0;
+                bool isGetID = (m_message.hdr.ID & tk_header.ID_MASK_RESP) != 0;
+                bool isEvtID = (m_message.hdr.ID & tk_header.ID_MASK_EVENT) != 0;
                 if (isGetID)
                     return true;
                 else if ((isEvtID) && (m_message.measEvt.numRecs > 0))
@@ -893,10 +893,10 @@ namespace Zalterix.ES5000
         public bool hasRawExtraData(string fwVers)
         {
             bool returnVal = false;
-            int msgID = (int)(m_message.hdr.ID & tk_message_idmask.MSGID_NO_GET);
-            bool isEvtID = (m_message.hdr.ID & tk_message_idmask.MSGID_EVT) != 0;
+            int msgID = (int)(m_message.hdr.ID & tk_header.ID_MASK_CMD);
+            bool isEvtID = (m_message.hdr.ID & tk_header.ID_MASK_EVENT) != 0;
 
-            if (msgID != (int)tk_message_id.meas_cmd)
+            if (msgID != (int)tk_message_id.msg_Measure)
                 return returnVal;
 
             if (!isEvtID)
@@ -973,13 +973,13 @@ namespace Zalterix.ES5000
         {
             SpectroMessage returnVal = null;
 
-            if (this.m_byteCnt < tk_message.NO_REC_MSG_SIZE)
+            if (this.m_byteCnt < tk_header.REC_SIZE)
                 return returnVal;
 
             tk_header hdr = new tk_header();
             hdr.set(this.m_buffer, 0);
 
-            if (hdr.size < tk_message.NO_REC_MSG_SIZE)
+            if (hdr.size < tk_header.REC_SIZE)
             {
                 // header cannot describe a whole message; drop the buffered bytes
                 this.m_byteCnt = 0;

@@ -786,13 +786,13 @@ namespace Zalterix.ES5000
             {
                 // Same firmware gating as sendMeasureCmd, but here the adjusted m_dataTypes is the
                 // value sent.
-                m_dataTypes &= ~(int)tk_data_type.tk_labMainDSpec;
+                m_dataTypes &= ~(int)tk_data_type.tk_labMainDSpecD;
             }
             else
             {
                 if ((m_dataTypes & 0x01) != 0) // 1 = XYZ
                 {
-                    m_dataTypes = m_dataTypes | (int)tk_data_type.tk_labMainDSpec;
+                    m_dataTypes = m_dataTypes | (int)tk_data_type.tk_labMainDSpecD;
                 }
             }
 
@@ -876,7 +876,7 @@ namespace Zalterix.ES5000
             // below is still built from the caller's data_types.
             if (Utility.CompareVersions(FirmwareVersion, "1.0.50") < 0)
             {
-                m_dataTypes = m_dataTypes & (~(int)tk_data_type.tk_labMainDSpec);
+                m_dataTypes = m_dataTypes & (~(int)tk_data_type.tk_labMainDSpecD);
             }
             else
             {
@@ -884,7 +884,7 @@ namespace Zalterix.ES5000
                 // precalculated spot data is requested
                 if ((m_dataTypes & 0x01) != 0) // 1 = XYZ
                 {
-                    m_dataTypes = m_dataTypes | (int)tk_data_type.tk_labMainDSpec;
+                    m_dataTypes = m_dataTypes | (int)tk_data_type.tk_labMainDSpecD;
                 }
             }
             m_measureDirection = direction;
@@ -995,7 +995,7 @@ namespace Zalterix.ES5000
                 // however, it won't be useful until the firmware spits out timestamps more
                 // accurately.
                 m_lastMissedTgts = 0;
-                if (tkMessage.measEvt.errorCode == (int)tk_error.tkerr_missedtargets)
+                if (tkMessage.measEvt.errorCode == (int)tk_error.tkerr_allTargetsNotFound)
                 {
                     m_lastMissedTgts = tkMessage.measEvt.missedTgts;
                 }
@@ -1719,7 +1719,7 @@ namespace Zalterix.ES5000
             // Interleaved lamp-comp records are removed before averaging so only the measurement
             // records go into the spot value.
             if ((msg.Message.measEvt.dataTypes &
-                (int)tk_data_type.tk_ref16_LampComp) != 0)
+                (int)tk_data_type.tk_ref16LampCompOnly) != 0)
             {
                 msg = removeRef16LampCompOnlyData(msg);
             }
@@ -1747,7 +1747,7 @@ namespace Zalterix.ES5000
                 recCount = Math.Min(recCount, tkMsg.measEvt.lab == null ? 0 : tkMsg.measEvt.lab.Length);
             }
             else if (tkMsg.measEvt.dataTypes == (int)tk_data_type.tk_ref16Short ||
-                tkMsg.measEvt.dataTypes == (int)tk_data_type.tk_ref16Short_LampComp)
+                tkMsg.measEvt.dataTypes == (int)tk_data_type.tk_ref16ShortAll)
             {
                 recCount = Math.Min(recCount, tkMsg.measEvt.ref16Short == null ? 0 : tkMsg.measEvt.ref16Short.Length);
             }
@@ -1770,7 +1770,7 @@ namespace Zalterix.ES5000
                     probeData = SpectroMessage.doublesFromTk_ref16Short(
                                 tkMsg.measEvt.ref16Short[evt]);
                 }
-                else if (tkMsg.measEvt.dataTypes == (int)tk_data_type.tk_ref16Short_LampComp)
+                else if (tkMsg.measEvt.dataTypes == (int)tk_data_type.tk_ref16ShortAll)
                 {
                     probeData = SpectroMessage.doublesFromTk_ref16Short(
                              tkMsg.measEvt.ref16Short[evt]);
@@ -1988,7 +1988,7 @@ namespace Zalterix.ES5000
             // Each removed record is taken as 128 bytes. Example: 6 records reduce the size by 128
             // * 6 / 2 = 384.
             newTkMsg.hdr.size = msg.Message.hdr.size - (128 * tkMsg.measEvt.numRecs / 2);
-            newTkMsg.measEvt.dataTypes = tkMsg.measEvt.dataTypes & ~((int)tk_data_type.tk_ref16_LampComp);
+            newTkMsg.measEvt.dataTypes = tkMsg.measEvt.dataTypes & ~((int)tk_data_type.tk_ref16LampCompOnly);
             int available = (tkMsg.measEvt.data == null) ? 0 : tkMsg.measEvt.data.Length;
             // The count is the smaller of numRecs and the data length, halved with integer
             // division, so it is never negative and a null data array gives zero records.

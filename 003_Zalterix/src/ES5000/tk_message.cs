@@ -9,6 +9,9 @@ namespace Zalterix.ES5000
     /// </summary>
     public struct tk_message
     {
+        // sent in place of a value to ask the device for its current one
+        public const int GET_VALUE = -1;
+
         /// <summary>
         /// The header's ID decides which of the parts below is used by set and get.
         /// </summary>

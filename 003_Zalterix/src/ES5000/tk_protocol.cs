@@ -429,7 +429,7 @@ namespace Zalterix.ES5000
                 inc += tk_util.getInt(ref trigStat, buffer, inc);
             }
 
-            if (errorCode == (int)tk_error.ERROR_MISSING_TARGETS)
+            if (errorCode == (int)tk_error.tkerr_allTargetsNotFound)
             {
                 inc += tk_util.getInt(ref missedTgts, buffer, inc);
             }

@@ -400,10 +400,7 @@ namespace DaldaVex.ColorUtilities
         {
             public static class O2
             {
-                /// <summary>
-                /// These white point values are the same as those passed for the A, O10 table.
-                /// </summary>
-                public static ME Nm400To700By10 { get; } = new ME(Illuminant.C, Observer.O2, Spectrum.Nm400To700By10, 1, 111.144, 100, 35.200,
+                public static ME Nm400To700By10 { get; } = new ME(Illuminant.C, Observer.O2, Spectrum.Nm400To700By10, 1, 98.074, 100, 118.232,
                     new[] {
                     new[] {  0.099,  0.003,  0.463 },
                     new[] {  0.325,  0.009,  1.547 },

@@ -530,25 +530,25 @@ namespace DaldaVex.OmniConnect.Devices.Helpers
 
         public static readonly WinUsbDeviceHelper.WinUsbCommand SyncCommand = new WinUsbDeviceHelper.WinUsbCommand
         {
-            Type = WinUsbDeviceHelper.WinUsbCommandType.Write,
+            Type = WinUsbDeviceHelper.WinUsbCommandType.ReadWrite,
             Buffer = Encoding.ASCII.GetBytes($"*{Terminator}")
         };
 
         private static readonly WinUsbDeviceHelper.WinUsbCommand SendAckCommand = new WinUsbDeviceHelper.WinUsbCommand
         {
-            Type = WinUsbDeviceHelper.WinUsbCommandType.SendControl,
+            Type = WinUsbDeviceHelper.WinUsbCommandType.WriteOnly,
             Buffer = Encoding.ASCII.GetBytes("*")
         };
 
         private static readonly WinUsbDeviceHelper.WinUsbCommand SendNackCommand = new WinUsbDeviceHelper.WinUsbCommand
         {
-            Type = WinUsbDeviceHelper.WinUsbCommandType.SendControl,
+            Type = WinUsbDeviceHelper.WinUsbCommandType.WriteOnly,
             Buffer = Encoding.ASCII.GetBytes("?")
         };
 
         private static readonly WinUsbDeviceHelper.WinUsbCommand ReadDataCommand = new WinUsbDeviceHelper.WinUsbCommand
         {
-            Type = WinUsbDeviceHelper.WinUsbCommandType.Read,
+            Type = WinUsbDeviceHelper.WinUsbCommandType.ReadOnly,
         };
 
 
@@ -603,7 +603,7 @@ namespace DaldaVex.OmniConnect.Devices.Helpers
 
             do
             {
-                echo = Encoding.ASCII.GetString(runCommand(new WinUsbDeviceHelper.WinUsbCommand { Type = WinUsbDeviceHelper.WinUsbCommandType.Write, Buffer = command }));
+                echo = Encoding.ASCII.GetString(runCommand(new WinUsbDeviceHelper.WinUsbCommand { Type = WinUsbDeviceHelper.WinUsbCommandType.ReadWrite, Buffer = command }));
                 if ((DateTime.Now - startTime) > timeToWait) { throw new OperationTimeoutException(); }
             }
             while (echo != "*");
