@@ -8,7 +8,6 @@ using System.Threading;
 using Zalterix.Object;
 using Zalterix.Proxy;
 using Zalterix.ColorLibrary;
-using telraLor.UIComponents;
 using Zalterix.ProductRegistration.Data;
 using Zalterix.Utility;
 using Zalterix.PantoneLIVE;

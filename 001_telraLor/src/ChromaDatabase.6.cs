@@ -7,18 +7,9 @@ using Zalterix.ColorLibrary;
 using Zalterix.Object;
 using Zalterix.ProductRegistration.Data;
 using Zalterix.Proxy;
-using Zalterix.SqlServer;
 using Zalterix.Utility;
 using SelmeRia;
-using SelmeRia.plugin;
-using SelmeRia.sweop;
-using SelmeRia.sweop.analysis;
-using SelmeRia.sweop.data;
-using SelmeRia.Sweop.Plugins;
 using PelvaNix;
-using PelvaNix.Encoding;
-using PelvaNix.Lawless.DataBaseTools;
-using ZalterixSpectroDens;
 using telraLor.Properties;
 
 namespace telraLor

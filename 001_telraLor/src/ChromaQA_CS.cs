@@ -10,7 +10,6 @@ using Zalterix.Object.QualityRules;
 using Zalterix.ColorLibrary;
 using Zalterix.Utility;
 using Zalterix.Proxy;
-using OmniConnect.Spectrophotometers;
 
 using Array = System.Array;
 using Component = System.ComponentModel.Component;

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 
 using PelvaNix;
 using Zalterix.Object;
-using PelvaNix.Comparison;
 
 namespace telraLor
 {

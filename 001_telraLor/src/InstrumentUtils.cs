@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Zalterix.ColorLibrary;
 using Zalterix.Devices;
 using Zalterix.Object;
-using Zalterix.ProductRegistration.Data.Sefira;
 
 using PelvaNix;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using System.IO;
 using Zalterix.Object;
 using System.Globalization;
-using Zalterix.Database;
 using Zalterix.ColorLibrary;
 
 namespace telraLor

@@ -8,9 +8,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Zalterix.Object;
 using PelvaNix;
-using PelvaNix.Strings;
 using Zalterix.ColorLibrary;
-using BarCodeUtils;
 using telraLor.Strings;
 
 namespace telraLor

@@ -3,34 +3,21 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Zalterix.Object;
-using telraLor.Resources.UIElements;
 using telraLor.Strings;
 using Zalterix.CommonControls;
-using Zalterix.CommonControls.DataGrid;
 using PelvaNix;
-using Zalterix.Object.Grid;
 using Zalterix.ColorLibrary;
-using ZalterixFiles;
 using Zalterix.Vision.Data;
-using Zalterix.Devices.SpectroDensitometer;
 using System.Drawing.Printing;
 using Zalterix.Object.ReportTemplate;
 using System.Drawing.Imaging;
-using Zalterix.Object.Analysis;
-using telraLor.General;
 using DaldaVex.Extensions;
-using telraLor.Resources.DataGrid;
 using Zalterix.BarCode;
 using System.Linq;
-using Zalterix.Object.Solids;
 using System.Collections.Concurrent;
-using Zalterix.Object.DgPosters;
 using Zalterix.Utility;
 using Zalterix.ProductRegistration.Data;
-using Zalterix.Vision.Data.Converters;
 using Zalterix.Extensions;
-using DaldaVex.QueryTools.DataGrid;
-using PelvaNix.Posters;
 
 namespace telraLor
 {

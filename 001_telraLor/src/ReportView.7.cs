@@ -6,8 +6,6 @@ using Zalterix.Object;
 using Zalterix.ColorLibrary;
 using TKConfig = Shared.Configuration;
 using Tk = Zalterix.IColorEngine;
-using telraLor.Controls;
-using telraLor.ReportGraphing;
 using Strings = telraLor.Strings;
 using StringsCC = telraLor.Strings.ColorCheck;
 using StringConstants = telraLor.Strings.StringConstants;

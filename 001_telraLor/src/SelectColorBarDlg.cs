@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Zalterix.Object;
 using System.Drawing;
 using Zalterix.ColorLibrary;
-using telraLor.Extensions;
 using System.Linq;
 using Zalterix.Vision.Data;
 

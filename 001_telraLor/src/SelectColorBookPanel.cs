@@ -7,7 +7,6 @@ using Zalterix.DradeVio;
 using Zalterix.PantoneLIVE;
 using Zalterix.BarCode;
 using System.Collections.Generic;
-using PLStandards.Data;
 
 namespace telraLor {
     /// <summary>

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Zalterix;
 using Zalterix.Object;
 using Zalterix.DradeVio;
-using PLStandards.Data;
 using Zalterix.PantoneLIVE;
 
 namespace telraLor {

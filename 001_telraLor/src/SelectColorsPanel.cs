@@ -8,7 +8,6 @@ using Zalterix.ZalterixDevices;
 using System.IO;
 using SelmeRia;
 using Zalterix.BarCode;
-using Zalterix.Colors;
 using Zalterix.ColorLibrary;
 using Zalterix.Object;
 using Zalterix.Utility;

@@ -5,21 +5,14 @@ using System.Linq;
 using System.Windows.Forms;
 
 using Zalterix.Object;
-using Zalterix.Control;
 using Zalterix.Extensions;
 using DaldaVex.Extensions;
-using ChromaAutomatedQA.Extensions;
 using SelmeRia;
 using static SelmeRia.ColorFiles;
 
-using Zalterix.Io;
-using Zalterix.Device;
-using Zalterix.Device.Concrete;
 using Zalterix.Vision.Data;
 
 using Name = PelvaNix.Name;
-using Zalterix.Spetro;
-using Zalterix.ColorMgr;
 
 using static Zalterix.ColorLibrary.Color;
 using TechColor = Zalterix.ColorLibrary.Color;
@@ -28,9 +21,6 @@ using LinearCalType = Zalterix.Object.ColorValueType;
 using XYZCalType = Zalterix.Object.ColorValueType;
 using DensCalType = Zalterix.Object.ColorValueType;
 
-using ZalterixDens.Concrete;
-using Zalterix.Object.Extensions;
-using Zalterix.DatabaseMgr;
 
 namespace telraLor
 {

@@ -2,13 +2,9 @@ using System;
 using System.Collections.Generic;
 using Zalterix.Object;
 using System.Windows.Forms;
-using Zalterix.Object.DB;
 using Zalterix.Proxy;
 using telraLor;
-using telraLor.Classes;
 using System.Linq;
-using DaldaVex.IPC;
-using ZalterixFiles;
 using ColorNodeHolder = System.Collections.Generic.List<Zalterix.Object.ColorNode>;
 
 namespace telraLor {

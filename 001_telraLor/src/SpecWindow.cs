@@ -10,7 +10,6 @@ using Zalterix.Object;
 using Zalterix.Devices;
 using Tk = Zalterix.IColorEngine;
 using telraLor.Strings;
-using telraLor.TDUtils;
 
 namespace telraLor
 {

@@ -4,9 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Zalterix.Object;
-using ZalterixSpectroDens;
-using ZalterixSpectroDens.Models14;
-using ZalterixSpectroDens.Operations;
 
 namespace telraLor
 {

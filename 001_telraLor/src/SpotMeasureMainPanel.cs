@@ -21,14 +21,11 @@ using Zalterix.DradeVio;
 using Zalterix.Object;
 using Zalterix.Proxy;
 using Zalterix.Utility;
-using ZalterixApplication.Extensions;
 using SelmeRia;
-using ZalterixColorLibrary.Extensions;
 using DaldaVex.OmniConnect;
 using DaldaVex.OmniConnect.Devices;
 using DaldaVex.OmniConnect.Interfaces;
 using DaldaVex.QueryTools;
-using TrimbleExtensions;
 
 namespace telraLor {
     public partial class SpotMeasureMainPanel : FocusTrackingUserControl {

@@ -8,7 +8,6 @@ using telraLor.Properties;
 using Zalterix.CommonControls.SmartInk;
 using Zalterix.Object;
 using Zalterix.ProductRegistration.Data;
-using DaldaVex.WinformsReactivity.Framework;
 
 
 namespace telraLor

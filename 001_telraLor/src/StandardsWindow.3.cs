@@ -1,13 +1,9 @@
 using System;
 using System.Windows.Forms;
 using telraLor.Strings;
-using Zalterix.Colors;
-using Zalterix.Configuration;
 using Zalterix.Object;
 using Zalterix.BarCode;
-using Zalterix.BarCode.Scanners;
 using System.Security.Permissions;
-using Zalterix.ExceptionUtilities;
 using System.Collections.Generic;
 
 namespace telraLor

@@ -19,11 +19,8 @@ using Zalterix.DradeVio;
 using Zalterix.BarCode;
 using ColorOperations = Zalterix.Object.ColorOperations;
 using FilterType = Zalterix.ColorLibrary.FilterType;
-using InkCheckService;
 using ColorOperations2 = telraLor.Common.ColorOperations;
-using DaldaVex.Extensions.LINQ;
 using Zalterix.Extensions;
-using DaldaVex.IPC;
 
 namespace telraLor
 {

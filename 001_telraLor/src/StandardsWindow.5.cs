@@ -9,15 +9,10 @@ using Zalterix.ColorLibrary;
 using Zalterix.Utility;
 using Zalterix.DradeVio;
 using Zalterix.ZalterixDevices;
-using Zalterix.SelmeRia;
 using Zalterix.Object;
 using Zalterix.Object.Notification.Teams;
 using System.Net.Http;
-using Zalterix.PostErrorToSupport;
 using DaldaVex.QueryTools;
-using Zalterix.ExtendedString;
-using Zalterix.ColorLibrary.Extended;
-using Implementation.Pantone;
 
 
 namespace telraLor

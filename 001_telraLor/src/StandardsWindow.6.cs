@@ -7,9 +7,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using telraLor.Properties;
-using Zalterix.OmniConnect.Data;
 using DaldaVex.OmniConnect;
-using ZalterixFiles;
 using telraLor.Strings;
 using Zalterix.Vision.Data;
 using Zalterix.ProductRegistration.Data;
@@ -17,7 +15,6 @@ using Zalterix.BarCode;
 using Zalterix.Proxy;
 using System.Net.Http;
 using DaldaVex.WinformsReactivity;
-using Zalterix.OpenColor.Data;
 using Zalterix.DradeVio;
 using System.Security.Permissions;
 

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Zalterix.Object;
 using Zalterix.ColorLibrary;
 using Zalterix.CommonControls;
-using telraLor.SettingsManagement;
 using telraLor.Strings;
 
 namespace telraLor

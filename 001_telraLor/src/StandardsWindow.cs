@@ -14,8 +14,6 @@ using Zalterix.Object;
 using Zalterix.Proxy;
 using Zalterix.Utility;
 using Zalterix.Vision.Data;
-using Zalterix.Vision.Data.Models;
-using Zalterix.Vision.Data.Repositories;
 using telraLor.Strings;
 using Color = System.Drawing.Color;
 using Cursors = System.Windows.Forms.Cursors;
@@ -25,10 +23,6 @@ using Message = Zalterix.CommonControls.Message;
 using Size = System.Drawing.Size;
 using StringFormat = System.Drawing.StringFormat;
 using Zalterix.Extensions;
-using Zalterix.Object.Extensions;
-using DaldaVex.Configuration;
-using DaldaVex.IPC;
-using DaldaVex.Utilities.ExceptionHandling;
 
 namespace telraLor
 {

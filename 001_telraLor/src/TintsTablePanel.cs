@@ -9,7 +9,6 @@ using Zalterix.Object;
 using ControlStrings = telraLor.Strings.ControlConstants;
 using MasterStrings = telraLor.Strings.MasterLocalizationList;
 using PelvaNix;
-using ZalterixFiles;
 using Zalterix.Vision.Data;
 
 namespace telraLor

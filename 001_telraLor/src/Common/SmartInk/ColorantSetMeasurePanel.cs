@@ -7,7 +7,6 @@ using Zalterix.Devices;
 using Zalterix.Extensions.ColorLib;
 using Zalterix.DradeVio;
 using Zalterix.Object;
-using Zalterix.Projects.Data;
 using telraLor.Properties;
 using DaldaVex.OmniConnect;
 using DaldaVex.OmniConnect.Devices;

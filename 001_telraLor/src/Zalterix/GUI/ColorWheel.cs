@@ -7,7 +7,6 @@ using System.Drawing.Imaging;
 using System.Windows.Forms;
 using Zalterix.ColorLibrary;
 using PelvaNix;
-using Zalterix.UI;
 using Zalterix.Extensions;
 
 namespace Zalterix.GUI

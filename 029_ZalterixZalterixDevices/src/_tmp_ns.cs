@@ -1,0 +1,13 @@
+namespace USBIOCOMLib { class _x{} }
+namespace ZalterixDeviceInterface { class _x{} }
+namespace ZalterixSpectroDrive { class _x{} }
+namespace ZalterixInstruments { class _x{} }
+namespace dznet { class _x{} }
+namespace Zalterix.USBIOComLight { class _x{} }
+namespace Zalterix.MeasuringInstruments.SpectroDens.LowLevel { class _x{} }
+namespace SpectroFunctions { class _x{} }
+namespace Zalterix.Drive { class _x{} }
+namespace Zalterix.ColorLibrary { class _x{} }
+namespace Zalterix.ZalterixDevices.WiFiProxy { class _x{} }
+namespace Zalterix.ZalterixDevices.SpectroDrive { class _x{} }
+namespace ColorLibrary { class _x{} }
