@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Zalterix.Utility;
 using Zalterix.Object;
 using PelvaNix;
-using telraLor.Common.IpcMessages.SmartInk;
 
 namespace telraLor
 {

@@ -8,7 +8,6 @@ using Zalterix.Object;
 using PelvaNix;
 using System.Threading;
 using System.IO;
-using telraLor.Common.IpcMessages.SmartInk;
 using Job = Zalterix.Object.Job;
 using Scan = Zalterix.Object.Scan;
 

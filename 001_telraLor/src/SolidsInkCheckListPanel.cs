@@ -15,7 +15,7 @@ using telraLor.Strings;
 
 using PelvaNix;
 
-using telraLor.Common.IpcMessages.SmartInk.GetCurrentAniloxId;
+using static telraLor.Common.IpcMessages.SmartInk.GetCurrentAniloxId;
 
 namespace telraLor
 {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Zalterix.Object;
-using Zalterix.Devices.TDService;
+using static Zalterix.Devices.TDService;
 using telraLor.Strings;
 
 namespace telraLor

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 using telraLor.Properties;
 using Zalterix.ColorLibrary;
 using Zalterix.CommonControls.FocusTracking;
-using Zalterix.Devices.TDService;
+using static Zalterix.Devices.TDService;
 using Zalterix.Extensions.ColorLib;
 using Zalterix.DradeVio;
 using Zalterix.Object;

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using IpcMessages.SmartInk.GetCurrentWeight.ByColorName;
+using static telraLor.Common.IpcMessages.SmartInk.GetCurrentWeight.ByColorName;
 using Zalterix.Object;
 using Zalterix.Utility.UnitConverters;
 using DaldaVex.WinformsReactivity;

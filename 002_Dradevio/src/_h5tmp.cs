@@ -1,0 +1,3 @@
+namespace Dradevio {
+public class ReturnMessage { public int errorCode; public System.Collections.Generic.List<string> errorMessage; }
+}
