@@ -368,20 +368,6 @@ namespace Dradevio
             }
         }
 
-        protected delegate int GetCapabilityDelegate(
-            int instrumentNumber,
-            ref CMMISDK_Capability capability
-        );
-
-        /// <summary>
-        /// Declared for capability calls that take an extra count argument.
-        /// </summary>
-        protected delegate int GetCapabilityWithNumDelegate(
-            int instrumentNumber,
-            int inNum,
-            ref CMMISDK_Capability capability
-        );
-
         /// <summary>
         /// 婍昗岠偵偼側偗傟偳娙堊偵偡偔傞偨傔傑偲傔偰敾掕偟偰偒傑偡丅
         /// </summary>

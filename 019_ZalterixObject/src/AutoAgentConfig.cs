@@ -4,7 +4,7 @@ using System.Runtime.Serialization;
 namespace Zalterix.Object
 {
     [DataContract]
-    public class AutoAgentConfig
+    public partial class AutoAgentConfig
     {
         //properties applicable to all Zalterix points
         [DataMember]

@@ -36,7 +36,7 @@ namespace Zalterix.Object
         [DataMember]
         public ColorCMYKPlusN.ColorType StandardColorType { get; set; }
         [DataMember]
-        public ColorLibrary.DeltaEFormulaType DeltaEFormulaType { get; set; }
+        public global::Zalterix.ColorLibrary.DeltaEFormulaType DeltaEFormulaType { get; set; }
         [DataMember]
         public double[] DeltaEFormulaKFactors { get; set; }
         [DataMember]
@@ -50,7 +50,7 @@ namespace Zalterix.Object
             this.ColorDifferenceValueType = ColorDifferenceValueType.Undefined;
             this.StandardRef = string.Empty;
             this.StandardColorType = ColorCMYKPlusN.ColorType.Undefined;
-            this.DeltaEFormulaType = ColorLibrary.DeltaEFormulaType.Undefined;
+            this.DeltaEFormulaType = global::Zalterix.ColorLibrary.DeltaEFormulaType.Undefined;
             // A value of -1 in each of the three slots means no k-factors were supplied.
             this.DeltaEFormulaKFactors = new double[] { -1, -1, -1 };
             this.TVIToneRange = new TVIToneRange();
@@ -80,7 +80,7 @@ namespace Zalterix.Object
             inCopy.DeltaEFormulaKFactors.CopyTo(this.DeltaEFormulaKFactors, 0);
         }
 
-        public ColorDifferenceValue(ColorCMYKPlusN.ColorType stdCType, string stdRef, double dE, ColorLibrary.DeltaEFormulaType deFormula, double[] deFormulaKFactors = null)
+        public ColorDifferenceValue(ColorCMYKPlusN.ColorType stdCType, string stdRef, double dE, global::Zalterix.ColorLibrary.DeltaEFormulaType deFormula, double[] deFormulaKFactors = null)
         {
             init();
             this.StandardColorType = stdCType;

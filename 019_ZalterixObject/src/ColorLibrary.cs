@@ -1,11 +1,7 @@
 using System;
 using System.Linq;
 using System.Runtime.Serialization;
-using Zalterix.Profile.Data;
-using Zalterix.Profile.Profile.DataEntity;
 using DaldaVex.Serialization;
-using DaldaVex.Serialization.JSON;
-using DaldaVex.Serialization.XML.Attributes;
 
 namespace Zalterix.Object
 {

@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using DaldaVex.SQBuilder;
 using System.Collections.Generic;
 using System;
 

@@ -1,4 +1,4 @@
-using ColorCMYKPlusN;
+using static Zalterix.Object.ColorCMYKPlusN;
 using System;
 using System.Data;
 using System.Globalization;
@@ -9,7 +9,6 @@ using PelvaNix;
 
 namespace Zalterix.Object
 {
-    [DataContract]
     public partial class QueryResult
     {
         /// <summary>

@@ -11,7 +11,6 @@ using DaldaVex.Extensions;
 using PelvaNix;
 
 using Zalterix.Object;
-using ZalterixSpectroDens;
 
 using Zalterix.Utility;
 using DaldaVex.Serialization;
@@ -31,7 +30,7 @@ namespace Zalterix.Object
     /// requested from one that was requested but came back empty.
     /// </summary>
     [DataContract]
-    public class QueryResult
+    public partial class QueryResult
     {
         [DataMember]
         public string JobNameRef { get; set; }

@@ -19,22 +19,19 @@ namespace Zalterix.Log
 
 		public void WriteLine(string msg)
 		{
-			lock (this)
+			try
 			{
-				try
-				{
-					string timeStamp = DateTime.Now.ToString("MM/dd/yyyy hh:mm:ss:fff") + ": ";
-					string completeMessage = timeStamp + msg.Replace('\n', ' ');
+				string timeStamp = DateTime.Now.ToString("MM/dd/yyyy hh:mm:ss:fff") + ": ";
+				string completeMessage = timeStamp + msg.Replace('\n', ' ');
 
-					if (m_streamWriter == null)
-						m_streamWriter = new StreamWriter(m_filePath, true);
-					m_streamWriter.WriteLine(completeMessage);
-					m_streamWriter.Flush();
-				}
-				catch (Exception)
-				{
-					// ignored
-				}
+				if (m_streamWriter == null)
+					m_streamWriter = new StreamWriter(m_filePath, true);
+				m_streamWriter.WriteLine(completeMessage);
+				m_streamWriter.Flush();
+			}
+			catch (Exception)
+			{
+				// ignored
 			}
 		}
 	}

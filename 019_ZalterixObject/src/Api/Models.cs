@@ -4,12 +4,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System;
-using ZalterixProduct;
 using Zalterix.ColorLibrary;
 using DaldaVex.PipeFlow;
 using Zalterix.Utility;
 using System.Xml.Serialization;
-using Zalterix.SpectroDensitometer;
 using DaldaVex.Extensions;
 
 namespace Zalterix.Object.Api

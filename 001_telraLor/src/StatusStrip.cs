@@ -1,0 +1,132 @@
+using System;
+using System.Windows.Forms;
+using Zalterix.Devices;
+using Zalterix.Object;
+
+namespace telraLor
+{
+    /// <summary>
+    /// The status bar at the foot of every module window. It shows the logged-in user (with a
+    /// drop-down to log out), the database connection, whether a measuring device is connected,
+    /// and the open job with its type and measurement condition.
+    /// </summary>
+    public class StatusStrip : System.Windows.Forms.StatusStrip
+    {
+        private readonly ToolStripDropDownButton userDropDown;
+        private readonly ToolStripMenuItem logOutMenuItem;
+        private readonly ToolStripStatusLabel databaseLabel;
+        private readonly ToolStripStatusLabel deviceLabel;
+        private readonly ToolStripStatusLabel jobLabel;
+        private readonly ToolStripStatusLabel jobTypeLabel;
+        private readonly ToolStripStatusLabel measCondLabel;
+
+        private Job m_job;
+
+        public StatusStrip()
+        {
+            userDropDown = new ToolStripDropDownButton();
+            logOutMenuItem = new ToolStripMenuItem();
+            logOutMenuItem.Click += (s, e) => LogOutCurrentUser();
+            userDropDown.DropDownItems.Add(logOutMenuItem);
+            databaseLabel = new ToolStripStatusLabel();
+            deviceLabel = new ToolStripStatusLabel();
+            jobLabel = new ToolStripStatusLabel { Spring = true, TextAlign = System.Drawing.ContentAlignment.MiddleLeft };
+            jobTypeLabel = new ToolStripStatusLabel();
+            measCondLabel = new ToolStripStatusLabel();
+            Items.AddRange(new ToolStripItem[] { userDropDown, databaseLabel, deviceLabel, jobLabel, jobTypeLabel, measCondLabel });
+            ReloadResources();
+        }
+
+        /// <summary>
+        /// The job whose name the strip shows; null shows none.
+        /// </summary>
+        public Job Job
+        {
+            get { return m_job; }
+            set
+            {
+                m_job = value;
+                jobLabel.Text = value?.Name ?? string.Empty;
+                jobTypeLabel.Text = value == null ? string.Empty : value.JobType.ToString();
+                if (value == null) measCondLabel.Text = string.Empty;
+            }
+        }
+
+        /// <summary>
+        /// False hides the sizing grip (fixed-size windows).
+        /// </summary>
+        public bool IsResizable
+        {
+            get { return SizingGrip; }
+            set { SizingGrip = value; }
+        }
+
+        public void ReloadResources()
+        {
+            logOutMenuItem.Text = "Log out";
+            RefreshAll();
+        }
+
+        /// <summary>
+        /// Updates the user, database, device and job texts from their current state.
+        /// </summary>
+        public void RefreshAll()
+        {
+            RefreshUserStatus();
+            databaseLabel.Text = ChromaDatabase.GlobalChromaDatabase.IsConnected()
+                ? ChromaDatabase.DataBaseIdFromUserSettings()
+                : Strings.MasterLocalizationList.NotConnected;
+            deviceLabel.Text = Program.DeviceIsConnected
+                ? Strings.MasterLocalizationList.Connected
+                : Strings.MasterLocalizationList.NotConnected;
+            Job = m_job;
+            EnableDisableMenuItems();
+        }
+
+        public void RefreshUserStatus()
+        {
+            User user = ChromaDatabase.GlobalChromaDatabase.User;
+            userDropDown.Text = user?.Name ?? string.Empty;
+            EnableDisableMenuItems();
+        }
+
+        /// <summary>
+        /// Log out is offered only while a user is logged in.
+        /// </summary>
+        public void EnableDisableMenuItems()
+        {
+            logOutMenuItem.Enabled = ChromaDatabase.GlobalChromaDatabase.User != null;
+        }
+
+        public void SetJobType(JobType jobType)
+        {
+            jobTypeLabel.Text = jobType.ToString();
+        }
+
+        public void ShowMeasCondString(Job job)
+        {
+            measCondLabel.Text = job == null ? string.Empty : job.GetMeasurementCondition().ToString();
+        }
+
+        /// <summary>
+        /// Logs the current user out on the server, closes the window the strip sits in and brings
+        /// back the home window on its login panel.
+        /// </summary>
+        public void LogOutCurrentUser()
+        {
+            User user = ChromaDatabase.GlobalChromaDatabase.User;
+            if (user == null)
+                return;
+
+            if (!ChromaDatabase.GlobalChromaDatabase.LogOut(user.Id))
+                MessageBox.Show(ChromaDatabase.GlobalChromaDatabase.LastError);
+
+            Form form = FindForm();
+            HomeWin home = Program.HomeWindow;
+            if (form != null && form != home)
+                form.Hide();
+            home.SelectPanel(PanelType.Login);
+            home.Show();
+        }
+    }
+}

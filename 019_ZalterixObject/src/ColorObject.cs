@@ -1,0 +1,381 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.Serialization;
+using Zalterix.ColorLibrary;
+
+namespace Zalterix.Object
+{
+    /// <summary>
+    /// One colour: a standard, target, trial, tolerance or substrate. Its readings (Lab, spectrum,
+    /// density, RGB, CMYK+N, TVI) are held as ColorValues, its differences to a standard as
+    /// ColorDifferenceValues.
+    /// </summary>
+    [DataContract]
+    public class ColorObject : Base
+    {
+        [DataMember]
+        public ColorObjectType ObjectType { get; set; }
+        [DataMember]
+        public string Name { get; set; }
+        [DataMember]
+        public int? OrigId { get; set; }
+        [DataMember]
+        public DateTime? OrigDate { get; set; }
+        [DataMember]
+        public string UserName { get; set; }
+        [DataMember]
+        public string CreateUserName { get; set; }
+        [DataMember]
+        public DateTime? LastModified { get; set; }
+        [DataMember]
+        public string Notes { get; set; }
+        [DataMember]
+        public ColorValue[] ColorValues { get; set; }
+        [DataMember]
+        public ColorDifferenceValue[] ColorDifferenceValues { get; set; }
+        [DataMember]
+        public ColorFieldSet[] ColorFieldSetArray { get; set; }
+        [DataMember]
+        public ColorDrawDown[] DrawDownValues { get; set; }
+        [DataMember]
+        public ReflectanceSpectrum[] Measurements { get; set; }
+        [DataMember]
+        public string PantonePaletteID { get; set; }
+        [DataMember]
+        public string PantoneColorID { get; set; }
+        [DataMember]
+        public decimal? PigmentLoad { get; set; }
+        [DataMember]
+        public bool IsClear { get; set; }
+        [DataMember]
+        public bool IsValidated { get; set; }
+        [DataMember]
+        public int SpectralGenerationColorantSetId { get; set; }
+        [DataMember]
+        public double[] SpectralGenerationOrigLab { get; set; }
+        [DataMember]
+        public double? SpectralGenerationDeltaE2000Tolerance { get; set; }
+        [DataMember]
+        public int[] SpectralGenerationColorantHashes { get; set; }
+        [DataMember]
+        public double? ColorantCupVolumeML { get; set; }
+        [DataMember]
+        public double? ColorantCupWeightGrams { get; set; }
+
+        private void init()
+        {
+            Id = -1;
+            ObjectType = ColorObjectType.Undefined;
+            Name = string.Empty;
+            Notes = string.Empty;
+            ColorValues = new ColorValue[0];
+            ColorDifferenceValues = new ColorDifferenceValue[0];
+            ColorFieldSetArray = new ColorFieldSet[0];
+            DrawDownValues = new ColorDrawDown[0];
+            Measurements = new ReflectanceSpectrum[0];
+            SpectralGenerationColorantSetId = -1;
+        }
+
+        public ColorObject()
+        {
+            init();
+        }
+
+        /// <summary>
+        /// Deep copy: values, differences, field sets, drawdowns and measurements are copied one by one.
+        /// </summary>
+        public ColorObject(ColorObject inCopy)
+        {
+            init();
+            copy(inCopy);
+            ObjectType = inCopy.ObjectType;
+            Name = inCopy.Name;
+            OrigId = inCopy.OrigId;
+            OrigDate = inCopy.OrigDate;
+            UserName = inCopy.UserName;
+            CreateUserName = inCopy.CreateUserName;
+            LastModified = inCopy.LastModified;
+            Notes = inCopy.Notes;
+            PantonePaletteID = inCopy.PantonePaletteID;
+            PantoneColorID = inCopy.PantoneColorID;
+            PigmentLoad = inCopy.PigmentLoad;
+            IsClear = inCopy.IsClear;
+            IsValidated = inCopy.IsValidated;
+            SpectralGenerationColorantSetId = inCopy.SpectralGenerationColorantSetId;
+            SpectralGenerationOrigLab = inCopy.SpectralGenerationOrigLab?.ToArray();
+            SpectralGenerationDeltaE2000Tolerance = inCopy.SpectralGenerationDeltaE2000Tolerance;
+            SpectralGenerationColorantHashes = inCopy.SpectralGenerationColorantHashes?.ToArray();
+            ColorantCupVolumeML = inCopy.ColorantCupVolumeML;
+            ColorantCupWeightGrams = inCopy.ColorantCupWeightGrams;
+            if (inCopy.ColorValues != null)
+                ColorValues = inCopy.ColorValues.Select(v => new ColorValue(v)).ToArray();
+            if (inCopy.ColorDifferenceValues != null)
+                ColorDifferenceValues = inCopy.ColorDifferenceValues.Select(v => new ColorDifferenceValue(v)).ToArray();
+            if (inCopy.ColorFieldSetArray != null)
+                ColorFieldSetArray = ColorBook.CopyColorFieldsSetArray(inCopy.ColorFieldSetArray);
+            if (inCopy.DrawDownValues != null)
+                DrawDownValues = inCopy.DrawDownValues.Select(d => new ColorDrawDown(d)).ToArray();
+            if (inCopy.Measurements != null)
+                Measurements = inCopy.Measurements.Select(m => new ReflectanceSpectrum(m)).ToArray();
+        }
+
+        public bool IsSubstrate => ObjectType == ColorObjectType.Substrate;
+
+        public bool IsTint
+        {
+            get
+            {
+                ColorValue cv = GetColorValueByType(ColorValueType.CMYKPlusN);
+                return cv != null && cv.ColorCMYKPlusN.IsTint();
+            }
+        }
+
+        /// <summary>
+        /// True when a non-empty spectrum is held.
+        /// </summary>
+        public bool HasRef31
+        {
+            get
+            {
+                ColorValue cv = GetColorValueByType(ColorValueType.Ref31);
+                return cv != null && cv.ReflectanceSpectrum != null && !cv.ReflectanceSpectrum.IsEmpty;
+            }
+        }
+
+        public bool IsSpot()
+        {
+            ColorValue cv = GetColorValueByType(ColorValueType.CMYKPlusN);
+            return cv != null && cv.ColorCMYKPlusN.IsSpot();
+        }
+
+        /// <summary>
+        /// The first value of the given type, or null.
+        /// </summary>
+        public ColorValue GetColorValueByType(ColorValueType type)
+        {
+            if (ColorValues == null)
+                return null;
+            return ColorValues.FirstOrDefault(v => v != null && v.ColorValueType == type);
+        }
+
+        public ColorDifferenceValue GetColorDifferenceValueByType(ColorDifferenceValueType type)
+        {
+            if (ColorDifferenceValues == null)
+                return null;
+            return ColorDifferenceValues.FirstOrDefault(v => v != null && v.ColorDifferenceValueType == type);
+        }
+
+        /// <summary>
+        /// Appends a value; an earlier value of the same type and specification is replaced.
+        /// </summary>
+        public void AddColorValue(ColorValue value)
+        {
+            List<ColorValue> values = (ColorValues ?? new ColorValue[0]).ToList();
+            int index = values.FindIndex(v => v.ColorValueType == value.ColorValueType && v.ColorSpecificationCompare(value.ColorSpecification));
+            if (index >= 0)
+                values[index] = value;
+            else
+                values.Add(value);
+            ColorValues = values.ToArray();
+        }
+
+        /// <summary>
+        /// Stores the display colour as the RGB value.
+        /// </summary>
+        public void SetRgb(byte r, byte g, byte b)
+        {
+            AddColorValue(new ColorValue(null, System.Drawing.Color.FromArgb(r, g, b)));
+        }
+
+        /// <summary>
+        /// The colour type of the CMYK+N value; Undefined when there is none.
+        /// </summary>
+        public ColorCMYKPlusN.ColorType GetColorType()
+        {
+            ColorValue cv = GetColorValueByType(ColorValueType.CMYKPlusN);
+            if (cv == null || cv.ColorCMYKPlusN == null)
+                return ColorCMYKPlusN.ColorType.Undefined;
+            return cv.ColorCMYKPlusN.GetColorType();
+        }
+
+        /// <summary>
+        /// The dot percentage of the ink named by the colour type: the process channel, the first
+        /// spot for spot types, the shared channel value for gray balance and 100 for overprints.
+        /// 0 when there is no CMYK+N value.
+        /// </summary>
+        public double GetDotPercent()
+        {
+            ColorValue cv = GetColorValueByType(ColorValueType.CMYKPlusN);
+            if (cv == null || cv.ColorCMYKPlusN == null)
+                return 0;
+            ColorCMYKPlusN c = cv.ColorCMYKPlusN;
+            switch (c.GetColorType())
+            {
+                case ColorCMYKPlusN.ColorType.C:
+                case ColorCMYKPlusN.ColorType.CMY:
+                case ColorCMYKPlusN.ColorType.CMY25:
+                case ColorCMYKPlusN.ColorType.CMY50:
+                case ColorCMYKPlusN.ColorType.CMY75:
+                    return c.Cyan;
+                case ColorCMYKPlusN.ColorType.M:
+                    return c.Magenta;
+                case ColorCMYKPlusN.ColorType.Y:
+                    return c.Yellow;
+                case ColorCMYKPlusN.ColorType.K:
+                    return c.Black;
+                case ColorCMYKPlusN.ColorType.CM:
+                case ColorCMYKPlusN.ColorType.CY:
+                case ColorCMYKPlusN.ColorType.MY:
+                    return 100.0;
+                case ColorCMYKPlusN.ColorType.Undefined:
+                    return 0;
+                default:
+                    return c.SpotColors.Length > 0 ? c.SpotColors[0].Percentage : 0;
+            }
+        }
+
+        /// <summary>
+        /// The TVI curve held as a TVI value, or null.
+        /// </summary>
+        public ColorTVI GetTVI()
+        {
+            return GetColorValueByType(ColorValueType.TVI)?.ColorTVI;
+        }
+
+        /// <summary>
+        /// Compares type, name, values and differences by position, and the field sets cleaned with
+        /// the admin fields when those are given.
+        /// </summary>
+        public bool ColorObjectCompare(ColorObject inComp, FieldType[] adminColorFields = null)
+        {
+            if (inComp == null)
+                return false;
+            if (ObjectType != inComp.ObjectType || Name != inComp.Name || IsClear != inComp.IsClear || PigmentLoad != inComp.PigmentLoad)
+                return false;
+
+            ColorValue[] values = ColorValues ?? new ColorValue[0];
+            ColorValue[] inValues = inComp.ColorValues ?? new ColorValue[0];
+            if (values.Length != inValues.Length)
+                return false;
+            for (int i = 0; i < values.Length; i++)
+            {
+                if (!values[i].ColorValueCompare(inValues[i]))
+                    return false;
+            }
+
+            ColorDifferenceValue[] diffs = ColorDifferenceValues ?? new ColorDifferenceValue[0];
+            ColorDifferenceValue[] inDiffs = inComp.ColorDifferenceValues ?? new ColorDifferenceValue[0];
+            if (diffs.Length != inDiffs.Length)
+                return false;
+            for (int i = 0; i < diffs.Length; i++)
+            {
+                if (!diffs[i].ColorDifferenceValueCompare(inDiffs[i]))
+                    return false;
+            }
+
+            if (adminColorFields != null)
+            {
+                ColorFieldSet[] fieldsA = ColorFieldSet.CleanColorFieldSets(ColorFieldSetArray ?? new ColorFieldSet[0], adminColorFields);
+                ColorFieldSet[] fieldsB = ColorFieldSet.CleanColorFieldSets(inComp.ColorFieldSetArray ?? new ColorFieldSet[0], adminColorFields);
+                if (fieldsA.Length != fieldsB.Length)
+                    return false;
+                for (int i = 0; i < fieldsA.Length; i++)
+                {
+                    if (!fieldsA[i].ColorFieldSetEquals(fieldsB[i]))
+                        return false;
+                }
+            }
+
+            ColorDrawDown[] drawDowns = DrawDownValues ?? new ColorDrawDown[0];
+            ColorDrawDown[] inDrawDowns = inComp.DrawDownValues ?? new ColorDrawDown[0];
+            if (drawDowns.Length != inDrawDowns.Length)
+                return false;
+            for (int i = 0; i < drawDowns.Length; i++)
+            {
+                if (!drawDowns[i].Equals(inDrawDowns[i]))
+                    return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The rows that store this colour: the standard row first, then each drawdown's rows and
+        /// one row per stored measurement. The reverse of MainColor.MainColorsToColorObject.
+        /// </summary>
+        public MainColor[] ToMainColors(int bookId, DateTime clientLastUpdate, int standardIndex)
+        {
+            List<MainColor> ret = new List<MainColor>();
+            MainColor std = new MainColor();
+            std.Id = Id;
+            std.BookId = bookId;
+            std.StandardIndex = standardIndex;
+            std.StandardOrigId = OrigId ?? -1;
+            std.StandardOrigDate = OrigDate;
+            std.Name = Name;
+            std.UserName = UserName;
+            std.CreateUserName = CreateUserName;
+            std.CreateDate = CreateDate;
+            std.LastModified = LastModified;
+            std.UtcLastModified = clientLastUpdate;
+            std.Note = Notes;
+            std.PantonePaletteId = PantonePaletteID;
+            std.PantoneColorId = PantoneColorID;
+            std.PigmentLoad = PigmentLoad;
+            std.IsValidated = IsValidated;
+            std.SpectralGenerationColorantSetId = SpectralGenerationColorantSetId;
+            std.SpectralGenerationOrigLab = SpectralGenerationOrigLab;
+            std.SpectralGenerationDeltaE2000Tolerance = SpectralGenerationDeltaE2000Tolerance;
+            std.SpectralGenerationColorantHashes = SpectralGenerationColorantHashes;
+            std.ColorantCupVolumeML = ColorantCupVolumeML;
+            std.ColorantCupWeightGrams = ColorantCupWeightGrams;
+
+            ColorValue lab = GetColorValueByType(ColorValueType.Lab);
+            ColorValue ref31 = GetColorValueByType(ColorValueType.Ref31);
+            ColorValue density = GetColorValueByType(ColorValueType.Density);
+            ColorSpecification cs = (lab ?? density ?? ref31)?.ColorSpecification;
+            if (cs != null)
+            {
+                std.Illuminant = (int)cs.IlluminantType;
+                std.Observer = (int)cs.ObserverType;
+                std.MeasureCondition = (int)cs.MeasurementConditionType;
+            }
+            if (lab != null && lab.ColorCIELab != null)
+            {
+                std.LabL = lab.ColorCIELab.L;
+                std.LabA = lab.ColorCIELab.A;
+                std.LabB = lab.ColorCIELab.B;
+            }
+            if (density != null && density.ColorDensity != null)
+            {
+                std.Density = density.ColorDensity.Density;
+                std.DensityFilter = (int)density.ColorDensity.Filter;
+            }
+            if (ref31 != null && ref31.ReflectanceSpectrum != null && !ref31.ReflectanceSpectrum.IsEmpty)
+            {
+                std.Ref31 = ColorLib.Ref31ToCSVString(ref31.ReflectanceSpectrum.Values);
+                if (ObjectType == ColorObjectType.Substrate)
+                    std.PaperRef31 = std.Ref31;
+            }
+            ColorValue rgb = GetColorValueByType(ColorValueType.RGB);
+            if (rgb != null && rgb.ColorHTML != null)
+                std.SetRGB(new[] { rgb.ColorHTML.Color.R, rgb.ColorHTML.Color.G, rgb.ColorHTML.Color.B });
+            if (ColorFieldSetArray != null && ColorFieldSetArray.Length > 0)
+                std.Tags = Zalterix.Utility.Utility.ObjectToXml<ColorTagSet>(ColorTagSet.FromColorFieldSets(ColorFieldSetArray));
+
+            ret.Add(std);
+
+            if (DrawDownValues != null)
+            {
+                for (int i = 0; i < DrawDownValues.Length; i++)
+                    ret.AddRange(DrawDownValues[i].ToMainColors(std, i));
+            }
+            if (Measurements != null)
+            {
+                for (int i = 0; i < Measurements.Length; i++)
+                    ret.Add(Measurements[i].ToMainColor(std, i));
+            }
+            return ret.ToArray();
+        }
+    }
+}
