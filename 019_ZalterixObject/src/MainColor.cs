@@ -226,15 +226,15 @@ namespace Zalterix.Object
             var measurement = ColorLib.NewSDMeasurement();
 
             measurement.Name = Name;
-            measurement.Illuminant = ColorLibrary.IlluminantType.D50;
-            measurement.Observer = ColorLibrary.ObserverType.Deg2;
-            measurement.MeasurementCondition = ColorLibrary.MeasurementConditionType.M0;
+            measurement.Illuminant = global::Zalterix.ColorLibrary.IlluminantType.D50;
+            measurement.Observer = global::Zalterix.ColorLibrary.ObserverType.Deg2;
+            measurement.MeasurementCondition = global::Zalterix.ColorLibrary.MeasurementConditionType.M0;
             if (Illuminant.HasValue)
-                measurement.Illuminant = (ColorLibrary.IlluminantType)Illuminant.Value;
+                measurement.Illuminant = (global::Zalterix.ColorLibrary.IlluminantType)Illuminant.Value;
             if (Observer.HasValue)
-                measurement.Observer = (ColorLibrary.ObserverType)Observer.Value;
+                measurement.Observer = (global::Zalterix.ColorLibrary.ObserverType)Observer.Value;
             if (MeasureCondition.HasValue)
-                measurement.MeasurementCondition = (ColorLibrary.MeasurementConditionType)MeasureCondition.Value;
+                measurement.MeasurementCondition = (global::Zalterix.ColorLibrary.MeasurementConditionType)MeasureCondition.Value;
             if (!string.IsNullOrEmpty(Name))
                 measurement.Info = System.Text.Encoding.UTF8.GetBytes(Name);
             measurement.Polfilter = PolfilterType.NOPOL;
@@ -251,7 +251,7 @@ namespace Zalterix.Object
                 LabA != null &&
                 LabB != null)
             {
-                measurement.LabValue = new ColorLibrary.Lab((double)LabL, (double)LabA, (double)LabB);
+                measurement.LabValue = new global::Zalterix.ColorLibrary.Lab((double)LabL, (double)LabA, (double)LabB);
                 // The Lab is tagged with the resolved illuminant and observer, so the assignments
                 // above must run first.
                 measurement.LabValue.Illuminant = measurement.Illuminant;
@@ -260,19 +260,19 @@ namespace Zalterix.Object
 
             if (Density != null)
             {
-                measurement.CMYKValue = new ColorLibrary.CMYK();
+                measurement.CMYKValue = new global::Zalterix.ColorLibrary.CMYK();
                 measurement.CMYKValue.K = (double)Density;
                 // Only filter codes below 5 are applied. Otherwise the CMYK value keeps its
                 // default filter.
                 if (DensityFilter.HasValue && DensityFilter < 5)
                 {
-                    var filter = (ColorLibrary.FilterType)DensityFilter.Value;
+                    var filter = (global::Zalterix.ColorLibrary.FilterType)DensityFilter.Value;
                     if ((int)filter != -1)
                         measurement.CMYKValue.Filter = filter;
                     else
                     {
                         try {
-                            measurement.CMYKValue.Filter = (ColorLibrary.FilterType)(-1);
+                            measurement.CMYKValue.Filter = (global::Zalterix.ColorLibrary.FilterType)(-1);
                         }
                         catch (Exception) { }
                     }
@@ -365,9 +365,9 @@ namespace Zalterix.Object
                 mainColors[0].MeasureCondition.HasValue)
             {
                 cs = new ColorSpecification(
-                    (ColorLibrary.IlluminantType)((int)mainColors[0].Illuminant),
-                    (ColorLibrary.ObserverType)((int)mainColors[0].Observer),
-                    (ColorLibrary.MeasurementConditionType)((int)mainColors[0].MeasureCondition)
+                    (global::Zalterix.ColorLibrary.IlluminantType)((int)mainColors[0].Illuminant),
+                    (global::Zalterix.ColorLibrary.ObserverType)((int)mainColors[0].Observer),
+                    (global::Zalterix.ColorLibrary.MeasurementConditionType)((int)mainColors[0].MeasureCondition)
                 );
 
             }
@@ -390,7 +390,7 @@ namespace Zalterix.Object
 
             if (mainColors[0].Density != null && cs != null)
             {
-                var dc = new ColorValue(cs, (Double)mainColors[0].Density, (ColorLibrary.FilterType)(mainColors[0].DensityFilter ?? -1));
+                var dc = new ColorValue(cs, (Double)mainColors[0].Density, (global::Zalterix.ColorLibrary.FilterType)(mainColors[0].DensityFilter ?? -1));
                 colorObject.AddColorValue(dc);
             }
 
@@ -495,14 +495,14 @@ namespace Zalterix.Object
                 drawDown.ClientLastModified = mainColors[0].UtcLastModified;
 
             if (mainColors[0].DeltaEFormula != null)
-                drawDown.DeltaEFormula = (ColorLibrary.DeltaEFormulaType)mainColors[0].DeltaEFormula;
+                drawDown.DeltaEFormula = (global::Zalterix.ColorLibrary.DeltaEFormulaType)mainColors[0].DeltaEFormula;
 
             if (mainColors[0].DeltaE_LFactor != null) drawDown.DE2000KFactors[0] = (double)(mainColors[0].DeltaE_LFactor);
             if (mainColors[0].DeltaE_CFactor != null) drawDown.DE2000KFactors[1] = (double)(mainColors[0].DeltaE_CFactor);
             if (mainColors[0].DeltaE_HFactor != null) drawDown.DE2000KFactors[2] = (double)(mainColors[0].DeltaE_HFactor);
             // For CMC the first two factors are copied into CMCRatio after the kL and kC
             // assignments above. Reordering these lines would copy stale values.
-            if (drawDown.DeltaEFormula == ColorLibrary.DeltaEFormulaType.CMC2to1)
+            if (drawDown.DeltaEFormula == global::Zalterix.ColorLibrary.DeltaEFormulaType.CMC2to1)
             {
                 drawDown.CMCRatio[0] = drawDown.DE2000KFactors[0];
                 drawDown.CMCRatio[1] = drawDown.DE2000KFactors[1];
@@ -523,7 +523,7 @@ namespace Zalterix.Object
             }
 
             if (mainColors[0].MetamerismIlluminant != null)
-                drawDown.SampleIlluminant = (ColorLibrary.IlluminantType)mainColors[0].MetamerismIlluminant;
+                drawDown.SampleIlluminant = (global::Zalterix.ColorLibrary.IlluminantType)mainColors[0].MetamerismIlluminant;
 
             if (!string.IsNullOrWhiteSpace(mainColors[0].ContrastWhiteRef31))
             {

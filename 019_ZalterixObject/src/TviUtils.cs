@@ -142,7 +142,7 @@ namespace Zalterix.Object
         /// <param name="scanIndexes"></param>
         /// <param name="colorType"></param>
         /// <returns></returns>
-        public static ColorTVI.TVIPoint[] FindAvgScanTVICurve(Job job, int[] scanIndexes, Zalterix.ColorLibrary.ColorCMYKPlusN.ColorType colorType)
+        public static ColorTVI.TVIPoint[] FindAvgScanTVICurve(Job job, int[] scanIndexes, ColorCMYKPlusN.ColorType colorType)
         {
             // The curves are summed point by point and then divided by the scan count. Every scan
             // curve must have the same length and x order as the first one.
@@ -211,7 +211,7 @@ namespace Zalterix.Object
         /// <param name="scanIndex"></param>
         /// <param name="colorType"></param>
         /// <returns></returns>
-        public static ColorTVI.TVIPoint[] FindScanTVICurve(Job job, int scanIndex, Zalterix.ColorLibrary.ColorCMYKPlusN.ColorType colorType)
+        public static ColorTVI.TVIPoint[] FindScanTVICurve(Job job, int scanIndex, ColorCMYKPlusN.ColorType colorType)
         {
             // Returns null when the job has no scans or patches, the index is out of range, or a
             // solid or substrate measurement is missing.
@@ -361,16 +361,16 @@ namespace Zalterix.Object
         /// </summary>
         private static double calcTVI(double[] solidRef31, double[] paperRef31, double[] tintRef31, double dotPercent, Zalterix.ColorLibrary.IlluminantType inIllum, 
             Zalterix.ColorLibrary.ObserverType inObs, Zalterix.ColorLibrary.FilterType inFilter,
-            Zalterix.ColorLibrary.ColorCMYKPlusN.ColorType colorType)
+            ColorCMYKPlusN.ColorType colorType)
         {
             double tvi = 0;
 
-            if (colorType == Zalterix.ColorLibrary.ColorCMYKPlusN.ColorType.Y)
+            if (colorType == ColorCMYKPlusN.ColorType.Y)
             {
                 // XYZ values used in color
-                double[] inPaperLab = ColorLibrary.ColorLib.Ref31ToXYZ(paperRef31, inIllum, inObs);
-                double[] inSolidLab = ColorLibrary.ColorLib.Ref31ToXYZ(solidRef31, inIllum, inObs);
-                double[] inTintLab = ColorLibrary.ColorLib.Ref31ToXYZ(tintRef31, inIllum, inObs);
+                double[] inPaperLab = ColorLib.Ref31ToXYZ(paperRef31, inIllum, inObs);
+                double[] inSolidLab = ColorLib.Ref31ToXYZ(solidRef31, inIllum, inObs);
+                double[] inTintLab = ColorLib.Ref31ToXYZ(tintRef31, inIllum, inObs);
 
                 // Example: paper Z 80, tint Z 50, solid Z 20 gives 100*30/60 = 50. At a 40 percent
                 // dot, that is an increase of 10. If paper equals solid, this divides by zero.
@@ -379,13 +379,13 @@ namespace Zalterix.Object
             }
             else
             {
-                double substrateDensity = ColorLibrary.ColorLib.Ref31ToDensity(paperRef31, inFilter);
-                double patchDensity = ColorLibrary.ColorLib.Ref31ToDensity(solidRef31, inFilter);
-                double tintDensity = ColorLibrary.ColorLib.Ref31ToDensity(tintRef31, inFilter);
+                double substrateDensity = ColorLib.Ref31ToDensity(paperRef31, inFilter);
+                double patchDensity = ColorLib.Ref31ToDensity(solidRef31, inFilter);
+                double tintDensity = ColorLib.Ref31ToDensity(tintRef31, inFilter);
 
                 // Densities are taken relative to the substrate, so paper density is subtracted
                 // before the dot area is computed.
-                tvi = ColorLibrary.ColorLib.DotArea(patchDensity-substrateDensity, tintDensity-substrateDensity) - dotPercent;
+                tvi = ColorLib.DotArea(patchDensity-substrateDensity, tintDensity-substrateDensity) - dotPercent;
             }
             return tvi;
         }
@@ -456,11 +456,11 @@ namespace Zalterix.Object
             Zalterix.ColorLibrary.ObserverType inObs)
         {
             double[] inPaperXYZ = new double[3];
-            inPaperXYZ = ColorLibrary.ColorLib.Ref31ToXYZ(paperRef31, inIllum, inObs);
+            inPaperXYZ = ColorLib.Ref31ToXYZ(paperRef31, inIllum, inObs);
             double[] inSolidXYZ = new double[3];
-            inSolidXYZ = ColorLibrary.ColorLib.Ref31ToXYZ(solidRef31, inIllum, inObs);
+            inSolidXYZ = ColorLib.Ref31ToXYZ(solidRef31, inIllum, inObs);
             double[] inTintXYZ = new double[3];
-            inTintXYZ = ColorLibrary.ColorLib.Ref31ToXYZ(tintRef31, inIllum, inObs);
+            inTintXYZ = ColorLib.Ref31ToXYZ(tintRef31, inIllum, inObs);
            
             // X, Y and Z for 2 degree observer supplemental standard illuminants
             double xIlluminant, yIlluminant, zIlluminant;

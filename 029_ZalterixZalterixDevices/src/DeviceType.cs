@@ -12,6 +12,7 @@ namespace Zalterix.ZalterixDevices
         Basic = (byte)'U',
         Advanced = (byte)'V',
         Premium = (byte)'W',
-        Start = (byte)'X'
+        Start = (byte)'X',
+        NewXml = 0
     }
 }

@@ -18,6 +18,8 @@ namespace Zalterix.ZalterixDevices
         Printing_Plate = 6,
         Slur_and_Doubling = 7,
         Density_Graph = 8,
+        Free = 9,
+        LCDSpot = 9,
 
         CIELab = 10,
         CIEGraph = 11,
@@ -40,6 +42,11 @@ namespace Zalterix.ZalterixDevices
         Opacity = 28,
 
         SCTV = 40,
-        Printing_Curve_SCTV = 41
+        Printing_Curve_SCTV = 41,
+
+        SED = 50,
+        LAB = 51,
+        Ref31 = 52,
+        Lab = 53
     }
 }

@@ -11,6 +11,10 @@ namespace Zalterix.ZalterixDevices
         NONE = -1,
         AUTO = 0,
         OFF = 1,
-        ON = 2
+        ON = 2,
+        Cross = 3,
+        Par = 4,
+        Unknown = 5,
+        NOPOL = 6
     }
 }
