@@ -31,12 +31,12 @@ namespace telraLor
 
         public AdminJobInfoDlg()
         {
-            nameLabel = new Label { Text = MasterLocalizationList.Name, Location = new Point(12, 15), AutoSize = true };
+            nameLabel = new Label { Text = "Name", Location = new Point(12, 15), AutoSize = true };
             nameTextBox = new TextBox { Location = new Point(120, 12), Width = 260 };
-            valuesLabel = new Label { Text = MasterLocalizationList.Values, Location = new Point(12, 45), AutoSize = true };
+            valuesLabel = new Label { Text = "Values", Location = new Point(12, 45), AutoSize = true };
             valuesTextBox = new TextBox { Location = new Point(120, 42), Width = 260, Height = 120, Multiline = true, ScrollBars = ScrollBars.Vertical, AcceptsReturn = true };
             valuesTextBox.TextChanged += (s, e) => fillDefaultMenu(defaultComboBox.Text);
-            defaultLabel = new Label { Text = MasterLocalizationList.Default, Location = new Point(12, 175), AutoSize = true };
+            defaultLabel = new Label { Text = "Default", Location = new Point(12, 175), AutoSize = true };
             defaultComboBox = new ComboBox { Location = new Point(120, 172), Width = 260, DropDownStyle = ComboBoxStyle.DropDownList };
             editableCheckBox = new CheckBox { Text = StringConstants.Edit, Location = new Point(120, 202), AutoSize = true };
             colorDriveCheckBox = new CheckBox { Text = "ColorDrive", Location = new Point(120, 228), AutoSize = true };
@@ -144,7 +144,7 @@ namespace telraLor
             }
             if (ExistingNames != null && ExistingNames.Contains(name))
             {
-                MessageBox.Show(this, MessageBoxStrings.NameAlreadyExists);
+                MessageBox.Show(this, "This name is already used.");
                 DialogResult = DialogResult.None;
             }
         }

@@ -66,7 +66,7 @@ namespace Dradevio
         /// reported as 0 and the warning bits are turned into messages. Every other code is passed
         /// through unchanged.
         /// </summary>
-        protected ReturnMessage ReturnMessageFromErrorCode(int errorCode, int? instrumentNumber)
+        protected static ReturnMessage ReturnMessageFromErrorCode(int errorCode, int? instrumentNumber)
         {
             var ret = new ReturnMessage()
             {
@@ -162,7 +162,7 @@ namespace Dradevio
         /// Turns an exception into a result. Null, argument, key and SDK exceptions give code 25,
         /// and everything else gives code 200. The exception message is not passed on.
         /// </summary>
-        protected ReturnMessage ReturnMessageFromException(System.Exception ex)
+        protected static ReturnMessage ReturnMessageFromException(System.Exception ex)
         {
             int errorCode;
             if (ex is NullReferenceException

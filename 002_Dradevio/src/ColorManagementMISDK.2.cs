@@ -269,7 +269,7 @@ namespace Dradevio
 
                 // The list must hold exactly the number of values the model expects; a null or
                 // shorter or longer list is rejected before anything is sent.
-                if (calData.Data == null || calData.Data.Count != this.CalibrationDataCount(model.Value))
+                if (calData.Data == null || calData.Data.Count != CalibrationDataCount(model.Value))
                 {
                     return ReturnMessageFromErrorCode(25, instrumentNumber);
                 }
@@ -278,7 +278,7 @@ namespace Dradevio
 
                 var data = new CMMISDK_Data()
                 {
-                    data = this.ArrayFromList(calData.Data, 39)
+                    data = ArrayFromList(calData.Data, 39)
                 };
 
                 var id = new CMMISDK_UserCalId()
@@ -396,7 +396,7 @@ namespace Dradevio
 
                     if (ErrorDefine.IsNormalCode(errorCode))
                     {
-                        calData.PlateId = this.StringFromByteArray(id.id);
+                        calData.PlateId = StringFromByteArray(id.id);
                         calData.Data = data.data.ToList();
                     }
                     else

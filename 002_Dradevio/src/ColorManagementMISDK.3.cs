@@ -87,7 +87,7 @@ namespace Dradevio {
                                                    target.meas_uv).ToArray();
                     // Spectral targets fill target.data, and any other data attribute fills
                     // target.data_color; only one of the two is set.
-                    if (target.data_attr == DataAttr.DATA_ATTR_SPEC) {
+                    if (target.data_attr == DataAttr.DATAATTR_SPECTRUM) {
 
                         target.data = new Dictionary<DataId, List<double>>();
 
@@ -273,7 +273,7 @@ namespace Dradevio {
                 }
 
                 // Data type check. Only Spec.
-                if (apiTarget.data_attr != (int)DataAttr.DATA_ATTR_SPEC) {
+                if (apiTarget.data_attr != (int)DataAttr.DATAATTR_SPECTRUM) {
                     errorCode = 190;
                     goto outError;
                 }
@@ -396,7 +396,7 @@ namespace Dradevio {
                         // offset 1, which is the type right after the chosen base. Reordering
                         // either enum silently changes which tolerance type is used.
                         int iOffset = (int)dataForm.DataType - (int)DataType.SPEC_DATA;
-                        if (dataForm.IrradiationDirection == IrradiationDirection.NO_DIRECTION) {
+                        if (dataForm.IrradiationDirection == IrradiationDirection.NO_PARAM) {
                             // Only no direction, right direction and average map to a tolerance
                             // type; any other irradiation direction yields null.
                             toleType = (Dradevio.CMMISDK.API._CMMISDK_ToleranceType)((int)Dradevio.CMMISDK.API._CMMISDK_ToleranceType.TOLETYPE_SPEC + iOffset);

@@ -635,7 +635,7 @@ namespace Dradevio
                     // Gloss IDs are given only in modes that measure gloss: gloss-only, or colour
                     // and gloss.
                     case CanOutType.CanOutGloss:
-                        if (mode == MeasCondMode.MeasModeGlossOnly || mode == MeasCondMode.MeasModeColorGloss)
+                        if (mode == MeasCondMode.MeasModeGlossOnly || mode == MeasCondMode.MeasModeColorAndGloss)
                         {
                             yield return typeItem.dataId;
                         }
@@ -656,13 +656,13 @@ namespace Dradevio
                         }
                         break;
                     case CanOutType.CanOutAngle:
-                        if (angle == MeasAngle.Angle15 || angle == MeasAngle.Angle30)
+                        if (angle == MeasAngle.MEAS_ANGLE_15 || angle == MeasAngle.Angle30)
                         {
                             yield return typeItem.dataId;
                         }
                         break;
                     case CanOutType.CanOutUvNM400:
-                        if (uv == MeasCondUv.Uv_NoCondition)
+                        if (uv == MeasCondUv.UV_NONE)
                         {
                             yield return typeItem.dataId;
                         }
@@ -681,7 +681,7 @@ namespace Dradevio
                         }
                         break;
                     case CanOutType.CanOutUvBrightness100:
-                        if (uv == MeasCondUv.Uv_100
+                        if (uv == MeasCondUv.UV_100
                             || uv == MeasCondUv.Uv_100_and_Kenkyou)
                         {
                             yield return typeItem.dataId;
@@ -712,47 +712,47 @@ namespace Dradevio
         /// This lists, for each model, every data ID and the rule for when it can be output. Order
         /// matters: sample.data is filled in this order. An unlisted model gives nothing.
         /// </summary>
-        static protected IEnumerable<MeasDataType> ToMeasDataTypes(InstrumentModel instrumentModel)
+        static protected IEnumerable<MeasDataTypeItem> ToMeasDataTypes(InstrumentModel instrumentModel)
         {
             switch (instrumentModel)
             {
                 case InstrumentModel.CM_25cG:
-                    yield return new MeasDataType(DataId.DATAID_SPEC, CanOutType.CanOutAlways);
-                    yield return new MeasDataType(DataId.DATAID_SCE, CanOutType.CanOutAlways);
-                    yield return new MeasDataType(DataId.DATAID_GLOSS, CanOutType.CanOutAlways);
+                    yield return new MeasDataTypeItem(DataId.DATAID_SPEC, CanOutType.CanOutAlways);
+                    yield return new MeasDataTypeItem(DataId.DATAID_SCE, CanOutType.CanOutAlways);
+                    yield return new MeasDataTypeItem(DataId.DATAID_GLOSS, CanOutType.CanOutAlways);
                     break;
                 case InstrumentModel.CM_26dG:
-                    yield return new MeasDataType(DataId.DATAID_SPEC, CanOutType.CanOutAlways);
-                    yield return new MeasDataType(DataId.DATAID_SCE, CanOutType.CanOutAlways);
-                    yield return new MeasDataType(DataId.DATAID_GLOSS, CanOutType.CanOutAlways);
+                    yield return new MeasDataTypeItem(DataId.DATAID_SPEC, CanOutType.CanOutAlways);
+                    yield return new MeasDataTypeItem(DataId.DATAID_SCE, CanOutType.CanOutAlways);
+                    yield return new MeasDataTypeItem(DataId.DATAID_GLOSS, CanOutType.CanOutAlways);
                     break;
                 case InstrumentModel.CM_25d:
-                    yield return new MeasDataType(DataId.DATAID_SPEC, CanOutType.CanOutAlways);
-                    yield return new MeasDataType(DataId.DATAID_SCE, CanOutType.CanOutAlways);
+                    yield return new MeasDataTypeItem(DataId.DATAID_SPEC, CanOutType.CanOutAlways);
+                    yield return new MeasDataTypeItem(DataId.DATAID_SCE, CanOutType.CanOutAlways);
                     break;
                 case InstrumentModel.CM_26d:
-                    yield return new MeasDataType(DataId.DATAID_SPEC, CanOutType.CanOutAlways);
-                    yield return new MeasDataType(DataId.DATAID_SCE, CanOutType.CanOutAlways);
+                    yield return new MeasDataTypeItem(DataId.DATAID_SPEC, CanOutType.CanOutAlways);
+                    yield return new MeasDataTypeItem(DataId.DATAID_SCE, CanOutType.CanOutAlways);
                     break;
                 case InstrumentModel.CM_23d:
-                    yield return new MeasDataType(DataId.DATAID_SPEC, CanOutType.CanOutAlways);
-                    yield return new MeasDataType(DataId.DATAID_SCE, CanOutType.CanOutAlways);
+                    yield return new MeasDataTypeItem(DataId.DATAID_SPEC, CanOutType.CanOutAlways);
+                    yield return new MeasDataTypeItem(DataId.DATAID_SCE, CanOutType.CanOutAlways);
                     break;
                 case InstrumentModel.CM_M6:
                     // CM_M6 has only its per-geometry and per-direction IDs, with no gloss ID, so
                     // the gloss rule never applies to it.
-                    yield return new MeasDataType(DataId.DATAID_SPEC_0DI_TOP, CanOutType.CanOutColorData);
-                    yield return new MeasDataType(DataId.DATAID_SCE_0DI_TOP, CanOutType.CanOutColorData);
-                    yield return new MeasDataType(DataId.DATAID_SPEC_0DI_REAR, CanOutType.CanOutDirectionReverse);
-                    yield return new MeasDataType(DataId.DATAID_SCE_0DI_REAR, CanOutType.CanOutDirectionReverse);
-                    yield return new MeasDataType(DataId.DATAID_SPEC_0DI_BOTH, CanOutType.CanOutDirection);
-                    yield return new MeasDataType(DataId.DATAID_SCE_0DI_BOTH, CanOutType.CanOutDirection);
-                    yield return new MeasDataType(DataId.DATAID_SPEC_45G_TOP, CanOutType.CanOutColorData);
-                    yield return new MeasDataType(DataId.DATAID_SCE_45G_TOP, CanOutType.CanOutColorData);
-                    yield return new MeasDataType(DataId.DATAID_SPEC_45G_REAR, CanOutType.CanOutDirectionReverse);
-                    yield return new MeasDataType(DataId.DATAID_SCE_45G_REAR, CanOutType.CanOutDirectionReverse);
-                    yield return new MeasDataType(DataId.DATAID_SPEC_45G_BOTH, CanOutType.CanOutDirection);
-                    yield return new MeasDataType(DataId.DATAID_SCE_45G_BOTH, CanOutType.CanOutDirection);
+                    yield return new MeasDataTypeItem(DataId.DATAID_SPEC_0DI_TOP, CanOutType.CanOutColorData);
+                    yield return new MeasDataTypeItem(DataId.DATAID_SCE_0DI_TOP, CanOutType.CanOutColorData);
+                    yield return new MeasDataTypeItem(DataId.DATAID_SPEC_0DI_REAR, CanOutType.CanOutDirectionReverse);
+                    yield return new MeasDataTypeItem(DataId.DATAID_SCE_0DI_REAR, CanOutType.CanOutDirectionReverse);
+                    yield return new MeasDataTypeItem(DataId.DATAID_SPEC_0DI_BOTH, CanOutType.CanOutDirection);
+                    yield return new MeasDataTypeItem(DataId.DATAID_SCE_0DI_BOTH, CanOutType.CanOutDirection);
+                    yield return new MeasDataTypeItem(DataId.DATAID_SPEC_45G_TOP, CanOutType.CanOutColorData);
+                    yield return new MeasDataTypeItem(DataId.DATAID_SCE_45G_TOP, CanOutType.CanOutColorData);
+                    yield return new MeasDataTypeItem(DataId.DATAID_SPEC_45G_REAR, CanOutType.CanOutDirectionReverse);
+                    yield return new MeasDataTypeItem(DataId.DATAID_SCE_45G_REAR, CanOutType.CanOutDirectionReverse);
+                    yield return new MeasDataTypeItem(DataId.DATAID_SPEC_45G_BOTH, CanOutType.CanOutDirection);
+                    yield return new MeasDataTypeItem(DataId.DATAID_SCE_45G_BOTH, CanOutType.CanOutDirection);
                     break;
                 default:
                     break;

@@ -1,4 +1,4 @@
-using Dradevio.CMMISDK.Util;
+//using Dradevio.CMMISDK.Util;
 using Dradevio.Util;
 using System;
 using System.Collections.Generic;

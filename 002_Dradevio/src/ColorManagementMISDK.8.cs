@@ -139,7 +139,7 @@ namespace Dradevio
         /// <param name="info">[out] 旛栚忣曬</param>
         /// <param name="comPort">[in] 僐儈儏僯働乕僔儑儞億乕僩</param>
         /// <returns></returns>
-        public ReturnMessage GetInstrumentInfoEx(out InstInfoEx info, int comPort = 0)
+        public ReturnMessage GetInstrumentInfoEx(out InstrumentInfoEx info, int comPort = 0)
         {
             // info stays null on every failure path, so callers must check the returned message
             // before using it.
@@ -158,7 +158,7 @@ namespace Dradevio
                     code = CMMISDK_JIG_API.CMMISDK_GetInstrumentInfoEx((int)instrumentNumber, ref targetInfo);
                     if(ErrorDefine.IsNormalCode(code))
                     {
-                        info = new InstInfoEx();
+                        info = new InstrumentInfoEx();
                         info.SerialNum = targetInfo.SerialNo;
                         info.WaveLengthStart = targetInfo.WaveLengthStart;
                         info.WaveLengthEnd = targetInfo.WaveLengthEnd;
@@ -362,6 +362,13 @@ namespace Dradevio
                         case "CM-36dGV": return InstrumentModel.CM_36dG;
                         case "CM-36d": return InstrumentModel.CM_36d;
                         case "CM-3630A": return InstrumentModel.CM_3630A;
+                        case "CM-3610d": return InstrumentModel.CM_3610d;
+                        case "CM-M7": return InstrumentModel.CM_M7;
+                        case "CM-600d": return InstrumentModel.CM_600d;
+                        case "CM-700d": return InstrumentModel.CM_700d;
+                        case "CM-508d": return InstrumentModel.CM_508d;
+                        case "CM-512m3": return InstrumentModel.CM_512m3;
+                        case "FD-9": return InstrumentModel.FD_9;
                         default: return null;
                     }
                 }
@@ -382,6 +389,13 @@ namespace Dradevio
             CM_36dG,
             CM_36d,
             CM_3630A,
+            CM_3610d,
+            CM_M7,
+            CM_600d,
+            CM_700d,
+            CM_508d,
+            CM_512m3,
+            FD_9,
         }
     }
 }

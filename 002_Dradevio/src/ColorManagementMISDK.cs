@@ -324,7 +324,7 @@ namespace Dradevio
                         if (ErrorDefine.IsNormalCode(errorCode))
                         {
                             // measurement data types
-                            var measDataTypes = ToMeasDataTypes(instrumentModel.Value).ToArray();
+                            var measDataTypes = ToMeasDataTypes(instrumentModel.Value).Select(item => (MeasDataType)item.dataId).ToArray();
 
                             // get data
                             bool exitErrorCode = false;
@@ -433,7 +433,7 @@ namespace Dradevio
                         if (ErrorDefine.IsNormalCode(errorCode))
                         {
                             // measurement data types
-                            var measDataTypes = ToMeasDataTypes(instrumentModel.Value).ToArray();
+                            var measDataTypes = ToMeasDataTypes(instrumentModel.Value).Select(item => (MeasDataType)item.dataId).ToArray();
                             // get data
                             int obs = 0;
                             int ill = 0;

@@ -148,7 +148,7 @@ namespace Dradevio
 
                     // The measurement mode decides which of spectral and gloss data are sent; any
                     // other mode sends neither and only the property is saved.
-                    if (target.Mode == MeasCondMode.MeasModeNormal) // 標準
+                    if (target.Mode == MeasCondMode.MeasModeColorAndGloss) // 標準
                     {
                         SetSpecData();
                         SetGlossData();
@@ -391,23 +391,23 @@ namespace Dradevio
             }
             else if (id == DataId.DATAID_GLOSS)
             {
-                if (prop.meas_mode == (int)MeasCondMode.MeasModeNormal || prop.meas_mode == (int)MeasCondMode.MeasModeGlossOnly)
+                if (prop.meas_mode == (int)MeasCondMode.MeasModeColorAndGloss || prop.meas_mode == (int)MeasCondMode.MeasModeGlossOnly)
                     return true;
             }
             else if (id == DataId.DATAID_SPEC)
             {
-                if (prop.meas_mode == (int)MeasCondMode.MeasModeNormal || prop.meas_mode == (int)MeasCondMode.MeasModeColorOnly)
+                if (prop.meas_mode == (int)MeasCondMode.MeasModeColorAndGloss || prop.meas_mode == (int)MeasCondMode.MeasModeColorOnly)
                 {
                     if (model == InstrumentModel.FD_9)
                         return true;
-                    else if (prop.meas_scie == (int)MeasCondSCIE.MeasCondSCE || prop.meas_scie == (int)MeasCondSCIE.MeasCondSCI)
+                    else if (prop.meas_scie == (int)MeasCondScie.SC_SCE || prop.meas_scie == (int)MeasCondScie.SC_SCI)
                         return true;
                 }
             }
             else if (id == DataId.DATAID_SCE)
             {
-                if ((prop.meas_mode == (int)MeasCondMode.MeasModeNormal || prop.meas_mode == (int)MeasCondMode.MeasModeColorOnly)
-                    && (prop.meas_scie == (int)MeasCondSCIE.MeasCondSCE || prop.meas_scie == (int)MeasCondSCIE.MeasCondSCIE_SCE))
+                if ((prop.meas_mode == (int)MeasCondMode.MeasModeColorAndGloss || prop.meas_mode == (int)MeasCondMode.MeasModeColorOnly)
+                    && (prop.meas_scie == (int)MeasCondScie.SC_SCE || prop.meas_scie == (int)MeasCondScie.SC_SCIE))
                     return true;
             }
             else if (id == DataId.DATAID_BACKWHITE || id == DataId.DATAID_BACKBLACK)
@@ -417,9 +417,9 @@ namespace Dradevio
             }
             else if (id == DataId.DATAID_UVFULL || id == DataId.DATAID_UVCUT)
             {
-                if (prop.meas_mode == (int)MeasCondMode.MeasModeNormal || prop.meas_mode == (int)MeasCondMode.MeasModeColorOnly)
+                if (prop.meas_mode == (int)MeasCondMode.MeasModeColorAndGloss || prop.meas_mode == (int)MeasCondMode.MeasModeColorOnly)
                 {
-                    if (prop.meas_uv == (int)MeasCondUV.MeasCondUV_BOTH)
+                    if (prop.meas_uv == (int)MeasCondUv.MeasCondUV_BOTH)
                         return true;
                 }
             }
@@ -468,7 +468,7 @@ namespace Dradevio
             {
                 return retMessage;
             }
-            retMessage = GetInstrumentInfo(out var instrumentInfo, comPort);
+            retMessage = GetInstrumentInfo(out InstrumentInfoEx instrumentInfo, comPort);
             if (!ErrorDefine.IsNormalCode(retMessage.errorCode))
             {
                 return retMessage;

@@ -129,8 +129,8 @@ namespace Dradevio
                     API.CMMISDK_UvAdjustGG a = new API.CMMISDK_UvAdjustGG()
                     {
                         count = data.count,
-                        WI = this.ArrayFromList<double>(data.WI, 5),
-                        Tint = this.ArrayFromList<double>(data.Tint, 5)
+                        WI = ArrayFromList<double>(data.WI, 5),
+                        Tint = ArrayFromList<double>(data.Tint, 5)
                     };
 
                     errorCode = API.CMMISDK_API.CMMISDK_SetGanzForUvAdjust((int)instrumentNumber, ref a);
@@ -166,8 +166,8 @@ namespace Dradevio
                     API.CMMISDK_UvAdjustGG a = new API.CMMISDK_UvAdjustGG()
                     {
                         count = data.count,
-                        WI = this.ArrayFromList<double>(data.WI, 5),
-                        Tint = this.ArrayFromList<double>(data.Tint, 5)
+                        WI = ArrayFromList<double>(data.WI, 5),
+                        Tint = ArrayFromList<double>(data.Tint, 5)
                     };
 
                     // uvtype goes as its int value to the Each variant of the native set call.
@@ -283,11 +283,11 @@ namespace Dradevio
                     // the call is made.
                     API.CMMISDK_Data a = new API.CMMISDK_Data()
                     {
-                        data = this.ArrayFromList<double>(dataFull, 39)
+                        data = ArrayFromList<double>(dataFull, 39)
                     };
                     API.CMMISDK_Data b = new API.CMMISDK_Data()
                     {
-                        data = this.ArrayFromList<double>(dataCut, 39)
+                        data = ArrayFromList<double>(dataCut, 39)
                     };
                     // num and datatype are passed through unchecked. Only the native call decides
                     // whether they are in range.
@@ -466,9 +466,9 @@ namespace Dradevio
                     // SetDataForUvAdjust uses for its full and cut data.
                     API.CMMISDK_UvAdjustCoef a = new API.CMMISDK_UvAdjustCoef()
                     {
-                        coefficient = this.ArrayFromList<double>(coef.coefficient, 39),
-                        correction = this.ArrayFromList<double>(coef.correction, 39),
-                        param = this.ArrayFromList<double>(coef.param, 7),
+                        coefficient = ArrayFromList<double>(coef.coefficient, 39),
+                        correction = ArrayFromList<double>(coef.correction, 39),
+                        param = ArrayFromList<double>(coef.param, 7),
                         date = new int[] {
                                 coef.date.Year,
                                 coef.date.Month,

@@ -17,7 +17,9 @@ namespace Zalterix.Object
             P5, P6,P7, P8,
             S1, S2, S3, S4, S5, S6, S7, S8,
             CM, CY, MY, CMY, CMY25, CMY50, CMY75,
-            S9,S10,S11,S12
+            S9,S10,S11,S12,
+            SpotMathematicalND, SpotMathematicalCmyk,
+            SensDeltaE, SensDevYxy
         };
 
         /// <summary>

@@ -131,6 +131,38 @@ namespace Zalterix.Object
             }
         }
 
+        public bool IsSolid
+        {
+            get
+            {
+                ColorValue cv = GetColorValueByType(ColorValueType.CMYKPlusN);
+                return cv != null && cv.ColorCMYKPlusN.IsSolid();
+            }
+        }
+
+        public bool IsOverprint
+        {
+            get
+            {
+                ColorValue cv = GetColorValueByType(ColorValueType.CMYKPlusN);
+                return cv != null && cv.ColorCMYKPlusN.IsOverprint();
+            }
+        }
+
+        public bool IsGrayBalance
+        {
+            get
+            {
+                ColorValue cv = GetColorValueByType(ColorValueType.CMYKPlusN);
+                return cv != null && cv.ColorCMYKPlusN.IsGrayBalance();
+            }
+        }
+
+        public bool HasColorValueType(ColorValueType type)
+        {
+            return GetColorValueByType(type) != null;
+        }
+
         /// <summary>
         /// True when a non-empty spectrum is held.
         /// </summary>
@@ -233,6 +265,17 @@ namespace Zalterix.Object
                 default:
                     return c.SpotColors.Length > 0 ? c.SpotColors[0].Percentage : 0;
             }
+        }
+
+        /// <summary>
+        /// The 31 spectral values of the Ref31 value, or null when there is none.
+        /// </summary>
+        public double[] GetRef31()
+        {
+            ColorValue cv = GetColorValueByType(ColorValueType.Ref31);
+            if (cv == null || cv.ReflectanceSpectrum == null || cv.ReflectanceSpectrum.IsEmpty)
+                return null;
+            return cv.ReflectanceSpectrum.Values;
         }
 
         /// <summary>

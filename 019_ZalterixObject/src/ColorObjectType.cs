@@ -11,7 +11,8 @@ namespace Zalterix.Object
 		Target = 1,
 		Trial = 2,
 		Tolerance = 3,
-        Substrate = 4
+        Substrate = 4,
+        ProcessColor = 5
 	};
 
 	

@@ -1205,11 +1205,11 @@ namespace Zalterix.Object {
                         fts.Add(ft);
                     }
                 } else if (csType == 1) {
-                    if (ft.JobFieldType == JobFieldType.CUSTOM_FIELD) {
+                    if (ft.JobFieldType == JobFieldType.CUSTOM) {
                         fts.Add(ft);
                     }
                 } else if (csType == 2) {
-                    if (ft.JobFieldType != JobFieldType.CUSTOM_FIELD && ft.JobFieldType != JobFieldType.NONE) { 
+                    if (ft.JobFieldType != JobFieldType.CUSTOM && ft.JobFieldType != JobFieldType.NONE) { 
                         fts.Add(ft);
                     }
                 }
@@ -1912,7 +1912,7 @@ namespace Zalterix.Object {
                 // COLORSTANDARD_FIELD, NONE included, goes into the colour-drive slots. The "< 1"
                 // test uses GetCustomFieldCol, which searches both ranges, so a type already
                 // mapped in either range is never mapped a second time.
-                if (this.FieldTypes[i].JobFieldType == JobFieldType.CUSTOM_FIELD) {
+                if (this.FieldTypes[i].JobFieldType == JobFieldType.CUSTOM) {
                     //use column map
                     if (this.GetCustomFieldCol(this.FieldTypes[i]) < 1) {
                         // When all 20 standard slots are taken, GetNextCustomFieldCol returns 0,

@@ -51,10 +51,10 @@ namespace Zalterix.Object
 			foreach (var tolerance in job.Tolerances)
 			{
 				//spot color custom tolerance type and SensDev tolerance type should not be stored in Profile
-				if (tolerance.StandardColorType >= StandardColorType.SensDeltaE && tolerance.StandardColorType <= StandardColorType.SensDevYxy) continue;
+				if (tolerance.StandardColorType >= ColorCMYKPlusN.ColorType.SensDeltaE && tolerance.StandardColorType <= ColorCMYKPlusN.ColorType.SensDevYxy) continue;
 				// Likewise skips the whole SpotMathematicalND to SpotMathematicalCmyk range.
-				if (tolerance.StandardColorType >= StandardColorType.SpotMathematicalND
-					&& tolerance.StandardColorType <= StandardColorType.SpotMathematicalCmyk) continue;
+				if (tolerance.StandardColorType >= ColorCMYKPlusN.ColorType.SpotMathematicalND
+					&& tolerance.StandardColorType <= ColorCMYKPlusN.ColorType.SpotMathematicalCmyk) continue;
 
 				processColorTolerances.Add(tolerance);
 			}

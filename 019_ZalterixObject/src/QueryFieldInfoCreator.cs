@@ -3009,7 +3009,7 @@ namespace Zalterix.Object
 					ColumnName = jobCustomFieldData.GetCustomFieldColName(jobCustomFieldData.FieldTypes[i]),
 					Id = jobCustomFieldData.FieldTypes[i].Id,
 					QueryDataType = QueryFieldDataType.String,
-					InputType = jobCustomFieldData.FieldTypes[i].Editable && jobCustomFieldData.FieldTypes[i].Values != null && jobCustomFieldData.FieldTypes[i].Values.Length > 0 ? QueryFieldInputType.OptionOrValue : jobCustomFieldData.FieldTypes[i].Values != null && jobCustomFieldData.FieldTypes[i].Values.Length > 0 ? QueryFieldInputType.Option : QueryFieldInputType.Value,
+					InputType = jobCustomFieldData.FieldTypes[i].Editable && jobCustomFieldData.FieldTypes[i].Values != null && jobCustomFieldData.FieldTypes[i].Values.Length > 0 ? QueryFieldInputType.ValueOption : jobCustomFieldData.FieldTypes[i].Values != null && jobCustomFieldData.FieldTypes[i].Values.Length > 0 ? QueryFieldInputType.Option : QueryFieldInputType.Value,
 					Options = GetFieldTypeValues(jobCustomFieldData.FieldTypes[i]),
 					TableName = "JobField",
 					CanBeCriteria = jobCustomFieldData.FieldTypes[i].JobFieldType == JobFieldType.CUSTOM,
@@ -3805,7 +3805,7 @@ namespace Zalterix.Object
 			{
 				new QueryFieldId(){ Name = $"{SpotColorToneValueType.Murray_Davis.ToString()}", DisplayName = "Murray_Davis" },
 				new QueryFieldId(){ Name = $"{SpotColorToneValueType.SCTV_ISO_20654.ToString()}", DisplayName = "SCTV_ISO_20654" },
-				new QueryFieldId(){ Name = $"{SpotColorToneValueType.Max.ToString()}", DisplayName = "Max", Show = false }
+				new QueryFieldId(){ Name = $"{SpotColorToneValueType.MAX.ToString()}", DisplayName = "Max", Show = false }
 			};
 		}
 

@@ -1,4 +1,5 @@
 using static Zalterix.Object.ColorCMYKPlusN;
+using static Zalterix.Object.Helper;
 using System;
 using System.Data;
 using System.Globalization;

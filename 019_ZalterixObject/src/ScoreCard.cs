@@ -26,8 +26,8 @@ namespace Zalterix.Object
         public ScoreCard()
         {
             Id = -1;
-            this.PatchType = (Int32)Patch.PatchType.ColorTarget;
-            this.MetricType = (Int32)Enums.DE.CIELAB;
+            this.PatchType = (Int32)Zalterix.Object.PatchType.PATCH_TYPE_SOLIDS;
+            this.MetricType = (Int32)Zalterix.Object.MetricType.METRIC_DE;
             this.BestMetricValue = 0;
             this.WorstMetricValue = 10;
             this.BestScoreValue = 100;

@@ -311,7 +311,7 @@ namespace Zalterix.Object
             }
 
             //Get measured color for the patch in question.
-            int colorIdx = job.GetColorSpecification();
+            var colorIdx = job.GetColorSpecification();
 
             // The patch index must also fit within this scan's measured values. The scan index
             // itself is not range-checked.
@@ -418,7 +418,7 @@ namespace Zalterix.Object
             }
 
             //Get measured color for the patch in question.
-            int colorIdx = job.GetColorSpecification();
+            var colorIdx = job.GetColorSpecification();
             ColorObject patchColor = job.FindMeasuredColorForPatch(scanIndex, patchIndex, colorIdx);
             if (patchColor == null)
             {

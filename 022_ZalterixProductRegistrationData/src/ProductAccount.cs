@@ -288,7 +288,15 @@ namespace Zalterix.ProductRegistration.Data
             Standards = 8,
             WebAnalytics = 9,
             Demo = 10,
-            CrossDatabase = 12
+            CrossDatabase = 12,
+            // Feature ids the edition mapping in Zalterix.Object.ProductAccountFeatureExtensions reads.
+            QA = 13,
+            Ink = 14,
+            BrandConnector = 15,
+            BT1256 = 16,
+            PantoneLIVE = 17,
+            InkViewOnly = 18,
+            CxF = 19
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using Zalterix.Object;
 using System.ServiceModel;
 using System.ServiceModel.Description;
-using DaldaVex.Auth.Client;
 using Zalterix.Utility;
 using System.Xml.Serialization;
 using System.IO.Compression;

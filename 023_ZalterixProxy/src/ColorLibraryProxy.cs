@@ -4,7 +4,7 @@ using System.Linq;
 using System.ServiceModel;
 using Zalterix.Object;
 using Zalterix.Proxy.ProxyTools;
-using Zalterix.Proxy.Tools.TimeLogger;
+using static Zalterix.Proxy.Tools.TimeLogger;
 using Zalterix.Utility;
 
 namespace Zalterix.Proxy

@@ -1,6 +1,6 @@
 using Zalterix.Proxy.GlobalPreferenceService;
 using Zalterix.Proxy.ProxyTools;
-using Zalterix.Proxy.Tools.TimeLogger;
+using static Zalterix.Proxy.Tools.TimeLogger;
 using Zalterix.Object;
 using System.ServiceModel;
 using Zalterix.ColorLibrary;

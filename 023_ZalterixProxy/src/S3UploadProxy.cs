@@ -36,7 +36,7 @@ namespace Zalterix.Proxy
             var proxy = new Proxy<S3UploadServiceClient, IS3UploadService>(myChromaQa.Location);
             
             proxy.Invoke(client => client.UploadFile(request.BucketName, request.FileName, request.FileData), 
-                Globals.Headers, timeLogger: () => TimeLogger.GlobalTimeLogger.Stop());
+                Globals.Headers, onFinally: () => TimeLogger.GlobalTimeLogger.Stop());
         }
 
         private class StreamedFileUploadBindingFactory : IBindingFactory

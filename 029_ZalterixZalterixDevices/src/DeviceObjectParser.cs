@@ -4,7 +4,6 @@ using System.Text;
 using Zalterix.MeasuringInstruments.SpectroDens.LowLevel;
 using Zalterix.ColorLibrary;
 using ZalterixDeviceInterface;
-using ColorLibrary;
 
 namespace Zalterix.ZalterixDevices
 {
@@ -420,19 +419,19 @@ namespace Zalterix.ZalterixDevices
         /// bytes outside the accepted ranges are replaced with '_' (95). Any read error returns
         /// null instead of throwing.
         /// </summary>
-        public ColorLibrary.ColorLibrary ByteArrayToLibrary(Byte[] buffer)
+        public ColorLibrary ByteArrayToLibrary(Byte[] buffer)
         {
             try
             {
-                ColorLibrary.ColorLibrary libraryData = new ColorLibrary.ColorLibrary();
+                ColorLibrary libraryData = new ColorLibrary();
                 using (System.IO.MemoryStream stream = new System.IO.MemoryStream(buffer))
                 {
                     using (System.IO.BinaryReader reader = new System.IO.BinaryReader(stream))
                     {
                         UInt16 amount = reader.ReadUInt16();
-                        Byte[] nameBuffer = new Byte[Types.Description.ANZAHL_ZEICHEN_NAME];
+                        Byte[] nameBuffer = new Byte[Description.ANZAHL_ZEICHEN_NAME];
 
-                        for (int i = 0; i < Types.Description.ANZAHL_ZEICHEN_NAME; i++)
+                        for (int i = 0; i < Description.ANZAHL_ZEICHEN_NAME; i++)
                         {
                             nameBuffer[i] = reader.ReadByte();
                             if (nameBuffer[i] != 0)
@@ -537,7 +536,7 @@ namespace Zalterix.ZalterixDevices
         /// Encodes a value as named by atomType, case-insensitively. A null value or an unknown
         /// type returns null. DATE and TIME cast directly, so they require a DateTime instance.
         /// </summary>
-        public Byte[] ToByteArray(String atomType, Object val)
+        public Byte[] ToByteArray(String atomType, object val)
         {
             if (val == null) return null;
 
@@ -583,7 +582,7 @@ namespace Zalterix.ZalterixDevices
         /// Picks the encoding from the runtime type. A DateTime is always encoded as a date, never
         /// as a time.
         /// </summary>
-        public Byte[] ToByteArray(Object val)
+        public Byte[] ToByteArray(object val)
         {
             if (val is Byte)
             {
@@ -621,7 +620,7 @@ namespace Zalterix.ZalterixDevices
         /// <summary>
         /// Decodes a buffer according to atomType, case-insensitively; unknown types return null.
         /// </summary>
-        public Object ParseValue(String atomType, Byte[] buffer)
+        public object ParseValue(String atomType, Byte[] buffer)
         {
             switch (atomType.ToUpper(new System.Globalization.CultureInfo("en-US", false)))
             {

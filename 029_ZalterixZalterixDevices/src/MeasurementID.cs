@@ -85,7 +85,7 @@ namespace Zalterix.ZalterixDevices
             }
         }
 
-        public int CompareTo(Object o)
+        public int CompareTo(object o)
         {
             // Ordering is by ID alone; status and device are ignored, and a non-MeasurementID
             // argument throws an InvalidCastException.

@@ -428,7 +428,7 @@ namespace Zalterix.ZalterixDevices
         #endregion
 
         #region INotifyMessage
-        public event DeviceMessageEventHandler OnDeviceMessageHandler;
+        public event WiFi.DeviceMessageEventHandler OnDeviceMessageHandler;
         #endregion
 
         #region Get Functions

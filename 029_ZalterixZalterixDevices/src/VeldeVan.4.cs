@@ -355,7 +355,7 @@ namespace Zalterix.ZalterixDevices
         /// Returns the raw USB error code, where 0 means success, instead of text. If the
         /// serializer returns null, an empty payload is sent instead.
         /// </summary>
-        private int SetValue(USB_SERVICE_REQUESTS request, Object parameter)
+        private int SetValue(USB_SERVICE_REQUESTS request, object parameter)
         {
             int err;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-using Interop.USBIOCOMLib;
+using USBIOCOMLib;
 
 
 using System.Net.Sockets;
@@ -232,7 +232,7 @@ namespace Zalterix.ZalterixDevices
                 if (m_lastScanSample[i].Values.Contains("RGB") == false)
                     return null;
 
-                ColorLibrary.RGB rgbValue = (ColorLibrary.RGB)m_lastScanSample[i].Values["RGB"];
+                Zalterix.ColorLibrary.RGB rgbValue = (Zalterix.ColorLibrary.RGB)m_lastScanSample[i].Values["RGB"];
 
                 dblValues[i, 0] = rgbValue.R;
                 dblValues[i, 1] = rgbValue.G;
@@ -456,7 +456,7 @@ namespace Zalterix.ZalterixDevices
             if (m_lastReference == null || m_lastReference.Values == null || m_lastReference.Values.Contains("RGB") == false)
                 return null;
 
-            ColorLibrary.RGB rgbReference = (ColorLibrary.RGB)m_lastReference.Values["RGB"];
+            Zalterix.ColorLibrary.RGB rgbReference = (Zalterix.ColorLibrary.RGB)m_lastReference.Values["RGB"];
 
             double[,] dblValues = new double[1, 3];
             dblValues[0, 0] = rgbReference.R;

@@ -291,7 +291,7 @@ namespace Zalterix.ZalterixDevices
 		/// Switches to WiFi search after a USB removal. Assigning the property to itself restarts
 		/// the search with the current setting.
 		/// </summary>
-		private void USBDevicePnPRemoveNotification(Object Obj)
+		private void USBDevicePnPRemoveNotification(object Obj)
 		{
 			// The event device has been removed, so clean up our device
 			Connected = false;
@@ -306,7 +306,7 @@ namespace Zalterix.ZalterixDevices
 			Debug.WriteLine("--- PnP Remove ---");
 		}
 
-		private void USBDevicePnPAddNotification(Object Obj)
+		private void USBDevicePnPAddNotification(object Obj)
 		{
 			// The event device has been added, so see if it's our device and open it if so
 			Connect("");
@@ -314,7 +314,7 @@ namespace Zalterix.ZalterixDevices
 			Debug.WriteLine("--- PnP Add ---");
 		}
 
-		private void USBPIPE_EP1_IN_ReadComplete(Object Obj)
+		private void USBPIPE_EP1_IN_ReadComplete(object Obj)
 		{
 			int Status;
 			int ByteCount = USB_BUFFER_SIZE_EP1_IN; // Make sure the buffer is valid
@@ -493,7 +493,7 @@ namespace Zalterix.ZalterixDevices
 
 		}
 
-		private void USBPIPE_EP2_INT_IN_ReadComplete(Object Obj)
+		private void USBPIPE_EP2_INT_IN_ReadComplete(object Obj)
 		{
 			int Status;
 			int ByteCount = 64;

@@ -1,5 +1,5 @@
 using System;
-using Zalterix.ZalterixDevices.Types;
+using static Zalterix.ZalterixDevices.Types;
 
 namespace Zalterix.ZalterixDevices
 {

@@ -1425,7 +1425,7 @@ namespace telraLor.Strings {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to There was a problem accessing the database..
+        ///   Looks up a localized string similar to There was a problem accessing the database: .
         /// </summary>
         internal static string ErrorProblemAccessingDbMsg {
             get {
@@ -1587,7 +1587,7 @@ namespace telraLor.Strings {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Filled in at run time.
+        ///   Looks up a localized string similar to &lt;Filled in at runtime&gt;.
         /// </summary>
         internal static string FilledInAtRunTime {
             get {
@@ -1722,7 +1722,7 @@ namespace telraLor.Strings {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to has been reached..
+        ///   Looks up a localized string similar to , has been reached..
         /// </summary>
         internal static string HasBeenReached {
             get {
@@ -2271,7 +2271,7 @@ namespace telraLor.Strings {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The maximum number of custom fields (.
+        ///   Looks up a localized string similar to The maximum number of custom fields, .
         /// </summary>
         internal static string MaxNumberofCustomFields {
             get {

@@ -75,7 +75,7 @@ namespace telraLor.Strings {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The name is not valid..
+        ///   Looks up a localized string similar to The name is not valid. .
         /// </summary>
         internal static string InvalidTreeNodeLabel {
             get {

@@ -4,44 +4,6 @@ namespace Zalterix.Proxy.InkCorrectionService {
     
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ServiceModel.ServiceContractAttribute(ConfigurationName="InkCorrectionService.IInkCorrectionService")]
-    public interface IInkCorrectionService {
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IInkCorrectionService/RunSmartInk", ReplyAction="http://tempuri.org/IInkCorrectionService/RunSmartInkResponse")]
-        Zalterix.Object.SmartInk.SmartInkResponse RunSmartInk(Zalterix.Object.SmartInk.SmartInkRequest smartInkRequest);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IInkCorrectionService/ValidateColorants", ReplyAction="http://tempuri.org/IInkCorrectionService/ValidateColorantsResponse")]
-        Zalterix.Object.SmartInk.SmartInkColorantValidationResponse ValidateColorants(Zalterix.Object.SmartInk.SmartInkColorantValidationRequest smartInkColorantValidationRequest);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IInkCorrectionService/EstimateSpectral", ReplyAction="http://tempuri.org/IInkCorrectionService/EstimateSpectralResponse")]
-        Zalterix.Object.SmartInk.SpectralEstimationResponse EstimateSpectral(Zalterix.Object.SmartInk.SpectralEstimationRequest spectralEstimationRequest);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IInkCorrectionService/Add", ReplyAction="http://tempuri.org/IInkCorrectionService/AddResponse")]
-        void Add(Zalterix.Object.ChromaQA myChromaQa, Zalterix.Object.InkCorrection[] inkCorrs);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IInkCorrectionService/DeleteForBook", ReplyAction="http://tempuri.org/IInkCorrectionService/DeleteForBookResponse")]
-        void DeleteForBook(Zalterix.Object.ChromaQA myChromaQa, int bookId);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IInkCorrectionService/DeleteForJob", ReplyAction="http://tempuri.org/IInkCorrectionService/DeleteForJobResponse")]
-        void DeleteForJob(Zalterix.Object.ChromaQA myChromaQa, int jobId);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IInkCorrectionService/UpdateForBook", ReplyAction="http://tempuri.org/IInkCorrectionService/UpdateForBookResponse")]
-        void UpdateForBook(Zalterix.Object.ChromaQA myChromaQa, int bookId, Zalterix.Object.InkCorrection[] inkCorrs);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IInkCorrectionService/UpdateForJob", ReplyAction="http://tempuri.org/IInkCorrectionService/UpdateForJobResponse")]
-        void UpdateForJob(Zalterix.Object.ChromaQA myChromaQa, int jobId, Zalterix.Object.InkCorrection[] inkCorrs);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IInkCorrectionService/SelectForStandards", ReplyAction="http://tempuri.org/IInkCorrectionService/SelectForStandardsResponse")]
-        Zalterix.Object.InkCorrection[] SelectForStandards(Zalterix.Object.ChromaQA myChromaQa);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IInkCorrectionService/SelectForBook", ReplyAction="http://tempuri.org/IInkCorrectionService/SelectForBookResponse")]
-        Zalterix.Object.InkCorrection[] SelectForBook(Zalterix.Object.ChromaQA myChromaQa, int bookId);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IInkCorrectionService/SelectForJob", ReplyAction="http://tempuri.org/IInkCorrectionService/SelectForJobResponse")]
-        Zalterix.Object.InkCorrection[] SelectForJob(Zalterix.Object.ChromaQA myChromaQa, int jobId);
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     internal class InkCorrectionServiceClient : System.ServiceModel.ClientBase<IInkCorrectionService>, IInkCorrectionService {
         
@@ -116,26 +78,6 @@ namespace Zalterix.Proxy.GroupService {
     
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ServiceModel.ServiceContractAttribute(ConfigurationName="GroupService.IGroupService")]
-    public interface IGroupService {
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IGroupService/Add", ReplyAction="http://tempuri.org/IGroupService/AddResponse")]
-        void Add(Zalterix.Object.ChromaQA myChromaQa, Zalterix.Object.Group myGroup);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IGroupService/Update", ReplyAction="http://tempuri.org/IGroupService/UpdateResponse")]
-        void Update(Zalterix.Object.ChromaQA myChromaQa, Zalterix.Object.Group myGroup);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IGroupService/Delete", ReplyAction="http://tempuri.org/IGroupService/DeleteResponse")]
-        void Delete(Zalterix.Object.ChromaQA myChromaQa, int groupId);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IGroupService/Select", ReplyAction="http://tempuri.org/IGroupService/SelectResponse")]
-        Zalterix.Object.Group Select(Zalterix.Object.ChromaQA myChromaQa, int groupId);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IGroupService/SelectAll", ReplyAction="http://tempuri.org/IGroupService/SelectAllResponse")]
-        Zalterix.Object.Group[] SelectAll(Zalterix.Object.ChromaQA myChromaQa);
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     internal class GroupServiceClient : System.ServiceModel.ClientBase<IGroupService>, IGroupService {
         
@@ -186,20 +128,6 @@ namespace Zalterix.Proxy.GlobalToleranceService {
     
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ServiceModel.ServiceContractAttribute(ConfigurationName="GlobalToleranceService.IGlobalToleranceService")]
-    public interface IGlobalToleranceService {
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IGlobalToleranceService/Update", ReplyAction="http://tempuri.org/IGlobalToleranceService/UpdateResponse")]
-        void Update(Zalterix.Object.ChromaQA myChromaQa, Zalterix.Object.GlobalTolerance myTolerance);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IGlobalToleranceService/Select", ReplyAction="http://tempuri.org/IGlobalToleranceService/SelectResponse")]
-        Zalterix.Object.GlobalTolerance Select(Zalterix.Object.ChromaQA myChromaQa);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IGlobalToleranceService/SelectDefault", ReplyAction="http://tempuri.org/IGlobalToleranceService/SelectDefaultResponse")]
-        Zalterix.Object.GlobalTolerance SelectDefault(Zalterix.Object.ChromaQA myChromaQa);
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     internal class GlobalToleranceServiceClient : System.ServiceModel.ClientBase<IGlobalToleranceService>, IGlobalToleranceService {
         
@@ -240,41 +168,6 @@ namespace Zalterix.Proxy.GlobalPreferenceService {
     using System.Runtime.Serialization;
     using System;
     
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ServiceModel.ServiceContractAttribute(ConfigurationName="GlobalPreferenceService.IGlobalPreferenceService")]
-    public interface IGlobalPreferenceService {
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IGlobalPreferenceService/Update", ReplyAction="http://tempuri.org/IGlobalPreferenceService/UpdateResponse")]
-        void Update(Zalterix.Object.ChromaQA myChromaQa, Zalterix.Object.GlobalPreference myGlobalPreference);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IGlobalPreferenceService/UpdateAccountPreferences", ReplyAction="http://tempuri.org/IGlobalPreferenceService/UpdateAccountPreferencesResponse")]
-        void UpdateAccountPreferences(Zalterix.Object.ChromaQA myChromaQa, string accountPreferences);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IGlobalPreferenceService/Select", ReplyAction="http://tempuri.org/IGlobalPreferenceService/SelectResponse")]
-        Zalterix.Object.GlobalPreference Select(Zalterix.Object.ChromaQA myChromaQa);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IGlobalPreferenceService/SelectDefault", ReplyAction="http://tempuri.org/IGlobalPreferenceService/SelectDefaultResponse")]
-        Zalterix.Object.GlobalPreference SelectDefault(Zalterix.Object.ChromaQA myChromaQa);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IGlobalPreferenceService/UpdateProcessDeltaEFormula", ReplyAction="http://tempuri.org/IGlobalPreferenceService/UpdateProcessDeltaEFormulaResponse")]
-        void UpdateProcessDeltaEFormula(Zalterix.Object.ChromaQA myChromaQa, Zalterix.Object.DeltaEFormulaInfo myDeltEFormulaInfo);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IGlobalPreferenceService/UpdateSpotDeltaEFormula", ReplyAction="http://tempuri.org/IGlobalPreferenceService/UpdateSpotDeltaEFormulaResponse")]
-        void UpdateSpotDeltaEFormula(Zalterix.Object.ChromaQA myChromaQa, Zalterix.Object.DeltaEFormulaInfo myDeltEFormulaInfo);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IGlobalPreferenceService/UpdateG7DeltaEFormula", ReplyAction="http://tempuri.org/IGlobalPreferenceService/UpdateG7DeltaEFormulaResponse")]
-        void UpdateG7DeltaEFormula(Zalterix.Object.ChromaQA myChromaQa, Zalterix.Object.DeltaEFormulaInfo myDeltEFormulaInfo);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IGlobalPreferenceService/SelectProcessDeltaEFormula", ReplyAction="http://tempuri.org/IGlobalPreferenceService/SelectProcessDeltaEFormulaResponse")]
-        Zalterix.Object.DeltaEFormulaInfo SelectProcessDeltaEFormula(Zalterix.Object.ChromaQA myChromaQa);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IGlobalPreferenceService/SelectSpotDeltaEFormula", ReplyAction="http://tempuri.org/IGlobalPreferenceService/SelectSpotDeltaEFormulaResponse")]
-        Zalterix.Object.DeltaEFormulaInfo SelectSpotDeltaEFormula(Zalterix.Object.ChromaQA myChromaQa);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IGlobalPreferenceService/SelectG7DeltaEFormula", ReplyAction="http://tempuri.org/IGlobalPreferenceService/SelectG7DeltaEFormulaResponse")]
-        Zalterix.Object.DeltaEFormulaInfo SelectG7DeltaEFormula(Zalterix.Object.ChromaQA myChromaQa);
-    }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -345,50 +238,6 @@ namespace Zalterix.Proxy.FieldTypeService {
     using System.Runtime.Serialization;
     using System;
     
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ServiceModel.ServiceContractAttribute(ConfigurationName="FieldTypeService.IFieldTypeService")]
-    public interface IFieldTypeService {
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IFieldTypeService/Update", ReplyAction="http://tempuri.org/IFieldTypeService/UpdateResponse")]
-        void Update(Zalterix.Object.ChromaQA myChromaQa, Zalterix.Object.FieldType myCustomJobField);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IFieldTypeService/UpdatePositions", ReplyAction="http://tempuri.org/IFieldTypeService/UpdatePositionsResponse")]
-        void UpdatePositions(Zalterix.Object.ChromaQA myChromaQa, string xml);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IFieldTypeService/Add", ReplyAction="http://tempuri.org/IFieldTypeService/AddResponse")]
-        int Add(Zalterix.Object.ChromaQA myChromaQa, Zalterix.Object.FieldType myCustomJobField);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IFieldTypeService/Delete", ReplyAction="http://tempuri.org/IFieldTypeService/DeleteResponse")]
-        void Delete(Zalterix.Object.ChromaQA myChromaQa, int customJobFieldId);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IFieldTypeService/SelectAll", ReplyAction="http://tempuri.org/IFieldTypeService/SelectAllResponse")]
-        Zalterix.Object.FieldType[] SelectAll(Zalterix.Object.ChromaQA myChromaQa);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IFieldTypeService/SelectAllColorFields", ReplyAction="http://tempuri.org/IFieldTypeService/SelectAllColorFieldsResponse")]
-        Zalterix.Object.FieldType[] SelectAllColorFields(Zalterix.Object.ChromaQA myChromaQa);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IFieldTypeService/Select", ReplyAction="http://tempuri.org/IFieldTypeService/SelectResponse")]
-        Zalterix.Object.FieldType Select(Zalterix.Object.ChromaQA myChromaQa, int customJobFieldId);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IFieldTypeService/SelectJobCustomFieldData", ReplyAction="http://tempuri.org/IFieldTypeService/SelectJobCustomFieldDataResponse")]
-        Zalterix.Object.JobCustomFieldData SelectJobCustomFieldData(Zalterix.Object.ChromaQA myChromaQa, bool getValues, int jobId);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IFieldTypeService/AddJobCustomFieldMap", ReplyAction="http://tempuri.org/IFieldTypeService/AddJobCustomFieldMapResponse")]
-        int AddJobCustomFieldMap(Zalterix.Object.ChromaQA myChromaQa, Zalterix.Object.JobCustomFieldMap jcfm);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IFieldTypeService/UpdateJobCustomFieldMap", ReplyAction="http://tempuri.org/IFieldTypeService/UpdateJobCustomFieldMapResponse")]
-        void UpdateJobCustomFieldMap(Zalterix.Object.ChromaQA myChromaQa, Zalterix.Object.JobCustomFieldMap jcfm);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IFieldTypeService/AddJobCustomFieldValue", ReplyAction="http://tempuri.org/IFieldTypeService/AddJobCustomFieldValueResponse")]
-        int AddJobCustomFieldValue(Zalterix.Object.ChromaQA myChromaQa, Zalterix.Object.JobCustomFieldValue jcfv);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IFieldTypeService/UpdateJobCustomFieldValue", ReplyAction="http://tempuri.org/IFieldTypeService/UpdateJobCustomFieldValueResponse")]
-        void UpdateJobCustomFieldValue(Zalterix.Object.ChromaQA myChromaQa, Zalterix.Object.JobCustomFieldValue jcfv);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IFieldTypeService/DeleteJobCustomFieldJob", ReplyAction="http://tempuri.org/IFieldTypeService/DeleteJobCustomFieldJobResponse")]
-        void DeleteJobCustomFieldJob(Zalterix.Object.ChromaQA myChromaQa, int jobId);
-    }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -561,41 +410,6 @@ namespace Zalterix.Proxy.ColorLibraryService {
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ServiceModel.ServiceContractAttribute(ConfigurationName="ColorLibraryService.IColorLibraryService")]
-    public interface IColorLibraryService {
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorLibraryService/Add", ReplyAction="http://tempuri.org/IColorLibraryService/AddResponse")]
-        int Add(Zalterix.Object.ChromaQA myChromaQa, Zalterix.Object.ColorLibrary myColorLibrary);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorLibraryService/Delete", ReplyAction="http://tempuri.org/IColorLibraryService/DeleteResponse")]
-        void Delete(Zalterix.Object.ChromaQA myChromaQa, int colorLibraryId);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorLibraryService/LockedBy", ReplyAction="http://tempuri.org/IColorLibraryService/LockedByResponse")]
-        string LockedBy(Zalterix.Object.ChromaQA myChromaQa, int colorLibraryId, Zalterix.Object.LockProperty options);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorLibraryService/Select", ReplyAction="http://tempuri.org/IColorLibraryService/SelectResponse")]
-        Zalterix.Object.ColorLibrary Select(Zalterix.Object.ChromaQA myChromaQa, int colorLibraryId);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorLibraryService/SelectPantoneLiveLib", ReplyAction="http://tempuri.org/IColorLibraryService/SelectPantoneLiveLibResponse")]
-        Zalterix.Object.ColorLibrary SelectPantoneLiveLib(Zalterix.Object.ChromaQA myChromaQa);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorLibraryService/SelectAll", ReplyAction="http://tempuri.org/IColorLibraryService/SelectAllResponse")]
-        Zalterix.Object.ColorLibrary[] SelectAll(Zalterix.Object.ChromaQA myChromaQa);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorLibraryService/SelectAllXml", ReplyAction="http://tempuri.org/IColorLibraryService/SelectAllXmlResponse")]
-        string SelectAllXml(Zalterix.Object.ChromaQA myChromaQa);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorLibraryService/SelectAllTobooks", ReplyAction="http://tempuri.org/IColorLibraryService/SelectAllTobooksResponse")]
-        Zalterix.Object.ColorLibrary[] SelectAllTobooks(Zalterix.Object.ChromaQA myChromaQa);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorLibraryService/SelectAllTobooksXml", ReplyAction="http://tempuri.org/IColorLibraryService/SelectAllTobooksXmlResponse")]
-        string SelectAllTobooksXml(Zalterix.Object.ChromaQA myChromaQa);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorLibraryService/Update", ReplyAction="http://tempuri.org/IColorLibraryService/UpdateResponse")]
-        void Update(Zalterix.Object.ChromaQA myChromaQa, Zalterix.Object.ColorLibrary myColorLibrary);
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     internal class ColorLibraryServiceClient : System.ServiceModel.ClientBase<IColorLibraryService>, IColorLibraryService {
         
@@ -751,83 +565,6 @@ namespace Zalterix.Proxy.ColorBookService {
                 propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
             }
         }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ServiceModel.ServiceContractAttribute(ConfigurationName="ColorBookService.IColorBookService")]
-    public interface IColorBookService {
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBookService/AddToColorLibrary", ReplyAction="http://tempuri.org/IColorBookService/AddToColorLibraryResponse")]
-        int AddToColorLibrary(Zalterix.Object.ChromaQA myChromaQa, Zalterix.Object.ColorBook myColorBook, int colorLibraryId);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBookService/LockedBy", ReplyAction="http://tempuri.org/IColorBookService/LockedByResponse")]
-        string LockedBy(Zalterix.Object.ChromaQA myChromaQa, int colorBookId, Zalterix.Object.LockProperty options);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBookService/LockWhenAvailable", ReplyAction="http://tempuri.org/IColorBookService/LockWhenAvailableResponse")]
-        bool LockWhenAvailable(Zalterix.Object.ChromaQA myChromaQa, int colorBookId, int timeoutSecs);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBookService/Delete", ReplyAction="http://tempuri.org/IColorBookService/DeleteResponse")]
-        void Delete(Zalterix.Object.ChromaQA myChromaQa, int colorBookId);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBookService/Select", ReplyAction="http://tempuri.org/IColorBookService/SelectResponse")]
-        Zalterix.Object.ColorBook Select(Zalterix.Object.ChromaQA myChromaQa, int colorBookId, bool toBook);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBookService/SelectXml", ReplyAction="http://tempuri.org/IColorBookService/SelectXmlResponse")]
-        string SelectXml(Zalterix.Object.ChromaQA myChromaQa, int colorBookId);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBookService/SelectLite", ReplyAction="http://tempuri.org/IColorBookService/SelectLiteResponse")]
-        Zalterix.Object.ColorBook SelectLite(Zalterix.Object.ChromaQA myChromaQa, int colorBookId);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBookService/SelectLiteXml", ReplyAction="http://tempuri.org/IColorBookService/SelectLiteXmlResponse")]
-        string SelectLiteXml(Zalterix.Object.ChromaQA myChromaQa, int colorBookId);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBookService/SelectAll", ReplyAction="http://tempuri.org/IColorBookService/SelectAllResponse")]
-        Zalterix.Object.ColorBook[] SelectAll(Zalterix.Object.ChromaQA myChromaQa);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBookService/SelectColorantSets", ReplyAction="http://tempuri.org/IColorBookService/SelectColorantSetsResponse")]
-        Zalterix.Object.ColorBook[] SelectColorantSets(Zalterix.Object.ChromaQA myChromaQa);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBookService/SelectAllColors", ReplyAction="http://tempuri.org/IColorBookService/SelectAllColorsResponse")]
-        Zalterix.Object.MainColor[] SelectAllColors(Zalterix.Object.ChromaQA myChromaQa);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBookService/SelectAllColorsAsCompressedXml", ReplyAction="http://tempuri.org/IColorBookService/SelectAllColorsAsCompressedXmlResponse")]
-        string SelectAllColorsAsCompressedXml(Zalterix.Object.ChromaQA myChromaQa);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBookService/SelectAllColorsAsCompressedDataSet", ReplyAction="http://tempuri.org/IColorBookService/SelectAllColorsAsCompressedDataSetResponse")]
-        byte[] SelectAllColorsAsCompressedDataSet(Zalterix.Object.ChromaQA myChromaQa);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBookService/SelectAllXml", ReplyAction="http://tempuri.org/IColorBookService/SelectAllXmlResponse")]
-        string SelectAllXml(Zalterix.Object.ChromaQA myChromaQa);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBookService/SelectByColorLibraryId", ReplyAction="http://tempuri.org/IColorBookService/SelectByColorLibraryIdResponse")]
-        Zalterix.Object.ColorBook[] SelectByColorLibraryId(Zalterix.Object.ChromaQA myChromaQa, int colorLibraryId);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBookService/SelectUtcClientLastModified", ReplyAction="http://tempuri.org/IColorBookService/SelectUtcClientLastModifiedResponse")]
-        string SelectUtcClientLastModified(Zalterix.Object.ChromaQA myChromaQa, int colorBookId);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBookService/Update", ReplyAction="http://tempuri.org/IColorBookService/UpdateResponse")]
-        void Update(Zalterix.Object.ChromaQA myChromaQa, Zalterix.Object.ColorBook myColorBook);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBookService/UpdateXml", ReplyAction="http://tempuri.org/IColorBookService/UpdateXmlResponse")]
-        void UpdateXml(Zalterix.Object.ChromaQA myChromaQa, string cbDcprs);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBookService/UpdateColorBookXml", ReplyAction="http://tempuri.org/IColorBookService/UpdateColorBookXmlResponse")]
-        void UpdateColorBookXml(Zalterix.Object.ChromaQA myChromaQa, string cbDcprs);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBookService/UpdateName", ReplyAction="http://tempuri.org/IColorBookService/UpdateNameResponse")]
-        void UpdateName(Zalterix.Object.ChromaQA myChromaQa, int colorBookId, string name, System.DateTime clientLastModified);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBookService/RemoveColorBookColors", ReplyAction="http://tempuri.org/IColorBookService/RemoveColorBookColorsResponse")]
-        void RemoveColorBookColors(Zalterix.Object.ChromaQA myChromaQa, Zalterix.Object.ColorBook myColorBook);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBookService/UpdateColorsBatch", ReplyAction="http://tempuri.org/IColorBookService/UpdateColorsBatchResponse")]
-        void UpdateColorsBatch(Zalterix.Object.ChromaQA myChromaQa, Zalterix.Object.ColorBook myColorBook);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBookService/UpdateEmptyBook", ReplyAction="http://tempuri.org/IColorBookService/UpdateEmptyBookResponse")]
-        void UpdateEmptyBook(Zalterix.Object.ChromaQA myChromaQa, Zalterix.Object.ColorBook myColorBook);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBookService/AddColors", ReplyAction="http://tempuri.org/IColorBookService/AddColorsResponse")]
-        void AddColors(Zalterix.Object.ChromaQA myChromaQa, string compressedXml);
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
@@ -1042,44 +779,6 @@ namespace Zalterix.Proxy.ColorBarService {
                 propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
             }
         }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ServiceModel.ServiceContractAttribute(ConfigurationName="NetColorBarService.IColorBarService")]
-    public interface IColorBarService {
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBarService/Add", ReplyAction="http://tempuri.org/IColorBarService/AddResponse")]
-        int Add(Zalterix.Object.ChromaQA myChromaQa, Zalterix.Object.ColorBar myColorBar);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBarService/Update", ReplyAction="http://tempuri.org/IColorBarService/UpdateResponse")]
-        void Update(Zalterix.Object.ChromaQA myChromaQa, Zalterix.Object.ColorBar myColorBar);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBarService/LockedBy", ReplyAction="http://tempuri.org/IColorBarService/LockedByResponse")]
-        string LockedBy(Zalterix.Object.ChromaQA myChromaQa, int colorBarId, Zalterix.Object.LockProperty options);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBarService/Delete", ReplyAction="http://tempuri.org/IColorBarService/DeleteResponse")]
-        void Delete(Zalterix.Object.ChromaQA myChromaQa, int colorBarId);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBarService/GetJobCount", ReplyAction="http://tempuri.org/IColorBarService/GetJobCountResponse")]
-        int GetJobCount(Zalterix.Object.ChromaQA myChromaQa, int colorBarId);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBarService/Select", ReplyAction="http://tempuri.org/IColorBarService/SelectResponse")]
-        Zalterix.Object.ColorBar Select(Zalterix.Object.ChromaQA myChromaQa, int colorBarId);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBarService/SelectXml", ReplyAction="http://tempuri.org/IColorBarService/SelectXmlResponse")]
-        string SelectXml(Zalterix.Object.ChromaQA myChromaQa, int colorBarId);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBarService/SelectAllXml", ReplyAction="http://tempuri.org/IColorBarService/SelectAllXmlResponse")]
-        string SelectAllXml(Zalterix.Object.ChromaQA myChromaQa);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBarService/SelectAll", ReplyAction="http://tempuri.org/IColorBarService/SelectAllResponse")]
-        Zalterix.Object.ColorBar[] SelectAll(Zalterix.Object.ChromaQA myChromaQa);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBarService/SelectAllLite", ReplyAction="http://tempuri.org/IColorBarService/SelectAllLiteResponse")]
-        Zalterix.Object.ColorBar[] SelectAllLite(Zalterix.Object.ChromaQA myChromaQa);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IColorBarService/SelectAllLiteXml", ReplyAction="http://tempuri.org/IColorBarService/SelectAllLiteXmlResponse")]
-        string SelectAllLiteXml(Zalterix.Object.ChromaQA myChromaQa);
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]

@@ -4,6 +4,6 @@ namespace Zalterix.Proxy.S3UploadService {
     internal interface IS3UploadService {
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IS3UploadService/UploadFile", ReplyAction="http://tempuri.org/IS3UploadService/UploadFileResponse")]
-        Zalterix.Proxy.S3UploadService.UploadFileResponse UploadFile(Zalterix.Proxy.S3UploadService.FileUploadRequest request);
+        Zalterix.Proxy.S3UploadService.UploadFileResponse UploadFile(Zalterix.Object.FileUploadRequest request);
     }
 }

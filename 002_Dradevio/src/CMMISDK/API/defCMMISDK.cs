@@ -386,6 +386,9 @@ namespace Dradevio
         LDIRECTION_L    = 0b000001,
         LDIRECTION_R    = 0b000010,
         LDIRECTION_DP   = 0b000100,
+        // Names that the wrapper's data-id rules read (no counterpart above).
+        LightBoth        = 0b001000,
+        LightReverseOnly = 0b010000,
     }
 
     /// <summary>
@@ -484,6 +487,16 @@ namespace Dradevio
         UV_100_CUT400L  = 10,
         UV_100_CUT420N  = 11,
         UV_100_CUT420L  = 12,
+
+        // Names that the wrapper's data-id rules and target checks read (no counterpart above).
+        Uv_Kenkyou          = 100,
+        Uv_None_and_Kenkyou = 101,
+        Uv_100_and_Kenkyou  = 102,
+        Uv_50               = 103,
+        Uv_50_and_Kenkyou   = 104,
+        Uv_0                = 105,
+        Uv_0_and_Kenkyou    = 106,
+        MeasCondUV_BOTH     = 107,
     }
 
     /// <summary>
@@ -587,6 +600,9 @@ namespace Dradevio
         /// every angle. Compare against NONE before testing the individual bits.
         /// </summary>
         MEAS_ANGLE_NONE = -1,
+        // Names that the wrapper reads (no counterpart above).
+        Angle30         = 0x0040,
+        Angle_45x0      = 0x0080,
     }
 
     /// <summary>
@@ -632,6 +648,8 @@ namespace Dradevio
         MeasModeColorOnly     = 1,
         MeasModeGlossOnly     = 2,
         MeasModeOpacity       = 3,
+        // Name that the wrapper's target checks read (no counterpart above).
+        MeasModeBackOnly      = 4,
     }
 
     /// <summary>
@@ -673,6 +691,8 @@ namespace Dradevio
         /// </summary>
         DISPTYPE_AUDI2000_EC= 0b0000000010000000000,
         DISPTYPE_AUDI2000_EP= 0b0000000100000000000,
+        // Name that the wrapper reads as its default display type (no counterpart above).
+        DPTYPE_LabXYZ       = 0b0000001000000000000,
     }
 
     /// <summary>

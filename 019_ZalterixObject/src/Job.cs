@@ -1,0 +1,313 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Runtime.Serialization;
+using Zalterix.ColorLibrary;
+
+namespace Zalterix.Object
+{
+    /// <summary>
+    /// A press job (or a job template): its colour bar, the standards and tolerances the patches are
+    /// judged against, the measurement settings and the scans measured on press. Scan.Values holds
+    /// one measured colour per colour bar patch, in patch order.
+    /// </summary>
+    [DataContract]
+    public class Job : Base
+    {
+        [DataMember] public string Name { get; set; }
+        [DataMember] public string UserName { get; set; }
+        [DataMember] public DateTime? ClientLastModified { get; set; }
+        [DataMember] public bool IsTemplate { get; set; }
+        [DataMember] public JobType JobType { get; set; }
+        [DataMember] public Group[] Groups { get; set; }
+
+        [DataMember] public ColorBar ColorBar { get; set; }
+        [DataMember] public ColorObject[] Standards { get; set; }
+        [DataMember] public Tolerance[] Tolerances { get; set; }
+        [DataMember] public Scan[] Scans { get; set; }
+        [DataMember] public SampleSet[] Sets { get; set; }
+
+        [DataMember] public IlluminantType Illuminant { get; set; }
+        [DataMember] public ObserverType Observer { get; set; }
+        [DataMember] public MeasurementConditionType MeasurementCondition { get; set; }
+        [DataMember] public FilterType DensityFilter { get; set; }
+        [DataMember] public FilterType SpotDensityFilter { get; set; }
+
+        [DataMember] public DeltaEFormulaType ProcessDeltaEFormula { get; set; }
+        [DataMember] public DeltaEFormulaType SpotDeltaEFormula { get; set; }
+        [DataMember] public DeltaEFormulaType G7DeltaEFormula { get; set; }
+        [DataMember] public double[] ProcessDeltaEFormulaLCHFactors { get; set; }
+        [DataMember] public double[] SpotDeltaEFormulaLCHFactors { get; set; }
+        [DataMember] public double[] G7DeltaEFormulaLCHFactors { get; set; }
+
+        [DataMember] public SpotColorToneValueType SpotColorToneValue { get; set; }
+        [DataMember] public SpotColorToneValueType ProcessColorToneValue { get; set; }
+
+        [DataMember] public bool AllowSubstrateDE { get; set; }
+        [DataMember] public bool AllowProcessSolidsDE { get; set; }
+        [DataMember] public bool AllowProcessSolidsDD { get; set; }
+        [DataMember] public bool AllowSpotSolidsDE { get; set; }
+        [DataMember] public bool AllowSpotSolidsDD { get; set; }
+        [DataMember] public bool AllowTintsTVI { get; set; }
+        [DataMember] public bool AllowTintsMTS { get; set; }
+        [DataMember] public bool AllowOverprintsDE { get; set; }
+        [DataMember] public bool AllowOverprintsTrap { get; set; }
+        [DataMember] public bool AllowGrayBalanceDE { get; set; }
+        [DataMember] public bool AllowG7DLCh { get; set; }
+        [DataMember] public bool AllowG7DD { get; set; }
+
+        [DataMember] public string ProcessColorProfileName { get; set; }
+        [DataMember] public int AniloxLutId { get; set; }
+
+        private void init()
+        {
+            Id = -1;
+            Name = string.Empty;
+            UserName = string.Empty;
+            ClientLastModified = DateTime.SpecifyKind(DateTime.Now, DateTimeKind.Unspecified);
+            Groups = new Group[0];
+            ColorBar = new ColorBar();
+            Standards = new ColorObject[0];
+            Tolerances = new Tolerance[0];
+            Scans = new Scan[0];
+            Sets = new SampleSet[0];
+            ProcessDeltaEFormulaLCHFactors = new double[] { 1, 1, 1 };
+            SpotDeltaEFormulaLCHFactors = new double[] { 1, 1, 1 };
+            G7DeltaEFormulaLCHFactors = new double[] { 1, 1, 1 };
+            ProcessColorProfileName = string.Empty;
+            AniloxLutId = -1;
+        }
+
+        public Job()
+        {
+            init();
+        }
+
+        /// <summary>
+        /// A job row of a job list: only the header columns the row holds are read; colour bar,
+        /// standards and scans stay empty until the full job is loaded.
+        /// </summary>
+        public static Job LoadLightObject(ChromaQA myChromaQA, DataRow dr)
+        {
+            Job job = new Job();
+            DataColumnCollection cols = dr.Table.Columns;
+            if (cols.Contains("Id") && dr["Id"] != DBNull.Value)
+                job.Id = Convert.ToInt32(dr["Id"], System.Globalization.CultureInfo.InvariantCulture);
+            if (cols.Contains("Name") && dr["Name"] != DBNull.Value)
+                job.Name = dr["Name"].ToString();
+            if (cols.Contains("UserName") && dr["UserName"] != DBNull.Value)
+                job.UserName = dr["UserName"].ToString();
+            if (cols.Contains("IsTemplate") && dr["IsTemplate"] != DBNull.Value)
+                job.IsTemplate = Convert.ToBoolean(dr["IsTemplate"], System.Globalization.CultureInfo.InvariantCulture);
+            if (cols.Contains("JobType") && dr["JobType"] != DBNull.Value)
+                job.JobType = (JobType)Convert.ToInt32(dr["JobType"], System.Globalization.CultureInfo.InvariantCulture);
+            if (cols.Contains("UtcClientLastModified"))
+                job.ClientLastModified = Helper.ConvertTimeFromUtc2(myChromaQA, dr["UtcClientLastModified"]);
+            return job;
+        }
+
+        /// <summary>
+        /// The display name of a job type.
+        /// </summary>
+        public static string JobTypeToString(JobType jobType)
+        {
+            switch (jobType)
+            {
+                case JobType.None: return "None";
+                case JobType.Basic: return "Basic";
+                case JobType.SpectroEdge: return "SpectroEdge";
+                case JobType.SVFImport: return "SVF Import";
+                case JobType.SpectroEdge2: return "SpectroEdge 2";
+                case JobType.DradeVio: return "DradeVio";
+                case JobType.DatacolorPSeries: return "Datacolor P-Series";
+                default: return jobType.ToString();
+            }
+        }
+
+        public int ScanCount => Scans == null ? 0 : Scans.Length;
+
+        public ColorObject[] GetStandards()
+        {
+            return Standards ?? new ColorObject[0];
+        }
+
+        public IlluminantType GetIlluminant() { return Illuminant; }
+
+        public ObserverType GetObserver() { return Observer; }
+
+        public MeasurementConditionType GetMeasurementCondition() { return MeasurementCondition; }
+
+        /// <summary>
+        /// The illuminant, observer and measurement condition that the job's values are read under.
+        /// </summary>
+        public ColorSpecification GetColorSpecification()
+        {
+            return new ColorSpecification(Illuminant, Observer, MeasurementCondition);
+        }
+
+        /// <summary>
+        /// Indexes of the scans that are not make-ready scans.
+        /// </summary>
+        public int[] GetProductionScanIndexes()
+        {
+            List<int> ret = new List<int>();
+            for (int i = 0; i < ScanCount; i++)
+            {
+                if (!Scans[i].IsMakeReady)
+                    ret.Add(i);
+            }
+            return ret.ToArray();
+        }
+
+        public ColorObject FindStandardByColorType(ColorCMYKPlusN.ColorType ctype)
+        {
+            return GetStandards().FirstOrDefault(s => !s.IsSubstrate && s.GetColorType() == ctype);
+        }
+
+        public ColorObject FindStandardForSubstrate()
+        {
+            return GetStandards().FirstOrDefault(s => s.IsSubstrate);
+        }
+
+        /// <summary>
+        /// The tolerance whose standard colour type is ctype; null when there is none.
+        /// </summary>
+        public Tolerance FindToleranceByColorType(ColorCMYKPlusN.ColorType ctype)
+        {
+            return (Tolerances ?? new Tolerance[0]).FirstOrDefault(t => t.StandardColorType == ctype);
+        }
+
+        /// <summary>
+        /// The measured colour of one patch in one scan, holding only the values read under cs (and
+        /// those with no specification). Null when the scan or patch is out of range.
+        /// </summary>
+        public ColorObject FindMeasuredColorForPatch(int scanIndex, int patchIndex, ColorSpecification cs)
+        {
+            if (scanIndex < 0 || scanIndex >= ScanCount)
+                return null;
+            Scan scan = Scans[scanIndex];
+            if (scan.Values == null || patchIndex < 0 || patchIndex >= scan.Values.Length || scan.Values[patchIndex] == null)
+                return null;
+            ColorObject measured = new ColorObject(scan.Values[patchIndex]);
+            if (cs != null)
+            {
+                measured.ColorValues = measured.ColorValues
+                    .Where(v => v.ColorSpecification == null || v.ColorSpecificationCompare(cs))
+                    .ToArray();
+            }
+            return measured;
+        }
+
+        /// <summary>
+        /// The average of the measured colours of the colour bar patches of type ctype at
+        /// dotPercent, in the given scan, or in every production scan when
+        /// averageProductionScans is set. validPatchList, when given, limits the patches. Null when
+        /// nothing was measured.
+        /// </summary>
+        public ColorObject FindAvgMeasuredColorByTypeAndDotPercent(int scanIndex, ColorCMYKPlusN.ColorType ctype, double dotPercent,
+            bool averageProductionScans = false, List<int> validPatchList = null)
+        {
+            if (ColorBar == null || ColorBar.Patches == null)
+                return null;
+            int[] patchIndexes = ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ctype, dotPercent);
+            int[] scanIndexes = averageProductionScans ? GetProductionScanIndexes() : new[] { scanIndex };
+            ColorObject template = patchIndexes.Length > 0 ? ColorBar.Patches[patchIndexes[0]].ColorObject : null;
+            return AverageMeasuredColors(scanIndexes, patchIndexes, validPatchList, template);
+        }
+
+        /// <summary>
+        /// The average of the measured substrate patches over the given scans. The density filter
+        /// names the filter the caller reads the result with; the densities are read from the
+        /// averaged spectrum.
+        /// </summary>
+        public ColorObject FindAvgMeasuredColorForSubstrate(int[] scanIndexes, FilterType filter, List<int> validPatchList = null)
+        {
+            if (ColorBar == null || ColorBar.Patches == null)
+                return null;
+            List<int> patchIndexes = new List<int>();
+            for (int i = 0; i < ColorBar.Patches.Length; i++)
+            {
+                if (ColorBar.Patches[i].ColorObject.IsSubstrate)
+                    patchIndexes.Add(i);
+            }
+            ColorObject template = patchIndexes.Count > 0 ? ColorBar.Patches[patchIndexes[0]].ColorObject : null;
+            ColorObject avg = AverageMeasuredColors(scanIndexes, patchIndexes.ToArray(), validPatchList, template);
+            if (avg != null)
+            {
+                double[] ref31 = avg.GetRef31();
+                if (ref31 != null)
+                    avg.AddColorValue(new ColorValue(GetColorSpecification(), ColorLib.Ref31ToDensity(ref31, filter), filter));
+            }
+            return avg;
+        }
+
+        /// <summary>
+        /// Averages the spectra and Lab values measured on the given patches of the given scans. The
+        /// result takes name, type and CMYK+N value from template.
+        /// </summary>
+        private ColorObject AverageMeasuredColors(IEnumerable<int> scanIndexes, int[] patchIndexes, List<int> validPatchList, ColorObject template)
+        {
+            ColorSpecification cs = GetColorSpecification();
+            ReflectanceSpectrum sumRef31 = null;
+            int countRef31 = 0;
+            double[] sumLab = new double[3];
+            int countLab = 0;
+
+            foreach (int scanIndex in scanIndexes)
+            {
+                foreach (int patchIndex in patchIndexes)
+                {
+                    if (validPatchList != null && !validPatchList.Contains(patchIndex))
+                        continue;
+                    ColorObject measured = FindMeasuredColorForPatch(scanIndex, patchIndex, cs);
+                    if (measured == null)
+                        continue;
+                    double[] ref31 = measured.GetRef31();
+                    if (ref31 != null)
+                    {
+                        if (sumRef31 == null)
+                            sumRef31 = new ReflectanceSpectrum(ref31);
+                        else
+                            sumRef31.Add(ref31);
+                        countRef31++;
+                    }
+                    ColorValue lab = measured.GetColorValueByType(ColorValueType.Lab);
+                    if (lab != null && lab.ColorCIELab != null)
+                    {
+                        sumLab[0] += lab.ColorCIELab.L;
+                        sumLab[1] += lab.ColorCIELab.A;
+                        sumLab[2] += lab.ColorCIELab.B;
+                        countLab++;
+                    }
+                }
+            }
+
+            if (countRef31 == 0 && countLab == 0)
+                return null;
+
+            ColorObject avg = new ColorObject();
+            if (template != null)
+            {
+                avg.Name = template.Name;
+                avg.ObjectType = template.ObjectType;
+                ColorValue cmyk = template.GetColorValueByType(ColorValueType.CMYKPlusN);
+                if (cmyk != null)
+                    avg.AddColorValue(new ColorValue(cmyk));
+            }
+            if (countRef31 > 0)
+            {
+                sumRef31.Div(countRef31);
+                avg.AddColorValue(new ColorValue(cs, sumRef31));
+                if (countLab == 0)
+                {
+                    double[] lab = ColorLib.Ref31ToLab(sumRef31.Values, Illuminant, Observer);
+                    avg.AddColorValue(new ColorValue(cs, new ColorCIELab(lab[0], lab[1], lab[2])));
+                }
+            }
+            if (countLab > 0)
+                avg.AddColorValue(new ColorValue(cs, new ColorCIELab(sumLab[0] / countLab, sumLab[1] / countLab, sumLab[2] / countLab)));
+            return avg;
+        }
+    }
+}
