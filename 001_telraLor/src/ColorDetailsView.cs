@@ -129,7 +129,7 @@ namespace telraLor
 		private string illumObsItemName(IlluminantType illum, ObserverType obs)
 		{
 			// Every observer other than Deg10 is shown as 2.
-			string obsValue = (obs == ObserverType.Deg10) ? "10" : "2";
+			string obsValue = (obs == ObserverType.CIE_1964) ? "10" : "2";
 			return string.Format("{0:S}/{1:S}", illum.ToString(), obsValue);
 		}
 
@@ -178,7 +178,7 @@ namespace telraLor
 
 		private ObserverType selectedObserver()
 		{
-			ObserverType selectedObs = ObserverType.Deg2;
+			ObserverType selectedObs = ObserverType.CIE_1931;
 			string s = illumObs.Text;
 
 			if (null == s) return selectedObs;
@@ -187,11 +187,11 @@ namespace telraLor
 			// not ending in 2 or 10 gives Deg2.
 			if (s.EndsWith("2"))
 			{
-				selectedObs = ObserverType.Deg2;
+				selectedObs = ObserverType.CIE_1931;
 			}
 			else if (s.EndsWith("10"))
 			{
-				selectedObs = ObserverType.Deg10;
+				selectedObs = ObserverType.CIE_1964;
 			}
 
 			return selectedObs;
@@ -530,7 +530,7 @@ namespace telraLor
 			LabToSpectralDlg dlg = new LabToSpectralDlg();
 			dlg.DeltaEFormula = formula;
 			dlg.DeltaE2000Tolerance = null;
-			if (formula == DeltaEFormulaType.DEFormula2000) dlg.DeltaEFormulaKFactors = m_colorObj.IsSpot() ? prefs.SpotDE2000KFactors : prefs.ProcessDE2000KFactors;
+			if (formula == DeltaEFormulaType.CIE2000) dlg.DeltaEFormulaKFactors = m_colorObj.IsSpot() ? prefs.SpotDE2000KFactors : prefs.ProcessDE2000KFactors;
 			else if (formula == DeltaEFormulaType.CMC) dlg.DeltaEFormulaKFactors = m_colorObj.IsSpot() ? prefs.SpotCMCRatio : prefs.ProcessCMCRatio;
 
 			dlg.ColorantSets = ChromaDatabase.GlobalChromaDatabase.GetColorantSets("");

@@ -705,13 +705,13 @@ namespace telraLor {
                         DeltaEFormulaType deFmt = job.GetProcessDeltaEFormula();
                         // The LCH factors are always requested for the CMC form, whatever formula
                         // is chosen on the line above or below.
-                        double[] deFactors = job.GetProcessDeltaEFormulaLCHFactors(DeltaEFormulaType.DE_CMC);
+                        double[] deFactors = job.GetProcessDeltaEFormulaLCHFactors(DeltaEFormulaType.CMC);
                         if (refObj.obj.IsSpot()) {
                             deFmt = job.GetSpotDeltaEFormula();
-                            deFactors = job.GetSpotDeltaEFormulaLCHFactors(DeltaEFormulaType.DE_CMC);
+                            deFactors = job.GetSpotDeltaEFormulaLCHFactors(DeltaEFormulaType.CMC);
                         } else if (refObj.obj.IsGrayBalance) {
                             deFmt = job.GetG7DeltaEFormula();
-                            deFactors = job.GetG7DeltaEFormulaLCHFactors(DeltaEFormulaType.DE_CMC);
+                            deFactors = job.GetG7DeltaEFormulaLCHFactors(DeltaEFormulaType.CMC);
                         }
                         deltaE = ColorLib.DeltaE(refLabVals, labVals, deFmt, deFactors);
                     }

@@ -122,7 +122,7 @@ namespace telraLor
 
                                 // CMC weighting only applies to the CMC formula; other formulas
                                 // get two empty fields to keep the columns aligned.
-                                if (deltaFormat == DeltaEFormulaType.DECMC)
+                                if (deltaFormat == DeltaEFormulaType.CMC)
                                 {
                                     line += "," + cmcRatio[0].ToString(culture);
                                     line += "," + cmcRatio[1].ToString(culture);

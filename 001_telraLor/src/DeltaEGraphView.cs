@@ -461,9 +461,9 @@ namespace telraLor
             IlluminantType illuminant = job.GetIlluminant();
             ObserverType observer = job.GetObserver();
             DeltaEFormulaType deltaEFormula = job.GetProcessDeltaEFormula();
-            double[] deltaEFormulaLChFactors = job.GetProcessDeltaEFormulaLCHFactors(DeltaEFormulaType.DE2000);
+            double[] deltaEFormulaLChFactors = job.GetProcessDeltaEFormulaLCHFactors(DeltaEFormulaType.CIE2000);
             DeltaEFormulaType spotDeltaEFormula = job.GetSpotDeltaEFormula();
-            double[] spotDeltaEFormulaLChFactors = job.GetSpotDeltaEFormulaLCHFactors(DeltaEFormulaType.DE2000);
+            double[] spotDeltaEFormulaLChFactors = job.GetSpotDeltaEFormulaLCHFactors(DeltaEFormulaType.CIE2000);
             List<int> validPatches = JobUtils2.FindValidPatchesForSides(job, pressSide);
 
             List<ColorObject> solidStandards = new List<ColorObject>();
@@ -593,9 +593,9 @@ namespace telraLor
             IlluminantType illuminant = job.GetIlluminant();
             ObserverType observer = job.GetObserver();
             DeltaEFormulaType deltaEFormula = job.GetProcessDeltaEFormula();
-            double[] deltaEFormulaLChFactors = job.GetProcessDeltaEFormulaLCHFactors(DeltaEFormulaType.DE2000);
+            double[] deltaEFormulaLChFactors = job.GetProcessDeltaEFormulaLCHFactors(DeltaEFormulaType.CIE2000);
             DeltaEFormulaType spotDeltaEFormula = job.GetSpotDeltaEFormula();
-            double[] spotDeltaEFormulaLChFactors = job.GetSpotDeltaEFormulaLCHFactors(DeltaEFormulaType.DE2000);
+            double[] spotDeltaEFormulaLChFactors = job.GetSpotDeltaEFormulaLCHFactors(DeltaEFormulaType.CIE2000);
             Scan scan = job.Scans[scanIndex];
             ColorObject[] solids = job.FindSolidStandards();
             List<int> validPatches = JobUtils2.FindValidPatchesForSides(job, pressSide);

@@ -488,7 +488,7 @@ namespace telraLor
 			Tolerance tolColor = job.FindToleranceForSubstrate();
 
 			DeltaEFormulaType formulaType = job.GetProcessDeltaEFormula();
-			double[] Factors = job.GetProcessDeltaEFormulaLCHFactors(DeltaEFormulaType.DeltaE2000);
+			double[] Factors = job.GetProcessDeltaEFormulaLCHFactors(DeltaEFormulaType.CIE2000);
 
 			if (measColorObject != null && stdColorObject != null && tolColor != null)
 			{
@@ -596,7 +596,7 @@ namespace telraLor
 			double dEValue = (tolColor != null) ? tolColor.ColorObject.GetDeltaE() : 0.0;
 
 			var formulaType = job.GetG7DeltaEFormula();
-			double[] Factors = job.GetG7DeltaEFormulaLCHFactors(DeltaEFormulaType.DeltaE2000);
+			double[] Factors = job.GetG7DeltaEFormulaLCHFactors(DeltaEFormulaType.CIE2000);
 
 			m_numPanelsUsed = 0;
 
@@ -965,7 +965,7 @@ namespace telraLor
 			Tolerance tolColor = job.FindToleranceForSubstrate();
 
 			DeltaEFormulaType formulaType = job.GetProcessDeltaEFormula();
-			double[] Factors = job.GetProcessDeltaEFormulaLCHFactors(DeltaEFormulaType.DeltaE2000);
+			double[] Factors = job.GetProcessDeltaEFormulaLCHFactors(DeltaEFormulaType.CIE2000);
 
 
 			// Sums L, a, b, C and h over the production scans; each component is averaged on its
@@ -1091,7 +1091,7 @@ namespace telraLor
 			double dEValue = (tolColor != null) ? tolColor.ColorObject.GetDeltaE() : 0.0;
 
 			var formulaType = job.GetG7DeltaEFormula();
-			double[] Factors = job.GetG7DeltaEFormulaLCHFactors(DeltaEFormulaType.DeltaE2000);
+			double[] Factors = job.GetG7DeltaEFormulaLCHFactors(DeltaEFormulaType.CIE2000);
 
 			m_numPanelsUsed = 0;
 			double[] stdLab = new double[5];

@@ -33,7 +33,7 @@ namespace telraLor
         /// Sample number minus one, paired with its circle in control coordinates, for right-click
         /// hit testing.
         /// </summary>
-        private List<Tuple<int, RectangleF>> m_clickRectList = new List<Tuple<int, RectangleF>>();
+        protected List<Tuple<int, RectangleF>> m_clickRectList = new List<Tuple<int, RectangleF>>();
         /// <summary>
         /// Green result of the most recently drawn newest sample; updated only while ShowPassFail
         /// is on.
@@ -2024,10 +2024,10 @@ namespace telraLor
                 case DeltaEFormulaType.CMC:
                     return calcSLCHForCMC(std_labch, deFormLCH);
 
-                case DeltaEFormulaType.CIELAB:
+                case DeltaEFormulaType.CIE1976:
                     return calcSLCHForCIELAB();
 
-                case DeltaEFormulaType.CIE94:
+                case DeltaEFormulaType.CIE1994:
                     return calcSLCHForCIE94(std_labch);
 
                 case DeltaEFormulaType.CIE2000:

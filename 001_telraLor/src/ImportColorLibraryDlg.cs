@@ -709,13 +709,13 @@ namespace telraLor
         {
             switch (DeltaEFormula)
             {
-                case DeltaEFormulaType.DE2000:
+                case DeltaEFormulaType.CIE2000:
                     kLDial.Show();
                     kCDial.Show();
                     kHDial.Show();
                     break;
 
-                case DeltaEFormulaType.DECMC:
+                case DeltaEFormulaType.CMC:
                     kLDial.Show();
                     kCDial.Show();
                     kHDial.Hide();
@@ -1852,19 +1852,19 @@ namespace telraLor
             double toReturn = deTol;
             switch (deForm)
             {
-                case DeltaEFormulaType.DE76:
+                case DeltaEFormulaType.CIE1976:
                     toReturn = deTol;
                     break;
 
-                case DeltaEFormulaType.DE94:
+                case DeltaEFormulaType.CIE1994:
                     toReturn = deTol * 2;
                     break;
 
-                case DeltaEFormulaType.DECMC:
+                case DeltaEFormulaType.CMC:
                     toReturn = deTol * 2 * lchFactors[0];
                     break;
 
-                case DeltaEFormulaType.DE2000:
+                case DeltaEFormulaType.CIE2000:
                     toReturn = deTol * 2 * lchFactors[0];
                     break;
             }
@@ -2099,10 +2099,10 @@ namespace telraLor
         private void initDeltaEFormulaMenu()
         {
             deComboBox.Items.Clear();
-            deComboBox.Items.Add(DeltaEFormulaType.DE76.ToString());
-            deComboBox.Items.Add(DeltaEFormulaType.DE94.ToString());
-            deComboBox.Items.Add(DeltaEFormulaType.DECMC + " l:c");
-            deComboBox.Items.Add(DeltaEFormulaType.DE2000 + " kL:kC:kH");
+            deComboBox.Items.Add(DeltaEFormulaType.CIE1976.ToString());
+            deComboBox.Items.Add(DeltaEFormulaType.CIE1994.ToString());
+            deComboBox.Items.Add(DeltaEFormulaType.CMC + " l:c");
+            deComboBox.Items.Add(DeltaEFormulaType.CIE2000 + " kL:kC:kH");
         }
 
         /// <summary>
@@ -2116,10 +2116,10 @@ namespace telraLor
                 DeltaEFormulaType toReturn = (DeltaEFormulaType)7;
                 if (deComboBox.SelectedItem is string)
                 {
-                    if (((string)deComboBox.SelectedItem).StartsWith(DeltaEFormulaType.DECMC.ToString()))
-                        toReturn = DeltaEFormulaType.DECMC;
-                    else if (((string)deComboBox.SelectedItem).StartsWith(DeltaEFormulaType.DE2000.ToString()))
-                        toReturn = DeltaEFormulaType.DE2000;
+                    if (((string)deComboBox.SelectedItem).StartsWith(DeltaEFormulaType.CMC.ToString()))
+                        toReturn = DeltaEFormulaType.CMC;
+                    else if (((string)deComboBox.SelectedItem).StartsWith(DeltaEFormulaType.CIE2000.ToString()))
+                        toReturn = DeltaEFormulaType.CIE2000;
                     else
                         toReturn = (DeltaEFormulaType)Enum.Parse(typeof(DeltaEFormulaType), (string)deComboBox.SelectedItem);
                 }
@@ -2131,19 +2131,19 @@ namespace telraLor
                 // selection unchanged.
                 switch (value)
                 {
-                    case DeltaEFormulaType.DE76:
+                    case DeltaEFormulaType.CIE1976:
                         deComboBox.SelectedIndex = 0;
                         break;
 
-                    case DeltaEFormulaType.DE94:
+                    case DeltaEFormulaType.CIE1994:
                         deComboBox.SelectedIndex = 1;
                         break;
 
-                    case DeltaEFormulaType.DECMC:
+                    case DeltaEFormulaType.CMC:
                         deComboBox.SelectedIndex = 2;
                         break;
 
-                    case DeltaEFormulaType.DE2000:
+                    case DeltaEFormulaType.CIE2000:
                         deComboBox.SelectedIndex = 3;
                         break;
                 }
@@ -2163,12 +2163,12 @@ namespace telraLor
                 if (deComboBox.SelectedItem != null && deComboBox.SelectedItem is string)
                 {
                     string tempstr = (string)deComboBox.SelectedItem;
-                    if (tempstr.Contains(DeltaEFormulaType.DECMC.ToString()))
+                    if (tempstr.Contains(DeltaEFormulaType.CMC.ToString()))
                     {
                         toReturn[0] = (double)kLDial.Value;
                         toReturn[1] = (double)kCDial.Value;
                     }
-                    else if (tempstr.Contains(DeltaEFormulaType.DE2000.ToString()))
+                    else if (tempstr.Contains(DeltaEFormulaType.CIE2000.ToString()))
                     {
                         toReturn[0] = (double)kLDial.Value;
                         toReturn[1] = (double)kCDial.Value;
@@ -2183,12 +2183,12 @@ namespace telraLor
                     return;
                 if (deComboBox.SelectedItem == null)
                     return;
-                if (((string)deComboBox.SelectedItem).Contains(DeltaEFormulaType.DECMC.ToString()))
+                if (((string)deComboBox.SelectedItem).Contains(DeltaEFormulaType.CMC.ToString()))
                 {
                     kLDial.Value = Math.Max(Math.Min((decimal)value[0], kLDial.Maximum), kLDial.Minimum);
                     kCDial.Value = Math.Max(Math.Min((decimal)value[1], kCDial.Maximum), kCDial.Minimum);
                 }
-                else if (((string)deComboBox.SelectedItem).Contains(DeltaEFormulaType.DE2000.ToString()))
+                else if (((string)deComboBox.SelectedItem).Contains(DeltaEFormulaType.CIE2000.ToString()))
                 {
                     kLDial.Value = Math.Max(Math.Min((decimal)value[0], kLDial.Maximum), kLDial.Minimum);
                     kCDial.Value = Math.Max(Math.Min((decimal)value[1], kCDial.Maximum), kCDial.Minimum);

@@ -127,7 +127,7 @@ namespace telraLor
 
                 int hardwareVersion = TDService.GlobalTDService.GetHardwareVersion();
 
-                MeasurementConditionType otherDevicesMeasurementCondition = MeasurementConditionType.None;
+                MeasurementConditionType otherDevicesMeasurementCondition = MeasurementConditionType.Undefined;
 
                 if (hardwareVersion >= 3)
                     otherDevicesMeasurementCondition = TDService.GlobalTDService.GetMeasurementCondition();

@@ -602,49 +602,49 @@ namespace telraLor
             double YnDiv = 0.0;
             double ZnDiv = 0.0;
             IlluminantType it = inIllum;
-            if (it == IlluminantType.a)
+            if (it == IlluminantType.A)
             {
                 XnDiv = 1.0985;
                 YnDiv = 1.000;
                 ZnDiv = 0.35585;
             }
-            else if (IlluminantType.c == it)
+            else if (IlluminantType.C == it)
             {
                 XnDiv = 0.99072;
                 YnDiv = 1.000;
                 ZnDiv = 1.18232;
             }
-            else if (IlluminantType.d50 == it)
+            else if (IlluminantType.D50 == it)
             {
                 XnDiv = 96.422;
                 YnDiv = 100.000;
                 ZnDiv = 82.521;
             }
-            else if (IlluminantType.d65 == it)
+            else if (IlluminantType.D65 == it)
             {
                 XnDiv = 0.95047;
                 YnDiv = 1.000;
                 ZnDiv = 1.08883;
             }
-            else if (IlluminantType.f2 == it)
+            else if (IlluminantType.F2 == it)
             {
                 XnDiv = 0.99186;
                 YnDiv = 1.000;
                 ZnDiv = 0.67393;
             }
-            else if (IlluminantType.f7 == it)
+            else if (IlluminantType.F7 == it)
             {
                 XnDiv = 0.95041;
                 YnDiv = 1.0000;
                 ZnDiv = 1.08747;
             }
-            else if (IlluminantType.f11 == it)
+            else if (IlluminantType.F11 == it)
             {
                 XnDiv = 1.00962;
                 YnDiv = 1.000;
                 ZnDiv = 0.6435;
             }
-            else if (IlluminantType.custom == it)
+            else if (IlluminantType.F12 == it)
             {
                 XnDiv = 0.99535;
                 YnDiv = 1.000;
@@ -1077,7 +1077,7 @@ namespace telraLor
 
             for (int i = 0; i < System.Math.Min(4, job.Inks.Length); i++)
             {
-                Lab inkColor = job.Inks[i].calcLabColor(IlluminantType.d50, ObserverType.twoDegree);
+                Lab inkColor = job.Inks[i].calcLabColor(IlluminantType.D50, ObserverType.CIE_1931);
                 double deltaE = color.DeltaE(inkColor);
                 if (deltaE < curDeltaE)
                 {

@@ -1,3 +1,4 @@
+using Zalterix.CommonControls;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -17,25 +17,25 @@ namespace telraLor
     /// </summary>
     public class MatchChromaHueView : UserControl
     {
-        Job m_job = null;
-        int m_scanIndex = -1;
-        ViewType m_viewType = ViewType.Normal;
+        protected Job m_job = null;
+        protected int m_scanIndex = -1;
+        protected ViewType m_viewType = ViewType.Normal;
         public event EventHandler GraphDoubleClick;
         public event EventHandler LoadSampleFromMouseClick;
         public event EventHandler DeleteSampleFromMouseClick;
 
         public int SampleIndex { get; set; }
 
-        Point m_graphLoc;
-        Size m_graphSize;
-        PressSideType m_pressSide;
-        List<SpotDeltaLabGraph> m_graphList = new List<SpotDeltaLabGraph>();
+        protected Point m_graphLoc;
+        protected Size m_graphSize;
+        protected PressSideType m_pressSide;
+        protected List<SpotDeltaLabGraph> m_graphList = new List<SpotDeltaLabGraph>();
         String m_selectedSolidName = Strings.MasterLocalizationList.All;
         string m_refName;
 
         private System.ComponentModel.IContainer components = null;
-        private Label titleLabel1;
-        private Label noDataLabel;
+        protected Label titleLabel1;
+        protected Label noDataLabel;
 
         public MatchChromaHueView()
         {

@@ -341,15 +341,15 @@ namespace telraLor
             // The ratio array is passed only for DE2000Ratio and CIEDE2000k. Other formulas get
             // null.
             double[] cmcRatio = null;
-            if (defaultPrefs.SpotDeltaEFormulaType == Zalterix.ColorLibrary.DeltaEFormulaType.DE2000Ratio)
+            if (defaultPrefs.SpotDeltaEFormulaType == Zalterix.ColorLibrary.DeltaEFormulaType.CMC)
                 cmcRatio = defaultPrefs.SpotCMCRatio;
-            else if (defaultPrefs.SpotDeltaEFormulaType == Zalterix.ColorLibrary.DeltaEFormulaType.CIEDE2000k)
+            else if (defaultPrefs.SpotDeltaEFormulaType == Zalterix.ColorLibrary.DeltaEFormulaType.CIE2000)
                 cmcRatio = defaultPrefs.SpotDE2000KFactors;
 
             double[] cmcRatioProcess = null;
-            if (defaultPrefs.ProcessDeltaEFormulaType == Zalterix.ColorLibrary.DeltaEFormulaType.DE2000Ratio)
+            if (defaultPrefs.ProcessDeltaEFormulaType == Zalterix.ColorLibrary.DeltaEFormulaType.CMC)
                 cmcRatioProcess = defaultPrefs.ProcessCMCRatio;
-            else if (defaultPrefs.ProcessDeltaEFormulaType == Zalterix.ColorLibrary.DeltaEFormulaType.CIEDE2000k)
+            else if (defaultPrefs.ProcessDeltaEFormulaType == Zalterix.ColorLibrary.DeltaEFormulaType.CIE2000)
                 cmcRatioProcess = defaultPrefs.ProcessDE2000KFactors;
 
             if (defaultPrefs != null)

@@ -908,7 +908,7 @@ namespace telraLor
             double deltaDTextise = 0d;
             double deltaDTrap = 0d;
 
-            DeltaEFormulaType formulaT = DeltaEFormulaType.CIE_1976;
+            DeltaEFormulaType formulaT = DeltaEFormulaType.CIE1976;
 
             foreach (PelvaNix.Tolerance tol in oldJob.Tolerances)
             {
@@ -1389,7 +1389,7 @@ namespace telraLor
                         cmyk.AddLab(defualtLab);
                     // Without a gray tolerance, the record is still written with DeltaE 0 and CMC
                     // 1:1, so the gray patch standard is not lost.
-                    PelvaNix.Tolerance tol5 = new DataBase.Tolerance(cmyk.GetLab(illuminant, observer), cmyk.GetIlluminantType(), cmyk.GetObserverType(), 0, DeltaEFormulaType.CMC_1_1);
+                    PelvaNix.Tolerance tol5 = new DataBase.Tolerance(cmyk.GetLab(illuminant, observer), cmyk.GetIlluminantType(), cmyk.GetObserverType(), 0, DeltaEFormulaType.CMC);
                     tol5.Density = cmyk.GetDensity(newJob.DensityFilter);
                     tol5.Name = cmyk.Name;
                     tol5.RGB = cmyk.RGB;
@@ -1435,7 +1435,7 @@ namespace telraLor
                     ColorCIELab defualtLab = new ColorCIELab(0, 0, 0);
                     if (cmyk.GetLab(illuminant, observer) == null)
                         cmyk.AddLab(defualtLab);
-                    PelvaNix.Tolerance tol7 = new DataBase.Tolerance(cmyk.GetLab(illuminant, observer), cmyk.GetIlluminantType(), cmyk.GetObserverType(), 0, DeltaEFormulaType.CMC_1_1);
+                    PelvaNix.Tolerance tol7 = new DataBase.Tolerance(cmyk.GetLab(illuminant, observer), cmyk.GetIlluminantType(), cmyk.GetObserverType(), 0, DeltaEFormulaType.CMC);
                     tol7.Density = cmyk.GetDensity(newJob.DensityFilter);
                     tol7.Name = cmyk.Name;
                     tol7.RGB = cmyk.RGB;
@@ -1476,7 +1476,7 @@ namespace telraLor
                     ColorCIELab defualtLab = new ColorCIELab(0, 0, 0);
                     if (cmyk.GetLab(illuminant, observer) == null)
                         cmyk.AddLab(defualtLab);
-                    PelvaNix.Tolerance tol9 = new DataBase.Tolerance(cmyk.GetLab(illuminant, observer), cmyk.GetIlluminantType(), cmyk.GetObserverType(), 0, DeltaEFormulaType.CMC_1_1);
+                    PelvaNix.Tolerance tol9 = new DataBase.Tolerance(cmyk.GetLab(illuminant, observer), cmyk.GetIlluminantType(), cmyk.GetObserverType(), 0, DeltaEFormulaType.CMC);
                     tol9.Density = cmyk.GetDensity(newJob.DensityFilter);
                     tol9.Name = cmyk.Name;
                     tol9.RGB = cmyk.RGB;
@@ -1517,7 +1517,7 @@ namespace telraLor
                     ColorCIELab defualtLab = new ColorCIELab(0, 0, 0);
                     if (cmyk.GetLab(illuminant, observer) == null)
                         cmyk.AddLab(defualtLab);
-                    PelvaNix.Tolerance tol11 = new DataBase.Tolerance(cmyk.GetLab(illuminant, observer), cmyk.GetIlluminantType(), cmyk.GetObserverType(), 0, DeltaEFormulaType.CMC_1_1);
+                    PelvaNix.Tolerance tol11 = new DataBase.Tolerance(cmyk.GetLab(illuminant, observer), cmyk.GetIlluminantType(), cmyk.GetObserverType(), 0, DeltaEFormulaType.CMC);
                     tol11.Density = cmyk.GetDensity(newJob.DensityFilter);
                     tol11.Name = cmyk.Name;
                     tol11.RGB = cmyk.RGB;
@@ -1950,11 +1950,11 @@ namespace telraLor
             oldJob.SpotDensityFilter = newJob.SpotDensityFilter;
             oldJob.ProcessDeltaEFormula = newJob.GetProcessDeltaEFormula();
             // The LCH factors are requested for CMC 1:1.
-            oldJob.ProcessDeltaEFormulaLCHFactors = newJob.GetProcessDeltaEFormulaLCHFactors(DeltaEFormulaType.CMC_1_1);
+            oldJob.ProcessDeltaEFormulaLCHFactors = newJob.GetProcessDeltaEFormulaLCHFactors(DeltaEFormulaType.CMC);
             oldJob.SpotDeltaEFormula = newJob.GetSpotDeltaEFormula();
-            oldJob.SpotDeltaEFormulaLCHFactors = newJob.GetSpotDeltaEFormulaLCHFactors(DeltaEFormulaType.CMC_1_1);
+            oldJob.SpotDeltaEFormulaLCHFactors = newJob.GetSpotDeltaEFormulaLCHFactors(DeltaEFormulaType.CMC);
             oldJob.G7DeltaEFormula = newJob.GetG7DeltaEFormula();
-            oldJob.G7DeltaEFormulaLCHFactors = newJob.GetG7DeltaEFormulaLCHFactors(DeltaEFormulaType.CMC_1_1);
+            oldJob.G7DeltaEFormulaLCHFactors = newJob.GetG7DeltaEFormulaLCHFactors(DeltaEFormulaType.CMC);
             oldJob.UserName = newJob.UserName;
             oldJob.JobScore = newJob.JobScore;
             oldJob.SCCA = newJob.SCCA;

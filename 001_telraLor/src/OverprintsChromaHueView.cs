@@ -1,3 +1,4 @@
+using Zalterix.CommonControls;
 using Zalterix.Object;
 using Zalterix.ColorLibrary;
 using telraLor.Properties;
@@ -181,7 +182,7 @@ namespace telraLor
             bool hasScannedData = false;
 
             var newDeltaEFormula = job.GetProcessDeltaEFormula();
-            var newDeltaEFormulaCH = job.GetProcessDeltaEFormulaLCHFactors(DeltaEFormulaType.DeltaE2000);
+            var newDeltaEFormulaCH = job.GetProcessDeltaEFormulaLCHFactors(DeltaEFormulaType.CIE2000);
 
             var validScans = JobUtils2.FindValidPatchesForSides(job, pressSide);
             if (validScans.Count > 0)

@@ -313,7 +313,7 @@ namespace telraLor
                     lab2[1] = System.Math.Round(lab2[1], 2);
                     lab2[2] = System.Math.Round(lab2[2], 2);
 
-                    var diff = Zalterix.Object.ColorLib.DeltaE(lab1, lab2, job.GetProcessDeltaEFormula(), job.GetProcessDeltaEFormulaLCHFactors(DeltaEFormulaType.DeltaE2000));
+                    var diff = Zalterix.Object.ColorLib.DeltaE(lab1, lab2, job.GetProcessDeltaEFormula(), job.GetProcessDeltaEFormulaLCHFactors(DeltaEFormulaType.CIE2000));
                     var deltaE = System.Math.Round(diff, 2);
                     graph.setBar(i, deltaE, standard.GetColor(), (scanIndex + 1).ToString(), string.Format("∆E: {0:F2}\nScan: {1:D}", deltaE, scanIndex + 1));
 

@@ -475,10 +475,10 @@ namespace telraLor
                 // weighting factors, such as "2:1" or "2:1:1". Report view keeps its own header.
                 var formulaString = "∆E " + job.ProcessDeltaEFormula.ToString();
                 var factors = job.ProcessDeltaEFormulaLCHFactors;
-                if (job.ProcessDeltaEFormula == Zalterix.ColorLibrary.DeltaEFormulaType.ciede2000_lc)
+                if (job.ProcessDeltaEFormula == Zalterix.ColorLibrary.DeltaEFormulaType.CMC)
                     formulaString += String.Format(" {0:S}:{1:S}",
                         factors[0].ToString(), factors[1].ToString()); 
-                else if (job.ProcessDeltaEFormula == Zalterix.ColorLibrary.DeltaEFormulaType.ciede2000_lch)
+                else if (job.ProcessDeltaEFormula == Zalterix.ColorLibrary.DeltaEFormulaType.CIE2000)
                     formulaString += String.Format(" {0:S}:{1:S}:{2:S}",
                         factors[0].ToString(), factors[1].ToString(), factors[2].ToString());
 

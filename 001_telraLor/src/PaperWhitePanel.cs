@@ -100,7 +100,7 @@ namespace telraLor
         {
             InitializeComponent();
 
-            MeasurementCond = MeasurementConditionType.null_value;
+            MeasurementCond = MeasurementConditionType.Undefined;
             clearPaperSwatch();
 
             Program.OmniRegistry.MeasurementReceived += this.OmniRegistryOnMeasurementReceived;

@@ -79,7 +79,7 @@ namespace telraLor
                 // The L, C and H factors are always requested for the CIE DE2000 LCh form,
                 // whichever formula is stored in DeltaEFormula. The returned array must hold at
                 // least three entries.
-                double[] lchFactors = job.GetSpotDeltaEFormulaLCHFactors(DeltaEFormulaType.CIE_DE2000_LCH);
+                double[] lchFactors = job.GetSpotDeltaEFormulaLCHFactors(DeltaEFormulaType.CIE2000);
                 reference.DeltaE_LFactor = lchFactors[0];
                 reference.DeltaE_CFactor = lchFactors[1];
                 reference.DeltaE_HFactor = lchFactors[2];
@@ -190,9 +190,9 @@ namespace telraLor
                         double[] stdLch = { (double)jobStdAvglabs[std].L, (double)jobStdAvglabs[std].a, (double)jobStdAvglabs[std].b };
                         double stdLchD = jobStdAvglabs[std].D;
 
-                        sampleObj.SetStdValues(stdLab, stdDensity, stdLch, stdLchD, job.GetSpotDeltaEFormula(), job.GetSpotDeltaEFormulaLCHFactors(DeltaEFormulaType.CIE_DE2000_LCH));
+                        sampleObj.SetStdValues(stdLab, stdDensity, stdLch, stdLchD, job.GetSpotDeltaEFormula(), job.GetSpotDeltaEFormulaLCHFactors(DeltaEFormulaType.CIE2000));
 
-                        sampleObj.SetSetValues(stdLab, stdDensity, setLab, setD, job.GetSpotDeltaEFormula(), job.GetSpotDeltaEFormulaLCHFactors(DeltaEFormulaType.CIE_DE2000_LCH));
+                        sampleObj.SetSetValues(stdLab, stdDensity, setLab, setD, job.GetSpotDeltaEFormula(), job.GetSpotDeltaEFormulaLCHFactors(DeltaEFormulaType.CIE2000));
 
                         // Each drawdown is converted with the job's illuminant and observer and
                         // with the spot density filter, the same settings used for the standard
@@ -200,7 +200,7 @@ namespace telraLor
                         double[] dsLab = ColorLib.Ref31ToLab(setStds[std].DrawDownValues[dd].Ref31.Values, job.GetIlluminant(), job.GetObserver());
                         double dsDensity = ColorLib.Ref31ToDensity(setStds[std].DrawDownValues[dd].Ref31.Values, job.SpotDensityFilter);
 
-                        sampleObj.SetSampleValues(stdLab, stdDensity, dsLab, dsDensity, job.GetSpotDeltaEFormula(), job.GetSpotDeltaEFormulaLCHFactors(DeltaEFormulaType.CIE_DE2000_LCH));
+                        sampleObj.SetSampleValues(stdLab, stdDensity, dsLab, dsDensity, job.GetSpotDeltaEFormula(), job.GetSpotDeltaEFormulaLCHFactors(DeltaEFormulaType.CIE2000));
 
                         samples.Add(sampleObj);
                     }

@@ -644,7 +644,7 @@ namespace telraLor
                 if (std.IsSolid)
                 {
                     DeltaEFormulaType deltaEFormula = std.IsSpot() ? job.GetSpotDeltaEFormula() : job.GetProcessDeltaEFormula();
-                    double[] deltaEFormulaLCH_Factors = std.IsSpot() ? job.GetSpotDeltaEFormulaLCHFactors(DeltaEFormulaType.LCH_1_1_1) : job.GetProcessDeltaEFormulaLCHFactors(DeltaEFormulaType.LCH_1_1_1); 
+                    double[] deltaEFormulaLCH_Factors = std.IsSpot() ? job.GetSpotDeltaEFormulaLCHFactors(DeltaEFormulaType.CIE2000) : job.GetProcessDeltaEFormulaLCHFactors(DeltaEFormulaType.CIE2000); 
 
                     ColorObject meas = job.FindMeasuredColorForStandard(std, scanIndex);
                     if (meas != null)
@@ -792,7 +792,7 @@ namespace telraLor
             int numStandards = 0;
             // Overprints always use the process formula and factors.
             DeltaEFormulaType deltaEFormula = job.GetProcessDeltaEFormula();
-            double[] deltaEFormulaLCH_Factors = job.GetProcessDeltaEFormulaLCHFactors(DeltaEFormulaType.LCH_1_1_1);
+            double[] deltaEFormulaLCH_Factors = job.GetProcessDeltaEFormulaLCHFactors(DeltaEFormulaType.CIE2000);
 
             foreach (ColorObject std in job.GetStandards())
             {
@@ -889,7 +889,7 @@ namespace telraLor
             int numStandards = 0;
             // Gray balance uses the job's G7 delta E formula, not the process one.
             DeltaEFormulaType grayBalanceDeltaEFormula = job.GetG7DeltaEFormula();
-            double[] grayBalanceDeltaEFormulaLCH_Factors = job.GetG7DeltaEFormulaLCHFactors(DeltaEFormulaType.LCH_1_1_1);
+            double[] grayBalanceDeltaEFormulaLCH_Factors = job.GetG7DeltaEFormulaLCHFactors(DeltaEFormulaType.CIE2000);
 
             foreach (ColorObject std in job.GetStandards())
             {
@@ -932,7 +932,7 @@ namespace telraLor
                 {
                     double[] lab1 = measSubstrate.GetLab();
                     double[] lab2 = stdSubstrate.GetLab();
-                    deltaE += ColorLib.DeltaE(lab2, lab1, job.GetProcessDeltaEFormula(), job.GetProcessDeltaEFormulaLCHFactors(DeltaEFormulaType.LCH_1_1_1));
+                    deltaE += ColorLib.DeltaE(lab2, lab1, job.GetProcessDeltaEFormula(), job.GetProcessDeltaEFormulaLCHFactors(DeltaEFormulaType.CIE2000));
                     numStandards++;
                 }
             }

@@ -114,9 +114,9 @@ namespace telraLor
             InitializeComponent();
 
             m_illum = IlluminantType.D65;
-            m_obs = ObserverType.Degree2;
-            m_densityFilter = FilterType.Status_E;
-            m_deForm = DeltaEFormulaType.DE2000;
+            m_obs = ObserverType.CIE_1931;
+            m_densityFilter = FilterType.STATUS_E_FILTER;
+            m_deForm = DeltaEFormulaType.CIE2000;
             m_lchRatio = new double[] { 1.0, 1.0, 1.0 };
 
             m_curve = new List<KeyValuePair<double, double>>();

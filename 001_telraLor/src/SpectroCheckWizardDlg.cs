@@ -504,7 +504,7 @@ namespace telraLor
             this.Cursor = Cursors.WaitCursor;
             bool blnAgreeWithUnspecifiedMeasurementConditions = false;
             // Requires M0, D50 and the 2° observer. The unspecified-conditions result is not used.
-            bool modeAgreement = InstrumentUtils.CheckInstrumentAgreementWithMeasurementConditions(Zalterix.ColorLibrary.MeasurementConditionType.M0, Zalterix.ColorLibrary.IlluminantType.D50, Zalterix.ColorLibrary.ObserverType.TwoDegree, false, out blnAgreeWithUnspecifiedMeasurementConditions);
+            bool modeAgreement = InstrumentUtils.CheckInstrumentAgreementWithMeasurementConditions(Zalterix.ColorLibrary.MeasurementConditionType.M0, Zalterix.ColorLibrary.IlluminantType.D50, Zalterix.ColorLibrary.ObserverType.CIE_1931, false, out blnAgreeWithUnspecifiedMeasurementConditions);
             this.Cursor = Cursors.Default;
             return modeAgreement;
         }

@@ -474,7 +474,7 @@ namespace telraLor
                 m_spotCMCRatio[0] = (double)spotKLDial.Value;
                 m_spotCMCRatio[1] = (double)spotKCDial.Value;
             }
-            else if (((string)spotDeltaEFormulaComboBox.SelectedItem).Contains(DeltaEFormulaType.DeltaE2000.ToString()))
+            else if (((string)spotDeltaEFormulaComboBox.SelectedItem).Contains(DeltaEFormulaType.CIE2000.ToString()))
             {
                 m_spotDE2000KFactors[0] = (double)spotKLDial.Value;
                 m_spotDE2000KFactors[1] = (double)spotKCDial.Value;
@@ -494,7 +494,7 @@ namespace telraLor
                 setDialValue(spotKLDial, m_spotCMCRatio[0]);
                 setDialValue(spotKCDial, m_spotCMCRatio[1]);
             }
-            else if (spotDeltaEFormulaComboBox.SelectedItem is string && ((string)spotDeltaEFormulaComboBox.SelectedItem).StartsWith(DeltaEFormulaType.DeltaE2000.ToString()))
+            else if (spotDeltaEFormulaComboBox.SelectedItem is string && ((string)spotDeltaEFormulaComboBox.SelectedItem).StartsWith(DeltaEFormulaType.CIE2000.ToString()))
             {
                 setDialValue(spotKLDial, m_spotDE2000KFactors[0]);
                 setDialValue(spotKCDial, m_spotDE2000KFactors[1]);
@@ -513,7 +513,7 @@ namespace telraLor
                 spotKLCHPanel.Show();
                 spotKHDial.Hide();
             }
-            else if (spotDeltaEFormulaComboBox.SelectedItem is string && ((string)spotDeltaEFormulaComboBox.SelectedItem).StartsWith(DeltaEFormulaType.DeltaE2000.ToString()))
+            else if (spotDeltaEFormulaComboBox.SelectedItem is string && ((string)spotDeltaEFormulaComboBox.SelectedItem).StartsWith(DeltaEFormulaType.CIE2000.ToString()))
             {
                 spotKLCHPanel.Show();
                 spotKHDial.Show();                
@@ -628,10 +628,10 @@ namespace telraLor
         private void initDeltaEFormulaMenu(ComboBox comboBox)
         {
             comboBox.Items.Clear();
-            comboBox.Items.Add(DeltaEFormulaType.CIE76.ToString());
-            comboBox.Items.Add(DeltaEFormulaType.CIE94.ToString());
+            comboBox.Items.Add(DeltaEFormulaType.CIE1976.ToString());
+            comboBox.Items.Add(DeltaEFormulaType.CIE1994.ToString());
             comboBox.Items.Add(DeltaEFormulaType.CMC.ToString() + " l:c");
-            comboBox.Items.Add(DeltaEFormulaType.DeltaE2000.ToString() + " kL:kC:kH");
+            comboBox.Items.Add(DeltaEFormulaType.CIE2000.ToString() + " kL:kC:kH");
         }
 
         /// <summary>
@@ -754,7 +754,7 @@ namespace telraLor
                 // The suffixes must match the texts in initDeltaEFormulaMenu exactly, or the
                 // selection does not change.
                 if (formula == DeltaEFormulaType.CMC.ToString()) formula += " l:c";
-                if (formula == DeltaEFormulaType.DeltaE2000.ToString()) formula += " kL:kC:kH";
+                if (formula == DeltaEFormulaType.CIE2000.ToString()) formula += " kL:kC:kH";
                 spotDeltaEFormulaComboBox.SelectedItem = formula;
                 // Setting SelectedItem above fired SelectedIndexChanged, which filled the dials
                 // from the arrays held before this point. So the arrays are replaced and the dials
@@ -766,7 +766,7 @@ namespace telraLor
                     setDialValue(spotKLDial, m_spotCMCRatio[0]);
                     setDialValue(spotKCDial, m_spotCMCRatio[1]);
                 }
-                else if (gp.SpotDeltaEFormula == DeltaEFormulaType.DeltaE2000.ToString())
+                else if (gp.SpotDeltaEFormula == DeltaEFormulaType.CIE2000.ToString())
                 {
                     setDialValue(spotKLDial, m_spotDE2000KFactors[0]);
                     setDialValue(spotKCDial, m_spotDE2000KFactors[1]);
@@ -968,7 +968,7 @@ namespace telraLor
 
                 string formula = spotFormulaType.ToString();
                 if (spotFormulaType == DeltaEFormulaType.CMC) formula += " l:c";
-                if (spotFormulaType == DeltaEFormulaType.DeltaE2000) formula += " kL:kC:kH";
+                if (spotFormulaType == DeltaEFormulaType.CIE2000) formula += " kL:kC:kH";
                 // This fires SelectedIndexChanged, which fills the dials from the arrays held
                 // before this point. The lines below replace the arrays and set the dials again.
                 spotDeltaEFormulaComboBox.SelectedItem = formula;
@@ -978,9 +978,9 @@ namespace telraLor
                     setDialValue(spotKLDial, m_spotCMCRatio[0]);
                     setDialValue(spotKCDial, m_spotCMCRatio[1]);
                 }
-                else if (spotFormulaType == DeltaEFormulaType.DeltaE2000)
+                else if (spotFormulaType == DeltaEFormulaType.CIE2000)
                 {
-                    m_spotDE2000KFactors = job.GetSpotDeltaEFormulaLCHFactors(DeltaEFormulaType.DeltaE2000);
+                    m_spotDE2000KFactors = job.GetSpotDeltaEFormulaLCHFactors(DeltaEFormulaType.CIE2000);
                     setDialValue(spotKLDial, m_spotDE2000KFactors[0]);
                     setDialValue(spotKCDial, m_spotDE2000KFactors[1]);
                     setDialValue(spotKHDial, m_spotDE2000KFactors[2]);
@@ -1095,8 +1095,8 @@ namespace telraLor
                 // The other items are plain enum names.
                 if (((string)spotDeltaEFormulaComboBox.SelectedItem).StartsWith(DeltaEFormulaType.CMC.ToString()))
                     spotFormulaType = DeltaEFormulaType.CMC;
-                else if (((string)spotDeltaEFormulaComboBox.SelectedItem).StartsWith(DeltaEFormulaType.DeltaE2000.ToString()))
-                    spotFormulaType = DeltaEFormulaType.DeltaE2000;
+                else if (((string)spotDeltaEFormulaComboBox.SelectedItem).StartsWith(DeltaEFormulaType.CIE2000.ToString()))
+                    spotFormulaType = DeltaEFormulaType.CIE2000;
                 else
                     spotFormulaType = (DeltaEFormulaType )Enum.Parse(typeof(DeltaEFormulaType), (string)spotDeltaEFormulaComboBox.SelectedItem);
             }

@@ -741,7 +741,7 @@ namespace telraLor
 			double deltaE = Math.Round(Zalterix.Object.ColorLib.DeltaE(refLab, sampleLab, deForm, cmc), 2);
 			deltaEResult.Text = deltaE.ToString("F2");
 			dEFormulaLabel.Text = deForm.ToString();
-			if (deForm == Zalterix.ColorLibrary.DeltaEFormulaType.DE_CMC)
+			if (deForm == Zalterix.ColorLibrary.DeltaEFormulaType.CMC)
 				dEFormulaLabel.Text += String.Format(" {0:D}:{1:D}", (int)cmc[0], (int)cmc[1]);
 			if (deltaE <= de) 
 			{
@@ -774,7 +774,7 @@ namespace telraLor
 			
 			deltaEResult.Text = avgDE.ToString("F2");
 			dEFormulaLabel.Text = deForm.ToString();
-			if (deForm == Zalterix.ColorLibrary.DeltaEFormulaType.DE_CMC)
+			if (deForm == Zalterix.ColorLibrary.DeltaEFormulaType.CMC)
 				dEFormulaLabel.Text += String.Format(" {0:D}:{1:D}", (int)cmc[0], (int)cmc[1]);
 			
 			if (avgDE <= de) 

@@ -919,7 +919,7 @@ namespace telraLor
 
 			// The density curve here always uses the max filter.
 			DDEResult result = Perifarbe.CalcDensityDeltaECurve(paper.GetRef31(), sampleRef31, std.GetLab(),
-				job.GetIlluminant(), job.GetObserver(), spotDeltaEType, spotDeltaEFactor, FilterType.maxFilter, maxDE);
+				job.GetIlluminant(), job.GetObserver(), spotDeltaEType, spotDeltaEFactor, FilterType.NONE_FILTER, maxDE);
 			foreach (DDEPoint p in result.Curve)
 				curve.Add(new System.Collections.Generic.KeyValuePair<double, double>(p.D, p.DE));
 

@@ -1,3 +1,4 @@
+using Zalterix.CommonControls;
 namespace telraLor
 {
     partial class StandardsAverageDlg

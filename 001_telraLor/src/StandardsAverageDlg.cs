@@ -480,37 +480,37 @@ namespace telraLor
         private void initIllumObsMenu()
         {
             illumObsComboBox.Items.Clear();
-            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.A, ObserverType.Deg2));
-            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.A, ObserverType.Deg10));
-            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.B, ObserverType.Deg2));
-            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.B, ObserverType.Deg10));
-            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.C, ObserverType.Deg2));
-            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.C, ObserverType.Deg10));
-            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.D50, ObserverType.Deg2));
-            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.D50, ObserverType.Deg10));
-            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.D55, ObserverType.Deg2));
-            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.D55, ObserverType.Deg10));
-            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.D65, ObserverType.Deg2));
-            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.D65, ObserverType.Deg10));
-            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.F11, ObserverType.Deg2));
-            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.F11, ObserverType.Deg10));
+            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.A, ObserverType.CIE_1931));
+            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.A, ObserverType.CIE_1964));
+            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.B, ObserverType.CIE_1931));
+            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.B, ObserverType.CIE_1964));
+            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.C, ObserverType.CIE_1931));
+            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.C, ObserverType.CIE_1964));
+            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.D50, ObserverType.CIE_1931));
+            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.D50, ObserverType.CIE_1964));
+            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.D55, ObserverType.CIE_1931));
+            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.D55, ObserverType.CIE_1964));
+            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.D65, ObserverType.CIE_1931));
+            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.D65, ObserverType.CIE_1964));
+            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.F11, ObserverType.CIE_1931));
+            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.F11, ObserverType.CIE_1964));
             illumObsComboBox.Enabled = false;
         }
 
         private void initMeasurementConditionMenu()
         {
             comboBoxMeasurementConditions.Items.Clear();
-            comboBoxMeasurementConditions.Items.Add(MeasurementConditionType.SpecularIncludedM0.ToString());
-            comboBoxMeasurementConditions.Items.Add(MeasurementConditionType.SpecularIncludedM1.ToString());
-            comboBoxMeasurementConditions.Items.Add(MeasurementConditionType.SpecularIncludedM2.ToString());
-            comboBoxMeasurementConditions.Items.Add(MeasurementConditionType.SpecularExcludedM3.ToString());
+            comboBoxMeasurementConditions.Items.Add(MeasurementConditionType.M0.ToString());
+            comboBoxMeasurementConditions.Items.Add(MeasurementConditionType.M1.ToString());
+            comboBoxMeasurementConditions.Items.Add(MeasurementConditionType.M2.ToString());
+            comboBoxMeasurementConditions.Items.Add(MeasurementConditionType.M3.ToString());
         }
 
         private string illumObsItemName(IlluminantType illum, ObserverType obs)
         {
             // D65 with a 10 degree observer gives "D65/10". The selection is restored by matching
             // this exact text.
-            string s_obs = (obs == ObserverType.Deg10) ? "10" : "2";
+            string s_obs = (obs == ObserverType.CIE_1964) ? "10" : "2";
             return string.Format("{0:S}/{1:S}", illum.ToString(), s_obs);
         }
 
@@ -559,18 +559,18 @@ namespace telraLor
 
         private ObserverType selectedObserver()
         {
-            ObserverType result = ObserverType.Deg2;
+            ObserverType result = ObserverType.CIE_1931;
             string illumObsStr = (string)illumObsComboBox.SelectedItem;
             if (illumObsStr == null) return result;
 
             // Checked by suffix, so "D65/10" falls through to the second test.
             if (illumObsStr.EndsWith("2"))
             {
-                result = ObserverType.Deg2;
+                result = ObserverType.CIE_1931;
             }
             else if (illumObsStr.EndsWith("10"))
             {
-                result = ObserverType.Deg10;
+                result = ObserverType.CIE_1964;
             }
             return result;
         }
@@ -578,14 +578,14 @@ namespace telraLor
         private MeasurementConditionType selectedMeasurementCondition()
         {
             string condStr = comboBoxMeasurementConditions.SelectedItem as string;
-            if (condStr == MeasurementConditionType.SpecularIncludedM1.ToString())
-                return MeasurementConditionType.SpecularIncludedM1;
-            if (condStr == MeasurementConditionType.SpecularIncludedM2.ToString())
-                return MeasurementConditionType.SpecularIncludedM2;
-            if (condStr == MeasurementConditionType.SpecularExcludedM3.ToString())
-                return MeasurementConditionType.SpecularExcludedM3;
+            if (condStr == MeasurementConditionType.M1.ToString())
+                return MeasurementConditionType.M1;
+            if (condStr == MeasurementConditionType.M2.ToString())
+                return MeasurementConditionType.M2;
+            if (condStr == MeasurementConditionType.M3.ToString())
+                return MeasurementConditionType.M3;
 
-            return MeasurementConditionType.SpecularIncludedM0; //this is default
+            return MeasurementConditionType.M0; //this is default
         }
 
         private FilterType selectedDensityFilter()
@@ -653,13 +653,13 @@ namespace telraLor
             // Factors are stored per formula, so switching between CMC and 2000 restores each
             // one's own values. CMC keeps only l and c.
             DeltaEFormulaType deForm = deltaEFormulaTypeFromMenuIndex(deComboBox.SelectedIndex);
-			if (deForm == DeltaEFormulaType.deltaE2000)
+			if (deForm == DeltaEFormulaType.CIE2000)
             {
                 m_delatE2K_LCH[0] = (double)kLDial.Value;
                 m_delatE2K_LCH[1] = (double)kCDial.Value;
                 m_delatE2K_LCH[2] = (double)kHDial.Value;
             }
-            else if (deForm == DeltaEFormulaType.deltaECMC)
+            else if (deForm == DeltaEFormulaType.CMC)
             {
                 m_deltaECMC_LC[0] = (double)kLDial.Value;
                 m_deltaECMC_LC[1] = (double)kCDial.Value;
@@ -1185,10 +1185,10 @@ namespace telraLor
         private void initDEFormulaMenu()
         {
             deComboBox.Items.Clear();
-            deComboBox.Items.Add(DeltaEFormulaType.deltaEAB.ToString());
-            deComboBox.Items.Add(DeltaEFormulaType.deltaE94.ToString());
-            deComboBox.Items.Add(DeltaEFormulaType.deltaECMC.ToString() + " l:c");
-            deComboBox.Items.Add(DeltaEFormulaType.deltaE2000.ToString() + " kL:kC:kH");
+            deComboBox.Items.Add(DeltaEFormulaType.CIE1976.ToString());
+            deComboBox.Items.Add(DeltaEFormulaType.CIE1994.ToString());
+            deComboBox.Items.Add(DeltaEFormulaType.CMC.ToString() + " l:c");
+            deComboBox.Items.Add(DeltaEFormulaType.CIE2000.ToString() + " kL:kC:kH");
 
             GlobalPreference pref = ChromaDatabase.GlobalChromaDatabase.GetGlobalPreference(false, false);
             // The change handler is not attached yet, so the dials are set up by the call below.
@@ -1221,7 +1221,7 @@ namespace telraLor
             m_isLoading = true;
             switch (deltaEFormulaTypeFromMenuIndex(deComboBox.SelectedIndex))
             {
-                case DeltaEFormulaType.deltaE2000:
+                case DeltaEFormulaType.CIE2000:
                     lchFactorPanel.Show();
                     kLDial.Value = Math.Max(kLDial.Minimum, Math.Min(kLDial.Maximum, (decimal)m_delatE2K_LCH[0]));
                     kCDial.Value = Math.Max(kCDial.Minimum, Math.Min(kCDial.Maximum, (decimal)m_delatE2K_LCH[1]));
@@ -1230,7 +1230,7 @@ namespace telraLor
                     kCDial.Show();
                     kHDial.Show();
                     break;
-                case DeltaEFormulaType.deltaECMC:
+                case DeltaEFormulaType.CMC:
                     lchFactorPanel.Show();
                     kLDial.Value = Math.Max(kLDial.Minimum, Math.Min(kLDial.Maximum, (decimal)m_deltaECMC_LC[0]));
                     kCDial.Value = Math.Max(kCDial.Minimum, Math.Min(kCDial.Maximum, (decimal)m_deltaECMC_LC[1]));
@@ -1250,14 +1250,14 @@ namespace telraLor
             if (index >= 0 && index < deComboBox.Items.Count)
             {
                 string str = (string)deComboBox.Items[index];
-                if (str == DeltaEFormulaType.deltaEAB.ToString()) return DeltaEFormulaType.deltaEAB;
-                if (str == DeltaEFormulaType.deltaE94.ToString()) return DeltaEFormulaType.deltaE94;
+                if (str == DeltaEFormulaType.CIE1976.ToString()) return DeltaEFormulaType.CIE1976;
+                if (str == DeltaEFormulaType.CIE1994.ToString()) return DeltaEFormulaType.CIE1994;
                 // CMC and 2000 items carry a factor suffix such as " l:c", so they are matched by
                 // prefix.
-                if (str.StartsWith(DeltaEFormulaType.deltaECMC.ToString())) return DeltaEFormulaType.deltaECMC;
-                if (str.StartsWith(DeltaEFormulaType.deltaE2000.ToString())) return DeltaEFormulaType.deltaE2000;
+                if (str.StartsWith(DeltaEFormulaType.CMC.ToString())) return DeltaEFormulaType.CMC;
+                if (str.StartsWith(DeltaEFormulaType.CIE2000.ToString())) return DeltaEFormulaType.CIE2000;
             }
-            return DeltaEFormulaType.deltaEAB;
+            return DeltaEFormulaType.CIE1976;
         }
 
         private int menuIndexFromDeltaEFormulaType(DeltaEFormulaType deForm)

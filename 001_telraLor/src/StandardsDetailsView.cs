@@ -151,7 +151,7 @@ namespace telraLor
             // deFormulaLCH must be at least that long.
             if (deForm == DeltaEFormulaType.CMC)
                 this.dEFormulaLabel.Text += " " + deFormulaLCH[0] + ":" + deFormulaLCH[1];
-            else if (deForm == DeltaEFormulaType.dE2000)
+            else if (deForm == DeltaEFormulaType.CIE2000)
                 this.dEFormulaLabel.Text += " " + deFormulaLCH[0] + ":" + deFormulaLCH[1] + ":" + deFormulaLCH[2];
 
             this.loadReferenceSwatch(reference);
@@ -574,7 +574,7 @@ namespace telraLor
 
         public void ClearAll()
         {
-            clearData(DeltaEFormulaType.dE2000, null);
+            clearData(DeltaEFormulaType.CIE2000, null);
         }
 
         private void clearData(DeltaEFormulaType deForm, ColorObject reference)

@@ -50,7 +50,7 @@ namespace telraLor
         private TDEventHandler m_tdInvalidModeEventHandler = null;
         private MeasurementConditionType m_measCond = MeasurementConditionType.M0;
         private IlluminantType m_illumType;
-        private ObserverType m_obsType = ObserverType.Degree2;
+        private ObserverType m_obsType = ObserverType.CIE_1931;
         private DeltaEFormulaType m_deFormula;
         private double m_deltaETolerance;
         private ColorObject m_referenceColor = null;
@@ -569,8 +569,8 @@ namespace telraLor
         private void initDeltaEFormulaMenu()
         {
             deComboBox.Items.Clear();
-            deComboBox.Items.Add(DeltaEFormulaType.CIE76.ToString());
-            deComboBox.Items.Add(DeltaEFormulaType.CIE94.ToString());
+            deComboBox.Items.Add(DeltaEFormulaType.CIE1976.ToString());
+            deComboBox.Items.Add(DeltaEFormulaType.CIE1994.ToString());
             deComboBox.Items.Add(DeltaEFormulaType.CMC.ToString() + " l:c");
             deComboBox.Items.Add(DeltaEFormulaType.CIE2000.ToString() + " kL:kC:kH");
         }
@@ -592,22 +592,22 @@ namespace telraLor
         {
             illumObsComboBox.Items.Clear();
 
-            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.A, ObserverType.Degree2));
-            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.A, ObserverType.Degree10));
-            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.C, ObserverType.Degree2));
-            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.C, ObserverType.Degree10));
-            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.D50, ObserverType.Degree2));
-            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.D50, ObserverType.Degree10));
-            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.D65, ObserverType.Degree2));
-            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.D65, ObserverType.Degree10));
-            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.F2, ObserverType.Degree2));
-            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.F2, ObserverType.Degree10));
-            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.F7, ObserverType.Degree2));
-            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.F7, ObserverType.Degree10));
-            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.F11, ObserverType.Degree2));
-            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.F11, ObserverType.Degree10));
-            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.T8, ObserverType.Degree2));
-            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.T8, ObserverType.Degree10));
+            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.A, ObserverType.CIE_1931));
+            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.A, ObserverType.CIE_1964));
+            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.C, ObserverType.CIE_1931));
+            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.C, ObserverType.CIE_1964));
+            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.D50, ObserverType.CIE_1931));
+            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.D50, ObserverType.CIE_1964));
+            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.D65, ObserverType.CIE_1931));
+            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.D65, ObserverType.CIE_1964));
+            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.F2, ObserverType.CIE_1931));
+            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.F2, ObserverType.CIE_1964));
+            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.F7, ObserverType.CIE_1931));
+            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.F7, ObserverType.CIE_1964));
+            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.F11, ObserverType.CIE_1931));
+            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.F11, ObserverType.CIE_1964));
+            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.T8G, ObserverType.CIE_1931));
+            illumObsComboBox.Items.Add(illumObsItemName(IlluminantType.T8G, ObserverType.CIE_1964));
         }
 
         private string illumObsItemName(IlluminantType illum, ObserverType obs)
@@ -654,9 +654,9 @@ namespace telraLor
             {
                 illum = IlluminantType.F11;
             }
-            else if (str.StartsWith(IlluminantType.T8.ToString()))
+            else if (str.StartsWith(IlluminantType.T8G.ToString()))
             {
-                illum = IlluminantType.T8;
+                illum = IlluminantType.T8G;
             }
 
             return illum;
@@ -668,18 +668,18 @@ namespace telraLor
         /// </summary>
         private ObserverType selectedObserver()
         {
-            ObserverType obs = ObserverType.Degree2;
+            ObserverType obs = ObserverType.CIE_1931;
             string str = (string)illumObsComboBox.SelectedItem;
             if (str == null)
                 return obs;
 
-            if (str.EndsWith(ObserverType.Degree2.ToString()))
+            if (str.EndsWith(ObserverType.CIE_1931.ToString()))
             {
-                obs = ObserverType.Degree2;
+                obs = ObserverType.CIE_1931;
             }
-            else if (str.EndsWith(ObserverType.Degree10.ToString()))
+            else if (str.EndsWith(ObserverType.CIE_1964.ToString()))
             {
-                obs = ObserverType.Degree10;
+                obs = ObserverType.CIE_1964;
             }
 
             return obs;
@@ -883,7 +883,7 @@ namespace telraLor
             string illumString = string.Empty;
             KonicaSpectro.GlobalKonicaSpectro.GetObserverAndIlluminant(ref observerString, ref illumString);
 
-            ObserverType obser = observerString.ToUpper().Contains("10") ? ObserverType.Degree10 : ObserverType.Degree2;
+            ObserverType obser = observerString.ToUpper().Contains("10") ? ObserverType.CIE_1964 : ObserverType.CIE_1931;
 
             IlluminantType illum = IlluminantType.D50;
             if (illumString.ToUpper().EndsWith("A"))
@@ -901,7 +901,7 @@ namespace telraLor
             if (illumString.ToUpper().EndsWith("F11"))
                 illum = IlluminantType.F11;
             if (illumString.ToUpper().EndsWith("T8G"))
-                illum = IlluminantType.T8;
+                illum = IlluminantType.T8G;
 
             MeasurementConditionType mc = MeasurementConditionType.M0;
 
@@ -1071,7 +1071,7 @@ namespace telraLor
             if (m_referenceColor != null)
                 colorObj.Name = m_referenceColor.Name;
 
-            ColorSpecification cSpec = new ColorSpecification(IlluminantType.D50, ObserverType.Degree2, MeasurementConditionType.M0);
+            ColorSpecification cSpec = new ColorSpecification(IlluminantType.D50, ObserverType.CIE_1931, MeasurementConditionType.M0);
             ColorValue labSpec = new ColorValue(cSpec, new ColorCIELab(100.0, 0.0, 0.0));
             colorObj.AddColorValue(labSpec);
             loadColorPanel(colorObj);
@@ -1172,7 +1172,7 @@ namespace telraLor
                 // m_deFormula must be set before searchDatabase runs, because calcDeltaE reads it.
                 // The items with a suffix are matched by prefix. The rest are parsed as enum
                 // names, and Enum.Parse throws on any other text.
-                m_deFormula = DeltaEFormulaType.None;
+                m_deFormula = DeltaEFormulaType.NOT_VALID;
                 if (deComboBox.SelectedItem is string)
                 {
                     if (((string)deComboBox.SelectedItem).StartsWith(DeltaEFormulaType.CMC.ToString()))
@@ -1292,7 +1292,7 @@ namespace telraLor
             var wasSelectAllMode = SelectAllMode;
             SelectAllMode = false;
 
-            m_deFormula = DeltaEFormulaType.None;
+            m_deFormula = DeltaEFormulaType.NOT_VALID;
             var deFormulaName = deComboBox.SelectedItem as string;
             if (deFormulaName != null)
             {

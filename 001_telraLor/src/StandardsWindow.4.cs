@@ -644,7 +644,7 @@ namespace telraLor
             colorValue2.ColorCMYKPlusN = colorCMYKPlusN2;
             colorDensity2.CreateDate = new System.DateTime(0L);
             colorDensity2.Density = 0d;
-            colorDensity2.Filter = FilterType.None;
+            colorDensity2.Filter = FilterType.NONE_FILTER;
             colorDensity2.Id = -1;
             colorDensity2.ModifiedDate = default(DateTime?);
             colorDensity2.StatusTypeId = 0;
@@ -667,7 +667,7 @@ namespace telraLor
             colorSpecification2.IlluminantType = IlluminantType.D50;
             colorSpecification2.MeasurementConditionType = (MeasurementConditionType)(0);
             colorSpecification2.ModifiedDate = default(DateTime?);
-            colorSpecification2.ObserverType = ObserverType.Observer2Degrees;
+            colorSpecification2.ObserverType = ObserverType.CIE_1931;
             colorSpecification2.PolarizationFilterType = PolarizationFilterType.AutoPol;
             colorSpecification2.StatusTypeId = 0;
             colorValue2.ColorSpecification = colorSpecification2;

@@ -700,8 +700,8 @@ namespace telraLor
 		WaitDlg m_waitForKonicaDlg = null;
 
 		Zalterix.ColorLibrary.MeasurementConditionType m_mc = MeasurementConditionType.M2; // defaults to M2
-		Zalterix.ColorLibrary.IlluminantType m_illum = Zalterix.ColorLibrary.IlluminantType.Undefined;
-		Zalterix.ColorLibrary.ObserverType m_obs = Zalterix.ColorLibrary.ObserverType.Undefined;
+		Zalterix.ColorLibrary.IlluminantType m_illum = Zalterix.ColorLibrary.IlluminantType.Unknown;
+		Zalterix.ColorLibrary.ObserverType m_obs = Zalterix.ColorLibrary.ObserverType.Unknown;
 
 		List<InMemoryColorRow> m_inMemoryColorList = new List<InMemoryColorRow>();
 

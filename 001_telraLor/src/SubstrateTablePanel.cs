@@ -282,9 +282,9 @@ namespace telraLor
                 {
                     string txt = "∆E " + job.ProcessDeltaEFormula.ToString();
                     double[] factors = job.ProcessDeltaEFormulaLCHFactors;
-                    if (job.ProcessDeltaEFormula == DeltaEFormulaType.dE_LCH)
+                    if (job.ProcessDeltaEFormula == DeltaEFormulaType.CMC)
                         txt += string.Format(" {0:S}:{1:S}", factors[0].ToString(), factors[1].ToString());
-                    else if (job.ProcessDeltaEFormula == DeltaEFormulaType.dE_LCH_h)
+                    else if (job.ProcessDeltaEFormula == DeltaEFormulaType.CIE2000)
                         txt += string.Format(" {0:S}:{1:S}:{2:S}", factors[0].ToString(), factors[1].ToString(), factors[2].ToString());
                     dataGridView1.Columns[DE_COLUMN].HeaderText = txt;
                 }
@@ -334,9 +334,9 @@ namespace telraLor
             {
                 string text = "∆E " + job.ProcessDeltaEFormula.ToString();
                 double[] factors = job.ProcessDeltaEFormulaLCHFactors;
-                if (job.ProcessDeltaEFormula == DeltaEFormulaType.dE_LCH)
+                if (job.ProcessDeltaEFormula == DeltaEFormulaType.CMC)
                     text += string.Format(" {0:S}:{1:S}", factors[0].ToString(), factors[1].ToString());
-                else if (job.ProcessDeltaEFormula == DeltaEFormulaType.dE_LCH_h)
+                else if (job.ProcessDeltaEFormula == DeltaEFormulaType.CIE2000)
                     text += string.Format(" {0:S}:{1:S}:{2:S}", factors[0].ToString(), factors[1].ToString(), factors[2].ToString());
                 dataGridView1.Columns[DE_COLUMN].HeaderText = text;
             }

@@ -1,4 +1,3 @@
-//using Dradevio.CMMISDK.Util;
 using Dradevio.Util;
 using System;
 using System.Collections.Generic;

@@ -203,11 +203,11 @@ namespace Dradevio
                             apiData.data = ArrayFromList(list, 39);
 
                             res = CMMISDK_API.CMMISDK_SetTargetData(instrumentNumber.Value, (int)item.dataType, ref apiData);
+                            if (!ErrorDefine.IsNormalCode(res))
+                                break;
                         }
 
-                        // Stops on the first failed write; since res is only checked after the
-                        // inner loop, a failure on an earlier type within one direction is
-                        // overwritten by later writes of that direction.
+                        // Stops on the first failed write.
                         if (!ErrorDefine.IsNormalCode(res))
                             break;
                     }

@@ -43,6 +43,10 @@ namespace Dradevio
     {
         public ExceptionCode Code { get; private set; }
 
+        public CMMISDKException()
+        {
+        }
+
         public CMMISDKException(ExceptionCode code) : base(code.ToString())
         {
             Code = code;

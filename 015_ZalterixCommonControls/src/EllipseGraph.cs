@@ -2113,7 +2113,7 @@ namespace Zalterix.CommonControls
         {
             switch (deForm)
             {
-                case DeltaEFormulaType.CMC1_1:
+                case DeltaEFormulaType.CMC:
                     return calcSLCHForCMC(std_labch, deFormLCH);
                 case DeltaEFormulaType.CIE2000:
                     return calcSLCHForCIE2000(std_labch, mea_labch, deFormLCH, avgL);

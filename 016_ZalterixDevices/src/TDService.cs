@@ -1047,21 +1047,21 @@ namespace Zalterix.Devices
 
         public IlluminantType GetIlluminant()
         {
-            var val = IlluminantType.Undefined;
+            var val = IlluminantType.Unknown;
             Enum.TryParse<IlluminantType>(GetProperty("Illuminant"), out val);
             return val;
         }
 
         public ObserverType GetObserver()
         {
-            var val = ObserverType.Undefined;
+            var val = ObserverType.Unknown;
             Enum.TryParse<ObserverType>(GetProperty("Observer"), out val);
             return val;
         }
 
         public PolarizationFilterType GetPolarizationFilter()
         {
-            var val = PolarizationFilterType.Off;
+            var val = PolarizationFilterType.None;
             Enum.TryParse<PolarizationFilterType>(GetProperty("PolarizationFilter"), out val);
             return val;
         }

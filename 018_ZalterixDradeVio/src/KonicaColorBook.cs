@@ -38,20 +38,20 @@ namespace Zalterix.DradeVio
                 date = DateTime.Now,
                 group_list = new List<int>() { 0, 0, 0, 0, 0 },
                 name = color.Item1.Length > MAX_NAME_LEN ? color.Item1.Substring(0, MAX_NAME_LEN) : color.Item1,
-                meas_mode = MeasCondMode.SPECULAR_REFLECTANCE,
-                meas_area = MeasArea.LARGE,
-                meas_type = MeasType.UNDEFINED,
-                meas_angle = MeasAngle.UNDEFINED,
-                l_direction = LightDirection.UNDEFINED,
-                meas_scie = MeasCondScie.SCI,
-                meas_uv = MeasCondUv.NON_UV_CUT,
+                meas_mode = MeasCondMode.MeasModeColorOnly,
+                meas_area = MeasArea.AREA_LAV,
+                meas_type = MeasType.MEASTYPE_NONE,
+                meas_angle = MeasAngle.MEAS_ANGLE_NONE,
+                l_direction = LightDirection.LDIRECTION_NONE,
+                meas_scie = MeasCondScie.SC_SCI,
+                meas_uv = MeasCondUv.UV_100,
                 warning_level = 80,
                 warning = DataWarning.NORMAL_DATA,
                 diagnosis = 0,
-                data_attr = DataAttr.UNLOCKED,
+                data_attr = DataAttr.DATAATTR_SPECTRUM,
                 data = new Dictionary<DataId, List<double>>()
                 {
-                    { DataId.REFLECTANCE, ref31ToRefN(instInfo, color.Item2).Select(r => r * 100).ToList() },
+                    { DataId.DATAID_SPEC, ref31ToRefN(instInfo, color.Item2).Select(r => r * 100).ToList() },
                 }
             }).ToList();
         }

@@ -165,7 +165,7 @@ namespace Zalterix.DradeVio
             // InstrumentInfoEx must be loaded before any poll decodes data, since the wavelength
             // layout comes from it.
             LoadInstrumentInfoEx();
-            SetSpecularComponent(MeasCondScie.SCI);
+            SetSpecularComponent(MeasCondScie.SC_SCI);
 
             OnConnect?.Invoke(this);
 
@@ -214,7 +214,7 @@ namespace Zalterix.DradeVio
                     handleError(sdk.DeleteTriggerData(currentPort)) == MessageCode.KmSuccess &&
                     latest != null)
                 {
-                    latest.TryGetValue(MeasDataType.REFLECTANCE, out List<double> refN);
+                    latest.TryGetValue(MeasDataType.DTYPE_SPEC, out List<double> refN);
                     if (refN != null)
                     {
                         var refDatas = refN.Select(r => r / 100).ToList();
@@ -267,8 +267,8 @@ namespace Zalterix.DradeVio
         public KonicaSpectro GetObserverAndIlluminant(out String observer, out String illuminant)
         {
             // These defaults are only there to initialise the locals before the out call.
-            Observer obs = Observer.CIE_2_DEG;
-            Illuminant illum = Illuminant.D65;
+            Observer obs = Observer.Deg02;
+            Illuminant illum = Illuminant.ILL_D65;
 
             handleError(sdk.GetObserverAndIlluminant(0, out obs, out illum, currentPort));
             observer = obs.ToString();

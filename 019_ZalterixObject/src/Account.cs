@@ -8,7 +8,7 @@ using Zalterix.ProductRegistration.Data;
 namespace Zalterix.Object
 {
     [DataContract]
-    public class Account : Base
+    public partial class Account : Base
     {
         [DataMember]
         public string Name { get; set; }

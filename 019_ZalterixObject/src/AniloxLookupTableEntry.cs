@@ -47,7 +47,7 @@ namespace Zalterix.Object
             this.Units = AniloxVolumeUnits.Bcm;
 
             //sentinal value (not set yet)
-            this.DensityFilter = Zalterix.ColorLibrary.FilterType.Invalid;
+            this.DensityFilter = Zalterix.ColorLibrary.FilterType.Unknown;
         }
 
         public AniloxLookupTableEntry(AniloxLookupTableEntry inCopy)

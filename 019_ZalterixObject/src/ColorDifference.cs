@@ -50,7 +50,7 @@ namespace Zalterix.Object
             this.ColorDifferenceValueType = ColorDifferenceValueType.Undefined;
             this.StandardRef = string.Empty;
             this.StandardColorType = ColorCMYKPlusN.ColorType.Undefined;
-            this.DeltaEFormulaType = global::Zalterix.ColorLibrary.DeltaEFormulaType.Undefined;
+            this.DeltaEFormulaType = global::Zalterix.ColorLibrary.DeltaEFormulaType.NOT_VALID;
             // A value of -1 in each of the three slots means no k-factors were supplied.
             this.DeltaEFormulaKFactors = new double[] { -1, -1, -1 };
             this.TVIToneRange = new TVIToneRange();

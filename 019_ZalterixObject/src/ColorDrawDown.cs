@@ -360,7 +360,7 @@ namespace Zalterix.Object
                 sampleColor.DeltaE_LFactor = this.CMCRatio[0];
                 sampleColor.DeltaE_CFactor = this.CMCRatio[1];
             }
-            else if (this.DeltaEFormula == DeltaEFormulaType.DE2000)
+            else if (this.DeltaEFormula == DeltaEFormulaType.CIE2000)
             {
                 sampleColor.DeltaE_LFactor = this.DE2000KFactors[0];
                 sampleColor.DeltaE_CFactor = this.DE2000KFactors[1];
@@ -377,7 +377,7 @@ namespace Zalterix.Object
                 IlluminantType illumType = (sampleColor.Illuminant.HasValue ? 
                         (IlluminantType)sampleColor.Illuminant.Value : IlluminantType.D50);
                 ObserverType observerType = (sampleColor.Observer.HasValue ? 
-                        (ObserverType)sampleColor.Observer.Value : ObserverType.CIE1931_2Degree);
+                        (ObserverType)sampleColor.Observer.Value : ObserverType.CIE_1931);
                 double[] lab = ColorLib.Ref31ToLab(dd, illumType, observerType);
 
                 sampleColor.LabL=lab[0]; sampleColor.LabA = lab[1]; sampleColor.LabB = lab[2];
@@ -386,7 +386,7 @@ namespace Zalterix.Object
                 sampleColor.SetRGB(rgb);
 
                 FilterType densityFilter=(sampleColor.DensityFilter.HasValue ? 
-                        (FilterType)sampleColor.DensityFilter.Value : FilterType.No);
+                        (FilterType)sampleColor.DensityFilter.Value : FilterType.NONE_FILTER);
                 sampleColor.Density = ColorLib.Ref31ToDensity(dd, densityFilter);
 
                 double[] stdLab = stdColor.GetLab();
@@ -456,11 +456,11 @@ namespace Zalterix.Object
             this.Id = -1;
             this.Identifier = DateTime.Now.Ticks;
             this.IlluminantType = IlluminantType.D50;
-            this.ObserverType = ObserverType.CIE1931_2Degree;
+            this.ObserverType = ObserverType.CIE_1931;
             this.Device = new Device();
             this.Device.Name = "SpectroDens"; this.Device.Id = 1;
-            this.MeasurementConditionType = MeasurementConditionType.MIBlackTo700;
-            this.PolarizationFilterType = PolarizationFilterType.NonPolarized;
+            this.MeasurementConditionType = MeasurementConditionType.M1;
+            this.PolarizationFilterType = PolarizationFilterType.None;
         }
         public ColorSpecification()
         {
@@ -670,8 +670,8 @@ namespace Zalterix.Object
             // Only the two listed observers have tables; any other value returns weight 0.
             switch (obs)
             {
-                case ObserverType.CIE1931_2Degree: return (standardObserverX[wl_index] + standardObserverY[wl_index] + standardObserverZ[wl_index]);
-                case ObserverType.CIE1964_10Degree: return (standardObserverX2[wl_index] + standardObserverY2[wl_index] + standardObserverZ2[wl_index]);
+                case ObserverType.CIE_1931: return (standardObserverX[wl_index] + standardObserverY[wl_index] + standardObserverZ[wl_index]);
+                case ObserverType.CIE_1964: return (standardObserverX2[wl_index] + standardObserverY2[wl_index] + standardObserverZ2[wl_index]);
                 default: break;
             }
             return 0.0;

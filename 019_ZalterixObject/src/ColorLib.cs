@@ -250,7 +250,7 @@ namespace Zalterix.Object
 
         public static Color Ref31ToColor(double[] ref31)
         {
-            double[] lab = Ref31ToLab(ref31, IlluminantType.D50, ObserverType.TwoDegree);
+            double[] lab = Ref31ToLab(ref31, IlluminantType.D50, ObserverType.CIE_1931);
             return LabToColor(lab);
         }
 
@@ -421,7 +421,7 @@ namespace Zalterix.Object
 
         public static double[] Ref31ToLabCh(double[] ref31)
         {
-            return Ref31ToLabCh(ref31,IlluminantType.D50, ObserverType.TwoDegree);
+            return Ref31ToLabCh(ref31,IlluminantType.D50, ObserverType.CIE_1931);
         }
 
         public static double[] Ref31ToLabCh(double[] ref31, IlluminantType illum, ObserverType obs)
@@ -444,7 +444,7 @@ namespace Zalterix.Object
             double d = 0;
             // With NOTSET, the reported density is the peak of the spectral density curve. That
             // peak starts at 0, so a curve with only negative values reports 0.
-            if (ftype == FilterType.NOTSET)
+            if (ftype == FilterType.Unknown)
             {
                 GraphD res = ColorTransform.RemissionToGraphD(CreateRemission31(ref31, Ref31WaveLengths));
                 double max = 0;
@@ -468,7 +468,7 @@ namespace Zalterix.Object
         public static double Ref31ToDensity(double[] ref31, FilterType ftype, out int wavelength)
         {
             double d = 0;
-            if (ftype == FilterType.NOTSET)
+            if (ftype == FilterType.Unknown)
             {
                 GraphD res = ColorTransform.RemissionToGraphD(CreateRemission31(ref31, Ref31WaveLengths));
                 double max = 0;
@@ -694,7 +694,7 @@ namespace Zalterix.Object
 
         public static double DeltaE76(double[] refLab, double[] sampleLab)
         {
-            return DeltaE(refLab, sampleLab, DeltaEFormulaType.DeltaE76, null);
+            return DeltaE(refLab, sampleLab, DeltaEFormulaType.CIE1976, null);
         }
 
         public static double DeltaE(double[] refLab,
@@ -716,19 +716,19 @@ namespace Zalterix.Object
             double res = 0;
             switch (deFormula)
             {
-                case DeltaEFormulaType.ClassicCMC:
+                case DeltaEFormulaType.CMC:
                     // CMC needs at least the l and c factors. With fewer, the formula's own
                     // defaults apply.
                     if (kFactors != null && kFactors.Length >= 2)
                     {
-                        res = sampleLab.DeltaE(refLab, DeltaEFormulaType.ClassicCMC, kFactors[0], kFactors[1]);
+                        res = sampleLab.DeltaE(refLab, DeltaEFormulaType.CMC, kFactors[0], kFactors[1]);
                     }
                     else
                     {
                         res = sampleLab.DeltaE(refLab, deFormula);
                     }
                     break;
-                case DeltaEFormulaType.DeltaE2000:
+                case DeltaEFormulaType.CIE2000:
                     // DeltaE 2000 needs all three factors (kL, kC, kH). Any shorter array falls
                     // back to the defaults.
                     if (kFactors != null && kFactors.Length >= 3)
@@ -781,7 +781,7 @@ namespace Zalterix.Object
             tmp.LabValue.L = -1;
             try
             {
-                tmp.Filter = FilterType.NOTSET;
+                tmp.Filter = FilterType.Unknown;
             }
             catch (Exception)
             {
@@ -794,9 +794,9 @@ namespace Zalterix.Object
             get
             {
                 ZalterixDevices.SDMeasurement tmp = NewSDMeasurement();
-                tmp.Filter = FilterType.DIN_E;
+                tmp.Filter = FilterType.STATUS_E_FILTER;
                 tmp.Illuminant = IlluminantType.D50;
-                tmp.Observer = ObserverType.TwoDegree;
+                tmp.Observer = ObserverType.CIE_1931;
                 return tmp;
             }
         }
@@ -1029,28 +1029,28 @@ namespace Zalterix.Object
         {
             // The match is exact and case-sensitive against the enum names. Anything else,
             // including null, gives NOTSET.
-            if (FilterType.NONE.ToString().Equals(filter))
+            if (FilterType.NONE_FILTER.ToString().Equals(filter))
             {
-                return FilterType.NONE;
+                return FilterType.NONE_FILTER;
             }
-            else if (FilterType.DIN_A.ToString().Equals(filter))
+            else if (FilterType.STATUS_A_FILTER.ToString().Equals(filter))
             {
-                return FilterType.DIN_A;
+                return FilterType.STATUS_A_FILTER;
             }
-            else if (FilterType.ANSI_T.ToString().Equals(filter))
+            else if (FilterType.STATUS_T_FILTER.ToString().Equals(filter))
             {
-                return FilterType.ANSI_T;
+                return FilterType.STATUS_T_FILTER;
             }
-            else if (FilterType.DIN_C.ToString().Equals(filter))
+            else if (FilterType.DIN16536.ToString().Equals(filter))
             {
-                return FilterType.DIN_C;
+                return FilterType.DIN16536;
             }
-            else if (FilterType.DIN_E.ToString().Equals(filter))
+            else if (FilterType.STATUS_E_FILTER.ToString().Equals(filter))
             {
-                return FilterType.DIN_E;
+                return FilterType.STATUS_E_FILTER;
             }
 
-            return FilterType.NOTSET;
+            return FilterType.Unknown;
         }
 
         public static IlluminantType StringToIlluminantType(string illum)
@@ -1088,21 +1088,21 @@ namespace Zalterix.Object
                 return IlluminantType.F7;
             }
 
-            return IlluminantType.NOTSET;
+            return IlluminantType.Unknown;
         }
 
         public static ObserverType StringToObserverType(string obs)
         {
-            if (ObserverType.TenDegree.ToString().Equals(obs))
+            if (ObserverType.CIE_1964.ToString().Equals(obs))
             {
-                return ObserverType.TenDegree;
+                return ObserverType.CIE_1964;
             }
-            else if (ObserverType.TwoDegree.ToString().Equals(obs))
+            else if (ObserverType.CIE_1931.ToString().Equals(obs))
             {
-                return ObserverType.TwoDegree;
+                return ObserverType.CIE_1931;
             }
 
-            return ObserverType.NotSet;
+            return ObserverType.Unknown;
         }
 
         public static string ColorLibraryToXML(ZalterixDevices.ColorLibrary clib, MeasurementConditionType meaCon )

@@ -120,6 +120,34 @@ namespace Zalterix.Object
                 Measurements = inCopy.Measurements.Select(m => new ReflectanceSpectrum(m)).ToArray();
         }
 
+        /// <summary>
+        /// A colour given by its Lab value under the illuminant, observer and measurement condition.
+        /// </summary>
+        public ColorObject(string name, double L, double a, double b, IlluminantType illum, ObserverType obs, MeasurementConditionType mc)
+        {
+            init();
+            Name = name;
+            AddColorValue(new ColorValue(new ColorSpecification(illum, obs, mc), new ColorCIELab(L, a, b)));
+        }
+
+        /// <summary>
+        /// A colour from an instrument measurement: its name, and the spectrum, Lab and density
+        /// values the measurement holds, under the measurement's conditions.
+        /// </summary>
+        public ColorObject(Zalterix.ZalterixDevices.SDMeasurement meas, string notes)
+        {
+            init();
+            Name = meas.Name ?? string.Empty;
+            Notes = notes ?? string.Empty;
+            ColorSpecification cs = new ColorSpecification(meas.Illuminant, meas.Observer, meas.MeasurementCondition);
+            if (meas.RemissionValue != null && ColorLib.hasValidRemissionValue(meas))
+                AddColorValue(new ColorValue(cs, new ReflectanceSpectrum(meas.RemissionValue.Values)));
+            if (meas.LabValue != null && ColorLib.hasValidLabValue(meas))
+                AddColorValue(new ColorValue(cs, new ColorCIELab(meas.LabValue.L, meas.LabValue.a, meas.LabValue.b)));
+            if (meas.CMYKValue != null && ColorLib.hasValidDensityValue(meas))
+                AddColorValue(new ColorValue(cs, meas.CMYKValue.MainDensity, meas.CMYKValue.Filter));
+        }
+
         public bool IsSubstrate => ObjectType == ColorObjectType.Substrate;
 
         public bool IsTint

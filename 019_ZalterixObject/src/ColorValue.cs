@@ -101,7 +101,7 @@ namespace Zalterix.Object
             this.ColorSpecification = MyColorSpecification;
             this.ReflectanceSpectrum = MyReflectanceSpectrum;
         }
-        public ColorValue(ColorSpecification MyColorSpecification, double density, FilterType filter = FilterType.None)
+        public ColorValue(ColorSpecification MyColorSpecification, double density, FilterType filter = FilterType.NONE_FILTER)
         {
             init();
             this.ColorValueType = ColorValueType.Density;
@@ -449,7 +449,7 @@ namespace Zalterix.Object
         {
             Id = -1;
             Density = 0;
-            Filter = FilterType.None;
+            Filter = FilterType.NONE_FILTER;
         }
         /// <summary>
         /// Default Constructor
@@ -458,7 +458,7 @@ namespace Zalterix.Object
         {
             init();
         }
-        public ColorDensity(double d, FilterType filter = FilterType.None)
+        public ColorDensity(double d, FilterType filter = FilterType.NONE_FILTER)
         {
             init();
             Density = d;
@@ -701,7 +701,7 @@ namespace Zalterix.Object
             Id = -1;
             StandardRef = string.Empty;
             Value = 0;
-            DeltaCIELabType = DeltaEFormulaType.Undefined;
+            DeltaCIELabType = DeltaEFormulaType.NOT_VALID;
         }
         #region Constructors
         /// <summary>

@@ -38,7 +38,7 @@ namespace Zalterix.Object
         #region Constructs/Destructs
         public DeltaEFormulaInfo()
         {
-            this.Formula = DeltaEFormulaType._2000.ToString();
+            this.Formula = DeltaEFormulaType.CIE2000.ToString();
             this.CMCRatio = new double[] { 2, 1 };
             this.DE2000KFactors = new double[] { 1, 1, 1 };
             this.FormulaLocked = false;

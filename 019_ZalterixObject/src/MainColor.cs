@@ -227,7 +227,7 @@ namespace Zalterix.Object
 
             measurement.Name = Name;
             measurement.Illuminant = global::Zalterix.ColorLibrary.IlluminantType.D50;
-            measurement.Observer = global::Zalterix.ColorLibrary.ObserverType.Deg2;
+            measurement.Observer = global::Zalterix.ColorLibrary.ObserverType.CIE_1931;
             measurement.MeasurementCondition = global::Zalterix.ColorLibrary.MeasurementConditionType.M0;
             if (Illuminant.HasValue)
                 measurement.Illuminant = (global::Zalterix.ColorLibrary.IlluminantType)Illuminant.Value;
@@ -502,7 +502,7 @@ namespace Zalterix.Object
             if (mainColors[0].DeltaE_HFactor != null) drawDown.DE2000KFactors[2] = (double)(mainColors[0].DeltaE_HFactor);
             // For CMC the first two factors are copied into CMCRatio after the kL and kC
             // assignments above. Reordering these lines would copy stale values.
-            if (drawDown.DeltaEFormula == global::Zalterix.ColorLibrary.DeltaEFormulaType.CMC2to1)
+            if (drawDown.DeltaEFormula == global::Zalterix.ColorLibrary.DeltaEFormulaType.CMC)
             {
                 drawDown.CMCRatio[0] = drawDown.DE2000KFactors[0];
                 drawDown.CMCRatio[1] = drawDown.DE2000KFactors[1];

@@ -37,9 +37,9 @@ namespace Zalterix.Object
 			Name = string.Empty;
 			MeasCond = MeasurementConditionType.M1;
 			Illum = IlluminantType.D50;
-			Obs = ObserverType.Observer2Degree;
-			DF_Proccess = FilterType.M1;
-			DF_Spot = FilterType.NoFilter;
+			Obs = ObserverType.CIE_1931;
+			DF_Proccess = FilterType.STATUS_M_FILTER;
+			DF_Spot = FilterType.NONE_FILTER;
 			SCTV = SpotColorToneValueType.Murray_Davis;
 		}
 

@@ -3813,9 +3813,9 @@ namespace Zalterix.Object
 		{
 			return new List<QueryFieldId>()
 			{
-				new QueryFieldId(){ Name = $"{ObserverType.NONE.ToString()}", DisplayName = "NONE", Show = false },
-				new QueryFieldId(){ Name = $"{ObserverType.O2.ToString()}", DisplayName = "O2" },
-				new QueryFieldId(){ Name = $"{ObserverType.O10.ToString()}", DisplayName = "O10" },
+				new QueryFieldId(){ Name = $"{ObserverType.Unknown.ToString()}", DisplayName = "NONE", Show = false },
+				new QueryFieldId(){ Name = $"{ObserverType.CIE_1931.ToString()}", DisplayName = "O2" },
+				new QueryFieldId(){ Name = $"{ObserverType.CIE_1964.ToString()}", DisplayName = "O10" },
 				new QueryFieldId(){ Name = $"{ObserverType.Max.ToString()}", DisplayName = "Max", Show = false }
 			};
 		}
@@ -3824,9 +3824,9 @@ namespace Zalterix.Object
 		{
 			return new List<QueryFieldId>()
 			{
-				new QueryFieldId(){ Name = $"{DeltaEFormulaType.CIELAB.ToString()}", DisplayName = "CIELAB" },
+				new QueryFieldId(){ Name = $"{DeltaEFormulaType.CIE1976.ToString()}", DisplayName = "CIELAB" },
 				new QueryFieldId(){ Name = $"{DeltaEFormulaType.CMC.ToString()}", DisplayName = "CMC" },
-				new QueryFieldId(){ Name = $"{DeltaEFormulaType.CIE94.ToString()}", DisplayName = "CIE94" },
+				new QueryFieldId(){ Name = $"{DeltaEFormulaType.CIE1994.ToString()}", DisplayName = "CIE94" },
 				new QueryFieldId(){ Name = $"{DeltaEFormulaType.CIE2000.ToString()}", DisplayName = "CIE2000" },
 				new QueryFieldId(){ Name = $"{DeltaEFormulaType.CIE_UV.ToString()}", DisplayName = "CIE_UV", Show = false },
 				new QueryFieldId(){ Name = $"{DeltaEFormulaType.CIE_99.ToString()}", DisplayName = "CIE_99", Show = false },
@@ -3841,12 +3841,12 @@ namespace Zalterix.Object
 		{
 			return new List<QueryFieldId>()
 			{
-				new QueryFieldId(){ Name = $"{FilterType.NONE.ToString()}", DisplayName = "Spectral Density" },
-				new QueryFieldId(){ Name = $"{FilterType.DIN_16536.ToString()}", DisplayName = "DIN_16536" },
-				new QueryFieldId(){ Name = $"{FilterType.DIN_16536_NB.ToString()}", DisplayName = "DIN_16536_NB" },
-				new QueryFieldId(){ Name = $"{FilterType.ISO_I.ToString()}", DisplayName = "ISO_I" },
-				new QueryFieldId(){ Name = $"{FilterType.ISO_T.ToString()}", DisplayName = "ISO_T" },
-				new QueryFieldId(){ Name = $"{FilterType.ISO_E.ToString()}", DisplayName = "ISO_E" }
+				new QueryFieldId(){ Name = $"{FilterType.NONE_FILTER.ToString()}", DisplayName = "Spectral Density" },
+				new QueryFieldId(){ Name = $"{FilterType.DIN16536.ToString()}", DisplayName = "DIN_16536" },
+				new QueryFieldId(){ Name = $"{FilterType.DIN16536_NB.ToString()}", DisplayName = "DIN_16536_NB" },
+				new QueryFieldId(){ Name = $"{FilterType.STATUS_I_FILTER.ToString()}", DisplayName = "ISO_I" },
+				new QueryFieldId(){ Name = $"{FilterType.STATUS_T_FILTER.ToString()}", DisplayName = "ISO_T" },
+				new QueryFieldId(){ Name = $"{FilterType.STATUS_E_FILTER.ToString()}", DisplayName = "ISO_E" }
 			};
 		}
 

@@ -405,7 +405,7 @@ namespace Zalterix.Object
             ret.DeltaE = stdColor.DeltaE;
             // Formula 2000KS is not carried over, nor is a null formula; the new record then keeps
             // whatever default MainColor sets.
-            if (stdColor.DeltaEFormula != null && stdColor.DeltaEFormula != (int)DeltaEFormulaType._2000KS)
+            if (stdColor.DeltaEFormula != null && stdColor.DeltaEFormula != (int)DeltaEFormulaType.CIE2000)
                 ret.DeltaEFormula = stdColor.DeltaEFormula;
             ret.DeltaE_LFactor = stdColor.DeltaE_LFactor;
             ret.DeltaE_CFactor = stdColor.DeltaE_CFactor;

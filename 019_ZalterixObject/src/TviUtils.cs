@@ -468,7 +468,7 @@ namespace Zalterix.Object
             // the values from Ref31ToXYZ decides which of them gives sensible ratios.
             switch (inIllum)
             {
-                case Zalterix.ColorLibrary.IlluminantType.Illum_A :
+                case Zalterix.ColorLibrary.IlluminantType.A :
                 {
                  xIlluminant = 1.09850; 
                  yIlluminant = 1.0;  
@@ -476,7 +476,7 @@ namespace Zalterix.Object
                 }
                 break;
 
-                case Zalterix.ColorLibrary.IlluminantType.Illum_C :
+                case Zalterix.ColorLibrary.IlluminantType.C :
                 {
                  xIlluminant = 0.99072; 
                  yIlluminant = 1.0; 
@@ -500,7 +500,7 @@ namespace Zalterix.Object
                 }
                 break;
 
-                case Zalterix.ColorLibrary.IlluminantType.Illum_F2 :
+                case Zalterix.ColorLibrary.IlluminantType.F2 :
                 {
                  xIlluminant = 0.99186; 
                  yIlluminant = 1.0; 
@@ -508,7 +508,7 @@ namespace Zalterix.Object
                 }
                 break;
 
-                case Zalterix.ColorLibrary.IlluminantType.Illum_F7 :
+                case Zalterix.ColorLibrary.IlluminantType.F7 :
                 {
                  xIlluminant = 0.95041; 
                  yIlluminant = 1.0;  
@@ -516,7 +516,7 @@ namespace Zalterix.Object
                 }
                 break;
 
-                case Zalterix.ColorLibrary.IlluminantType.Illum_F11 :
+                case Zalterix.ColorLibrary.IlluminantType.F11 :
                 {
                  xIlluminant = 1.00962; 
                  yIlluminant = 1.0;  
@@ -524,7 +524,7 @@ namespace Zalterix.Object
                 }
                 break;
 
-                case Zalterix.ColorLibrary.IlluminantType.Illum_F12 :
+                case Zalterix.ColorLibrary.IlluminantType.F12 :
                 {
                  xIlluminant = 0.99535; 
                  yIlluminant = 1.0;  

@@ -305,7 +305,7 @@ namespace Zalterix.OpenColor
                     var substrate = colorObjects.FirstOrDefault();
                     if (substrate != null)
                     {
-                        substrate.ObjectType = ColorObjectType.CT_SUBSTRATE;
+                        substrate.ObjectType = ColorObjectType.Substrate;
                         substrate.Name = "Substrate";
                     }
                 }
@@ -514,6 +514,50 @@ namespace Zalterix.OpenColor
         }
 
         /// <summary>
+        /// Colors of overprint patches as the project's proof profile predicts them: the profile is
+        /// built for the named colors, the patches (one percentage per field, 0..1) are sent as
+        /// CGATS to the profile's lookup, and the CxF answer becomes a color book. Null on failure,
+        /// with the reason in LastError.
+        /// </summary>
+        public ColorBook GetOverprintsForProject(string projectId, string[] colorNames, string[] fieldNames, double[][] colorPercentages)
+        {
+            try
+            {
+                string taskId = CreateProofProfileForProject(projectId, colorNames);
+                string cgats = GetOverprintCgats(fieldNames, colorPercentages);
+
+                string colorsAsCxF;
+                using (var body = new MemoryStream(Encoding.UTF8.GetBytes(cgats)))
+                {
+                    colorsAsCxF = HttpPost($"http://{URL}/proofProfile/lookup/{taskId}", body, "text/plain");
+                }
+                if (string.IsNullOrEmpty(colorsAsCxF))
+                {
+                    throw new Exception("Null or empty CxF data received");
+                }
+
+                string error = ParseError(colorsAsCxF);
+                if (!string.IsNullOrEmpty(error))
+                {
+                    throw new Exception(error);
+                }
+
+                ColorObject[] colors = SelmeRia.CXF3File.FromString(colorsAsCxF, new string[] { "Standard" }).ColorLibraries[0].Measurements
+                    .Cast<SDMeasurement>()
+                    .Select(m => new ColorObject(m, ""))
+                    .ToArray();
+
+                return new ColorBook { Colors = colors, ColorCount = colors.Length };
+            }
+            catch (Exception ex)
+            {
+                LastError = ex.Message;
+            }
+
+            return null;
+        }
+
+        /// <summary>
         /// Create a Zalterix.Object.ColorObject from a Zalterix.OpenColor.OCColor
         /// </summary>
         /// <param name="ocColor"></param>
@@ -523,9 +567,9 @@ namespace Zalterix.OpenColor
             // Lab is taken as D50, 2 degree, M0; a null Lab from a short "lab" string throws here.
             return new ColorObject(ocColor.Name,
                                    ocColor.Lab[0], ocColor.Lab[1], ocColor.Lab[2],
-                                   ColorLibrary.IlluminantType.ILLUMINANT_D50,
-                                   ColorLibrary.ObserverType.OBSERVER_2_DEGREE,
-                                   ColorLibrary.MeasurementConditionType.MEASUREMENT_CONDITION_M0);
+                                   ColorLibrary.IlluminantType.D50,
+                                   ColorLibrary.ObserverType.CIE_1931,
+                                   ColorLibrary.MeasurementConditionType.M0);
         }
 
         private string TaskIdFromQueryStatusResponse(string xmlResponse, out string status)

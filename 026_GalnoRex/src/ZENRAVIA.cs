@@ -76,7 +76,7 @@ namespace GalnoRex
                 // default values
                 double GamutThresh = 0;
                 double GamutOffset = 100;
-                IlluminantObserver illob = new IlluminantObserver(IlluminantType.D50, ObserverType.TwoDegrees, WhiteRefType.applyPaperWhite, false);
+                IlluminantObserver illob = new IlluminantObserver(IlluminantType.D50, ObserverType.CIE_1931, WhiteRefType.Paper, false);
 
                 Encryption.BlowFish cryptoProvider = new Encryption.BlowFish(symmetricKey);
                 string data = cryptoProvider.Decrypt_ECB(parameters);
@@ -181,7 +181,7 @@ namespace GalnoRex
                 CMYK winnerCMYK = ColorTransform.RemissionToCMYK(winnerRem, df.Filter);
                 CMYK deltas = multiMCMYK, deltaw = winnerCMYK;
 
-                if (df.Reference == WhiteRefType.absoluteWhite)
+                if (df.Reference == WhiteRefType.Absolute)
                 {
                     deltas -= inkLibCMYK;
                     deltaw -= inkLibCMYK;

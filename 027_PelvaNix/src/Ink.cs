@@ -197,10 +197,10 @@ namespace PelvaNix
                 if (m_lab != null)
                 {
                     m_type = DataType.Lab;
-                    if (m_lab.Illuminant == IlluminantType.UNDEFINED)
+                    if (m_lab.Illuminant == IlluminantType.Unknown)
                         m_lab.Illuminant = IlluminantType.D50;
-                    if (m_lab.Observer == ObserverType.UNDEFINED)
-                        m_lab.Observer = ObserverType.Deg2;
+                    if (m_lab.Observer == ObserverType.Unknown)
+                        m_lab.Observer = ObserverType.CIE_1931;
                 }
             }
         }
@@ -331,11 +331,11 @@ namespace PelvaNix
             m_ref31 = new double[31];
             m_lab = new Lab(100, 0, 0);
             m_lab.Illuminant = IlluminantType.D50;
-            m_lab.Observer = ObserverType.Deg2;
+            m_lab.Observer = ObserverType.CIE_1931;
             m_illuminant = IlluminantType.D50;
-            m_observer = ObserverType.Deg2;
+            m_observer = ObserverType.CIE_1931;
             m_density = 0;
-            m_filter = FilterType.NONE;
+            m_filter = FilterType.NONE_FILTER;
             m_isSpot = false;
             m_colorEditMode = false;
             m_mc = MeasurementConditionType.M1;
@@ -521,7 +521,7 @@ namespace PelvaNix
                 Lab = meas.LabValue;
                 // A Lab value with no illuminant of its own takes the measurement's illuminant and
                 // observer.
-                if (meas.LabValue.Illuminant == IlluminantType.UNDEFINED)
+                if (meas.LabValue.Illuminant == IlluminantType.Unknown)
                 {
                     Lab.Illuminant = meas.Illuminant;
                     Lab.Observer = meas.Observer;
@@ -852,9 +852,9 @@ namespace PelvaNix
             }
             else if (Type == DataType.Lab)
             {
-                if (Lab.Illuminant != IlluminantType.UNDEFINED)
+                if (Lab.Illuminant != IlluminantType.Unknown)
                     meas.Illuminant = Lab.Illuminant;
-                if (Lab.Observer != ObserverType.UNDEFINED)
+                if (Lab.Observer != ObserverType.Unknown)
                     meas.Observer = Lab.Observer;
                 meas.LabValue = Lab;
                 meas.LabValue.Illuminant = meas.Illuminant;

@@ -65,7 +65,7 @@ namespace PelvaNix
 
         private IlluminantType m_illum = IlluminantType.D50;
         private ObserverType m_obs;
-        private FilterType m_filter = FilterType.T;
+        private FilterType m_filter = FilterType.STATUS_T_FILTER;
         private DeltaEFormulaType m_deform = Zalterix.ColorLibrary.DeltaEFormulaType.CIE2000;
         private DateTime m_lastModified = DateTime.SpecifyKind(DateTime.Now, DateTimeKind.Unspecified);
 
@@ -102,7 +102,7 @@ namespace PelvaNix
         private string m_colorStandardFileName = string.Empty;
 
         // status filter for spot colors
-        private FilterType m_spotfilter = FilterType.UNDEFINED;
+        private FilterType m_spotfilter = FilterType.Unknown;
 
         /// <summary>
         /// Field initialiser only; init sets the same value again through AllowOKSheet.
@@ -1270,9 +1270,9 @@ namespace PelvaNix
                 // Defaults when there are no tolerances, which is always the case when called from
                 // init.
                 m_illum = IlluminantType.D50;
-                m_obs = ObserverType.Degree2;
-                m_filter = FilterType.T;
-                m_deform = DeltaEFormulaType.CIE76;
+                m_obs = ObserverType.CIE_1931;
+                m_filter = FilterType.STATUS_T_FILTER;
+                m_deform = DeltaEFormulaType.CIE1976;
             }
         }
 
@@ -1336,7 +1336,7 @@ namespace PelvaNix
 
             // Depends on m_deform, which was set by the call at
             // initIllumObsFilterDEFormFromToleranceData above.
-            if (m_deform == DeltaEFormulaType.CIE94)
+            if (m_deform == DeltaEFormulaType.CIE1994)
             {
                 ProcessDeltaEFormulaLCHFactors = new double[] { 2.0, 1.0, 1.0 };
             }

@@ -71,7 +71,7 @@ namespace PelvaNix
         private void init()
         {
 
-            IlluminantObserver io = new IlluminantObserver(IlluminantType.D50, ObserverType.Two, new WhiteReference());
+            IlluminantObserver io = new IlluminantObserver(IlluminantType.D50, ObserverType.CIE_1931, new WhiteReference());
 
             // Lab tolerances
             Lab = new Lab(io);
@@ -82,14 +82,14 @@ namespace PelvaNix
             // CMYK Tolerances
             m_tolType = ToleranceType.C;
             m_density = 1.3;
-            m_density_status = FilterType.T;
+            m_density_status = FilterType.STATUS_T_FILTER;
 
             m_minD = 1.25;
             m_maxD = 1.35;
 
             // Delta E tollerances
             m_deltaE = 2;
-            m_deltaE_formula = DeltaEFormulaType.DeltaE2000;
+            m_deltaE_formula = DeltaEFormulaType.CIE2000;
 
             // CMY
             m_CMY = new CMY();
@@ -272,7 +272,7 @@ namespace PelvaNix
         {
 
             // Same defaults as init, but Name and DeltaLab are left unset here.
-            IlluminantObserver io = new IlluminantObserver(IlluminantType.D50, ObserverType.Two, new WhiteReference());
+            IlluminantObserver io = new IlluminantObserver(IlluminantType.D50, ObserverType.CIE_1931, new WhiteReference());
 
             // Lab tolerances
             Lab = new Lab(io);
@@ -281,14 +281,14 @@ namespace PelvaNix
             // CMYK Tolerances
             m_tolType = ToleranceType.C;
             m_density = 1.3;
-            m_density_status = FilterType.T;
+            m_density_status = FilterType.STATUS_T_FILTER;
 
             m_minD = 1.25;
             m_maxD = 1.35;
 
             // Delta E tollerances
             m_deltaE = 2;
-            m_deltaE_formula = DeltaEFormulaType.DeltaE2000;
+            m_deltaE_formula = DeltaEFormulaType.CIE2000;
 
             m_CMY = new CMY();
 
@@ -565,7 +565,7 @@ namespace PelvaNix
             }
         }
 
-        private FilterType m_density_status = FilterType.T;
+        private FilterType m_density_status = FilterType.STATUS_T_FILTER;
         public FilterType DensityStatus
         {
             get

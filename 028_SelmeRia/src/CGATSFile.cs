@@ -44,7 +44,7 @@ namespace SelmeRia
             //configure the MeasurementSource and IlluminationText based on the current illumination
             string illum = m_colorLibraryCollection[0].Measurements[0].Illuminant.ToString();
             // Any observer other than Deg2 is written as 10.
-            string obsv = m_colorLibraryCollection[0].Measurements[0].Observer == ObserverType.Deg2 ? "2" : "10";
+            string obsv = m_colorLibraryCollection[0].Measurements[0].Observer == ObserverType.CIE_1931 ? "2" : "10";
             string wb = "Abs"; //this library doesnt do paper white based measurements at the moment
             string fltr = m_colorLibraryCollection[0].Measurements[0].Filter.ToString();
             string measurementSource = String.Format("Illumination={0}\tObserverAngle={1}\tWhiteBase={2}\tFilter={3}", illum, obsv, wb, fltr);

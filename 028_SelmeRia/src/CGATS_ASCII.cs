@@ -470,12 +470,12 @@ namespace SelmeRia
 
                 if (weightingFunction.Contains("2"))
                 {
-                    return ObserverType.Deg2;
+                    return ObserverType.CIE_1931;
                 }
 
                 if (weightingFunction.Contains("10"))
                 {
-                    return ObserverType.Deg10;
+                    return ObserverType.CIE_1964;
                 }
 
                 if (weightingFunction.Contains("MAX"))

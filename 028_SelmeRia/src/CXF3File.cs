@@ -9,6 +9,7 @@ using Zalterix.ZalterixDevices;
 using Zalterix.Object;
 using PelvaNix;
 using ZalterixSpectroDens;
+using ColorLibrary = Zalterix.ZalterixDevices.ColorLibrary;
 
 namespace SelmeRia
 {
@@ -57,8 +58,8 @@ namespace SelmeRia
 			public ColorSpec()
 			{
 				illum = IlluminantType.D50;
-				obs = ObserverType.Two;
-				filter = FilterType.Status_T;
+				obs = ObserverType.CIE_1931;
+				filter = FilterType.STATUS_T_FILTER;
 				wl_start = 400;
 				wl_incr = 10;
 				deviceIlluminations = "M0_Incandescent";
@@ -247,8 +248,8 @@ namespace SelmeRia
 		}
 
 		public CXF3File (ColorObject std, bool pantoneLive = false,
-			IlluminantType illum = IlluminantType.NO_ILLUM, ObserverType obs = ObserverType.NO_OBS, 
-			MeasurementConditionType measCond = MeasurementConditionType.M0_Incandescent)
+			IlluminantType illum = IlluminantType.Unknown, ObserverType obs = ObserverType.Unknown, 
+			MeasurementConditionType measCond = MeasurementConditionType.M0)
 		{
 			init();
 			//Create a color library as a holding collection for measurements
@@ -456,13 +457,13 @@ namespace SelmeRia
 			// An unrecognised string leaves selectedMeasurementCondition unchanged. Every spec
 			// still gets marked invalid, because none matches the input.
 			if(deviceIllumination.Equals("M0_Incandescent"))
-				selectedMeasurementCondition = MeasurementConditionType.M0_Incandescent;
+				selectedMeasurementCondition = MeasurementConditionType.M0;
 			else if (deviceIllumination.Equals("M1_Daylight"))
-				selectedMeasurementCondition = MeasurementConditionType.M1_Daylight;
+				selectedMeasurementCondition = MeasurementConditionType.M1;
 			else if(deviceIllumination.Equals("M2_UVExcluded"))
-				selectedMeasurementCondition = MeasurementConditionType.M2_UVExcluded;
+				selectedMeasurementCondition = MeasurementConditionType.M2;
 			else if(deviceIllumination.Equals("M3_Polarized"))
-				selectedMeasurementCondition = MeasurementConditionType.M3_Polarized;
+				selectedMeasurementCondition = MeasurementConditionType.M3;
 
 			for(int i=0; i<m_colorSpecList.Count; i++)
 			{
@@ -755,8 +756,8 @@ namespace SelmeRia
 
 					// defaults in case not found.
 					cspec.illum = IlluminantType.D50;
-					cspec.obs = ObserverType.Two;
-					cspec.filter = FilterType.NO_FILTER;
+					cspec.obs = ObserverType.CIE_1931;
+					cspec.filter = FilterType.NONE_FILTER;
 					cspec.wl_start = 400;
 					cspec.wl_incr = 10;
 					cspec.deviceIlluminations = "M0_Incandescent";
@@ -841,8 +842,8 @@ namespace SelmeRia
 
 						// defaults in case not found.
 						cspec.illum = IlluminantType.D50;
-						cspec.obs = ObserverType.Two;
-						cspec.filter = FilterType.NO_FILTER;
+						cspec.obs = ObserverType.CIE_1931;
+						cspec.filter = FilterType.NONE_FILTER;
 						cspec.wl_start = 400;
 						cspec.wl_incr = 10;
 						cspec.deviceIlluminations = "M0_Incandescent";
@@ -1040,8 +1041,8 @@ namespace SelmeRia
 		{
 			bool valFound = false;
 			illum = IlluminantType.D50;
-			obs = ObserverType.Two;
-			mc = MeasurementConditionType.M0_Incandescent;
+			obs = ObserverType.CIE_1931;
+			mc = MeasurementConditionType.M0;
 
 			XmlNode colorValues = CXF3File.XMLFindChildNodeByLocalName(colorObj, "ColorValues");
 			if(colorValues != null)
@@ -1123,7 +1124,7 @@ namespace SelmeRia
 		}
 		private Zalterix.ColorLibrary.ObserverType observerTypeFromColorSpecID(string specID)
 		{
-			ObserverType retType = ObserverType.Two;
+			ObserverType retType = ObserverType.CIE_1931;
 
 			for(int i=0; i<m_colorSpecList.Count; i++)
 			{
@@ -1138,7 +1139,7 @@ namespace SelmeRia
 		}
 		private Zalterix.ColorLibrary.FilterType filterTypeFromColorSpecID(string specID)
 		{
-			FilterType retType =  FilterType.Status_T;
+			FilterType retType =  FilterType.STATUS_T_FILTER;
 
 			for(int i=0; i<m_colorSpecList.Count; i++)
 			{
@@ -1185,7 +1186,7 @@ namespace SelmeRia
 		{
 			double tempVal = 0.0;
 			string type = "BLACK";
-			FilterType ft = FilterType.NO_FILTER;
+			FilterType ft = FilterType.NONE_FILTER;
 
 			for(int i=0; i<densNode.ChildNodes.Count; i++)
 			{
@@ -1204,11 +1205,11 @@ namespace SelmeRia
 				{
 					string temp = densNode.ChildNodes[i].InnerText.Trim();
 					if(temp.ToUpper() == "T")
-						ft = FilterType.Status_T;
+						ft = FilterType.STATUS_T_FILTER;
 					else if(temp.ToUpper() == "E")
-						ft = FilterType.Status_E;
+						ft = FilterType.STATUS_E_FILTER;
 					else if(temp.ToUpper() == "I")
-						ft = FilterType.Status_I;
+						ft = FilterType.STATUS_I_FILTER;
 				}
 			}
 
@@ -1313,14 +1314,14 @@ namespace SelmeRia
 		private static ObserverType observerTypeFromXmlValue(string value)
 		{
 			if(value == "10_Degree")
-				return ObserverType.Ten;
+				return ObserverType.CIE_1964;
 			else
-				return ObserverType.Two;
+				return ObserverType.CIE_1931;
 		}
 		
 		private string XMLValueFromObserverType(ObserverType obs)
 		{
-			if(obs == ObserverType.Ten)
+			if(obs == ObserverType.CIE_1964)
 				return "10_Degree";
 			else 
 				return "2_Degree";
@@ -1421,13 +1422,13 @@ namespace SelmeRia
 					cspec.filter = cl.Measurements[m_idx].Filter;
 
 					// A condition outside M0..M3 keeps the constructor default of M0_Incandescent.
-					if(cl.Measurements[m_idx].MeasurementCondition == MeasurementConditionType.M0_Incandescent)
+					if(cl.Measurements[m_idx].MeasurementCondition == MeasurementConditionType.M0)
 						cspec.deviceIlluminations = "M0_Incandescent";
-					else if(cl.Measurements[m_idx].MeasurementCondition == MeasurementConditionType.M1_Daylight)
+					else if(cl.Measurements[m_idx].MeasurementCondition == MeasurementConditionType.M1)
 						cspec.deviceIlluminations = "M1_Daylight";
-					else if(cl.Measurements[m_idx].MeasurementCondition == MeasurementConditionType.M2_UVExcluded)
+					else if(cl.Measurements[m_idx].MeasurementCondition == MeasurementConditionType.M2)
 						cspec.deviceIlluminations = "M2_UVExcluded";
-					else if(cl.Measurements[m_idx].MeasurementCondition == MeasurementConditionType.M3_Polarized)
+					else if(cl.Measurements[m_idx].MeasurementCondition == MeasurementConditionType.M3)
 						cspec.deviceIlluminations = "M3_Polarized";
 
 					// One spec is made per distinct combination. A measurement with both remission
@@ -1778,13 +1779,13 @@ namespace SelmeRia
 				ColorSpec cs = (ColorSpec)m_colorSpecList[i];
 				string temp1 = PelvaNix.ColorLib.hasValidRemissionValue(meas) ? CXF3File.MEASTYPE_SPECTRUM : CXF3File.MEASTYPE_COLORIMETRIC;
 
-				if(meas.MeasurementCondition == MeasurementConditionType.M0_Incandescent)
+				if(meas.MeasurementCondition == MeasurementConditionType.M0)
 					coordsDevIllum = "M0_Incandescent";
-				else if(meas.MeasurementCondition == MeasurementConditionType.M1_Daylight)
+				else if(meas.MeasurementCondition == MeasurementConditionType.M1)
 					coordsDevIllum = "M1_Daylight";
-				else if(meas.MeasurementCondition == MeasurementConditionType.M2_UVExcluded)
+				else if(meas.MeasurementCondition == MeasurementConditionType.M2)
 					coordsDevIllum = "M2_UVExcluded";
-				else if(meas.MeasurementCondition == MeasurementConditionType.M3_Polarized)
+				else if(meas.MeasurementCondition == MeasurementConditionType.M3)
 					coordsDevIllum = "M3_Polarized";
 
 				if(	meas.Illuminant == cs.illum && 

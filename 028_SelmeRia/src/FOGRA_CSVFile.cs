@@ -41,9 +41,9 @@ namespace SelmeRia
             out Zalterix.ColorLibrary.DeltaEFormulaType de)
         {
             illum = Zalterix.ColorLibrary.IlluminantType.D50;
-            obs = Zalterix.ColorLibrary.ObserverType.Degree2;
+            obs = Zalterix.ColorLibrary.ObserverType.CIE_1931;
             mc = Zalterix.ColorLibrary.MeasurementConditionType.M0;
-            de = Zalterix.ColorLibrary.DeltaEFormulaType.DE2000;
+            de = Zalterix.ColorLibrary.DeltaEFormulaType.CIE2000;
 
             string val;
             if (vals.Length > 1)
@@ -59,7 +59,7 @@ namespace SelmeRia
                 val = vals[2].Trim();
                 // Any text that does not start with "2" is read as the 10 degree observer,
                 // including an empty field.
-                obs = val.StartsWith("2") ? Zalterix.ColorLibrary.ObserverType.Degree2 : Zalterix.ColorLibrary.ObserverType.Degree10;
+                obs = val.StartsWith("2") ? Zalterix.ColorLibrary.ObserverType.CIE_1931 : Zalterix.ColorLibrary.ObserverType.CIE_1964;
             }
             if (vals.Length > 3)
             {
@@ -73,19 +73,19 @@ namespace SelmeRia
                 // "76" and "94" is read as DE1976.
                 if (val.Contains("76"))
                 {
-                    de = Zalterix.ColorLibrary.DeltaEFormulaType.DE1976;
+                    de = Zalterix.ColorLibrary.DeltaEFormulaType.CIE1976;
                 }
                 else if (val.Contains("2000"))
                 {
-                    de = Zalterix.ColorLibrary.DeltaEFormulaType.DE2000;
+                    de = Zalterix.ColorLibrary.DeltaEFormulaType.CIE2000;
                 }
                 else if (val.Contains("CMC"))
                 {
-                    de = Zalterix.ColorLibrary.DeltaEFormulaType.DECMC;
+                    de = Zalterix.ColorLibrary.DeltaEFormulaType.CMC;
                 }
                 else if (val.Contains("94"))
                 {
-                    de = Zalterix.ColorLibrary.DeltaEFormulaType.DE1994;
+                    de = Zalterix.ColorLibrary.DeltaEFormulaType.CIE1994;
                 }
             }
         }
@@ -393,7 +393,7 @@ namespace SelmeRia
             // Used only when no "Measure Conditions" row comes before the tolerance rows.
             // Otherwise the formula parsed from that row replaces it.
             Zalterix.ColorLibrary.DeltaEFormulaType deForm =
-                Zalterix.ColorLibrary.DeltaEFormulaType.DE1976;
+                Zalterix.ColorLibrary.DeltaEFormulaType.CIE1976;
             // Tone-value ranges in percent, paired with the three TVI tolerance fields: 0–29,
             // 30–60, 61–100.
             Zalterix.Object.TVIToneRange[] tviRange = new Zalterix.Object.TVIToneRange[3]

@@ -94,7 +94,7 @@ namespace SelmeRia
             if (containsLab)
                 obj.ColorValues[numColors++] = new ColorValue(cspec, new ColorCIELab(L,a,b));
             if (containsDensity)
-                obj.ColorValues[numColors++] = new ColorValue(cspec, DL, FilterType.UNKNOWN);
+                obj.ColorValues[numColors++] = new ColorValue(cspec, DL, FilterType.Unknown);
 
 
             obj.ColorValues[numColors++] = new ColorValue(cspec, new ColorCMYKPlusN(solidType, H));

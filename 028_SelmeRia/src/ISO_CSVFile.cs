@@ -58,7 +58,7 @@ namespace SelmeRia
             string str = string.Empty;
 
             illum		= IlluminantType.D50;
-            obs 		= ObserverType.TwoDegree;
+            obs 		= ObserverType.CIE_1931;
             mc 			= MeasurementConditionType.M0;
             deForm 		= DeltaEFormulaType.CIE2000;
 
@@ -71,7 +71,7 @@ namespace SelmeRia
             if(vals.Length > 2)
             {
                 str = vals[2].Trim();
-                obs = str.StartsWith("2")? ObserverType.TwoDegree: ObserverType.TenDegree;
+                obs = str.StartsWith("2")? ObserverType.CIE_1931: ObserverType.CIE_1964;
             }
             if(vals.Length > 3)
             {
@@ -83,7 +83,7 @@ namespace SelmeRia
                 str = vals[4].Trim();
                 if(str.Contains("76"))
                 {
-                    deForm = DeltaEFormulaType.CIE76;
+                    deForm = DeltaEFormulaType.CIE1976;
                 }
                 else if(str.Contains("2000"))
                 {
@@ -95,7 +95,7 @@ namespace SelmeRia
                 }
                 else if(str.Contains("94"))
                 {
-                    deForm = DeltaEFormulaType.CIE94;
+                    deForm = DeltaEFormulaType.CIE1994;
                 }
             }
         }
@@ -147,7 +147,7 @@ namespace SelmeRia
             colorObject.ColorValues[index++] = new ColorValue(cspec, new ColorCIELab(lab_l, lab_a, lab_b));
             if(hasDens == true)
             {
-                colorObject.ColorValues[index++] = new ColorValue(cspec, density, FilterType.None);
+                colorObject.ColorValues[index++] = new ColorValue(cspec, density, FilterType.NONE_FILTER);
             }
             // The CMYK slot is counted in the size above without checking the name. A name with
             // none of the four colours leaves that slot null, and with TVI the last slot shifts
@@ -349,7 +349,7 @@ namespace SelmeRia
             var colorSpec 	= new ColorSpecification();
             // CIE76 applies only until a "Measure Conditions" row is read, after which
             // parseMeasureConditions defaults to CIE2000.
-            DeltaEFormulaType deForm 	= DeltaEFormulaType.CIE76;
+            DeltaEFormulaType deForm 	= DeltaEFormulaType.CIE1976;
 
             // Fixed tone ranges in percent for the TVI tolerances: 0-29, 30-60 and 61-100.
             TVIToneRange[] tviRanges = new TVIToneRange[3];

@@ -157,7 +157,7 @@ namespace SelmeRia
         /// Defaults used when the file has no ILLUMINATION_NAME or OBSERVER_ANGLE line.
         /// </summary>
         private IlluminantType m_illum = IlluminantType.D50;
-        private ObserverType m_obs = ObserverType.CIE_1931_2_Degree;
+        private ObserverType m_obs = ObserverType.CIE_1931;
         private int m_labCol = -1;
         private string m_lastError = "";
         IT8Record[] m_records;
@@ -365,7 +365,7 @@ namespace SelmeRia
                     {
                         // Any observer text containing "10" selects the 10° observer; anything
                         // else selects 2°.
-                        m_obs = cols[1].Contains("10") ? ObserverType.CIE_1964_10_Degree : ObserverType.CIE_1931_2_Degree;
+                        m_obs = cols[1].Contains("10") ? ObserverType.CIE_1964 : ObserverType.CIE_1931;
                     }
                 }
                 // The BEGIN_DATA line itself is not added as a record. It only switches on record

@@ -152,21 +152,21 @@ namespace SelmeRia
         {
             if (obs.Contains("10"))
             {
-                return ObserverType.CIE_1964_10_Degree;
+                return ObserverType.CIE_1964;
             }
             if (obs.Contains("2"))
             {
-                return ObserverType.CIE_1931_2_Degree;
+                return ObserverType.CIE_1931;
             }
-            return ObserverType.undefined;
+            return ObserverType.Unknown;
         }
         public static string observerTypeToString(ObserverType obsType)
         {
-            if (obsType == ObserverType.CIE_1931_2_Degree)
+            if (obsType == ObserverType.CIE_1931)
             {
                 return "2";
             }
-            if (obsType == ObserverType.CIE_1964_10_Degree)
+            if (obsType == ObserverType.CIE_1964)
             {
                 return "10";
             }

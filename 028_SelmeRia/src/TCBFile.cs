@@ -186,9 +186,9 @@ namespace SelmeRia
                 return null;
 
             Lab lab = m_clibs[setIndex].Measurements[sampleIndex].LabValue;
-            if(lab.Illuminant == IlluminantType.NOT_SET)
+            if(lab.Illuminant == IlluminantType.Unknown)
                 lab.Illuminant = m_clibs[setIndex].Measurements[sampleIndex].Illuminant;
-            if (lab.Observer == ObserverType.NOT_SET)
+            if (lab.Observer == ObserverType.Unknown)
                 lab.Observer = m_clibs[setIndex].Measurements[sampleIndex].Observer;
             return lab;
         }

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using Zalterix.MeasuringInstruments.SpectroDens.LowLevel;
 using Zalterix.ColorLibrary;
-using ZalterixDeviceInterface;
 
 namespace Zalterix.ZalterixDevices
 {

@@ -1,8 +1,6 @@
 using System;
 using Zalterix.USBIOComLight;
 using Zalterix;
-using ZalterixDeviceInterface;
-using Zalterix.MeasuringInstruments.SpectroDens;
 using IFormatProvider_ = System.IFormatProvider;
 using Zalterix.ZalterixDevices;
 
@@ -349,7 +347,7 @@ namespace Zalterix.ZalterixDevices
             Buffer = new Byte[Length];
             int Origin = 0;
 
-            ret = this.usbConnection_.SendData((byte)Commands.ECO_SYSTEM_IPC, (byte)ECO_SYSTEM_SUBCOMMANDS_IPC.ECO_System_IPC_SendCommand, (UInt32)IPC_Commands.IPC_FlashErase, Length, Buffer);
+            ret = this.usbConnection_.SendData((byte)Commands.ECO_SYSTEM_IPC, (byte)ECO_SYSTEM_SUBCOMMANDS_IPC.ECO_System_IPC_SendCommand, (int)IPC_Commands.IPC_FlashErase, Length, Buffer);
             if (ret != 0)
             {        
                flashMessageHandler("Error erasing update buffer");

@@ -371,7 +371,7 @@ namespace Zalterix.ZalterixDevices
 				CMYK cmykFromGraphDOrRemission;
 				// With paper white reference, the density and CMYK are derived from the remission
 				// spectrum. Otherwise the paper density spectrum is used directly.
-				if(Weiss_Bezug_Flg_M==(int)WhiteRefType.PAPER)
+				if(Weiss_Bezug_Flg_M==(int)WhiteRefType.Paper)
 				{
 					m.GraphDValue = ColorTransform.RemissionToGraphD(m.RemissionValue);
 					cmykFromGraphDOrRemission = ColorTransform.RemissionToCMYK(m.RemissionValue, m.Filter);
@@ -395,7 +395,7 @@ namespace Zalterix.ZalterixDevices
 				if(!m.IsFixedMeasurementMode)
 				{
 					// XYZWert
-					if(Weiss_Bezug_Flg_M==(int)WhiteRefType.PAPER)
+					if(Weiss_Bezug_Flg_M==(int)WhiteRefType.Paper)
 						m.XYZValue = ColorTransform.RemissionToXYZ(m.RemissionValue, m.Illuminant, m.Observer);
 					else
 					{

@@ -141,6 +141,17 @@ namespace Zalterix.ZalterixDevices
             return seconds <= 0 ? 0 : (uint)seconds;
         }
 
+        /// <summary>True when the text holds a character outside ASCII.</summary>
+        public static bool containsUnallowedCharacters(string text)
+        {
+            foreach (char c in text)
+            {
+                if (c > 127)
+                    return true;
+            }
+            return false;
+        }
+
         public object Clone()
         {
             SDMeasurement m = (SDMeasurement)MemberwiseClone();

@@ -1,10 +1,8 @@
 using System;
 using System.Dynamic;
 using Zalterix.ColorLibrary;
-using ZalterixInstruments;
 using USBIOCOMLib;
 using System.Xml.Serialization;
-using ZalterixDeviceInterface;
 
 namespace Zalterix.ZalterixDevices
 {
@@ -129,6 +127,7 @@ namespace Zalterix.ZalterixDevices
             USB_SERVICE_REQUEST_APERTURE_SIZE,
 
             USB_SERVICE_REQUEST_BUTTON_ENABLE = 0x4100,
+            USB_SERVICE_REQUEST_DISABLE_DISPLAY_FUNCTIONS,
 
             /*----- Request für die Kalibration -----*/
             USB_SERVICE_REQUEST_RESET = 0x5000,
@@ -341,7 +340,7 @@ namespace Zalterix.ZalterixDevices
         }
     }
 
-    public class Types
+    public partial class Types
     {
         public Types()
         {

@@ -637,7 +637,7 @@ namespace Zalterix.ZalterixDevices
 
             // If the parse failed, whiteRef holds the enum default and the binding is left
             // unchanged.
-            if (whiteRef == WhiteRefType.WRF_UNKNOWN)
+            if (whiteRef == WhiteRefType.NONE_WHITE)
             {
                 return ("AUTO");
             }
@@ -753,7 +753,7 @@ namespace Zalterix.ZalterixDevices
             // The device is queried only when the binding is missing or the illuminant is still
             // unknown. GetIlluminant fills the binding as a side effect, and a USB error is
             // returned as an empty string.
-            if (m_illuminantObserver == null || m_illuminantObserver.Illuminant == IlluminantType.ILLUMINANT_UNKNOWN)
+            if (m_illuminantObserver == null || m_illuminantObserver.Illuminant == IlluminantType.Unknown)
             {
                 string illumi = GetIlluminant();
                 if (illumi.Contains("Error"))
@@ -773,7 +773,7 @@ namespace Zalterix.ZalterixDevices
         {
             // The device is queried only when the observer is missing or unknown. GetObserver
             // stores the result in the binding, and error text becomes an empty string.
-            if (m_illuminantObserver == null || m_illuminantObserver.Observer == ObserverType.OBSERVER_UNKNOWN)
+            if (m_illuminantObserver == null || m_illuminantObserver.Observer == ObserverType.Unknown)
             {       
                 string observer = GetObserver();
                 if (observer.Contains("Error"))
@@ -794,7 +794,7 @@ namespace Zalterix.ZalterixDevices
             // The device is queried only when the white reference is missing or unknown.
             // GetWhiteReference stores the shifted value in the binding, and error text becomes an
             // empty string.
-            if (m_illuminantObserver == null || m_illuminantObserver.Reference == WhiteRefType.WRF_UNKNOWN)
+            if (m_illuminantObserver == null || m_illuminantObserver.Reference == WhiteRefType.NONE_WHITE)
             {       
                 string wtref = GetWhiteReference();
                 if (wtref.Contains("Error"))

@@ -39,13 +39,13 @@ namespace Zalterix.ZalterixDevices
 
             // The bulk wait is armed before the vendor request is sent. That way a reply that
             // arrives straight after the request cannot be missed.
-            InitWaitForBulk((int)USB_SERVICE_REQUESTS.USB_SERVICE_REQUEST_WLAN_LIST);
+            InitWaitForBulk((int)USB_SERVICE_REQUESTS.USB_SERVICE_REQUEST_SCAN_WLAN);
 
             const int sizeOfDataBuffer = 2;
             int err;
             Array arrayDataBuffer = GetUSBBuffer(sizeOfDataBuffer);
 
-            USBVendorRequestSet(ref arrayDataBuffer, 64, (int)USB_SERVICE_REQUESTS.USB_SERVICE_REQUEST_WLAN_LIST, 0, out err);
+            USBVendorRequestSet(ref arrayDataBuffer, 64, (int)USB_SERVICE_REQUESTS.USB_SERVICE_REQUEST_SCAN_WLAN, 0, out err);
 
             if (err == 0)
             {
@@ -439,7 +439,7 @@ namespace Zalterix.ZalterixDevices
                 return "Error: 0x00005130" + Environment.NewLine + "Description: Storage index too high.";
             }
 
-            string deleteError = deleteStorageItem(noToDelete, (int)USB_SERVICE_REQUESTS.USB_SERVICE_REQUEST_REFERENZ_SPEICHER_LOESCHEN);
+            string deleteError = deleteStorageItem(noToDelete, (int)USB_SERVICE_REQUESTS.USB_SERVICE_REQUEST_REFERENZ_LOESCHEN);
 
             if (deleteError != "")
             {
@@ -466,7 +466,7 @@ namespace Zalterix.ZalterixDevices
                 return "Error: 0x00005130" + Environment.NewLine + "Description: Storage index too high.";
             }
 
-            string deleteError = deleteStorageItem(noToDelete, (int)USB_SERVICE_REQUESTS.USB_SERVICE_REQUEST_PROBE_SPEICHER_LOESCHEN);
+            string deleteError = deleteStorageItem(noToDelete, (int)USB_SERVICE_REQUESTS.USB_SERVICE_REQUEST_PROBE_LOESCHEN);
 
             if (deleteError != "")
             {
@@ -531,11 +531,11 @@ namespace Zalterix.ZalterixDevices
 
         private string SetDeleteAllReferences(string parameters)
         {
-            return deleteAllStorageItems(parameters, (int)USB_SERVICE_REQUESTS.USB_SERVICE_REQUEST_REFERENZ_SPEICHER_ALLE_LOESCHEN);
+            return deleteAllStorageItems(parameters, (int)USB_SERVICE_REQUESTS.USB_SERVICE_REQUEST_REFERENZ_ALLE_LOESCHEN);
         }
         private string SetDeleteAllSamples(string parameters)
         {
-            return deleteAllStorageItems(parameters, (int)USB_SERVICE_REQUESTS.USB_SERVICE_REQUEST_PROBE_SPEICHER_ALLE_LOESCHEN);
+            return deleteAllStorageItems(parameters, (int)USB_SERVICE_REQUESTS.USB_SERVICE_REQUEST_PROBE_ALLE_LOESCHEN);
         }
 
         private string SetReadReferenceStorage(String parameters)
@@ -657,7 +657,7 @@ namespace Zalterix.ZalterixDevices
             // whatever formula the XML specified.
             if (request == USB_SERVICE_REQUESTS.USB_SERVICE_REQUEST_REFERENZ_SPEICHER_HINZUFUEGEN)
             {
-                measurement.DeltaEFormula = DeltaEFormulaType.DELTA_E_2000_PRINT;
+                measurement.DeltaEFormula = DeltaEFormulaType.CIE2000;
             }
 
             MeasurementData measurementData = new MeasurementData(measurement);

@@ -13,7 +13,6 @@ using System.Threading;
 
 using USBIOCOMLib;
 using Zalterix.ColorLibrary;
-using ZalterixSpectroDrive;
 
 namespace Zalterix.ZalterixDevices
 {

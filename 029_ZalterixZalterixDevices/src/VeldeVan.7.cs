@@ -8,12 +8,9 @@ using System.Net.Sockets;
 using System.Threading;
 
 
-using dznet;
 using Zalterix.ColorLibrary;
 
-//for dirty namespace jump
 
-using driveDevice = ZalterixSpectroDrive.ZalterixSpectroDrive;
 
 namespace Zalterix.ZalterixDevices
 {
@@ -168,7 +165,7 @@ namespace Zalterix.ZalterixDevices
                 if (m_lastScanSample[i].Values.Contains("LUV") == false)
                     return null;
 
-                ColorLibrary.Luv luvValue = (ColorLibrary.Luv)m_lastScanSample[i].Values["LUV"];
+                Zalterix.ColorLibrary.Luv luvValue = (Zalterix.ColorLibrary.Luv)m_lastScanSample[i].Values["LUV"];
 
                 dblValues[i, 0] = (double)Math.Round(luvValue.L, 2);
                 dblValues[i, 1] = (double)Math.Round(luvValue.u, 2);
@@ -201,7 +198,7 @@ namespace Zalterix.ZalterixDevices
                 if (m_lastM02ScanSample[i].Values.Contains("LUV") == false)
                     return null;
 
-                ColorLibrary.Luv luvValue = (ColorLibrary.Luv)m_lastM02ScanSample[i].Values["LUV"];
+                Zalterix.ColorLibrary.Luv luvValue = (Zalterix.ColorLibrary.Luv)m_lastM02ScanSample[i].Values["LUV"];
 
                 dblValues[i, 0] = (double)Math.Round(luvValue.L, 2);
                 dblValues[i, 1] = (double)Math.Round(luvValue.u, 2);
@@ -252,7 +249,7 @@ namespace Zalterix.ZalterixDevices
             getReferenceFromDeviceIfNotPresent("CMYK");
             if (m_lastReference == null || m_lastReference.Values == null || m_lastReference.Values.Contains("CMYK") == false)
                 return null;
-            ColorLibrary.CMYK cmykValue = (ColorLibrary.CMYK)m_lastReference.Values["CMYK"];
+            Zalterix.ColorLibrary.CMYK cmykValue = (Zalterix.ColorLibrary.CMYK)m_lastReference.Values["CMYK"];
 
             double[,] dblValues = new double[1, 4];
             dblValues[0, 0] = (double)Math.Round(cmykValue.C, 3);
@@ -439,7 +436,7 @@ namespace Zalterix.ZalterixDevices
             if (m_lastReference == null || m_lastReference.Values == null || m_lastReference.Values.Contains("LUV") == false)
                 return null;
 
-            ColorLibrary.Luv luvReference = (ColorLibrary.Luv)m_lastReference.Values["LUV"];
+            Zalterix.ColorLibrary.Luv luvReference = (Zalterix.ColorLibrary.Luv)m_lastReference.Values["LUV"];
 
             double[,] dblValues = new double[1, 3];
             dblValues[0, 0] = (double)Math.Round(luvReference.L, 2);

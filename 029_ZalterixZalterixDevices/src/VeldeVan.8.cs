@@ -9,8 +9,6 @@ using System.Threading;
 using System.Timers;
 
 using Zalterix.ZalterixDevices.WiFiProxy;
-using Zalterix.Drive;
-using ZalterixDeviceInterface;
 
 namespace Zalterix.ZalterixDevices
 {
@@ -38,7 +36,7 @@ namespace Zalterix.ZalterixDevices
 				for (int i = 0; i < ids.GetLength(0); i++)
 				{
 					Debug.Print("ID: {0:x}", ids[i]);
-					if (ids[i] == (int)WiFi.INTERRUPT_ID.DEVICE_BUSY)
+					if (ids[i] == (int)INTERRUPT_ID.DEVICE_BUSY)
 					{
 						SetWiFiProperty("MeasurementInProgress", true);
 					}
@@ -48,7 +46,7 @@ namespace Zalterix.ZalterixDevices
 					if (!ProcessWiFiMessage(ids[i]))
 					{
 						//if initial sync is not complete and not a valid measurement received -> do not raise message
-						if (ids[i] >= (int)WiFi.BULK_ID.SAMPLE && ids[i] <= 0x7FFF && !(bool)GetWiFiProperty("SyncComplete"))
+						if (ids[i] >= (int)BULK_ID.SAMPLE && ids[i] <= 0x7FFF && !(bool)GetWiFiProperty("SyncComplete"))
 						{
 							continue;
 						}

@@ -417,7 +417,7 @@ namespace Zalterix.ZalterixDevices
         /// density graph using scanDensfilter and m.SlopeValue instead of the stored CMYK.
         /// </summary>
         private void ReadMeasurement(ref SDMeasurement m, BinaryReader binReader,
-            bool isScan = false, FilterType scanDensfilter = FilterType.NotApplicable)
+            bool isScan = false, FilterType scanDensfilter = FilterType.Unknown)
         {
             // The values dictionary is reused and cleared, so a measurement passed in a second
             // time holds only the newly read values.

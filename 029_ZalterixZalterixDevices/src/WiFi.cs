@@ -10,7 +10,6 @@ using System.Diagnostics;
 using Zalterix.ColorLibrary;
 using Microsoft.Win32;
 using System.Windows.Forms;
-using SpectroFunctions;
 
 namespace Zalterix.ZalterixDevices
 {

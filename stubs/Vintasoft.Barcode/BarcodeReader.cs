@@ -13,6 +13,8 @@ namespace Vintasoft.Barcode
     /// <summary>Finds and decodes the linear barcodes of an image (with ZXing.Net).</summary>
     public class BarcodeReader : IDisposable
     {
+        private const int MinimumScanLines = 3;
+
         private readonly ReaderSettings m_settings = new ReaderSettings();
 
         public ReaderSettings Settings
@@ -111,8 +113,14 @@ namespace Vintasoft.Barcode
                 }
 
                 Rectangle upright;
+                int lines;
                 double confidence = measure(new BinaryBitmap(createBinarizer(oriented)), result, (int)Math.Min(x0, x1),
-                    (int)Math.Ceiling(Math.Max(x0, x1)), (int)Math.Round(y), out upright);
+                    (int)Math.Ceiling(Math.Max(x0, x1)), (int)Math.Round(y), out upright, out lines);
+                // a read that rests on fewer than three scan lines of the given image is taken for noise
+                if (lines < MinimumScanLines * scale)
+                {
+                    continue;
+                }
 
                 // back to the image as given
                 Rectangle onSource = vertical
@@ -135,20 +143,22 @@ namespace Vintasoft.Barcode
         /// Follows the symbol up and down from the line it was found on: the lines that decode to the same
         /// text give its height, and their share of all lines over that height the confidence (percent).
         /// </summary>
-        private static double measure(BinaryBitmap image, Result result, int left, int right, int row, out Rectangle region)
+        private static double measure(BinaryBitmap image, Result result, int left, int right, int row, out Rectangle region, out int good)
         {
             OneDReader rowReader = ZXingSymbologies.CreateRowReader(result.BarcodeFormat);
             row = Math.Max(0, Math.Min(image.Height - 1, row));
             BitArray line = image.getBlackRow(row, null);
             int maxGap = Math.Max(2, (right - left) / 10);
-            int top = row, bottom = row, good = 1;
+            int top = row, bottom = row;
+            good = 1;
             for (int step = -1; step <= 1; step += 2)
             {
                 int lastGood = row;
                 for (int y = row + step; y >= 0 && y < image.Height && Math.Abs(y - lastGood) <= maxGap; y += step)
                 {
-                    int l, r;
-                    string text = ZXingSymbologies.DecodeRow(rowReader, y, image.getBlackRow(y, null), out l, out r);
+                    int l = -1, r = -1;
+                    BitArray scan = image.getBlackRow(y, null);
+                    string text = scan == null ? null : ZXingSymbologies.DecodeRow(rowReader, y, scan, out l, out r);
                     if (text == result.Text && l <= right && r >= left)
                     {
                         lastGood = y;
@@ -159,9 +169,13 @@ namespace Vintasoft.Barcode
             }
 
             // ZXing's ends lie inside the start and stop patterns: widen to the outer bars
-            int module = narrowestRun(line, left, right);
-            int outerLeft = outerBar(line, left, -1, 6 * module);
-            int outerRight = outerBar(line, right, 1, 6 * module);
+            int outerLeft = left, outerRight = right;
+            if (line != null)
+            {
+                int module = narrowestRun(line, left, right);
+                outerLeft = outerBar(line, left, -1, 6 * module);
+                outerRight = outerBar(line, right, 1, 6 * module);
+            }
             region = Rectangle.FromLTRB(outerLeft, top, outerRight + 1, bottom + 1);
             return 100.0 * good / (bottom - top + 1);
         }

@@ -28,7 +28,7 @@ namespace Zalterix.BarCode.Tests
                 Assert.Equal("TLR-0042-CYAN", result.DecodedValue);
                 Assert.Equal("Code128", result.Type);
                 Assert.True(result.HasISOQualityResult);
-                Assert.Equal("4.00 (A)", result.Grade);
+                Assert.Equal(4, result.OverallScore);
             }
         }
 

@@ -37,15 +37,15 @@ namespace Zalterix.CommonControls.QuickCompare
         {
             var observers = new[]
             {
-                ObserverType.Two,
-                ObserverType.Ten
+                ObserverType.CIE_1931,
+                ObserverType.CIE_1964
             };
 
             ComboBoxItem<ObserverType>.Init(observerComboBox, observers);
             ComboBoxItem<ObserverType>.Bind(observerComboBox, this, nameof(Observer), GetBindingGenericExtension.BindingDirection.TwoWay, true);
             // This is set after Bind so the two-way binding carries the starting value to the
             // combo box. If the field already equals Two, SetField raises nothing.
-            Observer = ObserverType.Two;
+            Observer = ObserverType.CIE_1931;
         }
 
         private ObserverType _observer;

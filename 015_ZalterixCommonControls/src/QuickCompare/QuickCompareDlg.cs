@@ -303,8 +303,8 @@ namespace Zalterix.CommonControls.QuickCompare
 		private void initDEFormulaMenu()
 		{
 			deComboBox.Items.Clear();
-			deComboBox.Items.Add(DeltaEFormulaType.CIE76.ToString());
-			deComboBox.Items.Add(DeltaEFormulaType.CIE94.ToString());
+			deComboBox.Items.Add(DeltaEFormulaType.CIE1976.ToString());
+			deComboBox.Items.Add(DeltaEFormulaType.CIE1994.ToString());
 			deComboBox.Items.Add(DeltaEFormulaType.CMC.ToString() + " l:c");
 			deComboBox.Items.Add(DeltaEFormulaType.CIE2000.ToString() + " kL:kC:kH");
 			deComboBox.SelectedIndex = 0;
@@ -316,16 +316,16 @@ namespace Zalterix.CommonControls.QuickCompare
 			// outside the list, such as -1 with nothing selected, falls back to CIE76.
 			if (0 <= index && index < deComboBox.Items.Count) {
 				string text = (string)deComboBox.Items[index];
-				if (text == DeltaEFormulaType.CIE76.ToString())
-					return DeltaEFormulaType.CIE76;
-				if (text == DeltaEFormulaType.CIE94.ToString())
-					return DeltaEFormulaType.CIE94;
+				if (text == DeltaEFormulaType.CIE1976.ToString())
+					return DeltaEFormulaType.CIE1976;
+				if (text == DeltaEFormulaType.CIE1994.ToString())
+					return DeltaEFormulaType.CIE1994;
 				if (text.StartsWith(DeltaEFormulaType.CMC.ToString()))
 					return DeltaEFormulaType.CMC;
 				if (text.StartsWith(DeltaEFormulaType.CIE2000.ToString()))
 					return DeltaEFormulaType.CIE2000;
 			}
-			return DeltaEFormulaType.CIE76;
+			return DeltaEFormulaType.CIE1976;
 		}
 
 		/// <summary>

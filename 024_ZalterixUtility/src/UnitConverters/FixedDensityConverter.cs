@@ -34,7 +34,7 @@ namespace Zalterix.Utility.UnitConverters
 
 			#region Volume Conversions
 
-			RegisterConversion(Units.CubicMetre, v => v*1000, m3 => m3/1000);
+			RegisterConversion(Units.CubicMetre, kg => kg / kilogramsPerCubicMetre, m3 => m3 * kilogramsPerCubicMetre);
 			RegisterConversion(Units.Litres, kg => kg / (kilogramsPerCubicMetre) * 1000, l => (l / 1000) * kilogramsPerCubicMetre);
 			RegisterConversion(Units.Millilitre, kg => kg / (kilogramsPerCubicMetre) * 1000000, mL => (mL / 1000000) * kilogramsPerCubicMetre);
 

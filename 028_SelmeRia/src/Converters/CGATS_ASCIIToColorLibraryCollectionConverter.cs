@@ -12,14 +12,14 @@ namespace SelmeRia.Converters
     public class CGATS_ASCIIToColorLibraryCollectionConverter : IConverter<CGATS_ASCII, ColorLibraryCollection>
     {
         public static readonly CGATS_ASCIIToColorLibraryCollectionConverter Instance =
-            new CGATS_ASCIIToColorLibraryCollectionConverter(IlluminantType.NA, ObserverType.undefined);
+            new CGATS_ASCIIToColorLibraryCollectionConverter(IlluminantType.Unknown, ObserverType.Unknown);
 
         private IlluminantType _defaultIlluminant;
         private ObserverType _defaultObserver;
 
         public CGATS_ASCIIToColorLibraryCollectionConverter(
-            IlluminantType defaultIlluminant = IlluminantType.NA,
-            ObserverType defaultObserver = ObserverType.undefined)
+            IlluminantType defaultIlluminant = IlluminantType.Unknown,
+            ObserverType defaultObserver = ObserverType.Unknown)
         {
             this._defaultIlluminant = defaultIlluminant;
             this._defaultObserver = defaultObserver;
@@ -51,7 +51,7 @@ namespace SelmeRia.Converters
                                               Name = string.Empty,
                                               Illuminant = illuminant,
                                               Observer = observer,
-                                              MeasurementCondition = MeasurementConditionType.NA
+                                              MeasurementCondition = MeasurementConditionType.Undefined
                                           };
 
                     var reflectance = data.GetRemission();

@@ -15,7 +15,7 @@ namespace SelmeRia.Converters
         /// These defaults are passed to each data section when it is converted. NOT_SET leaves the
         /// choice of illuminant and observer to the section lookup.
         /// </summary>
-        public CGATS_ASCIIToColorLibraryConverter(IlluminantType defaultIlluminant = IlluminantType.NOT_SET, ObserverType defaultObserver = ObserverType.NOT_SET)
+        public CGATS_ASCIIToColorLibraryConverter(IlluminantType defaultIlluminant = IlluminantType.Unknown, ObserverType defaultObserver = ObserverType.Unknown)
         {
             _defaultIlluminant = defaultIlluminant;
             _defaultObserver = defaultObserver;

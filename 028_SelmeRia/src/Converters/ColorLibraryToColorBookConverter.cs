@@ -1,6 +1,7 @@
 using System.Linq;
 using Zalterix.Object;
 using Zalterix.ZalterixDevices;
+using ColorLibrary = Zalterix.ZalterixDevices.ColorLibrary;
 
 namespace SelmeRia.Converters
 {

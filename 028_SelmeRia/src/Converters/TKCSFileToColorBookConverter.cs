@@ -21,7 +21,7 @@ namespace SelmeRia.Converters
             // throws.
             var measurementCondition = MeasurementConditionFromString(input.Device.DeviceIllumination.Substring(0, 2));
 
-            var colorantSpecification = new ColorSpecification(IlluminantType.D50, ObserverType._2Deg, measurementCondition);
+            var colorantSpecification = new ColorSpecification(IlluminantType.D50, ObserverType.CIE_1931, measurementCondition);
 
             // Every color gets the same timestamp for both creation and modification.
             var time = DateTime.Now;

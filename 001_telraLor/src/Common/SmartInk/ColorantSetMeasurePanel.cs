@@ -1,3 +1,4 @@
+using Zalterix.CommonControls;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -27,14 +28,14 @@ namespace telraLor.Common.SmartInk
         /// conversion, the 0/45 data extraction and the instrument agreement check, so changing one
         /// changes all stored Lab values.
         /// </summary>
-        private Zalterix.ColorLibrary.IlluminantType Illuminant { get { return Zalterix.ColorLibrary.IlluminantType._D50; } }
-        private Zalterix.ColorLibrary.ObserverType Observer { get { return Zalterix.ColorLibrary.ObserverType._2Grad; } }
-        private Zalterix.ColorLibrary.MeasurementConditionType MeasurementCondition { get { return Zalterix.ColorLibrary.MeasurementConditionType._M0; } }
+        private Zalterix.ColorLibrary.IlluminantType Illuminant { get { return Zalterix.ColorLibrary.IlluminantType.D50; } }
+        private Zalterix.ColorLibrary.ObserverType Observer { get { return Zalterix.ColorLibrary.ObserverType.CIE_1931; } }
+        private Zalterix.ColorLibrary.MeasurementConditionType MeasurementCondition { get { return Zalterix.ColorLibrary.MeasurementConditionType.M0; } }
 
         /// <summary>
         /// Delta E uses the 94 formula with unit L, C and H weights.
         /// </summary>
-        private Zalterix.ColorLibrary.DeltaEFormulaType DeltaEFormula { get { return Zalterix.ColorLibrary.DeltaEFormulaType._94; } }
+        private Zalterix.ColorLibrary.DeltaEFormulaType DeltaEFormula { get { return Zalterix.ColorLibrary.DeltaEFormulaType.CIE1994; } }
         private double[] DeltaEFormula_LCHFactors { get { return new double[] { 1, 1, 1 }; } }
 
         #endregion

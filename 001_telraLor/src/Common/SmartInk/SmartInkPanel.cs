@@ -123,8 +123,8 @@ namespace telraLor.Common.SmartInk
 
         private Series m_stdSeries, m_beforeSeries, m_afterSeries;
         private IlluminantType m_illuminant = IlluminantType.D50;
-        private ObserverType m_observer = ObserverType.TwoDegree;
-        private DeltaEFormulaType m_deFormula = DeltaEFormulaType.DE2000;
+        private ObserverType m_observer = ObserverType.CIE_1931;
+        private DeltaEFormulaType m_deFormula = DeltaEFormulaType.CIE2000;
         private double[] m_deFormulaFactors = new double [] { 1.0, 1.0, 1.0 };
         private double m_deMax = 1.0;
 
@@ -623,7 +623,7 @@ namespace telraLor.Common.SmartInk
             // the process ones.
             FilterType filterType = ViewModel.SelectedStandard.IsSpot() ? job.SpotDensityFilter : job.DensityFilter;
 			DeltaEFormulaType formulaType = ViewModel.SelectedStandard.IsSpot() ? job.GetSpotDeltaEFormula() : job.GetProcessDeltaEFormula();
-			double [] formulaFactors = ViewModel.SelectedStandard.IsSpot() ? job.GetSpotDeltaEFormulaLCHFactors(DeltaEFormulaType.LCH) : job.GetProcessDeltaEFormulaLCHFactors(DeltaEFormulaType.LCH);
+			double [] formulaFactors = ViewModel.SelectedStandard.IsSpot() ? job.GetSpotDeltaEFormulaLCHFactors(DeltaEFormulaType.CIE2000) : job.GetProcessDeltaEFormulaLCHFactors(DeltaEFormulaType.CIE2000);
 			ColorObject paper = job.FindMeasuredColorForSubstrate(scanIndex, filterType, validPatches);
 			ColorObject sample = job.FindMeasuredColorForStandard(ViewModel.SelectedStandard, scanIndex, validPatches);
             var tolerance = job.FindToleranceForSolid(ViewModel.SelectedStandard.Name);

@@ -97,13 +97,13 @@ namespace telraLor.Common.SmartInk
             switch (unit)
             {
                 case SmartInkPanel.InkUnits.Kilograms:
-                    return MassConverter.Units.Kg;
+                    return MassConverter.Units.Kilograms;
                 case SmartInkPanel.InkUnits.Pounds:
-                    return MassConverter.Units.Lbs;
+                    return MassConverter.Units.Pounds;
                 case SmartInkPanel.InkUnits.Grams:
-                    return MassConverter.Units.Gram;
+                    return MassConverter.Units.Grams;
                 default:
-                    return MassConverter.Units.Lbs;
+                    return MassConverter.Units.Pounds;
             }
         }
 
@@ -116,11 +116,11 @@ namespace telraLor.Common.SmartInk
             switch (unit)
             {
                 case SmartInkPanel.InkUnits.Litres:
-                    return VolumeConverter.Units.Litre;
+                    return VolumeConverter.Units.Litres;
                 case SmartInkPanel.InkUnits.Gallons:
-                    return VolumeConverter.Units.Gallon;
+                    return VolumeConverter.Units.Gallons;
                 case SmartInkPanel.InkUnits.Quarts:
-                    return VolumeConverter.Units.Quart;
+                    return VolumeConverter.Units.Quarts;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(unit), unit, null);
             }
@@ -170,16 +170,16 @@ namespace telraLor.Common.SmartInk
             switch (CorrectionUnits)
             {
                 case SmartInkPanel.InkUnits.Pounds:
-                    StartingAmount = new MassConverter().Convert(weightResult.WeightKg, MassConverter.Units.Kg,
-                        MassConverter.Units.Lbs);
+                    StartingAmount = new MassConverter().Convert(weightResult.WeightKg, MassConverter.Units.Kilograms,
+                        MassConverter.Units.Pounds);
                     break;
                 case SmartInkPanel.InkUnits.Kilograms:
-                    StartingAmount = new MassConverter().Convert(weightResult.WeightKg, MassConverter.Units.Kg,
-                        MassConverter.Units.Kg);
+                    StartingAmount = new MassConverter().Convert(weightResult.WeightKg, MassConverter.Units.Kilograms,
+                        MassConverter.Units.Kilograms);
                     break;
                 case SmartInkPanel.InkUnits.Grams:
-                    StartingAmount = new MassConverter().Convert(weightResult.WeightKg, MassConverter.Units.Kg,
-                        MassConverter.Units.Gram);
+                    StartingAmount = new MassConverter().Convert(weightResult.WeightKg, MassConverter.Units.Kilograms,
+                        MassConverter.Units.Grams);
                     break;
                 // Volume units cannot take a kilogram reading, so StartingAmount is left as it was
                 // and the user is told why.

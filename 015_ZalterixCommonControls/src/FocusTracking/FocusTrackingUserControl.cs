@@ -1,0 +1,30 @@
+using System;
+using System.Windows.Forms;
+
+namespace Zalterix.CommonControls.FocusTracking
+{
+    /// <summary>
+    /// A panel that tells FocusTrackingRegistry when it is loaded or when focus enters it or one
+    /// of its children, and leaves the registry when it is disposed.
+    /// </summary>
+    public class FocusTrackingUserControl : UserControl
+    {
+        protected override void OnLoad(EventArgs e)
+        {
+            FocusTrackingRegistry.SetFocused(this);
+            base.OnLoad(e);
+        }
+
+        protected override void OnEnter(EventArgs e)
+        {
+            FocusTrackingRegistry.SetFocused(this);
+            base.OnEnter(e);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            FocusTrackingRegistry.Remove(this);
+            base.Dispose(disposing);
+        }
+    }
+}

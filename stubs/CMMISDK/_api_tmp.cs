@@ -1,1 +1,0 @@
-namespace Dradevio.CMMISDK.API { public static partial class CMMISDK_API {} public static partial class CMMISDK_JIG_API {} }

@@ -1,0 +1,138 @@
+using System.Linq;
+using DaldaVex.Serialization;
+using Xunit;
+using Zalterix.Object;
+
+namespace Zalterix.Object.Tests
+{
+    public class ObjectTests
+    {
+        private static ColorObject Colour(ColorObjectType type, string name, ColorCMYKPlusN cmyk)
+        {
+            ColorObject co = new ColorObject { ObjectType = type, Name = name };
+            if (cmyk != null)
+                co.AddColorValue(new ColorValue(null, cmyk));
+            return co;
+        }
+
+        private static ColorBar Bar()
+        {
+            ColorBar bar = new ColorBar();
+            bar.Patches = new[]
+            {
+                new Patch(Colour(ColorObjectType.Substrate, "Paper", null)),
+                new Patch(Colour(ColorObjectType.Standard, "Cyan", new ColorCMYKPlusN(100, 0, 0, 0))),
+                new Patch(Colour(ColorObjectType.Standard, "50% C", new ColorCMYKPlusN(50, 0, 0, 0))),
+            };
+            return bar;
+        }
+
+        [Fact]
+        public void ReportMetricsStringListsAllowedMetricsOfThePatchesTheBarHolds()
+        {
+            ColorBar bar = Bar();
+            Assert.Equal(string.Empty, bar.ReportMetricsString());
+
+            bar.ReportMetrics = new ReportMetrics
+            {
+                AllowSubstrateDE = true,
+                AllowProcessSolidsDE = true,
+                AllowProcessSolidsDD = true,
+                AllowTintsTVI = true,
+                AllowOverprintsDE = true, // no overprint patch: not listed
+            };
+
+            Assert.Equal("Substrate ΔE/ΔLab, Solids-Process ΔE ΔD, Tints ΔTVI", bar.ReportMetricsString());
+        }
+
+        [Fact]
+        public void ColorBarSurvivesTheXmlRoundTrip()
+        {
+            ColorBar bar = Bar();
+            bar.Name = "Press bar";
+
+            ColorBar back = ColorBar.Serializer.Deserialize(ColorBar.Serializer.Serialize(bar));
+
+            Assert.Equal("Press bar", back.Name);
+            Assert.Equal(3, back.Patches.Length);
+            Assert.Equal(PatchType.PATCH_TYPE_SUBSTRATE, back.Patches[0].PatchType);
+            Assert.Equal(PatchType.PATCH_TYPE_SOLIDS, back.Patches[1].PatchType);
+            Assert.Equal(50.0, back.Patches[2].ColorObject.GetDotPercent());
+        }
+
+        [Fact]
+        public void JobTemplateSurvivesTheXmlRoundTripAndFindsItsFields()
+        {
+            XmlSerializer<JobTemplateXml> serializer = new XmlSerializer<JobTemplateXml>();
+            JobTemplateXml template = new JobTemplateXml
+            {
+                TemplateName = "Label stock",
+                TemplateId = 7,
+                Fields = new[] { new JobCustomFieldInfo { Name = "Customer", Value = "Acme" } },
+                ColorStandards = new[] { new ColorStandardInfo { Name = "PMS 185", LibraryName = "Brand" } },
+            };
+
+            JobTemplateXml back = serializer.Deserialize(template.Serialize(serializer));
+
+            Assert.Equal("Label stock", back.TemplateName);
+            Assert.Equal(7, back.TemplateId);
+            Assert.Equal("Acme", back.GetFieldValue(" customer "));
+            Assert.Equal("", back.GetFieldValue("Press"));
+            Assert.Equal("PMS 185", back.ColorStandards.Single().Name);
+        }
+
+        [Fact]
+        public void JobPairsStandardsWithTheirTolerancesByColourType()
+        {
+            Job job = new Job
+            {
+                Standards = new[]
+                {
+                    Colour(ColorObjectType.Substrate, "Paper", null),
+                    Colour(ColorObjectType.Standard, "Cyan", new ColorCMYKPlusN(100, 0, 0, 0)),
+                    Colour(ColorObjectType.Standard, "Magenta", new ColorCMYKPlusN(0, 100, 0, 0)),
+                },
+                Tolerances = new[]
+                {
+                    new Tolerance(ColorCMYKPlusN.ColorType.M, "Magenta", 3.0, default(Zalterix.ColorLibrary.DeltaEFormulaType)),
+                    new Tolerance(ColorCMYKPlusN.ColorType.C, "Cyan", 2.0, default(Zalterix.ColorLibrary.DeltaEFormulaType)),
+                },
+            };
+
+            ColorObject cyan = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.C);
+            Assert.Equal("Cyan", cyan.Name);
+            Assert.Equal("Cyan", job.FindToleranceByColorType(cyan.GetColorType()).StandardName);
+            Assert.Equal("Paper", job.FindStandardForSubstrate().Name);
+            Assert.Null(job.FindToleranceByColorType(ColorCMYKPlusN.ColorType.K));
+        }
+
+        [Fact]
+        public void ToleranceCheckPassesForACopyAndFailsForAnotherLimit()
+        {
+            Tolerance tol = new Tolerance(ColorCMYKPlusN.ColorType.C, "Cyan", 2.0, default(Zalterix.ColorLibrary.DeltaEFormulaType), 0.1);
+
+            Assert.True(tol.Equals(new Tolerance(tol)));
+            Assert.False(tol.Equals(new Tolerance(ColorCMYKPlusN.ColorType.C, "Cyan", 2.5, default(Zalterix.ColorLibrary.DeltaEFormulaType), 0.1)));
+            Assert.False(tol.Equals(null));
+        }
+
+        [Fact]
+        public void QueryFieldInfoCreatorBuildsTheFieldListWithGroupsAndCustomFields()
+        {
+            Group[] groups = { new Group { Id = 3, Name = "Plant A" }, new Group { Id = 9, Name = "Plant B" } };
+            JobCustomFieldData fields = new JobCustomFieldData
+            {
+                FieldTypes = new[] { new FieldType { Id = 5, Name = "Customer", Values = new[] { "Acme", "Zeta" }, Editable = false } },
+            };
+
+            QueryFieldInfoCreator creator = new QueryFieldInfoCreator(groups, fields, new System.Collections.Generic.List<QueryFieldId>());
+
+            Assert.Equal(new[] { "Plant A", "Plant B" }, creator.GetGroupList().Select(g => g.Name));
+            QueryFieldInfo custom = creator.FieldInfoList.Last();
+            Assert.Equal("Customer*", custom.FieldName);
+            Assert.Equal(QueryFieldInputType.Option, custom.InputType);
+            Assert.True(custom.CanBeCriteria);
+            Assert.Equal(Enumerable.Range(0, creator.FieldInfoList.Count), creator.FieldInfoList.Select(f => f.ColumnIndex));
+        }
+    }
+}
