@@ -338,7 +338,7 @@ namespace telraLor
             telraLor.Properties.Settings mySettings = telraLor.Properties.Settings.UserSettings;
 
       
-            // The ratio array is passed only for DE2000Ratio and CIEDE2000k. Other formulas get
+            // The ratio array is passed only for CMC and CIE2000. Other formulas get
             // null.
             double[] cmcRatio = null;
             if (defaultPrefs.SpotDeltaEFormulaType == Zalterix.ColorLibrary.DeltaEFormulaType.CMC)

@@ -2055,16 +2055,16 @@ namespace telraLor {
                     conditions += " | ";
 
                 // An undefined filter shows the spectral filter name from GlobalPreference.
-                conditions += job.Filter == FilterType.Undefined ? GlobalPreference.SPECTRAL_FILTER_TYPE : job.Filter.ToString();
+                conditions += job.Filter == FilterType.Unknown ? GlobalPreference.SPECTRAL_FILTER_TYPE : job.Filter.ToString();
                 conditions += " | ";
                 conditions += GlobalPreference.SpotColorToneValueTypeToDisplayString(job.ProcessColorToneValue);
                 conditions += " | " + job.ProcessDeltaEFormula.ToString();
                 double[] factors = job.ProcessDeltaEFormulaLCHFactors;
-                // LCH formulas also show their factors: two for DEltaELCH, three for DEltaELCHab,
+                // LCH formulas also show their factors: two for CMC, three for CIE2000,
                 // for example " 2:1".
-                if (job.ProcessDeltaEFormula == DeltaEFormulaType.DEltaELCH)
+                if (job.ProcessDeltaEFormula == DeltaEFormulaType.CMC)
                     conditions += string.Format(" {0:S}:{1:S}", factors[0].ToString(), factors[1].ToString());
-                else if (job.ProcessDeltaEFormula == DeltaEFormulaType.DEltaELCHab)
+                else if (job.ProcessDeltaEFormula == DeltaEFormulaType.CIE2000)
                     conditions += string.Format(" {0:S}:{1:S}:{2:S}", factors[0].ToString(), factors[1].ToString(), factors[2].ToString());
             }
 
@@ -2074,15 +2074,15 @@ namespace telraLor {
                 else
                     conditions += " | ";
 
-                conditions += job.SpotDensityFilter == FilterType.Undefined ? GlobalPreference.SPECTRAL_FILTER_TYPE : job.SpotDensityFilter.ToString();
+                conditions += job.SpotDensityFilter == FilterType.Unknown ? GlobalPreference.SPECTRAL_FILTER_TYPE : job.SpotDensityFilter.ToString();
                 conditions += " | ";
                 conditions += GlobalPreference.SpotColorToneValueTypeToDisplayString(job.SpotColorToneValue);
                 conditions += " | " + job.SpotDeltaEFormula.ToString();
 
                 double[] factors = job.SpotDeltaEFormulaLCHFactors;
-                if (job.SpotDeltaEFormula == DeltaEFormulaType.DEltaELCH)
+                if (job.SpotDeltaEFormula == DeltaEFormulaType.CMC)
                     conditions += string.Format(" {0:S}:{1:S}", factors[0].ToString(), factors[1].ToString());
-                else if (job.SpotDeltaEFormula == DeltaEFormulaType.DEltaELCHab)
+                else if (job.SpotDeltaEFormula == DeltaEFormulaType.CIE2000)
                     conditions += string.Format(" {0:S}:{1:S}:{2:S}", factors[0].ToString(), factors[1].ToString(), factors[2].ToString());
             }
 
@@ -2092,9 +2092,9 @@ namespace telraLor {
                 conditions += "   " + "Gray Bal/G7: ";
                 conditions += job.G7DeltaEFormula.ToString();
                 double[] factors = job.G7DeltaEFormulaLCHFactors;
-                if (job.G7DeltaEFormula == DeltaEFormulaType.DEltaELCH)
+                if (job.G7DeltaEFormula == DeltaEFormulaType.CMC)
                     conditions += string.Format(" {0:S}:{1:S}", factors[0].ToString(), factors[1].ToString());
-                else if (job.G7DeltaEFormula == DeltaEFormulaType.DEltaELCHab)
+                else if (job.G7DeltaEFormula == DeltaEFormulaType.CIE2000)
                     conditions += string.Format(" {0:S}:{1:S}:{2:S}", factors[0].ToString(), factors[1].ToString(), factors[2].ToString());
             }
 

@@ -264,7 +264,7 @@ namespace Zalterix.DradeVio
             return this;
         }
 
-        public KonicaSpectro GetObserverAndIlluminant(out String observer, out String illuminant)
+        public KonicaSpectro GetObserverAndIlluminant(ref String observer, ref String illuminant)
         {
             // These defaults are only there to initialise the locals before the out call.
             Observer obs = Observer.Deg02;

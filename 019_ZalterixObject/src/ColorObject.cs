@@ -315,6 +315,231 @@ namespace Zalterix.Object
         }
 
         /// <summary>
+        /// The specification of the first value that has one (Lab, spectrum, density ...); null
+        /// when no value carries one.
+        /// </summary>
+        private ColorSpecification FirstSpecification()
+        {
+            return (ColorValues ?? new ColorValue[0]).Select(v => v.ColorSpecification).FirstOrDefault(cs => cs != null);
+        }
+
+        public IlluminantType GetIlluminantType()
+        {
+            return (FirstSpecification() ?? new ColorSpecification()).IlluminantType;
+        }
+
+        public ObserverType GetObserverType()
+        {
+            return (FirstSpecification() ?? new ColorSpecification()).ObserverType;
+        }
+
+        public MeasurementConditionType GetMeasurementConditionType()
+        {
+            return (FirstSpecification() ?? new ColorSpecification()).MeasurementConditionType;
+        }
+
+        /// <summary>
+        /// L, a, b: the Lab value, or when there is none the Lab of the spectrum under the colour's
+        /// own illuminant and observer. Null when the colour holds neither.
+        /// </summary>
+        public double[] GetLab()
+        {
+            ColorValue lab = GetColorValueByType(ColorValueType.Lab);
+            if (lab != null && lab.ColorCIELab != null)
+                return new[] { lab.ColorCIELab.L, lab.ColorCIELab.A, lab.ColorCIELab.B };
+            double[] ref31 = GetRef31();
+            if (ref31 != null)
+                return ColorLib.Ref31ToLab(ref31, GetIlluminantType(), GetObserverType());
+            return null;
+        }
+
+        /// <summary>
+        /// L, a, b under the given illuminant and observer: computed from the spectrum when there is
+        /// one, else the Lab value when it was read under them. A null illuminant or observer means
+        /// the colour's own.
+        /// </summary>
+        public double[] GetLab(IlluminantType? illum, ObserverType? obs)
+        {
+            if (illum == null || obs == null)
+                return GetLab();
+            double[] ref31 = GetRef31();
+            if (ref31 != null)
+                return ColorLib.Ref31ToLab(ref31, illum.Value, obs.Value);
+            ColorValue lab = GetColorValueByType(ColorValueType.Lab);
+            if (lab != null && lab.ColorCIELab != null &&
+                (lab.ColorSpecification == null ||
+                 (lab.ColorSpecification.IlluminantType == illum.Value && lab.ColorSpecification.ObserverType == obs.Value)))
+                return new[] { lab.ColorCIELab.L, lab.ColorCIELab.A, lab.ColorCIELab.B };
+            return null;
+        }
+
+        /// <summary>
+        /// L, a, b, C, h of GetLab; null when there is no Lab.
+        /// </summary>
+        public double[] GetLabch()
+        {
+            double[] lab = GetLab();
+            return lab == null ? null : ColorLib.LabToLabCh(lab[0], lab[1], lab[2]);
+        }
+
+        /// <summary>
+        /// The display colour: the RGB value, else the colour of the Lab; white when there is neither.
+        /// </summary>
+        public System.Drawing.Color GetColor()
+        {
+            ColorValue rgb = GetColorValueByType(ColorValueType.RGB);
+            if (rgb != null && rgb.ColorHTML != null)
+                return rgb.ColorHTML.Color;
+            double[] lab = GetLab();
+            if (lab != null)
+                return ColorLib.LabToColor(lab);
+            return System.Drawing.Color.White;
+        }
+
+        /// <summary>
+        /// The density through the filter: the density value read with that filter, else the
+        /// density of the spectrum. 0 when there is neither.
+        /// </summary>
+        public double GetDensity(FilterType filter)
+        {
+            ColorValue density = (ColorValues ?? new ColorValue[0]).FirstOrDefault(v => v.ColorValueType == ColorValueType.Density && v.ColorDensity != null && v.ColorDensity.Filter == filter);
+            if (density != null)
+                return density.ColorDensity.Density;
+            double[] ref31 = GetRef31();
+            return ref31 == null ? 0 : ColorLib.Ref31ToDensity(ref31, filter);
+        }
+
+        public FilterType GetDensityFilter()
+        {
+            ColorValue density = GetColorValueByType(ColorValueType.Density);
+            return density != null && density.ColorDensity != null ? density.ColorDensity.Filter : FilterType.NONE_FILTER;
+        }
+
+        public void AddLab(ColorCIELab lab)
+        {
+            AddColorValue(new ColorValue(FirstSpecification(), lab));
+        }
+
+        public void AddReflectanceSpectrum(ReflectanceSpectrum spectrum)
+        {
+            AddColorValue(new ColorValue(FirstSpecification(), spectrum));
+        }
+
+        public void AddDensity(ColorDensity density)
+        {
+            ColorValue value = new ColorValue(FirstSpecification(), density.Density, density.Filter);
+            AddColorValue(value);
+        }
+
+        public void AddCMYKPlusN(ColorCMYKPlusN cmyk)
+        {
+            AddColorValue(new ColorValue(null, cmyk));
+        }
+
+        public void SetCMYKPlusN(ColorCMYKPlusN cmyk)
+        {
+            AddCMYKPlusN(cmyk);
+        }
+
+        /// <summary>
+        /// Sets the process channels of the CMYK+N value, adding one when there is none.
+        /// </summary>
+        public void SetCMYDotPercent(double c, double m, double y)
+        {
+            ColorValue cv = GetColorValueByType(ColorValueType.CMYKPlusN);
+            if (cv == null || cv.ColorCMYKPlusN == null)
+            {
+                AddCMYKPlusN(new ColorCMYKPlusN(c, m, y, 0));
+                return;
+            }
+            cv.ColorCMYKPlusN.Cyan = c;
+            cv.ColorCMYKPlusN.Magenta = m;
+            cv.ColorCMYKPlusN.Yellow = y;
+        }
+
+        public void AddTVI(ColorTVI tvi)
+        {
+            AddColorValue(new ColorValue(null, tvi));
+        }
+
+        public void SetTVI(ColorTVI tvi)
+        {
+            AddTVI(tvi);
+        }
+
+        public void AddTrap(double trap)
+        {
+            AddColorValue(new ColorValue(null, ColorValueType.Trap, trap));
+        }
+
+        /// <summary>
+        /// Adds a mid-tone spread difference named after this colour.
+        /// </summary>
+        public void AddMidToneSpread(double mts)
+        {
+            List<ColorDifferenceValue> diffs = (ColorDifferenceValues ?? new ColorDifferenceValue[0]).ToList();
+            diffs.Add(new ColorDifferenceValue(GetColorType(), Name, ColorDifferenceValueType.MidToneSpread, mts));
+            ColorDifferenceValues = diffs.ToArray();
+        }
+
+        public bool HasColorDifferenceValueType(ColorDifferenceValueType type)
+        {
+            return GetColorDifferenceValueByType(type) != null;
+        }
+
+        public bool HasDeltaE => HasColorDifferenceValueType(ColorDifferenceValueType.DeltaE);
+        public bool HasDeltaLab => HasColorDifferenceValueType(ColorDifferenceValueType.DeltaLab);
+        public bool HasMidToneSpread => HasColorDifferenceValueType(ColorDifferenceValueType.MidToneSpread);
+
+        /// <summary>
+        /// The first delta of the difference of that type; 0 when there is none.
+        /// </summary>
+        public double GetDeltaValue(ColorDifferenceValueType type)
+        {
+            ColorDifferenceValue diff = GetColorDifferenceValueByType(type);
+            return diff == null || diff.DeltaValues == null || diff.DeltaValues.Length == 0 ? 0 : diff.DeltaValues[0];
+        }
+
+        public double GetDeltaE() { return GetDeltaValue(ColorDifferenceValueType.DeltaE); }
+        public double GetDeltaDensity() { return GetDeltaValue(ColorDifferenceValueType.DeltaDensity); }
+        public double GetDeltaTrap() { return GetDeltaValue(ColorDifferenceValueType.DeltaTrap); }
+        public double GetMidToneSpread() { return GetDeltaValue(ColorDifferenceValueType.MidToneSpread); }
+
+        public DeltaEFormulaType GetDeltaEFormula()
+        {
+            ColorDifferenceValue diff = GetColorDifferenceValueByType(ColorDifferenceValueType.DeltaE);
+            return diff == null ? DeltaEFormulaType.NOT_VALID : diff.DeltaEFormulaType;
+        }
+
+        /// <summary>
+        /// dL, da, db of the Delta Lab difference; null when there is none.
+        /// </summary>
+        public double[] GetDeltaLab()
+        {
+            ColorDifferenceValue diff = GetColorDifferenceValueByType(ColorDifferenceValueType.DeltaLab);
+            return diff == null ? null : diff.DeltaValues.ToArray();
+        }
+
+        /// <summary>
+        /// The Delta TVI difference whose tone range holds the dot percentage; 0 when there is none.
+        /// </summary>
+        public double GetDeltaTVI(double dotPercent)
+        {
+            ColorDifferenceValue diff = (ColorDifferenceValues ?? new ColorDifferenceValue[0]).FirstOrDefault(d =>
+                d.ColorDifferenceValueType == ColorDifferenceValueType.DeltaTVI &&
+                d.TVIToneRange.Start <= dotPercent && dotPercent <= d.TVIToneRange.End);
+            return diff == null ? 0 : diff.DeltaValues[0];
+        }
+
+        /// <summary>
+        /// The colour as an instrument measurement, through its stored row.
+        /// </summary>
+        public Zalterix.ZalterixDevices.SDMeasurement ToMeasurement()
+        {
+            return ToMainColors(-1, DateTime.Now, 0)[0].ToMeasurement();
+        }
+
+        /// <summary>
         /// Compares type, name, values and differences by position, and the field sets cleaned with
         /// the admin fields when those are given.
         /// </summary>

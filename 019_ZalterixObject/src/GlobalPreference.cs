@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.Serialization;
 using Zalterix.ColorLibrary;
 
@@ -43,5 +44,110 @@ namespace Zalterix.Object
         [DataMember] public bool G7DeltaEFormulaLocked { get; set; }
         [DataMember] public bool G7CMCRatioLocked { get; set; }
         [DataMember] public bool G7DE2000KFactorsLocked { get; set; }
+        [DataMember] public bool AllowG7DeltaEFormula { get; set; }
+
+        [DataMember] public bool AllowSolidsLocked { get; set; }
+        [DataMember] public bool AllowTintsLocked { get; set; }
+        [DataMember] public bool AllowOverprintsLocked { get; set; }
+        [DataMember] public bool AllowGrayBalanceLocked { get; set; }
+        [DataMember] public bool AllowG7Locked { get; set; }
+        [DataMember] public bool AllowSubstrateLocked { get; set; }
+
+        /// <summary>Measurement settings, stored as the names of their enum members.</summary>
+        [DataMember] public string Illuminant { get; set; }
+        [DataMember] public string Observer { get; set; }
+        [DataMember] public string MeasurementCondition { get; set; }
+        [DataMember] public string DensityFilter { get; set; }
+        /// <summary>A filter name, or SPECTRAL_FILTER_TYPE for spot densities read from the spectrum.</summary>
+        [DataMember] public string SpotDensityFilter { get; set; }
+        [DataMember] public string TintFormula { get; set; }
+        [DataMember] public string PolFilter { get; set; }
+        [DataMember] public string DisplayColorFormat { get; set; }
+        [DataMember] public bool IlluminantLocked { get; set; }
+        [DataMember] public bool ObserverLocked { get; set; }
+        [DataMember] public bool MeasurementConditionLocked { get; set; }
+        [DataMember] public bool SpotDensityFilterLocked { get; set; }
+        [DataMember] public SpotColorToneValueType SpotColorToneValueType { get; set; }
+        [DataMember] public SpotColorToneValueType ProcessColorToneValueType { get; set; }
+
+        [DataMember] public bool JobAutoSaveEnabled { get; set; }
+        [DataMember] public TimeSpan JobAutoSaveInterval { get; set; }
+        [DataMember] public bool ForceSamplePaperMeasurement { get; set; }
+        [DataMember] public bool AllowCalibrationInterval { get; set; }
+        /// <summary>Hours allowed between instrument calibrations.</summary>
+        [DataMember] public int CalibrationInterval { get; set; }
+        [DataMember] public int SpectroCheckIntervalDays { get; set; }
+        [DataMember] public bool AllowPantoneLive { get; set; }
+        [DataMember] public string SmartInkStandardWeightUnits { get; set; }
+
+        /// <summary>The ColorDrive server as "type:address".</summary>
+        [DataMember] public string ColorDriveServerInfo { get; set; }
+        [DataMember] public bool EnableColorDrive { get; set; }
+
+        public const string SPECTRAL_FILTER_TYPE = "Spectral";
+        public const string PANTONELIVE_LIVE_SERVER_TYPE = "Live";
+        public const string PANTONELIVE_TEST_SERVER_TYPE = "Test";
+        public const string COLORDRIVE_PRODUCTION_SERVER_TYPE = "Production";
+        public const string COLORDRIVE_PRODUCTION_SERVER_URL = "localhost";
+
+        /// <summary>Names of the measurement conditions, indexed by MeasurementConditionType.</summary>
+        public static readonly string[] MeasurementConditionStrings = { "M0", "M1", "M2", "M3" };
+
+        public IlluminantType IlluminantType
+        {
+            get { return Enum.TryParse(Illuminant, out IlluminantType v) ? v : IlluminantType.D50; }
+            set { Illuminant = value.ToString(); }
+        }
+
+        public ObserverType ObserverType
+        {
+            get { return Enum.TryParse(Observer, out ObserverType v) ? v : ObserverType.CIE_1931; }
+            set { Observer = value.ToString(); }
+        }
+
+        public MeasurementConditionType MeasurementConditionType
+        {
+            get { return Enum.TryParse(MeasurementCondition, out MeasurementConditionType v) ? v : MeasurementConditionType.M0; }
+            set { MeasurementCondition = value.ToString(); }
+        }
+
+        public FilterType DensityFilterType
+        {
+            get { return Enum.TryParse(DensityFilter, out FilterType v) ? v : FilterType.Unknown; }
+            set { DensityFilter = value.ToString(); }
+        }
+
+        public FilterType SpotDensityFilterType
+        {
+            get { return Enum.TryParse(SpotDensityFilter, out FilterType v) ? v : FilterType.Unknown; }
+            set { SpotDensityFilter = value.ToString(); }
+        }
+
+        public TintFormulaType TintFormulaType
+        {
+            get { return Enum.TryParse(TintFormula, out TintFormulaType v) ? v : TintFormulaType.NONE; }
+            set { TintFormula = value.ToString(); }
+        }
+
+        /// <summary>
+        /// Splits ColorDriveServerInfo at its first colon into server type and address.
+        /// </summary>
+        public void GetColorDriveServerTypeAndAddress(ref string serverType, ref string serverAddress)
+        {
+            string info = ColorDriveServerInfo ?? string.Empty;
+            int colon = info.IndexOf(':');
+            serverType = colon < 0 ? info : info.Substring(0, colon);
+            serverAddress = colon < 0 ? string.Empty : info.Substring(colon + 1);
+        }
+
+        public static string SpotColorToneValueTypeToDisplayString(SpotColorToneValueType type)
+        {
+            switch (type)
+            {
+                case SpotColorToneValueType.Murray_Davis: return "Murray-Davies";
+                case SpotColorToneValueType.SCTV_ISO_20654: return "SCTV (ISO 20654)";
+                default: return type.ToString();
+            }
+        }
     }
 }

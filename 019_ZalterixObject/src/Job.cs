@@ -57,6 +57,10 @@ namespace Zalterix.Object
         [DataMember] public bool AllowG7DLCh { get; set; }
         [DataMember] public bool AllowG7DD { get; set; }
 
+        [DataMember] public bool IsSpotJob { get; set; }
+        [DataMember] public int ColorCount { get; set; }
+        [DataMember] public string SpectroXML { get; set; }
+
         [DataMember] public string ProcessColorProfileName { get; set; }
         [DataMember] public int AniloxLutId { get; set; }
 
@@ -77,6 +81,7 @@ namespace Zalterix.Object
             G7DeltaEFormulaLCHFactors = new double[] { 1, 1, 1 };
             ProcessColorProfileName = string.Empty;
             AniloxLutId = -1;
+            SpectroXML = string.Empty;
         }
 
         public Job()
@@ -158,6 +163,95 @@ namespace Zalterix.Object
                     ret.Add(i);
             }
             return ret.ToArray();
+        }
+
+        /// <summary>
+        /// A vision job carries the spectro file it was measured from.
+        /// </summary>
+        public bool IsVisionJob => !string.IsNullOrEmpty(SpectroXML);
+
+        public ColorObject[] StandardsNoSubstrate => GetStandards().Where(s => !s.IsSubstrate).ToArray();
+
+        public ColorObject[] FindSolidStandards()
+        {
+            return GetStandards().Where(s => !s.IsSubstrate && s.IsSolid).ToArray();
+        }
+
+        public ColorObject[] FindOverprintStandards()
+        {
+            return GetStandards().Where(s => s.IsOverprint).ToArray();
+        }
+
+        public ColorObject[] FindGrayBalanceStandards()
+        {
+            return GetStandards().Where(s => s.IsGrayBalance).ToArray();
+        }
+
+        public ColorObject FindStandardByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType ctype, double dotPercent)
+        {
+            return GetStandards().FirstOrDefault(s => !s.IsSubstrate && s.GetColorType() == ctype && s.GetDotPercent() == dotPercent);
+        }
+
+        public Tolerance FindToleranceForSubstrate()
+        {
+            ColorObject substrate = FindStandardForSubstrate();
+            return substrate == null ? null : (Tolerances ?? new Tolerance[0]).FirstOrDefault(t => t.StandardName == substrate.Name);
+        }
+
+        public DeltaEFormulaType GetProcessDeltaEFormula() { return ProcessDeltaEFormula; }
+        public DeltaEFormulaType GetSpotDeltaEFormula() { return SpotDeltaEFormula; }
+        public DeltaEFormulaType GetG7DeltaEFormula() { return G7DeltaEFormula; }
+
+        /// <summary>
+        /// The L, C, H weights of the job's process formula when it is the formula asked about;
+        /// 1, 1, 1 otherwise.
+        /// </summary>
+        public double[] GetProcessDeltaEFormulaLCHFactors(DeltaEFormulaType formula)
+        {
+            return formula == ProcessDeltaEFormula && ProcessDeltaEFormulaLCHFactors != null ? ProcessDeltaEFormulaLCHFactors : new double[] { 1, 1, 1 };
+        }
+
+        public double[] GetSpotDeltaEFormulaLCHFactors(DeltaEFormulaType formula)
+        {
+            return formula == SpotDeltaEFormula && SpotDeltaEFormulaLCHFactors != null ? SpotDeltaEFormulaLCHFactors : new double[] { 1, 1, 1 };
+        }
+
+        public double[] GetG7DeltaEFormulaLCHFactors(DeltaEFormulaType formula)
+        {
+            return formula == G7DeltaEFormula && G7DeltaEFormulaLCHFactors != null ? G7DeltaEFormulaLCHFactors : new double[] { 1, 1, 1 };
+        }
+
+        /// <summary>
+        /// The colour bar patches that carry the standard: the substrate patches for the substrate,
+        /// else the patches of its colour type and dot percentage.
+        /// </summary>
+        private int[] PatchIndexesForStandard(ColorObject standard)
+        {
+            if (ColorBar == null || ColorBar.Patches == null)
+                return new int[0];
+            return ColorBar.FindPatchIndexesForStandard(standard);
+        }
+
+        /// <summary>
+        /// The average measured colour of the standard's patches in one scan; patchIndexList, when
+        /// given, limits the patches. Null when nothing was measured.
+        /// </summary>
+        public ColorObject FindMeasuredColorForStandard(ColorObject standard, int scanIndex, List<int> patchIndexList = null)
+        {
+            return AverageMeasuredColors(new[] { scanIndex }, PatchIndexesForStandard(standard), patchIndexList, standard);
+        }
+
+        /// <summary>
+        /// The average measured colour of the standard's patches over the given scans.
+        /// </summary>
+        public ColorObject FindAvgMeasuredColorForStandard(ColorObject standard, int[] scanIndexes, List<int> patchIndexList = null)
+        {
+            return AverageMeasuredColors(scanIndexes, PatchIndexesForStandard(standard), patchIndexList, standard);
+        }
+
+        public ColorObject FindMeasuredColorForSubstrate(int scanIndex, FilterType filter, List<int> validPatchList = null)
+        {
+            return FindAvgMeasuredColorForSubstrate(new[] { scanIndex }, filter, validPatchList);
         }
 
         public ColorObject FindStandardByColorType(ColorCMYKPlusN.ColorType ctype)

@@ -250,14 +250,14 @@ namespace PelvaNix
                     ToleranceType tol = p.ToleranceType;
                     switch(tol)
                     {
-                        case ToleranceType.SPOT:
-                        case ToleranceType.CIE2000:
-                        case ToleranceType.CMC:
-                        case ToleranceType.CIE94:
-                        case ToleranceType.C39:
-                        case ToleranceType.DEAB:
-                        case ToleranceType.DL:
-                        case ToleranceType.DC:
+                        case ToleranceType.S1:
+                        case ToleranceType.S2:
+                        case ToleranceType.S3:
+                        case ToleranceType.S4:
+                        case ToleranceType.S5:
+                        case ToleranceType.S6:
+                        case ToleranceType.S7:
+                        case ToleranceType.S8:
                             return true;
                         default:
                             break;
@@ -370,7 +370,7 @@ namespace PelvaNix
 
         private bool isPatchTooLightForSpectroEdge(Patch patch)
         {
-            if((patch.PatchType == PatchType.PAP) || (patch.PatchType == PatchType.NA))
+            if((patch.PatchType == PatchType.PAP) || (patch.PatchType == PatchType.NONE))
             {
                 return true;
             }
@@ -648,14 +648,14 @@ namespace PelvaNix
         public void addPatchByFillingEmptyPatchFirst(Patch patch)
         {
             // Scans back from the end only while patches are empty, so the lowest index of the
-            // trailing empty run is filled first. For example, with types [SD, NA, NA] index 1 is
+            // trailing empty run is filled first. For example, with types [SD, NONE, NONE] index 1 is
             // used.
             int emptyPatchIndex = -1;
             if (m_patches != null)
             {
                 for (int index = m_patches.Length - 1; index >= 0; index--)
                 {
-                    if (m_patches[index].PatchType != PatchType.NA)
+                    if (m_patches[index].PatchType != PatchType.NONE)
                     {
                         break;
                     }
@@ -801,7 +801,7 @@ namespace PelvaNix
                 for (int i = pPerS-1; i >= 0; i--)
                 {
                     Patch p = Patches[j*pPerS+i];
-                    if ((p.PatchType == PatchType.PAP) || (p.PatchType == PatchType.NA) || ((p.PatchType == PatchType.DP) && (p.DotPercent == 0.0)))
+                    if ((p.PatchType == PatchType.PAP) || (p.PatchType == PatchType.NONE) || ((p.PatchType == PatchType.DP) && (p.DotPercent == 0.0)))
                     {
                         localInvCount++;
                     }
@@ -877,7 +877,7 @@ namespace PelvaNix
             int count = 0;
             for (int i = PatchCount - 1; i >= 0; i--)
             {
-                if (m_patches[i].PatchType != PatchType.NA)
+                if (m_patches[i].PatchType != PatchType.NONE)
                 {
                     break;
                 }

@@ -4,7 +4,6 @@ using Zalterix.ColorLibrary;
 using System.Collections;
 using System.Linq;
 using System.Collections.Generic;
-using PelvaNix.AniloxCalc;
 
 namespace PelvaNix
 {
@@ -1017,7 +1016,7 @@ namespace PelvaNix
             {
                 result.Lab = ink.Lab;
             }
-            else if (ink.Type == Ink.DataType.Spectral)
+            else if (ink.Type == Ink.DataType.Ref31)
             {
                 // Spectral inks are converted with the job's current illuminant and observer, so
                 // those must be set before this call.
@@ -1063,7 +1062,7 @@ namespace PelvaNix
             {
                 result.Lab = ink.Lab;
             }
-            else if (ink.Type == Ink.DataType.Spectral)
+            else if (ink.Type == Ink.DataType.Ref31)
             {
                 result.Lab = ink.calcLabColor(Illuminant, Observer);
             }
@@ -2021,7 +2020,7 @@ namespace PelvaNix
                         newTols[i].Lab = newInks[i].Lab;
                         newTols[i].setDefaultDotPercentLabs();
                     }
-                    else if (newInks[i].Type == Ink.DataType.Spectral)
+                    else if (newInks[i].Type == Ink.DataType.Ref31)
                     {
                         bool spotColor = newTols[i].ToleranceType >= ToleranceType.S1 && newTols[i].ToleranceType <= ToleranceType.S8;
                         bool g7Color = newTols[i].ToleranceType == ToleranceType.BAL ||

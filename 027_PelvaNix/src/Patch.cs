@@ -672,10 +672,10 @@ namespace PelvaNix
 			// 100%, DP for any other positive tint and NONE for 0.
 			m_inks[inkIndex] = dotPercent / 100;
 
-			// maxLab stays null for any ink data type other than reflectance31 or Lab, and the
+			// maxLab stays null for any ink data type other than Ref31 or Lab, and the
 			// lines below then dereference it.
 			double[] maxLab = null;
-			if (ink.Type == Ink.DataType.reflectance31)
+			if (ink.Type == Ink.DataType.Ref31)
 			{
 				maxLab = ColorLib.Ref31ToLabCh(ink.Ref31);
 			}

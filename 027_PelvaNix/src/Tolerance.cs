@@ -296,7 +296,7 @@ namespace PelvaNix
             {
                 Lab = ink.Lab;
             }
-            else if (ink.Type == Ink.DataType.Density)
+            else if (ink.Type == Ink.DataType.Ref31)
             {
                 // Illuminant and Observer come from the Lab just assigned above, so that
                 // assignment must come first.

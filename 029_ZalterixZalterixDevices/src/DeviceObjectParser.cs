@@ -245,22 +245,21 @@ namespace Zalterix.ZalterixDevices
         }
 
         /// <summary>
-        /// Reads BCD hour, minute, second from bytes 0 to 2 and attaches today's date. Values are
-        /// not clamped, so an out-of-range field throws.
+        /// Reads BCD second, minute, hour from bytes 0 to 2, the device's time layout, and attaches
+        /// today's date. Values are not clamped, so an out-of-range field throws.
         /// </summary>
         private DateTime ByteArrayToTime(Byte[] buffer)
         {
-            int sec = ((buffer[2] & 0x0F) + 10 * (buffer[2] >> 4));
+            int sec = ((buffer[0] & 0x0F) + 10 * (buffer[0] >> 4));
             int min = ((buffer[1] & 0x0F) + 10 * (buffer[1] >> 4));
-            int hour = ((buffer[0] & 0x0F) + 10 * (buffer[0] >> 4));
+            int hour = ((buffer[2] & 0x0F) + 10 * (buffer[2] >> 4));
 
             DateTime date = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, hour, min, sec);
             return date;
         }
 
         /// <summary>
-        /// Writes second, minute, hour from byte 0 up, the reverse of the order ByteArrayToTime
-        /// reads.
+        /// Writes second, minute, hour from byte 0 up, the order ByteArrayToTime reads.
         /// </summary>
         private byte[] ByteArrayFromTime(DateTime val)
         {

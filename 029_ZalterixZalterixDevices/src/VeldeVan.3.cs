@@ -1121,7 +1121,7 @@ namespace Zalterix.ZalterixDevices
         }
 
         /// <summary>
-        /// Returns slope entry index 1 of cyan, magenta, yellow and black, each with four decimals
+        /// Returns slope entry 0 of cyan, magenta, yellow and black, each with four decimals
         /// and separated by tabs.
         /// </summary>
         private String GetSlope()
@@ -1129,10 +1129,10 @@ namespace Zalterix.ZalterixDevices
 
 	        Zalterix.ZalterixDevices.SpectroDrive.SlopeCMYK slope = ReadSlopeCMYK();
     
-	        String retString = slope.Cyan.SlopeValue[1].ToString("F4") + "\t";
-	        retString += slope.Magenta.SlopeValue[1].ToString("F4") + "\t";
-	        retString += slope.Yellow.SlopeValue[1].ToString("F4") + "\t";
-	        retString += slope.Black.SlopeValue[1].ToString("F4");
+	        String retString = slope.Cyan.SlopeValue[0].ToString("F4") + "\t";
+	        retString += slope.Magenta.SlopeValue[0].ToString("F4") + "\t";
+	        retString += slope.Yellow.SlopeValue[0].ToString("F4") + "\t";
+	        retString += slope.Black.SlopeValue[0].ToString("F4");
 
 	        return retString;
         }

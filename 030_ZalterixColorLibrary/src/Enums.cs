@@ -108,8 +108,15 @@ namespace Zalterix.ColorLibrary
         DIN_UGRA,
     }
 
-    /// <summary>White reference as the instrument reports it (parsed by number).</summary>
+    /// <summary>
+    /// White reference in the instrument's numbering, which counts one above WhiteRefType (the
+    /// device reader steps its value down by one).
+    /// </summary>
     public enum WhiteReferenceType
     {
+        NONE_WHITE = 1,
+        Absolute,
+        Paper,
+        DIN_UGRA,
     }
 }

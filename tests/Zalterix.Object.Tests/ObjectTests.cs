@@ -107,6 +107,30 @@ namespace Zalterix.Object.Tests
         }
 
         [Fact]
+        public void MeasuredColorOfAPatchTypeIsAveragedOverTheProductionScans()
+        {
+            Job job = new Job { ColorBar = Bar() };
+            ColorSpecification cs = job.GetColorSpecification();
+            Scan Measured(bool makeReady, double cyanL)
+            {
+                Scan scan = new Scan { IsMakeReady = makeReady };
+                scan.Values = new[] { 95.0, cyanL, 70.0 }
+                    .Select(l => { ColorObject m = new ColorObject(); m.AddColorValue(new ColorValue(cs, new ColorCIELab(l, 0, 0))); return m; })
+                    .ToArray();
+                return scan;
+            }
+            job.Scans = new[] { Measured(true, 10), Measured(false, 54), Measured(false, 56) };
+
+            ColorObject inScan = job.FindAvgMeasuredColorByTypeAndDotPercent(1, ColorCMYKPlusN.ColorType.C, 100.0);
+            ColorObject production = job.FindAvgMeasuredColorByTypeAndDotPercent(0, ColorCMYKPlusN.ColorType.C, 100.0, true);
+
+            Assert.Equal(54.0, inScan.GetLab()[0]);
+            Assert.Equal(55.0, production.GetLab()[0]);
+            Assert.Equal(ColorCMYKPlusN.ColorType.C, production.GetColorType());
+            Assert.Null(job.FindAvgMeasuredColorByTypeAndDotPercent(1, ColorCMYKPlusN.ColorType.M, 100.0));
+        }
+
+        [Fact]
         public void ToleranceCheckPassesForACopyAndFailsForAnotherLimit()
         {
             Tolerance tol = new Tolerance(ColorCMYKPlusN.ColorType.C, "Cyan", 2.0, default(Zalterix.ColorLibrary.DeltaEFormulaType), 0.1);

@@ -48,6 +48,47 @@ namespace Zalterix.CommonControls.QuickCompare
             Observer = ObserverType.CIE_1931;
         }
 
+        /// <summary>
+        /// Initialize the UI for selecting the Illuminant type; D50, the graphic arts
+        /// illuminant, is chosen first.
+        /// </summary>
+        private void InitIlluminantMenu()
+        {
+            var illuminants = new[]
+            {
+                IlluminantType.D50,
+                IlluminantType.D65,
+                IlluminantType.A,
+                IlluminantType.C,
+                IlluminantType.F2,
+                IlluminantType.F7,
+                IlluminantType.F11
+            };
+
+            ComboBoxItem<IlluminantType>.Init(illuminantComboBox, illuminants);
+            ComboBoxItem<IlluminantType>.Bind(illuminantComboBox, this, nameof(Illuminant), GetBindingGenericExtension.BindingDirection.TwoWay, true);
+            Illuminant = IlluminantType.D50;
+        }
+
+        /// <summary>
+        /// Initialize the UI for selecting the ISO 13655 measurement condition; M0 is chosen
+        /// first.
+        /// </summary>
+        private void InitMeasurementConditionMenu()
+        {
+            var conditions = new[]
+            {
+                MeasurementConditionType.M0,
+                MeasurementConditionType.M1,
+                MeasurementConditionType.M2,
+                MeasurementConditionType.M3
+            };
+
+            ComboBoxItem<MeasurementConditionType>.Init(measurementConditionComboBox, conditions);
+            ComboBoxItem<MeasurementConditionType>.Bind(measurementConditionComboBox, this, nameof(MeasurementCondition), GetBindingGenericExtension.BindingDirection.TwoWay, true);
+            MeasurementCondition = MeasurementConditionType.M0;
+        }
+
         private ObserverType _observer;
 
         private IlluminantType _illuminant;

@@ -1,0 +1,79 @@
+using System;
+using System.IO;
+using Zalterix.ColorLibrary;
+using Xunit;
+
+namespace Zalterix.ZalterixDevices.Tests
+{
+    public class DeviceObjectParserTests
+    {
+        [Fact]
+        public void ValuesWrittenWithToByteArrayReadBackWithParseValue()
+        {
+            DeviceObjectParser parser = new DeviceObjectParser();
+
+            Assert.Equal((byte)200, parser.ParseValue("BYTE", parser.ToByteArray("BYTE", 200)));
+            Assert.Equal((ushort)0x1234, parser.ParseValue("UINT16", parser.ToByteArray("uint16", 0x1234)));
+            Assert.Equal(0x80000001u, parser.ParseValue("UINT32", parser.ToByteArray(0x80000001u)));
+            Assert.Equal(1.25f, parser.ParseValue("FLOAT", parser.ToByteArray(1.25f)));
+            Assert.Equal(new DateTime(2023, 12, 25), parser.ParseValue("DATE", parser.ToByteArray("DATE", new DateTime(2023, 12, 25))));
+            DateTime time = (DateTime)parser.ParseValue("TIME", parser.ToByteArray("TIME", new DateTime(2023, 12, 25, 13, 45, 7)));
+            Assert.Equal(new TimeSpan(13, 45, 7), time.TimeOfDay);
+            Assert.Equal("SpectroDens Premium", parser.ParseValue("DEVICETYPE", parser.ToByteArray("DEVICETYPE", "SpectroDens Premium")));
+            Assert.Equal("127.0.0.1", parser.ParseValue("IPADDRESS", parser.ToByteArray("IPADDRESS", "127.0.0.1")));
+            Assert.Equal("Cyan 100 %", parser.ParseValue("STRING", parser.ToByteArray("Cyan 100 %")));
+        }
+
+        /// <summary>A library as the device sends it: entry count, 16-byte name, colour-book records.</summary>
+        private static byte[] LibraryBytes(string name, params SDMeasurement[] measurements)
+        {
+            MemoryStream ms = new MemoryStream();
+            BinaryWriter writer = new BinaryWriter(ms);
+            writer.Write((ushort)measurements.Length);
+            byte[] nameBytes = new byte[Description.ANZAHL_ZEICHEN_NAME];
+            for (int i = 0; i < name.Length; i++)
+                nameBytes[i] = (byte)name[i];
+            writer.Write(nameBytes);
+            foreach (SDMeasurement m in measurements)
+                writer.Write(new ColorBookData(m).Serialize());
+            return ms.ToArray();
+        }
+
+        private static SDMeasurement Measurement(string name, double remission)
+        {
+            SDMeasurement m = new SDMeasurement();
+            m.Name = name;
+            m.Illuminant = IlluminantType.D50;
+            m.Observer = ObserverType.CIE_1931;
+            m.MeasurementMode = MeasurementModeType.CIELab;
+            for (int i = 0; i < m.NumberRemissionValues; i++)
+                m.RemissionValue.Values[i] = remission;
+            return m;
+        }
+
+        [Fact]
+        public void ByteArrayToLibraryReadsNameAndEntries()
+        {
+            byte[] bytes = LibraryBytes("Spot\u007fBook", Measurement("Red 032", 0.25), Measurement("Blue 072", 0.5));
+
+            ColorLibrary library = new DeviceObjectParser().ByteArrayToLibrary(bytes);
+
+            // A name byte outside the accepted range becomes '_'.
+            Assert.Equal("Spot_Book", library.Name);
+            Assert.Equal(2, library.Measurements.Count);
+            Assert.Equal("Red 032", library.Measurements[0].Name);
+            Assert.Equal("Blue 072", library.Measurements[1].Name);
+            Assert.Equal(0.5, library.Measurements[1].RemissionValue.Values[30], 4);
+            Assert.Equal(IlluminantType.D50, library.Measurements[1].Illuminant);
+        }
+
+        [Fact]
+        public void ByteArrayToLibraryReturnsNullForAShortBuffer()
+        {
+            byte[] bytes = LibraryBytes("Spot", Measurement("Red 032", 0.25));
+            Array.Resize(ref bytes, bytes.Length - 10);
+
+            Assert.Null(new DeviceObjectParser().ByteArrayToLibrary(bytes));
+        }
+    }
+}
