@@ -65,7 +65,7 @@ namespace Zalterix.CommonControls
             return values.Select(Default).ToArray();
         }
 
-        public static void Bind(ComboBox comboBox, INotifyPropertyChanged dataSource, string dataMember, GetBindingGenericExtension.BindingDirection bindingDirection = GetBindingGenericExtension.BindingDirection.Default, bool formattingEnabled = true)
+        public static void Bind(ComboBox comboBox, INotifyPropertyChanged dataSource, string dataMember, GetBindingGenericExtension.BindingDirection bindingDirection = GetBindingGenericExtension.BindingDirection.Automatic, bool formattingEnabled = true)
         {
             // The binding targets SelectedValue, so the bound property receives the item's Value
             // only when ValueMember is Value, as Init sets it.

@@ -249,6 +249,33 @@ namespace Zalterix.Object
         }
 
         /// <summary>
+        /// The display colour held as the RGB value; null when there is none. Setting null removes it.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public RGB RGB
+        {
+            get
+            {
+                ColorValue rgb = GetColorValueByType(ColorValueType.RGB);
+                return rgb == null || rgb.ColorHTML == null ? null : new RGB(rgb.ColorHTML.Color.R, rgb.ColorHTML.Color.G, rgb.ColorHTML.Color.B);
+            }
+            set
+            {
+                if (value == null)
+                    ColorValues = (ColorValues ?? new ColorValue[0]).Where(v => v.ColorValueType != ColorValueType.RGB).ToArray();
+                else
+                    SetRgb((byte)value.R, (byte)value.G, (byte)value.B);
+            }
+        }
+
+        public void AddColorDifferenceValue(ColorDifferenceValue value)
+        {
+            List<ColorDifferenceValue> diffs = (ColorDifferenceValues ?? new ColorDifferenceValue[0]).ToList();
+            diffs.Add(value);
+            ColorDifferenceValues = diffs.ToArray();
+        }
+
+        /// <summary>
         /// The colour type of the CMYK+N value; Undefined when there is none.
         /// </summary>
         public ColorCMYKPlusN.ColorType GetColorType()
@@ -477,9 +504,7 @@ namespace Zalterix.Object
         /// </summary>
         public void AddMidToneSpread(double mts)
         {
-            List<ColorDifferenceValue> diffs = (ColorDifferenceValues ?? new ColorDifferenceValue[0]).ToList();
-            diffs.Add(new ColorDifferenceValue(GetColorType(), Name, ColorDifferenceValueType.MidToneSpread, mts));
-            ColorDifferenceValues = diffs.ToArray();
+            AddColorDifferenceValue(new ColorDifferenceValue(GetColorType(), Name, ColorDifferenceValueType.MidToneSpread, mts));
         }
 
         public bool HasColorDifferenceValueType(ColorDifferenceValueType type)
@@ -537,6 +562,114 @@ namespace Zalterix.Object
         public Zalterix.ZalterixDevices.SDMeasurement ToMeasurement()
         {
             return ToMainColors(-1, DateTime.Now, 0)[0].ToMeasurement();
+        }
+
+        public void RemoveColorValue(ColorValueType type)
+        {
+            ColorValues = (ColorValues ?? new ColorValue[0]).Where(v => v.ColorValueType != type).ToArray();
+        }
+
+        /// <summary>
+        /// Replaces the Lab value, keeping the colour's specification.
+        /// </summary>
+        public void SetLab(double L, double a, double b)
+        {
+            ColorSpecification cs = FirstSpecification();
+            RemoveColorValue(ColorValueType.Lab);
+            AddColorValue(new ColorValue(cs, new ColorCIELab(L, a, b)));
+        }
+
+        public void SetDensity(double density, FilterType filter)
+        {
+            ColorSpecification cs = FirstSpecification();
+            RemoveColorValue(ColorValueType.Density);
+            AddColorValue(new ColorValue(cs, density, filter));
+        }
+
+        public void SetTrap(double trap)
+        {
+            RemoveColorValue(ColorValueType.Trap);
+            AddTrap(trap);
+        }
+
+        /// <summary>
+        /// The trap value in percent; 0 when there is none.
+        /// </summary>
+        public double GetTrap()
+        {
+            ColorValue trap = GetColorValueByType(ColorValueType.Trap);
+            return trap == null ? 0 : trap.ColorTrap;
+        }
+
+        public void SetIlluminantType(IlluminantType illuminant)
+        {
+            foreach (ColorValue v in (ColorValues ?? new ColorValue[0]).Where(v => v.ColorSpecification != null))
+                v.ColorSpecification.IlluminantType = illuminant;
+        }
+
+        public void SetObserverType(ObserverType observer)
+        {
+            foreach (ColorValue v in (ColorValues ?? new ColorValue[0]).Where(v => v.ColorSpecification != null))
+                v.ColorSpecification.ObserverType = observer;
+        }
+
+        public void SetMeasurementConditionType(MeasurementConditionType mc)
+        {
+            foreach (ColorValue v in (ColorValues ?? new ColorValue[0]).Where(v => v.ColorSpecification != null))
+                v.ColorSpecification.MeasurementConditionType = mc;
+        }
+
+        /// <summary>
+        /// Sets the formula of the Delta E differences.
+        /// </summary>
+        public void SetDeltaEFormula(DeltaEFormulaType formula)
+        {
+            foreach (ColorDifferenceValue d in (ColorDifferenceValues ?? new ColorDifferenceValue[0]).Where(d => d.ColorDifferenceValueType == ColorDifferenceValueType.DeltaE))
+                d.DeltaEFormulaType = formula;
+        }
+
+        /// <summary>
+        /// The mean spectrum of the drawdowns that hold one; null when none does.
+        /// </summary>
+        public double[] GetAverageDrawDownRef31()
+        {
+            ReflectanceSpectrum sum = null;
+            int count = 0;
+            foreach (ColorDrawDown d in (DrawDownValues ?? new ColorDrawDown[0]).Where(d => d.Ref31 != null && d.Ref31.Values != null))
+            {
+                if (sum == null)
+                    sum = new ReflectanceSpectrum(d.Ref31.Values);
+                else
+                    sum.Add(d.Ref31.Values);
+                count++;
+            }
+            if (sum == null)
+                return null;
+            sum.Div(count);
+            return sum.Values;
+        }
+
+        /// <summary>
+        /// True when one of the colour's fields named like inField (any case) holds one of its values.
+        /// </summary>
+        public bool HasMatchingFieldValue(FieldType inField)
+        {
+            return (ColorFieldSetArray ?? new ColorFieldSet[0]).Any(set => set.ColorFields.Any(f =>
+                f.Name.ToLower() == inField.Name.ToLower() && inField.Values.Any(val => f.Values.Contains(val))));
+        }
+
+        /// <summary>
+        /// A swatch of the display colour.
+        /// </summary>
+        public System.Drawing.Bitmap ToPatchImage(int width, int height)
+        {
+            System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(width, height);
+            using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bmp))
+            using (System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(GetColor()))
+            {
+                g.FillRectangle(brush, 0, 0, width, height);
+            }
+            return bmp;
         }
 
         /// <summary>

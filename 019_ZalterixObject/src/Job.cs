@@ -61,6 +61,18 @@ namespace Zalterix.Object
         [DataMember] public int ColorCount { get; set; }
         [DataMember] public string SpectroXML { get; set; }
 
+        [DataMember] public ScoreWeight ScoreWeights { get; set; }
+        [DataMember] public string ScoreCardType { get; set; }
+        [DataMember] public double MinPassingScore { get; set; }
+        [DataMember] public JobCustomFieldData JobCustomFieldData { get; set; }
+        [DataMember] public bool AllowOKSheet { get; set; }
+        [DataMember] public bool EnableWarningThreshold { get; set; }
+        [DataMember] public double SpecWarningThreshold { get; set; }
+        [DataMember] public bool EnableColorDrive { get; set; }
+        [DataMember] public string ColorDriveXmlT1Response { get; set; }
+        [DataMember] public string ColorStandardFileName { get; set; }
+        [DataMember] public bool ResetScanSubmitDates { get; set; }
+
         [DataMember] public string ProcessColorProfileName { get; set; }
         [DataMember] public int AniloxLutId { get; set; }
 
@@ -82,6 +94,11 @@ namespace Zalterix.Object
             ProcessColorProfileName = string.Empty;
             AniloxLutId = -1;
             SpectroXML = string.Empty;
+            ScoreWeights = new ScoreWeight();
+            ScoreCardType = string.Empty;
+            JobCustomFieldData = new JobCustomFieldData();
+            ColorDriveXmlT1Response = string.Empty;
+            ColorStandardFileName = string.Empty;
         }
 
         public Job()
@@ -252,6 +269,93 @@ namespace Zalterix.Object
         public ColorObject FindMeasuredColorForSubstrate(int scanIndex, FilterType filter, List<int> validPatchList = null)
         {
             return FindAvgMeasuredColorForSubstrate(new[] { scanIndex }, filter, validPatchList);
+        }
+
+        public int SetCount => Sets == null ? 0 : Sets.Length;
+
+        public void SetIlluminant(IlluminantType illuminant) { Illuminant = illuminant; }
+        public void SetObserver(ObserverType observer) { Observer = observer; }
+        public void SetMeasurementCondition(MeasurementConditionType mc) { MeasurementCondition = mc; }
+
+        public void SetProcessDeltaEFormula(DeltaEFormulaType formula, double[] lchFactors)
+        {
+            ProcessDeltaEFormula = formula;
+            ProcessDeltaEFormulaLCHFactors = lchFactors;
+        }
+
+        public void SetSpotDeltaEFormula(DeltaEFormulaType formula, double[] lchFactors)
+        {
+            SpotDeltaEFormula = formula;
+            SpotDeltaEFormulaLCHFactors = lchFactors;
+        }
+
+        public void SetG7DeltaEFormula(DeltaEFormulaType formula, double[] lchFactors)
+        {
+            G7DeltaEFormula = formula;
+            G7DeltaEFormulaLCHFactors = lchFactors;
+        }
+
+        public int AddTolerance(Tolerance tolerance)
+        {
+            Tolerances = (Tolerances ?? new Tolerance[0]).Concat(new[] { tolerance }).ToArray();
+            return Tolerances.Length - 1;
+        }
+
+        public int AddSampleSet(SampleSet set)
+        {
+            Sets = (Sets ?? new SampleSet[0]).Concat(new[] { set }).ToArray();
+            return Sets.Length - 1;
+        }
+
+        /// <summary>
+        /// Indexes of the sample sets that are not make-ready sets.
+        /// </summary>
+        public int[] GetProductionSampleSetIndexes()
+        {
+            List<int> ret = new List<int>();
+            for (int i = 0; i < SetCount; i++)
+            {
+                if (Sets[i].IsProduction)
+                    ret.Add(i);
+            }
+            return ret.ToArray();
+        }
+
+        public bool HasPantoneColors()
+        {
+            return GetStandards().Any(s => !string.IsNullOrEmpty(s.PantoneColorID));
+        }
+
+        public ColorObject FindStandardByName(string name)
+        {
+            return GetStandards().FirstOrDefault(s => s.Name == name);
+        }
+
+        public Tolerance FindToleranceByStandardName(string name)
+        {
+            return (Tolerances ?? new Tolerance[0]).FirstOrDefault(t => t.StandardName == name);
+        }
+
+        /// <summary>
+        /// The standard a colour bar patch is measured against: the substrate for a substrate patch,
+        /// else the standard of the patch's colour type and dot percentage.
+        /// </summary>
+        public ColorObject FindStandardForPatch(Patch patch)
+        {
+            if (patch == null || patch.ColorObject == null)
+                return null;
+            if (patch.ColorObject.IsSubstrate)
+                return FindStandardForSubstrate();
+            return FindStandardByColorTypeAndDotPercent(patch.ColorObject.GetColorType(), patch.ColorObject.GetDotPercent());
+        }
+
+        /// <summary>
+        /// The tint standards of the solid's colour type, lightest dot first.
+        /// </summary>
+        public ColorObject[] FindTintColors(ColorObject solid)
+        {
+            ColorCMYKPlusN.ColorType ctype = solid.GetColorType();
+            return GetStandards().Where(s => s.IsTint && s.GetColorType() == ctype).OrderBy(s => s.GetDotPercent()).ToArray();
         }
 
         public ColorObject FindStandardByColorType(ColorCMYKPlusN.ColorType ctype)

@@ -9,6 +9,8 @@ using Zalterix.Utility;
 
 namespace Zalterix.Proxy
 {
+    using ColorLibrary = Zalterix.Object.ColorLibrary;
+
     public static class ColorLibraryProxy
     {
         #region Public Functions

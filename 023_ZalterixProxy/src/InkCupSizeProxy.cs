@@ -1,7 +1,6 @@
 using System.ServiceModel;
 using Zalterix.Object;
 using Zalterix.Proxy.ProxyTools;
-using Zalterix.Object.Filter;
 using Zalterix.Proxy.InkCupSizeService;
 using Zalterix.Proxy.Tools;
 

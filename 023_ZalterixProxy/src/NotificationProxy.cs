@@ -1,7 +1,6 @@
 using System;
 using System.ServiceModel;
 using Zalterix.Object;
-using Zalterix.Object.Clock;
 using Zalterix.Object.Notification;
 using Zalterix.Object.Notification.Teams;
 using Zalterix.Proxy.NotificationService;

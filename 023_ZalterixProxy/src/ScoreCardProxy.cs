@@ -1,7 +1,6 @@
 using System.ServiceModel;
 using System.Linq;
 using Zalterix.Object;
-using Zalterix.Object.DataTransferObjects;
 
 
 

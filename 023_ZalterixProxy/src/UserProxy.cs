@@ -3,7 +3,6 @@ using System.Linq;
 
 using DaldaVex.Serialization;
 using Zalterix.Object;
-using Zalterix.Object.DataTransferObjects;
 
 using Zalterix.Proxy.ProxyTools;
 using Zalterix.Proxy.Tools;

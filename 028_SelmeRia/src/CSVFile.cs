@@ -143,9 +143,9 @@ namespace SelmeRia
 		}
 
 
-		private bool Load(string filePath)
+		private bool Load(string filePath, StreamReader reader = null)
 		{
-			StreamReader sr = new StreamReader(filePath);
+			StreamReader sr = reader ?? new StreamReader(filePath);
 			if (sr == null) { return false; }
 			if (m_colorLibraryCollection == null)
 			{

@@ -8,7 +8,6 @@ using Zalterix.ColorLibrary;
 using Zalterix.ZalterixDevices;
 using Zalterix.Object;
 using PelvaNix;
-using ZalterixSpectroDens;
 using ColorLibrary = Zalterix.ZalterixDevices.ColorLibrary;
 
 namespace SelmeRia

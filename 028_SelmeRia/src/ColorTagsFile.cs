@@ -71,12 +71,12 @@ namespace SelmeRia
 			Load(filePath);
 		}
 
-		private bool Load(string filePath)
+		private bool Load(string filePath, StreamReader reader = null)
 		{
 			bool res = false;
 			try
 			{
-				using (StreamReader sr = new StreamReader(filePath))
+				using (StreamReader sr = reader ?? new StreamReader(filePath))
 				{
 					if (sr == null)
 					{

@@ -70,7 +70,7 @@ namespace SelmeRia
                            ((rgb.R & 0xFF) << 16) |
                            ((rgb.G & 0xFF) << 8) |
                            ((rgb.B & 0xFF) << 0) |
-                            unchecked((int)0xFFFF0000);
+                            unchecked((int)0xFF000000);
     
 
             return retVal;
@@ -124,12 +124,12 @@ namespace SelmeRia
         /// Parses records made of a "Name" line, then a "Colorbook name" line, then 31
         /// "RemissionValues entry" lines. Returns false only when the file cannot be opened.
         /// </summary>
-        private bool Load(string filePath)
+        private bool Load(string filePath, StreamReader streamReader = null)
         {
             StreamReader reader = null;
             try
             {
-                reader = new StreamReader(filePath);
+                reader = streamReader ?? new StreamReader(filePath);
             }
             catch(Exception) 
             {

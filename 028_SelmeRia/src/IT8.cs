@@ -306,12 +306,12 @@ namespace SelmeRia
         /// Header keys are checked on every line, including lines after BEGIN_DATA. Lines after
         /// END_DATA are ignored.
         /// </summary>
-        private bool load(string filePath)
+        private bool load(string filePath, StreamReader reader = null)
         {
             StreamReader sr = null;
             try
             {
-                sr = new StreamReader(filePath);
+                sr = reader ?? new StreamReader(filePath);
             }
             catch (Exception ex)
             {

@@ -133,20 +133,20 @@ namespace SelmeRia
 
         /// <summary>
         /// Each code is padded with spaces to five characters, so the pattern column in the file
-        /// has a fixed width. Any type not listed, including notSupported, is written as "No".
+        /// has a fixed width. Any type not listed, including NONE, is written as "No".
         /// </summary>
         private String patchTypeToPattern(PatchType type)
         {
             String pattern = "No   ";
             switch (type)
             {
-                case PatchType.sdPatch: pattern = "SD   "; break;
-                case PatchType.overPrintPatch: pattern = "DP   "; break;
-                case PatchType.grayBalancePatch: pattern = "GB   "; break;
-                case PatchType.cmGrayPatch: pattern = "CM   "; break;
-                case PatchType.cyGrayPatch: pattern = "CY   "; break;
-                case PatchType.myGrayPatch: pattern = "MY   "; break;
-                case PatchType.CalibrationPatch: pattern = "CAL  "; break;
+                case PatchType.SD: pattern = "SD   "; break;
+                case PatchType.DP: pattern = "DP   "; break;
+                case PatchType.BAL: pattern = "GB   "; break;
+                case PatchType.CM: pattern = "CM   "; break;
+                case PatchType.CY: pattern = "CY   "; break;
+                case PatchType.MY: pattern = "MY   "; break;
+                case PatchType.PAP: pattern = "CAL  "; break;
             }
             return pattern;
         }
@@ -154,40 +154,40 @@ namespace SelmeRia
         /// <summary>
         /// Inverse of patchTypeToPattern. Input is trimmed and upper-cased first, so the padded
         /// codes Save writes map back to their types. "SD" must match exactly, while the other
-        /// codes only need to be a prefix. "No", and anything unrecognised, becomes notSupported.
+        /// codes only need to be a prefix. "No", and anything unrecognised, becomes NONE.
         /// </summary>
         private PatchType patternToPatchType(String pattern)
         {
-            PatchType retVal = PatchType.notSupported;
+            PatchType retVal = PatchType.NONE;
             String upperCase = pattern.Trim().ToUpper();
 
             if (upperCase.Equals("SD"))
             {
-                retVal = PatchType.sdPatch;
+                retVal = PatchType.SD;
             }
             else if (upperCase.StartsWith("DP"))
             {
-                retVal = PatchType.overPrintPatch;
+                retVal = PatchType.DP;
             }
             else if (upperCase.StartsWith("CM"))
             {
-                retVal = PatchType.cmGrayPatch;
+                retVal = PatchType.CM;
             }
             else if (upperCase.StartsWith("CY"))
             {
-                retVal = PatchType.cyGrayPatch;
+                retVal = PatchType.CY;
             }
             else if (upperCase.StartsWith("MY"))
             {
-                retVal = PatchType.myGrayPatch;
+                retVal = PatchType.MY;
             }
             else if (upperCase.StartsWith("GB"))
             {
-                retVal = PatchType.grayBalancePatch;
+                retVal = PatchType.BAL;
             }
             else if(upperCase.StartsWith("CAL"))
             { 
-                retVal = PatchType.CalibrationPatch;
+                retVal = PatchType.PAP;
             }
 
             return retVal;
@@ -338,10 +338,10 @@ namespace SelmeRia
         // **************************************************************************
         // Load from file
         // **************************************************************************
-        public bool Load(string filePath, Ink[] inks)
+        public bool Load(string filePath, Ink[] inks, StreamReader reader = null)
         {
             bool retVal = false;
-            StreamReader sr = new StreamReader(filePath);
+            StreamReader sr = reader ?? new StreamReader(filePath);
             if (sr == null)
                 return false;
 
@@ -479,22 +479,22 @@ namespace SelmeRia
 
             switch (patch.PatchType)
             {
-                case PatchType.sdPatch:
-                case PatchType.overPrintPatch:
+                case PatchType.SD:
+                case PatchType.DP:
                     // A negative InkIndex means the patch has no single ink, so SetFromInk is
                     // skipped.
                     if (inkIndex >= 0)
                         patch.SetFromInk(inkIndex, inks[inkIndex], densities[inkIndex] * 100.0); // convert to percent
                     break;
-                case PatchType.cmGrayPatch:
-                case PatchType.cyGrayPatch:
-                case PatchType.myGrayPatch:
-                case PatchType.grayBalancePatch:
+                case PatchType.CM:
+                case PatchType.CY:
+                case PatchType.MY:
+                case PatchType.BAL:
                     // The three gray types and gray balance always use the first three ink
                     // channels, so densities must hold at least three entries for them.
                     patch.SetFromOverPrints(patch.PatchType, densities[0] * 100.0, densities[1] * 100.0, densities[2] * 100.0);               
                     break;
-                case PatchType.CalibrationPatch:
+                case PatchType.PAP:
                     break;
                 default:
                     break;

@@ -86,8 +86,8 @@ namespace Zalterix.CommonControls.SmartInk
             };
         public ComboBoxItem<AniloxVolumeUnits>[] AniloxVolumeUnitComboBoxItems { get; }
             = new[] {
-                new ComboBoxItem<AniloxVolumeUnits>("BCM", AniloxVolumeUnits.BCM),
-                new ComboBoxItem<AniloxVolumeUnits>("cm3/m2", AniloxVolumeUnits.cm3_m2),            
+                new ComboBoxItem<AniloxVolumeUnits>("BCM", Zalterix.Object.AniloxVolumeUnits.Bcm),
+                new ComboBoxItem<AniloxVolumeUnits>("cm3/m2", Zalterix.Object.AniloxVolumeUnits.Cm3M2),            
             };
     }
 }

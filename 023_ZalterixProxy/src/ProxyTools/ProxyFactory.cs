@@ -100,9 +100,9 @@ namespace Zalterix.Proxy.ProxyTools
         /// </summary>
         /// <param name="address">address of the wcs service</param>
         /// <param name="timeout">optional timeout</param>
-        /// <param name="caller">calling method</param>
+        /// <param name="methodName">calling method</param>
         /// <returns></returns>
-        public TClient CreateClient(string address, TimeSpan? timeout = null, [CallerMemberName]string caller = null)
+        public TClient CreateClient(string address, TimeSpan? timeout = null, [CallerMemberName]string methodName = null)
         {
             // This sets TLS 1.2 for the whole process, so it also affects other HTTP traffic in
             // the application.
@@ -115,9 +115,9 @@ namespace Zalterix.Proxy.ProxyTools
 
             // CallerMemberName fills this in; it is null only when a caller passes null
             // explicitly.
-            if (caller == null)
+            if (methodName == null)
             {
-                throw new ArgumentException("Invalid caller", nameof(caller));
+                throw new ArgumentException("Invalid methodName", nameof(methodName));
             }
 
             // The scheme check ignores case. Any address that does not start with https gets an
@@ -173,14 +173,14 @@ namespace Zalterix.Proxy.ProxyTools
         /// <param name="method">method to invoke</param>
         /// <param name="headers">headers to send</param>
         /// <param name="onFinally">callback method when complete</param>
-        /// <param name="caller">calling method</param>
+        /// <param name="methodName">calling method</param>
         /// <typeparam name="T">return type</typeparam>
         /// <returns>T</returns>
-        public T Invoke<T>(Func<T> method, Dictionary<string, string> headers, Action onFinally = null, [CallerMemberName]string caller = null)
+        public T Invoke<T>(Func<T> method, Dictionary<string, string> headers, Action onFinally = null, [CallerMemberName]string methodName = null)
         {
-            if (caller == null)
+            if (methodName == null)
             {
-                throw new ArgumentException("Invalid caller", nameof(caller));
+                throw new ArgumentException("Invalid methodName", nameof(methodName));
             }
 
             try
