@@ -557,11 +557,35 @@ namespace Zalterix.Object
         }
 
         /// <summary>
-        /// The colour as an instrument measurement, through its stored row.
+        /// The colour as an instrument measurement, through its stored row. A PantoneLIVE colour
+        /// (pantoneLive set) carries only its name and conditions. An illuminant, observer or
+        /// condition other than Unknown/Undefined replaces the colour's own; the Lab is then read
+        /// under them.
         /// </summary>
-        public Zalterix.ZalterixDevices.SDMeasurement ToMeasurement()
+        public Zalterix.ZalterixDevices.SDMeasurement ToMeasurement(bool pantoneLive = false,
+            IlluminantType illum = IlluminantType.Unknown, ObserverType obs = ObserverType.Unknown,
+            MeasurementConditionType measCond = MeasurementConditionType.Undefined)
         {
-            return ToMainColors(-1, DateTime.Now, 0)[0].ToMeasurement();
+            MainColor row = ToMainColors(-1, DateTime.Now, 0)[0];
+            if (!pantoneLive)
+                row.PantoneColorId = null;
+            if (illum != IlluminantType.Unknown)
+                row.Illuminant = (int)illum;
+            if (obs != ObserverType.Unknown)
+                row.Observer = (int)obs;
+            if (measCond != MeasurementConditionType.Undefined)
+                row.MeasureCondition = (int)measCond;
+            if (illum != IlluminantType.Unknown || obs != ObserverType.Unknown)
+            {
+                double[] lab = GetLab(illum != IlluminantType.Unknown ? illum : GetIlluminantType(), obs != ObserverType.Unknown ? obs : GetObserverType());
+                if (lab != null)
+                {
+                    row.LabL = lab[0];
+                    row.LabA = lab[1];
+                    row.LabB = lab[2];
+                }
+            }
+            return row.ToMeasurement();
         }
 
         public void RemoveColorValue(ColorValueType type)

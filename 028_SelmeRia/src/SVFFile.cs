@@ -213,9 +213,9 @@ namespace SelmeRia
                         m_scanTime = split[1];
                     else if (split[0].ToLower().Contains("mode"))
                         m_isProduction = split[1].ToLower().Contains("production");
-                    else if (split[0].ToLower().Contains("denstatus"))
+                    else if (split[0].ToLower().Contains("densstatus"))
                         m_densStatus = split[1];
-                    else if (split[0].ToLower().Contains("ill_obs"))
+                    else if (split[0].ToLower().Contains("ill/obs"))
                         m_illumObs = split[1];
                     else if (split[0].ToLower().Contains("polarization"))
                         m_polarization = split[1];
