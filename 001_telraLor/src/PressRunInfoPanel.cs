@@ -52,7 +52,7 @@ namespace telraLor
             fieldsGridView.Columns.Add(new DataGridViewTextBoxColumn { HeaderText = "" });
             fieldsGridView.EditingControlShowing += fieldsGridView_EditingControlShowing;
 
-            importColorsButton = new Button { Text = MasterLocalizationList.ImportColorantsDescription, AutoSize = true, FlatStyle = FlatStyle.Flat, Cursor = Cursors.Hand };
+            importColorsButton = new Button { Text = "Import colors", AutoSize = true, FlatStyle = FlatStyle.Flat, Cursor = Cursors.Hand };
             importColorsButton.Click += (s, e) => importColors(false);
             importFromPantoneLiveButton = new Button { Text = MasterLocalizationList.PantoneLiveStandards, AutoSize = true, FlatStyle = FlatStyle.Flat, Cursor = Cursors.Hand };
             importFromPantoneLiveButton.Click += (s, e) => importColors(true);
