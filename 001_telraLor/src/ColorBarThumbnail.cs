@@ -46,6 +46,21 @@ namespace telraLor
             Invalidate();
         }
 
+        /// <summary>
+        /// Where the patches are drawn in the control, for the current size and bar.
+        /// </summary>
+        public Rectangle ColorBarBounds
+        {
+            get
+            {
+                Patch[] patches = m_colorBar?.Patches;
+                if (patches == null || patches.Length == 0) return Rectangle.Empty;
+                Size patchSize; int rows, perRow, top;
+                layout(patches.Length, out patchSize, out rows, out perRow, out top);
+                return new Rectangle(0, top, Math.Min(Width, perRow * patchSize.Width), rows * patchSize.Height);
+            }
+        }
+
         public Bitmap ToBitmap()
         {
             Bitmap bitmap = new Bitmap(Math.Max(1, Width), Math.Max(1, Height));
@@ -60,6 +75,16 @@ namespace telraLor
             draw(e.Graphics);
         }
 
+        private void layout(int patchCount, out Size patchSize, out int rows, out int perRow, out int top)
+        {
+            rows = Math.Max(1, m_colorBar.NumPatchesDown);
+            perRow = (int)Math.Ceiling(patchCount / (double)rows);
+            int w = Math.Max(m_minPatchSize.Width, Math.Min(m_maxPatchSize.Width, Width / Math.Max(1, perRow)));
+            int h = Math.Max(m_minPatchSize.Height, Math.Min(m_maxPatchSize.Height, Height / rows));
+            patchSize = new Size(w, h);
+            top = Math.Max(0, (Height - rows * h) / 2);
+        }
+
         /// <summary>
         /// Patches run left to right in NumPatchesDown rows. The patch size is the largest that fits
         /// the longest row in the width and all rows in the height, kept within the minimum and
@@ -72,11 +97,9 @@ namespace telraLor
             if (patches == null || patches.Length == 0)
                 return;
 
-            int rows = Math.Max(1, m_colorBar.NumPatchesDown);
-            int perRow = (int)Math.Ceiling(patches.Length / (double)rows);
-            int w = Math.Max(m_minPatchSize.Width, Math.Min(m_maxPatchSize.Width, Width / Math.Max(1, perRow)));
-            int h = Math.Max(m_minPatchSize.Height, Math.Min(m_maxPatchSize.Height, Height / rows));
-            int top = Math.Max(0, (Height - rows * h) / 2);
+            Size patchSize; int rows, perRow, top;
+            layout(patches.Length, out patchSize, out rows, out perRow, out top);
+            int w = patchSize.Width, h = patchSize.Height;
 
             for (int i = 0; i < patches.Length; i++)
             {

@@ -9,7 +9,7 @@ using PelvaNix;
 using Zalterix.ColorLibrary;
 using Zalterix.Vision.Data;
 using System.Drawing.Printing;
-using Zalterix.Object.ReportTemplate;
+using static Zalterix.Object.ReportTemplate;
 using System.Drawing.Imaging;
 using DaldaVex.Extensions;
 using Zalterix.BarCode;

@@ -147,6 +147,28 @@ namespace Zalterix.Object
             }
         }
 
+        /// <summary>
+        /// A job as the job service returns it: table "Table" holds the job row. Its column
+        /// "JobData", when present, holds the whole job written by the DataContractSerializer;
+        /// otherwise only the header columns are read (see LoadLightObject). Null when the set
+        /// holds no job row.
+        /// </summary>
+        public static Job LoadFromDataSet(ChromaQA myChromaQA, DataSet ds)
+        {
+            if (ds == null || !ds.Tables.Contains("Table") || ds.Tables["Table"].Rows.Count == 0)
+                return null;
+            DataRow dr = ds.Tables["Table"].Rows[0];
+            if (dr.Table.Columns.Contains("JobData") && dr["JobData"] != DBNull.Value)
+            {
+                DataContractSerializer serializer = new DataContractSerializer(typeof(Job));
+                using (System.Xml.XmlReader reader = System.Xml.XmlReader.Create(new System.IO.StringReader(dr["JobData"].ToString())))
+                {
+                    return (Job)serializer.ReadObject(reader);
+                }
+            }
+            return LoadLightObject(myChromaQA, dr);
+        }
+
         public int ScanCount => Scans == null ? 0 : Scans.Length;
 
         public ColorObject[] GetStandards()
@@ -269,6 +291,94 @@ namespace Zalterix.Object
         public ColorObject FindMeasuredColorForSubstrate(int scanIndex, FilterType filter, List<int> validPatchList = null)
         {
             return FindAvgMeasuredColorForSubstrate(new[] { scanIndex }, filter, validPatchList);
+        }
+
+        /// <summary>
+        /// After the job's anilox table changed: every drawdown in the sample sets loses its anilox
+        /// entry (-1, no entry).
+        /// </summary>
+        public void ClearAniloxDataInSets()
+        {
+            foreach (SampleSet set in Sets ?? new SampleSet[0])
+                foreach (ColorObject std in set.StandardSet)
+                    foreach (ColorDrawDown dd in std.DrawDownValues ?? new ColorDrawDown[0])
+                    {
+                        dd.AniloxLutId = -1;
+                        dd.AniloxLutEntryIndex = -1;
+                    }
+        }
+
+        /// <summary>
+        /// After the job's anilox table changed: every scan loses its per-ink anilox entries.
+        /// </summary>
+        public void ClearAniloxDataInScans()
+        {
+            foreach (Scan scan in Scans ?? new Scan[0])
+                scan.AniloxValues = new ScanAnilox[0];
+        }
+
+        /// <summary>
+        /// Tone value increase of a measured tint: dot area from the densities of tint, solid and
+        /// substrate (from tristimulus Z for yellow) minus the nominal dot percentage.
+        /// </summary>
+        public double CalcTVI(ColorObject substrate, ColorObject solid, ColorObject tint, double dotPercent)
+        {
+            FilterType filter = tint.IsSpot() ? SpotDensityFilter : DensityFilter;
+            return TviUtils.calcTVI(solid.GetRef31(), substrate.GetRef31(), tint.GetRef31(), dotPercent, Illuminant, Observer, filter, tint.GetColorType());
+        }
+
+        /// <summary>
+        /// Spot colour tone value (ISO 20654) of a measured tint, less the nominal dot percentage.
+        /// </summary>
+        public double CalcSCTV(ColorObject substrate, ColorObject solid, ColorObject tint, double dotPercent)
+        {
+            return TviUtils.calcSCTV(solid.GetRef31(), substrate.GetRef31(), tint.GetRef31(), dotPercent, Illuminant, Observer);
+        }
+
+        /// <summary>
+        /// The tolerance of the named solid: the one with a Delta E or Delta Density limit.
+        /// </summary>
+        public Tolerance FindToleranceForSolid(string standardName)
+        {
+            return (Tolerances ?? new Tolerance[0]).FirstOrDefault(t => t.StandardName == standardName &&
+                (t.ColorObject.HasDeltaE || t.ColorObject.HasColorDifferenceValueType(ColorDifferenceValueType.DeltaDensity)));
+        }
+
+        /// <summary>
+        /// The Delta TVI tolerance of the named solid's tint at the dot percentage.
+        /// </summary>
+        public Tolerance FindToleranceForTint(string solidName, double dotPercent)
+        {
+            return (Tolerances ?? new Tolerance[0]).FirstOrDefault(t => t.StandardName == solidName &&
+                t.ColorObject.HasColorDifferenceValueType(ColorDifferenceValueType.DeltaTVI) && t.GetDotPercent() == dotPercent);
+        }
+
+        public Tolerance FindToleranceByColorTypeAndDifferenceType(ColorCMYKPlusN.ColorType ctype, ColorDifferenceValueType diffType)
+        {
+            return (Tolerances ?? new Tolerance[0]).FirstOrDefault(t => t.StandardColorType == ctype && t.ColorObject.HasColorDifferenceValueType(diffType));
+        }
+
+        /// <summary>
+        /// The job field of that name, read from the job's custom field data; null when there is none.
+        /// </summary>
+        public Field FindFieldByName(string name)
+        {
+            return (JobCustomFieldData?.GetAllFields() ?? new Field[0]).FirstOrDefault(f => f.FieldType != null && f.FieldType.Name == name);
+        }
+
+        public Field FindFieldByNameAndType(string name, JobFieldType type)
+        {
+            return (JobCustomFieldData?.GetAllFields() ?? new Field[0]).FirstOrDefault(f => f.FieldType != null && f.FieldType.Name == name && f.FieldType.JobFieldType == type);
+        }
+
+        public string FindFieldValueByName(string name)
+        {
+            return FindFieldByName(name)?.Value ?? string.Empty;
+        }
+
+        public string FindFieldValueByNameAndType(string name, JobFieldType type)
+        {
+            return FindFieldByNameAndType(name, type)?.Value ?? string.Empty;
         }
 
         public int SetCount => Sets == null ? 0 : Sets.Length;

@@ -29,6 +29,7 @@ namespace Zalterix.Object
         /// <summary>
         /// A field from Color Standard
         /// </summary>
-        COLORSTANDARD_FIELD = 4
+        COLORSTANDARD_FIELD = 4,
+        SelectMenu = 5
     }
 }

@@ -359,7 +359,7 @@ namespace Zalterix.Object
         /// than density. Other inks use density through the given filter. The result is dot area
         /// minus nominal percent.
         /// </summary>
-        private static double calcTVI(double[] solidRef31, double[] paperRef31, double[] tintRef31, double dotPercent, Zalterix.ColorLibrary.IlluminantType inIllum, 
+        internal static double calcTVI(double[] solidRef31, double[] paperRef31, double[] tintRef31, double dotPercent, Zalterix.ColorLibrary.IlluminantType inIllum, 
             Zalterix.ColorLibrary.ObserverType inObs, Zalterix.ColorLibrary.FilterType inFilter,
             ColorCMYKPlusN.ColorType colorType)
         {
@@ -452,7 +452,7 @@ namespace Zalterix.Object
         /// difference from paper to solid, scaled to 100. The nominal dot percent is then
         /// subtracted so the result matches the increase convention.
         /// </summary>
-        private static double calcSCTV(double[] solidRef31, double[] paperRef31, double[] tintRef31, double dotPercent, Zalterix.ColorLibrary.IlluminantType inIllum, 
+        internal static double calcSCTV(double[] solidRef31, double[] paperRef31, double[] tintRef31, double dotPercent, Zalterix.ColorLibrary.IlluminantType inIllum, 
             Zalterix.ColorLibrary.ObserverType inObs)
         {
             double[] inPaperXYZ = new double[3];

@@ -121,7 +121,7 @@ namespace SelmeRia
             Zalterix.Object.ColorObject colObject = new Zalterix.Object.ColorObject
             {
                 Name = vals[0] ?? "",
-                ObjectType = Zalterix.Object.ColorObjectType.Solid,
+                ObjectType = Zalterix.Object.ColorObjectType.Standard,
                 ColorValues = new Zalterix.Object.ColorValue[pos]
             };
             pos = 0;
@@ -179,7 +179,7 @@ namespace SelmeRia
             Zalterix.Object.ColorObject colObject = new Zalterix.Object.ColorObject
             {
                 Name = PaperName,
-                ObjectType = Zalterix.Object.ColorObjectType.Paper,
+                ObjectType = Zalterix.Object.ColorObjectType.Substrate,
                 ColorValues = new Zalterix.Object.ColorValue[1]
             };
             colObject.ColorValues[0] = new Zalterix.Object.ColorValue
@@ -203,13 +203,13 @@ namespace SelmeRia
             Zalterix.Object.ColorObject colObject = new Zalterix.Object.ColorObject
             {
                 Name = vals[0] ?? "",
-                ObjectType = Zalterix.Object.ColorObjectType.Solid,
+                ObjectType = Zalterix.Object.ColorObjectType.Standard,
                 ColorValues = new Zalterix.Object.ColorValue[3]
             };
             colObject.ColorValues[0] = new Zalterix.Object.ColorValue
                         (cspec, new Zalterix.Object.ColorCIELab(lval, aval, bval));
             colObject.ColorValues[1] = new Zalterix.Object.ColorValue
-                        (cspec, Zalterix.Object.ColorValueType.Overpint, density);
+                        (cspec, Zalterix.Object.ColorValueType.Density, density);
 
             if (vals[0].Contains("M+Y"))
             {
@@ -231,7 +231,7 @@ namespace SelmeRia
         }
 
         /// <summary>
-        /// Gray balance is stored as a Solid object holding Lab values plus a CMY-type CMYK value.
+        /// Gray balance is stored as a Standard object holding Lab values plus a CMY-type CMYK value.
         /// </summary>
         private Zalterix.Object.ColorObject ParseGrayBalanceStandard(Zalterix.Object.ColorSpecification cspec, string[] vals)
         {
@@ -243,7 +243,7 @@ namespace SelmeRia
             Zalterix.Object.ColorObject colObject = new Zalterix.Object.ColorObject
             {
                 Name = vals[0] ?? "",
-                ObjectType = Zalterix.Object.ColorObjectType.Solid,
+                ObjectType = Zalterix.Object.ColorObjectType.Standard,
                 ColorValues = new Zalterix.Object.ColorValue[2]
             };
             colObject.ColorValues[0] = new Zalterix.Object.ColorValue
@@ -282,7 +282,7 @@ namespace SelmeRia
             std.ColorDifferenceValues[1] = new Zalterix.Object.ColorDifferenceValue
                 (std.GetColorType(),
                 std.Name,
-                Zalterix.Object.ColorDifferenceValueType.Density,
+                Zalterix.Object.ColorDifferenceValueType.DeltaDensity,
                 density);
 
             if (tviRanges.Length > 0)
@@ -361,7 +361,7 @@ namespace SelmeRia
             std.ColorDifferenceValues[1] = new Zalterix.Object.ColorDifferenceValue
                 (std.GetColorType(),
                 std.Name,
-                Zalterix.Object.ColorDifferenceValueType.DensityOverprint,
+                Zalterix.Object.ColorDifferenceValueType.DeltaDensity,
                 density);
         }
 

@@ -33,11 +33,11 @@ namespace SelmeRia
             ColorCMYKPlusN.ColorType solidType = (ColorCMYKPlusN.ColorType)(-1);
 
             if (vals[0].Equals("HC"))
-                solidType = ColorCMYKPlusN.ColorType.CMYN_RGB;
+                solidType = ColorCMYKPlusN.ColorType.CMY25;
             else if (vals[0].Equals("HR"))
-                solidType = ColorCMYKPlusN.ColorType.CMYN_RGB_Rev;
+                solidType = ColorCMYKPlusN.ColorType.CMY50;
             else if (vals[0].Equals("SC"))
-                solidType = ColorCMYKPlusN.ColorType.CMYN_RGB_LabM0;
+                solidType = ColorCMYKPlusN.ColorType.CMY75;
             else if (vals[0].Equals("25% K"))
             {
                 solidType = ColorCMYKPlusN.ColorType.K;
@@ -84,7 +84,7 @@ namespace SelmeRia
           
             ColorObject obj = new ColorObject();
             obj.Name = m_prefix + vals[0];
-            obj.ObjectType = ColorObjectType.Patch;
+            obj.ObjectType = ColorObjectType.Standard;
             obj.ColorValues = new ColorValue[numColors];
 
             // Values are stored in the order Lab, density, then the CMYK tint, which is always
@@ -108,7 +108,7 @@ namespace SelmeRia
             double.TryParse(vals[1], NumberStyles.Any, CultureInfo.InvariantCulture, out d);
             // A label containing "Avg" sets the average tolerance; any other label sets the gray
             // one.
-            ColorDifferenceValueType cdtype = vals[0].Contains("Avg") ? ColorDifferenceValueType.G7_AVERAGE_CHROMATIC : ColorDifferenceValueType.G7_GRAY_CHROMATIC;
+            ColorDifferenceValueType cdtype = vals[0].Contains("Avg") ? ColorDifferenceValueType.AvgDeltaCH : ColorDifferenceValueType.MaxDeltaCH;
             std.AddColorDifferenceValue(new ColorDifferenceValue(std.GetColorType(), std.Name, cdtype, d));
         }
 
@@ -116,7 +116,7 @@ namespace SelmeRia
         {
             double d;
             double.TryParse(vals[1], NumberStyles.Any, CultureInfo.InvariantCulture, out d);
-            ColorDifferenceValueType cdtype = vals[0].Contains("Avg") ? ColorDifferenceValueType.G7_AVERAGE_LUMINANCE : ColorDifferenceValueType.G7_GRAY_LUMINANCE;
+            ColorDifferenceValueType cdtype = vals[0].Contains("Avg") ? ColorDifferenceValueType.AvgDeltaL : ColorDifferenceValueType.MaxDeltaL;
             std.AddColorDifferenceValue(new ColorDifferenceValue(std.GetColorType(), std.Name, cdtype, d));
         }
 

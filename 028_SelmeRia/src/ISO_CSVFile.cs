@@ -187,7 +187,7 @@ namespace SelmeRia
             ColorObject colorObject = new ColorObject();
 
             colorObject.Name 		= m_paperName;
-            colorObject.ObjectType 	= ColorObjectType.Paper;
+            colorObject.ObjectType 	= ColorObjectType.Substrate;
             colorObject.ColorValues = new ColorValue[1];
             colorObject.ColorValues[0] = new ColorValue(cspec, new ColorCIELab(lab_l, lab_a, lab_b));
 
@@ -210,7 +210,7 @@ namespace SelmeRia
             colorObject.ObjectType 	= ColorObjectType.Standard;
             colorObject.ColorValues = new ColorValue[3];
             colorObject.ColorValues[0] = new ColorValue(cspec, new ColorCIELab(lab_l, lab_a, lab_b));
-            colorObject.ColorValues[1] = new ColorValue(cspec, ColorValueType.Overprint, coverage);
+            colorObject.ColorValues[1] = new ColorValue(cspec, ColorValueType.Density, coverage);
 
             // Only these three overprint names fill slot 2; any other name leaves it null.
             if(vals[0].Contains("M+Y"))
@@ -243,7 +243,7 @@ namespace SelmeRia
             colorObject.ObjectType  = ColorObjectType.Standard;
             colorObject.ColorValues = new ColorValue[2];
             colorObject.ColorValues[0] = new ColorValue(cspec, new ColorCIELab(lab_l, lab_a, lab_b));
-            colorObject.ColorValues[1] = new ColorValue(cspec, new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.GrayBalance));
+            colorObject.ColorValues[1] = new ColorValue(cspec, new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.CMY));
 
             return colorObject;
         }
@@ -266,7 +266,7 @@ namespace SelmeRia
 
             std.ColorDifferenceValues = new ColorDifferenceValue[2 + tviRanges.Length];
             std.ColorDifferenceValues[0] = new ColorDifferenceValue(std.GetColorType(), std.Name, deValue, deForm, null);
-            std.ColorDifferenceValues[1] = new ColorDifferenceValue(std.GetColorType(), std.Name,ColorDifferenceValueType.TVI, tvi_defaultValue);
+            std.ColorDifferenceValues[1] = new ColorDifferenceValue(std.GetColorType(), std.Name,ColorDifferenceValueType.DeltaTVI, tvi_defaultValue);
             if(0 < tviRanges.Length)
             {
                 std.ColorDifferenceValues[2] = new ColorDifferenceValue(std.GetColorType(), std.Name, tviRanges[0], tvi[0]);
@@ -305,7 +305,7 @@ namespace SelmeRia
 
             std.ColorDifferenceValues = new ColorDifferenceValue[2];
             std.ColorDifferenceValues[0] = new ColorDifferenceValue(std.GetColorType(), std.Name, deValue, deForm, null);
-            std.ColorDifferenceValues[1] = new ColorDifferenceValue(std.GetColorType(), std.Name, ColorDifferenceValueType.Coverage, deltaCoverage);
+            std.ColorDifferenceValues[1] = new ColorDifferenceValue(std.GetColorType(), std.Name, ColorDifferenceValueType.DeltaTrap, deltaCoverage);
         }
         protected void parseGrayBalanceTolerance(ref ColorObject std, DeltaEFormulaType deForm, string[] vals)
         {

@@ -511,16 +511,13 @@ namespace SelmeRia
         {
             switch (patchType)
             {
-                case Zalterix.Object.PatchType.PATCH_SOLID: return PatchTypeType.solid;
-                case Zalterix.Object.PatchType.PATCH_TINT: return PatchTypeType.tint;
-                case Zalterix.Object.PatchType.PATCH_OVER: return PatchTypeType.overprint;
-                case Zalterix.Object.PatchType.PATCH_BALANCE: return PatchTypeType.grayBalance;
-                case Zalterix.Object.PatchType.PATCH_SUBSTRATE: return PatchTypeType.substrate;
-                // Three source kinds share the special category, so this mapping cannot be
-                // reversed.
-                case Zalterix.Object.PatchType.PATCH_SPECIAL:
-                case Zalterix.Object.PatchType.P_INK_BALANCE:
-                case Zalterix.Object.PatchType.U_INK_BALANCE: return PatchTypeType.special;
+                case Zalterix.Object.PatchType.PATCH_TYPE_SOLIDS: return PatchTypeType.solid;
+                case Zalterix.Object.PatchType.PATCH_TYPE_TINTS: return PatchTypeType.tint;
+                case Zalterix.Object.PatchType.PATCH_TYPE_OVERPRINTS: return PatchTypeType.overprint;
+                case Zalterix.Object.PatchType.PATCH_TYPE_GRAYBAL: return PatchTypeType.grayBalance;
+                case Zalterix.Object.PatchType.PATCH_TYPE_SUBSTRATE: return PatchTypeType.substrate;
+                // G7 gray patches go to the special category.
+                case Zalterix.Object.PatchType.PATCH_TYPE_G7: return PatchTypeType.special;
             }
 
             // Any other value maps to undefined, which PQXMeasurement does not write.

@@ -131,6 +131,32 @@ namespace Zalterix.Object.Tests
         }
 
         [Fact]
+        public void JobIsReadFromTheServiceDataSet()
+        {
+            Job job = new Job { Id = 12, Name = "Carton run", ColorBar = Bar() };
+            job.Tolerances = new[] { new Tolerance(ColorCMYKPlusN.ColorType.C, "Cyan", 2.0, default(Zalterix.ColorLibrary.DeltaEFormulaType)) };
+            System.Text.StringBuilder xml = new System.Text.StringBuilder();
+            using (System.Xml.XmlWriter writer = System.Xml.XmlWriter.Create(xml))
+                new System.Runtime.Serialization.DataContractSerializer(typeof(Job)).WriteObject(writer, job);
+            System.Data.DataSet ds = new System.Data.DataSet();
+            System.Data.DataTable table = ds.Tables.Add("Table");
+            table.Columns.Add("Id", typeof(int));
+            table.Columns.Add("Name", typeof(string));
+            table.Columns.Add("JobData", typeof(string));
+
+            table.Rows.Add(12, "Carton run", null);
+            Job light = Job.LoadFromDataSet(new ChromaQA(), ds);
+            table.Rows[0]["JobData"] = xml.ToString();
+            Job full = Job.LoadFromDataSet(new ChromaQA(), ds);
+
+            Assert.Equal("Carton run", light.Name);
+            Assert.Empty(light.Scans);
+            Assert.Equal(12, full.Id);
+            Assert.Equal(3, full.ColorBar.Patches.Length);
+            Assert.Equal("Cyan", full.FindToleranceByColorType(ColorCMYKPlusN.ColorType.C).StandardName);
+        }
+
+        [Fact]
         public void ToleranceCheckPassesForACopyAndFailsForAnotherLimit()
         {
             Tolerance tol = new Tolerance(ColorCMYKPlusN.ColorType.C, "Cyan", 2.0, default(Zalterix.ColorLibrary.DeltaEFormulaType), 0.1);

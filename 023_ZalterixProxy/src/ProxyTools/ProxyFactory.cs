@@ -138,6 +138,13 @@ namespace Zalterix.Proxy.ProxyTools
             // This must run inside the OperationContextScope, because OperationContext.Current
             // then refers to the reply of the call. Only headers with an empty namespace are read.
             // Values that are absent keep their previous values.
+            // Mono's WCF client leaves the reply's headers off the operation context: nothing to
+            // read then.
+            if (OperationContext.Current.IncomingMessageHeaders == null)
+            {
+                return;
+            }
+
             if (OperationContext.Current.IncomingMessageHeaders.FindHeader("Authentication", string.Empty) != -1)
             {
                 IncomingHeaders.Authentication = OperationContext.Current.IncomingMessageHeaders.GetHeader<string>("Authentication", string.Empty);

@@ -75,16 +75,16 @@ namespace SelmeRia.Converters
             {
                 switch (printTechnologyType.Value)
                 {
-                    case PrintTechnologyType.other:
+                    case PrintTechnologyType.Other:
                         return "Other";
 
-                    case PrintTechnologyType.flexo:
+                    case PrintTechnologyType.Flexo:
                         return "Flexo";
 
-                    case PrintTechnologyType.offset:
+                    case PrintTechnologyType.Offset:
                         return "Offset";
 
-                    case PrintTechnologyType.gravure:
+                    case PrintTechnologyType.Gravure:
                         return "Gravure";
 
                     default:

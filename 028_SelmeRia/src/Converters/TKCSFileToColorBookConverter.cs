@@ -36,7 +36,7 @@ namespace SelmeRia.Converters
                     {
                         Name = tkcsColorValue.Name,
                         Notes = tkcsColorValue.Note,
-                        ObjectType = tkcsColorValue.Type == "Clear" ? ColorObjectType.FrontClear : ColorObjectType.Colorant,
+                        ObjectType = ColorObjectType.Standard, IsClear = tkcsColorValue.Type == "Clear",
                         PigmentLoad = tkcsColorValue.Concentration,
                         CreateDate = time,
                         ModifiedDate = time,
@@ -59,16 +59,16 @@ namespace SelmeRia.Converters
             switch (printTechnology)
             {
                 case "Flexo":
-                    return PrintTechnologyType.flexo;
+                    return PrintTechnologyType.Flexo;
 
                 case "Gravure":
-                    return PrintTechnologyType.gravure;
+                    return PrintTechnologyType.Gravure;
 
                 case "Other":
-                    return PrintTechnologyType.other;
+                    return PrintTechnologyType.Other;
 
                 case "Offset":
-                    return PrintTechnologyType.offset;
+                    return PrintTechnologyType.Offset;
 
                 default:
                     return null;
