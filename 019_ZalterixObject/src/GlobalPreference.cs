@@ -24,14 +24,17 @@ namespace Zalterix.Object
         [DataMember] public bool AllowG7DLCh { get; set; }
         [DataMember] public bool AllowG7DD { get; set; }
 
-        [DataMember] public DeltaEFormulaType ProcessDeltaEFormulaType { get; set; }
+        /// <summary>Formula names of the DeltaEFormulaType members; the *Type properties read them.</summary>
+        [DataMember] public string ProcessDeltaEFormula { get; set; }
+        [DataMember] public string SpotDeltaEFormula { get; set; }
+        /// <summary>The CMC l:c ratio.</summary>
+        [DataMember] public double[] CMCRatio { get; set; }
         [DataMember] public double[] ProcessCMCRatio { get; set; }
         [DataMember] public double[] ProcessDE2000KFactors { get; set; }
         [DataMember] public bool ProcessDeltaEFormulaLocked { get; set; }
         [DataMember] public bool ProcessCMCRatioLocked { get; set; }
         [DataMember] public bool ProcessDE2000KFactorsLocked { get; set; }
 
-        [DataMember] public DeltaEFormulaType SpotDeltaEFormulaType { get; set; }
         [DataMember] public double[] SpotCMCRatio { get; set; }
         [DataMember] public double[] SpotDE2000KFactors { get; set; }
         [DataMember] public bool SpotDeltaEFormulaLocked { get; set; }
@@ -79,6 +82,18 @@ namespace Zalterix.Object
         [DataMember] public int SpectroCheckIntervalDays { get; set; }
         [DataMember] public bool AllowPantoneLive { get; set; }
         [DataMember] public string SmartInkStandardWeightUnits { get; set; }
+        /// <summary>The account's own preferences as XML (AccountPreferences).</summary>
+        [DataMember] public string AccountPreferences { get; set; }
+
+        /// <summary>The instruments the account uses, and the default one (1 SpectroDens, 2 SpectroEdge,
+        /// 4 SpectroEdge 2, 5 DradeVio, 6 Datacolor P-Series).</summary>
+        [DataMember] public bool SpectroDensDevice { get; set; }
+        [DataMember] public bool SpectroEdgeDevice { get; set; }
+        [DataMember] public bool SpectroEdge2Device { get; set; }
+        [DataMember] public bool DradeVioDevice { get; set; }
+        [DataMember] public bool DatacolorPSeriesDevice { get; set; }
+        [DataMember] public bool DatacolorPSeriesDeviceSpecularIncluded { get; set; }
+        [DataMember] public int DefaultDeviceSelected { get; set; }
 
         /// <summary>The ColorDrive server as "type:address".</summary>
         [DataMember] public string ColorDriveServerInfo { get; set; }
@@ -92,6 +107,45 @@ namespace Zalterix.Object
 
         /// <summary>Names of the measurement conditions, indexed by MeasurementConditionType.</summary>
         public static readonly string[] MeasurementConditionStrings = { "M0", "M1", "M2", "M3" };
+
+        /// <summary>
+        /// The defaults that a stored preference missing a setting falls back to.
+        /// </summary>
+        public GlobalPreference()
+        {
+            Id = -1;
+            ProcessDeltaEFormula = DeltaEFormulaType.CIE1976.ToString();
+            SpotDeltaEFormula = DeltaEFormulaType.CIE1976.ToString();
+            CMCRatio = new double[] { 2.0, 1.0 };
+            ProcessCMCRatio = new double[] { 2.0, 1.0 };
+            SpotCMCRatio = new double[] { 2.0, 1.0 };
+            G7CMCRatio = new double[] { 2.0, 1.0 };
+            ProcessDE2000KFactors = new double[] { 1.0, 1.0, 1.0 };
+            SpotDE2000KFactors = new double[] { 1.0, 1.0, 1.0 };
+            G7DE2000KFactors = new double[] { 1.0, 1.0, 1.0 };
+            G7DeltaEFormulaType = DeltaEFormulaType.CIE2000;
+            Illuminant = IlluminantType.D50.ToString();
+            Observer = ObserverType.CIE_1931.ToString();
+            MeasurementCondition = MeasurementConditionType.M0.ToString();
+            DensityFilter = FilterType.STATUS_T_FILTER.ToString();
+            SpotDensityFilter = SPECTRAL_FILTER_TYPE;
+            TintFormula = TintFormulaType.A_2013.ToString();
+            PolFilter = PolarizationFilterType.None.ToString();
+            DisplayColorFormat = "Lab";
+            ColorDriveServerInfo = COLORDRIVE_PRODUCTION_SERVER_TYPE + ":" + COLORDRIVE_PRODUCTION_SERVER_URL;
+        }
+
+        public DeltaEFormulaType ProcessDeltaEFormulaType
+        {
+            get { return Enum.TryParse(ProcessDeltaEFormula, out DeltaEFormulaType v) ? v : DeltaEFormulaType.CIE1976; }
+            set { ProcessDeltaEFormula = value.ToString(); }
+        }
+
+        public DeltaEFormulaType SpotDeltaEFormulaType
+        {
+            get { return Enum.TryParse(SpotDeltaEFormula, out DeltaEFormulaType v) ? v : DeltaEFormulaType.CIE1976; }
+            set { SpotDeltaEFormula = value.ToString(); }
+        }
 
         public IlluminantType IlluminantType
         {
@@ -138,6 +192,11 @@ namespace Zalterix.Object
             int colon = info.IndexOf(':');
             serverType = colon < 0 ? info : info.Substring(0, colon);
             serverAddress = colon < 0 ? string.Empty : info.Substring(colon + 1);
+        }
+
+        public void SetColorDriveServerTypeAndAddress(string serverType, string serverAddress)
+        {
+            ColorDriveServerInfo = serverType + ":" + serverAddress;
         }
 
         public static string SpotColorToneValueTypeToDisplayString(SpotColorToneValueType type)

@@ -160,6 +160,7 @@ namespace ColorDatabaseServer
             OpenColorConfigs = new Table<OpenColorServerConfig>(this, "OpenColorConfigs", r => r.Id, (r, id) => r.Id = id);
             ProcessColorProfiles = new Table<ProcessColorProfile>(this, "ProcessColorProfiles", r => r.Id, (r, id) => r.Id = id);
             DeviceCalibrations = new Table<DeviceCalibration>(this, "DeviceCalibrations", r => r.Id, (r, id) => r.Id = id);
+            SpectroChecks = new Table<DeviceCalibration>(this, "SpectroChecks", r => r.Id, (r, id) => r.Id = id);
             Queries = new Table<Query>(this, "Queries", r => r.Id, (r, id) => r.Id = id);
             Owned = new Table<OwnedRecord>(this, "Owned", r => r.Id, (r, id) => r.Id = id);
             Preferences = new Table<GlobalPreference>(this, "Preferences", r => r.Id, (r, id) => r.Id = id);
@@ -184,6 +185,7 @@ namespace ColorDatabaseServer
         public Table<OpenColorServerConfig> OpenColorConfigs { get; }
         public Table<ProcessColorProfile> ProcessColorProfiles { get; }
         public Table<DeviceCalibration> DeviceCalibrations { get; }
+        public Table<DeviceCalibration> SpectroChecks { get; }
         public Table<Query> Queries { get; }
         public Table<OwnedRecord> Owned { get; }
         public Table<GlobalPreference> Preferences { get; }

@@ -54,24 +54,24 @@ namespace ColorDatabaseServer
                                                    && u.Password == (password ?? string.Empty));
         }
 
-        private bool IsOnline(int userId)
+        private static bool IsOnline(Database db, int userId)
         {
             DateTime seen;
-            return Db.Online.TryGetValue(userId, out seen) && DateTime.UtcNow - seen < OnlineWindow;
+            return db.Online.TryGetValue(userId, out seen) && DateTime.UtcNow - seen < OnlineWindow;
         }
 
         /// <summary>
         /// The user as handed out: its roles and groups as they are stored now, its online state,
         /// and its password only when asked for.
         /// </summary>
-        private User Out(User stored, bool withPassword = false)
+        internal static User Out(Database db, User stored, bool withPassword = false)
         {
             if (stored == null)
                 return null;
             User user = Database.Copy(stored);
-            user.Roles = (user.Roles ?? new Role[0]).Select(r => Db.Roles.Get(r.Id)).Where(r => r != null).ToArray();
-            user.Groups = (user.Groups ?? new Group[0]).Select(g => Db.Groups.Get(g.Id)).Where(g => g != null).ToArray();
-            user.IsOnline = IsOnline(user.Id);
+            user.Roles = (user.Roles ?? new Role[0]).Where(r => r != null).Select(r => Database.Copy(db.Roles.Get(r.Id))).Where(r => r != null).ToArray();
+            user.Groups = (user.Groups ?? new Group[0]).Where(g => g != null).Select(g => Database.Copy(db.Groups.Get(g.Id))).Where(g => g != null).ToArray();
+            user.IsOnline = IsOnline(db, user.Id);
             if (!withPassword)
                 user.Password = null;
             return user;
@@ -105,7 +105,7 @@ namespace ColorDatabaseServer
                 Caller();
                 var user = new User { Name = userName, Password = password, UserType = (UserType)userType, CreateDate = DateTime.Now };
                 Db.Users.Add(user);
-                return Out(user, true);
+                return Out(Db, user, true);
             }
         }
 
@@ -129,7 +129,7 @@ namespace ColorDatabaseServer
                 Db.Users.Save();
                 OperationContext.Current.OutgoingMessageHeaders.Add(MessageHeader.CreateHeader("Authentication", string.Empty, token));
 
-                User user = Out(stored);
+                User user = Out(Db, stored);
                 user.AuthorizationStatus = AuthorizationResult.OK;
                 return user;
             }
@@ -140,7 +140,7 @@ namespace ColorDatabaseServer
             lock (Db.Sync)
             {
                 Caller();
-                return Out(FindByCredentials(username, password), showPassword);
+                return Out(Db, FindByCredentials(username, password), showPassword);
             }
         }
 
@@ -217,7 +217,7 @@ namespace ColorDatabaseServer
             lock (Db.Sync)
             {
                 Caller();
-                return Out(Db.Users.Get(userId));
+                return Out(Db, Db.Users.Get(userId));
             }
         }
 
@@ -226,7 +226,7 @@ namespace ColorDatabaseServer
             lock (Db.Sync)
             {
                 Caller();
-                return Db.Users.All.Select(u => Out(u)).ToArray();
+                return Db.Users.All.Select(u => Out(Db, u)).ToArray();
             }
         }
 
@@ -235,7 +235,7 @@ namespace ColorDatabaseServer
             lock (Db.Sync)
             {
                 Caller();
-                return Db.Users.All.Where(u => (int)u.UserType == userType).Select(u => Out(u)).ToArray();
+                return Db.Users.All.Where(u => (int)u.UserType == userType).Select(u => Out(Db, u)).ToArray();
             }
         }
 
