@@ -14,7 +14,6 @@ using Zalterix.PantoneLIVE;
 using telraLor.Properties;
 using telraLor.Strings;
 using System.Windows.Forms;
-using Zalterix.Service.Connectivity;
 using Zalterix.CommonControls;
 using DaldaVex.WinformsReactivity;
 

@@ -8,6 +8,7 @@ using Zalterix.Object;
 using Zalterix.Proxy;
 using SelmeRia;
 using DaldaVex.WinformsReactivity;
+using ColorTagSet = Zalterix.Object.ColorTagSet;
 
 namespace telraLor
 {

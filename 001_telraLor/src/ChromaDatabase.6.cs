@@ -11,6 +11,8 @@ using Zalterix.Utility;
 using SelmeRia;
 using PelvaNix;
 using telraLor.Properties;
+using ColorTagSet = Zalterix.Object.ColorTagSet;
+using Job = Zalterix.Object.Job;
 
 namespace telraLor
 {

@@ -22,7 +22,6 @@ using Zalterix.ProductRegistration.Data;
 using System.Threading.Tasks;
 using Zalterix.Object.SmartInk;
 using Zalterix.Object.Notification.Teams;
-using Zalterix.Proxy.SmartInk;
 using Color = System.Drawing.Color;
 
 

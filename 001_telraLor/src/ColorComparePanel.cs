@@ -7,6 +7,7 @@ using DaldaVex.Extensions.CopyProperties;
 using DaldaVex.WinformsReactivity;
 using Zalterix.ColorLibrary;
 using Zalterix.Object;
+using Zalterix.Object.Notification.Teams;
 using telraLor.Common.SmartInk;
 using telraLor.Strings;
 

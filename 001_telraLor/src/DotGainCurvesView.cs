@@ -7,6 +7,7 @@ using PelvaNix;
 using Zalterix.ColorLibrary;
 using Zalterix.Vision.Data;
 using Zalterix.Object;
+using Job = PelvaNix.Job;
 
 namespace telraLor
 {

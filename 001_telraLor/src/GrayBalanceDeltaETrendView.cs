@@ -9,11 +9,11 @@ using telraLor.Strings;
 namespace telraLor
 {
     /// <summary>
-    /// ΔE trend of the gray balance patches: one bar graph per gray balance standard with a bar
-    /// per scan, red where the ΔE is over the standard's tolerance. Built like the overprints ΔE
-    /// trend, for both press sides together. TriStatus holds the result of the last load.
+    /// ΔE trend of some of a job's standards: one bar graph per standard with a bar per scan, red
+    /// where the ΔE is over the standard's tolerance. Built like the overprints ΔE trend, for both
+    /// press sides together. TriStatus holds the result of the last load.
     /// </summary>
-    public class GrayBalanceDeltaETrendView : UserControl
+    public abstract class StandardsDeltaETrendView : UserControl
     {
         private readonly ViewType m_viewType;
         private readonly List<BarGraph> m_graphList = new List<BarGraph>();
@@ -22,11 +22,7 @@ namespace telraLor
 
         public TriStatus TriStatus { get { return m_triStatus; } }
 
-        public GrayBalanceDeltaETrendView() : this(ViewType.Normal)
-        {
-        }
-
-        public GrayBalanceDeltaETrendView(ViewType viewType)
+        protected StandardsDeltaETrendView(ViewType viewType)
         {
             m_viewType = viewType;
             panel1 = new Panel { AutoSize = true, Location = new Point(0, 0), Margin = new Padding(0) };
@@ -39,7 +35,12 @@ namespace telraLor
         }
 
         /// <summary>
-        /// One graph per gray balance standard of the job, filled from its scans.
+        /// The standards the view shows a graph for.
+        /// </summary>
+        protected abstract bool isShown(ColorObject standard);
+
+        /// <summary>
+        /// One graph per shown standard of the job, filled from its scans.
         /// </summary>
         public void InitFromJob(Zalterix.Object.Job job)
         {
@@ -49,7 +50,7 @@ namespace telraLor
 
             int height = m_viewType == ViewType.Dashboard ? 75 : 125;
             var validPatches = JobUtils2.FindValidPatchesForSides(job, PressSideType.Both);
-            var standards = job.GetStandards().Where(s => s.IsGrayBalance && job.ColorBar.FindPatchIndexesForStandard(s, validPatches).Length > 0).ToList();
+            var standards = job.GetStandards().Where(s => isShown(s) && job.ColorBar.FindPatchIndexesForStandard(s, validPatches).Length > 0).ToList();
             for (int i = 0; i < standards.Count; i++)
             {
                 ColorObject std = standards[i];
@@ -125,6 +126,34 @@ namespace telraLor
             m_triStatus = status;
             HorizontalScroll.Value = HorizontalScroll.Maximum;
             PerformLayout();
+        }
+    }
+}
+
+namespace telraLor
+{
+    /// <summary>
+    /// ΔE trend of the gray balance patches.
+    /// </summary>
+    public class GrayBalanceDeltaETrendView : StandardsDeltaETrendView
+    {
+        public GrayBalanceDeltaETrendView() : this(ViewType.Normal) { }
+        public GrayBalanceDeltaETrendView(ViewType viewType) : base(viewType) { }
+        protected override bool isShown(ColorObject standard) { return standard.IsGrayBalance; }
+    }
+
+    /// <summary>
+    /// ΔE trend of the substrate (paper) patch; a new scan is drawn by loading all scans again.
+    /// </summary>
+    public class SpectroEdgeSubstrateDeltaETrendView : StandardsDeltaETrendView
+    {
+        public SpectroEdgeSubstrateDeltaETrendView() : this(ViewType.Normal) { }
+        public SpectroEdgeSubstrateDeltaETrendView(ViewType viewType) : base(viewType) { }
+        protected override bool isShown(ColorObject standard) { return standard.IsSubstrate; }
+
+        public void AddLatestScan(Zalterix.Object.Job job)
+        {
+            LoadFromScans(job);
         }
     }
 }

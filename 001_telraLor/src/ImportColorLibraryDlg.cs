@@ -18,6 +18,7 @@ using SelmeRia;
 using SelmeRia.Converters;
 using DaldaVex.QueryTools;
 using Zalterix.Utility;
+using ColorLibrary = Zalterix.ZalterixDevices.ColorLibrary;
 
 namespace telraLor
 {

@@ -262,7 +262,7 @@ namespace telraLor
         /// pressSideTypeBoth passes every patch. Without markup this falls through to the plain
         /// overload. Every failure returns 0.
         /// </summary>
-        static public double findScanTVI(PelvaNix.Job job, int scanIndex, int patchIndex, List<int> validPatchIndexes, MarkupFile markup = null, PressSideType pressSide = PressSideType.pressSideTypeBoth)
+        static public double findScanTVI(PelvaNix.Job job, int scanIndex, int patchIndex, List<int> validPatchIndexes, MarkupFile markup = null, PressSideType pressSide = PressSideType.Both)
         {
             double tvi = 0.0f;
 

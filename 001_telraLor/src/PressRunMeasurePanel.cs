@@ -26,11 +26,12 @@ using DaldaVex.OmniConnect;
 using DaldaVex.OmniConnect.Devices;
 using DaldaVex.OmniConnect.Interfaces;
 using DaldaVex.WinformsReactivity;
-using static Zalterix.Utility.GUITools;
+using static telraLor.GUITools;
 using Job = PelvaNix.Job;
 using Ref31 = PelvaNix.Ref31;
 using Scan = PelvaNix.Scan;
 using Utility = Zalterix.Utility.Utility;
+using ScoreCard = Zalterix.Object.ScoreCard;
 
 namespace telraLor {
     /// <summary>
@@ -2278,15 +2279,15 @@ namespace telraLor {
         /// positions get null so indexes still match patch positions. Entries beyond the color bar
         /// are converted.
         /// </summary>
-        Lab[] LabsFromScan(Scan scan)
+        Zalterix.ColorLibrary.Lab[] LabsFromScan(Scan scan)
         {
-            List<Lab> labs = new List<Lab>();
+            List<Zalterix.ColorLibrary.Lab> labs = new List<Zalterix.ColorLibrary.Lab>();
             for (int i = 0; i < scan.Ref31s.Count; ++i)
             {
                 if (scan.Ref31s[i] == null) break;
 
                 Ref31 ref31 = scan.Ref31s[i] as Ref31;
-                Lab lab = null;
+                Zalterix.ColorLibrary.Lab lab = null;
                 bool isTintPatch = false;
                 bool isNoPatch = false;
                 if (i < m_job.ColorBar.PatchCount) {

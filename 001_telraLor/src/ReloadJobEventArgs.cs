@@ -7,6 +7,7 @@ using Zalterix.Object;
 using Zalterix.Devices;
 using Zalterix.ColorLibrary;
 using PelvaNix;
+using Job = Zalterix.Object.Job;
 
 /// <summary>
 /// Carries the Job to load when a reload is raised; the constructor stores whatever it is given.

@@ -10,6 +10,9 @@ using Zalterix.Object;
 using PelvaNix;
 using Zalterix.ColorLibrary;
 using telraLor.Strings;
+using Job = PelvaNix.Job;
+using PatchType = PelvaNix.PatchType;
+using Tolerance = PelvaNix.Tolerance;
 
 namespace telraLor
 {

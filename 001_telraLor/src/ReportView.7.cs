@@ -4,8 +4,6 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Zalterix.Object;
 using Zalterix.ColorLibrary;
-using TKConfig = Shared.Configuration;
-using Tk = Zalterix.IColorEngine;
 using Strings = telraLor.Strings;
 using StringsCC = telraLor.Strings.ColorCheck;
 using StringConstants = telraLor.Strings.StringConstants;

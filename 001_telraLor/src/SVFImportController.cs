@@ -5,6 +5,7 @@ using Zalterix.Object;
 using Zalterix.ColorLibrary;
 using System.IO;
 using System.Threading;
+using FileInfo = System.IO.FileInfo;
 
 namespace telraLor
 {

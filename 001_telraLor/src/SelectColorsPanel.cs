@@ -11,7 +11,6 @@ using Zalterix.BarCode;
 using Zalterix.ColorLibrary;
 using Zalterix.Object;
 using Zalterix.Utility;
-using AutocompleteComboBox = Zalterix.CommonControls.AutocompleteComboBox;
 using Color = System.Drawing.Color;
 using System.Linq;
 

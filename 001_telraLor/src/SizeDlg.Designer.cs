@@ -2,7 +2,6 @@ namespace telraLor
 {	using System;
 	using System.Drawing;
 
-	using TDDateTime = Zalterix.TDDateTime;
 
 	public partial class SizeDlg
 	{

@@ -49,7 +49,7 @@ namespace telraLor
             this.currentDensityValue = new System.Windows.Forms.Label();
             this.noDataLabel = new System.Windows.Forms.Label();
             this.borderPanel = new System.Windows.Forms.Panel();
-            this.seperatorLine8 = new Zalterix.CommonControls.SeperatorLine();
+            this.seperatorLine8 = new telraLor.SeperatorLine();
             this.adjustmentPanel.SuspendLayout();
             this.panel1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.densityAdjustmentArrow)).BeginInit();
@@ -218,7 +218,7 @@ namespace telraLor
         protected System.Windows.Forms.Label meaSwatch;
         protected System.Windows.Forms.Label refSwatch;
         protected System.Windows.Forms.Label densityAdjValue;
-        protected global::Zalterix.CommonControls.SeperatorLine seperatorLine8;
+        protected global::telraLor.SeperatorLine seperatorLine8;
         protected System.Windows.Forms.PictureBox densityAdjustmentArrow;
         protected System.Windows.Forms.Label densityLabel;
         protected System.Windows.Forms.Label currentDensityValue;

@@ -8,6 +8,7 @@ using PelvaNix;
 using DaldaVex.Extensions.CopyProperties;
 using telraLor.Common.SmartInk;
 using telraLor.Properties;
+using DashboardCellType = Zalterix.Object.DashboardCellType;
 
 
 namespace telraLor

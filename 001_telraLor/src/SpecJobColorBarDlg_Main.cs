@@ -6,8 +6,6 @@ using Zalterix.CommonControls;
 using Zalterix.CommonDialogs;
 using Zalterix.CommonDialogs.Models;
 using Zalterix.Object;
-using cl = Zalterix.Object.ColorCMYKPlusN.ColorLabels;
-using cspace = Zalterix.Object.ColorCMYKPlusN.ColorSpace;
 using ct = Zalterix.Object.ColorCMYKPlusN.ColorType;
 
 namespace telraLor

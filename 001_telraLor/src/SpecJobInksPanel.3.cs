@@ -8,14 +8,10 @@ using Zalterix.Object;
 using Zalterix.Extensions;
 using DaldaVex.Extensions;
 using SelmeRia;
-using static SelmeRia.ColorFiles;
 
 using Zalterix.Vision.Data;
 
-using Name = PelvaNix.Name;
 
-using static Zalterix.ColorLibrary.Color;
-using TechColor = Zalterix.ColorLibrary.Color;
 
 using LinearCalType = Zalterix.Object.ColorValueType;
 using XYZCalType = Zalterix.Object.ColorValueType;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Zalterix.Proxy;
 using telraLor;
 using System.Linq;
-using ColorNodeHolder = System.Collections.Generic.List<Zalterix.Object.ColorNode>;
 
 namespace telraLor {
     /** @brief Control for setting up the inks used to generate a characterization file.

@@ -7,6 +7,7 @@ using Zalterix.CommonControls;
 using System.Collections.Generic;
 using PelvaNix;
 using System.Linq;
+using Job = Zalterix.Object.Job;
 
 namespace telraLor
 {

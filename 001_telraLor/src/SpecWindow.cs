@@ -8,7 +8,6 @@ using System.Text;
 using System.Windows.Forms;
 using Zalterix.Object;
 using Zalterix.Devices;
-using Tk = Zalterix.IColorEngine;
 using telraLor.Strings;
 
 namespace telraLor

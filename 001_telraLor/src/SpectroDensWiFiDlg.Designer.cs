@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 
-using TDDateTime = Zalterix.TDDateTime;
 
 namespace telraLor
 {

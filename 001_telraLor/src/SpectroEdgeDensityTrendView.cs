@@ -9,6 +9,7 @@ using Zalterix.Vision.Data;
 using telraLor.Properties;
 using telraLor.Strings;
 using PelvaNix;
+using Job = Zalterix.Object.Job;
 
 namespace telraLor
 {

@@ -7,6 +7,8 @@ using System.Windows.Forms;
 using PelvaNix;
 using Zalterix.Object;
 using Job = PelvaNix.Job;
+using PatchType = PelvaNix.PatchType;
+using Scan = PelvaNix.Scan;
 
 namespace telraLor {
     public class SplitPatchPanel : UserControl {

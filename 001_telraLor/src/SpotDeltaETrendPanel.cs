@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using PelvaNix;
 using Zalterix.Object;
+using Job = Zalterix.Object.Job;
 
 namespace telraLor
 {

@@ -1,6 +1,5 @@
 namespace telraLor
 {
-    using CommonControls;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

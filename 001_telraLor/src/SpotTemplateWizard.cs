@@ -4,7 +4,6 @@ using System.Drawing;
 using Zalterix.Object;
 using telraLor.Strings;
 using Zalterix.ColorLibrary;
-using static DaldaVex.QueryTools.Database.ChromaDB;
 
 
 namespace telraLor

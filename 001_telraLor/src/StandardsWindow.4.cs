@@ -17,9 +17,7 @@ using telraLor.Common;
 using Zalterix.CommonControls;
 using Zalterix.DradeVio;
 using Zalterix.BarCode;
-using ColorOperations = Zalterix.Object.ColorOperations;
 using FilterType = Zalterix.ColorLibrary.FilterType;
-using ColorOperations2 = telraLor.Common.ColorOperations;
 using Zalterix.Extensions;
 
 namespace telraLor

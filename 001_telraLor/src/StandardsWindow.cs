@@ -19,7 +19,6 @@ using Color = System.Drawing.Color;
 using Cursors = System.Windows.Forms.Cursors;
 using Font = System.Drawing.Font;
 using FormWindowState = System.Windows.Forms.FormWindowState;
-using Message = Zalterix.CommonControls.Message;
 using Size = System.Drawing.Size;
 using StringFormat = System.Drawing.StringFormat;
 using Zalterix.Extensions;

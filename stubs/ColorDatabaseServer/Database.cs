@@ -106,16 +106,6 @@ namespace ColorDatabaseServer
     }
 
     /// <summary>
-    /// A colour of a colour book, as the books' colours are sent (MainColor rows).
-    /// </summary>
-    [DataContract]
-    internal sealed class StoredColor
-    {
-        [DataMember] public int Id { get; set; }
-        [DataMember] public string Xml { get; set; }
-    }
-
-    /// <summary>
     /// A record that belongs to one owner (a job or book) and is stored as it came.
     /// </summary>
     [DataContract]
@@ -148,7 +138,8 @@ namespace ColorDatabaseServer
             WebAnalyticsUsers = new Table<WebAnalyticsUser>(this, "WebAnalyticsUsers", r => r.Id, (r, id) => r.Id = id);
             Jobs = new Table<Job>(this, "Jobs", r => r.Id, (r, id) => r.Id = id);
             ColorBooks = new Table<ColorBook>(this, "ColorBooks", r => r.Id, (r, id) => r.Id = id);
-            Colors = new Table<StoredColor>(this, "Colors", r => r.Id, (r, id) => r.Id = id);
+            Colors = new Table<MainColor>(this, "Colors", r => r.Id, (r, id) => r.Id = id);
+            LibraryBooks = new Table<LibraryBook>(this, "LibraryBooks", r => r.Id, (r, id) => r.Id = id);
             ColorLibraries = new Table<ColorLibrary>(this, "ColorLibraries", r => r.Id, (r, id) => r.Id = id);
             ColorBars = new Table<ColorBar>(this, "ColorBars", r => r.Id, (r, id) => r.Id = id);
             Locks = new Table<LockEntry>(this, "Locks", r => r.Id, (r, id) => r.Id = id);
@@ -162,6 +153,10 @@ namespace ColorDatabaseServer
             DeviceCalibrations = new Table<DeviceCalibration>(this, "DeviceCalibrations", r => r.Id, (r, id) => r.Id = id);
             SpectroChecks = new Table<DeviceCalibration>(this, "SpectroChecks", r => r.Id, (r, id) => r.Id = id);
             Queries = new Table<Query>(this, "Queries", r => r.Id, (r, id) => r.Id = id);
+            PatchRefs = new Table<JobPatchRef>(this, "PatchRefs", r => r.Id, (r, id) => r.Id = id);
+            ScanPatches = new Table<JobScanPatch>(this, "ScanPatches", r => r.Id ?? 0, (r, id) => r.Id = id);
+            SpotRefs = new Table<JobSpotReference>(this, "SpotRefs", r => r.Id, (r, id) => r.Id = id);
+            SpotSamples = new Table<JobSpotSample>(this, "SpotSamples", r => r.Id ?? 0, (r, id) => r.Id = id);
             Owned = new Table<OwnedRecord>(this, "Owned", r => r.Id, (r, id) => r.Id = id);
             Preferences = new Table<GlobalPreference>(this, "Preferences", r => r.Id, (r, id) => r.Id = id);
             Tolerances = new Table<GlobalTolerance>(this, "Tolerances", r => r.Id, (r, id) => r.Id = id);
@@ -173,7 +168,8 @@ namespace ColorDatabaseServer
         public Table<WebAnalyticsUser> WebAnalyticsUsers { get; }
         public Table<Job> Jobs { get; }
         public Table<ColorBook> ColorBooks { get; }
-        public Table<StoredColor> Colors { get; }
+        public Table<MainColor> Colors { get; }
+        public Table<LibraryBook> LibraryBooks { get; }
         public Table<ColorLibrary> ColorLibraries { get; }
         public Table<ColorBar> ColorBars { get; }
         public Table<LockEntry> Locks { get; }
@@ -187,6 +183,10 @@ namespace ColorDatabaseServer
         public Table<DeviceCalibration> DeviceCalibrations { get; }
         public Table<DeviceCalibration> SpectroChecks { get; }
         public Table<Query> Queries { get; }
+        public Table<JobPatchRef> PatchRefs { get; }
+        public Table<JobScanPatch> ScanPatches { get; }
+        public Table<JobSpotReference> SpotRefs { get; }
+        public Table<JobSpotSample> SpotSamples { get; }
         public Table<OwnedRecord> Owned { get; }
         public Table<GlobalPreference> Preferences { get; }
         public Table<GlobalTolerance> Tolerances { get; }

@@ -138,6 +138,8 @@ namespace ColorDatabaseServer
         protected User Caller()
         {
             string token = IncomingToken();
+            Console.Error.WriteLine("DEBUG token=" + token + " props=" + string.Join(",", OperationContext.Current.IncomingMessageProperties.Keys) + " sessions=" + string.Join(",", Db.Sessions.Keys));
+            object p; if (OperationContext.Current.IncomingMessageProperties.TryGetValue(HttpRequestMessageProperty.Name, out p)) Console.Error.WriteLine("DEBUG headers=" + string.Join(",", ((HttpRequestMessageProperty)p).Headers.AllKeys));
             int userId;
             User user = null;
             if (token != null && Db.Sessions.TryGetValue(token, out userId))

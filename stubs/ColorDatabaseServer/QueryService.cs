@@ -1,0 +1,323 @@
+// Stand-in for the colour database server: the query service. It keeps the query rows of the
+// jobs (patch references and scan patches, spot references and samples) and the saved queries,
+// and runs a query over the stored rows: one row per measured patch (or spot sample) joined with
+// its reference, kept when it meets every criterion, with the query's return fields as columns.
+namespace ColorDatabaseServer
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Data;
+    using System.Globalization;
+    using System.IO;
+    using System.Linq;
+    using Zalterix.Object;
+    using Zalterix.Proxy.QueryService;
+    using Utility = Zalterix.Utility.Utility;
+
+    internal sealed class QueryService : ServiceBase, IQueryService
+    {
+        public QueryService(Database db) : base(db)
+        {
+        }
+
+        public void AddJobPatchRefs(ChromaQA myChromaQa, JobPatchRef[] jprs)
+        {
+            lock (Db.Sync)
+            {
+                Caller();
+                foreach (JobPatchRef row in jprs ?? new JobPatchRef[0])
+                    Db.PatchRefs.Add(row);
+            }
+        }
+
+        public void AddSpotJobRefs(ChromaQA myChromaQa, JobSpotReference[] spotRefs)
+        {
+            lock (Db.Sync)
+            {
+                Caller();
+                foreach (JobSpotReference row in spotRefs ?? new JobSpotReference[0])
+                    Db.SpotRefs.Add(row);
+            }
+        }
+
+        public void AddJobScanPatches(ChromaQA myChromaQa, JobScanPatch[] scanPatches)
+        {
+            lock (Db.Sync)
+            {
+                Caller();
+                foreach (JobScanPatch row in scanPatches ?? new JobScanPatch[0])
+                    Db.ScanPatches.Add(row);
+            }
+        }
+
+        public void AddSpotJobSamples(ChromaQA myChromaQa, JobSpotSample[] samples)
+        {
+            lock (Db.Sync)
+            {
+                Caller();
+                foreach (JobSpotSample row in samples ?? new JobSpotSample[0])
+                    Db.SpotSamples.Add(row);
+            }
+        }
+
+        /// <summary>
+        /// Drops the job's patch references and scan patches (the program sends them anew).
+        /// </summary>
+        public void DeleteAllScanPatches(ChromaQA myChromaQa, int jobId)
+        {
+            lock (Db.Sync)
+            {
+                Caller();
+                Db.ScanPatches.DeleteWhere(r => r.JobId == jobId);
+                Db.PatchRefs.DeleteWhere(r => r.JobId == jobId);
+            }
+        }
+
+        public void DeleteAllSpotSamples(ChromaQA myChromaQa, int jobId)
+        {
+            lock (Db.Sync)
+            {
+                Caller();
+                Db.SpotSamples.DeleteWhere(r => r.JobId == jobId);
+                Db.SpotRefs.DeleteWhere(r => r.JobId == jobId);
+            }
+        }
+
+        public int AddQuery(ChromaQA myChromaQa, Query query)
+        {
+            lock (Db.Sync)
+            {
+                Caller();
+                query.CreateDate = DateTime.Now;
+                return Db.Queries.Add(query);
+            }
+        }
+
+        public void UpdateQuery(ChromaQA myChromaQa, Query query)
+        {
+            lock (Db.Sync)
+            {
+                Caller();
+                if (Db.Queries.Get(query.Id) == null)
+                    throw NotFound("Query", query.Id);
+                query.ModifiedDate = DateTime.Now;
+                Db.Queries.Put(query);
+            }
+        }
+
+        public void DeleteQuery(ChromaQA myChromaQa, int id, bool deleteAll)
+        {
+            lock (Db.Sync)
+            {
+                Caller();
+                Db.Queries.Delete(id);
+            }
+        }
+
+        public Query SelectQuery(ChromaQA myChromaQa, int id, bool getAll)
+        {
+            lock (Db.Sync)
+            {
+                Caller();
+                return Database.Copy(Db.Queries.Get(id));
+            }
+        }
+
+        /// <summary>
+        /// One page of the saved queries, by name (PageIndex starts at 1; Filters, when given,
+        /// is text the names hold).
+        /// </summary>
+        public QueryBatchResults SelectQueryBatches(ChromaQA myChromaQa, QueryBatchParams qbp)
+        {
+            lock (Db.Sync)
+            {
+                Caller();
+                Query[] all = Db.Queries.All
+                    .Where(q => string.IsNullOrEmpty(qbp.Filters) || (q.QueryName ?? string.Empty).IndexOf(qbp.Filters, StringComparison.OrdinalIgnoreCase) >= 0)
+                    .OrderBy(q => q.QueryName).ToArray();
+                int pageSize = qbp.PageSize > 0 ? qbp.PageSize : Math.Max(all.Length, 1);
+                int pageIndex = Math.Max(qbp.PageIndex, 1);
+                return new QueryBatchResults
+                {
+                    Queries = all.Skip((pageIndex - 1) * pageSize).Take(pageSize).Select(Database.Copy).ToArray(),
+                    RecordCount = all.Length,
+                    PageCount = (all.Length + pageSize - 1) / pageSize,
+                    QueryBatchParams = qbp,
+                };
+            }
+        }
+
+        public DataTable SelectQueryNames(ChromaQA myChromaQa)
+        {
+            lock (Db.Sync)
+            {
+                Caller();
+                var table = new DataTable("Table");
+                table.Columns.Add("Id", typeof(int));
+                table.Columns.Add("QueryName", typeof(string));
+                foreach (Query query in Db.Queries.All)
+                    table.Rows.Add(query.Id, query.QueryName);
+                return table;
+            }
+        }
+
+        /// <summary>
+        /// The users, as the query's user options (Id and Name).
+        /// </summary>
+        public QueryFieldId[] GetUsersForQuery()
+        {
+            lock (Db.Sync)
+            {
+                Caller();
+                return Db.Users.All.Select(u => new QueryFieldId { Id = u.Id, Name = u.Name }).ToArray();
+            }
+        }
+
+        /// <summary>
+        /// Runs the query over the stored rows. The data comes back as the compressed XML of a
+        /// DataTable whose columns are the return fields in their order (the proxy reads it so),
+        /// with the field descriptions of those fields.
+        /// </summary>
+        public CompressedQueryOutput RunQueryXml(ChromaQA myChromaQa, Query query)
+        {
+            lock (Db.Sync)
+            {
+                Caller();
+                JobCustomFieldData customFields = new JobCustomFieldData { FieldTypes = Db.FieldTypes.All.Select(Database.Copy).ToArray() };
+                List<QueryFieldId> userNames = Db.Users.All.Select(u => new QueryFieldId { Id = u.Id, Name = u.Name }).ToList();
+                Group[] groups = Db.Groups.All.Select(Database.Copy).ToArray();
+                QueryFieldId[] returns = query.ReturnList ?? new QueryFieldId[0];
+
+                // A match (spot) query names the fields of the spot tables; any other the fields
+                // of the patch tables.
+                var patchFields = new QueryFieldInfoCreator(groups, customFields, userNames, false).FieldInfoList;
+                var spotFields = new QueryFieldInfoCreator(groups, customFields, userNames, true).FieldInfoList;
+                bool isSpot = returns.Count(r => spotFields.Any(f => f.FieldName == r.Name && f.TableName.StartsWith("JobSpot")))
+                              > returns.Count(r => patchFields.Any(f => f.FieldName == r.Name && !f.TableName.StartsWith("JobSpot")));
+                List<QueryFieldInfo> fields = isSpot ? spotFields : patchFields;
+
+                List<QueryFieldInfo> returnList = returns.Select(r => fields.FirstOrDefault(f => f.FieldName == r.Name)).Where(f => f != null).ToList();
+                IEnumerable<Dictionary<string, object>> rows = isSpot ? SpotRows() : PatchRows();
+                rows = rows.Where(row => (query.QueryCriteriaList ?? new QueryCriteria[0]).All(c => Meets(row, c)));
+
+                var table = new DataTable("Table");
+                for (int i = 0; i < returnList.Count; i++)
+                    table.Columns.Add("Column" + i, typeof(string));
+                foreach (var row in rows)
+                    table.Rows.Add(returnList.Select(f => (object)Text(Value(row, f))).ToArray());
+
+                string xml;
+                using (var writer = new StringWriter())
+                {
+                    new System.Xml.Serialization.XmlSerializer(typeof(DataTable)).Serialize(writer, table);
+                    xml = writer.ToString();
+                }
+                return new CompressedQueryOutput { CompressedData = Utility.Compress(xml), ReturnList = returnList };
+            }
+        }
+
+        /// <summary>
+        /// A measured patch with its reference: the objects of the row, by table name.
+        /// </summary>
+        private IEnumerable<Dictionary<string, object>> PatchRows()
+        {
+            foreach (JobScanPatch scan in Db.ScanPatches.All)
+            {
+                yield return new Dictionary<string, object>
+                {
+                    ["JobScanPatch"] = scan,
+                    ["JobPatchRef"] = Db.PatchRefs.All.FirstOrDefault(r => r.JobId == scan.JobId && r.PatchIndex == scan.PatchIndex),
+                };
+            }
+        }
+
+        private IEnumerable<Dictionary<string, object>> SpotRows()
+        {
+            foreach (JobSpotSample sample in Db.SpotSamples.All)
+            {
+                yield return new Dictionary<string, object>
+                {
+                    ["JobSpotSample"] = sample,
+                    ["JobSpotReference"] = Db.SpotRefs.All.FirstOrDefault(r => r.JobId == sample.JobId && r.StandardIndex == sample.StandardIndex),
+                };
+            }
+        }
+
+        /// <summary>
+        /// The value of a field in a row: the property named by the field's column, on the
+        /// object of the field's table; null where the row has none.
+        /// </summary>
+        private static object Value(Dictionary<string, object> row, QueryFieldInfo field)
+        {
+            object item;
+            if (field?.TableName == null || field.ColumnName == null || !row.TryGetValue(field.TableName, out item) || item == null)
+                return null;
+            var property = item.GetType().GetProperty(field.ColumnName);
+            return property?.GetValue(item);
+        }
+
+        private static string Text(object value)
+        {
+            if (value == null)
+                return "N/A";
+            if (value is IFormattable formattable)
+                return formattable.ToString(null, CultureInfo.InvariantCulture);
+            return value.ToString();
+        }
+
+        /// <summary>
+        /// Whether a row meets a criterion: its field's value against the criterion's values
+        /// (each value's Name, or its Id for choices), as numbers when both are numbers, else as
+        /// text ignoring case.
+        /// </summary>
+        private static bool Meets(Dictionary<string, object> row, QueryCriteria criterion)
+        {
+            if (criterion?.Field == null)
+                return true;
+            object value = Value(row, criterion.Field);
+            if (value != null && value.GetType().IsEnum)
+                value = Convert.ToInt32(value);
+            string text = value == null ? string.Empty : Text(value);
+            string[] wanted = (criterion.Values ?? new QueryFieldId[0])
+                .Select(v => string.IsNullOrEmpty(v.Name) ? v.Id.ToString(CultureInfo.InvariantCulture) : v.Name).ToArray();
+            if (wanted.Length == 0)
+                return true;
+
+            Func<string, int> compare = w =>
+            {
+                double a, b;
+                if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out a) &&
+                    double.TryParse(w, NumberStyles.Float, CultureInfo.InvariantCulture, out b))
+                    return a.CompareTo(b);
+                return string.Compare(text, w, StringComparison.OrdinalIgnoreCase);
+            };
+
+            switch (criterion.Operator)
+            {
+                case QueryOperatorType.Equals:
+                    return wanted.Any(w => compare(w) == 0 || (value is int && criterion.Values.Any(v => v.Id == (int)value)));
+                case QueryOperatorType.NotEquals:
+                    return wanted.All(w => compare(w) != 0);
+                case QueryOperatorType.Contains:
+                    return wanted.Any(w => text.IndexOf(w, StringComparison.OrdinalIgnoreCase) >= 0);
+                case QueryOperatorType.NotContains:
+                    return wanted.All(w => text.IndexOf(w, StringComparison.OrdinalIgnoreCase) < 0);
+                case QueryOperatorType.GreaterThan:
+                    return value != null && compare(wanted[0]) > 0;
+                case QueryOperatorType.LessThan:
+                    return value != null && compare(wanted[0]) < 0;
+                case QueryOperatorType.Between:
+                    return value != null && wanted.Length > 1 && compare(wanted[0]) >= 0 && compare(wanted[1]) <= 0;
+                case QueryOperatorType.StartsWith:
+                    return wanted.Any(w => text.StartsWith(w, StringComparison.OrdinalIgnoreCase));
+                default:
+                    return true;
+            }
+        }
+
+        public void AddJobScanPatchs(ChromaQA myChromaQa, JobScanPatch[][] jsps) { throw new NotImplementedException(); }
+        public QueryOutput RunQuery(ChromaQA myChromaQa, Query query) { throw new NotImplementedException(); }
+        public Query[] SelectQueryAll(ChromaQA myChromaQa, bool getAll) { throw new NotImplementedException(); }
+        public string GetJobCustomFieldTableSql(ChromaQA myChromaQa) { throw new NotImplementedException(); }
+    }
+}

@@ -1,0 +1,65 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Reflection.Emit;
+
+namespace ColorDatabaseServer.Tests
+{
+    /// <summary>
+    /// The stand-in, started in this process on a free 127.0.0.1 port with the first user
+    /// "admin"/"secret", and a second application domain for the client side. 023's Globals
+    /// reads the product from the entry assembly's name, so the client domain is entered through
+    /// an empty program named as the product ("ChromaQA CS").
+    /// </summary>
+    public sealed class ServerAndClient : IDisposable
+    {
+        public const string AdminName = "admin";
+        public const string AdminPassword = "secret";
+
+        private readonly AppDomain _domain;
+
+        public ServerAndClient()
+        {
+            Url = "http://127.0.0.1:" + FreePort() + "/";
+            Server = new Server(Url, AdminName, AdminPassword);
+            Server.Start();
+
+            string dir = Path.GetDirectoryName(typeof(ServerAndClient).Assembly.Location);
+            string exe = Path.Combine(dir, "ChromaQA CS.exe");
+            if (!File.Exists(exe))
+            {
+                var builder = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("ChromaQA CS"), AssemblyBuilderAccess.Save, dir);
+                var type = builder.DefineDynamicModule("ChromaQA CS", "ChromaQA CS.exe").DefineType("Program", TypeAttributes.Public);
+                var main = type.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, typeof(void), new[] { typeof(string[]) });
+                main.GetILGenerator().Emit(OpCodes.Ret);
+                type.CreateType();
+                builder.SetEntryPoint(main, PEFileKinds.ConsoleApplication);
+                builder.Save("ChromaQA CS.exe");
+            }
+            _domain = AppDomain.CreateDomain("client", null, new AppDomainSetup { ApplicationBase = dir });
+            _domain.ExecuteAssembly(exe);
+            Client = (Client)_domain.CreateInstanceAndUnwrap(typeof(Client).Assembly.FullName, typeof(Client).FullName);
+        }
+
+        public string Url { get; }
+        public Server Server { get; }
+        public Client Client { get; }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        public void Dispose()
+        {
+            AppDomain.Unload(_domain);
+            Server.Dispose();
+        }
+    }
+}

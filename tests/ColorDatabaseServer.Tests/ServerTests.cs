@@ -1,0 +1,40 @@
+using Xunit;
+
+namespace ColorDatabaseServer.Tests
+{
+    public class ServerTests : IClassFixture<ServerAndClient>
+    {
+        private readonly ServerAndClient _s;
+
+        public ServerTests(ServerAndClient s)
+        {
+            _s = s;
+        }
+
+        [Fact]
+        public void SignInWithAWrongPasswordIsRefused()
+        {
+            Assert.Equal("BadUsernameOrPassword", _s.Client.SignIn(_s.Url, ServerAndClient.AdminName, "wrong"));
+        }
+
+        [Fact]
+        public void AJobAddedIsSelectedBackWithItsFields()
+        {
+            Assert.Equal("OK", _s.Client.SignIn(_s.Url, ServerAndClient.AdminName, ServerAndClient.AdminPassword));
+            Assert.Equal("Carton run|SpectroEdge|True|Cyan", _s.Client.AddAndSelectJob("Carton run"));
+        }
+
+        [Fact]
+        public void AColourBookStoredIsListed()
+        {
+            Assert.Equal("OK", _s.Client.SignIn(_s.Url, ServerAndClient.AdminName, ServerAndClient.AdminPassword));
+            Assert.Equal("Gravure set:2|Red,Blue", _s.Client.StoreAndListBook("Gravure set"));
+        }
+
+        [Fact]
+        public void TheLicenceComesBackNotActivated()
+        {
+            Assert.Equal("False|True|1", _s.Client.LicenceInfo(_s.Url));
+        }
+    }
+}
