@@ -58,6 +58,17 @@ namespace telraLor
         }
 
         /// <summary>
+        /// A new field: existingNames are the names already in use (refused on OK), and
+        /// enableEditable offers the "operator may edit" option.
+        /// </summary>
+        public AdminJobInfoDlg(System.Collections.Specialized.StringCollection existingNames, bool enableEditable)
+            : this()
+        {
+            ExistingNames = existingNames == null ? new List<string>() : existingNames.Cast<string>().ToList();
+            EnableEditableCheckBox = enableEditable;
+        }
+
+        /// <summary>
         /// Names the other fields already use; OK refuses a name from this list.
         /// </summary>
         public List<string> ExistingNames { get; set; } = new List<string>();
@@ -99,9 +110,10 @@ namespace telraLor
             }
         }
 
-        public bool HideColorDriveCheckBox
+        /// <summary>Hides the "send to ColorDrive" option (fields that ColorDrive does not use).</summary>
+        public void HideColorDriveCheckBox()
         {
-            set { colorDriveCheckBox.Visible = !value; }
+            colorDriveCheckBox.Visible = false;
         }
 
         public bool EnableColorDriveCheckBox

@@ -31,7 +31,7 @@ namespace telraLor
             AdminJobInfoDlg dlg = new AdminJobInfoDlg();
             dlg.Text = StringConstants.JobInfoField;
             dlg.JobField = new FieldType { JobFieldType = JobFieldType.CUSTOM, Editable = true, Position = gridView.RowCount };
-            dlg.HideColorDriveCheckBox = true;
+            dlg.HideColorDriveCheckBox();
             dlg.ExistingNames = ListedNames;
             if (dlg.ShowDialog(TopLevelControl) != DialogResult.OK)
                 return false;
@@ -44,7 +44,7 @@ namespace telraLor
             AdminJobInfoDlg dlg = new AdminJobInfoDlg();
             dlg.Text = StringConstants.JobInfoField;
             dlg.JobField = field;
-            dlg.HideColorDriveCheckBox = true;
+            dlg.HideColorDriveCheckBox();
             dlg.ExistingNames = ListedNames.Where(n => n != field.Name).ToList();
             if (dlg.ShowDialog(TopLevelControl) != DialogResult.OK)
                 return false;

@@ -12,7 +12,7 @@ namespace telraLor
 		/// </summary>
 		public ColorObject SelectedStd;
 
-		public SampleClickEventArgs(int sampleIndex, ColorObject co)
+		public SampleClickEventArgs(int sampleIndex, ColorObject co = null)
 		{
 			this.SampleIndex = sampleIndex;
 			this.SelectedStd = co;

@@ -263,7 +263,7 @@ namespace telraLor
 				grade = BarCode.ScoreToGrade(bcResult.OverallScore);
 				gradeLabel.Text = string.Format("{0:F2} ({1:S})", Math.Round(bcResult.OverallScore, 2), grade);
 				gradePanel.BackColor = (bcResult.OverallScore < passingScore ? Color.Red : Color.Lime);
-				m_status = bcResult.OverallScore < passingScore ? TriStatus.bad : TriStatus.good;
+				m_status = bcResult.OverallScore < passingScore ? TriStatus.fail : TriStatus.pass;
 			}
 			else
 			{
@@ -274,7 +274,7 @@ namespace telraLor
 					(!string.IsNullOrEmpty(bcResult.ExpectedDecodedValue) && bcResult.DecodedValue == bcResult.ExpectedDecodedValue);
 				gradeLabel.Text = pass ? "Pass" : "Fail";
 				gradePanel.BackColor = (pass ? Color.Lime : Color.Red);
-				m_status = pass ? TriStatus.good : TriStatus.bad;
+				m_status = pass ? TriStatus.pass : TriStatus.fail;
 			}
 
 			// result table

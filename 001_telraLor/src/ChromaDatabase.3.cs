@@ -434,7 +434,7 @@ namespace telraLor
         /// returns a list of global preferences from the server
         /// </summary>
         /// <returns>A list of GlobalPreference objects, or default objects if there was a problem retrieving data from the server.</returns>
-        public GlobalPreference GetGlobalPreference(bool useDefaultSettings, bool refresh = false)
+        public GlobalPreference GetGlobalPreference(bool useDefaultSettings = false, bool refresh = false)
         {
             // LastError is reset here only; the other methods leave an older message in place on
             // success.
@@ -554,7 +554,7 @@ namespace telraLor
         /// returns the tolerance from the server.
         /// </summary>
         /// <returns>A GlobalTolerance object, or null if there was a problem retrieving data from the server.</returns>
-        public GlobalTolerance GetTolerance(bool useDefaultSettings, bool refresh = false)
+        public GlobalTolerance GetTolerance(bool useDefaultSettings = false, bool refresh = false)
         {
             try
             {

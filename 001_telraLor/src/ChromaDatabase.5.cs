@@ -674,7 +674,7 @@ namespace telraLor
             return success;
         }
 
-        public JobCustomFieldData SelectJobCustomFieldData(bool getValues, int jobId)
+        public JobCustomFieldData SelectJobCustomFieldData(bool getValues, int jobId = -1)
         {
             return JobFieldProxy.SelectJobCustomFieldData(m_chromaQA, getValues, jobId);
         }

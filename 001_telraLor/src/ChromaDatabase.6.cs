@@ -441,7 +441,7 @@ namespace telraLor
         /// Polling stops and the user is logged out before the server call, so the session ends
         /// even if deactivation then fails or throws.
         /// </summary>
-        public ProductAccountInfo DeactivateMachine(string machineToken, string productKey, int productId)
+        public ProductAccountInfo DeactivateMachine(string machineToken, string productKey, int productId = 0)
         {
             AlertPoll.Stop();
             LogOut(User.Id);
@@ -672,7 +672,7 @@ namespace telraLor
 
         public string SelectSmartInkStandardWeightUnits(bool refreshFromDb = false)
         {
-            return GetGlobalPreference(refreshFromDb: refreshFromDb).SmartInkStandardWeightUnits;
+            return GetGlobalPreference(false, refreshFromDb).SmartInkStandardWeightUnits;
         }
 
         /// <summary>

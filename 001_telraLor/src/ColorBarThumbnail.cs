@@ -24,6 +24,15 @@ namespace telraLor
             Size = new Size(200, 32);
         }
 
+        private BorderStyle m_borderStyle = BorderStyle.None;
+
+        /// <summary>None, or a one-pixel frame (FixedSingle / Fixed3D) drawn around the bar.</summary>
+        public BorderStyle BorderStyle
+        {
+            get { return m_borderStyle; }
+            set { m_borderStyle = value; Invalidate(); }
+        }
+
         public void SetMinPatchSize(int width, int height)
         {
             m_minPatchSize = new Size(width, height);
@@ -73,6 +82,10 @@ namespace telraLor
         {
             base.OnPaint(e);
             draw(e.Graphics);
+            if (m_borderStyle == BorderStyle.FixedSingle)
+                ControlPaint.DrawBorder(e.Graphics, ClientRectangle, Color.Gray, ButtonBorderStyle.Solid);
+            else if (m_borderStyle == BorderStyle.Fixed3D)
+                ControlPaint.DrawBorder3D(e.Graphics, ClientRectangle, Border3DStyle.Sunken);
         }
 
         private void layout(int patchCount, out Size patchSize, out int rows, out int perRow, out int top)

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace telraLor
 {
-    public class ColorPickerDlg : Form
+    public partial class ColorPickerDlg : Form
     {
         /// <summary>
         /// Required designer variable.

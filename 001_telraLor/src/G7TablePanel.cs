@@ -1283,7 +1283,7 @@ namespace telraLor {
 		/// compared with the CMY tolerances. Static so it can fill another panel's grid, or none
 		/// when the grid is null.
 		/// </summary>
-		public static AvgMax loadGrayBalTableFromScan(Job job, int scanIndex, DataGridView grayBalGridView) {
+		public static AvgMax loadGrayBalTableFromScan(Job job, int scanIndex, DataGridView grayBalGridView = null) {
 			double avgCH = 0;
 			double maxCH = 0;
 			int validPatches = 0;
@@ -1362,7 +1362,7 @@ namespace telraLor {
 		/// CMY rows of the NPDC table for one scan, using weighted L* differences of the spot-color
 		/// patches. Returns null when there is no CMY tolerance.
 		/// </summary>
-		public static AvgMax loadCMYRowsOfNPDCTableFromScan(Job job, int scanIndex, DataGridView npdcGridView) {
+		public static AvgMax loadCMYRowsOfNPDCTableFromScan(Job job, int scanIndex, DataGridView npdcGridView = null) {
 			double avgDL = 0;
 			double maxDL = 0;
 			int validPatches = 0;
@@ -1436,7 +1436,7 @@ namespace telraLor {
 		/// K rows of the NPDC table for one scan, using only the 25, 50 and 75 percent gray tints,
 		/// against the K tolerance.
 		/// </summary>
-		public static AvgMax loadKRowsOfNPDCTableFromScan(Job job, int scanIndex, DataGridView npdcGridView) {
+		public static AvgMax loadKRowsOfNPDCTableFromScan(Job job, int scanIndex, DataGridView npdcGridView = null) {
 			double avgDL = 0;
 			double maxDL = 0;
 			int validPatches = 0;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using Zalterix.Object;
+using Zalterix.ColorLibrary;
 
 namespace telraLor
 {
@@ -224,7 +225,7 @@ namespace telraLor
       return validStandards.ToArray();
     }
 
-    public static List<int> FindValidPatchesForSides(Job job, PressSideType sides)
+    public static List<int> FindValidPatchesForSides(Job job, PressSideType sides = PressSideType.Both)
     {
       List<int> valid = new List<int>();
 

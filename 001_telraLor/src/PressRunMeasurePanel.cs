@@ -17,6 +17,7 @@ using Zalterix.Devices;
 using Zalterix.DradeVio;
 using Zalterix.Extensions.ColorLib;
 using Zalterix.Object;
+using Zalterix.ColorLibrary;
 using Zalterix.OpenColor;
 using Zalterix.Proxy;
 using Zalterix.Utility;

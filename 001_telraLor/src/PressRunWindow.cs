@@ -10,6 +10,7 @@ using System.Threading;
 using System.IO;
 using Job = Zalterix.Object.Job;
 using Scan = Zalterix.Object.Scan;
+using static telraLor.Common.IpcMessages.SmartInk;
 
 namespace telraLor
 {

@@ -465,9 +465,9 @@ namespace telraLor
             {
                 // The Id cell must hold a string of digits; the cast and int.Parse throw for
                 // anything else.
-                int id = int.Parse((string)jobListGrid1.jobGridView[(int)JobListGrid.Column.Id, row.Index].Value);
+                int id = int.Parse((string)jobListGrid1.jobGridView[(int)JobListGrid.JobColumn.id, row.Index].Value);
 
-                string type = jobListGrid1.jobGridView[(int)JobListGrid.Column.Type, row.Index].Value.ToString();
+                string type = jobListGrid1.jobGridView[(int)JobListGrid.JobColumn.type, row.Index].Value.ToString();
                 // The type cell holds a localized display string, so it is compared with the same
                 // localized Job text. Any non-job or locked row aborts the whole delete before
                 // anything is deleted, because deleting only starts after the loop.

@@ -143,7 +143,7 @@ namespace telraLor
             // calc Sample De's
             for (int si = 0; si < job.Sets.Length; si++)
             {
-                Set set = job.Sets[si];
+                SampleSet set = job.Sets[si];
                 if (set == null) continue;
                 if (waitDlg != null) waitDlg.IncrementProgress(1);
 

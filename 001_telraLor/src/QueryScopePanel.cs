@@ -902,8 +902,8 @@ namespace telraLor
                         orRow.ComboBox.Size = comboBox.Size;
                         orRow.ComboBox.Left = comboBox.Left - orRow.BorderPanel.Left;
                         orRow.ComboBox.Top = rowHeight / 2 - orRow.ComboBox.Height / 2;
-                        var fieldOptions = GetFieldOptions(m_selectedFieldInfo);
-                        foreach (var fieldOption in fieldOptions)
+                        var textFieldOptions = GetFieldOptions(m_selectedFieldInfo);
+                        foreach (var fieldOption in textFieldOptions)
                             orRow.ComboBox.Items.Add(fieldOption);
                         if (orRow.ComboBox.Items.Count > 0)
                             orRow.ComboBox.SelectedIndex = 0;

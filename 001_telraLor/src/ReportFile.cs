@@ -129,7 +129,7 @@ namespace telraLor
 			StreamWriter wr = new StreamWriter(filePath);
 			string buf = "";
 
-			if (fileFilter.isFilterOptionEnabled(ReportFileFilter.JobInformation))
+			if (fileFilter.isFilterOptionEnabled(ReportFileFilter.JOB_INFORMATION))
 			{
 				buf = "Job Data";
 				wr.WriteLine(buf);
@@ -181,7 +181,7 @@ namespace telraLor
 			}
 
 			// Write out the delta e formula.
-			if (fileFilter.isFilterOptionEnabled(ReportFileFilter.DeltaEInformation))
+			if (fileFilter.isFilterOptionEnabled(ReportFileFilter.NOTES))
 			{
 				string deltaEString = m_job.ProcessDeltaEFormula.ToString() + "(Process) " +
 					m_job.SpotDeltaEFormula.ToString() + "(Spots) " +
@@ -191,27 +191,27 @@ namespace telraLor
 				wr.WriteLine(buf);
 			}
 
-			if (fileFilter.isFilterOptionEnabled(ReportFileFilter.OverallAnalysis))
+			if (fileFilter.isFilterOptionEnabled(ReportFileFilter.OVERALL_ANALYSIS))
 			{
 				wr.WriteLine();
 				buf = makeOverallAnalysisString(m_job);
 				wr.WriteLine(buf);
 			}
 
-			if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TrapAnalysis))
+			if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TRAP_ANALYSIS))
 			{
 				wr.WriteLine();
 				buf = drawTrapAnalysis(m_job);
 				wr.WriteLine(buf);
 			}
 
-			if (!fileFilter.isFilterOptionEnabled(ReportFileFilter.DetailedAnalysis))
+			if (!fileFilter.isFilterOptionEnabled(ReportFileFilter.DETAILED_ANALYSIS))
 			{
 				wr.WriteLine();
 			}
 			else
 			{
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.JobInformation))
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.JOB_INFORMATION))
 				{
 					wr.WriteLine("Detailed Analysis");
 				}
@@ -224,40 +224,40 @@ namespace telraLor
 				// comma counts match the columns added further down, in the same order.
 				buf = ",,,,,,";
 
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TargetL) ||
-					fileFilter.isFilterOptionEnabled(ReportFileFilter.TargetDE) || fileFilter.isFilterOptionEnabled(ReportFileFilter.TargetDd))
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TARGET_VALUES_LABCH) ||
+					fileFilter.isFilterOptionEnabled(ReportFileFilter.TARGET_VALUES_DELTA_E) || fileFilter.isFilterOptionEnabled(ReportFileFilter.TARGET_VALUES_DENSITY))
 					buf += "Target Values";
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TargetL)) buf += ",,,,,";
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TargetDE)) buf += ",";
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TargetDd)) buf += ",";
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TARGET_VALUES_LABCH)) buf += ",,,,,";
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TARGET_VALUES_DELTA_E)) buf += ",";
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TARGET_VALUES_DENSITY)) buf += ",";
 
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MeasuredL) ||
-					fileFilter.isFilterOptionEnabled(ReportFileFilter.MeasuredDE) || fileFilter.isFilterOptionEnabled(ReportFileFilter.MeasuredD) ||
-					fileFilter.isFilterOptionEnabled(ReportFileFilter.MeasuredDd) || fileFilter.isFilterOptionEnabled(ReportFileFilter.MeasuredDotGain) ||
-					fileFilter.isFilterOptionEnabled(ReportFileFilter.MeasuredDotArea))
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MEASURED_LABCH) ||
+					fileFilter.isFilterOptionEnabled(ReportFileFilter.MEASURED_DELTA_E) || fileFilter.isFilterOptionEnabled(ReportFileFilter.MEASURED_DENSITY) ||
+					fileFilter.isFilterOptionEnabled(ReportFileFilter.MEASURED_DELTA_D) || fileFilter.isFilterOptionEnabled(ReportFileFilter.MEASURED_DOT_GAIN) ||
+					fileFilter.isFilterOptionEnabled(ReportFileFilter.MEASURED_DOT_AREA))
 					buf += "Meas Values";
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MeasuredL)) buf += ",,,,,";
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MeasuredDE)) buf += ",";
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MeasuredD)) buf += ",";
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MeasuredDd)) buf += ",";
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MeasuredDotGain)) buf += ",";
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MeasuredDotArea)) buf += ",";
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MEASURED_LABCH)) buf += ",,,,,";
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MEASURED_DELTA_E)) buf += ",";
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MEASURED_DENSITY)) buf += ",";
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MEASURED_DELTA_D)) buf += ",";
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MEASURED_DOT_GAIN)) buf += ",";
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MEASURED_DOT_AREA)) buf += ",";
 
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.AnalysisDE) ||
-					fileFilter.isFilterOptionEnabled(ReportFileFilter.AnalysisD) ||
-					fileFilter.isFilterOptionEnabled(ReportFileFilter.AnalysisDotGain))
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.ANALYSIS_DELTA_E) ||
+					fileFilter.isFilterOptionEnabled(ReportFileFilter.ANALYSIS_DENSITY) ||
+					fileFilter.isFilterOptionEnabled(ReportFileFilter.ANALYSIS_DOT_GAIN))
 					buf += "Analysis";
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.AnalysisDE)) buf += ",";
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.AnalysisD)) buf += ",";
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.AnalysisDotGain)) buf += ",";
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.ANALYSIS_DELTA_E)) buf += ",";
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.ANALYSIS_DENSITY)) buf += ",";
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.ANALYSIS_DOT_GAIN)) buf += ",";
 
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.ScoreDE) ||
-					fileFilter.isFilterOptionEnabled(ReportFileFilter.ScoreDd) ||
-					fileFilter.isFilterOptionEnabled(ReportFileFilter.ScoreDotGain))
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.SCORE_CARD_DELTA_E) ||
+					fileFilter.isFilterOptionEnabled(ReportFileFilter.SCORE_CARD_DELTA_D) ||
+					fileFilter.isFilterOptionEnabled(ReportFileFilter.SCORE_CARD_DOT_AREA))
 					buf += "Scores";
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.ScoreDE)) buf += ",";
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.ScoreDd)) buf += ",";
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.ScoreDotGain)) buf += ",";
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.SCORE_CARD_DELTA_E)) buf += ",";
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.SCORE_CARD_DELTA_D)) buf += ",";
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.SCORE_CARD_DOT_AREA)) buf += ",";
 
                 // Trailing commas from the last group's padding are dropped from the header line.
                 if (buf.EndsWith(","))
@@ -266,17 +266,17 @@ namespace telraLor
 
 				var measTable = new DataTable();
 				addColumns(ref measTable, "Meas No.,Side,Patch No.,Description");
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.RollNumber))
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.ROLL_NUMBER))
 				{
 					addColumns(ref measTable, "ROLL_NUMBER");
 					measTable.Columns["ROLL_NUMBER"].Caption = "Roll Number";
 				}
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.RollDescription))
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.ROLL_DESCRIPTION))
 				{
 					addColumns(ref measTable, "ROLL_DESCRIPTION");
 					measTable.Columns["ROLL_DESCRIPTION"].Caption = "Roll Description";
 				}
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TargetL))
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TARGET_VALUES_LABCH))
 				{
 					// Column names are added as "TARGET_C" and "MEASURED_C", but the captions and
 					// row writes use lower-case "_c". DataTable column lookup by name falls back
@@ -289,17 +289,17 @@ namespace telraLor
 					measTable.Columns["TARGET_c"].Caption = "c";
 					measTable.Columns["TARGET_h"].Caption = "h";
 				}
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TargetDE))
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TARGET_VALUES_DELTA_E))
 				{
 					addColumns(ref measTable, "TARGET_dE");
 					measTable.Columns["TARGET_dE"].Caption = "dE";
 				}
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TargetDd))
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TARGET_VALUES_DENSITY))
 				{
 					addColumns(ref measTable, "TARGET_Density");
 					measTable.Columns["TARGET_Density"].Caption = "Density";
 				}
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MeasuredL))
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MEASURED_LABCH))
 				{
 					addColumns(ref measTable, "MEASURED_L,MEASURED_a,MEASURED_b,MEASURED_C,MEASURED_h");
 					measTable.Columns["MEASURED_L"].Caption = "L";
@@ -308,69 +308,69 @@ namespace telraLor
 					measTable.Columns["MEASURED_c"].Caption = "c";
 					measTable.Columns["MEASURED_h"].Caption = "h";
 				}
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MeasuredDE))
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MEASURED_DELTA_E))
 				{
 					addColumns(ref measTable, "MEASURED_dE");
 					measTable.Columns["MEASURED_dE"].Caption = "dE";
 				}
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MeasuredD))
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MEASURED_DENSITY))
 				{
 					addColumns(ref measTable, "MEASURED_Density");
 					measTable.Columns["MEASURED_Density"].Caption = "Density";
 				}
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MeasuredDd))
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MEASURED_DELTA_D))
 				{
 					addColumns(ref measTable, "MEASURED_dD");
 					measTable.Columns["MEASURED_dD"].Caption = "dD";
 				}
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MeasuredDotGain))
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MEASURED_DOT_GAIN))
 				{
 					addColumns(ref measTable, "MEASURED_Dot_Gain");
 					measTable.Columns["MEASURED_Dot_Gain"].Caption = "Dot Gain";
 				}
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MeasuredDotArea))
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MEASURED_DOT_AREA))
 				{
 					addColumns(ref measTable, "MEASURED_Dot_Area");
 					measTable.Columns["MEASURED_Dot_Area"].Caption = "Dot Area";
 				}
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.AnalysisDE))
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.ANALYSIS_DELTA_E))
 				{
 					addColumns(ref measTable, "ANALYSIS_dE");
 					measTable.Columns["ANALYSIS_dE"].Caption = "dE";
 				}
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.AnalysisD))
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.ANALYSIS_DENSITY))
 				{
 					addColumns(ref measTable, "ANALYSIS_Density");
 					measTable.Columns["ANALYSIS_Density"].Caption = "Density";
 				}
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.AnalysisDotGain))
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.ANALYSIS_DOT_GAIN))
 				{
 					addColumns(ref measTable, "ANALYSIS_Dot_Gain");
 					measTable.Columns["ANALYSIS_Dot_Gain"].Caption = "Dot Gain";
 				}
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.ScoreDE))
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.SCORE_CARD_DELTA_E))
 				{
 					addColumns(ref measTable, "SCORE_dE");
 					measTable.Columns["SCORE_dE"].Caption = "dE";
 				}
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.ScoreDd))
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.SCORE_CARD_DELTA_D))
 				{
 					addColumns(ref measTable, "SCORE_dD");
 					measTable.Columns["SCORE_dD"].Caption = "dD";
 				}
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.ScoreDotGain))
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.SCORE_CARD_DOT_AREA))
 				{
 					addColumns(ref measTable, "SCORE_Dot_Area");
 					measTable.Columns["SCORE_Dot_Area"].Caption = "Dot Area";
 				}
 				if (m_saveRemissionValues)
 				{
-					if (fileFilter.isFilterOptionEnabled(ReportFileFilter.Remission))
+					if (fileFilter.isFilterOptionEnabled(ReportFileFilter.SPECTRAL_DATA))
 					{
 						addColumns(ref measTable, "400nm,410nm,420nm,430nm,440nm,450nm,460nm,470nm,480nm,490nm,500nm,510nm,520nm,530nm,540nm,550nm,560nm,570nm,580nm,590nm,600nm,610nm,620nm,630nm,640nm,650nm,660nm,670nm,680nm,690nm,700nm");
 					}
 				}
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.Notes))
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.SCAN_NOTES))
 				{
 					addColumns(ref measTable, "Note:");
 					measTable.Columns["Note:"].Caption = "Note:";
@@ -433,11 +433,11 @@ namespace telraLor
 						Scan scanIter = m_job.Scans.ElementAtOrDefault(scan);
 						if (scanIter != null)
 						{
-							if (fileFilter.isFilterOptionEnabled(ReportFileFilter.RollNumber))
+							if (fileFilter.isFilterOptionEnabled(ReportFileFilter.ROLL_NUMBER))
 							{
 								row["ROLL_NUMBER"] = scanIter.RollNumber;
 							}
-							if (fileFilter.isFilterOptionEnabled(ReportFileFilter.RollDescription))
+							if (fileFilter.isFilterOptionEnabled(ReportFileFilter.ROLL_DESCRIPTION))
 							{
 								row["ROLL_DESCRIPTION"] = removeCommas(scanIter.RollDescription);
 							}
@@ -445,7 +445,7 @@ namespace telraLor
 
 						if (p < patchTargetInfoList.Length)
 						{
-							if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TargetL))
+							if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TARGET_VALUES_LABCH))
 							{
 								row["TARGET_L"] = patchTargetInfoList[p].L;
 								row["TARGET_a"] = patchTargetInfoList[p].a;
@@ -453,9 +453,9 @@ namespace telraLor
 								row["TARGET_c"] = patchTargetInfoList[p].C;
 								row["TARGET_h"] = patchTargetInfoList[p].h;
 							}
-							if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TargetDE))
+							if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TARGET_VALUES_DELTA_E))
 								row["TARGET_dE"] = patchTargetInfoList[p].dE;
-							if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TargetDd))
+							if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TARGET_VALUES_DENSITY))
 								row["TARGET_Density"] = patchTargetInfoList[p].D;
 						}
 					
@@ -466,14 +466,14 @@ namespace telraLor
 						makeAnalysisAndScoreDataString(m_job, scan, p, ref row);
 
 						if (m_saveRemissionValues)
-							if (fileFilter.isFilterOptionEnabled(ReportFileFilter.Remission))
+							if (fileFilter.isFilterOptionEnabled(ReportFileFilter.SPECTRAL_DATA))
 								makeRemissionDataString(m_job, scan, p, ref row);
 
 						// Notes are written only when remission values are saved, so turning off
 						// remission also drops the Note column's data, even though the column
 						// header is still added.
 						if (m_saveRemissionValues)
-							if (fileFilter.isFilterOptionEnabled(ReportFileFilter.Notes))
+							if (fileFilter.isFilterOptionEnabled(ReportFileFilter.SCAN_NOTES))
 								row["Note:"] = removeCommas(m_job.Scans[scan].Comment);
 
 						measTable.Rows.Add(row);
@@ -934,7 +934,7 @@ namespace telraLor
 							{
 								// Get PatchTargetInfo
 								double[] targetLCh = ColorLib.LabToLabCh(tolTarget.Lab);
-								if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TargetL))
+								if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TARGET_VALUES_LABCH))
 								{
 									patchTargetInfo.L = Math.Round(targetLCh[0], 2).ToString("F2", m_usCultInfo);
 									patchTargetInfo.a = Math.Round(targetLCh[1], 2).ToString("F2", m_usCultInfo);
@@ -942,11 +942,11 @@ namespace telraLor
 									patchTargetInfo.C = Math.Round(targetLCh[3], 2).ToString("F2", m_usCultInfo);
 									patchTargetInfo.h = Math.Round(targetLCh[4], 2).ToString("F2", m_usCultInfo);
 								}
-								if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TargetDE))
+								if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TARGET_VALUES_DELTA_E))
 								{
 									patchTargetInfo.dE = Math.Round(tolTarget.DeltaE, 2).ToString("F2", m_usCultInfo);
 								}
-								if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TargetDd))
+								if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TARGET_VALUES_DENSITY))
 								{
 									// Density is not rounded before "F2" formatting, which rounds
 									// it on its own.
@@ -967,7 +967,7 @@ namespace telraLor
 							{
 								// Get PatchTargetInfo
 								double[] targetLCh = ColorLib.LabToLabCh(tolTarget.Lab);
-								if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TargetL))
+								if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TARGET_VALUES_LABCH))
 								{
 									patchTargetInfo.L = Math.Round(targetLCh[0], 2).ToString("F2", m_usCultInfo);
 									patchTargetInfo.a = Math.Round(targetLCh[1], 2).ToString("F2", m_usCultInfo);
@@ -975,7 +975,7 @@ namespace telraLor
 									patchTargetInfo.C = Math.Round(targetLCh[3], 2).ToString("F2", m_usCultInfo);
 									patchTargetInfo.h = Math.Round(targetLCh[4], 2).ToString("F2", m_usCultInfo);
 								}
-								if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TargetDE))
+								if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TARGET_VALUES_DELTA_E))
 								{
 									patchTargetInfo.dE = Math.Round(tolTarget.DeltaE, 2).ToString("F2", m_usCultInfo);
 								}
@@ -993,7 +993,7 @@ namespace telraLor
 				{
 					// Get PatchTargetInfo
 					double[] targetLCh = ColorLib.LabToLabCh(tolTarget.Lab);
-					if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TargetL))
+					if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TARGET_VALUES_LABCH))
 					{
 						patchTargetInfo.L = Math.Round(targetLCh[0], 2).ToString("F2", m_usCultInfo);
 						patchTargetInfo.a = Math.Round(targetLCh[1], 2).ToString("F2", m_usCultInfo);
@@ -1001,11 +1001,11 @@ namespace telraLor
 						patchTargetInfo.C = Math.Round(targetLCh[3], 2).ToString("F2", m_usCultInfo);
 						patchTargetInfo.h = Math.Round(targetLCh[4], 2).ToString("F2", m_usCultInfo);
 					}
-					if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TargetDE))
+					if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TARGET_VALUES_DELTA_E))
 					{
 						patchTargetInfo.dE = Math.Round(tolTarget.DeltaE, 2).ToString("F2", m_usCultInfo);
 					}
-					if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TargetDd))
+					if (fileFilter.isFilterOptionEnabled(ReportFileFilter.TARGET_VALUES_DENSITY))
 					{
 						patchTargetInfo.D = tolTarget.Density.ToString("F2", m_usCultInfo);
 					}
@@ -1084,7 +1084,7 @@ namespace telraLor
 
 			Lab meas = s.calcLab(patchIndex, illuminant, observer);
 			double[] lch = ColorLib.LabToLabCh(meas);
-			if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MeasuredL))
+			if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MEASURED_LABCH))
 			{
 				// UNKNOWN is left when the patch index is beyond both the color bar and the ink
 				// count. Such patches get no L, a, b, C, h values.
@@ -1099,7 +1099,7 @@ namespace telraLor
 			}
 
 			double delta = 0;
-			if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MeasuredDE))
+			if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MEASURED_DELTA_E))
 			{
 				switch (patchType)
 				{
@@ -1129,7 +1129,7 @@ namespace telraLor
 			}
 
 			double absens = 0;
-			if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MeasuredD))
+			if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MEASURED_DENSITY))
 			{
 				if (patchType == PatchType.INK) // solid
 				{
@@ -1147,7 +1147,7 @@ namespace telraLor
 				}
 			}
 
-			if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MeasuredDd))
+			if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MEASURED_DELTA_D))
 			{
 				if (patchType == PatchType.INK)
 				{
@@ -1160,7 +1160,7 @@ namespace telraLor
 				}
 			}
 
-			if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MeasuredDotGain))
+			if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MEASURED_DOT_GAIN))
 			{
 				if ((patchType == PatchType.TINT) && (inkIndex != -1)) // tint
 				{
@@ -1174,7 +1174,7 @@ namespace telraLor
 					// needs both options enabled.
 					double dot = gain + percent;
 					_row["MEASURED_Dot_Gain"] = Math.Round(gain, 2).ToString("F2", m_usCultInfo);
-					if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MeasuredDotArea))
+					if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MEASURED_DOT_AREA))
 					{
 						_row["MEASURED_Dot_Area"] = Math.Round(dot, 2).ToString("F2", m_usCultInfo);
 					}
@@ -1305,7 +1305,7 @@ namespace telraLor
 						measurementDeltaE = ColorLib.DeltaE(target.L, target.a, target.b,
 							actual.L, actual.a, actual.b, deltaEFormula, factorLCH);
 						deltaE = Math.Round(calcScore(job, patchIndex, Metric.DELTAE, measurementDeltaE), 2);
-						if (fileFilter.isFilterOptionEnabled(ReportFileFilter.AnalysisDE))
+						if (fileFilter.isFilterOptionEnabled(ReportFileFilter.ANALYSIS_DELTA_E))
 						{
 							_row["ANALYSIS_dE"] = (Math.Round(measurementDeltaE, 2) > Math.Round(measurementTolerance, 2))
 								? analysisNotPassed : analysisPassed;
@@ -1325,7 +1325,7 @@ namespace telraLor
 				// The density score is based on the absolute distance from the target. For
 				// example, a measured 1.42 against a target of 1.50 scores on 0.08.
 				density = Math.Round(calcScore(job, patchIndex, Metric.DENSITY, Math.Abs(val - tol.Density)), 2);
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.AnalysisD))
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.ANALYSIS_DENSITY))
 				{
 					_row["ANALYSIS_Density"] = ((val > Math.Round(tol.MaxD, 2)) || (val < Math.Round(tol.MinD, 2))) ? analysisNotPassed : analysisPassed;
 				}
@@ -1349,7 +1349,7 @@ namespace telraLor
 				double maxDg = Math.Round(percent + target + tolerance, 2);
 				double minDg = Math.Round(percent + target - tolerance, 2);
 
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.AnalysisDotGain))
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.ANALYSIS_DOT_GAIN))
 				{
 					_row["ANALYSIS_Dot_Gain"] = ((area > maxDg) || (area < minDg)) ? analysisNotPassed : analysisPassed;
 				}
@@ -1357,21 +1357,21 @@ namespace telraLor
 
 			if (deltaE != Job.UNDEFINED)
 			{
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.ScoreDE))
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.SCORE_CARD_DELTA_E))
 				{
 					_row["SCORE_dE"] = deltaE.ToString("F2", m_usCultInfo);
 				}
 			}
 			if (density != Job.UNDEFINED)
 			{
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.ScoreDd))
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.SCORE_CARD_DELTA_D))
 				{
 					_row["SCORE_dD"] = density.ToString("F2", m_usCultInfo);
 				}
 			}
 			if (dotGain != Job.UNDEFINED)
 			{
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.ScoreDotGain))
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.SCORE_CARD_DOT_AREA))
 				{
 					_row["SCORE_Dot_Area"] = dotGain.ToString("F2", m_usCultInfo);
 				}

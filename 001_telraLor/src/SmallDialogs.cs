@@ -113,12 +113,18 @@ namespace telraLor
     /// <summary>
     /// Orders points by X, then by Y.
     /// </summary>
-    public class PointFSort : IComparer<PointF>
+    public class PointFSort : IComparer<PointF>, System.Collections.IComparer
     {
         public int Compare(PointF a, PointF b)
         {
             int c = a.X.CompareTo(b.X);
             return c != 0 ? c : a.Y.CompareTo(b.Y);
+        }
+
+        /// <summary>For ArrayList.Sort: the items are boxed PointF values.</summary>
+        public int Compare(object a, object b)
+        {
+            return Compare((PointF)a, (PointF)b);
         }
     }
 

@@ -205,7 +205,7 @@ namespace telraLor
             statusStrip1.ShowMeasCondString(job);
 
             // Get autosave preference and setup auto save timer if enabled.
-            var pref = ChromaDatabase.GlobalChromaDatabase.GetGlobalPreference(forceRefetch: false, forceSynchronous: false);
+            var pref = ChromaDatabase.GlobalChromaDatabase.GetGlobalPreference(false, false);
             {
                 if (pref.JobAutoSaveEnabled)
                 {

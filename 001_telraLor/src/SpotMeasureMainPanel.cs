@@ -2488,7 +2488,7 @@ namespace telraLor {
                 var drawdown = standard.DrawDownValues[sampleIndex];
                 var sample = JobUtils2.SampleToColorObject(m_job, drawdown);
 
-                spotMeasureDetailsPanel1.ReloadFromSample(drawdown, sample, standard, standardIndex, true, sampleIndex, sampleSetComboBox.SelectedIndex, jobHasChanged: false);
+                spotMeasureDetailsPanel1.ReloadFromSample(drawdown, sample, standard, standardIndex, true, sampleIndex, sampleSetComboBox.SelectedIndex);
 
             } else {
                 spotMeasureDetailsPanel1.Hide();

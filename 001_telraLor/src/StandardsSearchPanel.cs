@@ -401,7 +401,7 @@ namespace telraLor
                         double[] remission = null;
                         // Asks for the spectrum under the measurement condition chosen in this
                         // panel; ref31 keeps its empty value when TryGetRef31 returns false.
-                        if (od.TryGetRef31(e, selectedMeasurementCondition(), ref remission))
+                        if (od.TryGetRef31(e, selectedMeasurementCondition(), out remission))
                             ref31 = remission;
                         break;
                     }

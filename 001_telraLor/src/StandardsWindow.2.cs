@@ -662,7 +662,7 @@ namespace telraLor
             ColorBranchTreeNode cbtn = getSelectedCBTN();
             // Unsaved edits to a book are offered for saving before reload, because the reload
             // discards in-memory books. Cancel aborts the reload.
-            if ((cbtn != null) && (cbtn.Type != NodeType.Library) && (cbtn.Type != NodeType.Top))
+            if ((cbtn != null) && (cbtn.Type != NodeType.Library) && (cbtn.Type != NodeType.Root))
             {
                 if (IsDirty())
                 {

@@ -136,7 +136,7 @@ namespace telraLor
         private System.Windows.Forms.Button refreshButton;
         private System.Windows.Forms.Button resetSearchButton;
         private System.Windows.Forms.Panel rootBrowserPanel;
-        private StandardsWindow s_standardsWindow;
+        private static StandardsWindow s_standardsWindow;
         private System.Windows.Forms.Button saveAsButton;
         private System.Windows.Forms.Button searchButton;
         private System.Windows.Forms.Label searchColorsLabel;

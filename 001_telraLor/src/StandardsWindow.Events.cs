@@ -196,7 +196,7 @@ namespace telraLor
                 if (this.SelectedBookIsColorantSet)
                 {
                     dlg.CupSizes = ChromaDatabase.GlobalChromaDatabase.SelectSmartInkCupSizes();
-                    dlg.CupWeightUnits = ChromaDatabase.GlobalChromaDatabase.SelectSmartInkStandardWeightUnits(isForCup: false);
+                    dlg.CupWeightUnits = ChromaDatabase.GlobalChromaDatabase.SelectSmartInkStandardWeightUnits();
                 }
                 dlg.ColorObj = createNewColorObj();
                 dlg.ColorIsInk = SelectedBookIsColorantSet;

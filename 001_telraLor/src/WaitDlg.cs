@@ -115,9 +115,9 @@ namespace telraLor
 
         /// <summary>
         /// Opens the shared wait window centred over the parent, or changes its message when it is
-        /// already up.
+        /// already up. Returns the shared window.
         /// </summary>
-        public static void StartWait(Control parent, string message)
+        public static WaitDlg StartWait(Control parent, string message)
         {
             if (!ShowingStaticWaitMessage)
             {
@@ -137,6 +137,7 @@ namespace telraLor
             }
             s_staticWaitDlg.Message = message;
             s_staticWaitDlg.Refresh();
+            return s_staticWaitDlg;
         }
 
         /// <summary>

@@ -120,7 +120,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 FieldType[] fields = Db.FieldTypes.All.OrderBy(f => f.Position).Select(Database.Copy).ToArray();
                 return new AdminSettings
                 {
@@ -133,6 +133,12 @@ namespace ColorDatabaseServer
                     JobFields = fields.Where(f => f.JobFieldType != JobFieldType.COLORSTANDARD_FIELD).ToArray(),
                     ColorFields = fields.Where(f => f.JobFieldType == JobFieldType.COLORSTANDARD_FIELD).ToArray(),
                     ScoreCards = Db.ScoreCards.All.Select(Database.Copy).ToArray(),
+                    ColorDriveData = new JobCustomFieldData
+                    {
+                        AccountGuid = myChromaQa.AccountGUID,
+                        JobCustomFieldMap = Database.Copy(Db.JobCustomFieldMaps.All.FirstOrDefault()),
+                        FieldTypes = fields,
+                    },
                 };
             }
         }
@@ -144,7 +150,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 return Database.Copy(Db.DeviceCalibrations.All.FirstOrDefault(d => d.SerialNumber == serialNum));
             }
         }
@@ -153,7 +159,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 DeviceCalibration stored = Db.DeviceCalibrations.All.FirstOrDefault(d => d.SerialNumber == deviceCalibration.SerialNumber);
                 deviceCalibration.Id = stored?.Id ?? 0;
                 Db.DeviceCalibrations.Put(deviceCalibration);
@@ -164,7 +170,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 Db.DeviceCalibrations.DeleteWhere(d => d.SerialNumber == serialNumber);
             }
         }
@@ -176,7 +182,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 Db.SpectroChecks.Delete(id);
             }
         }
@@ -188,7 +194,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 return Db.SpectroChecks.Put(deviceCalibration);
             }
         }
@@ -197,7 +203,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 return Db.SpectroChecks.All.Select(Database.Copy).ToArray();
             }
         }

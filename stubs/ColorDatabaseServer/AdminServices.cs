@@ -17,24 +17,24 @@ namespace ColorDatabaseServer
 
         public void Add(ChromaQA myChromaQa, Group myGroup)
         {
-            lock (Db.Sync) { Caller(); Db.Groups.Add(myGroup); }
+            lock (Db.Sync) { Caller(myChromaQa); Db.Groups.Add(myGroup); }
         }
 
         public void Update(ChromaQA myChromaQa, Group myGroup)
         {
-            lock (Db.Sync) { Caller(); Db.Groups.Put(myGroup); }
+            lock (Db.Sync) { Caller(myChromaQa); Db.Groups.Put(myGroup); }
         }
 
         public void Delete(ChromaQA myChromaQa, int groupId)
         {
-            lock (Db.Sync) { Caller(); Db.Groups.Delete(groupId); }
+            lock (Db.Sync) { Caller(myChromaQa); Db.Groups.Delete(groupId); }
         }
 
         public Group Select(ChromaQA myChromaQa, int groupId) { throw new NotImplementedException(); }
 
         public Group[] SelectAll(ChromaQA myChromaQa)
         {
-            lock (Db.Sync) { Caller(); return Db.Groups.All.Select(Database.Copy).ToArray(); }
+            lock (Db.Sync) { Caller(myChromaQa); return Db.Groups.All.Select(Database.Copy).ToArray(); }
         }
     }
 
@@ -44,17 +44,17 @@ namespace ColorDatabaseServer
 
         public int Add(ChromaQA myChromaQa, Role myRole)
         {
-            lock (Db.Sync) { Caller(); return Db.Roles.Add(myRole); }
+            lock (Db.Sync) { Caller(myChromaQa); return Db.Roles.Add(myRole); }
         }
 
         public void Update(ChromaQA myChromaQa, Role myRole)
         {
-            lock (Db.Sync) { Caller(); Db.Roles.Put(myRole); }
+            lock (Db.Sync) { Caller(myChromaQa); Db.Roles.Put(myRole); }
         }
 
         public void Delete(ChromaQA myChromaQa, int roleId)
         {
-            lock (Db.Sync) { Caller(); Db.Roles.Delete(roleId); }
+            lock (Db.Sync) { Caller(myChromaQa); Db.Roles.Delete(roleId); }
         }
 
         public System.Data.DataSet Select(ChromaQA myChromaQa, int pageIndex, int pageSize, string sortColumn, bool sortAscending) { throw new NotImplementedException(); }
@@ -66,7 +66,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 Role[] roles = Db.Roles.All.Select(Database.Copy).ToArray();
                 foreach (Role role in roles)
                     role.Users = Db.Users.All.Count(u => u.Roles != null && u.Roles.Any(r => r != null && r.Id == role.Id));
@@ -81,22 +81,22 @@ namespace ColorDatabaseServer
 
         public void Update(ChromaQA myChromaQa, ScoreCard myScoreCard)
         {
-            lock (Db.Sync) { Caller(); Db.ScoreCards.Put(myScoreCard); }
+            lock (Db.Sync) { Caller(myChromaQa); Db.ScoreCards.Put(myScoreCard); }
         }
 
         public int Add(ChromaQA myChromaQa, ScoreCard myScoreCard)
         {
-            lock (Db.Sync) { Caller(); return Db.ScoreCards.Add(myScoreCard); }
+            lock (Db.Sync) { Caller(myChromaQa); return Db.ScoreCards.Add(myScoreCard); }
         }
 
         public void Delete(ChromaQA myChromaQa, int scoreCardId)
         {
-            lock (Db.Sync) { Caller(); Db.ScoreCards.Delete(scoreCardId); }
+            lock (Db.Sync) { Caller(myChromaQa); Db.ScoreCards.Delete(scoreCardId); }
         }
 
         public ScoreCard[] SelectAll(ChromaQA myChromaQa)
         {
-            lock (Db.Sync) { Caller(); return Db.ScoreCards.All.Select(Database.Copy).ToArray(); }
+            lock (Db.Sync) { Caller(myChromaQa); return Db.ScoreCards.All.Select(Database.Copy).ToArray(); }
         }
 
         public ScoreCard Select(ChromaQA myChromaQa, int scoreCardId) { throw new NotImplementedException(); }
@@ -119,22 +119,22 @@ namespace ColorDatabaseServer
 
         public int Add(ChromaQA myChromaQa, WebAnalyticsUser myUser)
         {
-            lock (Db.Sync) { Caller(); return Db.WebAnalyticsUsers.Add(myUser); }
+            lock (Db.Sync) { Caller(myChromaQa); return Db.WebAnalyticsUsers.Add(myUser); }
         }
 
         public void Delete(ChromaQA myChromaQa, int userId)
         {
-            lock (Db.Sync) { Caller(); Db.WebAnalyticsUsers.Delete(userId); }
+            lock (Db.Sync) { Caller(myChromaQa); Db.WebAnalyticsUsers.Delete(userId); }
         }
 
         public WebAnalyticsUser[] SelectAll(ChromaQA myChromaQa)
         {
-            lock (Db.Sync) { Caller(); return Db.WebAnalyticsUsers.All.Select(Out).ToArray(); }
+            lock (Db.Sync) { Caller(myChromaQa); return Db.WebAnalyticsUsers.All.Select(Out).ToArray(); }
         }
 
         public WebAnalyticsUser[] SelectAllByUserType(ChromaQA myChromaQa, int userType)
         {
-            lock (Db.Sync) { Caller(); return Db.WebAnalyticsUsers.All.Where(u => u.IsChromaQALite == userType).Select(Out).ToArray(); }
+            lock (Db.Sync) { Caller(myChromaQa); return Db.WebAnalyticsUsers.All.Where(u => u.IsChromaQALite == userType).Select(Out).ToArray(); }
         }
 
         /// <summary>
@@ -144,7 +144,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 WebAnalyticsUser stored = Db.WebAnalyticsUsers.Get(myUser.Id);
                 if (stored != null && string.IsNullOrEmpty(myUser.Password))
                     myUser.Password = stored.Password;
@@ -183,12 +183,12 @@ namespace ColorDatabaseServer
 
         public GlobalPreference Select(ChromaQA myChromaQa)
         {
-            lock (Db.Sync) { Caller(); return Current(Db); }
+            lock (Db.Sync) { Caller(myChromaQa); return Current(Db); }
         }
 
         public GlobalPreference SelectDefault(ChromaQA myChromaQa)
         {
-            lock (Db.Sync) { Caller(); return new GlobalPreference(); }
+            lock (Db.Sync) { Caller(myChromaQa); return new GlobalPreference(); }
         }
 
         /// <summary>
@@ -198,7 +198,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 GlobalPreference stored = Db.Preferences.All.FirstOrDefault();
                 var accountPreferences = typeof(GlobalPreference).GetProperty("AccountPreferences");
                 if (accountPreferences != null && stored != null)
@@ -216,7 +216,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 Store(pref => typeof(GlobalPreference).GetProperty("AccountPreferences")?.SetValue(pref, accountPreferences));
             }
         }
@@ -225,7 +225,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 Store(pref =>
                 {
                     pref.ProcessDeltaEFormulaType = info.FormulaType;
@@ -242,7 +242,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 Store(pref =>
                 {
                     pref.SpotDeltaEFormulaType = info.FormulaType;
@@ -259,7 +259,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 Store(pref =>
                 {
                     pref.G7DeltaEFormulaType = info.FormulaType;
@@ -294,7 +294,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 myTolerance.Id = Db.Tolerances.All.FirstOrDefault()?.Id ?? 0;
                 Db.Tolerances.Put(myTolerance);
             }
@@ -302,7 +302,7 @@ namespace ColorDatabaseServer
 
         public GlobalTolerance Select(ChromaQA myChromaQa)
         {
-            lock (Db.Sync) { Caller(); return Current(Db); }
+            lock (Db.Sync) { Caller(myChromaQa); return Current(Db); }
         }
 
         public GlobalTolerance SelectDefault(ChromaQA myChromaQa) { throw new NotImplementedException(); }
@@ -318,17 +318,17 @@ namespace ColorDatabaseServer
 
         public int Add(ChromaQA myChromaQa, FieldType myCustomJobField)
         {
-            lock (Db.Sync) { Caller(); return Db.FieldTypes.Add(myCustomJobField); }
+            lock (Db.Sync) { Caller(myChromaQa); return Db.FieldTypes.Add(myCustomJobField); }
         }
 
         public void Update(ChromaQA myChromaQa, FieldType myCustomJobField)
         {
-            lock (Db.Sync) { Caller(); Db.FieldTypes.Put(myCustomJobField); }
+            lock (Db.Sync) { Caller(myChromaQa); Db.FieldTypes.Put(myCustomJobField); }
         }
 
         public void Delete(ChromaQA myChromaQa, int customJobFieldId)
         {
-            lock (Db.Sync) { Caller(); Db.FieldTypes.Delete(customJobFieldId); }
+            lock (Db.Sync) { Caller(myChromaQa); Db.FieldTypes.Delete(customJobFieldId); }
         }
 
         /// <summary>
@@ -338,7 +338,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 return Db.FieldTypes.All.Where(f => f.JobFieldType != JobFieldType.COLORSTANDARD_FIELD)
                     .OrderBy(f => f.Position).Select(Database.Copy).ToArray();
             }
@@ -348,7 +348,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 return Db.FieldTypes.All.Where(f => f.JobFieldType == JobFieldType.COLORSTANDARD_FIELD)
                     .OrderBy(f => f.Position).Select(Database.Copy).ToArray();
             }
@@ -362,7 +362,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 FieldType[] fields = Zalterix.Utility.Utility.FromXml<FieldType[]>(xml);
                 if (fields == null)
                     throw new FaultException("The field positions could not be read");
@@ -383,7 +383,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 FieldType[] fields = Db.FieldTypes.All.OrderBy(f => f.Position).Select(Database.Copy).ToArray();
                 if (!getValues)
                 {
@@ -404,7 +404,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 jcfm.Id = Db.JobCustomFieldMaps.All.FirstOrDefault()?.Id ?? 0;
                 jcfm.ModifiedDate = DateTime.Now;
                 Db.JobCustomFieldMaps.Put(jcfm);
@@ -624,12 +624,12 @@ namespace ColorDatabaseServer
 
         public void UpdateForBook(ChromaQA myChromaQa, int bookId, InkCorrection[] inkCorrs)
         {
-            lock (Db.Sync) { Caller(); Replace("InkCorrection.Book", bookId, inkCorrs); }
+            lock (Db.Sync) { Caller(myChromaQa); Replace("InkCorrection.Book", bookId, inkCorrs); }
         }
 
         public void UpdateForJob(ChromaQA myChromaQa, int jobId, InkCorrection[] inkCorrs)
         {
-            lock (Db.Sync) { Caller(); Replace("InkCorrection.Job", jobId, inkCorrs); }
+            lock (Db.Sync) { Caller(myChromaQa); Replace("InkCorrection.Job", jobId, inkCorrs); }
         }
 
         /// <summary>
@@ -637,12 +637,12 @@ namespace ColorDatabaseServer
         /// </summary>
         public InkCorrection[] SelectForStandards(ChromaQA myChromaQa)
         {
-            lock (Db.Sync) { Caller(); return Owned(r => r.Kind == "InkCorrection.Book"); }
+            lock (Db.Sync) { Caller(myChromaQa); return Owned(r => r.Kind == "InkCorrection.Book"); }
         }
 
         public InkCorrection[] SelectForJob(ChromaQA myChromaQa, int jobId)
         {
-            lock (Db.Sync) { Caller(); return Owned(r => r.Kind == "InkCorrection.Job" && r.OwnerId == jobId); }
+            lock (Db.Sync) { Caller(myChromaQa); return Owned(r => r.Kind == "InkCorrection.Job" && r.OwnerId == jobId); }
         }
 
         public void Add(ChromaQA myChromaQa, InkCorrection[] inkCorrs) { throw new NotImplementedException(); }

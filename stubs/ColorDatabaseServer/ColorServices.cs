@@ -51,7 +51,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 myColorBook.Colors = new ColorObject[0];
                 myColorBook.CreateDate = DateTime.Now;
                 int id = Db.ColorBooks.Add(myColorBook);
@@ -67,7 +67,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 MainColor[] colors = Utility.FromXml<MainColor[]>(Utility.Decompress(compressedXml));
                 if (colors == null)
                     throw new System.ServiceModel.FaultException("The colours could not be read");
@@ -88,7 +88,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 if (Db.ColorBooks.Get(myColorBook.Id) == null)
                     throw NotFound("Colour book", myColorBook.Id);
                 myColorBook.Colors = new ColorObject[0];
@@ -102,7 +102,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 ColorBook book = Db.ColorBooks.Get(colorBookId);
                 if (book == null)
                     throw NotFound("Colour book", colorBookId);
@@ -116,7 +116,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 Db.ColorBooks.Delete(colorBookId);
                 Db.Colors.DeleteWhere(c => c.BookId == colorBookId);
                 Db.LibraryBooks.DeleteWhere(l => l.BookId == colorBookId);
@@ -129,7 +129,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                User caller = Caller();
+                User caller = Caller(myChromaQa);
                 return Locks.Apply(Db, LockKind, colorBookId, options, caller);
             }
         }
@@ -142,7 +142,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                User caller = Caller();
+                User caller = Caller(myChromaQa);
                 DateTime until = DateTime.UtcNow.AddSeconds(Math.Max(timeoutSecs, 0));
                 while (true)
                 {
@@ -167,7 +167,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 ColorBook stored = Db.ColorBooks.Get(colorBookId);
                 if (stored == null)
                     throw NotFound("Colour book", colorBookId);
@@ -182,7 +182,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 ColorBook stored = Db.ColorBooks.Get(colorBookId);
                 if (stored == null)
                     throw NotFound("Colour book", colorBookId);
@@ -197,7 +197,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 return Db.ColorBooks.All.Select(b => Out(Db, b, false)).ToArray();
             }
         }
@@ -206,7 +206,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 return Db.ColorBooks.All.Where(b => b.IsColorantSet).Select(b => Out(Db, b, true)).ToArray();
             }
         }
@@ -219,7 +219,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 var ds = new DataSet();
                 ds.Tables.Add(DataSets.Table("Table", Db.Colors.All));
                 return Utility.CompressDataSet(ds);
@@ -233,7 +233,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 ColorBook book = Db.ColorBooks.Get(colorBookId);
                 if (book == null)
                     throw NotFound("Colour book", colorBookId);
@@ -277,7 +277,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 myColorLibrary.ColorBooks = new ColorBook[0];
                 myColorLibrary.CreateDate = DateTime.Now;
                 myColorLibrary.ClientLastModified = myColorLibrary.ClientLastModified ?? myColorLibrary.CreateDate;
@@ -292,7 +292,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 ColorLibrary stored = Db.ColorLibraries.Get(myColorLibrary.Id);
                 if (stored == null)
                     throw NotFound("Colour library", myColorLibrary.Id);
@@ -311,7 +311,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 int[] books = Db.LibraryBooks.All.Where(l => l.LibraryId == colorLibraryId).Select(l => l.BookId).ToArray();
                 Db.ColorLibraries.Delete(colorLibraryId);
                 Db.LibraryBooks.DeleteWhere(l => l.LibraryId == colorLibraryId);
@@ -324,7 +324,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 ColorLibrary stored = Db.ColorLibraries.Get(colorLibraryId);
                 if (stored == null)
                     throw NotFound("Colour library", colorLibraryId);
@@ -339,7 +339,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 return Db.ColorLibraries.All.Select(Out).ToArray();
             }
         }
@@ -352,7 +352,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 return null;
             }
         }
@@ -375,7 +375,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 myColorBar.CreateDate = DateTime.Now;
                 return Db.ColorBars.Add(myColorBar);
             }
@@ -385,7 +385,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 if (Db.ColorBars.Get(myColorBar.Id) == null)
                     throw NotFound("Colour bar", myColorBar.Id);
                 myColorBar.ModifiedDate = DateTime.Now;
@@ -397,7 +397,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 Db.ColorBars.Delete(colorBarId);
                 Locks.Release(Db, LockKind, colorBarId);
             }
@@ -407,7 +407,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                User caller = Caller();
+                User caller = Caller(myChromaQa);
                 return Locks.Apply(Db, LockKind, colorBarId, options, caller);
             }
         }
@@ -416,7 +416,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 ColorBar bar = Db.ColorBars.Get(colorBarId);
                 if (bar == null)
                     throw NotFound("Colour bar", colorBarId);
@@ -428,7 +428,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 return Utility.Compress(Utility.SerializeObjectToXml(new ColorBarArray { ColorBars = Db.ColorBars.All.ToArray() }));
             }
         }

@@ -197,6 +197,11 @@ namespace ColorDatabaseServer
         public Dictionary<string, int> Sessions { get; } = new Dictionary<string, int>();
 
         /// <summary>
+        /// The user who signed in last.
+        /// </summary>
+        public int? LastSignedIn { get; set; }
+
+        /// <summary>
         /// Users seen online, with the time of their last sign of life.
         /// </summary>
         public Dictionary<int, DateTime> Online { get; } = new Dictionary<int, DateTime>();

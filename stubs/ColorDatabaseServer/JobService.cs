@@ -110,7 +110,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                User caller = Caller();
+                User caller = Caller(myChromaQa);
                 Job job = Utility.FromXml<Job>(Utility.Decompress(jobCompressedXml));
                 if (job == null)
                     throw new System.ServiceModel.FaultException("The job could not be read");
@@ -125,7 +125,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 Job job = Utility.FromXml<Job>(Utility.Decompress(jobCompressedXml));
                 if (job == null)
                     throw new System.ServiceModel.FaultException("The job could not be read");
@@ -143,7 +143,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 Db.Jobs.Delete(jobId);
                 Locks.Release(Db, LockKind, jobId);
                 Db.Owned.DeleteWhere(r => r.Kind == "InkCorrection.Job" && r.OwnerId == jobId);
@@ -158,7 +158,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                User caller = Caller();
+                User caller = Caller(myChromaQa);
                 return Locks.Apply(Db, LockKind, jobId, options, caller).Length > 0 ? 1 : 0;
             }
         }
@@ -201,7 +201,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 Job job = Db.Jobs.Get(jobId);
                 if (job == null)
                     return null;
@@ -221,7 +221,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 IEnumerable<Job> jobs = Db.Jobs.All;
                 if (jbp.JobTemplateReturnType == 0)
                     jobs = jobs.Where(j => j.IsTemplate);
@@ -265,7 +265,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 var table = new DataTable("Table");
                 table.Columns.Add("Id", typeof(int));
                 table.Columns.Add("Name", typeof(string));

@@ -24,7 +24,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 foreach (JobPatchRef row in jprs ?? new JobPatchRef[0])
                     Db.PatchRefs.Add(row);
             }
@@ -34,7 +34,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 foreach (JobSpotReference row in spotRefs ?? new JobSpotReference[0])
                     Db.SpotRefs.Add(row);
             }
@@ -44,7 +44,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 foreach (JobScanPatch row in scanPatches ?? new JobScanPatch[0])
                     Db.ScanPatches.Add(row);
             }
@@ -54,7 +54,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 foreach (JobSpotSample row in samples ?? new JobSpotSample[0])
                     Db.SpotSamples.Add(row);
             }
@@ -67,7 +67,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 Db.ScanPatches.DeleteWhere(r => r.JobId == jobId);
                 Db.PatchRefs.DeleteWhere(r => r.JobId == jobId);
             }
@@ -77,7 +77,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 Db.SpotSamples.DeleteWhere(r => r.JobId == jobId);
                 Db.SpotRefs.DeleteWhere(r => r.JobId == jobId);
             }
@@ -87,7 +87,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 query.CreateDate = DateTime.Now;
                 return Db.Queries.Add(query);
             }
@@ -97,7 +97,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 if (Db.Queries.Get(query.Id) == null)
                     throw NotFound("Query", query.Id);
                 query.ModifiedDate = DateTime.Now;
@@ -109,7 +109,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 Db.Queries.Delete(id);
             }
         }
@@ -118,7 +118,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 return Database.Copy(Db.Queries.Get(id));
             }
         }
@@ -131,7 +131,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 Query[] all = Db.Queries.All
                     .Where(q => string.IsNullOrEmpty(qbp.Filters) || (q.QueryName ?? string.Empty).IndexOf(qbp.Filters, StringComparison.OrdinalIgnoreCase) >= 0)
                     .OrderBy(q => q.QueryName).ToArray();
@@ -151,7 +151,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 var table = new DataTable("Table");
                 table.Columns.Add("Id", typeof(int));
                 table.Columns.Add("QueryName", typeof(string));
@@ -182,7 +182,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 JobCustomFieldData customFields = new JobCustomFieldData { FieldTypes = Db.FieldTypes.All.Select(Database.Copy).ToArray() };
                 List<QueryFieldId> userNames = Db.Users.All.Select(u => new QueryFieldId { Id = u.Id, Name = u.Name }).ToList();
                 Group[] groups = Db.Groups.All.Select(Database.Copy).ToArray();

@@ -8,6 +8,7 @@ namespace ColorDatabaseServer
     using System.Linq;
     using System.ServiceModel;
     using System.ServiceModel.Channels;
+    using System.Threading;
     using DaldaVex.Auth.WCF.Faults;
     using Zalterix.Object;
 
@@ -32,6 +33,13 @@ namespace ColorDatabaseServer
 
         public void Start()
         {
+            // Mono's HTTP listener of each host keeps a thread-pool thread waiting for requests;
+            // with twenty hosts the pool's default minimum leaves the first calls waiting for the
+            // pool to grow.
+            int workers, ports;
+            ThreadPool.GetMinThreads(out workers, out ports);
+            ThreadPool.SetMinThreads(Math.Max(workers, 100), Math.Max(ports, 100));
+
             Host(new AccountService(_db), typeof(Zalterix.Proxy.AccountService.IAccountService));
             Host(new AniloxService(_db), typeof(Zalterix.Proxy.AniloxService.IAniloxService));
             Host(new ColorBarService(_db), typeof(Zalterix.Proxy.ColorBarService.IColorBarService));
@@ -52,6 +60,19 @@ namespace ColorDatabaseServer
             Host(new ScoreCardService(_db), typeof(Zalterix.Proxy.ScoreCardService.IScoreCardService));
             Host(new UserService(_db), typeof(Zalterix.Proxy.UserService.IUserService));
             Host(new WebAnalyticsUserService(_db), typeof(Zalterix.Proxy.WebAnalyticsUserService.IWebAnalyticsUserService));
+
+            // The first call waits until the pool has grown (several seconds); it is made here,
+            // so that the server answers at once when Start returns.
+            var factory = new ChannelFactory<Zalterix.Proxy.AccountService.IAccountService>(CreateBinding(),
+                new EndpointAddress(new Uri(_url, "AccountService.svc/Soap12")));
+            try
+            {
+                factory.CreateChannel().GetAccountActivation(string.Empty, string.Empty, string.Empty);
+            }
+            finally
+            {
+                factory.Abort();
+            }
         }
 
         /// <summary>
@@ -132,18 +153,24 @@ namespace ColorDatabaseServer
         }
 
         /// <summary>
-        /// The signed-in user of this call. A call without a valid sign-in token is refused with
-        /// the UnauthorizedAccessFault that the contracts name. Call under Db.Sync.
+        /// The signed-in user of this call: the user of the session token the call carries
+        /// (where the client sends it back), else the ChromaQA's UserId when that user is signed
+        /// in (the program sets it at sign-in; Mono's WCF client does not read the reply headers
+        /// that carry the token), else, for the calls that carry no ChromaQA, the user who signed
+        /// in last. A call without a signed-in user is refused with the UnauthorizedAccessFault
+        /// that the contracts name. Call under Db.Sync.
         /// </summary>
-        protected User Caller()
+        protected User Caller(ChromaQA chromaQa = null)
         {
             string token = IncomingToken();
-            Console.Error.WriteLine("DEBUG token=" + token + " props=" + string.Join(",", OperationContext.Current.IncomingMessageProperties.Keys) + " sessions=" + string.Join(",", Db.Sessions.Keys));
-            object p; if (OperationContext.Current.IncomingMessageProperties.TryGetValue(HttpRequestMessageProperty.Name, out p)) Console.Error.WriteLine("DEBUG headers=" + string.Join(",", ((HttpRequestMessageProperty)p).Headers.AllKeys));
             int userId;
             User user = null;
             if (token != null && Db.Sessions.TryGetValue(token, out userId))
                 user = Db.Users.Get(userId);
+            else if (chromaQa != null && Db.Sessions.ContainsValue(chromaQa.UserId))
+                user = Db.Users.Get(chromaQa.UserId);
+            else if (chromaQa == null && Db.LastSignedIn != null && Db.Sessions.ContainsValue(Db.LastSignedIn.Value))
+                user = Db.Users.Get(Db.LastSignedIn.Value);
             if (user == null)
             {
                 throw new FaultException<UnauthorizedAccessFault>(new UnauthorizedAccessFault(),

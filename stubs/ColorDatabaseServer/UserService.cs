@@ -90,7 +90,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 if (Db.Users.All.Any(u => string.Equals(u.Name, myUser.Name, StringComparison.OrdinalIgnoreCase)))
                     throw new FaultException("A user named " + myUser.Name + " exists already");
                 myUser.CreateDate = DateTime.Now;
@@ -102,7 +102,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 var user = new User { Name = userName, Password = password, UserType = (UserType)userType, CreateDate = DateTime.Now };
                 Db.Users.Add(user);
                 return Out(Db, user, true);
@@ -124,6 +124,7 @@ namespace ColorDatabaseServer
 
                 string token = Guid.NewGuid().ToString("N");
                 Db.Sessions[token] = stored.Id;
+                Db.LastSignedIn = stored.Id;
                 Db.Online[stored.Id] = DateTime.UtcNow;
                 stored.LastLoginDate = DateTime.Now;
                 Db.Users.Save();
@@ -139,7 +140,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 return Out(Db, FindByCredentials(username, password), showPassword);
             }
         }
@@ -148,7 +149,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 Db.Users.Delete(userId);
                 EndSessions(userId);
             }
@@ -167,7 +168,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 return EndSessions(userId);
             }
         }
@@ -176,7 +177,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 User user = FindByCredentials(userName, password);
                 return user == null ? -1 : user.Id;
             }
@@ -186,7 +187,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 EndSessions(userId);
             }
         }
@@ -194,7 +195,7 @@ namespace ColorDatabaseServer
         public void Online(ChromaQA myChromaQa)
         {
             lock (Db.Sync)
-                Caller();
+                Caller(myChromaQa);
         }
 
         public ChromaQAProperty OnlineStatus(ChromaQA myChromaQa, int userId)
@@ -216,7 +217,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 return Out(Db, Db.Users.Get(userId));
             }
         }
@@ -225,7 +226,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 return Db.Users.All.Select(u => Out(Db, u)).ToArray();
             }
         }
@@ -234,7 +235,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 return Db.Users.All.Where(u => (int)u.UserType == userType).Select(u => Out(Db, u)).ToArray();
             }
         }
@@ -247,7 +248,7 @@ namespace ColorDatabaseServer
         {
             lock (Db.Sync)
             {
-                Caller();
+                Caller(myChromaQa);
                 User stored = Db.Users.Get(myUser.Id);
                 if (stored == null)
                     throw NotFound("User", myUser.Id);

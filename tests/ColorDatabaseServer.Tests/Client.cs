@@ -19,7 +19,6 @@ namespace ColorDatabaseServer.Tests
             User user = UserProxy.Authenticate(_chromaQa, userName, password, "000000000000");
             if (user.AuthorizationStatus == AuthorizationResult.OK)
                 _chromaQa.UserId = user.Id;
-            Console.WriteLine("DEBUG client headers: " + string.Join(",", Zalterix.Proxy.ProxyTools.Globals.Headers.Keys));
             return user.AuthorizationStatus.ToString();
         }
 
@@ -38,6 +37,16 @@ namespace ColorDatabaseServer.Tests
             int id = JobProxy.Add(_chromaQa, job);
             Job back = JobProxy.Select(_chromaQa, id);
             return string.Join("|", back.Name, back.JobType, back.IsTemplate, back.Standards[0].Name);
+        }
+
+        public int AddJob(string name)
+        {
+            return JobProxy.Add(_chromaQa, new Job { Name = name });
+        }
+
+        public string JobName(int id)
+        {
+            return JobProxy.Select(_chromaQa, id)?.Name;
         }
 
         /// <summary>

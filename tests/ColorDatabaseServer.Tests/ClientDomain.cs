@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -8,10 +9,10 @@ using System.Reflection.Emit;
 namespace ColorDatabaseServer.Tests
 {
     /// <summary>
-    /// The stand-in, started in this process on a free 127.0.0.1 port with the first user
-    /// "admin"/"secret", and a second application domain for the client side. 023's Globals
-    /// reads the product from the entry assembly's name, so the client domain is entered through
-    /// an empty program named as the product ("ChromaQA CS").
+    /// The stand-in, started as a process (mono ColorDatabaseServer.exe) on a free 127.0.0.1
+    /// port with the first user "admin"/"secret", and a second application domain for the
+    /// client side. 023's Globals reads the product from the entry assembly's name, so the client
+    /// domain is entered through an empty program named as the product ("ChromaQA CS").
     /// </summary>
     public sealed class ServerAndClient : IDisposable
     {
@@ -19,12 +20,29 @@ namespace ColorDatabaseServer.Tests
         public const string AdminPassword = "secret";
 
         private readonly AppDomain _domain;
+        private readonly Process _server;
 
-        public ServerAndClient()
+        public ServerAndClient() : this(null)
+        {
+        }
+
+        /// <summary>
+        /// dataFolder: the folder the server keeps its records in (null: in memory).
+        /// </summary>
+        internal ServerAndClient(string dataFolder)
         {
             Url = "http://127.0.0.1:" + FreePort() + "/";
-            Server = new Server(Url, AdminName, AdminPassword);
-            Server.Start();
+            _server = Process.Start(new ProcessStartInfo("mono",
+                "\"" + typeof(Server).Assembly.Location + "\" --url " + Url + " --user " + AdminName + " --password " + AdminPassword
+                + (dataFolder == null ? string.Empty : " --data \"" + dataFolder + "\""))
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+            });
+            // The server writes its "listening" line once it answers.
+            var ready = _server.StandardOutput.ReadLineAsync();
+            if (!ready.Wait(TimeSpan.FromMinutes(2)) || ready.Result == null)
+                throw new InvalidOperationException("The colour database server stand-in did not start");
 
             string dir = Path.GetDirectoryName(typeof(ServerAndClient).Assembly.Location);
             string exe = Path.Combine(dir, "ChromaQA CS.exe");
@@ -44,7 +62,6 @@ namespace ColorDatabaseServer.Tests
         }
 
         public string Url { get; }
-        public Server Server { get; }
         public Client Client { get; }
 
         private static int FreePort()
@@ -59,7 +76,8 @@ namespace ColorDatabaseServer.Tests
         public void Dispose()
         {
             AppDomain.Unload(_domain);
-            Server.Dispose();
+            _server.Kill();
+            _server.WaitForExit();
         }
     }
 }

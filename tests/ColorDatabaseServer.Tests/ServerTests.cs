@@ -2,6 +2,7 @@ using Xunit;
 
 namespace ColorDatabaseServer.Tests
 {
+    [Collection("ColorDatabaseServer")]
     public class ServerTests : IClassFixture<ServerAndClient>
     {
         private readonly ServerAndClient _s;
@@ -35,6 +36,34 @@ namespace ColorDatabaseServer.Tests
         public void TheLicenceComesBackNotActivated()
         {
             Assert.Equal("False|True|1", _s.Client.LicenceInfo(_s.Url));
+        }
+    }
+
+    [Collection("ColorDatabaseServer")]
+    public class DataFolderTests
+    {
+        [Fact]
+        public void WhatAServerWithADataFolderStoredIsThereAfterARestart()
+        {
+            string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ColorDatabaseServer.Tests." + System.Guid.NewGuid().ToString("N"));
+            try
+            {
+                int id;
+                using (var first = new ServerAndClient(folder))
+                {
+                    first.Client.SignIn(first.Url, ServerAndClient.AdminName, ServerAndClient.AdminPassword);
+                    id = first.Client.AddJob("Kept job");
+                }
+                using (var second = new ServerAndClient(folder))
+                {
+                    Assert.Equal("OK", second.Client.SignIn(second.Url, ServerAndClient.AdminName, ServerAndClient.AdminPassword));
+                    Assert.Equal("Kept job", second.Client.JobName(id));
+                }
+            }
+            finally
+            {
+                System.IO.Directory.Delete(folder, true);
+            }
         }
     }
 }

@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using telraLor.Properties;
 using Zalterix.ColorLibrary;
 using Zalterix.CommonControls.FocusTracking;
+using Zalterix.Devices;
 using static Zalterix.Devices.TDService;
 using Zalterix.Extensions.ColorLib;
 using Zalterix.DradeVio;
@@ -149,7 +150,7 @@ namespace telraLor.ChromaAdmin
         {
             InitializeComponent();
 
-            Units = AniloxVolumeUnits.BillionCubicMicrons;
+            Units = AniloxVolumeUnits.Bcm;
             DensityFilter = FilterType.Auto;
 
             // The box starts empty and TextChanged has not fired yet, so the empty-field colour is
@@ -319,7 +320,7 @@ namespace telraLor.ChromaAdmin
                         double[] remission = null;
                         // The reading is taken under the M0 condition; the event is ignored if
                         // none is available.
-                        if (!zeroFortyFiveDevice.TryGetRef31(e, MeasurementConditionType.M0, ref remission))
+                        if (!zeroFortyFiveDevice.TryGetRef31(e, MeasurementConditionType.M0, out remission))
                             return;
                         
                         addRef31FromDevice(remission);

@@ -30,7 +30,7 @@ namespace telraLor.ChromaAdmin
             AdminJobInfoDlg dlg = new AdminJobInfoDlg();
             dlg.Text = Strings.MasterLocalizationList.AdminColorTags;
             dlg.JobField = new FieldType { JobFieldType = JobFieldType.ColorField, Editable = true, Position = gridView.RowCount };
-            dlg.HideColorDriveCheckBox = true;
+            dlg.HideColorDriveCheckBox();
             dlg.ExistingNames = ListedNames;
             if (dlg.ShowDialog(TopLevelControl) != DialogResult.OK)
                 return false;
@@ -44,7 +44,7 @@ namespace telraLor.ChromaAdmin
             AdminJobInfoDlg dlg = new AdminJobInfoDlg();
             dlg.Text = Strings.MasterLocalizationList.AdminColorTags;
             dlg.JobField = field;
-            dlg.HideColorDriveCheckBox = true;
+            dlg.HideColorDriveCheckBox();
             dlg.ExistingNames = ListedNames.Where(n => n != field.Name).ToList();
             if (dlg.ShowDialog(TopLevelControl) != DialogResult.OK)
                 return false;

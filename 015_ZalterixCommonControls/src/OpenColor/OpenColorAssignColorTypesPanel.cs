@@ -86,7 +86,7 @@ public class OpenColorAssignColorTypesPanel : UserControl
                 case ColorCMYKPlusN.ColorType.CMY75:
                     text = "CMY (75%)";
                     break;
-                case ColorCMYKPlusN.ColorType.CMY100:
+                case ColorCMYKPlusN.ColorType.CMY:
                     text = "CMY (100%)";
                     break;
                 default:
@@ -420,7 +420,7 @@ public class OpenColorAssignColorTypesPanel : UserControl
         ColorObject[] array = new ColorObject[0];
         if (job.AllowSubstrateDE || job.EnableColorDrive)
         {
-            array = job.ColorBar.FindUniqueColorsOfType(PatchType.Paper);
+            array = job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_SUBSTRATE);
         }
 
         foreach (ColorObject color in array)
@@ -431,7 +431,7 @@ public class OpenColorAssignColorTypesPanel : UserControl
         ColorObject[] array2 = new ColorObject[0];
         if (job.AllowSpotSolidsDD || job.AllowSpotSolidsDE || job.AllowProcessSolidsDD || job.AllowProcessSolidsDE || job.EnableColorDrive)
         {
-            array2 = job.ColorBar.FindUniqueColorsOfType(PatchType.Color);
+            array2 = job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_SOLIDS);
         }
 
         ColorObject[] array3 = array2;
@@ -444,10 +444,10 @@ public class OpenColorAssignColorTypesPanel : UserControl
         // When the bar has gray or overprint patches, each of C, M, Y and K gets a row. Any of
         // them not among the solids gets a 100% placeholder with Id -2. If no solid flag is set,
         // the solids list is empty and all four placeholders are added.
-        if (job.ColorBar.FindUniqueColorsOfType(PatchType.Gray).Any() || job.ColorBar.FindUniqueColorsOfType(PatchType.LabOverprint).Any())
+        if (job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_GRAYBAL).Any() || job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_OVERPRINTS).Any())
         {
             ColorObject[] array4 = array2;
-            if (array4.All((ColorObject s) => s.GetColorType() != ColorCMYKPlusN.ColorType.Cyan))
+            if (array4.All((ColorObject s) => s.GetColorType() != ColorCMYKPlusN.ColorType.C))
             {
                 ColorObject colorObject = new ColorObject();
                 colorObject.AddCMYKPlusN(new ColorCMYKPlusN(100.0, 0.0, 0.0, 0.0));
@@ -456,7 +456,7 @@ public class OpenColorAssignColorTypesPanel : UserControl
             }
 
             array4 = array2;
-            if (array4.All((ColorObject s) => s.GetColorType() != ColorCMYKPlusN.ColorType.Magenta))
+            if (array4.All((ColorObject s) => s.GetColorType() != ColorCMYKPlusN.ColorType.M))
             {
                 ColorObject colorObject2 = new ColorObject();
                 colorObject2.AddCMYKPlusN(new ColorCMYKPlusN(0.0, 100.0, 0.0, 0.0));
@@ -465,7 +465,7 @@ public class OpenColorAssignColorTypesPanel : UserControl
             }
 
             array4 = array2;
-            if (array4.All((ColorObject s) => s.GetColorType() != ColorCMYKPlusN.ColorType.Yellow))
+            if (array4.All((ColorObject s) => s.GetColorType() != ColorCMYKPlusN.ColorType.Y))
             {
                 ColorObject colorObject3 = new ColorObject();
                 colorObject3.AddCMYKPlusN(new ColorCMYKPlusN(0.0, 0.0, 100.0, 0.0));
@@ -474,7 +474,7 @@ public class OpenColorAssignColorTypesPanel : UserControl
             }
 
             array4 = array2;
-            if (array4.All((ColorObject s) => s.GetColorType() != ColorCMYKPlusN.ColorType.Black))
+            if (array4.All((ColorObject s) => s.GetColorType() != ColorCMYKPlusN.ColorType.K))
             {
                 ColorObject colorObject4 = new ColorObject();
                 colorObject4.AddCMYKPlusN(new ColorCMYKPlusN(0.0, 0.0, 0.0, 100.0));
@@ -486,7 +486,7 @@ public class OpenColorAssignColorTypesPanel : UserControl
         array2 = new ColorObject[0];
         if (job.AllowOverprintsDE || job.AllowOverprintsTrap || job.EnableColorDrive)
         {
-            array2 = job.ColorBar.FindUniqueColorsOfType(PatchType.LabOverprint);
+            array2 = job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_OVERPRINTS);
         }
 
         ColorObject[] array5 = array2;
@@ -499,7 +499,7 @@ public class OpenColorAssignColorTypesPanel : UserControl
         array2 = new ColorObject[0];
         if (job.AllowGrayBalanceDE || job.AllowG7DLCh || job.EnableColorDrive)
         {
-            array2 = job.ColorBar.FindUniqueColorsOfType(PatchType.Gray);
+            array2 = job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_GRAYBAL);
         }
 
         // Gray rows appear in 25, 50, 75, 100 order whatever their order on the bar.
@@ -516,9 +516,9 @@ public class OpenColorAssignColorTypesPanel : UserControl
 
         // Only the first patch found at each K percentage gets a row. Indexes outside Patches are
         // skipped.
-        int[] array6 = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.Black, 25.0);
-        int[] array7 = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.Black, 50.0);
-        int[] array8 = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.Black, 75.0);
+        int[] array6 = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.K, 25.0);
+        int[] array7 = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.K, 50.0);
+        int[] array8 = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.K, 75.0);
         if (array6.Length != 0 && array6[0] >= 0 && array6[0] < job.ColorBar.Patches.Length)
         {
             ColorObject color5 = job.ColorBar.Patches[array6[0]].ColorObject;
@@ -600,7 +600,7 @@ public class OpenColorAssignColorTypesPanel : UserControl
         array2 = grays;
         foreach (ColorObject colorObject4 in array2)
         {
-            if (colorObject4.GetColorType() == ColorCMYKPlusN.ColorType.CMY100)
+            if (colorObject4.GetColorType() == ColorCMYKPlusN.ColorType.CMY)
             {
                 array[num++] = colorObject4;
                 break;
@@ -617,7 +617,7 @@ public class OpenColorAssignColorTypesPanel : UserControl
     public ColorObject[] GetColorObjects(bool onlyColorBar = false)
     {
         System.Collections.Generic.List<ColorObject> list = new System.Collections.Generic.List<ColorObject>();
-        ColorObject[] array = (onlyColorBar && (_job.AllowSpotSolidsDD || _job.AllowSpotSolidsDE || _job.AllowProcessSolidsDD || _job.AllowProcessSolidsDE || _job.EnableColorDrive)) ? _job.ColorBar.FindUniqueColorsOfType(PatchType.Color) : Array.Empty<ColorObject>();
+        ColorObject[] array = (onlyColorBar && (_job.AllowSpotSolidsDD || _job.AllowSpotSolidsDE || _job.AllowProcessSolidsDD || _job.AllowProcessSolidsDE || _job.EnableColorDrive)) ? _job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_SOLIDS) : Array.Empty<ColorObject>();
         for (int i = 0; i < m_colorTypesRowCount; i++)
         {
             Label label = findDestNameAtIndex(i);
@@ -652,7 +652,7 @@ public class OpenColorAssignColorTypesPanel : UserControl
                     // With onlyColorBar, a process C, M, Y or K colour is kept only if the bar's
                     // solids include that type. This excludes the placeholder rows. Other types
                     // are always kept.
-                    if (!onlyColorBar || (colorType != ColorCMYKPlusN.ColorType.Cyan && colorType != ColorCMYKPlusN.ColorType.Magenta && colorType != ColorCMYKPlusN.ColorType.Yellow && colorType != ColorCMYKPlusN.ColorType.Black) || !array.All((ColorObject s) => s.GetColorType() != colorObject.GetColorType()))
+                    if (!onlyColorBar || (colorType != ColorCMYKPlusN.ColorType.C && colorType != ColorCMYKPlusN.ColorType.M && colorType != ColorCMYKPlusN.ColorType.Y && colorType != ColorCMYKPlusN.ColorType.K) || !array.All((ColorObject s) => s.GetColorType() != colorObject.GetColorType()))
                     {
                         list.Add(colorObject);
                     }
@@ -670,10 +670,10 @@ public class OpenColorAssignColorTypesPanel : UserControl
         // ToDictionary throws ArgumentException if two returned colours share a colour type. Types
         // with no row come back null.
         System.Collections.Generic.Dictionary<ColorCMYKPlusN.ColorType, ColorObject> dictionary = GetColorObjects().ToDictionary((ColorObject c) => c.GetColorType());
-        dictionary.TryGetValue(ColorCMYKPlusN.ColorType.Cyan, out cyan);
-        dictionary.TryGetValue(ColorCMYKPlusN.ColorType.Magenta, out magenta);
-        dictionary.TryGetValue(ColorCMYKPlusN.ColorType.Yellow, out yellow);
-        dictionary.TryGetValue(ColorCMYKPlusN.ColorType.Black, out black);
+        dictionary.TryGetValue(ColorCMYKPlusN.ColorType.C, out cyan);
+        dictionary.TryGetValue(ColorCMYKPlusN.ColorType.M, out magenta);
+        dictionary.TryGetValue(ColorCMYKPlusN.ColorType.Y, out yellow);
+        dictionary.TryGetValue(ColorCMYKPlusN.ColorType.K, out black);
     }
 
     private ColorObjectType colorObjectTypeFromDestIndex(int index)
@@ -694,7 +694,7 @@ public class OpenColorAssignColorTypesPanel : UserControl
         ColorCMYKPlusN.ColorType result = (ColorCMYKPlusN.ColorType)(-1);
         if (!Enum.TryParse<ColorCMYKPlusN.ColorType>(label.Text, out result))
         {
-            result = ((!(label.Text == "CMY (25%)")) ? ((!(label.Text == "CMY (50%)")) ? ((!(label.Text == "CMY (75%)")) ? ((!(label.Text == "CMY (100%)")) ? ((!(label.Text == "K (25%)")) ? ((!(label.Text == "K (50%)")) ? ((!(label.Text == "K (75%)")) ? ((ColorCMYKPlusN.ColorType)(-1)) : ColorCMYKPlusN.ColorType.Black) : ColorCMYKPlusN.ColorType.Black) : ColorCMYKPlusN.ColorType.Black) : ColorCMYKPlusN.ColorType.CMY100) : ColorCMYKPlusN.ColorType.CMY75) : ColorCMYKPlusN.ColorType.CMY50) : ColorCMYKPlusN.ColorType.CMY25);
+            result = ((!(label.Text == "CMY (25%)")) ? ((!(label.Text == "CMY (50%)")) ? ((!(label.Text == "CMY (75%)")) ? ((!(label.Text == "CMY (100%)")) ? ((!(label.Text == "K (25%)")) ? ((!(label.Text == "K (50%)")) ? ((!(label.Text == "K (75%)")) ? ((ColorCMYKPlusN.ColorType)(-1)) : ColorCMYKPlusN.ColorType.K) : ColorCMYKPlusN.ColorType.K) : ColorCMYKPlusN.ColorType.K) : ColorCMYKPlusN.ColorType.CMY) : ColorCMYKPlusN.ColorType.CMY75) : ColorCMYKPlusN.ColorType.CMY50) : ColorCMYKPlusN.ColorType.CMY25);
         }
 
         return result;

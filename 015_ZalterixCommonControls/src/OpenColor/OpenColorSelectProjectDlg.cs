@@ -131,9 +131,9 @@ namespace Zalterix.CommonControls.OpenColor
             assignColorTypesPanel.LoadColorsFromJob(job);
 
             ColorObject[] grays = (job.AllowGrayBalanceDE || job.AllowG7DLCh || job.EnableColorDrive)
-                ? job.ColorBar.FindUniqueColorsOfType(PatchType.Gray)
+                ? job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_GRAYBAL)
                 : new ColorObject[0];
-            graybalanceInputPanel.Enable100 = grays.Any(g => g.GetColorType() == ColorCMYKPlusN.ColorType.CMY100);
+            graybalanceInputPanel.Enable100 = grays.Any(g => g.GetColorType() == ColorCMYKPlusN.ColorType.CMY);
             graybalanceInputPanel.Enable75 = grays.Any(g => g.GetColorType() == ColorCMYKPlusN.ColorType.CMY75);
             graybalanceInputPanel.Enable50 = grays.Any(g => g.GetColorType() == ColorCMYKPlusN.ColorType.CMY50);
             graybalanceInputPanel.Enable25 = grays.Any(g => g.GetColorType() == ColorCMYKPlusN.ColorType.CMY25);
@@ -271,7 +271,7 @@ namespace Zalterix.CommonControls.OpenColor
                 return null;
 
             var patches = new List<OpenColorAPI.OverprintPatch>();
-            if (m_job.ColorBar.FindUniqueColorsOfType(PatchType.LabOverprint).Any())
+            if (m_job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_OVERPRINTS).Any())
             {
                 patches.Add(OpenColorAPI.OverprintPatch.CM);
                 patches.Add(OpenColorAPI.OverprintPatch.CY);

@@ -143,7 +143,7 @@ namespace telraLor.Common.SmartInk
                                 double[] aRef31 = null;
                                 // If no Ref31 can be extracted for the M0 condition, the reading
                                 // is dropped without a message.
-                                if (ColorLibExtensions.TryGetRef31(zeroFortyFive, e, MeasurementCondition, ref aRef31))
+                                if (ColorLibExtensions.TryGetRef31(zeroFortyFive, e, MeasurementCondition, out aRef31))
                                 {
                                     addRef31FromDevice(aRef31, false);
                                 }

@@ -1,0 +1,124 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Zalterix.Object;
+using telraLor.ChromaSpec;
+using telraLor.Strings;
+
+namespace telraLor
+{
+    /// <summary>
+    /// Editor of a spec job (template), as a wizard: the job's info, then its inks and tolerances,
+    /// then its metrics. Save stores the job (a new one is added, an existing one updated) after
+    /// the ColorDrive check; the dialog then closes with OK.
+    /// </summary>
+    public class SpecJobWindow : Form
+    {
+        private readonly Form m_parent;
+        private readonly SpecJobInfoPanel specJobInfoPanel1;
+        private readonly SpecJobInksTolerancesPanel specJobInksTolerancesPanel1;
+        private readonly SpecJobMetricsPanel specJobMetricsPanel1;
+        private Job m_job;
+
+        public SpecJobWindow(Form parent)
+        {
+            m_parent = parent;
+            specJobInfoPanel1 = new SpecJobInfoPanel { Dock = DockStyle.Fill };
+            specJobInksTolerancesPanel1 = new SpecJobInksTolerancesPanel { Dock = DockStyle.Fill, Visible = false };
+            specJobMetricsPanel1 = new SpecJobMetricsPanel { Dock = DockStyle.Fill, Visible = false };
+
+            specJobInfoPanel1.NextClicked += (s, e) => showPage(specJobInksTolerancesPanel1);
+            specJobInfoPanel1.SaveClicked += (s, e) => save();
+            specJobInfoPanel1.CancelClicked += (s, e) => cancel();
+            specJobInksTolerancesPanel1.BackClicked += (s, e) => showPage(specJobInfoPanel1);
+            specJobInksTolerancesPanel1.NextClicked += (s, e) => { if (specJobInksTolerancesPanel1.CanNext(true)) showPage(specJobMetricsPanel1); };
+            specJobInksTolerancesPanel1.SaveClicked += (s, e) => save();
+            specJobInksTolerancesPanel1.CancelClicked += (s, e) => cancel();
+            specJobMetricsPanel1.BackClicked += (s, e) => showPage(specJobInksTolerancesPanel1);
+            specJobMetricsPanel1.SaveClicked += (s, e) => save();
+            specJobMetricsPanel1.CancelClicked += (s, e) => cancel();
+
+            Controls.Add(specJobInfoPanel1);
+            Controls.Add(specJobInksTolerancesPanel1);
+            Controls.Add(specJobMetricsPanel1);
+            ClientSize = new Size(1100, 760);
+            StartPosition = FormStartPosition.CenterParent;
+            ShowIcon = false;
+            if (parent != null) Icon = parent.Icon;
+        }
+
+        public void LoadFromAdmin(ChromaDatabase dbase)
+        {
+            specJobInfoPanel1.LoadFromAdmin(dbase);
+            specJobInksTolerancesPanel1.LoadFromAdmin(dbase);
+            specJobMetricsPanel1.LoadFromAdmin(dbase);
+        }
+
+        /// <summary>
+        /// Shows the job in the pages. A job whose PantoneLIVE colours cannot be read closes the
+        /// editor before it is shown (DialogResult Cancel).
+        /// </summary>
+        public void LoadFromJob(Job job)
+        {
+            m_job = job;
+            Text = string.IsNullOrEmpty(job.Name) ? MasterLocalizationList.NewJob : string.Format(MessageBoxStrings.Job, job.Name);
+            specJobInfoPanel1.LoadFromJob(job, true, null);
+            bool pantoneError;
+            specJobInksTolerancesPanel1.LoadFromJob(job, out pantoneError, job.HasPantoneColors());
+            if (pantoneError)
+            {
+                DialogResult = DialogResult.Cancel;
+                return;
+            }
+            specJobMetricsPanel1.LoadFromJob(job);
+            showPage(specJobInfoPanel1);
+        }
+
+        /// <summary>
+        /// Checks a ColorDrive job with the ColorDrive service (it may change the job).
+        /// </summary>
+        public static bool ValidateJobWithColorDrive(Form parent, ref Job job)
+        {
+            return PressWindow.ValidateJobWithColorDrive(parent, job, ref job);
+        }
+
+        private void showPage(Control page)
+        {
+            foreach (Control c in new Control[] { specJobInfoPanel1, specJobInksTolerancesPanel1, specJobMetricsPanel1 })
+                c.Visible = c == page;
+        }
+
+        private void cancel()
+        {
+            DialogResult = DialogResult.Cancel;
+            Close();
+        }
+
+        private void save()
+        {
+            if (!specJobInfoPanel1.CanSave() || !specJobInksTolerancesPanel1.CanSave() || !specJobMetricsPanel1.CanSave())
+                return;
+            Job job = m_job;
+            if (!specJobInfoPanel1.SaveToJob(ref job)) return;
+            specJobInksTolerancesPanel1.SaveToJob(ref job);
+            specJobMetricsPanel1.SaveToJob(ref job);
+            job.IsTemplate = true;
+            job.ClientLastModified = DateTime.SpecifyKind(DateTime.Now, DateTimeKind.Unspecified);
+            if (!ValidateJobWithColorDrive(this, ref job)) return;
+
+            Cursor = Cursors.WaitCursor;
+            Job saved = job.Id < 1
+                ? ChromaDatabase.GlobalChromaDatabase.AddJob(job, true)
+                : ChromaDatabase.GlobalChromaDatabase.UpdateJob(job, false, true);
+            Cursor = Cursors.Default;
+            if (saved == null)
+            {
+                MessageBox.Show(this, ChromaDatabase.GlobalChromaDatabase.LastError);
+                return;
+            }
+            m_job = saved;
+            DialogResult = DialogResult.OK;
+            Close();
+        }
+    }
+}
