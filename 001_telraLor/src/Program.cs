@@ -171,6 +171,8 @@ namespace telraLor
 
 		    try
 		    {
+                IpcSocketServer.Connected += connection => IpcConnections.Add(connection);
+                IpcSocketServer.Disconnected += connection => IpcConnections.Remove(connection);
                 IpcSocketServer.Start();
 
             }

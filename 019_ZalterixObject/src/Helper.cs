@@ -190,9 +190,16 @@ namespace Zalterix.Object
             }
             catch
             {
-                // This lookup is not guarded. If the fallback zone is missing on the host, the
-                // exception reaches the caller.
-                return TimeZoneInfo.FindSystemTimeZoneById(FallbackTimeZone);
+                // Hosts without Windows zone IDs (Mono on Linux) know the fallback zone by its
+                // IANA ID. If neither is installed, the exception reaches the caller.
+                try
+                {
+                    return TimeZoneInfo.FindSystemTimeZoneById(FallbackTimeZone);
+                }
+                catch (TimeZoneNotFoundException)
+                {
+                    return TimeZoneInfo.FindSystemTimeZoneById("America/New_York");
+                }
             }
         }
         #endregion TimeZone

@@ -10,7 +10,9 @@ namespace Zalterix.Object
         /// <summary>
         /// Bit flags; Basic | Advanced equals 3 and means both modes.
         /// </summary>
+        [EnumMember]
         Advanced = (ushort)1 << 0,
+        [EnumMember]
         Basic = (ushort)1 << 1
     }
     [DataContract]

@@ -465,7 +465,7 @@ namespace telraLor.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("<?xml version=\"1.0\" encoding=\"utf-16\"?><ArrayOfString xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\"><string>127.0.0.1</string></ArrayOfString>")]
+        [global::System.Configuration.DefaultSettingValueAttribute("<?xml version=\"1.0\" encoding=\"utf-16\"?><ArrayOfString xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\"><string>http://127.0.0.1:8090/</string></ArrayOfString>")]
         public global::System.Collections.Specialized.StringCollection RecentServerAddresses {
             get {
                 return ((global::System.Collections.Specialized.StringCollection)(this["RecentServerAddresses"]));
@@ -572,7 +572,7 @@ namespace telraLor.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("127.0.0.1")]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8090/")]
         public string ServerAddress {
             get {
                 return ((string)(this["ServerAddress"]));

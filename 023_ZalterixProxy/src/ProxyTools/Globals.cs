@@ -31,6 +31,7 @@ namespace Zalterix.Proxy.ProxyTools
             switch (Assembly.GetName().Name.ToLowerInvariant())
             {
                 case "chromaqa cs":
+                case "telralor":
                     return "ChromaQA";
                 case "soma color mind":
                     return "SOMA ColorMind";
