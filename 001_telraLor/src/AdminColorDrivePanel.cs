@@ -558,7 +558,7 @@ namespace telraLor
 
                 foreach (FieldType fieldType in fieldTypes)
                 {
-                    if (fieldType.JobFieldType == JobFieldType.WG_JOB_FIELD_TYPE_JOB)
+                    if (fieldType.JobFieldType == JobFieldType.COLORDRIVE_JOBINFO)
                     {
                         jobInfoGridView.Rows.Add(new Object[] { 
                             fieldType,
@@ -569,7 +569,7 @@ namespace telraLor
                             fieldType.Editable ? telraLor.Properties.Resources.pencil : telraLor.Properties.Resources.empty
                         });
                     }
-                    else if (fieldType.JobFieldType == JobFieldType.WG_JOB_FIELD_TYPE_PRODUCT)
+                    else if (fieldType.JobFieldType == JobFieldType.COLORDRIVE_PRODUCTINFO)
                     {
                         productInfoGridView.Rows.Add(new Object[] { 
                             fieldType,
@@ -580,7 +580,7 @@ namespace telraLor
                             fieldType.Editable ? telraLor.Properties.Resources.pencil : telraLor.Properties.Resources.empty
                         });
                     }
-                    else if (fieldType.JobFieldType == JobFieldType.WG_JOB_FIELD_TYPE_MEAS)
+                    else if (fieldType.JobFieldType == JobFieldType.COLORDRIVE_MEASINFO)
                     {
                         measInfoGridView.Rows.Add(new Object[] { 
                             fieldType,
@@ -591,7 +591,7 @@ namespace telraLor
                             fieldType.Editable ? telraLor.Properties.Resources.pencil : telraLor.Properties.Resources.empty
                         });
                     }
-                    else if (fieldType.JobFieldType == JobFieldType.WG_JOB_FIELD_TYPE_CUSTOM)
+                    else if (fieldType.JobFieldType == JobFieldType.CUSTOM)
                     {
                         // show only if enabled for ColorDrive
                         if (fieldType.SendToColorDrive)

@@ -322,19 +322,19 @@ namespace telraLor
 			// A demo key loads every stored value.
 			if (Properties.Settings.UserSettings.ChromaProductType == (int)EProductType.ChromaMatch && !isDemoKey)
 			{
-				specComboBox.SelectedItem = AccessTypeToString(Role.AccessType.None);
-				pressComboBox.SelectedItem = AccessTypeToString(Role.AccessType.None);
-				reportsComboBox.SelectedItem = AccessTypeToString(Role.AccessType.None);
-				queriesComboBox.SelectedItem = AccessTypeToString(Role.AccessType.None);
+				specComboBox.SelectedItem = AccessTypeToString(Role.AccessType.none);
+				pressComboBox.SelectedItem = AccessTypeToString(Role.AccessType.none);
+				reportsComboBox.SelectedItem = AccessTypeToString(Role.AccessType.none);
+				queriesComboBox.SelectedItem = AccessTypeToString(Role.AccessType.none);
 				matchComboBox.SelectedItem = AccessTypeToString((Role.AccessType)role.MatchAccess);
 			}
 			else if (m_isInk && !isDemoKey)
 			{
-				specComboBox.SelectedItem = AccessTypeToString(Role.AccessType.None);
-				pressComboBox.SelectedItem = AccessTypeToString(Role.AccessType.None);
-				reportsComboBox.SelectedItem = AccessTypeToString(Role.AccessType.None);
-				queriesComboBox.SelectedItem = AccessTypeToString(Role.AccessType.None);
-				matchComboBox.SelectedItem = AccessTypeToString(Role.AccessType.None);
+				specComboBox.SelectedItem = AccessTypeToString(Role.AccessType.none);
+				pressComboBox.SelectedItem = AccessTypeToString(Role.AccessType.none);
+				reportsComboBox.SelectedItem = AccessTypeToString(Role.AccessType.none);
+				queriesComboBox.SelectedItem = AccessTypeToString(Role.AccessType.none);
+				matchComboBox.SelectedItem = AccessTypeToString(Role.AccessType.none);
 			}
 			else if (!isDemoKey && !m_isInk && !m_isLite)
 			{
@@ -342,7 +342,7 @@ namespace telraLor
 				pressComboBox.SelectedItem = AccessTypeToString((Role.AccessType)role.PressAccess);
 				reportsComboBox.SelectedItem = AccessTypeToString((Role.AccessType)role.ReportsAccess);
 				queriesComboBox.SelectedItem = AccessTypeToString((Role.AccessType)role.QueriesAccess);
-				matchComboBox.SelectedItem = AccessTypeToString(Role.AccessType.None);
+				matchComboBox.SelectedItem = AccessTypeToString(Role.AccessType.none);
 			}
 			else
 			{
@@ -362,31 +362,31 @@ namespace telraLor
 		{
 			switch (accessType)
 			{
-				case Role.AccessType.None:
+				case Role.AccessType.none:
 					return Strings.AccessStrings.none;
-				case Role.AccessType.ViewOnly:
+				case Role.AccessType.viewOnly:
 					return Strings.AccessStrings.viewOnly;
-				case Role.AccessType.Full:
+				case Role.AccessType.full:
 					return Strings.AccessStrings.full;
-				case Role.AccessType.ViewAdd:
+				case Role.AccessType.viewAdd:
 					return Strings.AccessStrings.viewAdd;
-				case Role.AccessType.ViewAddEdit:
+				case Role.AccessType.viewAddEdit:
 					return Strings.AccessStrings.viewAddEdit;
-				case Role.AccessType.ViewRunRpt:
+				case Role.AccessType.viewRunRpt:
 					return Strings.AccessStrings.viewRunRpt;
-				case Role.AccessType.Mixed:
+				case Role.AccessType.mixed:
 					return Strings.AccessStrings.mixed;
-				case Role.AccessType.SamplesOnly:
+				case Role.AccessType.samplesOnly:
 					return Strings.AccessStrings.SamplesOnly;
 				case Role.AccessType.ViewRun:
 					return Strings.MasterLocalizationList.ViewRun;
-				case Role.AccessType.FullMakeOk:
+				case Role.AccessType.fullMakeOk:
 					return Strings.MasterLocalizationList.FullMakeOk;
-				case Role.AccessType.QueryBasic:
+				case Role.AccessType.querybasic:
 					return Strings.AccessStrings.queryBasic;
 				case Role.AccessType.ViewAddRun:
 					return Strings.AccessStrings.ViewAddRun;
-				case Role.AccessType.ViewAddTags:
+				case Role.AccessType.viewAddTags:
 					return Strings.AccessStrings.viewAddTags;
 
 				// An unmapped value returns the "undefined" text, which is in no combo list.
@@ -406,31 +406,31 @@ namespace telraLor
 			// Unknown text or no selection (null) asserts in debug builds and yields -1, which the
 			// Role getter stores as it is.
 			if (str == Strings.AccessStrings.none)
-				return Role.AccessType.None;
+				return Role.AccessType.none;
 			else if (str == Strings.AccessStrings.viewOnly)
-				return Role.AccessType.ViewOnly;
+				return Role.AccessType.viewOnly;
 			else if (str == Strings.AccessStrings.full)
-				return Role.AccessType.Full;
+				return Role.AccessType.full;
 			else if (str == Strings.AccessStrings.viewAdd)
-				return Role.AccessType.ViewAdd;
+				return Role.AccessType.viewAdd;
 			else if (str == Strings.AccessStrings.viewAddEdit)
-				return Role.AccessType.ViewAddEdit;
+				return Role.AccessType.viewAddEdit;
 			else if (str == Strings.AccessStrings.ViewAddRun)
 				return Role.AccessType.ViewAddRun;
 			else if (str == Strings.AccessStrings.viewRunRpt)
-				return Role.AccessType.ViewRunRpt;
+				return Role.AccessType.viewRunRpt;
 			else if (str == Strings.AccessStrings.mixed)
-				return Role.AccessType.Mixed;
+				return Role.AccessType.mixed;
 			else if (str == Strings.AccessStrings.SamplesOnly)
-				return Role.AccessType.SamplesOnly;
+				return Role.AccessType.samplesOnly;
 			else if (str == Strings.MasterLocalizationList.ViewRun)
 				return Role.AccessType.ViewRun;
 			else if (str == Strings.MasterLocalizationList.FullMakeOk)
-				return Role.AccessType.FullMakeOk;
+				return Role.AccessType.fullMakeOk;
 			else if (str == Strings.AccessStrings.queryBasic)
-				return Role.AccessType.QueryBasic;
+				return Role.AccessType.querybasic;
 			else if (str == Strings.AccessStrings.viewAddTags)
-				return Role.AccessType.ViewAddTags;
+				return Role.AccessType.viewAddTags;
 
 			Debug.Assert(false);
 			return (Role.AccessType)(-1);
@@ -563,7 +563,7 @@ namespace telraLor
 			bool savedIsLoading = m_isLoading;
 			m_isLoading = true;
 
-			Role.AccessType adminAccess = Role.AccessType.Mixed;
+			Role.AccessType adminAccess = Role.AccessType.mixed;
 			Role.AccessType groupsAccess = stringToAccessType( (string)adminGroupsComboBox.SelectedItem );
 			Role.AccessType rolesAccess = stringToAccessType( (string)adminRolesComboBox.SelectedItem );
 			Role.AccessType usersAccess = stringToAccessType( (string)adminUsersComboBox.SelectedItem );
@@ -578,43 +578,43 @@ namespace telraLor
 			// The parent shows Full, View Only or None only when all eight children agree;
 			// anything else gives Mixed. For example, seven children at Full and Users at View
 			// Only give Mixed. Children hidden for the edition still count toward the agreement.
-			if (groupsAccess == Role.AccessType.Full && 
-				rolesAccess == Role.AccessType.Full &&
-				usersAccess == Role.AccessType.Full &&
-				infoAccess == Role.AccessType.Full &&
-				colorFieldsAccess == Role.AccessType.Full &&
-				prefsAccess == Role.AccessType.Full &&
-				tolerancesAccess == Role.AccessType.Full &&
-				scoreCardsAccess == Role.AccessType.Full)
+			if (groupsAccess == Role.AccessType.full && 
+				rolesAccess == Role.AccessType.full &&
+				usersAccess == Role.AccessType.full &&
+				infoAccess == Role.AccessType.full &&
+				colorFieldsAccess == Role.AccessType.full &&
+				prefsAccess == Role.AccessType.full &&
+				tolerancesAccess == Role.AccessType.full &&
+				scoreCardsAccess == Role.AccessType.full)
 			{
-				adminAccess = Role.AccessType.Full;
+				adminAccess = Role.AccessType.full;
 			}
-			else if (groupsAccess == Role.AccessType.ViewOnly && 
-				rolesAccess == Role.AccessType.ViewOnly &&
-				usersAccess == Role.AccessType.ViewOnly &&
-				infoAccess == Role.AccessType.ViewOnly &&
-				colorFieldsAccess == Role.AccessType.ViewOnly &&
-				prefsAccess == Role.AccessType.ViewOnly &&
-				tolerancesAccess == Role.AccessType.ViewOnly &&
-				scoreCardsAccess == Role.AccessType.ViewOnly)
+			else if (groupsAccess == Role.AccessType.viewOnly && 
+				rolesAccess == Role.AccessType.viewOnly &&
+				usersAccess == Role.AccessType.viewOnly &&
+				infoAccess == Role.AccessType.viewOnly &&
+				colorFieldsAccess == Role.AccessType.viewOnly &&
+				prefsAccess == Role.AccessType.viewOnly &&
+				tolerancesAccess == Role.AccessType.viewOnly &&
+				scoreCardsAccess == Role.AccessType.viewOnly)
 			{
-				adminAccess = Role.AccessType.ViewOnly;
+				adminAccess = Role.AccessType.viewOnly;
 			}
-			else if (groupsAccess == Role.AccessType.None && 
-				rolesAccess == Role.AccessType.None &&
-				usersAccess == Role.AccessType.None &&
-				infoAccess == Role.AccessType.None &&
-				colorFieldsAccess == Role.AccessType.None &&
-				prefsAccess == Role.AccessType.None &&
-				tolerancesAccess == Role.AccessType.None &&
-				scoreCardsAccess == Role.AccessType.None)
+			else if (groupsAccess == Role.AccessType.none && 
+				rolesAccess == Role.AccessType.none &&
+				usersAccess == Role.AccessType.none &&
+				infoAccess == Role.AccessType.none &&
+				colorFieldsAccess == Role.AccessType.none &&
+				prefsAccess == Role.AccessType.none &&
+				tolerancesAccess == Role.AccessType.none &&
+				scoreCardsAccess == Role.AccessType.none)
 			{
-				adminAccess = Role.AccessType.None;
+				adminAccess = Role.AccessType.none;
 			}
 
 			// Mixed is put at the top of the parent's list only when needed, and removed as soon
 			// as the children agree again.
-			if (adminAccess == Role.AccessType.Mixed)
+			if (adminAccess == Role.AccessType.mixed)
 			{
 				if (!adminComboBox.Items.Contains( Strings.AccessStrings.mixed ))
 					adminComboBox.Items.Insert( 0, Strings.AccessStrings.mixed );
@@ -648,13 +648,13 @@ namespace telraLor
 					// A Mixed parent matches no case, so the children keep their own values.
 					switch (stringToAccessType( (string)comboBox.SelectedItem ))
 					{
-						case Role.AccessType.Full:
+						case Role.AccessType.full:
 							if (!c.Items.Contains( Strings.AccessStrings.full ))
 								c.Items.Insert( 0, Strings.AccessStrings.full );
 							c.SelectedItem = Strings.AccessStrings.full;
 							c.Enabled = true;
 							break;
-						case Role.AccessType.ViewOnly:
+						case Role.AccessType.viewOnly:
 							// View Only takes Full out of every child's list, so no child can
 							// exceed the parent until the parent is set back to Full.
 							if (c.Items.Contains( Strings.AccessStrings.full ))
@@ -662,7 +662,7 @@ namespace telraLor
 							c.SelectedItem = Strings.AccessStrings.viewOnly;
 							c.Enabled = true;
 							break;
-						case Role.AccessType.None:
+						case Role.AccessType.none:
 							c.SelectedItem = Strings.AccessStrings.none;
 							// Disabled children still hold None, which is what Role and
 							// CheckPrivalages read.
@@ -761,7 +761,7 @@ namespace telraLor
 				// For a licensed ChromaInk install, Job Info, Tolerances and Score Cards are
 				// stored as None whatever their combos show.
 				if (Properties.Settings.UserSettings.ChromaProductType == (int)EProductType.ChromaInk && !Properties.Settings.UserSettings.IsDemoKey)
-					role.AdminJobInfoAccess = (int)Role.AccessType.None;
+					role.AdminJobInfoAccess = (int)Role.AccessType.none;
 				else
 					role.AdminJobInfoAccess = (int)stringToAccessType((string)adminJobInfoComboBox.SelectedItem);
 
@@ -769,12 +769,12 @@ namespace telraLor
 				role.AdminPrefsAccess	   = (int)stringToAccessType( (string)adminPrefsComboBox.SelectedItem );
 				
 				if (Properties.Settings.UserSettings.ChromaProductType == (int)EProductType.ChromaInk && !Properties.Settings.UserSettings.IsDemoKey)
-					role.AdminTolerancesAccess = (int)Role.AccessType.None;
+					role.AdminTolerancesAccess = (int)Role.AccessType.none;
 				else
 					role.AdminTolerancesAccess = (int)stringToAccessType((string)adminTolerancesComboBox.SelectedItem);
 
 				if (Properties.Settings.UserSettings.ChromaProductType == (int)EProductType.ChromaInk && !Properties.Settings.UserSettings.IsDemoKey)
-					role.AdminScoreCardsAccess = (int)Role.AccessType.None;
+					role.AdminScoreCardsAccess = (int)Role.AccessType.none;
 				else
 					role.AdminScoreCardsAccess = (int)stringToAccessType((string)adminScoreCardsComboBox.SelectedItem);
 
@@ -793,17 +793,17 @@ namespace telraLor
 				// as already set. Every other edition clears Match.
 				if (Properties.Settings.UserSettings.ChromaProductType == (int)EProductType.ChromaMatch)
 				{
-					role.SpecAccess = (int)Role.AccessType.None;
-					role.PressAccess = (int)Role.AccessType.None;
-					role.ReportsAccess = (int)Role.AccessType.None;
-					role.QueriesAccess = (int)Role.AccessType.None;
+					role.SpecAccess = (int)Role.AccessType.none;
+					role.PressAccess = (int)Role.AccessType.none;
+					role.ReportsAccess = (int)Role.AccessType.none;
+					role.QueriesAccess = (int)Role.AccessType.none;
 				}
 				else if (Properties.Settings.UserSettings.ChromaProductType == (int)EProductType.ChromaInk)
 				{
 				}
 				else
 				{
-					role.MatchAccess = (int)Role.AccessType.None;
+					role.MatchAccess = (int)Role.AccessType.none;
 				}
 				return role;
 			}

@@ -31,21 +31,21 @@ namespace telraLor
                 // Both solids entries share one patch type, so the process/spot choice survives
                 // only in the metric type: plain DMax/DMin are mapped to the matching solid
                 // variant.
-                if (metricType == MetricType.DMax || metricType == MetricType.DMin)
+                if (metricType == MetricType.METRIC_DE || metricType == MetricType.METRIC_DD)
                 {
                     if ((string)patchTypeComboBox.SelectedItem == telraLor.Strings.MasterLocalizationList.SolidsProcess)
                     {
-                        if (metricType == MetricType.DMax)
-                            scoreCard.MetricType = (int)MetricType.DMaxSolidP;
+                        if (metricType == MetricType.METRIC_DE)
+                            scoreCard.MetricType = (int)MetricType.METRIC_PROCESS_DE;
                         else
-                            scoreCard.MetricType = (int)MetricType.DMinSolidP;
+                            scoreCard.MetricType = (int)MetricType.METRIC_PROCESS_DD;
                     }
                     else if ((string)patchTypeComboBox.SelectedItem == telraLor.Strings.MasterLocalizationList.SolidsSpots)
                     {
-                        if (metricType == MetricType.DMax)
-                            scoreCard.MetricType = (int)MetricType.DMaxSolidS;
+                        if (metricType == MetricType.METRIC_DE)
+                            scoreCard.MetricType = (int)MetricType.METRIC_SPOT_DE;
                         else
-                            scoreCard.MetricType = (int)MetricType.DMinSolidS;
+                            scoreCard.MetricType = (int)MetricType.METRIC_SPOT_DD;
                     }
                     else
                         scoreCard.MetricType = (int)ScoreCardView.StringToMetricType((string)metricTypeComboBox.SelectedItem);
@@ -69,9 +69,9 @@ namespace telraLor
                 // Solids has two combo entries, process and spot, so the metric type decides which
                 // is shown. Any Solids metric other than the spot DMax/DMin variants is shown as
                 // process.
-                if (pType == PatchType.Solids)
+                if (pType == PatchType.PATCH_TYPE_SOLIDS)
                 {
-                    isSpotSolid = mType == MetricType.DMaxSolidS || mType == MetricType.DMinSolidS;
+                    isSpotSolid = mType == MetricType.METRIC_SPOT_DE || mType == MetricType.METRIC_SPOT_DD;
                     isProcessSolid = !isSpotSolid; // default: DMaxSolidP & DMinSolidP
                 }
                 // The patch type must be selected before the metric: the patch combo's
@@ -154,51 +154,51 @@ namespace telraLor
             // patch type with no case leaves the metric list empty.
             switch (pType)
             {
-                case PatchType.Solids:
+                case PatchType.PATCH_TYPE_SOLIDS:
                     if (solidPatchType == telraLor.Strings.MasterLocalizationList.SolidsProcess)
                     {
-                        metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.DMaxSolidP));
-                        metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.DMinSolidP));
-                        metricTypeComboBox.SelectedItem = ScoreCardView.MetricTypeToString(MetricType.DMaxSolidP);
+                        metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.METRIC_PROCESS_DE));
+                        metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.METRIC_PROCESS_DD));
+                        metricTypeComboBox.SelectedItem = ScoreCardView.MetricTypeToString(MetricType.METRIC_PROCESS_DE);
                     }
                     else if (solidPatchType == telraLor.Strings.MasterLocalizationList.SolidsSpots)
                     {
-                        metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.DMaxSolidS));
-                        metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.DMinSolidS));
-                        metricTypeComboBox.SelectedItem = ScoreCardView.MetricTypeToString(MetricType.DMaxSolidS);
+                        metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.METRIC_SPOT_DE));
+                        metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.METRIC_SPOT_DD));
+                        metricTypeComboBox.SelectedItem = ScoreCardView.MetricTypeToString(MetricType.METRIC_SPOT_DE);
                     }
                     break;
-                case PatchType.Tint:
-                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.DTint));
-                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.TintSetp));
-                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.TintSetn));
-                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.TVI));
-                    metricTypeComboBox.SelectedItem = ScoreCardView.MetricTypeToString(MetricType.DTint);
+                case PatchType.PATCH_TYPE_TINTS:
+                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.METRIC_DTVI25));
+                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.METRIC_DTVI50));
+                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.METRIC_DTVI75));
+                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.METRIC_MTS));
+                    metricTypeComboBox.SelectedItem = ScoreCardView.MetricTypeToString(MetricType.METRIC_DTVI25);
                     break;
-                case PatchType.Halftone:
-                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.DMax));
-                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.DMinv));
-                    metricTypeComboBox.SelectedItem = ScoreCardView.MetricTypeToString(MetricType.DMax);
+                case PatchType.PATCH_TYPE_OVERPRINTS:
+                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.METRIC_DE));
+                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.METRIC_DTRAP));
+                    metricTypeComboBox.SelectedItem = ScoreCardView.MetricTypeToString(MetricType.METRIC_DE);
                     break;
-                case PatchType.Overlap:
-                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.Trapping));
-                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.TrapEfficiency));
-                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.TrappingLight));
-                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.TrapEfficiencyLight));
-                    metricTypeComboBox.SelectedItem = ScoreCardView.MetricTypeToString(MetricType.Trapping);
+                case PatchType.PATCH_TYPE_GRAYBAL:
+                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.METRIC_GB_DE_25CMY));
+                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.METRIC_GB_DE_50CMY));
+                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.METRIC_GB_DE_75CMY));
+                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.METRIC_GB_DE_100CMY));
+                    metricTypeComboBox.SelectedItem = ScoreCardView.MetricTypeToString(MetricType.METRIC_GB_DE_25CMY);
                     break;
-                case PatchType.Stp:
-                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.LongRunning));
-                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.LongMax));
-                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.LongMin));
-                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.CrossRunning));
-                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.CrossMax));
-                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.CrossMin));
-                    metricTypeComboBox.SelectedItem = ScoreCardView.MetricTypeToString(MetricType.LongRunning);
+                case PatchType.PATCH_TYPE_G7:
+                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.METRIC_AVG_CMY_DCH));
+                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.METRIC_AVG_CMY_DL));
+                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.METRIC_AVG_K_DL));
+                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.METRIC_MAX_CMY_DCH));
+                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.METRIC_MAX_CMY_DL));
+                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.METRIC_MAX_K_DL));
+                    metricTypeComboBox.SelectedItem = ScoreCardView.MetricTypeToString(MetricType.METRIC_AVG_CMY_DCH);
                     break;
-                case PatchType.NPatch:
-                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.DMax));
-                    metricTypeComboBox.SelectedItem = ScoreCardView.MetricTypeToString(MetricType.DMax);
+                case PatchType.PATCH_TYPE_SUBSTRATE:
+                    metricTypeComboBox.Items.Add(ScoreCardView.MetricTypeToString(MetricType.METRIC_DE));
+                    metricTypeComboBox.SelectedItem = ScoreCardView.MetricTypeToString(MetricType.METRIC_DE);
                     break;
             }
         }
@@ -233,23 +233,23 @@ namespace telraLor
                 for (int i = 0; i < m_curScoreCards.Length; i++)
                 {
                     MetricType metric;
-                    if (curScoreCard.PatchType == (int)PatchType.Solids)
+                    if (curScoreCard.PatchType == (int)PatchType.PATCH_TYPE_SOLIDS)
                     {
                         if (patchTypeComboBox.SelectedItem.ToString() == telraLor.Strings.MasterLocalizationList.SolidsProcess)
                         {
                             if (curScoreCard.MetricType == 1) //DMax=1, DMin=2
-                                metric = MetricType.DMaxSolidP;
+                                metric = MetricType.METRIC_PROCESS_DE;
                             else if (curScoreCard.MetricType == 2)
-                                metric = MetricType.DMinSolidP;
+                                metric = MetricType.METRIC_PROCESS_DD;
                             else
                                 metric = (MetricType)curScoreCard.MetricType;
                         }
                         else if (patchTypeComboBox.SelectedItem.ToString() == telraLor.Strings.MasterLocalizationList.SolidsSpots)
                         {
                             if (curScoreCard.MetricType == 1) //DMax=1, DMin=2
-                                metric = MetricType.DMaxSolidS;
+                                metric = MetricType.METRIC_SPOT_DE;
                             else if (curScoreCard.MetricType == 2)
-                                metric = MetricType.DMinSolidS;
+                                metric = MetricType.METRIC_SPOT_DD;
                             else
                                 metric = (MetricType)curScoreCard.MetricType;
                         }

@@ -56,7 +56,7 @@ namespace telraLor
             {
                 foreach (Zalterix.Vision.Data.Region region in markup.RgnList)
                 {
-                    if (region.RgnType == Zalterix.Vision.Data.Region.RegionType.Rect || region.RgnType == Zalterix.Vision.Data.Region.RegionType.RectList)
+                    if (region.RgnType == Zalterix.Vision.Data.Region.RegionType.Bar || region.RgnType == Zalterix.Vision.Data.Region.RegionType.Spot)
                     {
                         // Patch size is taken from the first rectangle region that is reached, and
                         // only while no patches have been added yet. If that region has no
@@ -398,7 +398,7 @@ namespace telraLor
 
                 //updating dirty counts.
                 if (job.ColorCount == 0 && job.ColorBar != null)
-                    job.ColorCount = job.ColorBar.CountUniquePatchesOfType(PatchType.Standard);
+                    job.ColorCount = job.ColorBar.CountUniquePatchesOfType(PatchType.PATCH_TYPE_SOLIDS);
                 if (job.IsSpotJob)
                     job.ColorCount = job.StandardsNoSubstrate.Length;
 
@@ -512,9 +512,9 @@ namespace telraLor
             try
             {
                 result = false;
-                // LockProperty.Remove is passed to ask for the lock state, and a positive count is
+                // LockProperty.Status is passed to ask for the lock state, and a positive count is
                 // read as locked. Any error reads as unlocked, with the reason in LastError.
-                int numLocked = JobProxy.Lock(m_chromaQA, id, LockProperty.Remove);
+                int numLocked = JobProxy.Lock(m_chromaQA, id, LockProperty.Status);
                 if (numLocked > 0)
                 {
                     result = true;
@@ -1127,7 +1127,7 @@ namespace telraLor
             for (int i = 0; i < fields.Length; i++)
             {
                 int index;
-                if (fields[i].JobFieldType == Zalterix.Object.JobFieldType.Job)
+                if (fields[i].JobFieldType == Zalterix.Object.JobFieldType.CUSTOM)
                 {
                     index = jcfd.CheckCustomFieldCol(fields[i]);
                     // A column index below 1 means the field is not mapped, so it gets the next

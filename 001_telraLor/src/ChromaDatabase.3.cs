@@ -36,7 +36,7 @@ namespace telraLor
             // Walks backwards so RemoveAt(i) does not shift the items still to be visited.
             for (int i = fieldTypeList.Count() - 1; i >= 0; i--)
             {
-                if (fieldTypeList[i].JobFieldType == JobFieldType.ObjectTag && fieldTypeList[i].Name == ColorDrive.MEAS_KEY_SHEET)
+                if (fieldTypeList[i].JobFieldType == JobFieldType.COLORDRIVE_MEASINFO && fieldTypeList[i].Name == ColorDrive.MEAS_KEY_SHEET)
                 {
                     // The server delete runs before the local removal, so a failed delete still
                     // drops the field from the returned list; DeleteCustomJobField reports failure
@@ -45,7 +45,7 @@ namespace telraLor
                     fieldTypeList.RemoveAt(i);
                     bDeleted = true;
                 }
-                else if (fieldTypeList[i].JobFieldType == JobFieldType.ObjectTag && fieldTypeList[i].Name == ColorDrive.MEAS_KEY_ROLL)
+                else if (fieldTypeList[i].JobFieldType == JobFieldType.COLORDRIVE_MEASINFO && fieldTypeList[i].Name == ColorDrive.MEAS_KEY_ROLL)
                 {
                     //Since change "Roll" to "Roll/Sheet", here need to change it into new Object Tag before system change real Roll Custom Field
                     FieldType sheetMode = new FieldType(fieldTypeList[i]);
@@ -109,7 +109,7 @@ namespace telraLor
                     // This order is to prevent ID duplications.
                     // In order to re-corder by positions all new and moved fields - we need to order here by position and name.
                     if (fieldTypes != null)
-                        fieldTypes = fieldTypes.Where(f => f.JobFieldType == JobFieldType.ColorField).OrderBy(f => f.Position).ThenBy(f => f.Name).ThenBy(f => f.Id).ToArray();
+                        fieldTypes = fieldTypes.Where(f => f.JobFieldType == JobFieldType.COLORSTANDARD_FIELD).OrderBy(f => f.Position).ThenBy(f => f.Name).ThenBy(f => f.Id).ToArray();
                     // A null result from the proxy is cached as null too, so the next call fetches
                     // again.
                     m_customColorFields = fieldTypes;
@@ -842,7 +842,7 @@ namespace telraLor
             try
             {
                 flag = false;
-                var lockedBy = ColorBarProxy.LockedBy(m_chromaQA, id, LockProperty.Query);
+                var lockedBy = ColorBarProxy.LockedBy(m_chromaQA, id, LockProperty.Status);
                 // A non-empty lockedBy value means some user holds the lock.
                 if (lockedBy.Length > 0)
                 {
@@ -935,7 +935,7 @@ namespace telraLor
             newErrorMessage = string.Empty;
             bool result;
             User user = new User();
-            user.AuthorizationStatus = AuthorizationResult.Failure;
+            user.AuthorizationStatus = AuthorizationResult.Failed;
             var MacAddr = GetMacAddress();
             try
             {
@@ -945,18 +945,18 @@ namespace telraLor
             {
                 // This status is set on the local placeholder only; the method returns before it
                 // is read.
-                user.AuthorizationStatus = AuthorizationResult.InvalidServerLoaction;
+                user.AuthorizationStatus = AuthorizationResult.Error;
                 newErrorMessage = "Login failed. Invalid server address.";
                 newErrorMessage += "\n\n" + ex.Message;
                 return false;
             }
-            if (user.AuthorizationStatus == AuthorizationResult.Success)
+            if (user.AuthorizationStatus == AuthorizationResult.OK)
                 result = true;
             else
             {
-                if (user.AuthorizationStatus == AuthorizationResult.Failure)
+                if (user.AuthorizationStatus == AuthorizationResult.Failed)
                     newErrorMessage = StringConstants.InvalidUserNamePassword;
-                else if (user.AuthorizationStatus == AuthorizationResult.UserAlreadyLoggedIn)
+                else if (user.AuthorizationStatus == AuthorizationResult.AlreadyLoggedOn)
                     newErrorMessage = StringConstants.UserAlreadyLoggedIn;
                 else
                     newErrorMessage = StringConstants.LoginFailed;
@@ -977,13 +977,13 @@ namespace telraLor
             // User is reset before authenticating. If the call throws, User stays a non-null
             // object in Failure state, so IsConnected still returns true.
             User = new User();
-            User.AuthorizationStatus = AuthorizationResult.Failure;
+            User.AuthorizationStatus = AuthorizationResult.Failed;
             var MacAddr = GetMacAddress();
             try
             {
                 User = UserProxy.Authenticate(m_chromaQA, userName, password, MacAddr);
 
-                if (User.AuthorizationStatus == AuthorizationResult.Success)
+                if (User.AuthorizationStatus == AuthorizationResult.OK)
                 {
                     // The session user Id must be set before the caches are cleared and the
                     // preferences reloaded, so the reloads run as the new user.
@@ -1010,9 +1010,9 @@ namespace telraLor
                 }
                 else
                 {
-                    if (User.AuthorizationStatus == AuthorizationResult.Failure)
+                    if (User.AuthorizationStatus == AuthorizationResult.Failed)
                         LastError = StringConstants.InvalidUserNamePassword;
-                    else if (User.AuthorizationStatus == AuthorizationResult.UserAlreadyLoggedIn)
+                    else if (User.AuthorizationStatus == AuthorizationResult.AlreadyLoggedOn)
                         LastError = StringConstants.UserAlreadyLoggedIn;
                     else
                         LastError = StringConstants.LoginFailed;

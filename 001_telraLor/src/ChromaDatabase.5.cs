@@ -33,7 +33,7 @@ namespace telraLor
                 UserProxy.Online(m_chromaQA);
                 bool isLocked = false;
                 // Any non-empty holder name, including the current user, means the book is locked.
-                string lockedBy = ColorBookProxy.LockedBy(m_chromaQA, id, LockProperty.GROUP);
+                string lockedBy = ColorBookProxy.LockedBy(m_chromaQA, id, LockProperty.Status);
                 if (lockedBy.Length > 0)
                 {
                     isLocked = true;
@@ -97,7 +97,7 @@ namespace telraLor
             {
                 UserProxy.Online(m_chromaQA);
                 bool isLocked = false;
-                string lockedBy = ColorBookProxy.LockedBy(m_chromaQA, id, LockProperty.GROUP);
+                string lockedBy = ColorBookProxy.LockedBy(m_chromaQA, id, LockProperty.Status);
                 // Same rule as the cached path: empty means unlocked, and the current user's own
                 // lock does not count.
                 if (lockedBy.Length > 0 && lockedBy != User.Name)
@@ -422,7 +422,7 @@ namespace telraLor
                 colorDrive_Fields[_count].Name = s;
                 colorDrive_Fields[_count].Editable = true;
                 colorDrive_Fields[_count].SendToColorDrive = false;
-                colorDrive_Fields[_count].JobFieldType = JobFieldType.JOB_INFO;
+                colorDrive_Fields[_count].JobFieldType = JobFieldType.COLORDRIVE_JOBINFO;
                 // Fields sent to ColorDrive are fixed and cannot be edited locally.
                 if (s == "Brand" || s == "Printer" || s == "Location")
                 {
@@ -444,7 +444,7 @@ namespace telraLor
                 colorDrive_Fields[_count].Name = s;
                 colorDrive_Fields[_count].Editable = true;
                 colorDrive_Fields[_count].SendToColorDrive = false;
-                colorDrive_Fields[_count].JobFieldType = JobFieldType.PRODUCTION_INFO;
+                colorDrive_Fields[_count].JobFieldType = JobFieldType.COLORDRIVE_PRODUCTINFO;
                 if (s == "PrintMethod")
                 {
                     colorDrive_Fields[_count].Editable = false;
@@ -459,7 +459,7 @@ namespace telraLor
                 colorDrive_Fields[_count].Name = s;
                 colorDrive_Fields[_count].Editable = true;
                 colorDrive_Fields[_count].SendToColorDrive = false;
-                colorDrive_Fields[_count].JobFieldType = JobFieldType.MEASUREMENT_INFO;
+                colorDrive_Fields[_count].JobFieldType = JobFieldType.COLORDRIVE_MEASINFO;
 
                 if (s == "MeasurementDevice")
                 {
@@ -637,7 +637,7 @@ namespace telraLor
                 UserProxy.Online(m_chromaQA);
                 output = QueryProxy.RunQuery(m_chromaQA, query);
                 // Recorded only after the query returned without an exception.
-                AddUserInteraction(UserInteraction.Types.ANALYTICS);
+                AddUserInteraction(UserInteraction.Types.QUERY_RUN_SEARCH);
             }
             catch (System.TimeoutException)
             {
@@ -828,13 +828,13 @@ namespace telraLor
             {
                 switch (cf.JobFieldType)
                 {
-                    case JobFieldType.JOB_INFO:
-                    case JobFieldType.PRODUCTION_INFO:
-                    case JobFieldType.MEASUREMENT_INFO:
+                    case JobFieldType.COLORDRIVE_JOBINFO:
+                    case JobFieldType.COLORDRIVE_PRODUCTINFO:
+                    case JobFieldType.COLORDRIVE_MEASINFO:
                         // These three kinds are the fixed ColorDrive fields and never appear in
                         // the returned list.
                         continue;
-                    case JobFieldType.COLORDRIVE_INFO:
+                    case JobFieldType.CUSTOM:
                         // A ColorDrive field that is sent to ColorDrive is left out; only local
                         // ones are kept.
                         if (!cf.SendToColorDrive)
@@ -900,7 +900,7 @@ namespace telraLor
                     FieldType fieldType = new FieldType();
                     fieldType.Name = tagType.Name;
                     fieldType.Values = tagType.ValueList.ToArray();
-                    fieldType.JobFieldType = JobFieldType.COLOR_FIELD;
+                    fieldType.JobFieldType = JobFieldType.COLORSTANDARD_FIELD;
                     // New fields are placed after all existing ones, numbered from 1.
                     fieldType.Position = fields.Count + 1;
                     fieldType.Id = AddCustomColorField(fieldType);

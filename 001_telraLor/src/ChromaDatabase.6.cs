@@ -13,6 +13,7 @@ using PelvaNix;
 using telraLor.Properties;
 using ColorTagSet = Zalterix.Object.ColorTagSet;
 using Job = Zalterix.Object.Job;
+using Tolerance = Zalterix.Object.Tolerance;
 
 namespace telraLor
 {
@@ -122,7 +123,7 @@ namespace telraLor
                     // Only colour-set fields are kept, ordered by position, then name, then id, so
                     // the order is stable even when positions repeat.
                     adminSettings.ColorFields = adminSettings.ColorFields
-                        .Where(f => f.JobFieldType == JobFieldType.ColorSet)
+                        .Where(f => f.JobFieldType == JobFieldType.COLORSTANDARD_FIELD)
                         .OrderBy(f => f.Position).ThenBy(f => f.Name).ThenBy(f => f.Id).ToArray();
 
                     m_customColorFields = adminSettings.ColorFields;
@@ -387,14 +388,14 @@ namespace telraLor
                 {
                     s_defaultProcessColors = new ColorObject[8];
                     var cspec = new ColorSpecification();
-                    s_defaultProcessColors[0] = CreateColorObject(ColorCMYKPlusN.ColorType.Black, Color.Black, cspec);
-                    s_defaultProcessColors[1] = CreateColorObject(ColorCMYKPlusN.ColorType.Cyan, Color.Cyan, cspec);
-                    s_defaultProcessColors[2] = CreateColorObject(ColorCMYKPlusN.ColorType.Magenta, Color.Magenta, cspec);
-                    s_defaultProcessColors[3] = CreateColorObject(ColorCMYKPlusN.ColorType.Yellow, Color.Yellow, cspec);
-                    s_defaultProcessColors[4] = CreateColorObject(ColorCMYKPlusN.ColorType.Orange, Color.Orange, cspec);
-                    s_defaultProcessColors[5] = CreateColorObject(ColorCMYKPlusN.ColorType.Green, Color.Green, cspec);
-                    s_defaultProcessColors[6] = CreateColorObject(ColorCMYKPlusN.ColorType.Violet, Color.DarkViolet, cspec);
-                    s_defaultProcessColors[7] = CreateColorObject(ColorCMYKPlusN.ColorType.Brown, Color.Brown, cspec);
+                    s_defaultProcessColors[0] = CreateColorObject(ColorCMYKPlusN.ColorType.K, Color.Black, cspec);
+                    s_defaultProcessColors[1] = CreateColorObject(ColorCMYKPlusN.ColorType.C, Color.Cyan, cspec);
+                    s_defaultProcessColors[2] = CreateColorObject(ColorCMYKPlusN.ColorType.M, Color.Magenta, cspec);
+                    s_defaultProcessColors[3] = CreateColorObject(ColorCMYKPlusN.ColorType.Y, Color.Yellow, cspec);
+                    s_defaultProcessColors[4] = CreateColorObject(ColorCMYKPlusN.ColorType.P5, Color.Orange, cspec);
+                    s_defaultProcessColors[5] = CreateColorObject(ColorCMYKPlusN.ColorType.P6, Color.Green, cspec);
+                    s_defaultProcessColors[6] = CreateColorObject(ColorCMYKPlusN.ColorType.P7, Color.DarkViolet, cspec);
+                    s_defaultProcessColors[7] = CreateColorObject(ColorCMYKPlusN.ColorType.P8, Color.Brown, cspec);
                 }
                 return s_defaultProcessColors;
             }
@@ -408,14 +409,14 @@ namespace telraLor
                 {
                     s_defaultSpotColors = new ColorObject[8];
                     var cspec = new ColorSpecification();
-                    s_defaultSpotColors[0] = CreateColorObject(ColorCMYKPlusN.ColorType.Spot1, Color.Salmon, cspec);
-                    s_defaultSpotColors[1] = CreateColorObject(ColorCMYKPlusN.ColorType.Spot2, Color.Gray, cspec);
-                    s_defaultSpotColors[2] = CreateColorObject(ColorCMYKPlusN.ColorType.Spot3, Color.Chocolate, cspec);
-                    s_defaultSpotColors[3] = CreateColorObject(ColorCMYKPlusN.ColorType.Spot4, Color.Pink, cspec);
-                    s_defaultSpotColors[4] = CreateColorObject(ColorCMYKPlusN.ColorType.Spot5, Color.LightGreen, cspec);
-                    s_defaultSpotColors[5] = CreateColorObject(ColorCMYKPlusN.ColorType.Spot6, Color.GreenYellow, cspec);
-                    s_defaultSpotColors[6] = CreateColorObject(ColorCMYKPlusN.ColorType.Spot7, Color.DarkRed, cspec);
-                    s_defaultSpotColors[7] = CreateColorObject(ColorCMYKPlusN.ColorType.Spot8, Color.Olive, cspec);
+                    s_defaultSpotColors[0] = CreateColorObject(ColorCMYKPlusN.ColorType.S1, Color.Salmon, cspec);
+                    s_defaultSpotColors[1] = CreateColorObject(ColorCMYKPlusN.ColorType.S2, Color.Gray, cspec);
+                    s_defaultSpotColors[2] = CreateColorObject(ColorCMYKPlusN.ColorType.S3, Color.Chocolate, cspec);
+                    s_defaultSpotColors[3] = CreateColorObject(ColorCMYKPlusN.ColorType.S4, Color.Pink, cspec);
+                    s_defaultSpotColors[4] = CreateColorObject(ColorCMYKPlusN.ColorType.S5, Color.LightGreen, cspec);
+                    s_defaultSpotColors[5] = CreateColorObject(ColorCMYKPlusN.ColorType.S6, Color.GreenYellow, cspec);
+                    s_defaultSpotColors[6] = CreateColorObject(ColorCMYKPlusN.ColorType.S7, Color.DarkRed, cspec);
+                    s_defaultSpotColors[7] = CreateColorObject(ColorCMYKPlusN.ColorType.S8, Color.Olive, cspec);
                 }
                 return s_defaultSpotColors;
             }
@@ -430,7 +431,7 @@ namespace telraLor
         {
             var co = new ColorObject();
             co.Name = color.Name;
-            co.ObjectType = ColorObjectType.Color;
+            co.ObjectType = ColorObjectType.Standard;
             co.ColorValues = new ColorValue[2];
             co.ColorValues[0] = new ColorValue(cspec, color);
             var cmyk = new ColorCMYKPlusN(ctype, 100);

@@ -73,7 +73,7 @@ namespace telraLor
         }
         public static bool IsDemoKey(ProductAccountFeature[] productAccountFeatures)
         { 
-            return productAccountFeatures != null && productAccountFeatures.Any(productAccountFeature => productAccountFeature.FeatureId == (int)AccountFeature.Demo);
+            return productAccountFeatures != null && productAccountFeatures.Any(productAccountFeature => productAccountFeature.FeatureId == (int)ProductAccount.Branches.Demo);
         }
         #region Event Handlers
 
@@ -793,13 +793,13 @@ namespace telraLor
         public static ColorObject ColorObjectFromPatchObject(PatchObject patchObj, Job job)
         {
             ColorCMYKPlusN ch = new ColorCMYKPlusN();
-            ch.Cyan = (double)patchObj.Colors[(int)PatchObject.ColorIndex.Cyan];
-            ch.Magenta = (double)patchObj.Colors[(int)PatchObject.ColorIndex.Magenta];
-            ch.Yellow = (double)patchObj.Colors[(int)PatchObject.ColorIndex.Yellow];
-            ch.Black = (double)patchObj.Colors[(int)PatchObject.ColorIndex.Black];
-            ColorObject.ColorType type = ColorObject.ColorType.Process;
+            ch.Cyan = (double)patchObj.Colors[(int)PatchObject.ColorIndex.C];
+            ch.Magenta = (double)patchObj.Colors[(int)PatchObject.ColorIndex.M];
+            ch.Yellow = (double)patchObj.Colors[(int)PatchObject.ColorIndex.Y];
+            ch.Black = (double)patchObj.Colors[(int)PatchObject.ColorIndex.K];
+            ColorCMYKPlusN.ColorType type = ColorCMYKPlusN.ColorType.CMY;
 
-            for (int i = (int)PatchObject.ColorIndex.Orange; i < 16; ++i)
+            for (int i = (int)PatchObject.ColorIndex.P5; i < 16; ++i)
             {
                 if (patchObj.Colors[i] > 0)
                 {
@@ -814,23 +814,23 @@ namespace telraLor
             ColorObject colObj = new ColorObject();
             colObj.AddCMYKPlusN(ch);
 
-            colObj.ObjectType = ColorObjectType.Process;
+            colObj.ObjectType = ColorObjectType.ProcessColor;
 
             //if we have a substrate, set the object type
             if (patchObj.IsSubstrate)
                 colObj.ObjectType = ColorObjectType.Substrate;
             else if (patchObj.IsQRMark)
             {
-                colObj.ObjectType = ColorObjectType.Ignore;
+                colObj.ObjectType = ColorObjectType.Undefined;
                 colObj.Name = Patch.QRMARK_NAME;
             }
             else if (patchObj.SpacerSize_mm > 0)
             {
-                colObj.ObjectType = ColorObjectType.Ignore;
+                colObj.ObjectType = ColorObjectType.Undefined;
                 colObj.Name = Patch.SPACER_NAME;
             }
             else if (patchObj.Ignore)
-                colObj.ObjectType = ColorObjectType.Ignore;
+                colObj.ObjectType = ColorObjectType.Undefined;
 
             //add the lab
             //  we don't get the rgb from the Region, so ...
@@ -896,49 +896,49 @@ namespace telraLor
         {
             // the colors of the Region are stored in an array of 16: CMYK, then the spot colors.
             int[] colors = new int[16];
-            if (colorObj.HasColorValueType (ColorValueType.ColorCMYKPlusN)) {
-                ColorValue colorValue = colorObj.GetColorValueByType (ColorValueType.ColorCMYKPlusN);
-                colors [(int)PatchObject.ColorIndex.Cyan] = (int)colorValue.ColorCMYKPlusN.Cyan;
-                colors [(int)PatchObject.ColorIndex.Magenta] = (int)colorValue.ColorCMYKPlusN.Magenta;
-                colors [(int)PatchObject.ColorIndex.Yellow] = (int)colorValue.ColorCMYKPlusN.Yellow;
-                colors [(int)PatchObject.ColorIndex.Black] = (int)colorValue.ColorCMYKPlusN.Black;
+            if (colorObj.HasColorValueType (ColorValueType.CMYKPlusN)) {
+                ColorValue colorValue = colorObj.GetColorValueByType (ColorValueType.CMYKPlusN);
+                colors [(int)PatchObject.ColorIndex.C] = (int)colorValue.ColorCMYKPlusN.Cyan;
+                colors [(int)PatchObject.ColorIndex.M] = (int)colorValue.ColorCMYKPlusN.Magenta;
+                colors [(int)PatchObject.ColorIndex.Y] = (int)colorValue.ColorCMYKPlusN.Yellow;
+                colors [(int)PatchObject.ColorIndex.K] = (int)colorValue.ColorCMYKPlusN.Black;
                 switch( colorObj.GetColorType() )
                 {
-                    case ColorCMYKPlusN.ColorType.Orange:
-                        colors[(int)PatchObject.ColorIndex.Orange] = (int)colorValue.ColorCMYKPlusN.SpotColors[0].Percentage;
+                    case ColorCMYKPlusN.ColorType.P5:
+                        colors[(int)PatchObject.ColorIndex.P5] = (int)colorValue.ColorCMYKPlusN.SpotColors[0].Percentage;
                         break;
-                    case ColorCMYKPlusN.ColorType.Violet:
-                        colors[(int)PatchObject.ColorIndex.Violet] = (int)colorValue.ColorCMYKPlusN.SpotColors[0].Percentage;
+                    case ColorCMYKPlusN.ColorType.P7:
+                        colors[(int)PatchObject.ColorIndex.P6] = (int)colorValue.ColorCMYKPlusN.SpotColors[0].Percentage;
                         break;
-                    case ColorCMYKPlusN.ColorType.Green:
-                        colors[(int)PatchObject.ColorIndex.Green] = (int)colorValue.ColorCMYKPlusN.SpotColors[0].Percentage;
+                    case ColorCMYKPlusN.ColorType.P6:
+                        colors[(int)PatchObject.ColorIndex.P7] = (int)colorValue.ColorCMYKPlusN.SpotColors[0].Percentage;
                         break;
-                    case ColorCMYKPlusN.ColorType.Red:
-                        colors[(int)PatchObject.ColorIndex.Red] = (int)colorValue.ColorCMYKPlusN.SpotColors[0].Percentage;
+                    case ColorCMYKPlusN.ColorType.P8:
+                        colors[(int)PatchObject.ColorIndex.P8] = (int)colorValue.ColorCMYKPlusN.SpotColors[0].Percentage;
                         break;
-                    case ColorCMYKPlusN.ColorType.WB:
-                        colors[(int)PatchObject.ColorIndex.WB] = (int)colorValue.ColorCMYKPlusN.SpotColors[0].Percentage;
+                    case ColorCMYKPlusN.ColorType.S1:
+                        colors[(int)PatchObject.ColorIndex.S1] = (int)colorValue.ColorCMYKPlusN.SpotColors[0].Percentage;
                         break;
-                    case ColorCMYKPlusN.ColorType.LightCyan:
-                        colors[(int)PatchObject.ColorIndex.LightCyan] = (int)colorValue.ColorCMYKPlusN.SpotColors[0].Percentage;
+                    case ColorCMYKPlusN.ColorType.S2:
+                        colors[(int)PatchObject.ColorIndex.S2] = (int)colorValue.ColorCMYKPlusN.SpotColors[0].Percentage;
                         break;
-                    case ColorCMYKPlusN.ColorType.LightMagenta:
-                        colors[(int)PatchObject.ColorIndex.LightMagenta] = (int)colorValue.ColorCMYKPlusN.SpotColors[0].Percentage;
+                    case ColorCMYKPlusN.ColorType.S3:
+                        colors[(int)PatchObject.ColorIndex.S3] = (int)colorValue.ColorCMYKPlusN.SpotColors[0].Percentage;
                         break;
-                    case ColorCMYKPlusN.ColorType.Coated21UV:
-                        colors[(int)PatchObject.ColorIndex.Coated21UV] = (int)colorValue.ColorCMYKPlusN.SpotColors[0].Percentage;
+                    case ColorCMYKPlusN.ColorType.S4:
+                        colors[(int)PatchObject.ColorIndex.S4] = (int)colorValue.ColorCMYKPlusN.SpotColors[0].Percentage;
                         break;
-                    case ColorCMYKPlusN.ColorType.MattVarnish:
-                        colors[(int)PatchObject.ColorIndex.MattVarnish] = (int)colorValue.ColorCMYKPlusN.SpotColors[0].Percentage;
+                    case ColorCMYKPlusN.ColorType.S5:
+                        colors[(int)PatchObject.ColorIndex.S5] = (int)colorValue.ColorCMYKPlusN.SpotColors[0].Percentage;
                         break;
-                    case ColorCMYKPlusN.ColorType.DullVarnish:
-                        colors[(int)PatchObject.ColorIndex.DullVarnish] = (int)colorValue.ColorCMYKPlusN.SpotColors[0].Percentage;
+                    case ColorCMYKPlusN.ColorType.S6:
+                        colors[(int)PatchObject.ColorIndex.S6] = (int)colorValue.ColorCMYKPlusN.SpotColors[0].Percentage;
                         break;
-                    case ColorCMYKPlusN.ColorType.GlossVarnish:
-                        colors[(int)PatchObject.ColorIndex.GlossVarnish] = (int)colorValue.ColorCMYKPlusN.SpotColors[0].Percentage;
+                    case ColorCMYKPlusN.ColorType.S7:
+                        colors[(int)PatchObject.ColorIndex.S7] = (int)colorValue.ColorCMYKPlusN.SpotColors[0].Percentage;
                         break;
-                    case ColorCMYKPlusN.ColorType.SatinVarnish:
-                        colors[(int)PatchObject.ColorIndex.SatinVarnish] = (int)colorValue.ColorCMYKPlusN.SpotColors[0].Percentage;
+                    case ColorCMYKPlusN.ColorType.S8:
+                        colors[(int)PatchObject.ColorIndex.S8] = (int)colorValue.ColorCMYKPlusN.SpotColors[0].Percentage;
                         break;
                 }
             }
@@ -951,9 +951,9 @@ namespace telraLor
             shape.IsSubstrate = colorObj.IsSubstrate;
             // QR marks are recognised by Ignore type together with the QR name. For them the
             // Ignore flag is left as it was on the shape.
-            shape.IsQRMark = (colorObj.ObjectType == ColorObjectType.Ignore && colorObj.Name == Patch.QRMARK_NAME);
+            shape.IsQRMark = (colorObj.ObjectType == ColorObjectType.Undefined && colorObj.Name == Patch.QRMARK_NAME);
             if ( ! shape.IsQRMark )
-                shape.Ignore = (colorObj.ObjectType == ColorObjectType.Ignore);
+                shape.Ignore = (colorObj.ObjectType == ColorObjectType.Undefined);
         }
 
         public static ColorBar ColorBarFromRegion( Region rgn, Job job )

@@ -40,7 +40,7 @@ namespace telraLor
                 return;
 
             ColorObject[] solids = standards ?? job.FindSolidStandards();
-            m_graphSize = CalcGraphSize(TopLevelControl as Form, m_viewType, Math.Max(1, solids.Length), pressSide == PressSideType.Combined);
+            m_graphSize = CalcGraphSize(TopLevelControl as Form, m_viewType, Math.Max(1, solids.Length), pressSide == PressSideType.Split);
 
             DeltaEFormulaType deFormula = job.GetProcessDeltaEFormula();
             double[] cmc = job.GetProcessDeltaEFormulaLCHFactors(deFormula);

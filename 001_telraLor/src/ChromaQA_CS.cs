@@ -75,10 +75,10 @@ namespace telraLor
 
             Zalterix.Object.ColorObject blackObject, cyanObject, magentaObject, yellowObject;
 
-            blackObject = this.CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.BLACK, Color.Black, colorSpec);
-            cyanObject = this.CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.CYAN, Color.Cyan, colorSpec);
-            magentaObject = this.CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.MAGENTA, Color.Magenta, colorSpec);
-            yellowObject = this.CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.YELLOW, Color.Yellow, colorSpec);
+            blackObject = this.CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.K, Color.Black, colorSpec);
+            cyanObject = this.CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.C, Color.Cyan, colorSpec);
+            magentaObject = this.CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.M, Color.Magenta, colorSpec);
+            yellowObject = this.CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.Y, Color.Yellow, colorSpec);
 
             colorBar.Patches[0] = new Zalterix.Object.Patch(blackObject);
             colorBar.Patches[1] = new Zalterix.Object.Patch(cyanObject);
@@ -89,7 +89,7 @@ namespace telraLor
             colorBar.ReportMetrics = new ReportMetrics(globalPrefs);
             // Marked Default so these metrics are known to come from global preferences, not from
             // a saved bar.
-            colorBar.ReportMetrics.Source = ReportMetrics.SourceType.Default;
+            colorBar.ReportMetrics.Source = ReportMetrics.SourceType.Prefs;
 
             return colorBar;
         }
@@ -255,7 +255,7 @@ namespace telraLor
             job.ColorBar.PatchWidth = (double)telraLor.Properties.Settings.UserSettings.PatchSize_mm.Width;
             job.ColorBar.PatchHeight = (double)telraLor.Properties.Settings.UserSettings.PatchSize_mm.Height;
 
-            job.ScoreCardType = telraLor.Properties.Settings.UserSettings.EnableScoreCard ? ScoreCardType.Custom.ToString() : ScoreCardType.None.ToString();
+            job.ScoreCardType = telraLor.Properties.Settings.UserSettings.EnableScoreCard ? ScoreCardType.Zalterix.ToString() : ScoreCardType.None.ToString();
 
             job.ColorStandardFileName = telraLor.Properties.Settings.UserSettings.ColorStandard;
             // An empty colour standard setting falls back to the Custom label.
@@ -284,7 +284,7 @@ namespace telraLor
             }
             else if (prefs.SpectroDensDevice)
             {
-                type = JobType.Spectro;
+                type = JobType.Basic;
             }
             else if (prefs.SpectroEdgeDevice)
             {

@@ -354,7 +354,7 @@ namespace telraLor
                     // The grid is rebuilt from the dialog's samples before m_selectedRef is
                     // replaced by the dialog's standard.
                     updateSamplesFromColorCompareDlg(ccd);
-                    ChromaDatabase.GlobalChromaDatabase.AddUserInteraction(UserInteraction.Types.StandardsAddSample);
+                    ChromaDatabase.GlobalChromaDatabase.AddUserInteraction(UserInteraction.Types.STANDARDS_CREATE_SAMPLE);
                     // we need to get
                     // 1) the changes to the values of the existing standard
                     // 2) the current measurement condition

@@ -242,7 +242,7 @@ namespace telraLor
             this.lightnessIndicator.ForeColor = System.Drawing.Color.Black;
             this.lightnessIndicator.GoodValue = 0F;
             this.lightnessIndicator.HandleMouseClicks = false;
-            this.lightnessIndicator.LightnessIndicatorEditEnabled = Zalterix.GUI.EditEnabledEnum.NotEnabled;
+            this.lightnessIndicator.LightnessIndicatorEditEnabled = telraLor.EditEnabledEnum.NotEnabled;
             this.lightnessIndicator.Name = "lightnessIndicator";
             this.lightnessIndicator.ReferenceDelta = 0F;
             this.lightnessIndicator.ReferenceValue = -1F;
@@ -258,7 +258,7 @@ namespace telraLor
             this.colorWheel.BackColor = System.Drawing.Color.White;
             this.colorWheel.BackgroundImage = global::telraLor.Properties.Resources.ColorWheel;
             this.colorWheel.CausesValidation = false;
-            this.colorWheel.ColorWheelEditEnabled = Zalterix.GUI.EditEnabledEnum.NotEnabled;
+            this.colorWheel.ColorWheelEditEnabled = telraLor.EditEnabledEnum.NotEnabled;
             this.colorWheel.ForeColor = System.Drawing.Color.Black;
             this.colorWheel.HandleMouseClicks = false;
             this.colorWheel.IsZoomedIn = false;

@@ -219,7 +219,7 @@ namespace telraLor
 
 				if (value == null)
 				{
-					if (m_colorObj.HasRef31) m_colorObj.RemoveColorValue(ColorValueType.Reflectance);
+					if (m_colorObj.HasRef31) m_colorObj.RemoveColorValue(ColorValueType.Ref31);
 				}
 				else
 				{

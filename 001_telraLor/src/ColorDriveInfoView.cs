@@ -110,7 +110,7 @@ namespace telraLor
             {
                 if (field.SendToColorDrive)
                 {
-                    if (field.JobFieldType == JobFieldType.JOB_FIELD_TYPE_MEASUREMENTS)
+                    if (field.JobFieldType == JobFieldType.COLORDRIVE_MEASINFO)
                     {
                         addMeasurementField(field);
                     }

@@ -395,7 +395,7 @@ namespace telraLor
         private void addSolidColumns(Job job)
         {
             bool showLabel = false;
-            ColorObject[] uniqueColors = job.ColorBar.FindUniqueColorsOfType(PatchType.SOLID);
+            ColorObject[] uniqueColors = job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_SOLIDS);
             foreach (ColorObject color in uniqueColors)
             {
                 ColorObject sampleStd = job.FindStandardByColorType(color.GetColorType());
@@ -419,7 +419,7 @@ namespace telraLor
         private void addOverprintColumns(Job job)
         {
             bool showLabel = false;
-            ColorObject[] uniqueColors = job.ColorBar.FindUniqueColorsOfType(PatchType.OVERPRINT);
+            ColorObject[] uniqueColors = job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_OVERPRINTS);
             foreach (ColorObject color in uniqueColors)
             {
                 ColorObject sampleStd = job.FindStandardByColorType(color.GetColorType());
@@ -449,7 +449,7 @@ namespace telraLor
         private void addGrayBalanceColumns(Job job, bool showCMY25, bool showCMY50, bool showCMY75, bool showCMY100)
         {
             bool showLabel = false;
-            ColorObject[] uniqueColors = job.ColorBar.FindUniqueColorsOfType(PatchType.GRAYBALANCE);
+            ColorObject[] uniqueColors = job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_GRAYBAL);
             foreach (ColorObject color in uniqueColors)
             {
                 bool show = false;
@@ -460,13 +460,13 @@ namespace telraLor
                     // standard is always shown.
                     switch (color.GetColorType())
                     {
-                        case ColorCMYKPlusN.ColorType.EX25:
+                        case ColorCMYKPlusN.ColorType.CMY25:
                             show = showCMY25;
                             break;
-                        case ColorCMYKPlusN.ColorType.EX50:
+                        case ColorCMYKPlusN.ColorType.CMY50:
                             show = showCMY50;
                             break;
-                        case ColorCMYKPlusN.ColorType.EX75:
+                        case ColorCMYKPlusN.ColorType.CMY75:
                             show = showCMY75;
                             break;
                         default:

@@ -514,7 +514,7 @@ namespace telraLor
             {
                 if (fieldType.SendToColorDrive == true)
                 {
-                    if (fieldType.JobFieldType == JobFieldType.JobField)
+                    if (fieldType.JobFieldType == JobFieldType.CUSTOM)
                     {
                         return true;
                     }

@@ -114,22 +114,22 @@ namespace telraLor {
 
             // "PrintedBy" node...
             string company = string.Empty;
-            Field field = job.FindFieldByNameAndType(ColorDrive.JOB_KEY_PRINTER, JobFieldType.Global);
+            Field field = job.FindFieldByNameAndType(ColorDrive.JOB_KEY_PRINTER, JobFieldType.COLORDRIVE_JOBINFO);
             // A field is sent only when it exists and its type is marked for sending. Otherwise an
             // empty attribute is written, so the element always has all three attributes.
             string printer = (field != null && field.FieldType.SendToColorDrive) ? field.Value : string.Empty;
-            field = job.FindFieldByNameAndType(ColorDrive.JOB_KEY_LOCATION, JobFieldType.Global);
+            field = job.FindFieldByNameAndType(ColorDrive.JOB_KEY_LOCATION, JobFieldType.COLORDRIVE_JOBINFO);
             string location = (field != null && field.FieldType.SendToColorDrive) ? field.Value : string.Empty;
             xmlSb.Append("<PrintedBy " + ColorDrive.JOB_KEY_COMPANY + "=\"" + xmlEscape(company) + "\" " +
                                       ColorDrive.JOB_KEY_PRINTER + "=\"" + xmlEscape(printer) + "\" " +
                                      ColorDrive.JOB_KEY_LOCATION + "=\"" + xmlEscape(location) + "\"" + "/>");
 
             // "PrintedFor" node...
-            field = job.FindFieldByNameAndType(ColorDrive.JOB_KEY_COMPANY, JobFieldType.Global);
+            field = job.FindFieldByNameAndType(ColorDrive.JOB_KEY_COMPANY, JobFieldType.COLORDRIVE_JOBINFO);
             string brand = (field != null && field.FieldType.SendToColorDrive) ? field.Value : string.Empty;
-            field = job.FindFieldByNameAndType(ColorDrive.JOB_KEY_BRAND, JobFieldType.Global);
+            field = job.FindFieldByNameAndType(ColorDrive.JOB_KEY_BRAND, JobFieldType.COLORDRIVE_JOBINFO);
             string product = (field != null && field.FieldType.SendToColorDrive) ? field.Value : string.Empty;
-            field = job.FindFieldByNameAndType(ColorDrive.JOB_KEY_PRODUCT, JobFieldType.Global);
+            field = job.FindFieldByNameAndType(ColorDrive.JOB_KEY_PRODUCT, JobFieldType.COLORDRIVE_JOBINFO);
             string itemName = (field != null && field.FieldType.SendToColorDrive) ? field.Value : string.Empty;
             // Each value is read from the field whose key matches the attribute it is written to.
             // The company in PrintedBy is always empty.
@@ -138,12 +138,12 @@ namespace telraLor {
                                     ColorDrive.JOB_KEY_PRODUCT + "=\"" + xmlEscape(itemName) + "\"" + "/>");
 
             // "JobDescription" node...
-            field = job.FindFieldByNameAndType(ColorDrive.JOB_KEY_JOBDESCRIPTION, JobFieldType.Global);
+            field = job.FindFieldByNameAndType(ColorDrive.JOB_KEY_JOBDESCRIPTION, JobFieldType.COLORDRIVE_JOBINFO);
             string jobDesc = (field != null && field.FieldType.SendToColorDrive) ? field.Value : string.Empty;
             xmlSb.AppendLine("<JobDescription>" + xmlEscape(jobDesc) + "</JobDescription>");
 
             // "ItemDescription" node...
-            field = job.FindFieldByNameAndType(ColorDrive.JOB_KEY_ITEMDESCRIPTION, JobFieldType.Global);
+            field = job.FindFieldByNameAndType(ColorDrive.JOB_KEY_ITEMDESCRIPTION, JobFieldType.COLORDRIVE_JOBINFO);
             string itemDesc = (field != null && field.FieldType.SendToColorDrive) ? field.Value : string.Empty;
             xmlSb.AppendLine("<ItemDescription>" + xmlEscape(itemDesc) + "</ItemDescription>");
 
@@ -173,17 +173,17 @@ namespace telraLor {
             string totalRollsOrSheets = "-";
             string printMethod = "-";
 
-            Field field = job.FindFieldByNameAndType(ColorDrive.PROD_KEY_LOT, JobFieldType.Production);
+            Field field = job.FindFieldByNameAndType(ColorDrive.PROD_KEY_LOT, JobFieldType.COLORDRIVE_PRODUCTINFO);
             // The "-" defaults are overwritten by either the field value or empty. A missing field
             // is sent as empty, not "-".
             lot = (field != null && field.FieldType.SendToColorDrive) ? field.Value : string.Empty;
-            field = job.FindFieldByNameAndType(ColorDrive.PROD_KEY_RUNLENGTH, JobFieldType.Production);
+            field = job.FindFieldByNameAndType(ColorDrive.PROD_KEY_RUNLENGTH, JobFieldType.COLORDRIVE_PRODUCTINFO);
             runLength = (field != null && field.FieldType.SendToColorDrive) ? field.Value : string.Empty;
-            field = job.FindFieldByNameAndType(ColorDrive.PROD_KEY_ITEMSPERMETER, JobFieldType.Production);
+            field = job.FindFieldByNameAndType(ColorDrive.PROD_KEY_ITEMSPERMETER, JobFieldType.COLORDRIVE_PRODUCTINFO);
             itemsPerMeter = (field != null && field.FieldType.SendToColorDrive) ? field.Value : string.Empty;
-            field = job.FindFieldByNameAndType(ColorDrive.PROD_KEY_TOTALROLLSORSHEETS, JobFieldType.Production);
+            field = job.FindFieldByNameAndType(ColorDrive.PROD_KEY_TOTALROLLSORSHEETS, JobFieldType.COLORDRIVE_PRODUCTINFO);
             totalRollsOrSheets = (field != null && field.FieldType.SendToColorDrive) ? field.Value : string.Empty;
-            field = job.FindFieldByNameAndType(ColorDrive.PROD_KEY_PRINTMETHOD, JobFieldType.Production);
+            field = job.FindFieldByNameAndType(ColorDrive.PROD_KEY_PRINTMETHOD, JobFieldType.COLORDRIVE_PRODUCTINFO);
             printMethod = (field != null && field.FieldType.SendToColorDrive) ? field.Value : string.Empty;
 
             xmlSb.AppendLine("<ProductionInformation " + ColorDrive.PROD_KEY_LOT + "=\"" + xmlEscape(lot) + "\" " +
@@ -269,7 +269,7 @@ namespace telraLor {
             foreach (Field field in job.JobCustomFieldData.GetAllFields()) {
                 // Only user fields marked for sending become entries, and all are typed as String.
                 // An empty set still writes an empty Custom element.
-                if (field.FieldType.SendToColorDrive && field.FieldType.JobFieldType == JobFieldType.User) {
+                if (field.FieldType.SendToColorDrive && field.FieldType.JobFieldType == JobFieldType.CUSTOM) {
                     xmlSb.AppendLine("<Entry Key=\"" + xmlEscape(field.FieldType.Name) + "\" " +
                                           "Type=\"" + "String" +
                                                 "\" Value=\"" + xmlEscape(field.Value) + "\"" + "/>");
@@ -434,9 +434,9 @@ namespace telraLor {
 
                 // Only the last solid of each primary type is remembered. A primary that has no
                 // solid keeps -1, which then shows up in an overprint channel pair such as "0+-1".
-                if (stdObj.GetColorType() == ColorCMYKPlusN.ColorType.Cyan) cyanIdx = channel;
-                else if (stdObj.GetColorType() == ColorCMYKPlusN.ColorType.Magenta) magentaIdx = channel;
-                else if (stdObj.GetColorType() == ColorCMYKPlusN.ColorType.Yellow) yellowIdx = channel;
+                if (stdObj.GetColorType() == ColorCMYKPlusN.ColorType.C) cyanIdx = channel;
+                else if (stdObj.GetColorType() == ColorCMYKPlusN.ColorType.M) magentaIdx = channel;
+                else if (stdObj.GetColorType() == ColorCMYKPlusN.ColorType.Y) yellowIdx = channel;
 
                 // For the registration and visiual families:
                 //  -- The reference and sample ids need to be the same...
@@ -507,10 +507,10 @@ namespace telraLor {
                 string measType = "Overprint";
                 // Red, green and any other overprint type are written as cyan+magenta, cyan+yellow
                 // and magenta+yellow respectively, so an unrecognised type lands in the last pair.
-                if (o.GetColorType() == ColorCMYKPlusN.ColorType.Red) {
+                if (o.GetColorType() == ColorCMYKPlusN.ColorType.CM) {
                     name = "CM100";
                     channelCombo = cyanIdx.ToString() + "+" + magentaIdx.ToString();
-                } else if (o.GetColorType() == ColorCMYKPlusN.ColorType.Green) {
+                } else if (o.GetColorType() == ColorCMYKPlusN.ColorType.CY) {
                     name = "CY100";
                     channelCombo = cyanIdx.ToString() + "+" + yellowIdx.ToString();
                 } else {
@@ -550,16 +550,16 @@ namespace telraLor {
                 string tintPercent = "100";
                 // A standard that matches none of these types is still written, with an empty name
                 // and an empty Type.
-                if (o.GetColorType() == ColorCMYKPlusN.ColorType.GrayBalance) {
+                if (o.GetColorType() == ColorCMYKPlusN.ColorType.CMY) {
                     name = o.Name;
                     measType = "GrayBalance";
-                } else if (o.GetColorType() == ColorCMYKPlusN.ColorType.GrayBalanceHighlight) {
+                } else if (o.GetColorType() == ColorCMYKPlusN.ColorType.CMY25) {
                     name = o.Name;
                     measType = "BalanceHighlight";
-                } else if (o.GetColorType() == ColorCMYKPlusN.ColorType.GrayBalanceMidTone) {
+                } else if (o.GetColorType() == ColorCMYKPlusN.ColorType.CMY50) {
                     name = o.Name;
                     measType = "BalanceMidTone";
-                } else if (o.GetColorType() == ColorCMYKPlusN.ColorType.GrayBalanceShadow) {
+                } else if (o.GetColorType() == ColorCMYKPlusN.ColorType.CMY75) {
                     name = o.Name;
                     measType = "BalanceShadow";
                 }
@@ -1693,29 +1693,29 @@ namespace telraLor {
             }
             // OverPrints...
             else if (fam.patchType.ToUpper().Contains("OVERPRINT")) {
-                return job.ColorBar.HasPatchType(PatchType.Overprint);
+                return job.ColorBar.HasPatchType(PatchType.PATCH_TYPE_OVERPRINTS);
             }
             // Gray Balanace
             else if (fam.patchType.ToUpper().Contains("GRAY")) {
                 // The GB-50, GB-25 and GB-75 names map to the midtone, highlight and shadow
                 // patches. Any other grey family needs the plain grey-balance patch.
                 if (fam.name.ToUpper().Contains("GB-50")) {
-                    int[] idxs = job.ColorBar.FindPatchIndexesByColorType(ColorCMYKPlusN.ColorType.GrayBalanceMidTone);
+                    int[] idxs = job.ColorBar.FindPatchIndexesByColorType(ColorCMYKPlusN.ColorType.CMY50);
                     return (idxs.Length > 0);
                 } else if (fam.name.ToUpper().Contains("GB-25")) {
-                    int[] idxs = job.ColorBar.FindPatchIndexesByColorType(ColorCMYKPlusN.ColorType.GrayBalanceHighlight);
+                    int[] idxs = job.ColorBar.FindPatchIndexesByColorType(ColorCMYKPlusN.ColorType.CMY25);
                     return (idxs.Length > 0);
                 } else if (fam.name.ToUpper().Contains("GB-75")) {
-                    int[] idxs = job.ColorBar.FindPatchIndexesByColorType(ColorCMYKPlusN.ColorType.GrayBalanceShadow);
+                    int[] idxs = job.ColorBar.FindPatchIndexesByColorType(ColorCMYKPlusN.ColorType.CMY75);
                     return (idxs.Length > 0);
                 } else {
-                    int[] idxs = job.ColorBar.FindPatchIndexesByColorType(ColorCMYKPlusN.ColorType.GrayBalance);
+                    int[] idxs = job.ColorBar.FindPatchIndexesByColorType(ColorCMYKPlusN.ColorType.CMY);
                     return (idxs.Length > 0);
                 }
             }
             // Paper White...
             else if (fam.patchType.ToUpper().Contains("PAPER")) {
-                return job.ColorBar.HasPatchType(PatchType.Paperwhite);
+                return job.ColorBar.HasPatchType(PatchType.PATCH_TYPE_SUBSTRATE);
             }
             // 'other' types...
             else {

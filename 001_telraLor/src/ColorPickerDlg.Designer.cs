@@ -1958,13 +1958,13 @@ namespace telraLor
         {
             get
             {
-                if (gearRadioButton.Checked) return Zalterix.Vision.Data.Region.SideType.MACHINE;
-                return Zalterix.Vision.Data.Region.SideType.OPERATOR;
+                if (gearRadioButton.Checked) return Zalterix.Vision.Data.Region.SideType.Gear;
+                return Zalterix.Vision.Data.Region.SideType.Operator;
             }
             set
             {
-                gearRadioButton.Checked = (value == Zalterix.Vision.Data.Region.SideType.MACHINE);
-                operatorRadioButton.Checked = (value == Zalterix.Vision.Data.Region.SideType.OPERATOR);
+                gearRadioButton.Checked = (value == Zalterix.Vision.Data.Region.SideType.Gear);
+                operatorRadioButton.Checked = (value == Zalterix.Vision.Data.Region.SideType.Operator);
             }
         }
 
@@ -2060,7 +2060,7 @@ namespace telraLor
         {
             Zalterix.Object.ColorObject colorObj = new Zalterix.Object.ColorObject();
             colorObj.Name = color.Name;
-            colorObj.ObjectType = Zalterix.Object.ColorObjectType.PROCESS;
+            colorObj.ObjectType = Zalterix.Object.ColorObjectType.ProcessColor;
             colorObj.ColorValues = new Zalterix.Object.ColorValue[2];
             colorObj.ColorValues[0] = new Zalterix.Object.ColorValue(cspec, color);
             Zalterix.Object.ColorCMYKPlusN colorValue = new Zalterix.Object.ColorCMYKPlusN(ctype, 100.0);
@@ -2078,10 +2078,10 @@ namespace telraLor
             processColors[1] = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.C, System.Drawing.Color.Cyan, colorSpec);
             processColors[2] = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.M, System.Drawing.Color.Magenta, colorSpec);
             processColors[3] = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.Y, System.Drawing.Color.Yellow, colorSpec);
-            processColors[4] = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.ONE, System.Drawing.Color.Orange, colorSpec);
-            processColors[5] = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.TWO, System.Drawing.Color.Green, colorSpec);
-            processColors[6] = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.THREE, System.Drawing.Color.DarkViolet, colorSpec);
-            processColors[7] = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.FOUR, System.Drawing.Color.Brown, colorSpec);
+            processColors[4] = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.P5, System.Drawing.Color.Orange, colorSpec);
+            processColors[5] = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.P6, System.Drawing.Color.Green, colorSpec);
+            processColors[6] = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.P7, System.Drawing.Color.DarkViolet, colorSpec);
+            processColors[7] = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.P8, System.Drawing.Color.Brown, colorSpec);
 
             return processColors;
         }
@@ -2092,14 +2092,14 @@ namespace telraLor
 
             Zalterix.Object.ColorSpecification colorSpec = new Zalterix.Object.ColorSpecification();
 
-            spotColors[0] = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.SPOT_ONE, System.Drawing.Color.Salmon, colorSpec);
-            spotColors[1] = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.SPOT_TWO, System.Drawing.Color.Gray, colorSpec);
-            spotColors[2] = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.SPOT_THREE, System.Drawing.Color.Chocolate, colorSpec);
-            spotColors[3] = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.SPOT_FOUR, System.Drawing.Color.Pink, colorSpec);
-            spotColors[4] = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.SPOT_FIVE, System.Drawing.Color.LightGreen, colorSpec);
-            spotColors[5] = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.SPOT_SIX, System.Drawing.Color.GreenYellow, colorSpec);
-            spotColors[6] = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.SPOT_SEVEN, System.Drawing.Color.DarkRed, colorSpec);
-            spotColors[7] = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.SPOT_EIGHT, System.Drawing.Color.Olive, colorSpec);
+            spotColors[0] = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.S1, System.Drawing.Color.Salmon, colorSpec);
+            spotColors[1] = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.S2, System.Drawing.Color.Gray, colorSpec);
+            spotColors[2] = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.S3, System.Drawing.Color.Chocolate, colorSpec);
+            spotColors[3] = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.S4, System.Drawing.Color.Pink, colorSpec);
+            spotColors[4] = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.S5, System.Drawing.Color.LightGreen, colorSpec);
+            spotColors[5] = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.S6, System.Drawing.Color.GreenYellow, colorSpec);
+            spotColors[6] = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.S7, System.Drawing.Color.DarkRed, colorSpec);
+            spotColors[7] = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.S8, System.Drawing.Color.Olive, colorSpec);
 
             return spotColors;
         }

@@ -158,11 +158,11 @@ namespace telraLor
                         titleLabel.Text = titleLabel.Text.Trim();
                     }
                     break;
-                case PressSideType.OperatorSide:
+                case PressSideType.Operator:
                     titleLabel.Image = Properties.Resources.person_16x16;
                     titleLabel.Text = "    " + titleLabel.Text.Trim();
                     break;
-                case PressSideType.WebSide:
+                case PressSideType.Gear:
                     titleLabel.Image = Properties.Resources.gear_16x16;
                     titleLabel.Text = "    " + titleLabel.Text.Trim();
                     break;
@@ -247,7 +247,7 @@ namespace telraLor
             PointF[] points = new PointF[31];
             if (refColor != null)
             {
-                if (refColor.HasColorValueType(ColorValueType.Spectrum))
+                if (refColor.HasColorValueType(ColorValueType.Ref31))
                 {
                     double[] ref31 = refColor.GetRef31();
 
@@ -274,7 +274,7 @@ namespace telraLor
             PointF[] points = new PointF[31];
             if (meaColor != null)
             {
-                if (meaColor.HasColorValueType(ColorValueType.Spectrum))
+                if (meaColor.HasColorValueType(ColorValueType.Ref31))
                 {
                     double[] ref31 = meaColor.GetRef31();
 

@@ -403,7 +403,7 @@ namespace telraLor
                         retVal = SelectGraphControl(TINTS, TABLE);
                         break;
                     }
-                case DashboardCellType.TintsDotGain:
+                case DashboardCellType.TintsTVI:
                     {
                         retVal = SelectGraphControl(TINTS, m_showDotArea ? DOTAREA : DOTGAIN);
                         break;
@@ -423,22 +423,22 @@ namespace telraLor
                         retVal = SelectGraphControl(OVERPRINTS, OVERPRINTS_CHROMA_HUE);
                         break;
                     }
-                case DashboardCellType.OverprintsDetalaETrend:
+                case DashboardCellType.OverprintsDeltaETrend:
                     {
                         retVal = SelectGraphControl(OVERPRINTS, OVERPRINTS_DE_TREND);
                         break;
                     }
-                case DashboardCellType.GraysTable:
+                case DashboardCellType.GrayBalTable:
                     {
                         retVal = SelectGraphControl(GRAYS, TABLE);
                         break;
                     }
-                case DashboardCellType.GraysDeltaE:
+                case DashboardCellType.GrayBalDeltaLab:
                     {
                         retVal = SelectGraphControl(GRAYS, DELTA_LAB);
                         break;
                     }
-                case DashboardCellType.GraysDeltaETrend:
+                case DashboardCellType.GrayBalanceDeltaETrend:
                     {
                         retVal = SelectGraphControl(GRAYS, GRAYS_DE_TREND);
                         break;
@@ -448,22 +448,22 @@ namespace telraLor
                         retVal = SelectGraphControl(G7, TABLE);
                         break;
                     }
-                case DashboardCellType.G7Hc:
+                case DashboardCellType.G7HC:
                     {
                         retVal = SelectGraphControl(G7, HC);
                         break;
                     }
-                case DashboardCellType.G7Hr:
+                case DashboardCellType.G7HR:
                     {
                         retVal = SelectGraphControl(G7, HR);
                         break;
                     }
-                case DashboardCellType.G7Sc:
+                case DashboardCellType.G7SC:
                     {
                         retVal = SelectGraphControl(G7, SC);
                         break;
                     }
-                case DashboardCellType.G7Cmy100:
+                case DashboardCellType.G7CMY100:
                     {
                         retVal = SelectGraphControl(G7, CMY100);
                         break;
@@ -473,7 +473,7 @@ namespace telraLor
                         retVal = SelectGraphControl(SUBSTRATE, TABLE);
                         break;
                     }
-                case DashboardCellType.SubstrateDeltaE:
+                case DashboardCellType.SubstrateDeltaLab:
                     {
                         retVal = SelectGraphControl(SUBSTRATE, DELTA_LAB);
                         break;
@@ -483,12 +483,12 @@ namespace telraLor
                         retVal = SelectGraphControl(SUBSTRATE, SUBSTRATE_DE_TREND);
                         break;
                     }
-                case DashboardCellType.Scorecard:
+                case DashboardCellType.ScoreCard:
                     {
                         retVal = SelectGraphControl(SCORECARD, "");
                         break;
                     }
-                case DashboardCellType.ColorDrive:
+                case DashboardCellType.ColorDriveSummary:
                     {
                         retVal = SelectGraphControl(COLORDRIVE, "");
                         break;
@@ -519,39 +519,39 @@ namespace telraLor
                 else if (header == TINTS)
                 {
                     if (title == TABLE) return (DashboardCellType.TintsTable);
-                    if (title == DOTGAIN || title == DOTAREA) return (DashboardCellType.TintsDotGain);
+                    if (title == DOTGAIN || title == DOTAREA) return (DashboardCellType.TintsTVI);
                     if (title == TVI_TREND || title == DOTAREA_TREND) return (DashboardCellType.TintsTVITrend);
                 }
                 else if (header == OVERPRINTS)
                 {
                     if (title == TABLE) return (DashboardCellType.OverprintsTable);
                     if (title == CHROMA_HUE) return (DashboardCellType.OverprintsChromaHue);
-                    if (title == OVERPRINTS_DE_TREND) return (DashboardCellType.OverprintsDetalaETrend);
+                    if (title == OVERPRINTS_DE_TREND) return (DashboardCellType.OverprintsDeltaETrend);
                 }
                 else if (header == GRAYS)
                 {
-                    if (title == TABLE) return (DashboardCellType.GraysTable);
-                    if (title == DELTA_LAB) return (DashboardCellType.GraysDeltaE);
-                    if (title == GRAYS_DE_TREND) return (DashboardCellType.GraysDeltaETrend);
+                    if (title == TABLE) return (DashboardCellType.GrayBalTable);
+                    if (title == DELTA_LAB) return (DashboardCellType.GrayBalDeltaLab);
+                    if (title == GRAYS_DE_TREND) return (DashboardCellType.GrayBalanceDeltaETrend);
                 }
                 else if (header == G7)
                 {
                     if (title == TABLE) return (DashboardCellType.G7Table);
-                    if (title == HC) return (DashboardCellType.G7Hc);
-                    if (title == HR) return (DashboardCellType.G7Hr);
-                    if (title == SC) return (DashboardCellType.G7Sc);
-                    if (title == CMY100) return (DashboardCellType.G7Cmy100);
+                    if (title == HC) return (DashboardCellType.G7HC);
+                    if (title == HR) return (DashboardCellType.G7HR);
+                    if (title == SC) return (DashboardCellType.G7SC);
+                    if (title == CMY100) return (DashboardCellType.G7CMY100);
                 }
                 else if (header == SUBSTRATE)
                 {
                     if (title == TABLE) return (DashboardCellType.SubstrateTable);
-                    if (title == DELTA_LAB) return (DashboardCellType.SubstrateDeltaE);
+                    if (title == DELTA_LAB) return (DashboardCellType.SubstrateDeltaLab);
                     if (title == SUBSTRATE_DE_TREND) return (DashboardCellType.SubstrateDeltaETrend);
                 }
                 else
                 {
-                    if (header == SCORECARD) return (DashboardCellType.Scorecard);
-                    if (header == COLORDRIVE) return (DashboardCellType.ColorDrive);
+                    if (header == SCORECARD) return (DashboardCellType.ScoreCard);
+                    if (header == COLORDRIVE) return (DashboardCellType.ColorDriveSummary);
                 }
             }
 
@@ -591,14 +591,14 @@ namespace telraLor
 
             if ((m_graphControl as SolidsTablePanel) != null)
             {
-                patchType = PatchType.Solid;
+                patchType = PatchType.PATCH_TYPE_SOLIDS;
                 // reload solids table
                 var table = (SolidsTablePanel)m_graphControl as SolidsTablePanel;
                 table.InitFromJob(oldJob,job, pressSide,false);
             }
             else if ((m_graphControl as TintsTablePanel) != null)
             {
-                patchType = PatchType.Tint;
+                patchType = PatchType.PATCH_TYPE_TINTS;
                 var table = (TintsTablePanel)m_graphControl as TintsTablePanel;
                 table.InitFromJob(oldJob, job, pressSide,false);
 
@@ -620,37 +620,37 @@ namespace telraLor
             }
             else if ((m_graphControl as DotGainCurvesView) != null)
             {
-                patchType = PatchType.Tint;
+                patchType = PatchType.PATCH_TYPE_TINTS;
                 var view = (DotGainCurvesView)m_graphControl as DotGainCurvesView;
                 view.LoadFromJob(oldJob, m_scanIndex, pressSide);
             }
             else if ((m_graphControl as DensityGraphView) != null)
             {
-                patchType = PatchType.Solid;
+                patchType = PatchType.PATCH_TYPE_SOLIDS;
                 var view = (DensityGraphView)m_graphControl as DensityGraphView;
                 view.LoadData(job, m_scanIndex, pressSide,false);
             }
             else if ((m_graphControl as DeltaEGraphView) != null)
             {
-                patchType = PatchType.Solid;
+                patchType = PatchType.PATCH_TYPE_SOLIDS;
                 var view = (DeltaEGraphView)m_graphControl as DeltaEGraphView;
                 view.LoadData(job, m_scanIndex, pressSide,false);
             }
             else if ((m_graphControl as SolidsInkCheckListDashPanel) != null)
             {
-                patchType = PatchType.Solid;
+                patchType = PatchType.PATCH_TYPE_SOLIDS;
                 var view = (SolidsInkCheckListDashPanel)m_graphControl as SolidsInkCheckListDashPanel;
                 view.InitFromJob(job, pressSide);
             }
             else if ((m_graphControl as ChromaHueView) != null)
             {
-                patchType = PatchType.Solid;
+                patchType = PatchType.PATCH_TYPE_SOLIDS;
                 var view = (ChromaHueView)m_graphControl as ChromaHueView;
                 view.LoadFromJob(job, m_scanIndex, pressSide, null, false);
             }
             else if ((m_graphControl as CurvesView) != null)
             {
-                patchType = PatchType.Solid;
+                patchType = PatchType.PATCH_TYPE_SOLIDS;
                 var view = (CurvesView)m_graphControl as CurvesView;
                 view.LoadFromJob(job, m_scanIndex, pressSide);
             }
@@ -661,7 +661,7 @@ namespace telraLor
             }
             else if ((m_graphControl as SpiderGamutView) != null)
             {
-                patchType = PatchType.Solid;
+                patchType = PatchType.PATCH_TYPE_SOLIDS;
                 var view = (SpiderGamutView)m_graphControl as SpiderGamutView;
                 view.LoadFromJob(job, m_scanIndex, pressSide, false);
             }
@@ -740,30 +740,30 @@ namespace telraLor
             }
             else if ((m_graphControl as SpectroEdgeDeltaETrendView) != null)
             {
-                patchType = PatchType.Solid;
+                patchType = PatchType.PATCH_TYPE_SOLIDS;
                 var view = (SpectroEdgeDeltaETrendView)m_graphControl as SpectroEdgeDeltaETrendView;
                 view.InitFromJob(job, m_scanIndex, pressSide);
             }
             else if ((m_graphControl as SpectroEdgeDensityTrendView) != null)
             {
-                patchType = PatchType.Solid;
+                patchType = PatchType.PATCH_TYPE_SOLIDS;
                 var view = (SpectroEdgeDensityTrendView)m_graphControl as SpectroEdgeDensityTrendView;
                 view.InitFromJob(job, m_scanIndex, pressSide);
             }
             else if ((m_graphControl as SpectroEdgeDotGainTrendView) != null)
             {
-                patchType = PatchType.Tint;
+                patchType = PatchType.PATCH_TYPE_TINTS;
                 dotGainTrendPanel.Show();
                 var view = (SpectroEdgeDotGainTrendView)m_graphControl as SpectroEdgeDotGainTrendView;
                 view.InitFromJob(job, m_scanIndex, pressSide, selectedDotPercent());
             }
 
             // reset the operator glasses to front side, as we don't want to bleed sheet/web data from one pano page to the next
-            operatorGearSelector1.SelectedSide = PressSideType.Front;
+            operatorGearSelector1.SelectedSide = PressSideType.Both;
             if (job.IsVisionJob)
             {
                 // vision jobs have both sheet and web stuffs
-                if(patchType == PatchType.Solid || patchType == PatchType.Tint)
+                if(patchType == PatchType.PATCH_TYPE_SOLIDS || patchType == PatchType.PATCH_TYPE_TINTS)
                 {
                     dotGainTrendPanel.Left = operatorGearPanel.Right;
                     operatorGearPanel.Show();
@@ -1010,7 +1010,7 @@ namespace telraLor
 
 
 			// solids tables
-			if (job.ColorBar.HasPatchType(PatchType.Solid) && (
+			if (job.ColorBar.HasPatchType(PatchType.PATCH_TYPE_SOLIDS) && (
                 job.AllowProcessSolidsDE || job.AllowProcessSolidsDD
                 || job.AllowSpotSolidsDE || job.AllowSpotSolidsDD))
 			{
@@ -1108,7 +1108,7 @@ namespace telraLor
             }
 
 			// tint tables
-            if (job.ColorBar.HasPatchType(PatchType.Tint) && ( job.AllowTintsTVI || job.AllowTintsMTS))
+            if (job.ColorBar.HasPatchType(PatchType.PATCH_TYPE_TINTS) && ( job.AllowTintsTVI || job.AllowTintsMTS))
             {
 				MenuItem item = new MenuItem();
 
@@ -1154,7 +1154,7 @@ namespace telraLor
 			// overprint tables
 			if (job.AllowOverprintsDE || job.AllowOverprintsTrap)
 			{
-				if (job.ColorBar.HasPatchType(PatchType.Overprint))
+				if (job.ColorBar.HasPatchType(PatchType.PATCH_TYPE_OVERPRINTS))
 				{
 					MenuItem item = new MenuItem();
 
@@ -1192,7 +1192,7 @@ namespace telraLor
 
 			}
 
-            if (job.ColorBar.HasPatchType(PatchType.Unknown))
+            if (job.ColorBar.HasPatchType(PatchType.Undefined))
             {
                 // can be these are grays only
                 if (G7Colors.CalcGrayTypeFromJob(job) == G7Colors.GrayType.G7 && job.AllowG7DLCh)
@@ -1218,10 +1218,10 @@ namespace telraLor
 
                     // we need to make sure these gray patches are still in the color bar
                     // as a job may have had selected patch set in the colorbar settings
-                    int[] indexHC = job.ColorBar.FindPatchIndexesByColorType(ColorCMYKPlusN.ColorType.GrayCMY25, false);
-                    int[] indexHR = job.ColorBar.FindPatchIndexesByColorType(ColorCMYKPlusN.ColorType.GrayCMY50, false);
-                    int[] indexSC = job.ColorBar.FindPatchIndexesByColorType(ColorCMYKPlusN.ColorType.GrayCMY75, false);
-                    int[] indexCMY100 = job.ColorBar.FindPatchIndexesByColorType(ColorCMYKPlusN.ColorType.ProcessCMYBlack, false);
+                    int[] indexHC = job.ColorBar.FindPatchIndexesByColorType(ColorCMYKPlusN.ColorType.CMY25, false);
+                    int[] indexHR = job.ColorBar.FindPatchIndexesByColorType(ColorCMYKPlusN.ColorType.CMY50, false);
+                    int[] indexSC = job.ColorBar.FindPatchIndexesByColorType(ColorCMYKPlusN.ColorType.CMY75, false);
+                    int[] indexCMY100 = job.ColorBar.FindPatchIndexesByColorType(ColorCMYKPlusN.ColorType.CMY, false);
                     if (indexHC.Length != 0)
                     {
                         item.header = G7;
@@ -1297,7 +1297,7 @@ namespace telraLor
 
             }
 
-            if (job.ColorBar.HasPatchType(PatchType.Paper) && job.AllowSubstrateDE)
+            if (job.ColorBar.HasPatchType(PatchType.PATCH_TYPE_SUBSTRATE) && job.AllowSubstrateDE)
 			{
 				MenuItem item = new MenuItem();
 				// substrate tables	
@@ -1624,7 +1624,7 @@ namespace telraLor
             this.operatorGearSelector1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(250)))), ((int)(((byte)(250)))), ((int)(((byte)(250)))));
             resources.ApplyResources(this.operatorGearSelector1, "operatorGearSelector1");
             this.operatorGearSelector1.Name = "operatorGearSelector1";
-            this.operatorGearSelector1.SelectedSide = global::Zalterix.Object.PressSideType.Front;
+            this.operatorGearSelector1.SelectedSide = global::Zalterix.Object.PressSideType.Both;
             // 
             // comboBoxPanel1
             // 

@@ -143,7 +143,7 @@ namespace telraLor
             this.operatorGearSelector1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(250)))), ((int)(((byte)(250)))), ((int)(((byte)(250)))));
             this.operatorGearSelector1.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(28)))), ((int)(((byte)(28)))), ((int)(((byte)(28)))));
             this.operatorGearSelector1.Name = "operatorGearSelector1";
-            this.operatorGearSelector1.SelectedSide = Zalterix.Object.PressSideType.Normal;
+            this.operatorGearSelector1.SelectedSide = Zalterix.Object.PressSideType.Both;
             // 
             // DeltaEGraphView
             // 

@@ -20,7 +20,7 @@ namespace telraLor
         private GraphData[] m_graphData1 = null;
         private GraphData[] m_graphData2 = null;
         private ViewType m_viewType = ViewType.Normal;
-        private PressSideType m_pressSide = PressSideType.Normal;
+        private PressSideType m_pressSide = PressSideType.Both;
         private int m_scanIndex = -1;
         private Job m_job = null;
         private bool m_isLoading = false;
@@ -260,7 +260,7 @@ namespace telraLor
         {
             switch (pressSide)
             {
-                case PressSideType.Normal:
+                case PressSideType.Both:
                     // The graph width subtracts the scroll bar width so the graph lines up with
                     // the panel area above it when that area scrolls.
                     barGraph1.Width = this.Width - SystemInformation.VerticalScrollBarWidth;
@@ -297,7 +297,7 @@ namespace telraLor
                     }
                     break;
 
-                case PressSideType.Press:
+                case PressSideType.Operator:
                     barGraph1.Width = this.Width - SystemInformation.VerticalScrollBarWidth;
                     inkCheckView1.Left = barGraph1.Left + barGraph1.GraphRect.Left;
                     inkCheckView1.Width = barGraph1.Left + barGraph1.GraphRect.Right - inkCheckView1.Left;
@@ -379,7 +379,7 @@ namespace telraLor
             // null, makes the next load re-initialise it from the job and the saved side.
             if (m_job == null)
             {
-                operatorGearSelector1.InitFromJob(job, PatchType.Solid);
+                operatorGearSelector1.InitFromJob(job, PatchType.PATCH_TYPE_SOLIDS);
                 // The stored user setting must parse as a PressSideType name; Enum.Parse throws on
                 // an empty or unknown string.
                 operatorGearSelector1.SelectedSide = (PressSideType)Enum.Parse(typeof(PressSideType), Properties.Settings.UserSettings.SolidsDeltaE_Sides);
@@ -400,8 +400,8 @@ namespace telraLor
                 // In split mode the left graph shows whichever side is not on the gear side: Press
                 // when the gear is on the right, Gear otherwise. The second graph shows the other
                 // side.
-                m_graphData1 = loadGraphData(job, scanIndex, (markupFile.GearSideRight ? PressSideType.Press : PressSideType.Gear), averageProdScans);
-                m_graphData2 = loadGraphData(job, scanIndex, (markupFile.GearSideRight ? PressSideType.Gear : PressSideType.Press), averageProdScans);
+                m_graphData1 = loadGraphData(job, scanIndex, (markupFile.GearSideRight ? PressSideType.Operator : PressSideType.Gear), averageProdScans);
+                m_graphData2 = loadGraphData(job, scanIndex, (markupFile.GearSideRight ? PressSideType.Gear : PressSideType.Operator), averageProdScans);
 
                 // When both sides have no data this returns early and leaves m_isLoading true,
                 // which makes pressSide_SelectionChanged ignore every later selection change.

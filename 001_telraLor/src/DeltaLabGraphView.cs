@@ -551,14 +551,14 @@ namespace telraLor
 		private List<ColorCMYKPlusN.ColorType> GetCMYColorTypes(Job selJob)
 		{
 			List<ColorCMYKPlusN.ColorType> types = new List<ColorCMYKPlusN.ColorType>();
-			if (selJob.ColorBar.HasColorType(ColorCMYKPlusN.ColorType.C25M25Y25_25Percent, 25))
-				types.Add(ColorCMYKPlusN.ColorType.C25M25Y25_25Percent);
-			if (selJob.ColorBar.HasColorType(ColorCMYKPlusN.ColorType.C50M50Y50_50Percent, 50))
-				types.Add(ColorCMYKPlusN.ColorType.C50M50Y50_50Percent);
-			if (selJob.ColorBar.HasColorType(ColorCMYKPlusN.ColorType.C75M75Y75_75Percent, 75))
-				types.Add(ColorCMYKPlusN.ColorType.C75M75Y75_75Percent);
-			if (selJob.ColorBar.HasColorType(ColorCMYKPlusN.ColorType.C100M100Y100_100Percent, 100))
-				types.Add(ColorCMYKPlusN.ColorType.C100M100Y100_100Percent);
+			if (selJob.ColorBar.HasColorType(ColorCMYKPlusN.ColorType.CMY25, 25))
+				types.Add(ColorCMYKPlusN.ColorType.CMY25);
+			if (selJob.ColorBar.HasColorType(ColorCMYKPlusN.ColorType.CMY50, 50))
+				types.Add(ColorCMYKPlusN.ColorType.CMY50);
+			if (selJob.ColorBar.HasColorType(ColorCMYKPlusN.ColorType.CMY75, 75))
+				types.Add(ColorCMYKPlusN.ColorType.CMY75);
+			if (selJob.ColorBar.HasColorType(ColorCMYKPlusN.ColorType.CMY, 100))
+				types.Add(ColorCMYKPlusN.ColorType.CMY);
 			return types;
 		}
 
@@ -645,16 +645,16 @@ namespace telraLor
 		{
 			switch(cmyType)
 			{
-				case ColorCMYKPlusN.ColorType.C25M25Y25_25Percent:
+				case ColorCMYKPlusN.ColorType.CMY25:
 					return "25%CMY";
 
-				case ColorCMYKPlusN.ColorType.C50M50Y50_50Percent:
+				case ColorCMYKPlusN.ColorType.CMY50:
 					return "50%CMY";
 
-				case ColorCMYKPlusN.ColorType.C75M75Y75_75Percent:
+				case ColorCMYKPlusN.ColorType.CMY75:
 					return "75%CMY";
 
-				case ColorCMYKPlusN.ColorType.C100M100Y100_100Percent:
+				case ColorCMYKPlusN.ColorType.CMY:
 					return "100%CMY";
 
 				default:

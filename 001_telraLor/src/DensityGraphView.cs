@@ -87,14 +87,14 @@ namespace telraLor
             barGraph2.Refresh();
         }
 
-        private PressSideType m_pressSide = PressSideType.BothSides;
+        private PressSideType m_pressSide = PressSideType.Both;
         private ViewType m_viewType = ViewType.Normal;
 
         private void setPressSide(Job job, PressSideType pressSide)
         {
             switch (pressSide)
             {
-                case PressSideType.BothSides:
+                case PressSideType.Both:
                     // Leaves room on the right for a vertical scrollbar.
                     barGraph1.Width = Width - SystemInformation.VerticalScrollBarWidth;
                     barGraph2.Hide();
@@ -119,7 +119,7 @@ namespace telraLor
                     titleLabel2.Hide();
                     break;
 
-                case PressSideType.GearSide:
+                case PressSideType.Gear:
                     barGraph1.Width = Width - SystemInformation.VerticalScrollBarWidth;
                     barGraph2.Hide();
                     titleLabel1.Image = Properties.Resources.gear_16x16;
@@ -130,7 +130,7 @@ namespace telraLor
                     titleLabel2.Hide();
                     break;
 
-                case PressSideType.PersonSide:
+                case PressSideType.Operator:
                     barGraph1.Width = Width - SystemInformation.VerticalScrollBarWidth;
                     barGraph2.Hide();
                     titleLabel1.Image = Properties.Resources.person_16x16;
@@ -139,7 +139,7 @@ namespace telraLor
                     titleLabel2.Hide();
                     break;
 
-                case PressSideType.BothSidesSeparate:
+                case PressSideType.Split:
                     // The usable width is split in two, and barGraph2 takes the remainder. With
                     // barGraph1 at Left 0 and 801 usable pixels, the halves are 400 and 401.
                     barGraph1.Width = (Width - SystemInformation.VerticalScrollBarWidth) / 2;
@@ -163,24 +163,24 @@ namespace telraLor
         public void LoadData(Job job, int scanIndex, PressSideType pressSide, bool averageProdScans = false)
         {
             setPressSide(job, pressSide);
-            if (pressSide == PressSideType.BothSidesSeparate)
+            if (pressSide == PressSideType.Split)
             {
                 MarkupFile mf = MarkupFile.LoadXMLFromDBString(job.SpectroXML);
                 if (averageProdScans)
                 {
                     // barGraph1 is the left graph. With the gear on the right, the left half shows
                     // the person side, which matches the title icons set in setPressSide.
-                    loadBarGraphFromAvgProdScans(barGraph1, job, (mf.GearSideRight) ? PressSideType.PersonSide : PressSideType.GearSide);
+                    loadBarGraphFromAvgProdScans(barGraph1, job, (mf.GearSideRight) ? PressSideType.Operator : PressSideType.Gear);
                     // Passing barGraph1.MaxY makes both halves share one scale, so barGraph1 must
                     // be loaded first.
-                    loadBarGraphFromAvgProdScans(barGraph2, job, (mf.GearSideRight) ? PressSideType.GearSide : PressSideType.PersonSide, barGraph1.MaxY);
+                    loadBarGraphFromAvgProdScans(barGraph2, job, (mf.GearSideRight) ? PressSideType.Gear : PressSideType.Operator, barGraph1.MaxY);
                 }
                 else
                 {
-                    loadBarGraph(barGraph1, job, scanIndex, (mf.GearSideRight) ? PressSideType.PersonSide : PressSideType.GearSide);
+                    loadBarGraph(barGraph1, job, scanIndex, (mf.GearSideRight) ? PressSideType.Operator : PressSideType.Gear);
                     // The right graph reuses the left graph's scale, so the two loads must stay in
                     // this order.
-                    loadBarGraph(barGraph2, job, scanIndex, (mf.GearSideRight) ? PressSideType.GearSide : PressSideType.PersonSide, barGraph1.MaxY);
+                    loadBarGraph(barGraph2, job, scanIndex, (mf.GearSideRight) ? PressSideType.Gear : PressSideType.Operator, barGraph1.MaxY);
                 }
             }
             else
@@ -255,7 +255,7 @@ namespace telraLor
                     if (measuredStandards.Count > 0)
                     {
                         thisFilterType = (measuredStandards[i].IsSpot()) ? job.SpotDensityFilter : job.DensityFilter;
-                        if (measuredStandards[i].ObjectType != ColorObjectType.NoColorObject)
+                        if (measuredStandards[i].ObjectType != ColorObjectType.Undefined)
                         {
                             var measuredDensity = Math.Round(measuredStandards[i].GetDensity(thisFilterType), 2);
                             sumOfAllMeasurements += measuredDensity;
@@ -285,7 +285,7 @@ namespace telraLor
                 {
                     // Standards without a measurement get no setBar call and do not raise
                     // ddMaxOfStandard, so they do not widen the scale.
-                    if (measuredStandards[i].ObjectType != ColorObjectType.NoColorObject)
+                    if (measuredStandards[i].ObjectType != ColorObjectType.Undefined)
                     {
                         var measuredDensity = Math.Round(measuredStandards[i].GetDensity(thisFilterType), 2);
                         difference = Math.Round(measuredDensity - standardDensity, 2);
@@ -383,7 +383,7 @@ namespace telraLor
                 if (i < measuredStandards.Count)
                 {
                     // An unmeasured standard leaves its bar unset and has no effect on the scale.
-                    if (measuredStandards[i].ObjectType != ColorObjectType.NoColorObject)
+                    if (measuredStandards[i].ObjectType != ColorObjectType.Undefined)
                     {
                         var measuredDensity = Math.Round(measuredStandards[i].GetDensity(thisFilterType), 2);
                         // Both densities are rounded to 2 places before subtracting, e.g. 1.456
@@ -536,7 +536,7 @@ namespace telraLor
         /// </summary>
         private void DensityGraphView_Resize(object sender, EventArgs e)
         {
-            if (m_pressSide == PressSideType.BothSidesSeparate)
+            if (m_pressSide == PressSideType.Split)
             {
                 barGraph1.Width = (Width - SystemInformation.VerticalScrollBarWidth) / 2;
                 titleLabel1.Left = barGraph1.Left + barGraph1.Width / 2 - titleLabel1.Width / 2;

@@ -8,6 +8,10 @@ using Zalterix.ColorLibrary;
 using Zalterix.Vision.Data;
 using Zalterix.Object;
 using Job = PelvaNix.Job;
+using ColorLib = PelvaNix.ColorLib;
+using PatchType = PelvaNix.PatchType;
+using Scan = PelvaNix.Scan;
+using SpotColorToneValueType = PelvaNix.SpotColorToneValueType;
 
 namespace telraLor
 {
@@ -29,7 +33,7 @@ namespace telraLor
         private List<int> m_operatorSideInkSelections;
         private List<int> m_bothSideInkSelections;
 
-        private PressSideType m_pressSide = PressSideType.bothSides;
+        private PressSideType m_pressSide = PressSideType.Both;
 
         private Boolean m_showDotArea = false;
         public Boolean ShowDotArea
@@ -110,8 +114,8 @@ namespace telraLor
             m_validPatchesForGearSide     = new List<int>();
             m_validPatchesForBothSides    = new List<int>();
 
-            lineGraph1.Tag = PressSideType.bothSides;
-            lineGraph2.Tag = PressSideType.bothSides;
+            lineGraph1.Tag = PressSideType.Both;
+            lineGraph2.Tag = PressSideType.Both;
             lineGraph1.BottomMargin = 16;
             lineGraph2.BottomMargin = 16;
 
@@ -148,12 +152,12 @@ namespace telraLor
             // Only checkbox changes trigger a redraw. Setting the checkboxes from code also
             // arrives here, so each restored selection redraws the graph.
             if (e.ColumnIndex != COLUMN_CHKBOX) return;
-            if (m_pressSide == PressSideType.both)
+            if (m_pressSide == PressSideType.Split)
             {
                 // In two-side mode, grid 1 and graph 1 show the operator side when the gear side
                 // is on the right, and the gear side otherwise. Every "both" branch in this class
                 // must keep this same pairing.
-                loadLineGraph(lineGraph1, m_job, m_scanIndex, m_isGearRight ? PressSideType.operatorSide : PressSideType.gearSide);
+                loadLineGraph(lineGraph1, m_job, m_scanIndex, m_isGearRight ? PressSideType.Operator : PressSideType.Gear);
             }
             else
             {
@@ -175,9 +179,9 @@ namespace telraLor
         private void dataGridView2_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
             if (e.ColumnIndex != COLUMN_CHKBOX) return;
-            if (m_pressSide == PressSideType.both)
+            if (m_pressSide == PressSideType.Split)
             {
-                loadLineGraph(lineGraph2, m_job, m_scanIndex, m_isGearRight ? PressSideType.gearSide : PressSideType.operatorSide);
+                loadLineGraph(lineGraph2, m_job, m_scanIndex, m_isGearRight ? PressSideType.Gear : PressSideType.Operator);
             }
             else
             {
@@ -225,18 +229,18 @@ namespace telraLor
             {
                 m_markup = MarkupFile.LoadXMLFromDBString(job.SpectroXML);
                 m_isGearRight = m_markup.GearSideRight;
-                m_validPatchesForOperatorSide = JobUtils2.FindValidPatchesForSides(job, PressSideType.operatorSide);
-                m_validPatchesForGearSide = JobUtils2.FindValidPatchesForSides(job, PressSideType.gearSide);
+                m_validPatchesForOperatorSide = JobUtils2.FindValidPatchesForSides(job, PressSideType.Operator);
+                m_validPatchesForGearSide = JobUtils2.FindValidPatchesForSides(job, PressSideType.Gear);
             }
-            m_validPatchesForBothSides = JobUtils2.FindValidPatchesForSides(job, PressSideType.bothSides);
+            m_validPatchesForBothSides = JobUtils2.FindValidPatchesForSides(job, PressSideType.Both);
 
             // This runs before the lists and graphs are loaded because it sets the layout and
             // m_pressSide, which LoadFromScan reads.
             setPressSide(job, pressSide);
-            if (pressSide == PressSideType.both)
+            if (pressSide == PressSideType.Split)
             {
-                loadInkColorsList(dataGridView1, job, m_isGearRight ? PressSideType.operatorSide : PressSideType.gearSide);
-                loadInkColorsList(dataGridView2, job, m_isGearRight ? PressSideType.gearSide : PressSideType.operatorSide);
+                loadInkColorsList(dataGridView1, job, m_isGearRight ? PressSideType.Operator : PressSideType.Gear);
+                loadInkColorsList(dataGridView2, job, m_isGearRight ? PressSideType.Gear : PressSideType.Operator);
             }
             else
             {
@@ -255,10 +259,10 @@ namespace telraLor
             m_job = job;
             m_scanIndex = scanIndex;
 
-            if (m_pressSide == PressSideType.both)
+            if (m_pressSide == PressSideType.Split)
             {
-                loadLineGraph(lineGraph1, job, scanIndex, m_isGearRight ? PressSideType.operatorSide : PressSideType.gearSide);
-                loadLineGraph(lineGraph2, job, scanIndex, m_isGearRight ? PressSideType.gearSide : PressSideType.operatorSide);
+                loadLineGraph(lineGraph1, job, scanIndex, m_isGearRight ? PressSideType.Operator : PressSideType.Gear);
+                loadLineGraph(lineGraph2, job, scanIndex, m_isGearRight ? PressSideType.Gear : PressSideType.Operator);
             }
             else
             {
@@ -278,12 +282,12 @@ namespace telraLor
             // setPressSide overwrites m_pressSide, so the save above must stay before it, or the
             // selections would be filed under the new side.
             setPressSide(job, pressSide);
-            if (m_pressSide == PressSideType.both)
+            if (m_pressSide == PressSideType.Split)
             {
-                loadInkColorsList(dataGridView1, job, m_isGearRight ? PressSideType.operatorSide : PressSideType.gearSide);
-                loadInkColorsList(dataGridView2, job, m_isGearRight ? PressSideType.gearSide : PressSideType.operatorSide);
-                loadLineGraph(lineGraph1, job, m_scanIndex, m_isGearRight ? PressSideType.operatorSide : PressSideType.gearSide);
-                loadLineGraph(lineGraph2, job, m_scanIndex, m_isGearRight ? PressSideType.gearSide : PressSideType.operatorSide);
+                loadInkColorsList(dataGridView1, job, m_isGearRight ? PressSideType.Operator : PressSideType.Gear);
+                loadInkColorsList(dataGridView2, job, m_isGearRight ? PressSideType.Gear : PressSideType.Operator);
+                loadLineGraph(lineGraph1, job, m_scanIndex, m_isGearRight ? PressSideType.Operator : PressSideType.Gear);
+                loadLineGraph(lineGraph2, job, m_scanIndex, m_isGearRight ? PressSideType.Gear : PressSideType.Operator);
             }
             else
             {
@@ -300,9 +304,9 @@ namespace telraLor
         {
             switch (pressSide)
             {
-                case PressSideType.gearSide:
+                case PressSideType.Gear:
                     return m_validPatchesForGearSide;
-                case PressSideType.operatorSide:
+                case PressSideType.Operator:
                     return m_validPatchesForOperatorSide;
                 default:
                     return m_validPatchesForBothSides;
@@ -510,9 +514,9 @@ namespace telraLor
                     {
                         // do nothing
                     }
-                    else if (job.ColorBar.Patches[i].PatchType == PatchType.normal)
+                    else if (job.ColorBar.Patches[i].PatchType == PatchType.DP)
                         numPointsInCurve[j]++; // add point to X axis
-                    else if (job.ColorBar.Patches[i].PatchType == PatchType.paper)
+                    else if (job.ColorBar.Patches[i].PatchType == PatchType.PAP)
                     {
                         dotGainOnWhite[j] = scan.calcAbsDensity(i, filter);
                         dotGainOnWhite[j] -= whiteDensity;
@@ -561,7 +565,7 @@ namespace telraLor
 
                     if (job.ColorBar.Patches[k].Inks[j] > 0)
                     {
-                        if (job.ColorBar.Patches[k].PatchType == PatchType.normal)
+                        if (job.ColorBar.Patches[k].PatchType == PatchType.DP)
                         {
                             // Patch ink coverage is a fraction of 1. A coverage of 0.4 plots at X
                             // = 40.
@@ -569,7 +573,7 @@ namespace telraLor
                             double temp = scan.calcAbsDensity(k, filter);
                             temp -= whiteDensity;
 
-                            if (toneType == SpotColorToneValueType.SCTV)
+                            if (toneType == SpotColorToneValueType.SCTV_ISO_20654)
                                 points[graphupper].Y = (float)JobUtils.findScanSCTV(job, scanIndex, k, validPatchIndexes, m_markup, pressSide);
                             else
                                 points[graphupper].Y = (float)JobUtils.findScanTVI(job, scanIndex, k, validPatchIndexes, m_markup, pressSide);
@@ -679,7 +683,7 @@ namespace telraLor
 
         private void setPressSide(Job job, PressSideType pressSide)
         {
-            if (pressSide == PressSideType.both)
+            if (pressSide == PressSideType.Split)
             {
                 // In two-side mode the layout is graph 1, grid 1, graph 2, grid 2. With a
                 // 1000-wide control, grids 120 wide and graph 1 at Left 0, grid 1 first lands at
@@ -709,17 +713,17 @@ namespace telraLor
 
             switch (pressSide)
             {
-                case PressSideType.operatorSide:
+                case PressSideType.Operator:
                     titleLabel1.Image = Properties.Resources.person_16x16;
                     // Leading spaces push the text clear of the 16-pixel icon. Trimming first
                     // stops the spaces from piling up over repeated calls.
                     titleLabel1.Text = "    " + titleLabel1.Text.Trim();
                     break;
-                case PressSideType.gearSide:
+                case PressSideType.Gear:
                     titleLabel1.Image = Properties.Resources.gear_16x16;
                     titleLabel1.Text = "    " + titleLabel1.Text.Trim();
                     break;
-                case PressSideType.bothSides:
+                case PressSideType.Both:
                     if (job.IsVisionJob)
                     {
                         // With no markup loaded, the gear side is drawn as being on the right.
@@ -734,7 +738,7 @@ namespace telraLor
                         titleLabel1.Text = titleLabel1.Text.Trim();
                     }
                     break;
-                case PressSideType.both:
+                case PressSideType.Split:
                     titleLabel1.Image = (m_isGearRight) ? Properties.Resources.person_16x16 : Properties.Resources.gear_16x16;
                     titleLabel1.Text = "    " + titleLabel1.Text.Trim();
                     titleLabel2.Image = (m_isGearRight) ? Properties.Resources.gear_16x16 : Properties.Resources.person_16x16;
@@ -750,7 +754,7 @@ namespace telraLor
         {
             switch (pressSide)
             {
-                case PressSideType.both:
+                case PressSideType.Split:
                     if (m_isGearRight)
                     {
                         // The lists are replaced, not updated, so each side keeps its own copy.
@@ -763,13 +767,13 @@ namespace telraLor
                         m_operatorSideInkSelections = getVisibleInkIndexes(dataGridView2);
                     }
                     break;
-                case PressSideType.gearSide:
+                case PressSideType.Gear:
                     m_gearSideInkSelections = getVisibleInkIndexes(dataGridView1);
                     break;
-                case PressSideType.operatorSide:
+                case PressSideType.Operator:
                     m_operatorSideInkSelections = getVisibleInkIndexes(dataGridView1);
                     break;
-                case PressSideType.bothSides:
+                case PressSideType.Both:
                     m_bothSideInkSelections = getVisibleInkIndexes(dataGridView1);
                     break;
             }
@@ -779,7 +783,7 @@ namespace telraLor
         {
             switch (pressSide)
             {
-                case PressSideType.both:
+                case PressSideType.Split:
                     if (m_isGearRight)
                     {
                         for (int i = 0; i < dataGridView2.RowCount; ++i)
@@ -807,21 +811,21 @@ namespace telraLor
                         }
                     }
                     break;
-                case PressSideType.gearSide:
+                case PressSideType.Gear:
                     for (int i = 0; i < dataGridView1.RowCount; ++i)
                     {
                         var inkIndex = (int)dataGridView1[COLUMN_INKINDX, i].Value;
                         dataGridView1[COLUMN_CHKBOX, i].Value = m_gearSideInkSelections.Contains(inkIndex);
                     }
                     break;
-                case PressSideType.operatorSide:
+                case PressSideType.Operator:
                     for (int i = 0; i < dataGridView1.RowCount; ++i)
                     {
                         var inkIndex = (int)dataGridView1[COLUMN_INKINDX, i].Value;
                         dataGridView1[COLUMN_CHKBOX, i].Value = m_operatorSideInkSelections.Contains(inkIndex);
                     }
                     break;
-                case PressSideType.bothSides:
+                case PressSideType.Both:
                     for (int i = 0; i < dataGridView1.RowCount; ++i)
                     {
                         var inkIndex = (int)dataGridView1[COLUMN_INKINDX, i].Value;

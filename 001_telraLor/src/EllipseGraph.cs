@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Zalterix.ColorLibrary;
 using Zalterix.Object;
 using PelvaNix;
+using ColorLib = Zalterix.Object.ColorLib;
 
 namespace telraLor
 {

@@ -80,7 +80,7 @@ namespace telraLor
             if (job.ColorBar == null)
                 return GrayType.None;
 
-            if (!job.ColorBar.HasPatchType(PatchType.Gray))
+            if (!job.ColorBar.HasPatchType(PatchType.PATCH_TYPE_G7))
                 return GrayType.None;
 
             if (job.AllowG7DLCh)
@@ -104,7 +104,7 @@ namespace telraLor
             if (job.ColorBar == null)
                 return GrayType.None;
 
-            if (!job.ColorBar.HasPatchType(PelvaNix.PatchType.Gray))
+            if (!job.ColorBar.HasPatchType(PelvaNix.PatchType.BAL))
                 return GrayType.None;
 
             if (job.ColorBar.ReportMetrics != null)
@@ -322,15 +322,15 @@ namespace telraLor
                     continue;
 
                 // CMY or K patches
-                if (job.ColorBar.Patches[kId].PatchType == PatchType.GrayColorPatch
-                    || job.ColorBar.Patches[kId].PatchType == PatchType.Gray)
+                if (job.ColorBar.Patches[kId].PatchType == PatchType.PATCH_TYPE_G7
+                    || job.ColorBar.Patches[kId].PatchType == PatchType.PATCH_TYPE_TINTS)
                 {
                     Patch patch = job.ColorBar.Patches[kId];
 
                     Tolerance tol = null;
                     // K-only UCR patches take the G7 K tolerance and the other gray patches take
                     // the G7 CMY tolerance.
-                    if (patch.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.KUCR)
+                    if (patch.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.K)
                     {
                         tol = job.FindToleranceForG7K();
                         // For UCR K plates, only deltaL values matter. 
@@ -359,9 +359,9 @@ namespace telraLor
                     {
                         if (avg_cmy_dch == 0.0)
                         {
-                            if (tol.ColorObject.HasColorDifferenceValueType(ColorDifferenceValueType.G7_MEAN_CMY_DeltaCH))
+                            if (tol.ColorObject.HasColorDifferenceValueType(ColorDifferenceValueType.AvgDeltaCH))
                             {
-                                diff = tol.ColorObject.GetColorDifferenceValueByType(ColorDifferenceValueType.G7_MEAN_CMY_DeltaCH);
+                                diff = tol.ColorObject.GetColorDifferenceValueByType(ColorDifferenceValueType.AvgDeltaCH);
 
                                 if (diff != null)
                                     avg_cmy_dch = diff.DeltaValues[0];
@@ -371,9 +371,9 @@ namespace telraLor
 
                         if (max_cmy_dch == 0.0)
                         {
-                            if (tol.ColorObject.HasColorDifferenceValueType(ColorDifferenceValueType.G7_MAX_CMY_DeltaCH))
+                            if (tol.ColorObject.HasColorDifferenceValueType(ColorDifferenceValueType.MaxDeltaCH))
                             {
-                                diff = tol.ColorObject.GetColorDifferenceValueByType(ColorDifferenceValueType.G7_MAX_CMY_DeltaCH);
+                                diff = tol.ColorObject.GetColorDifferenceValueByType(ColorDifferenceValueType.MaxDeltaCH);
 
                                 if (diff != null)
                                     max_cmy_dch = diff.DeltaValues[0];
@@ -383,16 +383,16 @@ namespace telraLor
 
                         if (avg_k_dl == 0.0)
                         {
-                            if (tol.ColorObject.HasColorDifferenceValueType(ColorDifferenceValueType.G7_MEAN_K_DeltaL))
+                            if (tol.ColorObject.HasColorDifferenceValueType(ColorDifferenceValueType.AvgDeltaL))
                             {
-                                diff = tol.ColorObject.GetColorDifferenceValueByType(ColorDifferenceValueType.G7_MEAN_K_DeltaL);
+                                diff = tol.ColorObject.GetColorDifferenceValueByType(ColorDifferenceValueType.AvgDeltaL);
 
                                 if (diff != null)
                                 {
                                     // The G7_MEAN_K_DeltaL record goes to the K slot or the CMY
                                     // slot depending on whether the tolerance color is KUCR, so
                                     // one record type serves both mean lightness tolerances.
-                                    if (tol.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.KUCR)
+                                    if (tol.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.K)
                                     {
                                         avg_k_dl = diff.DeltaValues[0];
                                         		//Mean |DeltaL| of K-only patches: 
@@ -405,15 +405,15 @@ namespace telraLor
                                 }
                             }
 
-                            if (tol.ColorObject.HasColorDifferenceValueType(ColorDifferenceValueType.G7_MAX_K_DeltaL))
+                            if (tol.ColorObject.HasColorDifferenceValueType(ColorDifferenceValueType.MaxDeltaL))
                             {
-                                diff = tol.ColorObject.GetColorDifferenceValueByType(ColorDifferenceValueType.G7_MAX_K_DeltaL);
+                                diff = tol.ColorObject.GetColorDifferenceValueByType(ColorDifferenceValueType.MaxDeltaL);
 
                                 if (diff != null)
                                 {
                                     // The max DeltaL record is split the same way, KUCR to the K
                                     // slot and everything else to the CMY slot.
-                                    if (tol.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.KUCR)
+                                    if (tol.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.K)
                                     {
                                         max_k_dl = diff.DeltaValues[0];
                                         		// "Max |DeltaL| of K-only Patches: "
@@ -458,7 +458,7 @@ namespace telraLor
             {
                 if (avg_cmy_dch == 0.0)
                 {
-                    diff = c.GetColorDifferenceValueByType(ColorDifferenceValueType.G7_MEAN_CMY_DeltaCH);
+                    diff = c.GetColorDifferenceValueByType(ColorDifferenceValueType.AvgDeltaCH);
 
                     if (diff != null)
                         avg_cmy_dch = diff.DeltaValues[0];
@@ -466,7 +466,7 @@ namespace telraLor
 
                 if (max_cmy_dch == 0.0)
                 {
-                    diff = c.GetColorDifferenceValueByType(ColorDifferenceValueType.G7_MAX_CMY_DeltaCH);
+                    diff = c.GetColorDifferenceValueByType(ColorDifferenceValueType.MaxDeltaCH);
 
                     if (diff != null)
                         max_cmy_dch = diff.DeltaValues[0];
@@ -475,13 +475,13 @@ namespace telraLor
                 // black colors
                 if (avg_cmy_dl == 0.0 || avg_k_dl == 0.0)
                 {
-                    diff = c.GetColorDifferenceValueByType(ColorDifferenceValueType.G7_MEAN_K_DeltaL);
+                    diff = c.GetColorDifferenceValueByType(ColorDifferenceValueType.AvgDeltaL);
 
                     if (diff != null)
                     {
                         // KUCR colors give the K-only value and every other color type gives the
                         // CMY value.
-                        if (c.GetColorType() == ColorCMYKPlusN.ColorType.KUCR)
+                        if (c.GetColorType() == ColorCMYKPlusN.ColorType.K)
                             avg_k_dl = diff.DeltaValues[0];
                         else
                             avg_cmy_dl = diff.DeltaValues[0];
@@ -490,11 +490,11 @@ namespace telraLor
 
                 if (max_cmy_dl == 0.0 || max_k_dl == 0.0)
                 {
-                    diff = c.GetColorDifferenceValueByType(ColorDifferenceValueType.G7_MAX_K_DeltaL);
+                    diff = c.GetColorDifferenceValueByType(ColorDifferenceValueType.MaxDeltaL);
 
                     if (diff != null)
                     {
-                        if (c.GetColorType() == ColorCMYKPlusN.ColorType.KUCR)
+                        if (c.GetColorType() == ColorCMYKPlusN.ColorType.K)
                             max_k_dl = diff.DeltaValues[0];
                         else
                             max_cmy_dl = diff.DeltaValues[0];

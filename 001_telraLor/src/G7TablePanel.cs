@@ -433,9 +433,9 @@ namespace telraLor {
 		/// BCMYK are false for density
 		/// </summary>
 		private bool patchHasDensity(Patch patch) {
-			// Only spot patches of type SpotColor0 lack density; every other patch has one.
-			if (patch.PatchType == PatchType.SpotColor) {
-				if (patch.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.SpotColor0) return false;
+			// Only G7 patches of colour type CMY lack density; every other patch has one.
+			if (patch.PatchType == PatchType.PATCH_TYPE_G7) {
+				if (patch.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.CMY) return false;
 			}
 			return true;
 		}
@@ -451,18 +451,18 @@ namespace telraLor {
 		}
 
 		private string getG7NameFromPatch(Patch patch) {
-			if (patch.PatchType == PatchType.Gray) {
+			if (patch.PatchType == PatchType.PATCH_TYPE_TINTS) {
 				// The dot percent is truncated, not rounded. For example, 49.6 shows as "49% K".
 				return string.Format("{0:D}% K", (int)(patch.ColorObject.GetDotPercent()));
-			} else if (patch.PatchType == PatchType.SpotColor) {
-				if (patch.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.SpotColor2) {
+			} else if (patch.PatchType == PatchType.PATCH_TYPE_G7) {
+				if (patch.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.CMY25) {
 					return "25% CMY (HC)";
-				} else if (patch.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.SpotColor3) {
+				} else if (patch.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.CMY50) {
 					return "50% CMY (HR)";
-				} else if (patch.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.SpotColor4) {
+				} else if (patch.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.CMY75) {
 					return "75% CMY (SC)";
 				} else {
-					// Any spot type other than SpotColor2 to SpotColor4 is labeled 100% CMY.
+					// Any spot type other than CMY25 to CMY75 is labeled 100% CMY.
 					return "100% CMY";
 				}
 			}
@@ -482,7 +482,7 @@ namespace telraLor {
             Tolerance tolerance = null;
             // Gray-type patches are checked against the K tolerance, all others against the CMY
             // tolerance.
-            if (patch.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.Gray) {
+            if (patch.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.K) {
                 tolerance = job.FindToleranceForG7K();
             } else {
                 tolerance = job.FindToleranceForG7CMY();
@@ -514,7 +514,7 @@ namespace telraLor {
             double refDensity = standard.GetDensity(job.DensityFilter);
             // isSolid means a gray (K) patch. Such rows show only reference L*, and their dCh cell
             // is greyed.
-            bool isSolid = patch.PatchType == PatchType.Gray;
+            bool isSolid = patch.PatchType == PatchType.PATCH_TYPE_TINTS;
 
             //add reference columns
             if (refLabArr != null) {
@@ -555,9 +555,9 @@ namespace telraLor {
 		/// The exact comparison means a tint reported as 49.9 is left out.
 		/// </summary>
 		private bool isPatchForG7(Patch patch) {
-			if (patch.PatchType == PatchType.SpotColor) return true;
-			else if (patch.PatchType == PatchType.Gray &&
-					patch.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.Gray) {
+			if (patch.PatchType == PatchType.PATCH_TYPE_G7) return true;
+			else if (patch.PatchType == PatchType.PATCH_TYPE_TINTS &&
+					patch.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.K) {
 				double percent = patch.ColorObject.GetDotPercent();
 				if (percent == 25 || percent == 50 || percent == 75) {
 					return true;
@@ -620,17 +620,17 @@ namespace telraLor {
 			// The tolerance column is filled here so reference values show before any scan is
 			// loaded.
 			if (fiftyCmyTol != null) {
-				grayBalGridView[GBAL_REF_COLUMN, 0].Value = Math.Round(fiftyCmyTol.ColorObject.GetDeltaValue(ColorDifferenceValueType.DGC_WEIGHTED_DCH), 2).ToString("F2");
-				grayBalGridView[GBAL_REF_COLUMN, 1].Value = Math.Round(fiftyCmyTol.ColorObject.GetDeltaValue(ColorDifferenceValueType.DGC_MAX_DCH), 2).ToString("F2");
+				grayBalGridView[GBAL_REF_COLUMN, 0].Value = Math.Round(fiftyCmyTol.ColorObject.GetDeltaValue(ColorDifferenceValueType.AvgDeltaCH), 2).ToString("F2");
+				grayBalGridView[GBAL_REF_COLUMN, 1].Value = Math.Round(fiftyCmyTol.ColorObject.GetDeltaValue(ColorDifferenceValueType.MaxDeltaCH), 2).ToString("F2");
 
-				npdcGridView[NPDC_REF_COLUMN, NPDC_CMY_AVG_ROW].Value = Math.Round(fiftyCmyTol.ColorObject.GetDeltaValue(ColorDifferenceValueType.DGC_WEIGHTED_DL), 2).ToString("F2");
-				npdcGridView[NPDC_REF_COLUMN, NPDC_CMY_MAX_ROW].Value = Math.Round(fiftyCmyTol.ColorObject.GetDeltaValue(ColorDifferenceValueType.DGC_MAX_DL), 2).ToString("F2");
+				npdcGridView[NPDC_REF_COLUMN, NPDC_CMY_AVG_ROW].Value = Math.Round(fiftyCmyTol.ColorObject.GetDeltaValue(ColorDifferenceValueType.AvgDeltaL), 2).ToString("F2");
+				npdcGridView[NPDC_REF_COLUMN, NPDC_CMY_MAX_ROW].Value = Math.Round(fiftyCmyTol.ColorObject.GetDeltaValue(ColorDifferenceValueType.MaxDeltaL), 2).ToString("F2");
 			}
 			// The K rows appear only when there is a K tolerance and the colorbar has the K tint;
 			// otherwise they are hidden.
 			if (fiftyKTol != null && job.ColorBar.HasG7KTint()) {
-				npdcGridView[NPDC_REF_COLUMN, NPDC_K_AVG_ROW].Value = Math.Round(fiftyKTol.ColorObject.GetDeltaValue(ColorDifferenceValueType.DGC_WEIGHTED_DL), 2).ToString("F2");
-				npdcGridView[NPDC_REF_COLUMN, NPDC_K_MAX_ROW].Value = Math.Round(fiftyKTol.ColorObject.GetDeltaValue(ColorDifferenceValueType.DGC_MAX_DL), 2).ToString("F2");
+				npdcGridView[NPDC_REF_COLUMN, NPDC_K_AVG_ROW].Value = Math.Round(fiftyKTol.ColorObject.GetDeltaValue(ColorDifferenceValueType.AvgDeltaL), 2).ToString("F2");
+				npdcGridView[NPDC_REF_COLUMN, NPDC_K_MAX_ROW].Value = Math.Round(fiftyKTol.ColorObject.GetDeltaValue(ColorDifferenceValueType.MaxDeltaL), 2).ToString("F2");
 				npdcGridView.Rows[NPDC_K_AVG_ROW].Visible = true;
 				npdcGridView.Rows[NPDC_K_MAX_ROW].Visible = true;
 			} else {
@@ -674,7 +674,7 @@ namespace telraLor {
 			if (patchIndex < 0 || patchIndex >= job.ColorBar.Patches.Length) return;
 
 			// Gray patches are the K rows; they use the K tolerance and show only L*.
-			bool isSolid = job.ColorBar.Patches[patchIndex].PatchType == PatchType.Gray;
+			bool isSolid = job.ColorBar.Patches[patchIndex].PatchType == PatchType.PATCH_TYPE_TINTS;
 			Tolerance tolerance = isSolid ? job.FindToleranceForG7K() : job.FindToleranceForG7CMY();
 			if (tolerance == null) return;
 			ColorObject standard = job.FindStandardForPatch(job.ColorBar.Patches[patchIndex]);
@@ -739,7 +739,7 @@ namespace telraLor {
 					g7GridView[DCH_COLUMN, rowIndex].Value = string.Format("{0:F2}", DCH);
 				}
 				// some patches have no density (BCMYK)
-				if (standard.GetColorType() == ColorCMYKPlusN.ColorType.SpotColor0) {
+				if (standard.GetColorType() == ColorCMYKPlusN.ColorType.CMY) {
 					g7GridView[REF_D_COLUMN, rowIndex].Value = "";
 					g7GridView[MEA_D_COLUMN, rowIndex].Value = "";
 					g7GridView[DD_COLUMN, rowIndex].Value = "";
@@ -769,7 +769,7 @@ namespace telraLor {
 				g7GridView[SPLIT_COLUMN, rowIndex].Value = refMeaColors;
 
 				g7GridView[REF_LAB_COLUMN, rowIndex].Value = string.Format("{0:F2} {1:F2} {2:F2}", refLab[0], refLab[1], refLab[2]);
-				if (standard.GetColorType() == ColorCMYKPlusN.ColorType.SpotColor0) {
+				if (standard.GetColorType() == ColorCMYKPlusN.ColorType.CMY) {
 					g7GridView[REF_D_COLUMN, rowIndex].Value = "";
 					g7GridView[REF_D_COLUMN, rowIndex].Style.BackColor = INVALID_CELL_COLOR;
 					g7GridView[REF_D_COLUMN, rowIndex].Style.SelectionBackColor = INVALID_CELL_COLOR;
@@ -879,9 +879,9 @@ namespace telraLor {
                     }
                     // Only gray-type K tints at exactly 25, 50 or 75 percent count, matching the
                     // rows isPatchForG7 selects.
-                    if (job.ColorBar.Patches[matchPatch].PatchType != PatchType.Gray
+                    if (job.ColorBar.Patches[matchPatch].PatchType != PatchType.PATCH_TYPE_TINTS
                         || job.Scans[s].Values[p] == null
-                        || job.ColorBar.Patches[matchPatch].ColorObject.GetColorType() != ColorCMYKPlusN.ColorType.Gray)
+                        || job.ColorBar.Patches[matchPatch].ColorObject.GetColorType() != ColorCMYKPlusN.ColorType.K)
                         continue;
                     double percent = job.ColorBar.Patches[matchPatch].ColorObject.GetDotPercent();
                     if (percent != 25 && percent != 50 && percent != 75)
@@ -929,8 +929,8 @@ namespace telraLor {
             AvgMax returnVal = new AvgMax();
             Tolerance tolerance = job.FindToleranceForG7K();
             if (tolerance != null) {
-                double defaultAvgDL = Math.Round(tolerance.ColorObject.GetDeltaValue(ColorDifferenceValueType.DGC_WEIGHTED_DL), 2);
-                double defaultMaxDL = Math.Round(tolerance.ColorObject.GetDeltaValue(ColorDifferenceValueType.DGC_MAX_DL), 2);
+                double defaultAvgDL = Math.Round(tolerance.ColorObject.GetDeltaValue(ColorDifferenceValueType.AvgDeltaL), 2);
+                double defaultMaxDL = Math.Round(tolerance.ColorObject.GetDeltaValue(ColorDifferenceValueType.MaxDeltaL), 2);
                 if (npdcGridView != null) {
                     npdcGridView[NPDC_REF_COLUMN, NPDC_K_AVG_ROW].Value = defaultAvgDL.ToString("F2");
                     npdcGridView[NPDC_REF_COLUMN, NPDC_K_MAX_ROW].Value = defaultMaxDL.ToString("F2");
@@ -984,7 +984,7 @@ namespace telraLor {
                     if (matchPatch > job.ColorBar.Patches.Length - 1) {
                         break;
                     }
-                    if (job.ColorBar.Patches[matchPatch].PatchType != PatchType.SpotColor)
+                    if (job.ColorBar.Patches[matchPatch].PatchType != PatchType.PATCH_TYPE_G7)
                         continue;
                     ColorObject standard = job.FindStandardForPatch(job.ColorBar.Patches[matchPatch]);
                     if (standard == null) continue;
@@ -1022,8 +1022,8 @@ namespace telraLor {
             Tolerance tolerance = job.FindToleranceForG7CMY();
             AvgMax returnVal = new AvgMax();
             if (tolerance != null) {
-                double defaultAvgDL = Math.Abs(Math.Round(tolerance.ColorObject.GetDeltaValue(ColorDifferenceValueType.DGC_WEIGHTED_DL), 2));
-                double defaultMaxDL = Math.Abs(Math.Round(tolerance.ColorObject.GetDeltaValue(ColorDifferenceValueType.DGC_MAX_DL), 2));
+                double defaultAvgDL = Math.Abs(Math.Round(tolerance.ColorObject.GetDeltaValue(ColorDifferenceValueType.AvgDeltaL), 2));
+                double defaultMaxDL = Math.Abs(Math.Round(tolerance.ColorObject.GetDeltaValue(ColorDifferenceValueType.MaxDeltaL), 2));
                 if (npdcGridView != null) {
                     npdcGridView[NPDC_REF_COLUMN, NPDC_CMY_AVG_ROW].Value = defaultAvgDL.ToString("F2");
                     npdcGridView[NPDC_REF_COLUMN, NPDC_CMY_MAX_ROW].Value = defaultMaxDL.ToString("F2");
@@ -1074,7 +1074,7 @@ namespace telraLor {
                     if (matchPatch > job.ColorBar.Patches.Length - 1) {
                         break;
                     }
-                    if (job.ColorBar.Patches[matchPatch].PatchType != PatchType.SpotColor)
+                    if (job.ColorBar.Patches[matchPatch].PatchType != PatchType.PATCH_TYPE_G7)
                         continue;
                     ColorObject standard = job.FindStandardForPatch(job.ColorBar.Patches[matchPatch]);
                     if (standard == null) continue;
@@ -1112,8 +1112,8 @@ namespace telraLor {
             Tolerance tolerance = job.FindToleranceForG7CMY();
             AvgMax returnVal = new AvgMax();
             if (tolerance != null) {
-                double defaultAvgDCH = Math.Round(tolerance.ColorObject.GetDeltaValue(ColorDifferenceValueType.DGC_WEIGHTED_DCH), 2);
-                double defaultMaxDCH = Math.Round(tolerance.ColorObject.GetDeltaValue(ColorDifferenceValueType.DGC_MAX_DCH), 2);
+                double defaultAvgDCH = Math.Round(tolerance.ColorObject.GetDeltaValue(ColorDifferenceValueType.AvgDeltaCH), 2);
+                double defaultMaxDCH = Math.Round(tolerance.ColorObject.GetDeltaValue(ColorDifferenceValueType.MaxDeltaCH), 2);
                 if (grayBalGridView != null) {
                     grayBalGridView[GBAL_REF_COLUMN, 0].Value = defaultAvgDCH.ToString("F2");
                     grayBalGridView[GBAL_REF_COLUMN, 1].Value = defaultMaxDCH.ToString("F2");
@@ -1150,7 +1150,7 @@ namespace telraLor {
             if (rowIndex < 0 || rowIndex >= g7GridView.RowCount) return;
             int patchIndex = findPatchIndexFromRow(rowIndex);
             if (patchIndex < 0 || patchIndex >= job.ColorBar.Patches.Length) return;
-            bool isSolid = job.ColorBar.Patches[patchIndex].PatchType == PatchType.Gray;
+            bool isSolid = job.ColorBar.Patches[patchIndex].PatchType == PatchType.PATCH_TYPE_TINTS;
             Tolerance tolerance = isSolid ? job.FindToleranceForG7K() : job.FindToleranceForG7CMY();
             if (tolerance == null) return;
             ColorObject standard = job.FindStandardForPatch(job.ColorBar.Patches[patchIndex]);
@@ -1229,7 +1229,7 @@ namespace telraLor {
 						g7GridView[DCH_COLUMN, rowIndex].Style.SelectionBackColor = INVALID_CELL_COLOR;
 					} else g7GridView[DCH_COLUMN, rowIndex].Value = string.Format("{0:F2}", DCH);
 					// some patches have no density (BCMYK)
-					if (standard.GetColorType() == ColorCMYKPlusN.ColorType.SpotColor0) {
+					if (standard.GetColorType() == ColorCMYKPlusN.ColorType.CMY) {
 						g7GridView[REF_D_COLUMN, rowIndex].Value = "";
 						g7GridView[MEA_D_COLUMN, rowIndex].Value = "";
 						g7GridView[DD_COLUMN, rowIndex].Value = "";
@@ -1263,7 +1263,7 @@ namespace telraLor {
 				refMeaColors[MEA_SPLIT_INDEX] = Color.White;
 				g7GridView[SPLIT_COLUMN, rowIndex].Value = refMeaColors;
 				g7GridView[REF_LAB_COLUMN, rowIndex].Value = string.Format("{0:F2} {1:F2} {2:F2}", refLab[0], refLab[1], refLab[2]);
-				if (standard.GetColorType() == ColorCMYKPlusN.ColorType.SpotColor0) {
+				if (standard.GetColorType() == ColorCMYKPlusN.ColorType.CMY) {
 					g7GridView[REF_D_COLUMN, rowIndex].Value = "";
 					g7GridView[REF_D_COLUMN, rowIndex].Style.BackColor = INVALID_CELL_COLOR;
 					g7GridView[REF_D_COLUMN, rowIndex].Style.SelectionBackColor = INVALID_CELL_COLOR;
@@ -1299,7 +1299,7 @@ namespace telraLor {
 				if (matchPatch > job.ColorBar.Patches.Length - 1) {
 					break;
 				}
-				if (job.ColorBar.Patches[matchPatch].PatchType != PatchType.SpotColor)
+				if (job.ColorBar.Patches[matchPatch].PatchType != PatchType.PATCH_TYPE_G7)
 					continue;
 				ColorObject standard = job.FindStandardForPatch(job.ColorBar.Patches[matchPatch]);
 				if (standard == null) continue;
@@ -1329,8 +1329,8 @@ namespace telraLor {
 			// measured.
 			AvgMax returnVal = new AvgMax() { Avg = null, Max = null };
 			if (tolerance != null) {
-				double defaultAvgDCH = Math.Round(tolerance.ColorObject.GetDeltaValue(ColorDifferenceValueType.DGC_WEIGHTED_DCH), 2);
-				double defaultMaxDCH = Math.Round(tolerance.ColorObject.GetDeltaValue(ColorDifferenceValueType.DGC_MAX_DCH), 2);
+				double defaultAvgDCH = Math.Round(tolerance.ColorObject.GetDeltaValue(ColorDifferenceValueType.AvgDeltaCH), 2);
+				double defaultMaxDCH = Math.Round(tolerance.ColorObject.GetDeltaValue(ColorDifferenceValueType.MaxDeltaCH), 2);
 				if (grayBalGridView != null) {
 					grayBalGridView[GBAL_REF_COLUMN, 0].Value = defaultAvgDCH.ToString("F2");
 					grayBalGridView[GBAL_REF_COLUMN, 1].Value = defaultMaxDCH.ToString("F2");
@@ -1378,7 +1378,7 @@ namespace telraLor {
 				if (matchPatch > job.ColorBar.Patches.Length - 1) {
 					break;
 				}
-				if (job.ColorBar.Patches[matchPatch].PatchType != PatchType.SpotColor)
+				if (job.ColorBar.Patches[matchPatch].PatchType != PatchType.PATCH_TYPE_G7)
 					continue;
 				ColorObject standard = job.FindStandardForPatch(job.ColorBar.Patches[matchPatch]);
 				if (standard == null) continue;
@@ -1405,8 +1405,8 @@ namespace telraLor {
 			Tolerance tolerance = job.FindToleranceForG7CMY();
 			AvgMax returnVal = new AvgMax() { Avg = null, Max = null };
 			if (tolerance != null) {
-				double defaultAvgDL = Math.Abs(Math.Round(tolerance.ColorObject.GetDeltaValue(ColorDifferenceValueType.DGC_WEIGHTED_DL), 2));
-				double defaultMaxDL = Math.Abs(Math.Round(tolerance.ColorObject.GetDeltaValue(ColorDifferenceValueType.DGC_MAX_DL), 2));
+				double defaultAvgDL = Math.Abs(Math.Round(tolerance.ColorObject.GetDeltaValue(ColorDifferenceValueType.AvgDeltaL), 2));
+				double defaultMaxDL = Math.Abs(Math.Round(tolerance.ColorObject.GetDeltaValue(ColorDifferenceValueType.MaxDeltaL), 2));
 				if (npdcGridView != null) {
 					npdcGridView[NPDC_REF_COLUMN, NPDC_CMY_AVG_ROW].Value = defaultAvgDL.ToString("F2");
 					npdcGridView[NPDC_REF_COLUMN, NPDC_CMY_MAX_ROW].Value = defaultMaxDL.ToString("F2");
@@ -1452,9 +1452,9 @@ namespace telraLor {
 				if (matchPatch > job.ColorBar.Patches.Length - 1) {
 					break;
 				}
-				if (job.ColorBar.Patches[matchPatch].PatchType != PatchType.Gray
+				if (job.ColorBar.Patches[matchPatch].PatchType != PatchType.PATCH_TYPE_TINTS
 					|| job.Scans[scanIndex].Values[p] == null
-					|| job.ColorBar.Patches[matchPatch].ColorObject.GetColorType() != ColorCMYKPlusN.ColorType.Gray)
+					|| job.ColorBar.Patches[matchPatch].ColorObject.GetColorType() != ColorCMYKPlusN.ColorType.K)
 					continue;
 				double percent = job.ColorBar.Patches[matchPatch].ColorObject.GetDotPercent();
 				if (percent != 25 && percent != 50 && percent != 75)
@@ -1484,8 +1484,8 @@ namespace telraLor {
 			Tolerance tolerance = job.FindToleranceForG7K();
 			AvgMax returnVal = new AvgMax() { Avg = null, Max = null };
 			if (tolerance != null) {
-				double defaultAvgDL = Math.Round(tolerance.ColorObject.GetDeltaValue(ColorDifferenceValueType.DGC_WEIGHTED_DL), 2);
-				double defaultMaxDL = Math.Round(tolerance.ColorObject.GetDeltaValue(ColorDifferenceValueType.DGC_MAX_DL), 2);
+				double defaultAvgDL = Math.Round(tolerance.ColorObject.GetDeltaValue(ColorDifferenceValueType.AvgDeltaL), 2);
+				double defaultMaxDL = Math.Round(tolerance.ColorObject.GetDeltaValue(ColorDifferenceValueType.MaxDeltaL), 2);
 				if (npdcGridView != null) {
 					npdcGridView[NPDC_REF_COLUMN, NPDC_K_AVG_ROW].Value = defaultAvgDL.ToString("F2");
 					npdcGridView[NPDC_REF_COLUMN, NPDC_K_MAX_ROW].Value = defaultMaxDL.ToString("F2");

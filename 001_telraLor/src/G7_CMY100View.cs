@@ -144,7 +144,7 @@ namespace telraLor
             scaleGraphsToFit();
 
             // 1. Obtain the data
-            ColorObject pStandard = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.JOB_CMY100);
+            ColorObject pStandard = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.CMY);
             ColorObject pColor = job.FindMeasuredColorForStandard(pStandard, scanIndex);
             // Five zeros stand in for L, a, b, c, h when no object is found, so the index reads
             // below never go out of range.
@@ -280,7 +280,7 @@ namespace telraLor
             if (pScanIndexArray.Length == 0) return;
 
             // 1. Obtain the data
-            Zalterix.Object.ColorObject pStandard = job.FindStandardByColorType(Zalterix.Object.ColorCMYKPlusN.ColorType.JOB_CMY100);
+            Zalterix.Object.ColorObject pStandard = job.FindStandardByColorType(Zalterix.Object.ColorCMYKPlusN.ColorType.CMY);
 
             double avrgLL = 0;
             double avrgaa = 0;

@@ -188,10 +188,10 @@ namespace telraLor
             // the factor comes out as 1 and the sizes stay put.
             scaleGraphsToFit();
 
-            ColorObject G7Obj = job.FindAvgMeasuredColorByType(scanIndex, ColorCMYKPlusN.ColorType.G7_Fullfield);
-            ColorObject G7Std = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.G7_Fullfield);
-            ColorObject CM50Obj = job.FindAvgMeasuredColorByTypeAndDotPercent(scanIndex, ColorCMYKPlusN.ColorType.Screen, 50.0f);
-            ColorObject CM50Std = job.FindStandardByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.Screen, 50.0f);
+            ColorObject G7Obj = job.FindAvgMeasuredColorByType(scanIndex, ColorCMYKPlusN.ColorType.CMY);
+            ColorObject G7Std = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.CMY);
+            ColorObject CM50Obj = job.FindAvgMeasuredColorByTypeAndDotPercent(scanIndex, ColorCMYKPlusN.ColorType.CM, 50.0f);
+            ColorObject CM50Std = job.FindStandardByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.CM, 50.0f);
             ColorObject paperObj = job.FindMeasuredColorForSubstrate(scanIndex, (Zalterix.ColorLibrary.FilterType) job.DensityFilter);
 
             // Index order is L, a, b, C, h. A zero array of length five keeps the indexing valid
@@ -252,9 +252,9 @@ namespace telraLor
             }
 
             //------- Graph 2 - G7 Densities - Cyan, Magenta, and Yellow primaries plus the CMY substrate balance and the Density of the substrate.
-            ColorObject fieldFullC = job.FindAvgMeasuredColorByTypeAndDotPercent(scanIndex, ColorCMYKPlusN.ColorType.Field, 100.0f);
-            ColorObject fieldFullM = job.FindAvgMeasuredColorByTypeAndDotPercent(scanIndex, ColorCMYKPlusN.ColorType.Field_Mag, 100.0f);
-            ColorObject fieldFullY = job.FindAvgMeasuredColorByTypeAndDotPercent(scanIndex, ColorCMYKPlusN.ColorType.Field_Yel, 100.0f);
+            ColorObject fieldFullC = job.FindAvgMeasuredColorByTypeAndDotPercent(scanIndex, ColorCMYKPlusN.ColorType.C, 100.0f);
+            ColorObject fieldFullM = job.FindAvgMeasuredColorByTypeAndDotPercent(scanIndex, ColorCMYKPlusN.ColorType.M, 100.0f);
+            ColorObject fieldFullY = job.FindAvgMeasuredColorByTypeAndDotPercent(scanIndex, ColorCMYKPlusN.ColorType.Y, 100.0f);
 
             // Corrections need paper, the G7 field, all three solids and the G7 standard. If any
             // one is missing, the graph shows zeros.
@@ -322,8 +322,8 @@ namespace telraLor
             if (productionScanIndexes.Length == 0)
                 return;
             
-            ColorObject G7Std = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.G7_Fullfield);
-            ColorObject CM50Std = job.FindStandardByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.Screen, 50.0f);
+            ColorObject G7Std = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.CMY);
+            ColorObject CM50Std = job.FindStandardByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.CM, 50.0f);
             double[] G7StdArr = (G7Std != null) ? G7Std.GetLabch() : new double[5];
             double[] CM50StdArr = (CM50Std != null) ? CM50Std.GetLabch() : new double[5];
             double paperDens;
@@ -357,11 +357,11 @@ namespace telraLor
             
             foreach (int scanIndex in productionScanIndexes)
             {
-                ColorObject G7Obj = job.FindAvgMeasuredColorByType(scanIndex, ColorCMYKPlusN.ColorType.G7_Fullfield);
+                ColorObject G7Obj = job.FindAvgMeasuredColorByType(scanIndex, ColorCMYKPlusN.ColorType.CMY);
                 if (G7Obj == null)
                     hasNoG7Data = true;
                 
-                ColorObject CM50Obj = job.FindAvgMeasuredColorByTypeAndDotPercent(scanIndex, ColorCMYKPlusN.ColorType.Screen, 50.0f);
+                ColorObject CM50Obj = job.FindAvgMeasuredColorByTypeAndDotPercent(scanIndex, ColorCMYKPlusN.ColorType.CM, 50.0f);
                 if (CM50Obj == null)
                     hasNoCMData = true;
                 
@@ -399,19 +399,19 @@ namespace telraLor
                 CM50ObjD = (CM50Obj != null) ? Math.Round(CM50Obj.GetDensity(job.DensityFilter), 2) - paperDens : 0;
                 sumDeltaDensCM50 += CM50ObjD;
 
-                ColorObject fieldFullC = job.FindAvgMeasuredColorByTypeAndDotPercent(scanIndex, ColorCMYKPlusN.ColorType.Field, 100.0f);
+                ColorObject fieldFullC = job.FindAvgMeasuredColorByTypeAndDotPercent(scanIndex, ColorCMYKPlusN.ColorType.C, 100.0f);
                 if (fieldFullC == null)
                     hasNoCyanData = true;
                 if (!hasNoCyanData)
                     scans_addedRef31_C = AddRef31sToPreviousRef31s(fieldFullC.GetRef31(), scans_addedRef31_C);
 
-                ColorObject fieldFullM = job.FindAvgMeasuredColorByTypeAndDotPercent(scanIndex, ColorCMYKPlusN.ColorType.Field_Mag, 100.0f);
+                ColorObject fieldFullM = job.FindAvgMeasuredColorByTypeAndDotPercent(scanIndex, ColorCMYKPlusN.ColorType.M, 100.0f);
                 if (fieldFullM == null)
                     hasNoMagData = true;
                 if (!hasNoMagData)
                     scans_addedRef31_M = AddRef31sToPreviousRef31s(fieldFullM.GetRef31(), scans_addedRef31_M);
 
-                ColorObject fieldFullY = job.FindAvgMeasuredColorByTypeAndDotPercent(scanIndex, ColorCMYKPlusN.ColorType.Field_Yel, 100.0f);
+                ColorObject fieldFullY = job.FindAvgMeasuredColorByTypeAndDotPercent(scanIndex, ColorCMYKPlusN.ColorType.Y, 100.0f);
                 if (fieldFullY == null)
                     hasNoYelData = true;
                 if (!hasNoYelData)

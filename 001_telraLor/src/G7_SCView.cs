@@ -181,11 +181,11 @@ namespace telraLor
             // before any data is loaded.
             scaleGraphsToFit();
 
-            ColorObject avgSolidKColor  = job.FindAvgMeasuredColorByType(scanIndex, ColorObject.ColorType.NK_SOLID);
-            ColorObject solidKStandard  = job.FindStandardByColorType(                  ColorObject.ColorType.NK_SOLID);
+            ColorObject avgSolidKColor  = job.FindAvgMeasuredColorByType(scanIndex, ColorCMYKPlusN.ColorType.K);
+            ColorObject solidKStandard  = job.FindStandardByColorType(                  ColorCMYKPlusN.ColorType.K);
 
-            ColorObject avgGray75Color  = job.FindAvgMeasuredColorByTypeAndDotPercent(scanIndex, ColorObject.ColorType.SEVENTYFIVEPRCT_G, 75.0, false);
-            ColorObject gray75Standard  = job.FindStandardByColorTypeAndDotPercent(             ColorObject.ColorType.SEVENTYFIVEPRCT_G, 75.0);
+            ColorObject avgGray75Color  = job.FindAvgMeasuredColorByTypeAndDotPercent(scanIndex, ColorCMYKPlusN.ColorType.CMY75, 75.0, false);
+            ColorObject gray75Standard  = job.FindStandardByColorTypeAndDotPercent(             ColorCMYKPlusN.ColorType.CMY75, 75.0);
 
             // Paper measurement for the job's density filter. Its density is subtracted from the
             // measured densities below.
@@ -259,8 +259,8 @@ namespace telraLor
             // With no production scans the method returns and the previous charts stay.
             if (prodScanIndices.Length == 0) return;
 
-            ColorObject solidKStandard  = job.FindStandardByColorType(          ColorObject.ColorType.NK_SOLID);
-            ColorObject gray75Standard  = job.FindStandardByColorTypeAndDotPercent( ColorObject.ColorType.SEVENTYFIVEPRCT_G, 75.0);
+            ColorObject solidKStandard  = job.FindStandardByColorType(          ColorCMYKPlusN.ColorType.K);
+            ColorObject gray75Standard  = job.FindStandardByColorTypeAndDotPercent( ColorCMYKPlusN.ColorType.CMY75, 75.0);
 
             double[] kStandardLabch = (solidKStandard != null)  ? solidKStandard.GetLabch()     : new double[5];
             double[] grayStandardLabch = (gray75Standard != null) ? gray75Standard.GetLabch()   : new double[5];
@@ -289,10 +289,10 @@ namespace telraLor
             bool noPaperData = false;
 
             foreach (int i in prodScanIndices) {
-                ColorObject avgSolidKColor      = job.FindAvgMeasuredColorByType(i, ColorObject.ColorType.NK_SOLID);
+                ColorObject avgSolidKColor      = job.FindAvgMeasuredColorByType(i, ColorCMYKPlusN.ColorType.K);
                 if (avgSolidKColor == null) { noSolidKData  = true; }
 
-                ColorObject avgGray75Color      = job.FindAvgMeasuredColorByTypeAndDotPercent(i, ColorObject.ColorType.SEVENTYFIVEPRCT_G, 75.0, false);
+                ColorObject avgGray75Color      = job.FindAvgMeasuredColorByTypeAndDotPercent(i, ColorCMYKPlusN.ColorType.CMY75, 75.0, false);
                 if (avgGray75Color == null) { noGray75Data = true; }
 
                 ColorObject avgPaperColor       = job.FindMeasuredColorForSubstrate(i, job.DensityFilter);

@@ -15,7 +15,7 @@ namespace telraLor
 
         private void init()
         {
-            m_PatchType = PatchType.NotAPatch;
+            m_PatchType = PatchType.NONE;
             m_Color = Color.White;
             m_CMY = new CMY();
         }
@@ -108,11 +108,11 @@ namespace telraLor
             bool matched = false;
             switch (m_PatchType)
             {
-                case PatchType.Ink:
+                case PatchType.SD:
                     if (m_InkIndex == patch.InkIndex)
                         matched = true;
                     break;
-                case PatchType.DotPercent:
+                case PatchType.DP:
                     // Dot percent is compared with exact double equality, so both values must come
                     // from the same source and rounding to match.
                     if (m_InkIndex == patch.InkIndex && m_DotPercent == patch.DotPercent)
@@ -120,12 +120,12 @@ namespace telraLor
                     break;
                 // These types have one patch per bar that needs no further parameters, so the type
                 // test alone decides the match.
-                case PatchType.BSU:
+                case PatchType.PAP:
                 case PatchType.BSUMono:
                 case PatchType.Grayscale:
                     matched = true;
                     break;
-                case PatchType.CMY:
+                case PatchType.BAL:
                     // Uses whatever equality CMY defines; if it only compares references,
                     // separately loaded values will not match.
                     if (m_CMY == patch.CMY)

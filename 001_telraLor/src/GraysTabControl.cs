@@ -54,7 +54,7 @@ namespace telraLor
         public void InitFromJob(PelvaNix.Job job, Zalterix.Object.Job newJob)
         {
             clearTabs();
-            if (!job.ColorBar.HasPatchType(PelvaNix.PatchType.GrayBalance)) return;
+            if (!job.ColorBar.HasPatchType(PelvaNix.PatchType.BAL)) return;
 
             addTab(Properties.Resources.table, TABLE_STRING);
             if (job.AllowGrayBalanceDE)
@@ -71,7 +71,7 @@ namespace telraLor
 
         public void LoadFromScan(PelvaNix.Job job, Zalterix.Object.Job newJob, int scanIndex)
         {
-            if (!job.ColorBar.HasPatchType(PelvaNix.PatchType.GrayBalance)) return;
+            if (!job.ColorBar.HasPatchType(PelvaNix.PatchType.BAL)) return;
             graysTablePanel1.LoadFromScan(job, newJob, scanIndex);
             deltaLabGraphView1.LoadGrayBalanceDataFromJob(newJob, scanIndex);
             grayBalanceDeltaETrendView1.LoadFromScans(newJob);
@@ -89,8 +89,8 @@ namespace telraLor
         {
             switch (cellType)
             {
-                case DashboardCellType.GraysDeltaE: selectTab(DELTA_LAB_STRING); break;
-                case DashboardCellType.GraysDeltaETrend: selectTab(DE_TREND_STRING); break;
+                case DashboardCellType.GrayBalDeltaLab: selectTab(DELTA_LAB_STRING); break;
+                case DashboardCellType.GrayBalanceDeltaETrend: selectTab(DE_TREND_STRING); break;
                 default: selectTab(TABLE_STRING); break;
             }
         }
@@ -170,10 +170,10 @@ namespace telraLor
         {
             switch (cellType)
             {
-                case DashboardCellType.G7Hc: selectTab(HC_STRING); break;
-                case DashboardCellType.G7Hr: selectTab(HR_STRING); break;
-                case DashboardCellType.G7Sc: selectTab(SC_STRING); break;
-                case DashboardCellType.G7Cmy100: selectTab(CMY100_STRING); break;
+                case DashboardCellType.G7HC: selectTab(HC_STRING); break;
+                case DashboardCellType.G7HR: selectTab(HR_STRING); break;
+                case DashboardCellType.G7SC: selectTab(SC_STRING); break;
+                case DashboardCellType.G7CMY100: selectTab(CMY100_STRING); break;
                 default: selectTab(TABLE_STRING); break;
             }
         }

@@ -395,7 +395,7 @@ namespace telraLor
             // Only PRINT patches get a row, in colour bar order.
             for (int i = 0; i < job.ColorBar.PatchCount; i++)
             {
-                if (job.ColorBar.Patches[i].PatchType == PelvaNix.PatchType.PRINT)
+                if (job.ColorBar.Patches[i].PatchType == PelvaNix.PatchType.BAL)
                 {
                     addRowFromPatch(job, i);
                 }

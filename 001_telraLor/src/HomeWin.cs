@@ -391,11 +391,11 @@ namespace telraLor
 
             List<JobType> jobTypeList = new List<JobType>();
 
-            if (pref.SpectroDensDevice) jobTypeList.Add(JobType.SpectroDens);
+            if (pref.SpectroDensDevice) jobTypeList.Add(JobType.Basic);
             if (pref.SpectroEdgeDevice) jobTypeList.Add(JobType.SpectroEdge);
             if (pref.SpectroEdge2Device) jobTypeList.Add(JobType.SpectroEdge2);
             if (pref.DradeVioDevice) jobTypeList.Add(JobType.DradeVio);
-            if (pref.DatacolorPSeriesDevice) jobTypeList.Add(JobType.DatacolorP);
+            if (pref.DatacolorPSeriesDevice) jobTypeList.Add(JobType.DatacolorPSeries);
 
             jobFilter.JobTypeAll = jobTypeList.ToArray();
             jobFilter.JobTypeSelected = jobTypeList.Count == 1 ? jobFilter.JobTypeAll[0] : 0;
@@ -443,7 +443,7 @@ namespace telraLor
             jobFilter.IdSelected[1] = Int32.MaxValue;
 
             jobFilter.JobTypeAll = new JobType[1];
-            jobFilter.JobTypeAll[0] = JobType.SpectroDens;
+            jobFilter.JobTypeAll[0] = JobType.Basic;
             jobFilter.JobTypeSelected = jobFilter.JobTypeAll[0];
 
             jobFilter.ColorRange[0] = 0;
@@ -790,7 +790,7 @@ namespace telraLor
             // ToLowerInvariant. The language is applied in lower case but saved as listed, and it
             // is saved only when it differs, so the startup selection does not rewrite settings.
             string lang = (string)languageComboBox.SelectedItem;
-            ProxyTools.Globals.SetLanguage(lang.ToLowerInvariant());
+            Zalterix.Proxy.ProxyTools.Globals.SetLanguage(lang.ToLowerInvariant());
             if (lang != UserSettings.Language)
             {
                 UserSettings.Language = lang;

@@ -370,14 +370,14 @@ namespace telraLor
             try
             {
                 // load CSV TVI Curve that goes with ISO 2004, 2007 color files
-                ColorTVI.ISOCurves_2004 = ISO_TVICurvesFile.FromFile(System.IO.Path.Combine(telraLor.ISOColors.ISOColorsFolderPath(), "ISO 2004 2007 TVI Curves.csv"), TintFormulaYear.ISO2007).Curves;
+                ColorTVI.ISOCurves_2004 = ISO_TVICurvesFile.FromFile(System.IO.Path.Combine(telraLor.ISOColors.ISOColorsFolderPath(), "ISO 2004 2007 TVI Curves.csv"), TintFormulaYear.Y2007).Curves;
             }
             catch (Exception) { }
 
             try
             {
                 // load CSV TVI Curve that goes with 2013 color files
-                ColorTVI.ISOCurves_2013 = ISO_TVICurvesFile.FromFile(System.IO.Path.Combine(telraLor.ISOColors.ISOColorsFolderPath(), "ISO 2013 TVI Curves.csv"), TintFormulaYear.ISO2013).Curves;
+                ColorTVI.ISOCurves_2013 = ISO_TVICurvesFile.FromFile(System.IO.Path.Combine(telraLor.ISOColors.ISOColorsFolderPath(), "ISO 2013 TVI Curves.csv"), TintFormulaYear.Y2013).Curves;
             }
             catch (Exception) { }
 

@@ -1038,7 +1038,7 @@ namespace telraLor
                 color.UserName = ChromaDatabase.GlobalChromaDatabase.User.Name;
                 color.CreateUserName = ChromaDatabase.GlobalChromaDatabase.User.Name;
                 color.LastModified = DateTime.Now;
-                color.ObjectType = ColorObjectType.Color;
+                color.ObjectType = ColorObjectType.Standard;
                 toReturn.Colors[i] = color;
             }
 
@@ -1071,7 +1071,7 @@ namespace telraLor
                     color.UserName = ChromaDatabase.GlobalChromaDatabase.User.Name;
                     color.CreateUserName = ChromaDatabase.GlobalChromaDatabase.User.Name;
                     color.LastModified = DateTime.Now;
-                    color.ObjectType = ColorObjectType.Color;
+                    color.ObjectType = ColorObjectType.Standard;
                     toReturn.Colors[s] = color;
                 }
             }

@@ -109,30 +109,30 @@ namespace telraLor
             // A selected type is applied only if it is among the listed types. Otherwise the combo
             // is left with no selection after Items.Clear, and updateFilter keeps the old
             // JobTypeSelected.
-            if (filter.JobTypeSelected == JobType.JobTypeMeasurement)
+            if (filter.JobTypeSelected == JobType.SpectroEdge)
             {
-                if (deviceComboBox.Items.Contains(Job.JobTypeToString(JobType.JobTypeMeasurement)))
-                    deviceComboBox.SelectedItem = Job.JobTypeToString(JobType.JobTypeMeasurement);
+                if (deviceComboBox.Items.Contains(Job.JobTypeToString(JobType.SpectroEdge)))
+                    deviceComboBox.SelectedItem = Job.JobTypeToString(JobType.SpectroEdge);
             }
-            else if (filter.JobTypeSelected == JobType.JobTypeG7Reference)
+            else if (filter.JobTypeSelected == JobType.SpectroEdge2)
             {
-                if (deviceComboBox.Items.Contains(Job.JobTypeToString(JobType.JobTypeG7Reference)))
-                    deviceComboBox.SelectedItem = Job.JobTypeToString(JobType.JobTypeG7Reference);
+                if (deviceComboBox.Items.Contains(Job.JobTypeToString(JobType.SpectroEdge2)))
+                    deviceComboBox.SelectedItem = Job.JobTypeToString(JobType.SpectroEdge2);
             }
-            else if (filter.JobTypeSelected == JobType.JobTypeColorAce)
+            else if (filter.JobTypeSelected == JobType.DradeVio)
             {
-                if (deviceComboBox.Items.Contains(Job.JobTypeToString(JobType.JobTypeColorAce)))
-                    deviceComboBox.SelectedItem = Job.JobTypeToString(JobType.JobTypeColorAce);
+                if (deviceComboBox.Items.Contains(Job.JobTypeToString(JobType.DradeVio)))
+                    deviceComboBox.SelectedItem = Job.JobTypeToString(JobType.DradeVio);
             }
-            else if (filter.JobTypeSelected == JobType.JobTypeSpectroDens)
+            else if (filter.JobTypeSelected == JobType.Basic)
             {
-                if (deviceComboBox.Items.Contains(Job.JobTypeToString(JobType.JobTypeSpectroDens)))
-                    deviceComboBox.SelectedItem = Job.JobTypeToString(JobType.JobTypeSpectroDens);
+                if (deviceComboBox.Items.Contains(Job.JobTypeToString(JobType.Basic)))
+                    deviceComboBox.SelectedItem = Job.JobTypeToString(JobType.Basic);
             }
-            else if (filter.JobTypeSelected == JobType.JobTypeIRP)
+            else if (filter.JobTypeSelected == JobType.DatacolorPSeries)
             {
-                if (deviceComboBox.Items.Contains(Job.JobTypeToString(JobType.JobTypeIRP)))
-                    deviceComboBox.SelectedItem = Job.JobTypeToString(JobType.JobTypeIRP);
+                if (deviceComboBox.Items.Contains(Job.JobTypeToString(JobType.DatacolorPSeries)))
+                    deviceComboBox.SelectedItem = Job.JobTypeToString(JobType.DatacolorPSeries);
             }
             else
             {
@@ -241,17 +241,17 @@ namespace telraLor
 
             if (deviceComboBox.SelectedItem as string != null)
             {
-                if (deviceComboBox.SelectedItem as string == Job.JobTypeToString(JobType.JobTypeMeasurement))
-                    filter.JobTypeSelected = JobType.JobTypeMeasurement;
-                else if (deviceComboBox.SelectedItem as string == Job.JobTypeToString(JobType.JobTypeG7Reference))
-                    filter.JobTypeSelected = JobType.JobTypeG7Reference;
-                else if (deviceComboBox.SelectedItem as string == Job.JobTypeToString(JobType.JobTypeColorAce))
-                    filter.JobTypeSelected = JobType.JobTypeColorAce;
-                else if (deviceComboBox.SelectedItem as string == Job.JobTypeToString(JobType.JobTypeSpectroDens))
-                    filter.JobTypeSelected = JobType.JobTypeSpectroDens;
-                else if (deviceComboBox.SelectedItem as string == Job.JobTypeToString(JobType.JobTypeIRP))
-                    filter.JobTypeSelected = JobType.JobTypeIRP;
-                else filter.JobTypeSelected = JobType.JobTypeNotDefined;
+                if (deviceComboBox.SelectedItem as string == Job.JobTypeToString(JobType.SpectroEdge))
+                    filter.JobTypeSelected = JobType.SpectroEdge;
+                else if (deviceComboBox.SelectedItem as string == Job.JobTypeToString(JobType.SpectroEdge2))
+                    filter.JobTypeSelected = JobType.SpectroEdge2;
+                else if (deviceComboBox.SelectedItem as string == Job.JobTypeToString(JobType.DradeVio))
+                    filter.JobTypeSelected = JobType.DradeVio;
+                else if (deviceComboBox.SelectedItem as string == Job.JobTypeToString(JobType.Basic))
+                    filter.JobTypeSelected = JobType.Basic;
+                else if (deviceComboBox.SelectedItem as string == Job.JobTypeToString(JobType.DatacolorPSeries))
+                    filter.JobTypeSelected = JobType.DatacolorPSeries;
+                else filter.JobTypeSelected = JobType.None;
             }
 
             // <Colors>

@@ -672,14 +672,14 @@ namespace telraLor
             List<JobType> jobTypePossible = new List<JobType>();
 
             GlobalPreference globalPreference = ChromaDatabase.GlobalChromaDatabase.GetGlobalPreference(false, false);
-            if (globalPreference.SpectroDensDevice) jobTypePossible.Add(JobType.SpectroDens);
+            if (globalPreference.SpectroDensDevice) jobTypePossible.Add(JobType.Basic);
             if (globalPreference.SpectroEdgeDevice) jobTypePossible.Add(JobType.SpectroEdge);
             if (globalPreference.SpectroEdge2Device) jobTypePossible.Add(JobType.SpectroEdge2);
             if (globalPreference.DradeVioDevice) jobTypePossible.Add(JobType.DradeVio);
             if (globalPreference.DatacolorPSeriesDevice) jobTypePossible.Add(JobType.DatacolorPSeries);
             m_filter.JobTypeAll = jobTypePossible.ToArray();
 
-            m_filter.JobTypeSelected = (jobTypePossible.Count == 1) ? m_filter.JobTypeAll[0] : JobType.Any;
+            m_filter.JobTypeSelected = (jobTypePossible.Count == 1) ? m_filter.JobTypeAll[0] : JobType.None;
 
             m_filter.ColorRange[0] = 0;
             m_filter.ColorRange[1] = Job.MAX_COLORS;
@@ -718,7 +718,7 @@ namespace telraLor
             m_filter.IncludeRunJobs = this.templatesJobsButton.SelectedIndex == JOBS_TAB;
             m_filter.OrderByField = "UtcClientLastModified";
 
-            m_filter.OrderByDirection = JobFilter.OrderByDirectionType.descending;
+            m_filter.OrderByDirection = JobFilter.OrderByDirectionType.Descending;
             m_isLoading = true;
             this.sortComboBox.SelectedItem = GetOrderByMenuItemFromFilter(m_filter);
             m_isLoading = false;
@@ -1077,9 +1077,9 @@ namespace telraLor
             if (menuItem == telraLor.Strings.JobSortStrings.JobNameZA || menuItem == telraLor.Strings.JobSortStrings.DeviceZA ||
                 menuItem == telraLor.Strings.JobSortStrings.ColorsHighLow || menuItem == telraLor.Strings.JobSortStrings.ScansHighLow ||
                 menuItem == telraLor.Strings.JobSortStrings.LastModifiedNewOld)
-                return JobFilter.OrderByDirectionType.descending;
+                return JobFilter.OrderByDirectionType.Descending;
             else
-                return JobFilter.OrderByDirectionType.ascending;
+                return JobFilter.OrderByDirectionType.Ascending;
         }
 
         /// <summary>
@@ -1091,35 +1091,35 @@ namespace telraLor
             {
                 case "UtcClientLastModified":
                     {
-                        if (filter.OrderByDirection == JobFilter.OrderByDirectionType.descending)
+                        if (filter.OrderByDirection == JobFilter.OrderByDirectionType.Descending)
                             return telraLor.Strings.JobSortStrings.LastModifiedNewOld;
                         else
                             return telraLor.Strings.JobSortStrings.LastModifiedOldNew;
                     }
                 case "Name":
                     {
-                        if (filter.OrderByDirection == JobFilter.OrderByDirectionType.descending)
+                        if (filter.OrderByDirection == JobFilter.OrderByDirectionType.Descending)
                             return telraLor.Strings.JobSortStrings.JobNameZA;
                         else
                             return telraLor.Strings.JobSortStrings.JobNameAZ;
                     }
                 case "JobTypeId":
                     {
-                        if (filter.OrderByDirection == JobFilter.OrderByDirectionType.descending)
+                        if (filter.OrderByDirection == JobFilter.OrderByDirectionType.Descending)
                             return telraLor.Strings.JobSortStrings.DeviceZA;
                         else
                             return telraLor.Strings.JobSortStrings.DeviceAZ;
                     }
                 case "ColorCount":
                     {
-                        if (filter.OrderByDirection == JobFilter.OrderByDirectionType.descending)
+                        if (filter.OrderByDirection == JobFilter.OrderByDirectionType.Descending)
                             return telraLor.Strings.JobSortStrings.ColorsHighLow;
                         else
                             return telraLor.Strings.JobSortStrings.ColorsLowHigh;
                     }
                 case "Measurements":
                     {
-                        if (filter.OrderByDirection == JobFilter.OrderByDirectionType.descending)
+                        if (filter.OrderByDirection == JobFilter.OrderByDirectionType.Descending)
                             return telraLor.Strings.JobSortStrings.ScansHighLow;
                         else
                             return telraLor.Strings.JobSortStrings.ScansLowHigh;

@@ -173,7 +173,7 @@ namespace telraLor
 
                             if (percent > 0)
                             {
-                                if (job.ColorBar.Patches[pointI].PatchType == PatchType.overprint)
+                                if (job.ColorBar.Patches[pointI].PatchType == PatchType.DP)
                                 {
                                     if (!dotPercents.Contains(percent))
                                         dotPercents.Add(percent);
@@ -198,7 +198,7 @@ namespace telraLor
                             // Material enhancement mode uses the spot colour tone value formula.
                             // Otherwise the tone value increase follows the ink's tolerance type,
                             // which picks the yellow Z formula or density.
-                            if (sctvType == SpotColorToneValueType.materialEnhancement)
+                            if (sctvType == SpotColorToneValueType.SCTV_ISO_20654)
                                 points[pointI + 1].Y = (float)calcSCTV(solidRef31, paperRef31, tintRef31, dotPercent, illum, obs);
                             else// dot area
                                 points[pointI + 1].Y = (float)calcTVI(solidRef31, paperRef31, tintRef31, dotPercent, illum, obs, filter, tolType);
@@ -274,7 +274,7 @@ namespace telraLor
 
             Patch tintPatch = job.ColorBar.Patches[patchIndex];
 
-            if (tintPatch.PatchType != PatchType.overprint)
+            if (tintPatch.PatchType != PatchType.DP)
                 return tvi;
 
             if (markup == null)
@@ -283,10 +283,10 @@ namespace telraLor
             PressSideType patchSide = 0;
             if (job.IsVisionJob)
             {
-                patchSide = JobUtils2.IsVisionPatchOnGearSide(markup, patchIndex) ? PressSideType.pressSideTypeGear : PressSideType.pressSideTypeHand;
-                if (pressSide == PressSideType.pressSideTypeHand && patchSide == PressSideType.pressSideTypeGear)
+                patchSide = JobUtils2.IsVisionPatchOnGearSide(markup, patchIndex) ? PressSideType.Gear : PressSideType.Operator;
+                if (pressSide == PressSideType.Operator && patchSide == PressSideType.Gear)
                     return tvi;
-                if (pressSide == PressSideType.pressSideTypeGear && patchSide == PressSideType.pressSideTypeHand)
+                if (pressSide == PressSideType.Gear && patchSide == PressSideType.Operator)
                     return tvi;
             }
 
@@ -338,7 +338,7 @@ namespace telraLor
 
             Patch tintPatch = job.ColorBar.Patches[patchIndex];
 
-            if (tintPatch.PatchType != PatchType.overprint)
+            if (tintPatch.PatchType != PatchType.DP)
                 return tvi;
 
             int solidPatchIndex = job.ColorBar.FindSolidPatchIndexForTint(tintPatch, null);
@@ -383,7 +383,7 @@ namespace telraLor
 
             Patch tintPatch = job.ColorBar.Patches[patchIndex];
 
-            if (tintPatch.PatchType != PatchType.overprint)
+            if (tintPatch.PatchType != PatchType.DP)
                 return tvi;
 
             int solidPatchIndex = job.ColorBar.FindSolidPatchIndexForTint(tintPatch, null);
@@ -413,7 +413,7 @@ namespace telraLor
         {
             double tvi = 0.0f;
 
-            if (inTolType == ToleranceType.yellow)
+            if (inTolType == ToleranceType.Y)
             {
                 XYZ paperXyz = ColorLib.Ref31ToXYZ(paperRef31.Values, inIllum, inObs);
                 XYZ solidXyz = ColorLib.Ref31ToXYZ(solidRef31.Values, inIllum, inObs);
@@ -458,16 +458,16 @@ namespace telraLor
 
             Patch tintPatch = job.ColorBar.Patches[patchIndex];
 
-            if (tintPatch.PatchType != PatchType.overprint)
+            if (tintPatch.PatchType != PatchType.DP)
                 return tvi;
 
             PressSideType patchSide = 0;
             if (job.IsVisionJob)
             {
-                patchSide = JobUtils2.IsVisionPatchOnGearSide(markup, patchIndex) ? PressSideType.pressSideTypeGear : PressSideType.pressSideTypeHand;
-                if (pressSide == PressSideType.pressSideTypeHand && patchSide == PressSideType.pressSideTypeGear)
+                patchSide = JobUtils2.IsVisionPatchOnGearSide(markup, patchIndex) ? PressSideType.Gear : PressSideType.Operator;
+                if (pressSide == PressSideType.Operator && patchSide == PressSideType.Gear)
                     return tvi;
-                if (pressSide == PressSideType.pressSideTypeGear && patchSide == PressSideType.pressSideTypeHand)
+                if (pressSide == PressSideType.Gear && patchSide == PressSideType.Operator)
                     return tvi;
             }
 
@@ -509,7 +509,7 @@ namespace telraLor
 
             Patch tintPatch = job.ColorBar.Patches[patchIndex];
 
-            if (tintPatch.PatchType != PatchType.overprint)
+            if (tintPatch.PatchType != PatchType.DP)
                 return tvi;
 
             int solidPatchIndex = job.ColorBar.FindSolidPatchIndexForTint(tintPatch, null);
@@ -540,7 +540,7 @@ namespace telraLor
 
             Patch tintPatch = job.ColorBar.Patches[patchIndex];
 
-            if (tintPatch.PatchType != PatchType.overprint)
+            if (tintPatch.PatchType != PatchType.DP)
                 return tvi;
 
             int solidPatchIndex = job.ColorBar.FindSolidPatchIndexForTint(tintPatch, null);
@@ -960,7 +960,7 @@ namespace telraLor
                     // 40.
                     if (dotPercent == 100)
                     {
-                        if (job.ColorBar.Patches[patchIndex].PatchType == PatchType.solid)
+                        if (job.ColorBar.Patches[patchIndex].PatchType == PatchType.SD)
                         {
                             density += scan.calcAbsDensity(patchIndex, inkIsSpot ? job.SpotDensityFilter : job.Filter);
                             found++;
@@ -968,7 +968,7 @@ namespace telraLor
                     }
                     else
                     {
-                        if (job.ColorBar.Patches[patchIndex].PatchType == PatchType.overprint)
+                        if (job.ColorBar.Patches[patchIndex].PatchType == PatchType.DP)
                         {
                             if ((int)(job.ColorBar.Patches[patchIndex].Inks[inkIndex] * 100) == dotPercent)
                             {
@@ -1018,19 +1018,19 @@ namespace telraLor
             int inkIndex1 = -1;
             int inkIndex2 = -1;
 
-            if (overprintPatchType == PatchType.overprintCMY)
+            if (overprintPatchType == PatchType.CM)
             {
                 // CMY, CYK and KMY overprint types map to the ink pairs chosen here. Any other
                 // patch type has no trap.
                 inkIndex1 = findNearestSolidPatchIndexByProcessColor(job, overprintPatchIndex, ColorLib.ISO_Cyan_Lab);
                 inkIndex2 = findNearestSolidPatchIndexByProcessColor(job, overprintPatchIndex, ColorLib.ISO_Magenta_Lab);
             }
-            else if (overprintPatchType == PatchType.overprintCYK)
+            else if (overprintPatchType == PatchType.CY)
             {
                 inkIndex1 = findNearestSolidPatchIndexByProcessColor(job, overprintPatchIndex, ColorLib.ISO_Cyan_Lab);
                 inkIndex2 = findNearestSolidPatchIndexByProcessColor(job, overprintPatchIndex, ColorLib.ISO_Yellow_Lab);
             }
-            else if (overprintPatchType == PatchType.overprintKMY)
+            else if (overprintPatchType == PatchType.MY)
             {
                 inkIndex1 = findNearestSolidPatchIndexByProcessColor(job, overprintPatchIndex, ColorLib.ISO_Magenta_Lab);
                 inkIndex2 = findNearestSolidPatchIndexByProcessColor(job, overprintPatchIndex, ColorLib.ISO_Yellow_Lab);
@@ -1105,14 +1105,14 @@ namespace telraLor
             // end still searches the whole bar.
             for (int i = Math.Min(patchIndex - 1, job.ColorBar.PatchCount - 1); i >= 0; i--)
             {
-                if (job.ColorBar.Patches[i].PatchType == PatchType.solid &&
+                if (job.ColorBar.Patches[i].PatchType == PatchType.SD &&
                     job.ColorBar.Patches[i].InkIndex == inkIndex)
                     return i;
             }
 
             for (int i = patchIndex + 1; i < job.ColorBar.PatchCount; i++)
             {
-                if (job.ColorBar.Patches[i].PatchType == PatchType.solid &&
+                if (job.ColorBar.Patches[i].PatchType == PatchType.SD &&
                     job.ColorBar.Patches[i].InkIndex == inkIndex)
                     return i;
             }
@@ -1153,7 +1153,7 @@ namespace telraLor
                 if (scan.isEmptyPatch(patchIndex))
                     continue;
 
-                if (patchIndex < job.ColorBar.PatchCount && job.ColorBar.Patches[patchIndex].PatchType == PatchType.solid &&
+                if (patchIndex < job.ColorBar.PatchCount && job.ColorBar.Patches[patchIndex].PatchType == PatchType.SD &&
                     job.ColorBar.Patches[patchIndex].InkIndex == inkIndex)
                 {
                     double[] cmyk2 = scan.calcRelCMYK(patchIndex, job.Filter);
@@ -1223,7 +1223,7 @@ namespace telraLor
                 {
                     if (dotPercent == 100)
                     {
-                        if (job.ColorBar.Patches[patchIndex].PatchType == PatchType.solid)
+                        if (job.ColorBar.Patches[patchIndex].PatchType == PatchType.SD)
                         {
                             double relDensity = scan.calcAbsDensity(patchIndex, inkIsSpot ? job.SpotDensityFilter : job.Filter);
                             relDensity -= paperDensity;
@@ -1233,7 +1233,7 @@ namespace telraLor
                     }
                     else
                     {
-                        if (job.ColorBar.Patches[patchIndex].PatchType == PatchType.overprint)
+                        if (job.ColorBar.Patches[patchIndex].PatchType == PatchType.DP)
                         {
                             if ((int)(job.ColorBar.Patches[patchIndex].Inks[inkIndex] * 100) == dotPercent)
                             {
@@ -1276,7 +1276,7 @@ namespace telraLor
 
                 if (patchIndex < job.ColorBar.PatchCount)
                 {
-                    if (job.ColorBar.Patches[patchIndex].PatchType == PatchType.Ifra && job.ColorBar.Patches[patchIndex].CMY.Equals(cmy))
+                    if (job.ColorBar.Patches[patchIndex].PatchType == PatchType.BAL && job.ColorBar.Patches[patchIndex].CMY.Equals(cmy))
                     {
                         density += scan.calcRelDensity(patchIndex, job.Filter);
                         found++;
@@ -1386,7 +1386,7 @@ namespace telraLor
 
             for (int patchIndex = 0; patchIndex < job.Scans[scanIndex].Ref31s.Count && patchIndex < job.ColorBar.PatchCount; patchIndex++)
             {
-                if (job.ColorBar.Patches[patchIndex].PatchType == PatchType.Ifra && job.ColorBar.Patches[patchIndex].CMY.Equals(cmy))
+                if (job.ColorBar.Patches[patchIndex].PatchType == PatchType.BAL && job.ColorBar.Patches[patchIndex].CMY.Equals(cmy))
                 {
                     double[] cmyk2 = job.Scans[scanIndex].calcRelCMYK(patchIndex, job.Filter);
                     cmyk[0] += cmyk2[0];
@@ -1685,7 +1685,7 @@ namespace telraLor
 
             // Substrate is read straight from the scan paper reference when there is one.
             // Otherwise substrate patches are averaged like any other type.
-            if (type == ToleranceType.substrate && job.Scans[scanIndex].PaperRef != null)
+            if (type == ToleranceType.PAP && job.Scans[scanIndex].PaperRef != null)
             {
                 return ColorLib.Ref31ToLab(job.Scans[scanIndex].PaperRef.Values, job.Illuminant, job.Observer);
             }
@@ -1743,8 +1743,8 @@ namespace telraLor
             {
                 // Gray balance and the three overprint types can share a CMY value, so both kinds
                 // are averaged together here.
-                if (job.ColorBar.Patches[patchIndex].PatchType != PatchType.Ifra && job.ColorBar.Patches[patchIndex].PatchType != PatchType.overprintCMY &&
-                    job.ColorBar.Patches[patchIndex].PatchType != PatchType.overprintCYK && job.ColorBar.Patches[patchIndex].PatchType != PatchType.overprintKMY)
+                if (job.ColorBar.Patches[patchIndex].PatchType != PatchType.BAL && job.ColorBar.Patches[patchIndex].PatchType != PatchType.CM &&
+                    job.ColorBar.Patches[patchIndex].PatchType != PatchType.CY && job.ColorBar.Patches[patchIndex].PatchType != PatchType.MY)
                     continue; 
                 if (job.ColorBar.Patches[patchIndex].CMY.Equals(cmy))
                 {
@@ -1812,7 +1812,7 @@ namespace telraLor
                     continue;
 
                 if (patchIndex < job.ColorBar.PatchCount && job.ColorBar.Patches[patchIndex].Inks[inkIndex] > 0 &&
-                    job.ColorBar.Patches[patchIndex].PatchType == PatchType.solid)
+                    job.ColorBar.Patches[patchIndex].PatchType == PatchType.SD)
                 {
                     Lab newLab = scan.calcLab(patchIndex, illum, obs);
 
@@ -1860,7 +1860,7 @@ namespace telraLor
                 // The patch dot percent must equal the requested value exactly, unlike the
                 // truncated coverage match used for densities.
                 if (patchIndex < job.ColorBar.PatchCount && job.ColorBar.Patches[patchIndex].Inks[inkIndex] > 0 &&
-                    job.ColorBar.Patches[patchIndex].PatchType == PatchType.overprint &&
+                    job.ColorBar.Patches[patchIndex].PatchType == PatchType.DP &&
                     job.ColorBar.Patches[patchIndex].DotPercent == dotPercent)
                 {
                     Lab newLab = scan.calcLab(patchIndex, illum, obs);
@@ -1915,7 +1915,7 @@ namespace telraLor
                     continue;
 
                 if (patchIndex < job.ColorBar.PatchCount && job.ColorBar.Patches[patchIndex].Inks[inkIndex] > 0 &&
-                    job.ColorBar.Patches[patchIndex].PatchType == PatchType.solid)
+                    job.ColorBar.Patches[patchIndex].PatchType == PatchType.SD)
                 {
                     Ref31 r31 = (Ref31)scan.Ref31s[patchIndex];
 
@@ -1964,7 +1964,7 @@ namespace telraLor
                     continue;
 
                 if (patchIndex < job.ColorBar.PatchCount && job.ColorBar.Patches[patchIndex].Inks[inkIndex] > 0 &&
-                    job.ColorBar.Patches[patchIndex].PatchType == PatchType.overprint &&
+                    job.ColorBar.Patches[patchIndex].PatchType == PatchType.DP &&
                     job.ColorBar.Patches[patchIndex].DotPercent == dotPercent)
                 {
                     Ref31 r31 = (Ref31)scan.Ref31s[patchIndex];
@@ -1995,11 +1995,11 @@ namespace telraLor
             Tolerance tol = null;
             // The reference tolerance follows the patch type: three overprint types, gray by CMY,
             // substrate, otherwise the ink. Returns 0 when none exists.
-            if (patchType == PatchType.overprintCYK) tol = findToleranceByType(job, ToleranceType.overprintCYK);
-            else if (patchType == PatchType.overprintCMY) tol = findToleranceByType(job, ToleranceType.overprintCMY);
-            else if (patchType == PatchType.overprintKMY) tol = findToleranceByType(job, ToleranceType.overprintKMY);
-            else if (patchType == PatchType.Ifra) tol = findToleranceByCMY(job, cmy);
-            else if (patchType == PatchType.substrate) tol = findToleranceForSubstrate(job);
+            if (patchType == PatchType.CY) tol = findToleranceByType(job, ToleranceType.CY);
+            else if (patchType == PatchType.CM) tol = findToleranceByType(job, ToleranceType.CM);
+            else if (patchType == PatchType.MY) tol = findToleranceByType(job, ToleranceType.MY);
+            else if (patchType == PatchType.BAL) tol = findToleranceByCMY(job, cmy);
+            else if (patchType == PatchType.PAP) tol = findToleranceForSubstrate(job);
             else tol = findToleranceByInk(job, inkIndex);
 
             if (tol == null)
@@ -2007,7 +2007,7 @@ namespace telraLor
 
             // Overprint tints compare against the Lab stored for that dot percent in the
             // tolerance. Everything else compares against the tolerance's main Lab.
-            Lab origLab = patchType == PatchType.overprint ? tol.findDotGainLab(dotPercent) : tol.Lab;
+            Lab origLab = patchType == PatchType.DP ? tol.findDotGainLab(dotPercent) : tol.Lab;
             IlluminantType illum = job.Illuminant;
             ObserverType obs = job.Observer;
             // The delta E formula and its LCH factors come from the ink index even for overprint,
@@ -2042,7 +2042,7 @@ namespace telraLor
                 if (patchIndex >= job.ColorBar.PatchCount || job.ColorBar.Patches[patchIndex].PatchType != patchType)
                     continue;
 
-                if (patchType == PatchType.solid)
+                if (patchType == PatchType.SD)
                 {
                     if (inkIndex >= job.Inks.Length || job.ColorBar.Patches[patchIndex].Inks[inkIndex] <= 0)
                         continue;
@@ -2053,7 +2053,7 @@ namespace telraLor
                     avgE += deltaE;
                     found++;
                 }
-                else if (patchType == PatchType.overprint)
+                else if (patchType == PatchType.DP)
                 {
                     if (inkIndex >= job.Inks.Length || job.ColorBar.Patches[patchIndex].Inks[inkIndex] <= 0)
                         continue;
@@ -2071,8 +2071,8 @@ namespace telraLor
                 }
                 else
                 {
-                    if (patchType == PatchType.overprintCMY || patchType == PatchType.overprintCYK ||
-                        patchType == PatchType.overprintKMY)
+                    if (patchType == PatchType.CM || patchType == PatchType.CY ||
+                        patchType == PatchType.MY)
                     {
                         comparedColor = scan.calcLab(patchIndex, illum, obs);
 
@@ -2080,7 +2080,7 @@ namespace telraLor
                         avgE += deltaE;
                         found++;
                     }
-                    else if (patchType == PatchType.Ifra)
+                    else if (patchType == PatchType.BAL)
                     {
                         if (job.ColorBar.Patches[patchIndex].CMY.Equals(cmy))
                         {
@@ -2091,7 +2091,7 @@ namespace telraLor
                             found++;
                         }
                     }
-                    else if (patchType == PatchType.substrate)
+                    else if (patchType == PatchType.PAP)
                     {
                         comparedColor = scan.calcLab(patchIndex, illum, obs);
 
@@ -2129,12 +2129,12 @@ namespace telraLor
 
             PelvaNix.Ink ink = job.Inks[inkIndex];
 
-            if (ink.Type == Ink.DataType.LAB)
+            if (ink.Type == Ink.DataType.Lab)
             {
                 color = (Lab)ink.Lab;
                 color.IsValid = true;
             }
-            else if (ink.Type == Ink.DataType.CMYK)
+            else if (ink.Type == Ink.DataType.Ref31)
             {
                 color = ink.calcLabColor(illum, obs);
                 color.IsValid = true;
@@ -2204,7 +2204,7 @@ namespace telraLor
                     desc = ""; //patch is on its own line
                 else
                     desc = patch.Label;
-                if (patch.PatchType == PatchType.solid || patch.PatchType == PatchType.overprint)
+                if (patch.PatchType == PatchType.SD || patch.PatchType == PatchType.DP)
                 {
                     // When the ink colour stands for all its patches, a label starting with "100%"
                     // is dropped, and a solid shows just the ink name.
@@ -2223,14 +2223,14 @@ namespace telraLor
                         desc += job.ColorBar.InkNames[patch.InkIndex];
                     }
                 }
-                else if (patch.PatchType == PatchType.overprintCMY || patch.PatchType == PatchType.overprintCYK ||
-                    patch.PatchType == PatchType.overprintKMY)
+                else if (patch.PatchType == PatchType.CM || patch.PatchType == PatchType.CY ||
+                    patch.PatchType == PatchType.MY)
                 {
                     // Overprint and gray balance patches replace the label entirely with a
                     // generated name.
                     desc = PelvaNix.Job.OverprintNameFromPatchType(patch.PatchType);
                 }
-                else if (patch.PatchType == PatchType.Ifra)
+                else if (patch.PatchType == PatchType.BAL)
                 {
                     desc = PelvaNix.Job.GrayBalanceNameFromCMY(patch.CMY);
                 }
@@ -2252,7 +2252,7 @@ namespace telraLor
                 string[] inkNames = ensureUniqueColorNames(job.ColorBar.InkNames);
                 PelvaNix.Patch patch = job.ColorBar.Patches[index];
                 desc = patch.Label;
-                if (patch.PatchType == PatchType.solid || patch.PatchType == PatchType.overprint)
+                if (patch.PatchType == PatchType.SD || patch.PatchType == PatchType.DP)
                 {
                     if (job.InkColorRepresentAllPatches)
                     {
@@ -2268,12 +2268,12 @@ namespace telraLor
                         desc += inkNames[patch.InkIndex];
                     }
                 }
-                else if (patch.PatchType == PatchType.overprintCMY || patch.PatchType == PatchType.overprintCYK ||
-                    patch.PatchType == PatchType.overprintKMY)
+                else if (patch.PatchType == PatchType.CM || patch.PatchType == PatchType.CY ||
+                    patch.PatchType == PatchType.MY)
                 {
                     desc = PelvaNix.Job.OverprintNameFromPatchType(patch.PatchType);
                 }
-                else if (patch.PatchType == PatchType.Ifra)
+                else if (patch.PatchType == PatchType.BAL)
                 {
                     desc = PelvaNix.Job.GrayBalanceNameFromCMY(patch.CMY);
                 }
@@ -2344,7 +2344,7 @@ namespace telraLor
         {
             for (int i = 0; i < job.Tolerances.Length; i++)
             {
-                if (job.Tolerances[i].ToleranceType == ToleranceType.gray)
+                if (job.Tolerances[i].ToleranceType == ToleranceType.BAL)
                 {
                     if (patch.CMY.Equals(job.Tolerances[i].CMY))
                     {
@@ -2366,12 +2366,12 @@ namespace telraLor
 
             ToleranceType type = PelvaNix.Job.ToleranceTypeFromPatch(patch);
 
-            if (type == ToleranceType.none)
+            if (type == ToleranceType.NONE)
                 return null;
 
             Tolerance tol = null;
 
-            if (type == ToleranceType.gray)
+            if (type == ToleranceType.BAL)
                 tol = findGrayBalanceToleranceForPatch(job, patch);
             else
                 tol = findToleranceByType(job, type);
@@ -2382,11 +2382,11 @@ namespace telraLor
             if (tol == null)
             {
                 if(
-                   !((type == ToleranceType.gray) ||
-                    (type == ToleranceType.overprintCMY) ||
-                    (type == ToleranceType.overprintCYK) ||
-                    (type == ToleranceType.overprintKMY) ||
-                    (type == ToleranceType.substrate)))
+                   !((type == ToleranceType.BAL) ||
+                    (type == ToleranceType.CM) ||
+                    (type == ToleranceType.CY) ||
+                    (type == ToleranceType.MY) ||
+                    (type == ToleranceType.PAP)))
                 {
                     //select based on ink
                     int inkIndex = patch.FirstNonEmptyInk();
@@ -2406,12 +2406,12 @@ namespace telraLor
 
             ToleranceType type = PelvaNix.Job.ToleranceTypeFromPatch(patch);
 
-            if (type == ToleranceType.none)
+            if (type == ToleranceType.NONE)
                 return -1;
 
             int toln = -1;
 
-            if (type == ToleranceType.gray)
+            if (type == ToleranceType.BAL)
                 toln = findGrayBalanceToleranceIndexForPatch(job, patch);
             else
                 toln = findToleranceIndexByType(job, type);
@@ -2421,10 +2421,10 @@ namespace telraLor
                 // Unlike findToleranceForPatch, substrate is not excluded from the ink-position
                 // fallback here.
                 if (
-                   !((type == ToleranceType.gray) ||
-                    (type == ToleranceType.overprintCMY) ||
-                    (type == ToleranceType.overprintCYK) ||
-                    (type == ToleranceType.overprintKMY)))
+                   !((type == ToleranceType.BAL) ||
+                    (type == ToleranceType.CM) ||
+                    (type == ToleranceType.CY) ||
+                    (type == ToleranceType.MY)))
                 {
                     //select based on ink
                     int inkIndex = patch.FirstNonEmptyInk();
@@ -2443,7 +2443,7 @@ namespace telraLor
             if (job.Tolerances == null)
                 return null;
 
-            if (type == ToleranceType.overprintCMY || type == ToleranceType.overprintCYK || type == ToleranceType.overprintKMY)
+            if (type == ToleranceType.CM || type == ToleranceType.CY || type == ToleranceType.MY)
             {
                 for (int i = 0; i < job.Tolerances.Length; i++)
                 {
@@ -2462,7 +2462,7 @@ namespace telraLor
 
             for (int i = 0; i < job.Tolerances.Length; i++)
             {
-                if (job.Tolerances[i].ToleranceType == ToleranceType.gray &&
+                if (job.Tolerances[i].ToleranceType == ToleranceType.BAL &&
                     job.Tolerances[i].CMY.Equals(cmy))
                     return job.Tolerances[i];
             }
@@ -2512,7 +2512,7 @@ namespace telraLor
         static public int findDotGainToleranceIndexForPatch(Job job, Tolerance tol, Patch patch)
         {
             int patchIndex = -1;
-            if (patch.PatchType != PatchType.overprint)
+            if (patch.PatchType != PatchType.DP)
                 return patchIndex;
 
             for (int i = 0; i < tol.DotGain.Length; i++)
@@ -2599,7 +2599,7 @@ namespace telraLor
                 {
                     Tolerance tol = null;
 
-                    if (job.Tolerances[t].ToleranceType == ToleranceType.gray)
+                    if (job.Tolerances[t].ToleranceType == ToleranceType.BAL)
                         tol = findToleranceByCMY(otherJob, job.Tolerances[t].CMY);
                     else
                         tol = findToleranceByType(otherJob, job.Tolerances[t].ToleranceType);
@@ -2681,7 +2681,7 @@ namespace telraLor
             // patches
             for (int patchIndex = 0; patchIndex < job.ColorBar.PatchCount && patchIndex < scan.Ref31s.Count; patchIndex++)
             {
-                if (job.ColorBar.Patches[patchIndex].PatchType == PatchType.solid)
+                if (job.ColorBar.Patches[patchIndex].PatchType == PatchType.SD)
                 {
                     int toleranceIndex = findToleranceIndexForPatch(job, job.ColorBar.Patches[patchIndex]);
                     if (toleranceIndex != -1)
@@ -2709,7 +2709,7 @@ namespace telraLor
                         }
                     }
                 }
-                else if (job.ColorBar.Patches[patchIndex].PatchType == PatchType.overprint)
+                else if (job.ColorBar.Patches[patchIndex].PatchType == PatchType.DP)
                 {
                     int toleranceIndex = findToleranceIndexForPatch(job, job.ColorBar.Patches[patchIndex]);
                     if (toleranceIndex != -1)
@@ -2742,9 +2742,9 @@ namespace telraLor
 
                     }
                 }
-                else if (job.ColorBar.Patches[patchIndex].PatchType == PatchType.overprintCMY ||
-                    job.ColorBar.Patches[patchIndex].PatchType == PatchType.overprintCYK ||
-                    job.ColorBar.Patches[patchIndex].PatchType == PatchType.overprintKMY)
+                else if (job.ColorBar.Patches[patchIndex].PatchType == PatchType.CM ||
+                    job.ColorBar.Patches[patchIndex].PatchType == PatchType.CY ||
+                    job.ColorBar.Patches[patchIndex].PatchType == PatchType.MY)
                 {
                     Tolerance tol = findToleranceForPatch(job, job.ColorBar.Patches[patchIndex]);
                     if (tol != null)
@@ -2762,7 +2762,7 @@ namespace telraLor
                     }
                     
                 }
-                else if (job.ColorBar.Patches[patchIndex].PatchType == PatchType.Ifra)
+                else if (job.ColorBar.Patches[patchIndex].PatchType == PatchType.BAL)
                 {
                     Tolerance tol = findToleranceForPatch(job, job.ColorBar.Patches[patchIndex]);
                     if (tol != null)
@@ -2888,7 +2888,7 @@ namespace telraLor
             PelvaNix.Tolerance tol = findToleranceForPatch(job, patch);
             if (tol == null) return color;
             
-            if (patch.PatchType == PatchType.overprint)
+            if (patch.PatchType == PatchType.DP)
             {
                 Lab lab = tol.findDotGainLab(patch.calcDotPercent());
                 if (lab != null && lab.IsValid) 
@@ -3043,7 +3043,7 @@ namespace telraLor
         {
             Tolerance t = new Tolerance();
 
-            int tolIndex = findToleranceIndexByType(job, ToleranceType.substrate);
+            int tolIndex = findToleranceIndexByType(job, ToleranceType.PAP);
 
             if (tolIndex >= 0 && tolIndex < job.Tolerances.Length)
             {
@@ -3053,7 +3053,7 @@ namespace telraLor
             {
                 Ink ink = new Ink(job.Substrate);
                 t.Lab = ink.calcLabColor(job.Illuminant, job.Observer);
-                t.ToleranceType = ToleranceType.substrate;
+                t.ToleranceType = ToleranceType.PAP;
                 return t;
             }
             else
@@ -3062,7 +3062,7 @@ namespace telraLor
                 t.Lab = new Lab(92.0, 2.0, 3.0);
                 t.Lab.Illuminant = job.Illuminant;
                 t.Lab.Observer = job.Observer;
-                t.ToleranceType = ToleranceType.substrate;
+                t.ToleranceType = ToleranceType.PAP;
                 return t;
             }
         }
@@ -3115,9 +3115,9 @@ namespace telraLor
             if (!job.Scans[scanIndex].IsComplete(job.ColorBar.PatchCount))
                 return -1;
 
-            int cyaniIndex = ToleranceTypeToInkIndex(job, ToleranceType.cyan);
-            int magentaIndex = ToleranceTypeToInkIndex(job, ToleranceType.magenta);
-            int yellowIndex = ToleranceTypeToInkIndex(job, ToleranceType.yellow);
+            int cyaniIndex = ToleranceTypeToInkIndex(job, ToleranceType.C);
+            int magentaIndex = ToleranceTypeToInkIndex(job, ToleranceType.M);
+            int yellowIndex = ToleranceTypeToInkIndex(job, ToleranceType.Y);
 
             double cyanDotPercent = findMidToneDotPercent(job.ColorBar, cyaniIndex);
             if (cyanDotPercent == -1) return -1;
@@ -3233,16 +3233,16 @@ namespace telraLor
         /// </summary>
         static public bool HasCMYColor(Job job)
         {
-            if (job.ColorBar.HasPatchType(PatchType.Ifra))
+            if (job.ColorBar.HasPatchType(PatchType.BAL))
                 return true;
 
-            if (job.ColorBar.HasPatchType(PatchType.otherGrayBalane1))
+            if (job.ColorBar.HasPatchType(PatchType.HC_CMY))
                 return true;
 
-            if (job.ColorBar.HasPatchType(PatchType.otherGrayBalane3))
+            if (job.ColorBar.HasPatchType(PatchType.HR_CMY))
                 return true;
 
-            if (job.ColorBar.HasPatchType(PatchType.otherGrayBalance5))
+            if (job.ColorBar.HasPatchType(PatchType.SC_CMY))
                 return true;
 
             return false;
@@ -3254,7 +3254,7 @@ namespace telraLor
         public string GetColorsFromJob(Zalterix.Object.Job job)
         {
             ColorObject[] subs = new ColorObject[0];
-            if (job.AllowSubstrateDE || job.EnableColorDrive) subs = job.ColorBar.FindUniqueColorsOfType(Zalterix.Object.PatchType.substrate);
+            if (job.AllowSubstrateDE || job.EnableColorDrive) subs = job.ColorBar.FindUniqueColorsOfType(Zalterix.Object.PatchType.PATCH_TYPE_SUBSTRATE);
 
             StringBuilder sb = new StringBuilder();
 
@@ -3263,19 +3263,19 @@ namespace telraLor
 
 
             ColorObject[] solids = new ColorObject[0];
-            if (job.AllowSpotSolidsDD || job.AllowSpotSolidsDE || job.AllowProcessSolidsDD || job.AllowProcessSolidsDE || job.EnableColorDrive) solids = job.ColorBar.FindUniqueColorsOfType(Zalterix.Object.PatchType.solid);
+            if (job.AllowSpotSolidsDD || job.AllowSpotSolidsDE || job.AllowProcessSolidsDD || job.AllowProcessSolidsDE || job.EnableColorDrive) solids = job.ColorBar.FindUniqueColorsOfType(Zalterix.Object.PatchType.PATCH_TYPE_SOLIDS);
             foreach (ColorObject col in solids)
                 sb.Append(col.GetColorType().ToString() + "," + SelectColorsPanel.DestLabelTextFromColorOut(col) + "," + col.Name + ", " + col.Id.ToString() + "\n");
 
 
             ColorObject[] overs = new ColorObject[0];
-            if (job.AllowOverprintsDE || job.AllowOverprintsTrap || job.EnableColorDrive) overs = job.ColorBar.FindUniqueColorsOfType(Zalterix.Object.PatchType.overprint);
+            if (job.AllowOverprintsDE || job.AllowOverprintsTrap || job.EnableColorDrive) overs = job.ColorBar.FindUniqueColorsOfType(Zalterix.Object.PatchType.PATCH_TYPE_OVERPRINTS);
             foreach (ColorObject col in overs)
                 sb.Append(col.GetColorType().ToString() + "," + SelectColorsPanel.DestLabelTextFromColorOut(col) + "," + col.Name + ", " + col.Id.ToString() + "\n");
 
 
             ColorObject[] grays = new ColorObject[0];
-            if (job.AllowGrayBalanceDE || job.AllowG7DLCh || job.EnableColorDrive) grays = job.ColorBar.FindUniqueColorsOfType(Zalterix.Object.PatchType.Ifra);
+            if (job.AllowGrayBalanceDE || job.AllowG7DLCh || job.EnableColorDrive) grays = job.ColorBar.FindUniqueColorsOfType(Zalterix.Object.PatchType.PATCH_TYPE_GRAYBAL);
             // Gray balance colours are put in the order SelectColorsPanel defines before listing.
             grays = SelectColorsPanel.SortGrayBalanceColorsOut(grays);
             foreach (ColorObject col in grays)
@@ -3285,7 +3285,7 @@ namespace telraLor
             // if it is already in the list above.
             if (job.AllowG7DLCh)
             {
-                int[] g7_1 = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.graybalanceIFRA, 25d);
+                int[] g7_1 = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.CMY, 25d);
                 if (g7_1.Length > 0)
                 {
                     if (g7_1[0] >= 0 && g7_1[0] < job.ColorBar.Patches.Length)
@@ -3295,7 +3295,7 @@ namespace telraLor
                     }
                 }
 
-                int[] g7_4 = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.graybalanceIFRA, 50d);
+                int[] g7_4 = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.CMY, 50d);
                 if (g7_4.Length > 0)
                 {
                     if (g7_4[0] >= 0 && g7_4[0] < job.ColorBar.Patches.Length)
@@ -3305,7 +3305,7 @@ namespace telraLor
                     }
                 }
 
-                int[] g7_M = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.graybalanceIFRA, 75d);
+                int[] g7_M = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.CMY, 75d);
                 if (g7_M.Length > 0)
                 {
                     if (g7_M[0] >= 0 && g7_M[0] < job.ColorBar.Patches.Length)

@@ -26,7 +26,7 @@ namespace telraLor
         // The substrate reading is counted as one more expected value when the colour bar has no
         // substrate patch of its own. For example, 10 patches with no substrate patch means 11
         // values are needed.
-        if (requiresSubstrate && !job.ColorBar.HasPatchType(PatchType.Substrate))
+        if (requiresSubstrate && !job.ColorBar.HasPatchType(PatchType.PATCH_TYPE_SUBSTRATE))
           cnt++;
         // Only the most recent scan is checked. Earlier scans are not checked here.
         if (!IsScanComplete(job.Scans[job.Scans.Length - 1], cnt))
@@ -46,7 +46,7 @@ namespace telraLor
         int cnt = job.ColorBar.Patches.Length;
         if (cnt == 0)
           cnt = job.Standards.Length;
-        if (requiresSubstrate && !job.ColorBar.HasPatchType(PatchType.Substrate))
+        if (requiresSubstrate && !job.ColorBar.HasPatchType(PatchType.PATCH_TYPE_SUBSTRATE))
           cnt++;
         // The scan index is not range checked against job.Scans.
         if (!IsScanComplete(job.Scans[scanIndex], cnt))
@@ -118,10 +118,10 @@ namespace telraLor
         // gear side, or when home is not on the media side and the motor is on the media side.
         if (telraLor.Properties.Settings.UserSettings.TransportType != Zalterix.Vision.Data.TransportType.BiDirectional.ToString())
         {
-          if (SpectroVisionUserConfig.GetValueAsString("TransportHomeSide") == Zalterix.Vision.Data.TransportHomeSide.Media.ToString())
+          if (SpectroVisionUserConfig.GetValueAsString("TransportHomeSide") == Zalterix.Vision.Data.TransportHomeSide.Motor.ToString())
             transportHomeIsOnGearSide = SpectroVisionUserConfig.GetValueAsString("TransportMotorSide") == Zalterix.Vision.Data.TransportMotorSide.Gear.ToString();
           else
-            transportHomeIsOnGearSide = SpectroVisionUserConfig.GetValueAsString("TransportMotorSide") == Zalterix.Vision.Data.TransportMotorSide.Media.ToString();
+            transportHomeIsOnGearSide = SpectroVisionUserConfig.GetValueAsString("TransportMotorSide") == Zalterix.Vision.Data.TransportMotorSide.Operator.ToString();
         }
         return transportHomeIsOnGearSide;
       }
@@ -196,7 +196,7 @@ namespace telraLor
       if (gear)
         return (side == PressSideType.Gear);
       else
-        return (side == PressSideType.Mechanical);
+        return (side == PressSideType.Operator);
     }
 
     /// <summary>
@@ -257,7 +257,7 @@ namespace telraLor
             }
             break;
 
-          case PressSideType.Mechanical:
+          case PressSideType.Operator:
             if (m != null)
             {
               if (!m.IsPatchOnGearSide(TransportHomeIsOnGearSide, SpectroVisionUserConfig.GetValueAsDouble("HomeToWebCtrDistanceMM"), i))
@@ -306,7 +306,7 @@ namespace telraLor
             }
             break;
 
-          case PressSideType.Mechanical:
+          case PressSideType.Operator:
             if (m != null)
             {
               if (!m.IsPatchOnGearSide(TransportHomeIsOnGearSide, SpectroVisionUserConfig.GetValueAsDouble("HomeToWebCtrDistanceMM"), i))
@@ -346,7 +346,7 @@ namespace telraLor
       ColorObject colorObject = new ColorObject();
       colorObject.AddReflectanceSpectrum(sample.Ref31);
       colorObject.ModifiedDate = sample.ClientLastModified;
-      colorObject.ObjectType = ColorObjectType.Solid;
+      colorObject.ObjectType = ColorObjectType.Standard;
       colorObject.SetDeltaEFormula(job.GetSpotDeltaEFormula());
 
       //get Lab
@@ -403,7 +403,7 @@ namespace telraLor
       // The modified date comes from the last drawdown in the array. The array order is not
       // checked.
       colorObject.ModifiedDate = dds[dds.Length - 1].ClientLastModified;
-      colorObject.ObjectType = ColorObjectType.Solid;
+      colorObject.ObjectType = ColorObjectType.Standard;
 
       return colorObject;
     }
@@ -493,7 +493,7 @@ namespace telraLor
           // The K5 value is taken from the old standard before it is replaced. Only the library
           // colour comes from PantoneLIVE, so the CMYK and TVI data is carried over from the
           // existing standard.
-          ColorValue colorValue = standards[i].GetColorValueByType(ColorValueType.K5);
+          ColorValue colorValue = standards[i].GetColorValueByType(ColorValueType.CMYKPlusN);
 
           if (standards[i].IsSolid)
           {

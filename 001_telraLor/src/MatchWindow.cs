@@ -391,7 +391,7 @@ namespace telraLor
         /// </summary>
         private JobType determineDefaultJobType(GlobalPreference prefs)
         {
-            return JobType.Process;
+            return JobType.Basic;
         }
 
         /// <summary>

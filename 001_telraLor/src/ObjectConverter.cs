@@ -91,31 +91,31 @@ namespace telraLor
         {
             switch (oldPatch.PatchType)
             {
-                case DataBase.PatchType.Solid:
-                case DataBase.PatchType.Tint:
+                case DataBase.PatchType.SD:
+                case DataBase.PatchType.DP:
                     // The ink index is used as an offset from C. Example: InkIndex 2 gives C + 2.
                     // This only holds while the old ink order matches the order of the new color
                     // types.
                     return (Zalterix.Object.ColorCMYKPlusN.ColorType)(int)Zalterix.Object.ColorCMYKPlusN.ColorType.C + oldPatch.InkIndex;
-                case DataBase.PatchType.Overprint_M2C1:
-                    return Zalterix.Object.ColorCMYKPlusN.ColorType.MC;
-                case DataBase.PatchType.Overprint_C2Y1:
+                case DataBase.PatchType.CM:
+                    return Zalterix.Object.ColorCMYKPlusN.ColorType.CM;
+                case DataBase.PatchType.CY:
                     return Zalterix.Object.ColorCMYKPlusN.ColorType.CY;
-                case DataBase.PatchType.Overprint_Y2M1:
+                case DataBase.PatchType.MY:
                     return Zalterix.Object.ColorCMYKPlusN.ColorType.MY;
-                case DataBase.PatchType.GrayBalance:
+                case DataBase.PatchType.BAL:
                     // The gray level is taken from the magenta percentage alone. Any value other
                     // than 25, 50 or 75, including 100, falls through to plain CMYK.
                     if (oldPatch.CMYKPercents[1] == 25d)
-                        return Zalterix.Object.ColorCMYKPlusN.ColorType.CMYK25;
+                        return Zalterix.Object.ColorCMYKPlusN.ColorType.CMY25;
                     else if (oldPatch.CMYKPercents[1] == 50d)
-                        return Zalterix.Object.ColorCMYKPlusN.ColorType.CMYK50;
+                        return Zalterix.Object.ColorCMYKPlusN.ColorType.CMY50;
                     else if (oldPatch.CMYKPercents[1] == 75d)
-                        return Zalterix.Object.ColorCMYKPlusN.ColorType.CMYK75;
+                        return Zalterix.Object.ColorCMYKPlusN.ColorType.CMY75;
                     else
-                        return Zalterix.Object.ColorCMYKPlusN.ColorType.CMYK;
+                        return Zalterix.Object.ColorCMYKPlusN.ColorType.CMY;
                 default:
-                    return Zalterix.Object.ColorCMYKPlusN.ColorType.Unassigned;
+                    return Zalterix.Object.ColorCMYKPlusN.ColorType.Undefined;
             }
         }
 
@@ -123,41 +123,41 @@ namespace telraLor
         {
             // QR and spacer patches are classified before the color object is inspected, since
             // their color objects may carry no color values.
-            if (newPatch.PatchType == Zalterix.Object.PatchType.QRMark)
-                return DataBase.PatchType.QR;
-            else if (newPatch.PatchType == Zalterix.Object.PatchType.Spacer)
-                return DataBase.PatchType.Spacer;
+            if (newPatch.PatchType == Zalterix.Object.PatchType.PATCH_TYPE_QRMARK)
+                return DataBase.PatchType.QR_MARK;
+            else if (newPatch.PatchType == Zalterix.Object.PatchType.PATCH_TYPE_SPACER)
+                return DataBase.PatchType.SPACER;
             else if (newPatch.ColorObject.IsTint)
-                return DataBase.PatchType.Tint;
+                return DataBase.PatchType.DP;
             else
             {
                 if (newPatch.ColorObject.IsOverprint)
                 {
-                    ColorValue cv = newPatch.ColorObject.GetColorValueByType(ColorValueType.ColorCMYKPlusN);
+                    ColorValue cv = newPatch.ColorObject.GetColorValueByType(ColorValueType.CMYKPlusN);
                     if (cv != null)
                     {
                         // The pairs are tested in the order C+M, C+Y, M+Y. A patch with all three
                         // inks is reported as M2C1. An overprint with no CMYK value falls through
                         // to the gray/substrate/solid tests.
                         if (cv.ColorCMYKPlusN.Cyan > 0 && cv.ColorCMYKPlusN.Magenta > 0)	// Overprint M2C1
-                            return DataBase.PatchType.Overprint_M2C1;
+                            return DataBase.PatchType.CM;
                         else if (cv.ColorCMYKPlusN.Cyan > 0 && cv.ColorCMYKPlusN.Yellow > 0)	// Overprint C2Y1
-                            return DataBase.PatchType.Overprint_C2Y1;
+                            return DataBase.PatchType.CY;
                         else if (cv.ColorCMYKPlusN.Magenta > 0 && cv.ColorCMYKPlusN.Yellow > 0) // Overprint Y2M1
-                            return DataBase.PatchType.Overprint_Y2M1;
+                            return DataBase.PatchType.MY;
                     }
                 }
 
                 // The order of these tests matters when a color object answers true to more than
                 // one of them. Gray balance wins over substrate, and substrate wins over solid.
                 if (newPatch.ColorObject.IsGrayBalance)
-                    return DataBase.PatchType.GrayBalance;
+                    return DataBase.PatchType.BAL;
                 else if (newPatch.ColorObject.IsSubstrate)
-                    return DataBase.PatchType.Solid_Standard;
+                    return DataBase.PatchType.PAP;
                 else if (newPatch.ColorObject.IsSolid)
-                    return DataBase.PatchType.Solid;
+                    return DataBase.PatchType.SD;
                 else
-                    return DataBase.PatchType.Unknown;
+                    return DataBase.PatchType.NONE;
             }
         }
 
@@ -169,7 +169,7 @@ namespace telraLor
         {
             Zalterix.Object.ColorObject co = new Zalterix.Object.ColorObject();
             co.Name = name;
-            co.ObjectType = Zalterix.Object.ColorObjectType.Process;
+            co.ObjectType = Zalterix.Object.ColorObjectType.ProcessColor;
 
             if (lab != null)
             {
@@ -195,33 +195,33 @@ namespace telraLor
             Zalterix.Object.ColorObject co = null;
 
             // A substrate patch is built as a 100% color object and then retyped as Substrate.
-            if (oldPatch.PatchType == DataBase.PatchType.Solid_Standard)
+            if (oldPatch.PatchType == DataBase.PatchType.PAP)
             {
                 co = CreateColorObject(oldPatch.Label, ctype, lab, 100d, cspec);
                 co.ObjectType = Zalterix.Object.ColorObjectType.Substrate;
             }
-            else if (oldPatch.PatchType == DataBase.PatchType.Unknown)
+            else if (oldPatch.PatchType == DataBase.PatchType.NONE)
             {
                 co = new Zalterix.Object.ColorObject();
-                co.ObjectType = Zalterix.Object.ColorObjectType.Spacer;
+                co.ObjectType = Zalterix.Object.ColorObjectType.Undefined;
             }
-            else if (oldPatch.PatchType == DataBase.PatchType.QR)
+            else if (oldPatch.PatchType == DataBase.PatchType.QR_MARK)
             {
                 co = new Zalterix.Object.ColorObject();
-                co.ObjectType = Zalterix.Object.ColorObjectType.Spacer;
+                co.ObjectType = Zalterix.Object.ColorObjectType.Undefined;
                 co.Name = Zalterix.Object.Patch.QRMARK_NAME;
             }
-            else if (oldPatch.PatchType == DataBase.PatchType.Spacer)
+            else if (oldPatch.PatchType == DataBase.PatchType.SPACER)
             {
                 co = new Zalterix.Object.ColorObject();
-                co.ObjectType = Zalterix.Object.ColorObjectType.Spacer;
+                co.ObjectType = Zalterix.Object.ColorObjectType.Undefined;
                 co.Name = Zalterix.Object.Patch.SPACER_NAME;
             }
             else
             {
                 co = CreateColorObject(oldPatch.Label, ctype, lab, oldPatch.DotPercent, cspec);
 
-                if (oldPatch.PatchType == DataBase.PatchType.GrayBalance)
+                if (oldPatch.PatchType == DataBase.PatchType.BAL)
                     co.SetCMYDotPercent(oldPatch.Inks[0] * 100d, oldPatch.Inks[1] * 100d, oldPatch.Inks[2] * 100d);
             }
 
@@ -282,11 +282,11 @@ namespace telraLor
 
             if (newPatch.ColorObject.IsSubstrate)
             {
-                oldPatch.ToleranceType = PelvaNix.ToleranceType.Substrate;
+                oldPatch.ToleranceType = PelvaNix.ToleranceType.PAP;
             }
             else
             {
-                ColorValue colorValue = newPatch.ColorObject.GetColorValueByType(ColorValueType.ColorCMYKPlusN);
+                ColorValue colorValue = newPatch.ColorObject.GetColorValueByType(ColorValueType.CMYKPlusN);
                 if (colorValue != null)
                 {
                     ColorCMYKPlusN.ColorType ctype = colorValue.ColorCMYKPlusN.GetColorType();
@@ -317,62 +317,62 @@ namespace telraLor
                             if (idx >= 0 && idx < oldPatch.Inks.Length)
                                 oldPatch.Inks[idx] = colorValue.ColorCMYKPlusN.Black / 100d;
                             break;
-                        case ColorCMYKPlusN.ColorType.Spot:
+                        case ColorCMYKPlusN.ColorType.P5:
                             idx = CalcInkIndexFromToleranceType(oldInks, oldPatch.ToleranceType);
                             if (idx >= 0 && idx < oldPatch.Inks.Length)
                                 oldPatch.Inks[idx] = colorValue.ColorCMYKPlusN.SpotColors[0].Percentage / 100d;
                             break;
-                        case ColorCMYKPlusN.ColorType.Spot2:
+                        case ColorCMYKPlusN.ColorType.P6:
                             idx = CalcInkIndexFromToleranceType(oldInks, oldPatch.ToleranceType);
                             if (idx >= 0 && idx < oldPatch.Inks.Length)
                                 oldPatch.Inks[idx] = colorValue.ColorCMYKPlusN.SpotColors[0].Percentage / 100d;
                             break;
-                        case ColorCMYKPlusN.ColorType.Spot3:
+                        case ColorCMYKPlusN.ColorType.P7:
                             idx = CalcInkIndexFromToleranceType(oldInks, oldPatch.ToleranceType);
                             if (idx >= 0 && idx < oldPatch.Inks.Length)
                                 oldPatch.Inks[idx] = colorValue.ColorCMYKPlusN.SpotColors[0].Percentage / 100d;
                             break;
-                        case ColorCMYKPlusN.ColorType.Spot4:
+                        case ColorCMYKPlusN.ColorType.P8:
                             idx = CalcInkIndexFromToleranceType(oldInks, oldPatch.ToleranceType);
                             if (idx >= 0 && idx < oldPatch.Inks.Length)
                                 oldPatch.Inks[idx] = colorValue.ColorCMYKPlusN.SpotColors[0].Percentage / 100d;
                             break;
-                        case ColorCMYKPlusN.ColorType.Spot5:
+                        case ColorCMYKPlusN.ColorType.S1:
                             idx = CalcInkIndexFromToleranceType(oldInks, oldPatch.ToleranceType);
                             if (idx >= 0 && idx < oldPatch.Inks.Length)
                                 oldPatch.Inks[idx] = colorValue.ColorCMYKPlusN.SpotColors[0].Percentage / 100d;
                             break;
-                        case ColorCMYKPlusN.ColorType.Spot6:
+                        case ColorCMYKPlusN.ColorType.S2:
                             idx = CalcInkIndexFromToleranceType(oldInks, oldPatch.ToleranceType);
                             if (idx >= 0 && idx < oldPatch.Inks.Length)
                                 oldPatch.Inks[idx] = colorValue.ColorCMYKPlusN.SpotColors[0].Percentage / 100d;
                             break;
-                        case ColorCMYKPlusN.ColorType.Spot7:
+                        case ColorCMYKPlusN.ColorType.S3:
                             idx = CalcInkIndexFromToleranceType(oldInks, oldPatch.ToleranceType);
                             if (idx >= 0 && idx < oldPatch.Inks.Length)
                                 oldPatch.Inks[idx] = colorValue.ColorCMYKPlusN.SpotColors[0].Percentage / 100d;
                             break;
-                        case ColorCMYKPlusN.ColorType.Spot8:
+                        case ColorCMYKPlusN.ColorType.S4:
                             idx = CalcInkIndexFromToleranceType(oldInks, oldPatch.ToleranceType);
                             if (idx >= 0 && idx < oldPatch.Inks.Length)
                                 oldPatch.Inks[idx] = colorValue.ColorCMYKPlusN.SpotColors[0].Percentage / 100d;
                             break;
-                        case ColorCMYKPlusN.ColorType.Spot9:
+                        case ColorCMYKPlusN.ColorType.S5:
                             idx = CalcInkIndexFromToleranceType(oldInks, oldPatch.ToleranceType);
                             if (idx >= 0 && idx < oldPatch.Inks.Length)
                                 oldPatch.Inks[idx] = colorValue.ColorCMYKPlusN.SpotColors[0].Percentage / 100d;
                             break;
-                        case ColorCMYKPlusN.ColorType.Spot10:
+                        case ColorCMYKPlusN.ColorType.S6:
                             idx = CalcInkIndexFromToleranceType(oldInks, oldPatch.ToleranceType);
                             if (idx >= 0 && idx < oldPatch.Inks.Length)
                                 oldPatch.Inks[idx] = colorValue.ColorCMYKPlusN.SpotColors[0].Percentage / 100d;
                             break;
-                        case ColorCMYKPlusN.ColorType.Spot11:
+                        case ColorCMYKPlusN.ColorType.S7:
                             idx = CalcInkIndexFromToleranceType(oldInks, oldPatch.ToleranceType);
                             if (idx >= 0 && idx < oldPatch.Inks.Length)
                                 oldPatch.Inks[idx] = colorValue.ColorCMYKPlusN.SpotColors[0].Percentage / 100d;
                             break;
-                        case ColorCMYKPlusN.ColorType.Spot12:
+                        case ColorCMYKPlusN.ColorType.S8:
                             idx = CalcInkIndexFromToleranceType(oldInks, oldPatch.ToleranceType);
                             if (idx >= 0 && idx < oldPatch.Inks.Length)
                                 oldPatch.Inks[idx] = colorValue.ColorCMYKPlusN.SpotColors[0].Percentage / 100d;
@@ -381,7 +381,7 @@ namespace telraLor
                         // Overprint and gray patches assume the first three inks are cyan, magenta
                         // and yellow in that order. They do not look the inks up by tolerance
                         // type.
-                        case ColorCMYKPlusN.ColorType.MC:
+                        case ColorCMYKPlusN.ColorType.CM:
                             if (oldPatch.Inks.Length > 0)
                                 oldPatch.Inks[0] = colorValue.ColorCMYKPlusN.Cyan / 100d;
                             if (oldPatch.Inks.Length > 1)
@@ -399,10 +399,10 @@ namespace telraLor
                             if (oldPatch.Inks.Length > 2)
                                 oldPatch.Inks[2] = colorValue.ColorCMYKPlusN.Yellow / 100d;
                             break;
-                        case ColorCMYKPlusN.ColorType.CMYK:
-                        case ColorCMYKPlusN.ColorType.CMYK25:
-                        case ColorCMYKPlusN.ColorType.CMYK50:
-                        case ColorCMYKPlusN.ColorType.CMYK75:
+                        case ColorCMYKPlusN.ColorType.CMY:
+                        case ColorCMYKPlusN.ColorType.CMY25:
+                        case ColorCMYKPlusN.ColorType.CMY50:
+                        case ColorCMYKPlusN.ColorType.CMY75:
                             // Gray patches need at least three inks. With fewer, all ink
                             // percentages stay 0.
                             if (oldPatch.Inks.Length > 2)
@@ -522,8 +522,8 @@ namespace telraLor
             {
                 // The range test depends on every solid and spot tolerance type sitting between
                 // Cyan and Spot12 in the enum.
-                if (tol.ToleranceType >= DataBase.ToleranceType.Cyan &&
-                    tol.ToleranceType <= DataBase.ToleranceType.Spot12)
+                if (tol.ToleranceType >= DataBase.ToleranceType.C &&
+                    tol.ToleranceType <= DataBase.ToleranceType.S8)
                 {
                     // The tolerance type is converted to a position in the job's inks. Tolerances
                     // with no matching ink are skipped entirely.
@@ -551,7 +551,7 @@ namespace telraLor
                             // At most two TVI values are kept on a standard. When two already
                             // exist, the last entry of ColorValues is dropped before the
                             // tolerance's curve is added.
-                            List<ColorValue> colorValuses = co.ColorValues.ToList().FindAll(x => x.ColorValueType == ColorValueType.ColorTVI);
+                            List<ColorValue> colorValuses = co.ColorValues.ToList().FindAll(x => x.ColorValueType == ColorValueType.TVI);
                             if (colorValuses.Count < 2)
                             {
                                 ColorTVI tvi = tol.TVICurve as ColorTVI;
@@ -574,7 +574,7 @@ namespace telraLor
                         // Add G7 25% and 75% tints.
                         if (G7Colors.CalcGrayTypeFromJob(oldJob) == G7Colors.GrayType.G7)
                         {
-                            if (tol.ToleranceType == DataBase.ToleranceType.Black)
+                            if (tol.ToleranceType == DataBase.ToleranceType.K)
                             {
                                 foreach (DataBase.DotGain dg in tol.DotGain)
                                 {
@@ -593,7 +593,7 @@ namespace telraLor
                     }
 
                 }
-                else if (tol.ToleranceType == DataBase.ToleranceType.Substrate)
+                else if (tol.ToleranceType == DataBase.ToleranceType.PAP)
                 {
                     // The substrate tolerance is not turned into a standard at this point. Its Lab
                     // is kept to override the Lab parsed from the job's substrate string below.
@@ -602,16 +602,16 @@ namespace telraLor
                     substrateLab[1] = tol.Lab.a;
                     substrateLab[2] = tol.Lab.b;
                 }
-                else if (tol.ToleranceType == DataBase.ToleranceType.Overprint_M2C1)
+                else if (tol.ToleranceType == DataBase.ToleranceType.CM)
                 {
                     ColorObject co = new ColorObject(tol.Name, tol.Lab.L, tol.Lab.a, tol.Lab.b, oldJob.Illuminant, oldJob.Observer, oldJob.MeasurementCondition);
                     co.AddTrap(tol.Density);
-                    co.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.MC));
+                    co.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.CM));
                     co.PantonePaletteID = tol.PantoneLivePaletteID;
                     co.PantoneColorID = tol.PantoneLiveColorID;
                     standards.Add(co);
                 }
-                else if (tol.ToleranceType == DataBase.ToleranceType.Overprint_C2Y1)
+                else if (tol.ToleranceType == DataBase.ToleranceType.CY)
                 {
                     ColorObject co = new ColorObject(tol.Name, tol.Lab.L, tol.Lab.a, tol.Lab.b, oldJob.Illuminant, oldJob.Observer, oldJob.MeasurementCondition);
                     co.AddTrap(tol.Density);
@@ -620,7 +620,7 @@ namespace telraLor
                     co.PantoneColorID = tol.PantoneLiveColorID;
                     standards.Add(co);
                 }
-                else if (tol.ToleranceType == DataBase.ToleranceType.Overprint_Y2M1)
+                else if (tol.ToleranceType == DataBase.ToleranceType.MY)
                 {
                     ColorObject co = new ColorObject(tol.Name, tol.Lab.L, tol.Lab.a, tol.Lab.b, oldJob.Illuminant, oldJob.Observer, oldJob.MeasurementCondition);
                     co.AddTrap(tol.Density);
@@ -629,10 +629,10 @@ namespace telraLor
                     co.PantoneColorID = tol.PantoneLiveColorID;
                     standards.Add(co);
                 }
-                else if (tol.ToleranceType == DataBase.ToleranceType.GrayBalance)
+                else if (tol.ToleranceType == DataBase.ToleranceType.BAL)
                 {
                     ColorObject co = new ColorObject(tol.Name, tol.Lab.L, tol.Lab.a, tol.Lab.b, oldJob.Illuminant, oldJob.Observer, oldJob.MeasurementCondition);
-                    ColorCMYKPlusN cmykplusN = new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.CMYK);
+                    ColorCMYKPlusN cmykplusN = new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.CMY);
                     cmykplusN.Cyan = tol.CMY.C;
                     cmykplusN.Magenta = tol.CMY.M;
                     cmykplusN.Yellow = tol.CMY.Y;
@@ -784,13 +784,13 @@ namespace telraLor
 
                 // Spectral data is preferred over Lab. The color-type-only constructor is the last
                 // resort, used when neither is present.
-                if (std.HasColorValueType(Zalterix.Object.ColorValueType.ReflectanceSpectrum))
+                if (std.HasColorValueType(Zalterix.Object.ColorValueType.Ref31))
                 {
                     double[] values = std.GetRef31();
                     PelvaNix.Ref31 ref31 = new PelvaNix.Ref31(values);
                     ink = new PelvaNix.Ink(std.Name, "", "", ref31);
                 }
-                else if (std.HasColorValueType(ColorValueType.CIELab))
+                else if (std.HasColorValueType(ColorValueType.Lab))
                 {
                     double[] lab = std.GetLab();
                     Lab lab2 = new Lab(lab[0], lab[1], lab[2]);
@@ -807,7 +807,7 @@ namespace telraLor
 
                 if (ink != null)
                 {
-                    if (std.HasColorValueType(Zalterix.Object.ColorValueType.ColorDensity))
+                    if (std.HasColorValueType(Zalterix.Object.ColorValueType.Density))
                     {
                         // Ink density is always read with the DoubleWideVisual_M filter,
                         // regardless of the job's filter settings.
@@ -849,13 +849,13 @@ namespace telraLor
                 {
                     PelvaNix.Ink ink = null;
 
-                    if (std.HasColorValueType(Zalterix.Object.ColorValueType.ReflectanceSpectrum))
+                    if (std.HasColorValueType(Zalterix.Object.ColorValueType.Ref31))
                     {
                         double[] values = std.GetRef31();
                         PelvaNix.Ref31 ref31 = new PelvaNix.Ref31(values);
                         ink = new PelvaNix.Ink(std.Name, "", "", ref31);
                     }
-                    else if (std.HasColorValueType(ColorValueType.CIELab))
+                    else if (std.HasColorValueType(ColorValueType.Lab))
                     {
                         double[] lab = std.GetLab();
                         Lab lab2 = new Lab(lab[0], lab[1], lab[2]);
@@ -872,7 +872,7 @@ namespace telraLor
 
                     if (ink != null)
                     {
-                        if (std.HasColorValueType(Zalterix.Object.ColorValueType.ColorDensity))
+                        if (std.HasColorValueType(Zalterix.Object.ColorValueType.Density))
                         {
                             ink.Density = std.GetDensity(Zalterix.ColorLibrary.FilterType.DoubleWideVisual_M);
                         }
@@ -916,21 +916,21 @@ namespace telraLor
                 string coname = string.Empty;
                 ColorCMYKPlusN.ColorType ctype = OldToleranceTypeToColorType(oldJob, tt);
                 ColorObject co = null;
-                if (tt == PelvaNix.ToleranceType.Substrate)
+                if (tt == PelvaNix.ToleranceType.PAP)
                 {
                     co = newJob.FindStandardForSubstrate();
                 }
-                else if (tt == ToleranceType.GrayBalance)
+                else if (tt == ToleranceType.BAL)
                 {
                     // All gray levels share one old tolerance type. The first gray standard found,
                     // in the order CMYK, 25, 50, 75, supplies the name and color type.
-                    co = newJob.FindStandardByColorType(ColorCMYKPlusN.ColorType.CMYK);
+                    co = newJob.FindStandardByColorType(ColorCMYKPlusN.ColorType.CMY);
                     if (co == null)
-                        co = newJob.FindStandardByColorType(ColorCMYKPlusN.ColorType.CMYK25);
+                        co = newJob.FindStandardByColorType(ColorCMYKPlusN.ColorType.CMY25);
                     if (co == null)
-                        co = newJob.FindStandardByColorType(ColorCMYKPlusN.ColorType.CMYK50);
+                        co = newJob.FindStandardByColorType(ColorCMYKPlusN.ColorType.CMY50);
                     if (co == null)
-                        co = newJob.FindStandardByColorType(ColorCMYKPlusN.ColorType.CMYK75);
+                        co = newJob.FindStandardByColorType(ColorCMYKPlusN.ColorType.CMY75);
                 }
                 else
                 {
@@ -946,22 +946,22 @@ namespace telraLor
                 }
                 switch (tol.ToleranceType)
                 {
-                    case PelvaNix.ToleranceType.Cyan:
-                    case PelvaNix.ToleranceType.Magenta:
-                    case PelvaNix.ToleranceType.Yellow:
-                    case PelvaNix.ToleranceType.Black:
-                    case PelvaNix.ToleranceType.Spot:
-                    case PelvaNix.ToleranceType.Spot2:
-                    case PelvaNix.ToleranceType.Spot3:
-                    case PelvaNix.ToleranceType.Spot4:
-                    case PelvaNix.ToleranceType.Spot5:
-                    case PelvaNix.ToleranceType.Spot6:
-                    case PelvaNix.ToleranceType.Spot7:
-                    case PelvaNix.ToleranceType.Spot8:
-                    case PelvaNix.ToleranceType.Spot9:
-                    case PelvaNix.ToleranceType.Spot10:
-                    case PelvaNix.ToleranceType.Spot11:
-                    case PelvaNix.ToleranceType.Spot12:
+                    case PelvaNix.ToleranceType.C:
+                    case PelvaNix.ToleranceType.M:
+                    case PelvaNix.ToleranceType.Y:
+                    case PelvaNix.ToleranceType.K:
+                    case PelvaNix.ToleranceType.P5:
+                    case PelvaNix.ToleranceType.P6:
+                    case PelvaNix.ToleranceType.P7:
+                    case PelvaNix.ToleranceType.P8:
+                    case PelvaNix.ToleranceType.S1:
+                    case PelvaNix.ToleranceType.S2:
+                    case PelvaNix.ToleranceType.S3:
+                    case PelvaNix.ToleranceType.S4:
+                    case PelvaNix.ToleranceType.S5:
+                    case PelvaNix.ToleranceType.S6:
+                    case PelvaNix.ToleranceType.S7:
+                    case PelvaNix.ToleranceType.S8:
                         overprintsDeltaE = tol.DeltaE;
                         formulaT = tol.DeltaEFormula;
 
@@ -994,9 +994,9 @@ namespace telraLor
                             co.AddTVI(new ColorTVI(curveName, autoToledTextiseArray, autoToledTargetndexArray));
                         }
                         break;
-                    case PelvaNix.ToleranceType.Overprint_M2C1:
-                    case PelvaNix.ToleranceType.Overprint_C2Y1:
-                    case PelvaNix.ToleranceType.Overprint_Y2M1:
+                    case PelvaNix.ToleranceType.CM:
+                    case PelvaNix.ToleranceType.CY:
+                    case PelvaNix.ToleranceType.MY:
                         {
                             overprintsDeltaE = tol.DeltaE;
                             formulaT = tol.DeltaEFormula;
@@ -1005,15 +1005,15 @@ namespace telraLor
                             // restores it as trap ± 0.20.
                             deltaDTrap = (tol.MaxD - tol.MinD) / 2;
 
-                            tolerances.Add(new Zalterix.Object.Tolerance(ctype, coname, overprintsDeltaE, formulaT, ColorDifferenceValueType.ColorDataD50, deltaDTrap, null));
+                            tolerances.Add(new Zalterix.Object.Tolerance(ctype, coname, overprintsDeltaE, formulaT, ColorDifferenceValueType.DeltaTrap, deltaDTrap, null));
                         }
                         break;
-                    case PelvaNix.ToleranceType.GrayBalance:
+                    case PelvaNix.ToleranceType.BAL:
                         overprintsDeltaE = tol.DeltaE;
                         formulaT = tol.DeltaEFormula;
                         tolerances.Add(new Zalterix.Object.Tolerance(ctype, coname, overprintsDeltaE, formulaT, null));
                         break;
-                    case ToleranceType.G7:
+                    case ToleranceType.G7_CMY:
                         double deltaCHAvg = tol.AvgDeltaCH;
                         double deltaCHMax = tol.MaxDeltaCH;
                         double deltaLAvg = tol.AvgDeltaL;
@@ -1022,25 +1022,25 @@ namespace telraLor
                         Zalterix.Object.Tolerance cmyTolerance = new Zalterix.Object.Tolerance();
 
                         cmyTolerance.ColorObject.ColorDifferenceValues = new ColorDifferenceValue[4];
-                        cmyTolerance.ColorObject.ColorDifferenceValues[0] = new ColorDifferenceValue(ColorCMYKPlusN.ColorType.Unassigned, "", ColorDifferenceValueType.DeltaCHAvg, deltaCHAvg);
-                        cmyTolerance.ColorObject.ColorDifferenceValues[1] = new ColorDifferenceValue(ColorCMYKPlusN.ColorType.Unassigned, "", ColorDifferenceValueType.DeltaCHMax, deltaCHMax);
-                        cmyTolerance.ColorObject.ColorDifferenceValues[2] = new ColorDifferenceValue(ColorCMYKPlusN.ColorType.Unassigned, "", ColorDifferenceValueType.DeltaLAvg, deltaLAvg);
-                        cmyTolerance.ColorObject.ColorDifferenceValues[3] = new ColorDifferenceValue(ColorCMYKPlusN.ColorType.Unassigned, "", ColorDifferenceValueType.DeltaLMax, deltaLMax);
+                        cmyTolerance.ColorObject.ColorDifferenceValues[0] = new ColorDifferenceValue(ColorCMYKPlusN.ColorType.Undefined, "", ColorDifferenceValueType.AvgDeltaCH, deltaCHAvg);
+                        cmyTolerance.ColorObject.ColorDifferenceValues[1] = new ColorDifferenceValue(ColorCMYKPlusN.ColorType.Undefined, "", ColorDifferenceValueType.MaxDeltaCH, deltaCHMax);
+                        cmyTolerance.ColorObject.ColorDifferenceValues[2] = new ColorDifferenceValue(ColorCMYKPlusN.ColorType.Undefined, "", ColorDifferenceValueType.AvgDeltaL, deltaLAvg);
+                        cmyTolerance.ColorObject.ColorDifferenceValues[3] = new ColorDifferenceValue(ColorCMYKPlusN.ColorType.Undefined, "", ColorDifferenceValueType.MaxDeltaL, deltaLMax);
                         tolerances.Add(cmyTolerance);
                         break;
-                    case ToleranceType.G7K:
+                    case ToleranceType.G7_K:
                         double deltaLAvgK = tol.AvgDeltaL;
                         double deltaLMaxK = tol.MaxDeltaL;
 
                         Zalterix.Object.Tolerance kTolerance = new Zalterix.Object.Tolerance();
 
                         kTolerance.ColorObject.ColorDifferenceValues = new ColorDifferenceValue[2];
-                        kTolerance.ColorObject.ColorDifferenceValues[0] = new ColorDifferenceValue(ColorCMYKPlusN.ColorType.Unassigned, "", ColorDifferenceValueType.DeltaLAvg, deltaLAvgK);
-                        kTolerance.ColorObject.ColorDifferenceValues[1] = new ColorDifferenceValue(ColorCMYKPlusN.ColorType.Unassigned, "", ColorDifferenceValueType.DeltaLMax, deltaLMaxK);
+                        kTolerance.ColorObject.ColorDifferenceValues[0] = new ColorDifferenceValue(ColorCMYKPlusN.ColorType.Undefined, "", ColorDifferenceValueType.AvgDeltaL, deltaLAvgK);
+                        kTolerance.ColorObject.ColorDifferenceValues[1] = new ColorDifferenceValue(ColorCMYKPlusN.ColorType.Undefined, "", ColorDifferenceValueType.MaxDeltaL, deltaLMaxK);
 
                         tolerances.Add(kTolerance);
                         break;
-                    case ToleranceType.Substrate:
+                    case ToleranceType.PAP:
                         double[] deltaLab = tol.DeltaLab;
                         overprintsDeltaE = tol.DeltaE;
                         formulaT = tol.DeltaEFormula;
@@ -1077,36 +1077,36 @@ namespace telraLor
                 case ColorCMYKPlusN.ColorType.M:
                 case ColorCMYKPlusN.ColorType.Y:
                 case ColorCMYKPlusN.ColorType.K:
-                case ColorCMYKPlusN.ColorType.Spot:
-                case ColorCMYKPlusN.ColorType.Spot2:
-                case ColorCMYKPlusN.ColorType.Spot3:
-                case ColorCMYKPlusN.ColorType.Spot4:
-                case ColorCMYKPlusN.ColorType.Spot5:
-                case ColorCMYKPlusN.ColorType.Spot6:
-                case ColorCMYKPlusN.ColorType.Spot7:
-                case ColorCMYKPlusN.ColorType.Spot8:
-                case ColorCMYKPlusN.ColorType.Spot9:
-                case ColorCMYKPlusN.ColorType.Spot10:
-                case ColorCMYKPlusN.ColorType.Spot11:
-                case ColorCMYKPlusN.ColorType.Spot12:
+                case ColorCMYKPlusN.ColorType.P5:
+                case ColorCMYKPlusN.ColorType.P6:
+                case ColorCMYKPlusN.ColorType.P7:
+                case ColorCMYKPlusN.ColorType.P8:
+                case ColorCMYKPlusN.ColorType.S1:
+                case ColorCMYKPlusN.ColorType.S2:
+                case ColorCMYKPlusN.ColorType.S3:
+                case ColorCMYKPlusN.ColorType.S4:
+                case ColorCMYKPlusN.ColorType.S5:
+                case ColorCMYKPlusN.ColorType.S6:
+                case ColorCMYKPlusN.ColorType.S7:
+                case ColorCMYKPlusN.ColorType.S8:
                     // This relies on Cyan..Spot12 in the old enum sharing the same order and
                     // spacing as C..Spot12 in the new enum. Example: M is C + 1, so it maps to
                     // Cyan + 1. Reordering either enum silently breaks this mapping.
-                    return (DataBase.ToleranceType)((int)DataBase.ToleranceType.Cyan + ((int)(ctype - ColorCMYKPlusN.ColorType.C)));
-                case ColorCMYKPlusN.ColorType.MC:
-                    return DataBase.ToleranceType.Overprint_M2C1;
+                    return (DataBase.ToleranceType)((int)DataBase.ToleranceType.C + ((int)(ctype - ColorCMYKPlusN.ColorType.C)));
+                case ColorCMYKPlusN.ColorType.CM:
+                    return DataBase.ToleranceType.CM;
                 case ColorCMYKPlusN.ColorType.CY:
-                    return DataBase.ToleranceType.Overprint_C2Y1;
+                    return DataBase.ToleranceType.CY;
                 case ColorCMYKPlusN.ColorType.MY:
-                    return DataBase.ToleranceType.Overprint_Y2M1;
-                case ColorCMYKPlusN.ColorType.CMYK:
-                case ColorCMYKPlusN.ColorType.CMYK25:
-                case ColorCMYKPlusN.ColorType.CMYK50:
-                case ColorCMYKPlusN.ColorType.CMYK75:
-                    return DataBase.ToleranceType.GrayBalance;
+                    return DataBase.ToleranceType.MY;
+                case ColorCMYKPlusN.ColorType.CMY:
+                case ColorCMYKPlusN.ColorType.CMY25:
+                case ColorCMYKPlusN.ColorType.CMY50:
+                case ColorCMYKPlusN.ColorType.CMY75:
+                    return DataBase.ToleranceType.BAL;
                 // Substrate, G7 and any other color types map to NotUsed.
                 default:
-                    return DataBase.ToleranceType.NotUsed;
+                    return DataBase.ToleranceType.NONE;
             }
         }
 
@@ -1118,35 +1118,35 @@ namespace telraLor
         {
             switch (tolType)
             {
-                case ToleranceType.Cyan:
-                case ToleranceType.Magenta:
-                case ToleranceType.Yellow:
-                case ToleranceType.Black:
-                case ToleranceType.Spot:
-                case ToleranceType.Spot2:
-                case ToleranceType.Spot3:
-                case ToleranceType.Spot4:
-                case ToleranceType.Spot5:
-                case ToleranceType.Spot6:
-                case ToleranceType.Spot7:
-                case ToleranceType.Spot8:
-                case ToleranceType.Spot9:
-                case ToleranceType.Spot10:
-                case ToleranceType.Spot11:
-                case ToleranceType.Spot12:
+                case ToleranceType.C:
+                case ToleranceType.M:
+                case ToleranceType.Y:
+                case ToleranceType.K:
+                case ToleranceType.P5:
+                case ToleranceType.P6:
+                case ToleranceType.P7:
+                case ToleranceType.P8:
+                case ToleranceType.S1:
+                case ToleranceType.S2:
+                case ToleranceType.S3:
+                case ToleranceType.S4:
+                case ToleranceType.S5:
+                case ToleranceType.S6:
+                case ToleranceType.S7:
+                case ToleranceType.S8:
                     // This is the inverse of ColorTypeToOldToleranceType and has the same ordering
                     // requirement. Example: Spot2 is Cyan + 5, so it maps to C + 5.
-                    return (ColorCMYKPlusN.ColorType)((int)ColorCMYKPlusN.ColorType.C + ((int)(tolType - DataBase.ToleranceType.Cyan)));
-                case ToleranceType.Overprint_M2C1:
-                    return ColorCMYKPlusN.ColorType.MC;
-                case ToleranceType.Overprint_C2Y1:
+                    return (ColorCMYKPlusN.ColorType)((int)ColorCMYKPlusN.ColorType.C + ((int)(tolType - DataBase.ToleranceType.C)));
+                case ToleranceType.CM:
+                    return ColorCMYKPlusN.ColorType.CM;
+                case ToleranceType.CY:
                     return ColorCMYKPlusN.ColorType.CY;
-                case ToleranceType.Overprint_Y2M1:
+                case ToleranceType.MY:
                     return ColorCMYKPlusN.ColorType.MY;
-                case ToleranceType.GrayBalance:
-                    return ColorCMYKPlusN.ColorType.CMYK;
+                case ToleranceType.BAL:
+                    return ColorCMYKPlusN.ColorType.CMY;
                 default:
-                    return ColorCMYKPlusN.ColorType.Unassigned;
+                    return ColorCMYKPlusN.ColorType.Undefined;
             }
         }
 
@@ -1202,9 +1202,9 @@ namespace telraLor
 
                         // Targets come from the standard's TVI data. Without it, gainTgt keeps its
                         // default.
-                        if (std.HasColorValueType(ColorValueType.ColorTVI))
+                        if (std.HasColorValueType(ColorValueType.TVI))
                         {
-                            List<ColorValue> colorValuses = std.ColorValues.ToList().FindAll(x => x.ColorValueType == ColorValueType.ColorTVI);
+                            List<ColorValue> colorValuses = std.ColorValues.ToList().FindAll(x => x.ColorValueType == ColorValueType.TVI);
                             // With a single curve, the target is interpolated or looked up by
                             // FindTVIForDotPercent for the tint's percent.
                             if (colorValuses.Count == 1)
@@ -1248,7 +1248,7 @@ namespace telraLor
                             dg.lab.Observer = std.GetObserverType();
                         }
 
-                        if (tint.HasColorValueType(ColorValueType.ColorDensity) || tint.HasColorValueType(ColorValueType.ReflectanceSpectrum))
+                        if (tint.HasColorValueType(ColorValueType.Density) || tint.HasColorValueType(ColorValueType.Ref31))
                         {
                             // Density is taken only when the tint has density or spectral data to
                             // compute it from. Otherwise dg.density keeps its default.
@@ -1265,7 +1265,7 @@ namespace telraLor
 
                     // The primary TVI curve is carried along with the tolerance so that
                     // OldJobToStandards can restore it.
-                    if (std.HasColorValueType(ColorValueType.ColorTVI))
+                    if (std.HasColorValueType(ColorValueType.TVI))
                     {
                         tol3.TVICurve = std.GetTVI();
                     }
@@ -1275,10 +1275,10 @@ namespace telraLor
             }
 
             // Overprint strip for M2C1.
-            ColorObject overprint1 = newJob.FindStandardByColorType(ColorCMYKPlusN.ColorType.MC);
+            ColorObject overprint1 = newJob.FindStandardByColorType(ColorCMYKPlusN.ColorType.CM);
             if (overprint1 != null)
             {
-                Zalterix.Object.Tolerance to = newJob.FindToleranceByColorType(ColorCMYKPlusN.ColorType.MC);
+                Zalterix.Object.Tolerance to = newJob.FindToleranceByColorType(ColorCMYKPlusN.ColorType.CM);
                 if (to != null)
                 {
                     ColorCIELab defualtLab = new ColorCIELab(0, 0, 0);
@@ -1292,7 +1292,7 @@ namespace telraLor
                     tol1.Name = overprint1.Name;
                     tol1.RGB = overprint1.RGB;
 
-                    tol1.ToleranceType = ColorTypeToOldToleranceType(ColorCMYKPlusN.ColorType.MC);
+                    tol1.ToleranceType = ColorTypeToOldToleranceType(ColorCMYKPlusN.ColorType.CM);
                     tol1.Density = overprint1.GetTrap();
                     // The trap window is symmetric around the standard's trap value. This mirrors
                     // the half-width taken in OldTolerancesToNewTolerances.
@@ -1356,7 +1356,7 @@ namespace telraLor
             }
 
             // Gray Balance tolerance.
-            ColorObject cmyk = newJob.FindStandardByColorType(ColorCMYKPlusN.ColorType.CMYK);
+            ColorObject cmyk = newJob.FindStandardByColorType(ColorCMYKPlusN.ColorType.CMY);
             // Only one gray-balance tolerance is looked up. Its DeltaE and formula are shared by
             // the CMYK, 25, 50 and 75 gray patches below.
             Zalterix.Object.Tolerance dEtol = newJob.FindToleranceForGrayBalance();
@@ -1372,12 +1372,12 @@ namespace telraLor
                     tol4.Name = cmyk.Name;
                     tol4.RGB = cmyk.RGB;
 
-                    ColorValue cv = cmyk.GetColorValueByType(ColorValueType.ColorCMYKPlusN);
+                    ColorValue cv = cmyk.GetColorValueByType(ColorValueType.CMYKPlusN);
                     // The cast truncates. Example: 49.9% is stored as 49.
                     tol4.CMY.C = (int)cv.ColorCMYKPlusN.Cyan;
                     tol4.CMY.M = (int)cv.ColorCMYKPlusN.Magenta;
                     tol4.CMY.Y = (int)cv.ColorCMYKPlusN.Yellow;
-                    tol4.ToleranceType = ColorTypeToOldToleranceType(ColorCMYKPlusN.ColorType.CMYK);
+                    tol4.ToleranceType = ColorTypeToOldToleranceType(ColorCMYKPlusN.ColorType.CMY);
                     tol4.PantoneLivePaletteID = cmyk.PantonePaletteID;
                     tol4.PantoneLiveColorID = cmyk.PantoneColorID;
                     tolerances.Add(tol4);
@@ -1396,20 +1396,20 @@ namespace telraLor
                     tol5.PantoneLivePaletteID = cmyk.PantonePaletteID;
                     tol5.PantoneLiveColorID = cmyk.PantoneColorID;
 
-                    ColorValue cv = cmyk.GetColorValueByType(ColorValueType.ColorCMYKPlusN);
+                    ColorValue cv = cmyk.GetColorValueByType(ColorValueType.CMYKPlusN);
                     tol5.CMY.C = (int)cv.ColorCMYKPlusN.Cyan;
                     tol5.CMY.M = (int)cv.ColorCMYKPlusN.Magenta;
                     tol5.CMY.Y = (int)cv.ColorCMYKPlusN.Yellow;
                     // Every gray level maps to the single GrayBalance tolerance type. The level
                     // survives only through the CMY percentages.
-                    tol5.ToleranceType = DataBase.ToleranceType.GrayBalance;
+                    tol5.ToleranceType = DataBase.ToleranceType.BAL;
                     tolerances.Add(tol5);
                 }
             }
 
             // Each gray level is written as its own GrayBalance record.
             // OldTolerancesToNewTolerances later looks them up in the order CMYK, 25, 50, 75.
-            cmyk = newJob.FindStandardByColorType(ColorCMYKPlusN.ColorType.CMYK25);
+            cmyk = newJob.FindStandardByColorType(ColorCMYKPlusN.ColorType.CMY25);
             if (cmyk != null)
             {
                 if (dEtol != null)
@@ -1423,11 +1423,11 @@ namespace telraLor
                     tol6.RGB = cmyk.RGB;
                     tol6.PantoneLivePaletteID = cmyk.PantonePaletteID;
                     tol6.PantoneLiveColorID = cmyk.PantoneColorID;
-                    ColorValue cv = cmyk.GetColorValueByType(ColorValueType.ColorCMYKPlusN);
+                    ColorValue cv = cmyk.GetColorValueByType(ColorValueType.CMYKPlusN);
                     tol6.CMY.C = (int)cv.ColorCMYKPlusN.Cyan;
                     tol6.CMY.M = (int)cv.ColorCMYKPlusN.Magenta;
                     tol6.CMY.Y = (int)cv.ColorCMYKPlusN.Yellow;
-                    tol6.ToleranceType = ColorTypeToOldToleranceType(ColorCMYKPlusN.ColorType.CMYK25);
+                    tol6.ToleranceType = ColorTypeToOldToleranceType(ColorCMYKPlusN.ColorType.CMY25);
                     tolerances.Add(tol6);
                 }
                 else
@@ -1441,16 +1441,16 @@ namespace telraLor
                     tol7.RGB = cmyk.RGB;
                     tol7.PantoneLivePaletteID = cmyk.PantonePaletteID;
                     tol7.PantoneLiveColorID = cmyk.PantoneColorID;
-                    ColorValue cv = cmyk.GetColorValueByType(ColorValueType.ColorCMYKPlusN);
+                    ColorValue cv = cmyk.GetColorValueByType(ColorValueType.CMYKPlusN);
                     tol7.CMY.C = (int)cv.ColorCMYKPlusN.Cyan;
                     tol7.CMY.M = (int)cv.ColorCMYKPlusN.Magenta;
                     tol7.CMY.Y = (int)cv.ColorCMYKPlusN.Yellow;
-                    tol7.ToleranceType = DataBase.ToleranceType.GrayBalance;
+                    tol7.ToleranceType = DataBase.ToleranceType.BAL;
                     tolerances.Add(tol7);
                 }
             }
 
-            cmyk = newJob.FindStandardByColorType(ColorCMYKPlusN.ColorType.CMYK50);
+            cmyk = newJob.FindStandardByColorType(ColorCMYKPlusN.ColorType.CMY50);
             if (cmyk != null)
             {
                 if (dEtol != null)
@@ -1464,11 +1464,11 @@ namespace telraLor
                     tol8.RGB = cmyk.RGB;
                     tol8.PantoneLivePaletteID = cmyk.PantonePaletteID;
                     tol8.PantoneLiveColorID = cmyk.PantoneColorID;
-                    ColorValue cv = cmyk.GetColorValueByType(ColorValueType.ColorCMYKPlusN);
+                    ColorValue cv = cmyk.GetColorValueByType(ColorValueType.CMYKPlusN);
                     tol8.CMY.C = (int)cv.ColorCMYKPlusN.Cyan;
                     tol8.CMY.M = (int)cv.ColorCMYKPlusN.Magenta;
                     tol8.CMY.Y = (int)cv.ColorCMYKPlusN.Yellow;
-                    tol8.ToleranceType = ColorTypeToOldToleranceType(ColorCMYKPlusN.ColorType.CMYK50);
+                    tol8.ToleranceType = ColorTypeToOldToleranceType(ColorCMYKPlusN.ColorType.CMY50);
                     tolerances.Add(tol8);
                 }
                 else
@@ -1482,16 +1482,16 @@ namespace telraLor
                     tol9.RGB = cmyk.RGB;
                     tol9.PantoneLivePaletteID = cmyk.PantonePaletteID;
                     tol9.PantoneLiveColorID = cmyk.PantoneColorID;
-                    ColorValue cv = cmyk.GetColorValueByType(ColorValueType.ColorCMYKPlusN);
+                    ColorValue cv = cmyk.GetColorValueByType(ColorValueType.CMYKPlusN);
                     tol9.CMY.C = (int)cv.ColorCMYKPlusN.Cyan;
                     tol9.CMY.M = (int)cv.ColorCMYKPlusN.Magenta;
                     tol9.CMY.Y = (int)cv.ColorCMYKPlusN.Yellow;
-                    tol9.ToleranceType = DataBase.ToleranceType.GrayBalance;
+                    tol9.ToleranceType = DataBase.ToleranceType.BAL;
                     tolerances.Add(tol9);
                 }
             }
 
-            cmyk = newJob.FindStandardByColorType(ColorCMYKPlusN.ColorType.CMYK75);
+            cmyk = newJob.FindStandardByColorType(ColorCMYKPlusN.ColorType.CMY75);
             if (cmyk != null)
             {
                 if (dEtol != null)
@@ -1505,11 +1505,11 @@ namespace telraLor
                     tol10.RGB = cmyk.RGB;
                     tol10.PantoneLivePaletteID = cmyk.PantonePaletteID;
                     tol10.PantoneLiveColorID = cmyk.PantoneColorID;
-                    ColorValue cv = cmyk.GetColorValueByType(ColorValueType.ColorCMYKPlusN);
+                    ColorValue cv = cmyk.GetColorValueByType(ColorValueType.CMYKPlusN);
                     tol10.CMY.C = (int)cv.ColorCMYKPlusN.Cyan;
                     tol10.CMY.M = (int)cv.ColorCMYKPlusN.Magenta;
                     tol10.CMY.Y = (int)cv.ColorCMYKPlusN.Yellow;
-                    tol10.ToleranceType = ColorTypeToOldToleranceType(ColorCMYKPlusN.ColorType.CMYK75);
+                    tol10.ToleranceType = ColorTypeToOldToleranceType(ColorCMYKPlusN.ColorType.CMY75);
                     tolerances.Add(tol10);
                 }
                 else
@@ -1523,11 +1523,11 @@ namespace telraLor
                     tol11.RGB = cmyk.RGB;
                     tol11.PantoneLivePaletteID = cmyk.PantonePaletteID;
                     tol11.PantoneLiveColorID = cmyk.PantoneColorID;
-                    ColorValue cv = cmyk.GetColorValueByType(ColorValueType.ColorCMYKPlusN);
+                    ColorValue cv = cmyk.GetColorValueByType(ColorValueType.CMYKPlusN);
                     tol11.CMY.C = (int)cv.ColorCMYKPlusN.Cyan;
                     tol11.CMY.M = (int)cv.ColorCMYKPlusN.Magenta;
                     tol11.CMY.Y = (int)cv.ColorCMYKPlusN.Yellow;
-                    tol11.ToleranceType = DataBase.ToleranceType.GrayBalance;
+                    tol11.ToleranceType = DataBase.ToleranceType.BAL;
                     tolerances.Add(tol11);
                 }
             }
@@ -1538,14 +1538,14 @@ namespace telraLor
             // come from the stored difference values.
             if (toleranceCmy != null)
             {
-                double deltaCHAvg = toleranceCmy.ColorObject.GetDeltaValue(ColorDifferenceValueType.DeltaCHAvg);
-                double deltaCHMax = toleranceCmy.ColorObject.GetDeltaValue(ColorDifferenceValueType.DeltaCHMax);
-                double deltaLAvg = toleranceCmy.ColorObject.GetDeltaValue(ColorDifferenceValueType.DeltaLAvg);
-                double deltaLMax = toleranceCmy.ColorObject.GetDeltaValue(ColorDifferenceValueType.DeltaLMax);
+                double deltaCHAvg = toleranceCmy.ColorObject.GetDeltaValue(ColorDifferenceValueType.AvgDeltaCH);
+                double deltaCHMax = toleranceCmy.ColorObject.GetDeltaValue(ColorDifferenceValueType.MaxDeltaCH);
+                double deltaLAvg = toleranceCmy.ColorObject.GetDeltaValue(ColorDifferenceValueType.AvgDeltaL);
+                double deltaLMax = toleranceCmy.ColorObject.GetDeltaValue(ColorDifferenceValueType.MaxDeltaL);
 
                 PelvaNix.Tolerance toleranceG7CMY = new DataBase.Tolerance();
                 toleranceG7CMY.RGB = toleranceCmy.ColorObject.RGB;
-                toleranceG7CMY.ToleranceType = DataBase.ToleranceType.G7;
+                toleranceG7CMY.ToleranceType = DataBase.ToleranceType.G7_CMY;
                 toleranceG7CMY.AvgDeltaCH = deltaCHAvg;
                 toleranceG7CMY.MaxDeltaCH = deltaCHMax;
                 toleranceG7CMY.AvgDeltaL = deltaLAvg;
@@ -1559,11 +1559,11 @@ namespace telraLor
             Zalterix.Object.Tolerance toleranceK = newJob.FindToleranceForG7K();
             if (toleranceK != null)
             {
-                double deltaLAvg = toleranceK.ColorObject.GetDeltaValue(ColorDifferenceValueType.DeltaLAvg);
-                double deltaLMax = toleranceK.ColorObject.GetDeltaValue(ColorDifferenceValueType.DeltaLMax);
+                double deltaLAvg = toleranceK.ColorObject.GetDeltaValue(ColorDifferenceValueType.AvgDeltaL);
+                double deltaLMax = toleranceK.ColorObject.GetDeltaValue(ColorDifferenceValueType.MaxDeltaL);
 
                 PelvaNix.Tolerance toleranceG7K = new DataBase.Tolerance();
-                toleranceG7K.ToleranceType = DataBase.ToleranceType.G7K;
+                toleranceG7K.ToleranceType = DataBase.ToleranceType.G7_K;
                 toleranceG7K.AvgDeltaL = deltaLAvg;
                 toleranceG7K.MaxDeltaL = deltaLMax;
                 toleranceG7K.RGB = toleranceK.ColorObject.RGB;
@@ -1596,7 +1596,7 @@ namespace telraLor
                         tol.DeltaE = 0;
                     }
 
-                    tol.ToleranceType = DataBase.ToleranceType.Substrate;
+                    tol.ToleranceType = DataBase.ToleranceType.PAP;
                     tolerances.Add(tol);
                 }
             }
@@ -1773,7 +1773,7 @@ namespace telraLor
             // When the bar carries its own substrate patches, the substrate is already among the
             // per-patch values. In that case the scan-level paper reference is not prepended,
             // which avoids a duplicate and keeps indexes aligned with the bar.
-            bool isMulti = oldJob.ColorBar.HasPatchType(DataBase.PatchType.Solid_Standard);
+            bool isMulti = oldJob.ColorBar.HasPatchType(DataBase.PatchType.PAP);
 
             Zalterix.Object.Scan[] newScans = new Zalterix.Object.Scan[oldJob.Scans.Length];
             for (int s = 0; s < newScans.Length; s++)
@@ -1823,10 +1823,10 @@ namespace telraLor
                     Zalterix.Object.ColorObject co = new Zalterix.Object.ColorObject();
                     // Only indexes inside the bar's patch list get a type. Values past the last
                     // patch keep the default ObjectType of a new ColorObject.
-                    if (oldJob.ColorBar.Patches.Length > i && oldJob.ColorBar.Patches[i].PatchType == DataBase.PatchType.Solid_Standard)
+                    if (oldJob.ColorBar.Patches.Length > i && oldJob.ColorBar.Patches[i].PatchType == DataBase.PatchType.PAP)
                         co.ObjectType = Zalterix.Object.ColorObjectType.Substrate;
-                    else if (oldJob.ColorBar.Patches.Length > i && !(oldJob.ColorBar.Patches[i].PatchType == DataBase.PatchType.Solid_Standard))
-                        co.ObjectType = Zalterix.Object.ColorObjectType.Measurement;
+                    else if (oldJob.ColorBar.Patches.Length > i && !(oldJob.ColorBar.Patches[i].PatchType == DataBase.PatchType.PAP))
+                        co.ObjectType = Zalterix.Object.ColorObjectType.Trial;
                     // An empty patch still takes its slot so that later indexes stay aligned. It
                     // is simply left with no color values.
                     if (!oldJob.Scans[s].isEmptyPatch(i))
@@ -1860,7 +1860,7 @@ namespace telraLor
             substrate += ",";
             substrate += ",";
 
-            if (newSub.HasColorValueType(Zalterix.Object.ColorValueType.ReflectanceSpectrum))
+            if (newSub.HasColorValueType(Zalterix.Object.ColorValueType.Ref31))
             {
                 // This flag value tells the reader that 31 reflectance values follow. The Lab
                 // branch writes 1 instead.
@@ -1881,7 +1881,7 @@ namespace telraLor
                 substrate += 1;
                 substrate += ",";
 
-                if (newSub.HasColorValueType(ColorValueType.CIELab))
+                if (newSub.HasColorValueType(ColorValueType.Lab))
                 {
                     substrate += (newSub.GetLab())[0].ToString(DataBase.Culture.USCultInfo);
                     substrate += ",";
@@ -2018,7 +2018,7 @@ namespace telraLor
 
 
             // Now scans.
-            bool usesOverprints = newJob.ColorBar.HasPatchType(Zalterix.Object.PatchType.Overprint);
+            bool usesOverprints = newJob.ColorBar.HasPatchType(Zalterix.Object.PatchType.PATCH_TYPE_OVERPRINTS);
 
             // -1 means no such scan. If several new scans carry the flag, the loop keeps the index
             // of the last one.

@@ -42,7 +42,7 @@ namespace telraLor
             set
             {
                 m_allowSplitOption = value;
-                if (value && m_items.Contains(PressSideType.Gear) && m_items.Contains(PressSideType.Mechanical) && !m_items.Contains(PressSideType.Split))
+                if (value && m_items.Contains(PressSideType.Gear) && m_items.Contains(PressSideType.Operator) && !m_items.Contains(PressSideType.Split))
                     setItems(m_items.Concat(new[] { PressSideType.Split }).ToArray());
                 else if (!value && m_items.Contains(PressSideType.Split))
                     setItems(m_items.Where(s => s != PressSideType.Split).ToArray());
@@ -94,9 +94,9 @@ namespace telraLor
             if (job != null && job.IsVisionJob && job.ColorBar != null)
             {
                 bool gear = hasPatches(job, PressSideType.Gear, patchType);
-                bool mechanical = hasPatches(job, PressSideType.Mechanical, patchType);
+                bool mechanical = hasPatches(job, PressSideType.Operator, patchType);
                 if (gear) sides.Add(PressSideType.Gear);
-                if (mechanical) sides.Add(PressSideType.Mechanical);
+                if (mechanical) sides.Add(PressSideType.Operator);
                 if (gear && mechanical && m_allowSplitOption) sides.Add(PressSideType.Split);
             }
             setItems(sides.ToArray());
@@ -145,7 +145,7 @@ namespace telraLor
                 switch (side)
                 {
                     case PressSideType.Gear: button.Image = Properties.Resources.gear_16x16; break;
-                    case PressSideType.Mechanical: button.Image = Properties.Resources.person_16x16; break;
+                    case PressSideType.Operator: button.Image = Properties.Resources.person_16x16; break;
                     case PressSideType.Split: button.Image = Properties.Resources.person_gear_32x16; break;
                     default: button.Image = Properties.Resources.gear_person_32x16; break;
                 }

@@ -165,7 +165,7 @@ namespace telraLor
 
             var standards = job.FindOverprintsStandardsAndTolerances();
             int overprintCount = System.Math.Max(1, standards.Length);
-            var showCombined = pressSide == PressSideType.Combined;
+            var showCombined = pressSide == PressSideType.Split;
             // Must run before calcGridSize, because Report mode derives the graphs per row from
             // m_graphSize.Width.
             m_graphSize = ChromaHueView.CalcGraphSize((System.Windows.Forms.Form)TopLevelControl, m_viewType, overprintCount, showCombined);
@@ -237,14 +237,14 @@ namespace telraLor
         /// <summary>
         /// Trim before padding so repeated calls don't pile up spaces. The leading spaces keep the
         /// text clear of the image: eight for the 32x16 image and four for the 16x16 ones. Combined
-        /// leaves the title as it is. For Gear, the markup decides the orientation and the user
+        /// leaves the title as it is. For Both, the markup decides the orientation and the user
         /// setting is used when no markup loads.
         /// </summary>
         private void setPressSide(Job job, PressSideType pressSide)
         {
             switch (pressSide)
             {
-                case PressSideType.Gear:
+                case PressSideType.Both:
                     {
                         if (job.IsVisionJob)
                         {
@@ -263,13 +263,13 @@ namespace telraLor
 
                         break;
                     }
-                case PressSideType.Op:
+                case PressSideType.Operator:
                     {
                         titleLabel.Image = global::telraLor.Properties.Resources.person_16x16;
                         titleLabel.Text = "    " + titleLabel.Text.Trim();
                         break;
                     }
-                case PressSideType.Web:
+                case PressSideType.Gear:
                     {
                         titleLabel.Image = global::telraLor.Properties.Resources.gear_16x16;
                         titleLabel.Text = "    " + titleLabel.Text.Trim();

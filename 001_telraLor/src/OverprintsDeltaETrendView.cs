@@ -153,11 +153,11 @@ namespace telraLor
 
                 if (job.IsVisionJob)
                 {
-                    if (pressSide == PressSideType.Web)
+                    if (pressSide == PressSideType.Gear)
                         graph.GraphTitleImage = Resources.gear_16x16;
-                    else if (pressSide == PressSideType.Op)
+                    else if (pressSide == PressSideType.Operator)
                         graph.GraphTitleImage = Resources.person_16x16;
-                    else if (pressSide == PressSideType.Gear)
+                    else if (pressSide == PressSideType.Both)
                         graph.GraphTitleImage = gearOnRight ?
                             Resources.person_gear_32x16 :
                             Resources.gear_person_32x16;
@@ -207,10 +207,10 @@ namespace telraLor
             // With the gear on the right, Op goes on the left and Web on the right. Otherwise the
             // two are swapped. LoadFromScans must use the same mapping so the name prefixes match
             // the data.
-            if (pressSide == PressSideType.Combined)
+            if (pressSide == PressSideType.Split)
             {
-                createGraphs(GraphType.LeftSide, job, (m_gearOnRight) ? PressSideType.Op : PressSideType.Web, m_gearOnRight);
-                createGraphs(GraphType.RightSide, job, (m_gearOnRight) ? PressSideType.Web : PressSideType.Op, m_gearOnRight);
+                createGraphs(GraphType.LeftSide, job, (m_gearOnRight) ? PressSideType.Operator : PressSideType.Gear, m_gearOnRight);
+                createGraphs(GraphType.RightSide, job, (m_gearOnRight) ? PressSideType.Gear : PressSideType.Operator, m_gearOnRight);
             }
             else
             {
@@ -330,10 +330,10 @@ namespace telraLor
         {
             if (job == null) return;
 
-            if (m_pressSide == PressSideType.Combined)
+            if (m_pressSide == PressSideType.Split)
             {
-                TriStatus leftTriStatus = loadGraphsFromScans(job, selectedScanIndex, GraphType.LeftSide, (m_gearOnRight) ? PressSideType.Op : PressSideType.Web, false); // OP or Gear
-                TriStatus rightTriStatus = loadGraphsFromScans(job, selectedScanIndex, GraphType.RightSide, (m_gearOnRight) ? PressSideType.Web : PressSideType.Op, false); // web or gear
+                TriStatus leftTriStatus = loadGraphsFromScans(job, selectedScanIndex, GraphType.LeftSide, (m_gearOnRight) ? PressSideType.Operator : PressSideType.Gear, false); // OP or Gear
+                TriStatus rightTriStatus = loadGraphsFromScans(job, selectedScanIndex, GraphType.RightSide, (m_gearOnRight) ? PressSideType.Gear : PressSideType.Operator, false); // web or gear
 
                 // The two sides combine to fail if either fails, warning if either warns, and pass
                 // otherwise, even when both sides returned none.

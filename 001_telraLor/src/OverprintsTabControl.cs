@@ -116,9 +116,9 @@ namespace telraLor
         /// </summary>
         private Zalterix.Object.PressSideType getPressSideFromUserSettings(JobType jobType, string tabName)
         {
-            Zalterix.Object.PressSideType currentSide = Zalterix.Object.PressSideType.FRONT;
+            Zalterix.Object.PressSideType currentSide = Zalterix.Object.PressSideType.Both;
 
-            if (jobType == JobType.VISION_JOB || jobType == JobType.VISION_SD_JOB)
+            if (jobType == JobType.SpectroEdge || jobType == JobType.SpectroEdge2)
             {
                 // Enum.Parse throws if the stored text is empty or is not a PressSideType name.
                 if(tabName == OVERPRINTS_TABLE_STRING)
@@ -131,11 +131,11 @@ namespace telraLor
                     currentSide = (Zalterix.Object.PressSideType)Enum.Parse(typeof(Zalterix.Object.PressSideType), telraLor.Properties.Settings.UserSettings.OverprintsTrend_Sides);
 
 
-                // BOTH is kept only if the selector offers FRONT. Otherwise the last offered item
+                // Split is kept only if the selector offers Both. Otherwise the last offered item
                 // is used. With no items, the stored side is returned unchanged.
-                if (currentSide == Zalterix.Object.PressSideType.BOTH)
+                if (currentSide == Zalterix.Object.PressSideType.Split)
                 {
-                    if (this.operatorGearSelector1.IndexOfItem(Zalterix.Object.PressSideType.FRONT) == -1)
+                    if (this.operatorGearSelector1.IndexOfItem(Zalterix.Object.PressSideType.Both) == -1)
                     {
                         if (this.operatorGearSelector1.ItemCount > 0)
                             currentSide = (Zalterix.Object.PressSideType)this.operatorGearSelector1.ItemAtIndex(this.operatorGearSelector1.ItemCount - 1);
@@ -191,7 +191,7 @@ namespace telraLor
             this.m_newJob = newJob;
             // Must come before getPressSideFromUserSettings, which checks the remembered side
             // against the items this call fills in.
-            this.operatorGearSelector1.InitFromJob(this.m_newJob, Zalterix.Object.PatchType.OVERPRINT);
+            this.operatorGearSelector1.InitFromJob(this.m_newJob, Zalterix.Object.PatchType.PATCH_TYPE_OVERPRINTS);
             Zalterix.Object.PressSideType sidesType = this.getPressSideFromUserSettings(job.JobType, OVERPRINTS_TABLE_STRING);
             // The trend view starts with its own remembered side, not the table's.
             Zalterix.Object.PressSideType sidesTypeDeltaE = this.getPressSideFromUserSettings(job.JobType, OVERPRINTS_DE_TREND);
@@ -276,7 +276,7 @@ namespace telraLor
                 this.overprintsTablePanel1.Hide();
                 this.overprintsChromaHueView1.Hide();
                 this.overprintsDeltaETrendView1.Hide();
-                this.operatorGearSelector1.SelectedSide = Zalterix.Object.PressSideType.FRONT;
+                this.operatorGearSelector1.SelectedSide = Zalterix.Object.PressSideType.Both;
             }
         }
 
@@ -303,7 +303,7 @@ namespace telraLor
 
         #region Dashboard Handling
 
-        internal void SelectNewTab(PelvaNix.DashboardCellType viewType)
+        internal void SelectNewTab(Zalterix.Object.DashboardCellType viewType)
         {
             // Does nothing when no row is selected. Cell types not listed below fall back to the
             // table.
@@ -313,13 +313,13 @@ namespace telraLor
             string selectedTab = OVERPRINTS_TABLE_STRING;
             switch (viewType)
             {
-                case PelvaNix.DashboardCellType.Overprints_Table:
+                case Zalterix.Object.DashboardCellType.OverprintsTable:
                     selectedTab = OVERPRINTS_TABLE_STRING;
                     break;
-                case PelvaNix.DashboardCellType.Overprints_DeltaE_LAB:
+                case Zalterix.Object.DashboardCellType.OverprintsChromaHue:
                     selectedTab = OVERPRINTS_DELTA_LAB;
                     break;
-                case PelvaNix.DashboardCellType.Overprints_DeltaE_Trend:
+                case Zalterix.Object.DashboardCellType.OverprintsDeltaETrend:
                     selectedTab = OVERPRINTS_DE_TREND;
                     break;
             }
@@ -435,7 +435,7 @@ namespace telraLor
             this.operatorGearSelector1.ForeColor = System.Drawing.Color.FromArgb(28, 28, 28);
             this.operatorGearSelector1.Location = new System.Drawing.Point(1, 1);
             this.operatorGearSelector1.Name = "operatorGearSelector1";
-            this.operatorGearSelector1.SelectedSide = Zalterix.Object.PressSideType.FRONT;
+            this.operatorGearSelector1.SelectedSide = Zalterix.Object.PressSideType.Both;
             this.operatorGearSelector1.Size = new System.Drawing.Size(71, 28);
             this.operatorGearSelector1.TabIndex = 14;
             // 

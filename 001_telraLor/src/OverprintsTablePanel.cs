@@ -951,17 +951,17 @@ namespace telraLor
                 // In double-sided mode all Side1 rows come first, followed by all Side2 rows. A
                 // patch plotted on both sides gets two rows, and findRowFromPatchIndex returns the
                 // first of them.
-                if (side == Zalterix.Object.PressSideType.DoubleSided)
+                if (side == Zalterix.Object.PressSideType.Split)
                 {
                     for (int i = 0; i < m_job.ColorBar.Patches.Length; i++)
                     {
                         // This keeps GrayBalance, MemoryColor and Solid patches and drops every
                         // other patch type. The same test is repeated in each branch below.
-                        if (!(m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.GrayBalance &&
+                        if (!(m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.BAL &&
                             m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.MemoryColor) ||
-                            m_job.ColorBar.Patches[i].PatchType == PelvaNix.PatchType.Solid)
+                            m_job.ColorBar.Patches[i].PatchType == PelvaNix.PatchType.SD)
                         {
-                            if (JobUtils2.ShouldPlotPatch(m_job, i, Zalterix.Object.PressSideType.Side1))
+                            if (JobUtils2.ShouldPlotPatch(m_job, i, Zalterix.Object.PressSideType.Operator))
                             {
                                 list.Add(i);
                             }
@@ -970,11 +970,11 @@ namespace telraLor
 
                     for (int i = 0; i < m_job.ColorBar.Patches.Length; i++)
                     {
-                        if (!(m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.GrayBalance &&
+                        if (!(m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.BAL &&
                             m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.MemoryColor) ||
-                            m_job.ColorBar.Patches[i].PatchType == PelvaNix.PatchType.Solid)
+                            m_job.ColorBar.Patches[i].PatchType == PelvaNix.PatchType.SD)
                         {
-                            if (JobUtils2.ShouldPlotPatch(m_job, i, Zalterix.Object.PressSideType.Side2))
+                            if (JobUtils2.ShouldPlotPatch(m_job, i, Zalterix.Object.PressSideType.Gear))
                             {
                                 list.Add(i);
                             }
@@ -986,9 +986,9 @@ namespace telraLor
 
                     for (int i = 0; i < m_job.ColorBar.Patches.Length; i++)
                     {
-                        if (!(m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.GrayBalance &&
+                        if (!(m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.BAL &&
                             m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.MemoryColor) ||
-                            m_job.ColorBar.Patches[i].PatchType == PelvaNix.PatchType.Solid)
+                            m_job.ColorBar.Patches[i].PatchType == PelvaNix.PatchType.SD)
                         {
                             if (JobUtils2.ShouldPlotPatch(m_job, i, side))
                             {
@@ -1002,9 +1002,9 @@ namespace telraLor
             {
                 for (int i = 0; i < m_job.ColorBar.Patches.Length; i++)
                 {
-                    if (!(m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.GrayBalance &&
+                    if (!(m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.BAL &&
                         m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.MemoryColor) ||
-                        m_job.ColorBar.Patches[i].PatchType == PelvaNix.PatchType.Solid)
+                        m_job.ColorBar.Patches[i].PatchType == PelvaNix.PatchType.SD)
                     {
                         list.Add(i);
                     }

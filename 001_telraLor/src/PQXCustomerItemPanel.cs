@@ -129,10 +129,10 @@ namespace telraLor
 			// The choices are the CustomerItemIdType names, so IDDisplayName returns one of these
 			// strings or empty.
 			this.cicIdDisplayName.Items.Clear();
-			this.cicIdDisplayName.Items.Add(CustomerItemIdType.PartNbr.ToString());
-			this.cicIdDisplayName.Items.Add(CustomerItemIdType.Model.ToString());
-			this.cicIdDisplayName.Items.Add(CustomerItemIdType.Item.ToString());
-			this.cicIdDisplayName.Items.Add(CustomerItemIdType.Graphic.ToString());
+			this.cicIdDisplayName.Items.Add(CustomerItemIdType.SKU.ToString());
+			this.cicIdDisplayName.Items.Add(CustomerItemIdType.other.ToString());
+			this.cicIdDisplayName.Items.Add(CustomerItemIdType.UPC.ToString());
+			this.cicIdDisplayName.Items.Add(CustomerItemIdType.artCode.ToString());
 			}
 
 		/// <summary>

@@ -26,7 +26,7 @@ namespace telraLor
                 {
                     PQXInk ink = new PQXInk();
                     ink.Name = job.Standards[i].Name;
-                    ink.ChannelType = job.Standards[i].IsSpot() ? InkChannelTypeType.Spot : InkChannelTypeType.Process;
+                    ink.ChannelType = job.Standards[i].IsSpot() ? InkChannelTypeType.spot : InkChannelTypeType.process;
                     ink.ChannelName = PQXInkChannelNameFromColorType(job.Standards[i].GetColorType());
                     // IndexOf gives -1 when the name is not in the print order list, so such inks
                     // get a print order of 0. Listed inks get 1 or more.
@@ -66,23 +66,23 @@ namespace telraLor
             InkChannelNameType channelName = (InkChannelNameType)(-1);
             switch (ctype)
             {
-                case Zalterix.Object.ColorCMYKPlusN.ColorType.C: channelName = InkChannelNameType.Cyan; break;
-                case Zalterix.Object.ColorCMYKPlusN.ColorType.M: channelName = InkChannelNameType.Magenta; break;
-                case Zalterix.Object.ColorCMYKPlusN.ColorType.Y: channelName = InkChannelNameType.Yellow; break;
-                case Zalterix.Object.ColorCMYKPlusN.ColorType.K: channelName = InkChannelNameType.Black; break;
-                case Zalterix.Object.ColorCMYKPlusN.ColorType.Orange: channelName = InkChannelNameType.Orange; break;
-                case Zalterix.Object.ColorCMYKPlusN.ColorType.Red: channelName = InkChannelNameType.Red; break;
-                case Zalterix.Object.ColorCMYKPlusN.ColorType.Green: channelName = InkChannelNameType.Green; break;
+                case Zalterix.Object.ColorCMYKPlusN.ColorType.C: channelName = InkChannelNameType.cyan; break;
+                case Zalterix.Object.ColorCMYKPlusN.ColorType.M: channelName = InkChannelNameType.magenta; break;
+                case Zalterix.Object.ColorCMYKPlusN.ColorType.Y: channelName = InkChannelNameType.yellow; break;
+                case Zalterix.Object.ColorCMYKPlusN.ColorType.K: channelName = InkChannelNameType.black; break;
+                case Zalterix.Object.ColorCMYKPlusN.ColorType.P5: channelName = InkChannelNameType.orange; break;
+                case Zalterix.Object.ColorCMYKPlusN.ColorType.P8: channelName = InkChannelNameType.red; break;
+                case Zalterix.Object.ColorCMYKPlusN.ColorType.P6: channelName = InkChannelNameType.green; break;
 
-                case Zalterix.Object.ColorCMYKPlusN.ColorType.Violet:
-                case Zalterix.Object.ColorCMYKPlusN.ColorType.White:
-                case Zalterix.Object.ColorCMYKPlusN.ColorType.Varnish:
-                case Zalterix.Object.ColorCMYKPlusN.ColorType.Blue:
-                case Zalterix.Object.ColorCMYKPlusN.ColorType.Fluorescent:
-                case Zalterix.Object.ColorCMYKPlusN.ColorType.DIC:
-                case Zalterix.Object.ColorCMYKPlusN.ColorType.Clear:
-                case Zalterix.Object.ColorCMYKPlusN.ColorType.Unknown:
-                    channelName = InkChannelNameType.Other; break;
+                case Zalterix.Object.ColorCMYKPlusN.ColorType.P7:
+                case Zalterix.Object.ColorCMYKPlusN.ColorType.S1:
+                case Zalterix.Object.ColorCMYKPlusN.ColorType.S2:
+                case Zalterix.Object.ColorCMYKPlusN.ColorType.S3:
+                case Zalterix.Object.ColorCMYKPlusN.ColorType.S4:
+                case Zalterix.Object.ColorCMYKPlusN.ColorType.S5:
+                case Zalterix.Object.ColorCMYKPlusN.ColorType.S6:
+                case Zalterix.Object.ColorCMYKPlusN.ColorType.Undefined:
+                    channelName = InkChannelNameType.other; break;
             }
 
             return channelName;
@@ -100,10 +100,10 @@ namespace telraLor
                 {
                     PQXInk ink = new PQXInk();
                     ink.Name = spotInks[i].Name;
-                    ink.ChannelType = InkChannelTypeType.Spot;
+                    ink.ChannelType = InkChannelTypeType.spot;
                     // Every ink from a spot job is reported as a spot ink on the Other channel,
                     // whatever its colour type.
-                    ink.ChannelName = InkChannelNameType.Other;
+                    ink.ChannelName = InkChannelNameType.other;
                     // Numbered the same way as in PQXInkCollectionFromJob, so measurement links
                     // made by name find these IDs.
                     ink.Id = "I" + (inkCollection.Count + 1).ToString();
@@ -321,7 +321,7 @@ namespace telraLor
                 refMeasurement.Observer = observer;
                 refMeasurement.MeasurementCondition = measurementCondition;
 
-                if (p.PatchType != PatchType.Paper)  // refs for the Paper don't make sense and Pantone LIVE will barf if they're provided
+                if (p.PatchType != PatchType.PATCH_TYPE_SUBSTRATE)  // refs for the Paper don't make sense and Pantone LIVE will barf if they're provided
                 {
                     ColorObject stdColor = pantoneFriendlyJob.FindStandardForPatch(p);
                     if (stdColor != null)
@@ -431,10 +431,10 @@ namespace telraLor
             {
                 // Each array gives tints for C, M and Y in that order, matching the indexes used
                 // by the trap-solid case.
-                case ColorCMYKPlusN.ColorType.CFlat: return new double[]{25,20,20};
-                case ColorCMYKPlusN.ColorType.MFlat: return new double[]{50,40,40};
-                case ColorCMYKPlusN.ColorType.YFlat: return new double[]{75,70,70};
-                case ColorCMYKPlusN.ColorType.Process: return new double[]{100,100,100};
+                case ColorCMYKPlusN.ColorType.CMY25: return new double[]{25,20,20};
+                case ColorCMYKPlusN.ColorType.CMY50: return new double[]{50,40,40};
+                case ColorCMYKPlusN.ColorType.CMY75: return new double[]{75,70,70};
+                case ColorCMYKPlusN.ColorType.CMY: return new double[]{100,100,100};
             }
 
             // Any other colour type gives an empty array.
@@ -448,8 +448,8 @@ namespace telraLor
 
             switch (patch.PatchType)
             {
-                case PatchType.Tone:
-                case PatchType.Paper:
+                case PatchType.PATCH_TYPE_TINTS:
+                case PatchType.PATCH_TYPE_SUBSTRATE:
                 {
                     ColorObject std = job.FindStandardForPatch(patch);
                     if (std != null)
@@ -461,7 +461,7 @@ namespace telraLor
                 }
                     break;  
               
-                case PatchType.TrapSolidPatch:
+                case PatchType.PATCH_TYPE_GRAYBAL:
                 {
                     ColorObject cStd = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.C);
                     ColorObject mStd = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.M);
@@ -482,11 +482,11 @@ namespace telraLor
                 }
                     break;
                 
-                case PatchType.EyeLevelColorBalancePatch:
+                case PatchType.PATCH_TYPE_OVERPRINTS:
                 {
                     switch (patch.ColorObject.GetColorType())
                     {
-                        case ColorCMYKPlusN.ColorType.CMGreyFlat:
+                        case ColorCMYKPlusN.ColorType.CM:
                         {    
                             ColorObject cStd = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.C);
                             ColorObject mStd = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.M);
@@ -502,7 +502,7 @@ namespace telraLor
                             }
                         }
                             break;
-                        case ColorCMYKPlusN.ColorType.CYGreyFlat:
+                        case ColorCMYKPlusN.ColorType.CY:
                         {    
                             ColorObject cStd = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.C);
                             ColorObject yStd = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.Y);
@@ -516,7 +516,7 @@ namespace telraLor
                             }
                         }
                             break;
-                        case ColorCMYKPlusN.ColorType.MYGreyFlat:
+                        case ColorCMYKPlusN.ColorType.MY:
                         {    
                             ColorObject mStd = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.M);
                             ColorObject yStd = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.Y);
@@ -574,7 +574,7 @@ namespace telraLor
                     if (IsPatchTypeValidForPQX(p.PatchType) == false)
                         continue;
 
-                    if (p.PatchType == PatchType.Paper)
+                    if (p.PatchType == PatchType.PATCH_TYPE_SUBSTRATE)
                         foundPaper = true;
 
                     PQXMeasurement m = new PQXMeasurement();
@@ -592,10 +592,10 @@ namespace telraLor
 
                     // A later substrate patch in the same scan replaces an earlier one as the link
                     // target.
-                    if (m.PatchType == PatchTypeType.Substrate)
+                    if (m.PatchType == PatchTypeType.substrate)
                         substrateMeasurementId = m.Id;
 
-                    if (m.PatchType == PatchTypeType.FullTone)
+                    if (m.PatchType == PatchTypeType.solid)
                     {
                         // Only C, M and Y solids are recorded. Other solids get no parent link
                         // role.
@@ -607,13 +607,13 @@ namespace telraLor
                             yTintMeasurementId = m.Id;
                     }
 
-                    if (m.PatchType == PatchTypeType.Trap)
+                    if (m.PatchType == PatchTypeType.overprint)
                     {
-                        if (p.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.CMGreyFlat)
+                        if (p.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.CM)
                             cTrapMeasurementIds.Add(m.Id);
-                        if (p.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.CYGreyFlat)
+                        if (p.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.CY)
                             mTrapMeasurementIds.Add(m.Id);    
-                        if (p.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.MYGreyFlat)
+                        if (p.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.MY)
                             yTrapMeasurementIds.Add(m.Id);
                     }
 
@@ -627,7 +627,7 @@ namespace telraLor
                 {
                     // The -1 check excludes measurements whose patch type had no exchange
                     // equivalent.
-                    if (measurementList[i].PatchType != PatchTypeType.Substrate &&
+                    if (measurementList[i].PatchType != PatchTypeType.substrate &&
                         measurementList[i].PatchType != (PatchTypeType)(-1))
                     {
                         // inks gets the substrate measurement ID as a related measurement
@@ -635,16 +635,16 @@ namespace telraLor
                             measurementList[i].PQXSubstrateIdLink = substrateMeasurementId;
                     }
 
-                    if (measurementList[i].PatchType == PatchTypeType.Tone)
+                    if (measurementList[i].PatchType == PatchTypeType.tint)
                     {
                         // try to find 100% solid measurement for this tone
-                        PQXMeasurement solidInkMeasurement = measurementList.FindLast((PQXMeasurement m) => { return m.PatchType == PatchTypeType.FullTone && m.PrintedInkInfo[0].InkIdLink == measurementList[i].PrintedInkInfo[0].InkIdLink; });
+                        PQXMeasurement solidInkMeasurement = measurementList.FindLast((PQXMeasurement m) => { return m.PatchType == PatchTypeType.solid && m.PrintedInkInfo[0].InkIdLink == measurementList[i].PrintedInkInfo[0].InkIdLink; });
                         if (solidInkMeasurement != null)
                         {
                             measurementList[i].PrintedInkInfo[0].PQXSolidInkParentIdLink = solidInkMeasurement.Id;
                         }
                     }
-                    else if (measurementList[i].PatchType == PatchTypeType.DotGain)
+                    else if (measurementList[i].PatchType == PatchTypeType.grayBalance)
                     {
                         // Dot gain links need C, M and Y slots in that order. Shorter info arrays
                         // are left unlinked.
@@ -655,7 +655,7 @@ namespace telraLor
                             measurementList[i].PrintedInkInfo[2].PQXSolidInkParentIdLink = yTintMeasurementId;
                         }
                     }
-                    else if (measurementList[i].PatchType == PatchTypeType.Trap)
+                    else if (measurementList[i].PatchType == PatchTypeType.overprint)
                     {
                         // Trap links are only set when at least two ink slots exist.
                         if (measurementList[i].PrintedInkInfo.Length >= 2)
@@ -718,13 +718,13 @@ namespace telraLor
                     PQXMeasurement m = new PQXMeasurement();
                     m.Id = "M" + (measurementList.Count + 1).ToString();
                     m.MeasurementName = spotStd.Name;
-                    m.PatchType = spotStd.ObjectType == ColorObjectType.SubstrateStandard ?  PatchTypeType.Substrate : PatchTypeType.FullTone;
+                    m.PatchType = spotStd.ObjectType == ColorObjectType.Substrate ?  PatchTypeType.substrate : PatchTypeType.solid;
                     m.CxFSampleObjectIdLink = "C" + (measurementList.Count + 1).ToString();
                     // spotIdx counts every standard, substrate included, and restarts at 0 for
                     // each scan.
                     m.CxFReferenceObjectIdLink = "C" + (spotIdx + 1).ToString();
 
-                    if (m.PatchType == PatchTypeType.FullTone)
+                    if (m.PatchType == PatchTypeType.solid)
                     {
                         // An ink is looked up by name. A full tone without a matching ink is added
                         // with no printed ink info.
@@ -742,7 +742,7 @@ namespace telraLor
                     spotIdx ++;
 
                     // The last substrate standard in the list wins if there are several.
-                    if (m.PatchType == PatchTypeType.Substrate)
+                    if (m.PatchType == PatchTypeType.substrate)
                         substrateMeasurementIdRef = m.Id;
                 }
 
@@ -751,7 +751,7 @@ namespace telraLor
                 {
                     for (int i = firstMeasurementIdx; i < measurementList.Count; i ++)
                     {
-                        if (measurementList[i].PatchType != PatchTypeType.Substrate &&
+                        if (measurementList[i].PatchType != PatchTypeType.substrate &&
                             measurementList[i].PatchType != (PatchTypeType)(-1))
                         {
                             measurementList[i].PQXSubstrateIdLink = substrateMeasurementIdRef;
@@ -772,7 +772,7 @@ namespace telraLor
         }
 
         /// <summary>
-        /// Empty, Fitness and NotMeasured patches are left out of every export here, so all methods
+        /// Spacer, QR mark and undefined patches are left out of every export here, so all methods
         /// see the same patch set.
         /// </summary>
         public static bool IsPatchTypeValidForPQX(PatchType patchType)
@@ -780,9 +780,9 @@ namespace telraLor
             // we only want the apss that need data validation
             switch (patchType)
             {
-                case PatchType.Empty:
-                case PatchType.Fitness:
-                case PatchType.NotMeasured:
+                case PatchType.PATCH_TYPE_SPACER:
+                case PatchType.PATCH_TYPE_QRMARK:
+                case PatchType.Undefined:
                 {
                     return false;
                 }

@@ -67,7 +67,7 @@ namespace telraLor
         public static ColorObject CreatePaperColorObject( double[] ref31 )
         {
             ColorObject colorObject = new ColorObject();
-            colorObject.ObjectType = ColorObjectType.Paper;
+            colorObject.ObjectType = ColorObjectType.Substrate;
             ReflectanceSpectrum spec = new ReflectanceSpectrum( ref31 );
             colorObject.AddReflectanceSpectrum( spec );
 
@@ -173,7 +173,7 @@ namespace telraLor
             try
             {
                 ColorObject colorObject = new ColorObject();
-                colorObject.ObjectType = ColorObjectType.Paper;
+                colorObject.ObjectType = ColorObjectType.Substrate;
 
                 ReflectanceSpectrum spec = new ReflectanceSpectrum(ref31);
                 colorObject.AddReflectanceSpectrum(spec);

@@ -207,19 +207,19 @@ namespace telraLor
                 drawEmptyPatch(e.Graphics);
             }
             // paint none patch
-            if (Patch != null && Patch.PatchType == PatchType.None)
+            if (Patch != null && Patch.PatchType == PatchType.Undefined)
             {
                 drawNonePatch(e.Graphics);
             }
             
             // paint QR patch
-            if (Patch != null && Patch.PatchType == PatchType.QR)
+            if (Patch != null && Patch.PatchType == PatchType.PATCH_TYPE_QRMARK)
             {
                 drawQRPatch(e.Graphics);
             }
 
             // paint spacer patch
-            if (Patch != null && Patch.PatchType == PatchType.Spacer)
+            if (Patch != null && Patch.PatchType == PatchType.PATCH_TYPE_SPACER)
             {
                 drawSpacerPatch(e.Graphics, Patch);
             }

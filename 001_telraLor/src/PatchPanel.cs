@@ -791,7 +791,7 @@ namespace telraLor
                 if (p.ColorObject.IsSolid == false || p.IsSpot() == true)
                     continue;
 
-                var cv = p.ColorObject.GetColorValueByType(ColorValueType.XYZ);
+                var cv = p.ColorObject.GetColorValueByType(ColorValueType.CMYKPlusN);
                 if (cv != null)
                 {
                     if (inkValues.Contains(cv.ColorCMYKPlusN.GetColorType()) == false)
@@ -885,7 +885,7 @@ namespace telraLor
                 if (p.ColorObject.IsSolid == false || p.IsSpot() == false)
                     continue;
 
-                var cv = p.ColorObject.GetColorValueByType(ColorValueType.XYZ);
+                var cv = p.ColorObject.GetColorValueByType(ColorValueType.CMYKPlusN);
                 if (cv != null)
                 {
                     if (inkValues.Contains(cv.ColorCMYKPlusN.GetColorType()) == false)
@@ -1390,7 +1390,7 @@ namespace telraLor
                 double mm_width = PatchSize_mm.Width;
                 double mm_height = PatchSize_mm.Height;
 
-                if (m_gridCells[k].patch.Patch != null && m_gridCells[k].patch.Patch.PatchType == PatchType.Xtra)
+                if (m_gridCells[k].patch.Patch != null && m_gridCells[k].patch.Patch.PatchType == PatchType.PATCH_TYPE_SPACER)
                 {
                     // Patch size can be set to that of an Xtra patch only if there's an Xtra patch present in the Patch Panel
                     // and is loaded in the patch controls. Width_mm on the patch objects is a user settable field, which then gets

@@ -33,6 +33,11 @@ using Ref31 = PelvaNix.Ref31;
 using Scan = PelvaNix.Scan;
 using Utility = Zalterix.Utility.Utility;
 using ScoreCard = Zalterix.Object.ScoreCard;
+using ColorLib = PelvaNix.ColorLib;
+using DashboardCellType = Zalterix.Object.DashboardCellType;
+using JobType = PelvaNix.JobType;
+using PatchType = PelvaNix.PatchType;
+using ScoreCardType = PelvaNix.ScoreCardType;
 
 namespace telraLor {
     /// <summary>
@@ -701,17 +706,15 @@ namespace telraLor {
         private void dashboardPanel1_DashboardCell1DoubleClicked(object sender, EventArgs e) {
             DashboardCellType cellType = dashboardPanel1.ReturnSelectedCell1Type();
             switch (cellType) {
-                case DashboardCellType.Solids:
-                case DashboardCellType.SpotSolids:
-                case DashboardCellType.ProcessSolids:
-                case DashboardCellType.Cyan:
-                case DashboardCellType.Magenta:
-                case DashboardCellType.Yellow:
-                case DashboardCellType.Black:
-                case DashboardCellType.Color1:
-                case DashboardCellType.Color2:
-                case DashboardCellType.Color3:
-                case DashboardCellType.SpotTint:
+                case DashboardCellType.SolidsTable:
+                case DashboardCellType.SolidsDeltaE:
+                case DashboardCellType.SolidsDeltaD:
+                case DashboardCellType.SolidsSpider:
+                case DashboardCellType.SolidsChromaHue:
+                case DashboardCellType.SolidsCurves:
+                case DashboardCellType.SolidsDeltaETrend:
+                case DashboardCellType.SolidsDeltaDTrend:
+                case DashboardCellType.SolidsInkCheck:
                     {
                         // Jump to tab
                         string cellTypeString = "solidsPage";
@@ -719,8 +722,9 @@ namespace telraLor {
                         solidsTabControl1.SelectNewTab(cellType);
                     }
                     break;
-                case DashboardCellType.SpotTVI:
-                case DashboardCellType.ProcessTVI:
+                case DashboardCellType.TintsTable:
+                case DashboardCellType.TintsTVI:
+                case DashboardCellType.TintsTVITrend:
                     {
                         // Jump to tab
                         // if the dot size has a current selection, pass the value for cell1
@@ -728,16 +732,15 @@ namespace telraLor {
                         // Only spot TVI carries the cell's dot percent. Process TVI and an unset
                         // (-1) selection pass 0.
                         double sizeSelection = 0;
-                        if (cellType == DashboardCellType.SpotTVI && SelectedDotPercent1 != -1) {
+                        if (cellType == DashboardCellType.TintsTVITrend && SelectedDotPercent1 != -1) {
                             sizeSelection = SelectedDotPercent1;
                         }
                         tabControl2.SelectedIndex = FindTabIndex(cellTypeString);
                         tintsTabControl1.SelectNewTab(cellType, sizeSelection);
                     }
                     break;
-                case DashboardCellType.Overprint1:
-                case DashboardCellType.Overprint2:
-                case DashboardCellType.Overprint3:
+                case DashboardCellType.OverprintsTable:
+                case DashboardCellType.OverprintsDeltaETrend:
                     {
                         // Jump to tab
                         string cellTypeString = "overprintsPage";
@@ -745,8 +748,9 @@ namespace telraLor {
                         overprintsTabControl1.SelectNewTab(cellType);
                     }
                     break;
-                case DashboardCellType.Neutral1:
-                case DashboardCellType.Neutral2:
+                case DashboardCellType.GrayBalTable:
+                case DashboardCellType.GrayBalDeltaLab:
+                case DashboardCellType.GrayBalanceDeltaETrend:
                     {
                         // Jump to tab
                         string cellTypeString = "graysPage";
@@ -754,18 +758,20 @@ namespace telraLor {
                         graysTabControl1.SelectNewTab(cellType);
                     }
                     break;
-                case DashboardCellType.Neutral3:
-                case DashboardCellType.Neutral4:
-                case DashboardCellType.Neutral5:
-                case DashboardCellType.Neutral6:
-                case DashboardCellType.Neutral7: {
+                case DashboardCellType.G7Table:
+                case DashboardCellType.G7HC:
+                case DashboardCellType.G7HR:
+                case DashboardCellType.G7SC:
+                case DashboardCellType.G7CMY100: {
                     var cellCopy = cellType;
                     string cellTypeString = "g7Page";
                     tabControl2.SelectedIndex = FindTabIndex(cellTypeString);
                     g7TabControl1.SelectNewTab(cellCopy);
                     }
                     break;
-                case DashboardCellType.Substrate:
+                case DashboardCellType.SubstrateTable:
+                case DashboardCellType.SubstrateDeltaLab:
+                case DashboardCellType.SubstrateDeltaETrend:
                     {
                         // Jump to tab
                         string cellTypeString = "substratePage";
@@ -773,7 +779,7 @@ namespace telraLor {
                         substrateTabControl1.SelectNewTab(cellType);
                     }
                     break;
-                case DashboardCellType.Overprint4:
+                case DashboardCellType.OverprintsChromaHue:
                     {
                         // Jump to tab
                         string cellTypeString = "overprintsPage";
@@ -788,7 +794,7 @@ namespace telraLor {
                         tabControl2.SelectedIndex = FindTabIndex(cellTypeString);
                     }
                     break;
-                case DashboardCellType.ColorDrive:
+                case DashboardCellType.ColorDriveSummary:
                     {
                         // Jump to tab
                         string cellTypeString = "colorDrivePage";
@@ -796,12 +802,7 @@ namespace telraLor {
                     }
                     break;
                 // Vision cell types
-                case DashboardCellType.VisionCP0:
-                case DashboardCellType.VisionCP1:
-                case DashboardCellType.VisionCP2:
-                case DashboardCellType.VisionCP3:
-                case DashboardCellType.VisionCP4:
-                case DashboardCellType.VisionCP5: {
+                case DashboardCellType.VisionLive: {
                     // Jump to tab
                     string cellTypeString = "visionPage";
                     tabControl2.SelectedIndex = FindTabIndex(cellTypeString);
@@ -826,17 +827,15 @@ namespace telraLor {
         private void dashboardPanel1_DashboardCell2DoubleClicked(object sender, EventArgs e) {
             DashboardCellType cellType = dashboardPanel1.ReturnSelectedCell2Type();
             switch (cellType) {
-                case DashboardCellType.Solids:
-                case DashboardCellType.SpotSolids:
-                case DashboardCellType.ProcessSolids:
-                case DashboardCellType.Cyan:
-                case DashboardCellType.Magenta:
-                case DashboardCellType.Yellow:
-                case DashboardCellType.Black:
-                case DashboardCellType.Color1:
-                case DashboardCellType.Color2:
-                case DashboardCellType.Color3:
-                case DashboardCellType.SpotTint:
+                case DashboardCellType.SolidsTable:
+                case DashboardCellType.SolidsDeltaE:
+                case DashboardCellType.SolidsDeltaD:
+                case DashboardCellType.SolidsSpider:
+                case DashboardCellType.SolidsChromaHue:
+                case DashboardCellType.SolidsCurves:
+                case DashboardCellType.SolidsDeltaETrend:
+                case DashboardCellType.SolidsDeltaDTrend:
+                case DashboardCellType.SolidsInkCheck:
                     {
                         // Jump to tab
                         string cellTypeString = "solidsPage";
@@ -844,23 +843,23 @@ namespace telraLor {
                         solidsTabControl1.SelectNewTab(cellType);
                     }
                     break;
-                case DashboardCellType.SpotTVI:
-                case DashboardCellType.ProcessTVI:
+                case DashboardCellType.TintsTable:
+                case DashboardCellType.TintsTVI:
+                case DashboardCellType.TintsTVITrend:
                     {
                         // Jump to tab
                         // if the dot size has a current selection, pass the value for cell2
                         string cellTypeString = "tintsPage";
                         double sizeSelection = 0;
-                        if (cellType == DashboardCellType.SpotTVI && SelectedDotPercent2 != -1) {
+                        if (cellType == DashboardCellType.TintsTVITrend && SelectedDotPercent2 != -1) {
                             sizeSelection = SelectedDotPercent2;
                         }
                         tabControl2.SelectedIndex = FindTabIndex(cellTypeString);
                         tintsTabControl1.SelectNewTab(cellType, sizeSelection);
                     }
                     break;
-                case DashboardCellType.Overprint1:
-                case DashboardCellType.Overprint2:
-                case DashboardCellType.Overprint3:
+                case DashboardCellType.OverprintsTable:
+                case DashboardCellType.OverprintsDeltaETrend:
                     {
                         // Jump to tab
                         string cellTypeString = "overprintsPage";
@@ -868,8 +867,9 @@ namespace telraLor {
                         overprintsTabControl1.SelectNewTab(cellType);
                     }
                     break;
-                case DashboardCellType.Neutral1:
-                case DashboardCellType.Neutral2:
+                case DashboardCellType.GrayBalTable:
+                case DashboardCellType.GrayBalDeltaLab:
+                case DashboardCellType.GrayBalanceDeltaETrend:
                     {
                         // Jump to tab
                         string cellTypeString = "graysPage";
@@ -877,18 +877,20 @@ namespace telraLor {
                         graysTabControl1.SelectNewTab(cellType);
                     }
                     break;
-                case DashboardCellType.Neutral3:
-                case DashboardCellType.Neutral4:
-                case DashboardCellType.Neutral5:
-                case DashboardCellType.Neutral6:
-                case DashboardCellType.Neutral7: {
+                case DashboardCellType.G7Table:
+                case DashboardCellType.G7HC:
+                case DashboardCellType.G7HR:
+                case DashboardCellType.G7SC:
+                case DashboardCellType.G7CMY100: {
                     var cellCopy = cellType;
                     string cellTypeString = "g7Page";
                     tabControl2.SelectedIndex = FindTabIndex(cellTypeString);
                     g7TabControl1.SelectNewTab(cellCopy);
                 }
                     break;
-                case DashboardCellType.Substrate:
+                case DashboardCellType.SubstrateTable:
+                case DashboardCellType.SubstrateDeltaLab:
+                case DashboardCellType.SubstrateDeltaETrend:
                     {
                         // Jump to tab
                         string cellTypeString = "substratePage";
@@ -896,7 +898,7 @@ namespace telraLor {
                         substrateTabControl1.SelectNewTab(cellType);
                     }
                     break;
-                case DashboardCellType.Overprint4:
+                case DashboardCellType.OverprintsChromaHue:
                     {
                         // Jump to tab
                         string cellTypeString = "overprintsPage";
@@ -911,7 +913,7 @@ namespace telraLor {
                         tabControl2.SelectedIndex = FindTabIndex(cellTypeString);
                     }
                     break;
-                case DashboardCellType.ColorDrive:
+                case DashboardCellType.ColorDriveSummary:
                     {
                         // Jump to tab
                         string cellTypeString = "colorDrivePage";
@@ -919,12 +921,7 @@ namespace telraLor {
                     }
                     break;
                 // Vision cell types
-                case DashboardCellType.VisionCP0:
-                case DashboardCellType.VisionCP1:
-                case DashboardCellType.VisionCP2:
-                case DashboardCellType.VisionCP3:
-                case DashboardCellType.VisionCP4:
-                case DashboardCellType.VisionCP5: {
+                case DashboardCellType.VisionLive: {
                     // Jump to tab
                     string cellTypeString = "visionPage";
                     tabControl2.SelectedIndex = FindTabIndex(cellTypeString);
@@ -937,17 +934,15 @@ namespace telraLor {
         private void dashboardPanel1_DashboardCell3DoubleClicked(object sender, EventArgs e) {
             DashboardCellType cellType = dashboardPanel1.ReturnSelectedCell3Type();
             switch (cellType) {
-                case DashboardCellType.Solids:
-                case DashboardCellType.SpotSolids:
-                case DashboardCellType.ProcessSolids:
-                case DashboardCellType.Cyan:
-                case DashboardCellType.Magenta:
-                case DashboardCellType.Yellow:
-                case DashboardCellType.Black:
-                case DashboardCellType.Color1:
-                case DashboardCellType.Color2:
-                case DashboardCellType.Color3:
-                case DashboardCellType.SpotTint:
+                case DashboardCellType.SolidsTable:
+                case DashboardCellType.SolidsDeltaE:
+                case DashboardCellType.SolidsDeltaD:
+                case DashboardCellType.SolidsSpider:
+                case DashboardCellType.SolidsChromaHue:
+                case DashboardCellType.SolidsCurves:
+                case DashboardCellType.SolidsDeltaETrend:
+                case DashboardCellType.SolidsDeltaDTrend:
+                case DashboardCellType.SolidsInkCheck:
                     {
                         // Jump to tab
                         string cellTypeString = "solidsPage";
@@ -955,23 +950,23 @@ namespace telraLor {
                         solidsTabControl1.SelectNewTab(cellType);
                     }
                     break;
-                case DashboardCellType.SpotTVI:
-                case DashboardCellType.ProcessTVI:
+                case DashboardCellType.TintsTable:
+                case DashboardCellType.TintsTVI:
+                case DashboardCellType.TintsTVITrend:
                     {
                         // Jump to tab
                         // if the dot size has a current selection, pass the value for cell3
                         string cellTypeString = "tintsPage";
                         double sizeSelection = 0;
-                        if (cellType == DashboardCellType.SpotTVI && SelectedDotPercent3 != -1) {
+                        if (cellType == DashboardCellType.TintsTVITrend && SelectedDotPercent3 != -1) {
                             sizeSelection = SelectedDotPercent3;
                         }
                         tabControl2.SelectedIndex = FindTabIndex(cellTypeString);
                         tintsTabControl1.SelectNewTab(cellType, sizeSelection);
                     }
                     break;
-                case DashboardCellType.Overprint1:
-                case DashboardCellType.Overprint2:
-                case DashboardCellType.Overprint3:
+                case DashboardCellType.OverprintsTable:
+                case DashboardCellType.OverprintsDeltaETrend:
                     {
                         // Jump to tab
                         string cellTypeString = "overprintsPage";
@@ -979,8 +974,9 @@ namespace telraLor {
                         overprintsTabControl1.SelectNewTab(cellType);
                     }
                     break;
-                case DashboardCellType.Neutral1:
-                case DashboardCellType.Neutral2:
+                case DashboardCellType.GrayBalTable:
+                case DashboardCellType.GrayBalDeltaLab:
+                case DashboardCellType.GrayBalanceDeltaETrend:
                     {
                         // Jump to tab
                         string cellTypeString = "graysPage";
@@ -988,18 +984,20 @@ namespace telraLor {
                         graysTabControl1.SelectNewTab(cellType);
                     }
                     break;
-                case DashboardCellType.Neutral3:
-                case DashboardCellType.Neutral4:
-                case DashboardCellType.Neutral5:
-                case DashboardCellType.Neutral6:
-                case DashboardCellType.Neutral7: {
+                case DashboardCellType.G7Table:
+                case DashboardCellType.G7HC:
+                case DashboardCellType.G7HR:
+                case DashboardCellType.G7SC:
+                case DashboardCellType.G7CMY100: {
                     var cellCopy = cellType;
                     string cellTypeString = "g7Page";
                     tabControl2.SelectedIndex = FindTabIndex(cellTypeString);
                     g7TabControl1.SelectNewTab(cellCopy);
                 }
                     break;
-                case DashboardCellType.Substrate:
+                case DashboardCellType.SubstrateTable:
+                case DashboardCellType.SubstrateDeltaLab:
+                case DashboardCellType.SubstrateDeltaETrend:
                     {
                         // Jump to tab
                         string cellTypeString = "substratePage";
@@ -1007,7 +1005,7 @@ namespace telraLor {
                         substrateTabControl1.SelectNewTab(cellType);
                     }
                     break;
-                case DashboardCellType.Overprint4:
+                case DashboardCellType.OverprintsChromaHue:
                     {
                         // Jump to tab
                         string cellTypeString = "overprintsPage";
@@ -1022,7 +1020,7 @@ namespace telraLor {
                         tabControl2.SelectedIndex = FindTabIndex(cellTypeString);
                     }
                     break;
-                case DashboardCellType.ColorDrive:
+                case DashboardCellType.ColorDriveSummary:
                     {
                         // Jump to tab
                         string cellTypeString = "colorDrivePage";
@@ -1030,12 +1028,7 @@ namespace telraLor {
                     }
                     break;
                 // Vision cell types
-                case DashboardCellType.VisionCP0:
-                case DashboardCellType.VisionCP1:
-                case DashboardCellType.VisionCP2:
-                case DashboardCellType.VisionCP3:
-                case DashboardCellType.VisionCP4:
-                case DashboardCellType.VisionCP5: {
+                case DashboardCellType.VisionLive: {
                     // Jump to tab
                     string cellTypeString = "visionPage";
                     tabControl2.SelectedIndex = FindTabIndex(cellTypeString);
@@ -1048,17 +1041,15 @@ namespace telraLor {
         private void dashboardPanel1_DashboardCell4DoubleClicked(object sender, EventArgs e) {
             DashboardCellType cellType = dashboardPanel1.ReturnSelectedCell4Type();
             switch (cellType) {
-                case DashboardCellType.Solids:
-                case DashboardCellType.SpotSolids:
-                case DashboardCellType.ProcessSolids:
-                case DashboardCellType.Cyan:
-                case DashboardCellType.Magenta:
-                case DashboardCellType.Yellow:
-                case DashboardCellType.Black:
-                case DashboardCellType.Color1:
-                case DashboardCellType.Color2:
-                case DashboardCellType.Color3:
-                case DashboardCellType.SpotTint:
+                case DashboardCellType.SolidsTable:
+                case DashboardCellType.SolidsDeltaE:
+                case DashboardCellType.SolidsDeltaD:
+                case DashboardCellType.SolidsSpider:
+                case DashboardCellType.SolidsChromaHue:
+                case DashboardCellType.SolidsCurves:
+                case DashboardCellType.SolidsDeltaETrend:
+                case DashboardCellType.SolidsDeltaDTrend:
+                case DashboardCellType.SolidsInkCheck:
                     {
                         // Jump to tab
                         string cellTypeString = "solidsPage";
@@ -1066,23 +1057,23 @@ namespace telraLor {
                         solidsTabControl1.SelectNewTab(cellType);
                     }
                     break;
-                case DashboardCellType.SpotTVI:
-                case DashboardCellType.ProcessTVI:
+                case DashboardCellType.TintsTable:
+                case DashboardCellType.TintsTVI:
+                case DashboardCellType.TintsTVITrend:
                     {
                         // Jump to tab
                         // if the dot size has a current selection, pass the value for cell4
                         string cellTypeString = "tintsPage";
                         double sizeSelection = 0;
-                        if (cellType == DashboardCellType.SpotTVI && SelectedDotPercent4 != -1) {
+                        if (cellType == DashboardCellType.TintsTVITrend && SelectedDotPercent4 != -1) {
                             sizeSelection = SelectedDotPercent4;
                         }
                         tabControl2.SelectedIndex = FindTabIndex(cellTypeString);
                         tintsTabControl1.SelectNewTab(cellType, sizeSelection);
                     }
                     break;
-                case DashboardCellType.Overprint1:
-                case DashboardCellType.Overprint2:
-                case DashboardCellType.Overprint3:
+                case DashboardCellType.OverprintsTable:
+                case DashboardCellType.OverprintsDeltaETrend:
                     {
                         // Jump to tab
                         string cellTypeString = "overprintsPage";
@@ -1090,8 +1081,9 @@ namespace telraLor {
                         overprintsTabControl1.SelectNewTab(cellType);
                     }
                     break;
-                case DashboardCellType.Neutral1:
-                case DashboardCellType.Neutral2:
+                case DashboardCellType.GrayBalTable:
+                case DashboardCellType.GrayBalDeltaLab:
+                case DashboardCellType.GrayBalanceDeltaETrend:
                     {
                         // Jump to tab
                         string cellTypeString = "graysPage";
@@ -1099,11 +1091,11 @@ namespace telraLor {
                         graysTabControl1.SelectNewTab(cellType);
                     }
                     break;
-                case DashboardCellType.Neutral3:
-                case DashboardCellType.Neutral4:
-                case DashboardCellType.Neutral5:
-                case DashboardCellType.Neutral6:
-                case DashboardCellType.Neutral7:
+                case DashboardCellType.G7Table:
+                case DashboardCellType.G7HC:
+                case DashboardCellType.G7HR:
+                case DashboardCellType.G7SC:
+                case DashboardCellType.G7CMY100:
                     {
                         var cellCopy = cellType;
                         string cellTypeString = "g7Page";
@@ -1111,7 +1103,9 @@ namespace telraLor {
                         g7TabControl1.SelectNewTab(cellCopy);
                     }
                     break;
-                case DashboardCellType.Substrate:
+                case DashboardCellType.SubstrateTable:
+                case DashboardCellType.SubstrateDeltaLab:
+                case DashboardCellType.SubstrateDeltaETrend:
                     {
                         // Jump to tab
                         string cellTypeString = "substratePage";
@@ -1119,7 +1113,7 @@ namespace telraLor {
                         substrateTabControl1.SelectNewTab(cellType);
                     }
                     break;
-                case DashboardCellType.Overprint4:
+                case DashboardCellType.OverprintsChromaHue:
                     {
                         // Jump to tab
                         string cellTypeString = "overprintsPage";
@@ -1134,7 +1128,7 @@ namespace telraLor {
                         tabControl2.SelectedIndex = FindTabIndex(cellTypeString);
                     }
                     break;
-                case DashboardCellType.ColorDrive:
+                case DashboardCellType.ColorDriveSummary:
                     {
                         // Jump to tab
                         string cellTypeString = "colorDrivePage";
@@ -1142,12 +1136,7 @@ namespace telraLor {
                     }
                     break;
                 // Vision cell types
-                case DashboardCellType.VisionCP0:
-                case DashboardCellType.VisionCP1:
-                case DashboardCellType.VisionCP2:
-                case DashboardCellType.VisionCP3:
-                case DashboardCellType.VisionCP4:
-                case DashboardCellType.VisionCP5: {
+                case DashboardCellType.VisionLive: {
                     // Jump to tab
                     string cellTypeString = "visionPage";
                     tabControl2.SelectedIndex = FindTabIndex(cellTypeString);
@@ -1728,7 +1717,7 @@ namespace telraLor {
             // The mode text is compared upper-cased, so "Scan" and "SCAN" both count. A VERIFY job
             // counts as scan mode whatever the instrument reports, so every patch in the block is
             // kept.
-            bool isScanMode = TDService.GlobalTDService.MeasurementMode.ToUpperInvariant() == "SCAN" || m_job.JobType == JobType.VERIFY;
+            bool isScanMode = TDService.GlobalTDService.MeasurementMode.ToUpperInvariant() == "SCAN" || m_job.JobType == JobType.SVFImport;
             if (!isScanMode)
                 patchCount = Math.Min(patchCount, 1); // only 1 patch could be measured on portable device, even if data block contains multiple curves (e.g. user has rescan mode enabled)
 
@@ -1803,7 +1792,7 @@ namespace telraLor {
                         selectPatch(NO_PATCH);
                     else
                         selectPatch(calcFirstPatchIndex());
-                    ChromaDatabase.GlobalChromaDatabase.AddUserInteraction(UserInteraction.Types.ScanCompleted);
+                    ChromaDatabase.GlobalChromaDatabase.AddUserInteraction(UserInteraction.Types.PRESS_CREATE_SCAN);
                 }
                 else
                 {
@@ -1855,7 +1844,7 @@ namespace telraLor {
         {
             // Unspecified kind: local wall-clock time without a zone marker.
             m_job.LastModified = DateTime.SpecifyKind (DateTime.Now, DateTimeKind.Unspecified);
-            if (m_job.JobType != JobType.VERIFY)
+            if (m_job.JobType != JobType.SVFImport)
                 scan.DateTicks = m_job.LastModified.Ticks;
             scan.UserName = ChromaDatabase.GlobalChromaDatabase.User.Name;
             scan.IsDirty = true;
@@ -1874,7 +1863,7 @@ namespace telraLor {
 
                     if (scansComboBox.SelectedItem is ScanMenuItem) {
                         ScanMenuItem item = (ScanMenuItem)scansComboBox.SelectedItem;
-                        if (m_job.JobType ==  JobType.VERIFY)
+                        if (m_job.JobType ==  JobType.SVFImport)
                             item.date = new DateTime(scan.DateTicks).ToString();
                         else
                             item.date = m_job.LastModified.ToString();
@@ -2144,7 +2133,7 @@ namespace telraLor {
             
 
             // Vision jobs hide the conditions line.
-            if (m_job.JobType == JobType.VISION) {
+            if (m_job.JobType == JobType.SpectroEdge) {
                 measCond.Hide();
             }
             else {
@@ -2168,22 +2157,22 @@ namespace telraLor {
             if (job.AllowProcessSolidsDE || job.AllowProcessSolidsDD
                 || job.AllowSpotSolidsDE || job.AllowSpotSolidsDD) {
                 // check for inks or Solids patches
-                if (job.Inks.Length > 0 || job.ColorBar.HasPatchType(PatchType.Solids)) {
+                if (job.Inks.Length > 0 || job.ColorBar.HasPatchType(PatchType.SD)) {
                     m_tabPages[SOLIDS_TAB_INDEX].ImageIndex = PENDING_IMAGE_INDEX;
                     tabControl2.TabPages.Add(m_tabPages[SOLIDS_TAB_INDEX]);
                 }
             }
             if (job.AllowTintsTVI || job.AllowTintsMTS) {
-                if (job.ColorBar.HasPatchType(PatchType.Tints)) {
+                if (job.ColorBar.HasPatchType(PatchType.DP)) {
                     m_tabPages[TINTS_TAB_INDEX].ImageIndex = PENDING_IMAGE_INDEX;
                     tabControl2.TabPages.Add(m_tabPages[TINTS_TAB_INDEX]);
                 }
             }
             if (job.AllowOverprintsDE || job.AllowOverprintsTrap) {
                 // check for inks or solids patches
-                if (job.ColorBar.HasPatchType(PatchType.TwoColorOverprint)
-                    || job.ColorBar.HasPatchType(PatchType.ThreeColorOverprint)
-                    || job.ColorBar.HasPatchType(PatchType.FourColorOverprint)) {
+                if (job.ColorBar.HasPatchType(PatchType.CM)
+                    || job.ColorBar.HasPatchType(PatchType.CY)
+                    || job.ColorBar.HasPatchType(PatchType.MY)) {
                     m_tabPages[OVERPRINTS_TAB_INDEX].ImageIndex = PENDING_IMAGE_INDEX;
                     tabControl2.TabPages.Add(m_tabPages[OVERPRINTS_TAB_INDEX]);
                 }
@@ -2208,7 +2197,7 @@ namespace telraLor {
 
             if (job.AllowSubstrateDE) {
                 // check for paper index
-                if (job.ColorBar.HasPatchType(PatchType.Substrate)) {
+                if (job.ColorBar.HasPatchType(PatchType.PAP)) {
                     m_tabPages[SUBSTRATE_TAB_INDEX].ImageIndex = PENDING_IMAGE_INDEX;
                     tabControl2.TabPages.Add(m_tabPages[SUBSTRATE_TAB_INDEX]);
                 }
@@ -2292,8 +2281,8 @@ namespace telraLor {
                 bool isTintPatch = false;
                 bool isNoPatch = false;
                 if (i < m_job.ColorBar.PatchCount) {
-                    isTintPatch = m_job.ColorBar.Patches[i].PatchType == PatchType.Tints;
-                    isNoPatch = m_job.ColorBar.Patches[i].PatchType == PatchType.NoPatch;
+                    isTintPatch = m_job.ColorBar.Patches[i].PatchType == PatchType.DP;
+                    isNoPatch = m_job.ColorBar.Patches[i].PatchType == PatchType.NONE;
                 }
                 if (!isTintPatch && !isNoPatch) 
                     lab = ColorLib.Ref31ToLab(ref31.Values);
@@ -2418,7 +2407,7 @@ namespace telraLor {
         TriStatus calcTintsTriStatus(Job job)
         {
             if (job.ScanCount == 0)
-                return TriStatus.none; else if (!job.ColorBar.HasPatchType(PatchType.Tints))
+                return TriStatus.none; else if (!job.ColorBar.HasPatchType(PatchType.DP))
             return TriStatus.none;
             return tintsTabControl1.CalcStatus(this.m_ignorePatches);
         }
@@ -2427,9 +2416,9 @@ namespace telraLor {
         {
             if (job.ScanCount == 0)
                 return TriStatus.none;
-            if (!job.ColorBar.HasPatchType(PatchType.TwoColorOverprint) && 
-                !job.ColorBar.HasPatchType(PatchType.ThreeColorOverprint) && 
-                !job.ColorBar.HasPatchType(PatchType.FourColorOverprint))
+            if (!job.ColorBar.HasPatchType(PatchType.CM) && 
+                !job.ColorBar.HasPatchType(PatchType.CY) && 
+                !job.ColorBar.HasPatchType(PatchType.MY))
                 return TriStatus.none;
             return overprintsTabControl1.CalcStatus(this.m_ignorePatches);
         }
@@ -3076,7 +3065,7 @@ namespace telraLor {
         void updateControls()
         {
             // SVF needs both the setting and a VERIFY job.
-            bool isSvfSupported = telraLor.Properties.Settings.UserSettings.SVFEnabled && m_job != null && m_job.JobType == JobType.VERIFY;
+            bool isSvfSupported = telraLor.Properties.Settings.UserSettings.SVFEnabled && m_job != null && m_job.JobType == JobType.SVFImport;
             bool isVisionJob = m_job != null && m_job.IsVisionJob;
             scansComboBox.Enabled = m_job != null;
             // Deleting is blocked while an SVF import runs.
@@ -3144,7 +3133,7 @@ namespace telraLor {
             reportItem.enabled = m_canReport && scansComboBox.Items.Count > 0 && !svfIsActive;
 
             // The TVI controls and TVI curve export need tint patches.
-            tviRadioButtonBar.Enabled = m_job != null && m_job.ColorBar.HasPatchType(PatchType.Tints);
+            tviRadioButtonBar.Enabled = m_job != null && m_job.ColorBar.HasPatchType(PatchType.DP);
             bool isScanMenuActive = scansComboBox.Items.Count > 0 && !svfIsActive;
 
             MoreOptionsMenuItem item = (MoreOptionsMenuItem)moreOptionsComboBox.Items[MoreOptions_ExportScanToCXF];
@@ -3237,7 +3226,7 @@ namespace telraLor {
 
                 var cxfColorLibraries = new Zalterix.ZalterixDevices.ColorLibraryCollection();
 
-                bool hasSubstrate = job.ColorBar.HasPatchType(PatchType.Substrate);
+                bool hasSubstrate = job.ColorBar.HasPatchType(PatchType.PAP);
 
                 // Select is lazy, so this body runs in the foreach below, still inside the try.
                 var cxfColorLibrariesCollection = scans.Select(scan => {
@@ -3306,7 +3295,7 @@ namespace telraLor {
                 var cxfColorLibrary = new Zalterix.ZalterixDevices.ColorLibrary(scansComboBox.Text);
 
                 //add substrate patch first
-                if (!job.ColorBar.HasPatchType(PatchType.Substrate)) {
+                if (!job.ColorBar.HasPatchType(PatchType.PAP)) {
                     if (job.Scans[scanIndex].PaperRef != null) {
                         var cxfMeasurement2 = ColorLib.NewSDMeasurement();
                         cxfMeasurement2.Name = "substrate";
@@ -3597,7 +3586,7 @@ namespace telraLor {
 
             PQXEditDlg pqxDlg = new PQXEditDlg();
             pqxDlg.JobName = m_job.Name;
-            pqxDlg.InkNames = Zalterix.PQXUtils.PQXInkNamesFromJob(m_newJob);
+            pqxDlg.InkNames = PQXUtils.PQXInkNamesFromJob(m_newJob);
             pqxDlg.DatePrinted = (m_newJob.ClientLastModified.HasValue) ? m_newJob.ClientLastModified.Value : DateTime.Now;
             pqxDlg.Height = Math.Min(pqxDlg.Height, this.Height); // can't make it taller than main form
             if (pqxDlg.ShowDialog(this) == DialogResult.OK)
@@ -3616,11 +3605,11 @@ namespace telraLor {
                     pqxFile.PrinterInfo = pqxDlg.PrinterInfo;
                     pqxFile.PressRunInfo = pqxDlg.PressRunInfo;
                     pqxFile.CustomerItemCollection = pqxDlg.CustomerItemCollection;
-                    pqxFile.InkCollection = Zalterix.PQXUtils.PQXInkCollectionFromJob(m_newJob, pqxDlg.InkNames);
+                    pqxFile.InkCollection = PQXUtils.PQXInkCollectionFromJob(m_newJob, pqxDlg.InkNames);
                     pqxFile.ReporterCollection = GUITools.CreatePQXReporterCollection();
-                    pqxFile.CxFSampleData = Zalterix.PQXUtils.CxFSampleDataFromJob(m_newJob, samplesToInclude, false /* false = No External References */);
-                    pqxFile.CxFReferenceData = Zalterix.PQXUtils.CxFReferenceDataFromJob(m_newJob);
-                    pqxFile.SampleCollection = Zalterix.PQXUtils.PQXSampleCollectionFromJob(m_newJob, samplesToInclude, pqxFile.InkCollection);
+                    pqxFile.CxFSampleData = PQXUtils.CxFSampleDataFromJob(m_newJob, samplesToInclude, false /* false = No External References */);
+                    pqxFile.CxFReferenceData = PQXUtils.CxFReferenceDataFromJob(m_newJob);
+                    pqxFile.SampleCollection = PQXUtils.PQXSampleCollectionFromJob(m_newJob, samplesToInclude, pqxFile.InkCollection);
 
                     string pqxToolData = string.Format(Strings.MessageBoxStrings.VBy, AppInfo.Product, AppInfo.Version, AppInfo.Company);
                     pqxFile.Save(saveToPath, pqxToolData);

@@ -545,7 +545,7 @@ namespace telraLor
 
             if (success)
             {
-                ChromaDatabase.GlobalChromaDatabase.AddUserInteraction(Zalterix.Object.UserInteraction.Types.Measure);
+                ChromaDatabase.GlobalChromaDatabase.AddUserInteraction(Zalterix.Object.UserInteraction.Types.PRESS_CREATE_SCAN);
                 job = newJob;
                 m_job = job;
 

@@ -756,7 +756,7 @@ namespace telraLor
             newTemplate = Job.CeatePantoneLiveFriendlyJob(newTemplate, true);
 
             ChromaDatabase.GlobalChromaDatabase.AddJob(newTemplate, true, -1);
-            ChromaDatabase.GlobalChromaDatabase.AddUserInteraction(UserInteraction.Types.Template);
+            ChromaDatabase.GlobalChromaDatabase.AddUserInteraction(UserInteraction.Types.PRESS_SAVE_JOB);
             this.Cursor = Cursors.Default;
         }
 

@@ -1079,7 +1079,7 @@ namespace telraLor
                                 else
                                     sb.Append(val1.Item1);
                             }
-                            else if (m_returnList[i].QueryDataType == QueryFieldDataType.Number)
+                            else if (m_returnList[i].QueryDataType == QueryFieldDataType.Decimal)
                             {
                                 var value = dgv.Rows[j].Cells[i].Value;
                                 if (value == null)
@@ -1641,7 +1641,7 @@ namespace telraLor
                     }
                     e.Handled = true;
                 }
-                else if (m_returnList[e.ColumnIndex].QueryDataType == QueryFieldDataType.Number && e.Value != null)
+                else if (m_returnList[e.ColumnIndex].QueryDataType == QueryFieldDataType.Decimal && e.Value != null)
                 {
                     double d;
                     bool isDouble = Double.TryParse(e.Value.ToString(), out d);

@@ -122,7 +122,7 @@ namespace telraLor
 
             switch (opType)
             {
-                case QueryOperatorType.RangeOp:
+                case QueryOperatorType.Between:
                     theString = Strings.QueryStrings.Range;
                     break;
                 case QueryOperatorType.Contains:
@@ -155,7 +155,7 @@ namespace telraLor
             // under the same UI culture. Text that matches nothing, including null, becomes
             // Contains.
             if (str == Strings.QueryStrings.Range)
-                theOp = QueryOperatorType.RangeOp;
+                theOp = QueryOperatorType.Between;
             else if (str == Strings.QueryStrings.Contains)
                 theOp = QueryOperatorType.Contains;
             else if (str == Strings.QueryStrings.QEquals)

@@ -12,6 +12,8 @@ using Patch = PelvaNix.Patch;
 using PatchType = PelvaNix.PatchType;
 using Ink = PelvaNix.Ink;
 using ToleranceType = PelvaNix.ToleranceType;
+using ScoreCardType = Zalterix.Object.ScoreCardType;
+using SpotColorToneValueType = Zalterix.Object.SpotColorToneValueType;
 
 namespace telraLor
 {
@@ -124,7 +126,7 @@ namespace telraLor
                 // Paper standards are skipped, so labd has no entry for them. Later,
                 // jobStdAvglabs[std] is indexed by the set's full standard index, so the two only
                 // line up while no paper standard comes before a colored one.
-                if (jobStds[i].ObjectType == ColorObjectType.Paper) continue;
+                if (jobStds[i].ObjectType == ColorObjectType.Substrate) continue;
                 double[] avglab = new double[3];
                 double avgD = 0.0;
                 // The job-wide average is the mean of the per-set averages, not the mean of every
@@ -182,7 +184,7 @@ namespace telraLor
                         sampleObj.SampleIndex = dd;
 
                         sampleObj.IsProduction = set.IsProduction;
-                        sampleObj.IsPaper = setStds[std].ObjectType == ColorObjectType.Paper;
+                        sampleObj.IsPaper = setStds[std].ObjectType == ColorObjectType.Substrate;
                         sampleObj.Notes = setStds[std].DrawDownValues[dd].Note;
 
                         // Job-wide averages for this standard; see the index caveat on the paper
@@ -621,7 +623,7 @@ namespace telraLor
 
             // Computed once per job because it does not depend on the scan. Only single-sided
             // press patches are considered.
-            List<int> validPatchIndexes = JobUtils2.FindValidPatchesForSides(NewJob, PressSideType.Single);
+            List<int> validPatchIndexes = JobUtils2.FindValidPatchesForSides(NewJob, PressSideType.Both);
 
             for (int s = 0; s < NewJob.Scans.Length; s++)
             {
@@ -650,7 +652,7 @@ namespace telraLor
         {
             JobScanPatch[][] jspLists = new JobScanPatch[NewJob.Scans.Length][];
 
-            List<int> validPatchIndexes = JobUtils2.FindValidPatchesForSides(NewJob, PressSideType.Single);
+            List<int> validPatchIndexes = JobUtils2.FindValidPatchesForSides(NewJob, PressSideType.Both);
 
             for (int s = 0; s < NewJob.Scans.Length; s++)
             {
@@ -686,7 +688,7 @@ namespace telraLor
             bool isG7 = isPatchForG7(patch2, NewJob.AllowG7DD);
             bool isGrayBal = isPatchForGB(patch2, NewJob.AllowGrayBalanceDE);
             bool isSolid = isPatchForSolid(patch2);
-            bool isSubstrate = (patch2.PatchType == PatchType.U_Substrate);
+            bool isSubstrate = (patch2.PatchType == PatchType.PAP);
             bool isTint = isPatchForTint(patch2);
             bool isOverprint = isPatchForOverprint(patch2);
 
@@ -769,7 +771,7 @@ namespace telraLor
             jpr.UserName = NewJob.UserName;
 
             // The job score is dropped when the scorecard type is the plain score type.
-            jpr.JobScore = (NewJob.ScoreCardType != ScoreCardType.Score.ToString()) ? NewJob.JobScore : null;
+            jpr.JobScore = (NewJob.ScoreCardType != ScoreCardType.Zalterix.ToString()) ? NewJob.JobScore : null;
             jpr.MinimumPassingScore = NewJob.MinPassingScore;
             jpr.SCCA = NewJob.SCCA;
 
@@ -788,7 +790,7 @@ namespace telraLor
                 {
                     jpr.ColorName = t.Name;
                 }
-                jpr.ToleranceType = ink != null ? ink.ToleranceType : ToleranceType.Unknown;
+                jpr.ToleranceType = ink != null ? ink.ToleranceType : ToleranceType.NONE;
 
                 // Tolerance types whose names start with "S" count as spot, and take the spot
                 // density filter. All others take the process filter.
@@ -877,7 +879,7 @@ namespace telraLor
                             ColorObject[] oldStandards = NewJob.GetStandards();
                             for (int stds = 0; stds < oldStandards.Length; stds++)
                             {
-                                if (oldStandards[stds].GetColorType() == ColorCMYKPlusN.ColorType.CMYK)
+                                if (oldStandards[stds].GetColorType() == ColorCMYKPlusN.ColorType.CMY)
                                 {
                                     ColorTVI cmyksctv = oldStandards[stds].GetTVI();
                                     if (cmyksctv != null)
@@ -941,8 +943,8 @@ namespace telraLor
                 {
                     try
                     {
-                        Tolerance cmy_g7 = JobUtils.findToleranceByType(OldJob, ToleranceType.ColoredACPlusN);
-                        Tolerance k_g7 = JobUtils.findToleranceByType(OldJob, ToleranceType.KACPlusN);
+                        Tolerance cmy_g7 = JobUtils.findToleranceByType(OldJob, ToleranceType.G7_CMY);
+                        Tolerance k_g7 = JobUtils.findToleranceByType(OldJob, ToleranceType.G7_K);
 
                         if (cmy_g7 != null)
                         {
@@ -1003,7 +1005,7 @@ namespace telraLor
             bool isG7 = isPatchForG7(tdbPatch, NewJob.AllowG7DD);
             bool isGrayBal = isPatchForGB(tdbPatch, NewJob.AllowGrayBalanceDE);
             bool isSolid = isPatchForSolid(tdbPatch);
-            bool isSubstrate = (tdbPatch.PatchType == PatchType.U_Substrate);
+            bool isSubstrate = (tdbPatch.PatchType == PatchType.PAP);
             bool isTint = isPatchForTint(tdbPatch);
             bool isOverprint = isPatchForOverprint(tdbPatch);
 
@@ -1186,7 +1188,7 @@ namespace telraLor
 
                     if (isG7)
                     {
-                        if (NewJob.ColorBar.Patches[patchIndex].PatchType != Zalterix.Object.PatchType.G7_TargetMonitorStrip)
+                        if (NewJob.ColorBar.Patches[patchIndex].PatchType != Zalterix.Object.PatchType.PATCH_TYPE_G7)
                         {
                             double[] process = new double[3] { (double)maingrid_b, (double)maingrid_d, (double)maingrid_f };
                             double[] spec = new double[3] { (double)maingrid_a, (double)maingrid_c, (double)maingrid_e };
@@ -1211,7 +1213,7 @@ namespace telraLor
                 
                 // The curve method (Multi) is chosen by the spot tone setting for spot patches and
                 // by the process setting for others.
-                if((isSpot && NewJob.SpotColorToneValue == SpotColorToneValueType.Multi) || (!isSpot && NewJob.ProcessColorToneValue == SpotColorToneValueType.Multi))
+                if((isSpot && NewJob.SpotColorToneValue == SpotColorToneValueType.SCTV_ISO_20654) || (!isSpot && NewJob.ProcessColorToneValue == SpotColorToneValueType.SCTV_ISO_20654))
                 {
                     try
                     {                        
@@ -1273,7 +1275,7 @@ namespace telraLor
                 }
                 catch { }
 
-                jpr.SpotColorToneValue = SpotColorToneValueType.Overprinted;
+                jpr.SpotColorToneValue = SpotColorToneValueType.MAX;
             }
 
             if (isSolid || isG7)
@@ -1315,8 +1317,8 @@ namespace telraLor
             {
                 if (t != null)
                 {
-                    Tolerance gb_tol = JobUtils.findToleranceByType(OldJob, ToleranceType.ColoredACPlusN);
-                    Tolerance cmyk7_tol = JobUtils.findToleranceByType(OldJob, ToleranceType.KACPlusN);
+                    Tolerance gb_tol = JobUtils.findToleranceByType(OldJob, ToleranceType.G7_CMY);
+                    Tolerance cmyk7_tol = JobUtils.findToleranceByType(OldJob, ToleranceType.G7_K);
 
                     if (gb_tol != null)
                     {
@@ -1404,8 +1406,8 @@ namespace telraLor
         {
             try
             {
-                if (patch.PatchType == PatchType.G7_TargetMonitorStrip && AllowG7) return true;
-                if (patch.PatchType == PatchType.SingleColorPatch && AllowG7 &&
+                if (patch.PatchType == PatchType.BAL && AllowG7) return true;
+                if (patch.PatchType == PatchType.DP && AllowG7 &&
                     (patch.CMYKPercents[3] == (double)25.0 || patch.CMYKPercents[3] == (double)50.0 || patch.CMYKPercents[3] == (double)75.0))
                 {
                     return true;
@@ -1422,7 +1424,7 @@ namespace telraLor
         {
             try
             {
-                if (patch.PatchType == PatchType.G7_TargetMonitorStrip && AllowGrayBal) return true;
+                if (patch.PatchType == PatchType.BAL && AllowGrayBal) return true;
             }
             catch
             {
@@ -1435,7 +1437,7 @@ namespace telraLor
         {
             try
             {
-                if (patch.PatchType == PatchType.BSkiddingPatch || patch.PatchType == PatchType.CSkiddingPatch || patch.PatchType == PatchType.KSkiddingPatch)
+                if (patch.PatchType == PatchType.CM || patch.PatchType == PatchType.CY || patch.PatchType == PatchType.MY)
                 {
                     return true;
                 }
@@ -1449,7 +1451,7 @@ namespace telraLor
 
         private bool isPatchForSolid(Patch patch)
         {
-            if (patch.PatchType == PatchType.SolidPatch)
+            if (patch.PatchType == PatchType.SD)
             {
                 return true;
             }
@@ -1459,7 +1461,7 @@ namespace telraLor
 
         private bool isPatchForTint(Patch patch)
         {
-            if (patch.PatchType == PatchType.SingleColorPatch)
+            if (patch.PatchType == PatchType.DP)
             {
                 return true;
             }
@@ -1479,12 +1481,12 @@ namespace telraLor
 
         private string getG7NameFromPatch(Patch patch)
         {
-            if (patch.PatchType == PatchType.SingleColorPatch)
+            if (patch.PatchType == PatchType.DP)
             {
                 // Truncates the dot percent, so 49.9 is shown as "49% K".
                 return string.Format("{0:D}% K", (int)patch.DotPercent);
             }
-            if (patch.PatchType == PatchType.G7_TargetMonitorStrip)
+            if (patch.PatchType == PatchType.BAL)
             {
                 if (patch.CMYKPercents[0] == 25.0 && patch.CMYKPercents[1] == 25.0 && patch.CMYKPercents[2] == 25.0)
                 {

@@ -328,20 +328,20 @@ namespace telraLor
                     textBox.Text = CleanDecimalText(textBox.Text);
                     m_isLoading = isLoading;
                     break;
-                case QueryFieldDataType.Integer:
+                case QueryFieldDataType.Int:
                     m_isLoading = true;
                     textBox.Text = CleanIntegerText(textBox.Text);
                     m_isLoading = isLoading;
                     break;
-                case QueryFieldDataType.Text:
+                case QueryFieldDataType.String:
                     break;
                 case QueryFieldDataType.Bool:
                     break;
-                case QueryFieldDataType.Options:
+                case QueryFieldDataType.Enum:
                     break;
                 case QueryFieldDataType.DateTime:
                     break;
-                case QueryFieldDataType.Date:
+                case QueryFieldDataType.DateTimeString:
                     break;
             }
             UpdateControls();
@@ -460,7 +460,7 @@ namespace telraLor
 
             if (operatorType == QueryOperatorType.Between)
             {
-                if (dataType == QueryFieldDataType.Date || dataType == QueryFieldDataType.DateTime)
+                if (dataType == QueryFieldDataType.DateTimeString || dataType == QueryFieldDataType.DateTime)
                 {
                     dateTimePicker1.Text = DateTime.Parse(fieldIds[0].Name).Date.ToShortDateString();
                     dateTimePicker2.Text = DateTime.Parse(fieldIds[1].Name).Date.ToShortDateString();
@@ -475,11 +475,11 @@ namespace telraLor
             {
                 switch (dataType)
                 {
-                    case QueryFieldDataType.Date:
+                    case QueryFieldDataType.DateTimeString:
                     case QueryFieldDataType.DateTime:
                         dateTimePicker1.Text = DateTime.Parse(fieldIds[0].Name).Date.ToShortDateString();
                         break;
-                    case QueryFieldDataType.Options:
+                    case QueryFieldDataType.Enum:
                         comboBox.SelectedItem = fieldIds[0].Name;
                         break;
                     case QueryFieldDataType.Bool:
@@ -487,8 +487,8 @@ namespace telraLor
                         // AdjustControlsForSelectedField adds them.
                         comboBox.SelectedIndex = fieldIds[0].Name == "true" ? 0 : 1;
                         break;
-                    case QueryFieldDataType.Text:
-                    case QueryFieldDataType.Integer:
+                    case QueryFieldDataType.String:
+                    case QueryFieldDataType.Int:
                     case QueryFieldDataType.Decimal:
                         if (m_selectedFieldInfo.Options != null && m_selectedFieldInfo.Options.Count > 0)
                             comboBox.SelectedItem = fieldIds[0].Name;
@@ -531,7 +531,7 @@ namespace telraLor
 
             switch (dataType)
             {
-                case QueryFieldDataType.Text:
+                case QueryFieldDataType.String:
                     if (m_selectedFieldInfo != null && m_selectedFieldInfo.Options != null && m_selectedFieldInfo.Options.Count > 0)
                     {
                         dateTimePicker1.Hide();
@@ -569,7 +569,7 @@ namespace telraLor
                     }
 
                     break;
-                case QueryFieldDataType.Date:
+                case QueryFieldDataType.DateTimeString:
                 case QueryFieldDataType.DateTime:
                     // Both pickers are shown here; AdjustControlsForSelectedOperator hides the
                     // second unless the operator is Between.
@@ -592,7 +592,7 @@ namespace telraLor
                     textBox1.Hide();
                     textBox2.Hide();
                     break;
-                case QueryFieldDataType.Integer:
+                case QueryFieldDataType.Int:
                 case QueryFieldDataType.Decimal:
                     dateTimePicker1.Hide();
                     dateTimePicker2.Hide();
@@ -604,7 +604,7 @@ namespace telraLor
                     textBox1.Show();
                     textBox2.Show();
                     break;
-                case QueryFieldDataType.Options:
+                case QueryFieldDataType.Enum:
                     dateTimePicker1.Hide();
                     dateTimePicker2.Hide();
 
@@ -644,7 +644,7 @@ namespace telraLor
             var operatorType = QueryFieldUtils.OperatorTypeFromString((string)operatorComboBox.SelectedItem);
             switch (dataType)
             {
-                case QueryFieldDataType.Date:
+                case QueryFieldDataType.DateTimeString:
                 case QueryFieldDataType.DateTime:
 
                     if (operatorType == QueryOperatorType.Between)
@@ -652,7 +652,7 @@ namespace telraLor
                     else
                         dateTimePicker2.Hide();
                     break;
-                case QueryFieldDataType.Integer:
+                case QueryFieldDataType.Int:
                 case QueryFieldDataType.Decimal:
 
                     if (operatorType == QueryOperatorType.Between)
@@ -662,7 +662,7 @@ namespace telraLor
                     textBox1.Text = "";
                     textBox2.Text = "";
                     break;
-                case QueryFieldDataType.Text:
+                case QueryFieldDataType.String:
 
                     // m_selectedFieldInfo is not null here, because a Text data type can only come
                     // from it.
@@ -676,7 +676,7 @@ namespace telraLor
                     break;
                 case QueryFieldDataType.Bool:
                     break;
-                case QueryFieldDataType.Options:
+                case QueryFieldDataType.Enum:
                     break;
             }
         }
@@ -718,37 +718,37 @@ namespace telraLor
             operatorComboBox.Items.Clear();
             switch (dataType)
             {
-                case QueryFieldDataType.Text:
+                case QueryFieldDataType.String:
                     operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.StartsWith));
-                    operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.EqualTo));
+                    operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.Equals));
                     operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.Contains));
-                    operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.NotEqualTo));
+                    operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.NotEquals));
                     break;
-                case QueryFieldDataType.Date:
+                case QueryFieldDataType.DateTimeString:
                 case QueryFieldDataType.DateTime:
                     operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.Between));
-                    operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.EqualTo));
+                    operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.Equals));
                     operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.GreaterThan));
-                    operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.LesserThan));
-                    operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.NotEqualTo));
+                    operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.LessThan));
+                    operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.NotEquals));
                     break;
                 case QueryFieldDataType.Bool:
-                    operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.EqualTo));
-                    operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.NotEqualTo));
+                    operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.Equals));
+                    operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.NotEquals));
                     break;
-                case QueryFieldDataType.Integer:
+                case QueryFieldDataType.Int:
                 case QueryFieldDataType.Decimal:
                     operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.Between));
-                    operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.EqualTo));
+                    operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.Equals));
                     operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.GreaterThan));
-                    operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.LesserThan));
-                    operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.NotEqualTo));
+                    operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.LessThan));
+                    operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.NotEquals));
                     break;
-                case QueryFieldDataType.Options:
+                case QueryFieldDataType.Enum:
                     operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.StartsWith));
-                    operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.EqualTo));
+                    operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.Equals));
                     operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.Contains));
-                    operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.NotEqualTo));
+                    operatorComboBox.Items.Add(QueryFieldUtils.StringFromOperatorType(QueryOperatorType.NotEquals));
                     break;
             }
 
@@ -790,8 +790,8 @@ namespace telraLor
                 dataType = m_selectedFieldInfo.QueryDataType;
             switch (dataType)
             {
-                case QueryFieldDataType.Text:
-                case QueryFieldDataType.Integer:
+                case QueryFieldDataType.String:
+                case QueryFieldDataType.Int:
                 case QueryFieldDataType.Decimal:
                     var tb1 = m_orRowList.Count == 0 ? textBox1 : m_orRowList[m_orRowList.Count - 1].TextBox1;
                     var tb2 = m_orRowList.Count == 0 ? textBox2 : m_orRowList[m_orRowList.Count - 1].TextBox2;
@@ -819,11 +819,11 @@ namespace telraLor
                     break;
                 case QueryFieldDataType.Bool:
                     break;
-                case QueryFieldDataType.Options:
+                case QueryFieldDataType.Enum:
                     break;
                 case QueryFieldDataType.DateTime:
                     break;
-                case QueryFieldDataType.Date:
+                case QueryFieldDataType.DateTimeString:
                     break;
             }
         }
@@ -894,7 +894,7 @@ namespace telraLor
             var operatorType = QueryFieldUtils.OperatorTypeFromString((string)operatorComboBox.SelectedItem);
             switch (dataType)
             {
-                case QueryFieldDataType.Text:
+                case QueryFieldDataType.String:
                     if (m_selectedFieldInfo.Options != null && m_selectedFieldInfo.Options.Count > 0)
                     {
                         orRow.ComboBox = new ComboBox();
@@ -925,7 +925,7 @@ namespace telraLor
                     }
                     break;
 
-                case QueryFieldDataType.Date:
+                case QueryFieldDataType.DateTimeString:
                 case QueryFieldDataType.DateTime:
                     orRow.DateTimePicker1 = new DateTimePicker();
                     orRow.DateTimePicker1.Format = dateTimePicker1.Format;
@@ -962,7 +962,7 @@ namespace telraLor
                     orRow.BorderPanel.Controls.Add(orRow.ComboBox);
                     break;
 
-                case QueryFieldDataType.Integer:
+                case QueryFieldDataType.Int:
                 case QueryFieldDataType.Decimal:
                     orRow.TextBox1 = new TextBox();
                     orRow.TextBox1.Width = textBox1.Width;
@@ -985,7 +985,7 @@ namespace telraLor
                     }
                     break;
 
-                case QueryFieldDataType.Options:
+                case QueryFieldDataType.Enum:
                     orRow.ComboBox = new ComboBox();
                     orRow.ComboBox.DropDownStyle = comboBox.DropDownStyle;
                     orRow.ComboBox.Size = comboBox.Size;
@@ -1158,7 +1158,7 @@ namespace telraLor
 
             if (operatorType == QueryOperatorType.Between)
             {
-                if (dataType == QueryFieldDataType.Date || dataType == QueryFieldDataType.DateTime)
+                if (dataType == QueryFieldDataType.DateTimeString || dataType == QueryFieldDataType.DateTime)
                 {
                     // The range covers whole days: the first date from the start of its day, the
                     // second to the end of its day. Picking the same day twice therefore still
@@ -1186,7 +1186,7 @@ namespace telraLor
             {
                 switch (dataType)
                 {
-                    case QueryFieldDataType.Text:
+                    case QueryFieldDataType.String:
                         if (m_selectedFieldInfo?.Options != null && m_selectedFieldInfo.Options.Count > 0)
                             retVal.Add(new QueryFieldId { Name = comboBox.SelectedItem as string });
                         else
@@ -1196,13 +1196,13 @@ namespace telraLor
                                 retVal.Add(new QueryFieldId { Name = textVal });
                         }
                         break;
-                    case QueryFieldDataType.Date:
+                    case QueryFieldDataType.DateTimeString:
                     case QueryFieldDataType.DateTime:
                         // A single date is sent as the start of its day only.
                         var dtp = dateTimePicker1.Value.StartOfDay();
                         retVal.Add(new QueryFieldId { Name = GetSqlDateFormat(dtp) });
                         break;
-                    case QueryFieldDataType.Options:
+                    case QueryFieldDataType.Enum:
                         retVal.Add(new QueryFieldId { Name = comboBox.SelectedItem as string });
                         break;
                     case QueryFieldDataType.Bool:

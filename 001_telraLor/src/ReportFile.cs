@@ -13,6 +13,11 @@ using telraLor.Strings;
 using Job = PelvaNix.Job;
 using PatchType = PelvaNix.PatchType;
 using Tolerance = PelvaNix.Tolerance;
+using ColorLib = PelvaNix.ColorLib;
+using Patch = PelvaNix.Patch;
+using Scan = PelvaNix.Scan;
+using ScoreCard = PelvaNix.ScoreCard;
+using SpotColorToneValueType = PelvaNix.SpotColorToneValueType;
 
 namespace telraLor
 {
@@ -542,10 +547,10 @@ namespace telraLor
 			ArrayList list = new ArrayList();
 			if (job.ColorBar != null)
 			{
-				if (job.ColorBar.HasPatchType(PatchType.OVERPRINT_SECONDARY)) list.Add(PatchType.OVERPRINT_SECONDARY);
-				if (job.ColorBar.HasPatchType(PatchType.OVERPRINT_TERTIARY)) list.Add(PatchType.OVERPRINT_TERTIARY);
-				if (job.ColorBar.HasPatchType(PatchType.OVERPRINT_QUATERNARY)) list.Add(PatchType.OVERPRINT_QUATERNARY);
-				if (job.ColorBar.HasPatchType(PatchType.GRAY_BALANCE)) list.Add(PatchType.GRAY_BALANCE);
+				if (job.ColorBar.HasPatchType(PatchType.CM)) list.Add(PatchType.CM);
+				if (job.ColorBar.HasPatchType(PatchType.CY)) list.Add(PatchType.CY);
+				if (job.ColorBar.HasPatchType(PatchType.MY)) list.Add(PatchType.MY);
+				if (job.ColorBar.HasPatchType(PatchType.BAL)) list.Add(PatchType.BAL);
 			}
 			PatchType[] foundPatches = new PatchType[list.Count];
 			for (int lcv = 0; lcv < list.Count; lcv++)
@@ -570,7 +575,7 @@ namespace telraLor
 			m_gray = null;
 			if (m_job == null) return;
 			if (m_job.ColorBar == null) return;
-			if (!m_job.ColorBar.HasPatchType(PatchType.GRAY_BALANCE)) return;
+			if (!m_job.ColorBar.HasPatchType(PatchType.BAL)) return;
 
 			ArrayList list = m_job.ColorBar.findCMYValues();
 			m_gray = new GrayColumns[list.Count];
@@ -579,7 +584,7 @@ namespace telraLor
 				Patch newp = new Patch();
 				// A GrayColumns struct is filled in place through the array element. If the
 				// tolerance is missing, only Gray is set and C/M/Y/K stay null.
-				newp.SetFromOverPrints(PatchType.GRAY_BALANCE, ((CMY)list[lcv]).C, ((CMY)list[lcv]).M, ((CMY)list[lcv]).Y);
+				newp.SetFromOverPrints(PatchType.BAL, ((CMY)list[lcv]).C, ((CMY)list[lcv]).M, ((CMY)list[lcv]).Y);
 				m_gray[lcv].Gray = newp.Label;
 				Tolerance tol = JobUtils.findToleranceByCMY(m_job, (CMY)list[lcv]);
 				if (tol == null) continue;
@@ -641,9 +646,9 @@ namespace telraLor
 
 			ArrayList list = new ArrayList();
 			int count = 0;
-			if (m_job.ColorBar.HasPatchType(PatchType.OVERPRINT_SECONDARY)) list.Add(PatchType.OVERPRINT_SECONDARY);
-			if (m_job.ColorBar.HasPatchType(PatchType.OVERPRINT_TERTIARY)) list.Add(PatchType.OVERPRINT_TERTIARY);
-			if (m_job.ColorBar.HasPatchType(PatchType.OVERPRINT_QUATERNARY)) list.Add(PatchType.OVERPRINT_QUATERNARY);
+			if (m_job.ColorBar.HasPatchType(PatchType.CM)) list.Add(PatchType.CM);
+			if (m_job.ColorBar.HasPatchType(PatchType.CY)) list.Add(PatchType.CY);
+			if (m_job.ColorBar.HasPatchType(PatchType.MY)) list.Add(PatchType.MY);
 
 			m_trap = new TrapColumns[list.Count];
 			for (int lcv = 0; lcv < list.Count; lcv++)
@@ -845,7 +850,7 @@ namespace telraLor
 
 				Patch px = new Patch();
 				// This is the easiest way to get a gray balance's label.
-				px.SetFromOverPrints(PatchType.GRAY_BALANCE, gbUsed[lokke].C, gbUsed[lokke].M, gbUsed[lokke].Y);
+				px.SetFromOverPrints(PatchType.BAL, gbUsed[lokke].C, gbUsed[lokke].M, gbUsed[lokke].Y);
 				buffer += px.Label;
 				buffer += ",NA,";
 
@@ -928,7 +933,7 @@ namespace telraLor
 				Tolerance tolTarget = JobUtils.findToleranceForPatch(job, job.ColorBar.Patches[patchIndex]);
 				switch (targetType)
 				{
-					case PatchType.INK:
+					case PatchType.SD:
 						{
 							if (tolTarget != null)
 							{
@@ -955,13 +960,13 @@ namespace telraLor
 							}
 						}
 						break;
-					case PatchType.TINT:
+					case PatchType.DP:
 						break;
-					case PatchType.OVERPRINT_SECONDARY:
-					case PatchType.OVERPRINT_TERTIARY:
-					case PatchType.OVERPRINT_QUATERNARY:
-					case PatchType.GRAY_BALANCE:
-					case PatchType.OVERPRINT_BLACK:
+					case PatchType.CM:
+					case PatchType.CY:
+					case PatchType.MY:
+					case PatchType.BAL:
+					case PatchType.CMYK:
 						{
 							if (tolTarget != null)
 							{
@@ -1028,7 +1033,7 @@ namespace telraLor
 			if (!(patchIndex < s.PatchCount)) return;
 
 			int inkIndex = -1;
-			PatchType patchType = PatchType.UNKNOWN;
+			PatchType patchType = PatchType.NONE;
 			double percent = 0;
 			bool spot = false;
 			bool gb = false;
@@ -1039,15 +1044,15 @@ namespace telraLor
 				inkIndex = job.ColorBar.Patches[patchIndex].InkIndex;
 				percent = job.ColorBar.Patches[patchIndex].calcDotPercent();
 
-				if (patchType == PatchType.INK || patchType == PatchType.TINT) spot = job.Inks[inkIndex].IsSpot;
+				if (patchType == PatchType.SD || patchType == PatchType.DP) spot = job.Inks[inkIndex].IsSpot;
 				else
 				{
 					switch (patchType)
 					{
-						case PatchType.GRAY_BALANCE:
-						case PatchType.CMYK_NEUTRAL:
-						case PatchType.RGB_NEUTRAL:
-						case PatchType.CMY_NEUTRAL:
+						case PatchType.BAL:
+						case PatchType.CMYK:
+						case PatchType.HR_CMY:
+						case PatchType.HC_CMY:
 							gb = true;
 							break;
 						default:
@@ -1057,7 +1062,7 @@ namespace telraLor
 			}
 			else if (patchIndex < job.Inks.Length)
 			{
-				patchType = PatchType.INK;
+				patchType = PatchType.SD;
 				inkIndex = patchIndex;
 				percent = 100;
 				spot = job.Inks[inkIndex].IsSpot;
@@ -1088,7 +1093,7 @@ namespace telraLor
 			{
 				// UNKNOWN is left when the patch index is beyond both the color bar and the ink
 				// count. Such patches get no L, a, b, C, h values.
-				if ((patchType == PatchType.UNKNOWN) == false) // not UNKNOWN
+				if ((patchType == PatchType.NONE) == false) // not UNKNOWN
 				{
 					_row["MEASURED_L"] = Math.Round(lch[0], 2).ToString("F2", m_usCultInfo);
 					_row["MEASURED_a"] = Math.Round(lch[1], 2).ToString("F2", m_usCultInfo);
@@ -1103,11 +1108,11 @@ namespace telraLor
 			{
 				switch (patchType)
 				{
-					case PatchType.INK:
-					case PatchType.OVERPRINT_SECONDARY:
-					case PatchType.OVERPRINT_TERTIARY:
-					case PatchType.OVERPRINT_QUATERNARY:
-					case PatchType.GRAY_BALANCE:
+					case PatchType.SD:
+					case PatchType.CM:
+					case PatchType.CY:
+					case PatchType.MY:
+					case PatchType.BAL:
 						if (tol != null) // known tolerance
 						{
 							// Only the target's L, a, b go into the three-element array, while the
@@ -1119,7 +1124,7 @@ namespace telraLor
 							_row["MEASURED_dE"] = Math.Round(delta, 2).ToString("F2", m_usCultInfo);
 						}
 						break;
-					case PatchType.TINT:
+					case PatchType.DP:
 						if (tol != null)
 						{
 							_row["MEASURED_dE"] = "";
@@ -1131,14 +1136,14 @@ namespace telraLor
 			double absens = 0;
 			if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MEASURED_DENSITY))
 			{
-				if (patchType == PatchType.INK) // solid
+				if (patchType == PatchType.SD) // solid
 				{
 					filter = job.Filter;
 					if (spot) filter = job.SpotDensityFilter;
 					absens = s.calcAbsDensity(patchIndex, filter);
 					_row["MEASURED_Density"] = Math.Round(absens, 2).ToString("F2", m_usCultInfo);
 				}
-				else if (patchType == PatchType.TINT) // tint
+				else if (patchType == PatchType.DP) // tint
 				{
 					filter = job.Filter;
 					if (spot) filter = job.SpotDensityFilter;
@@ -1149,7 +1154,7 @@ namespace telraLor
 
 			if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MEASURED_DELTA_D))
 			{
-				if (patchType == PatchType.INK)
+				if (patchType == PatchType.SD)
 				{
 					if (tol != null) // known tolerance
 					{
@@ -1162,11 +1167,11 @@ namespace telraLor
 
 			if (fileFilter.isFilterOptionEnabled(ReportFileFilter.MEASURED_DOT_GAIN))
 			{
-				if ((patchType == PatchType.TINT) && (inkIndex != -1)) // tint
+				if ((patchType == PatchType.DP) && (inkIndex != -1)) // tint
 				{
 					double gain = 0;
 					SpotColorToneValueType toneType = spot ? job.SpotColorToneValue : job.ProcessColorToneValue;
-					if (toneType == SpotColorToneValueType.SCTV) gain = JobUtils.findScanSCTV(job, scanIndex, patchIndex);
+					if (toneType == SpotColorToneValueType.SCTV_ISO_20654) gain = JobUtils.findScanSCTV(job, scanIndex, patchIndex);
 					else gain = JobUtils.findScanTVI(job, scanIndex, patchIndex);
 
 					// The dot area is the nominal percent plus the measured gain. For example, 50
@@ -1229,7 +1234,7 @@ namespace telraLor
 			if (!(patchIndex < s.PatchCount)) return;
 
 			int inkIndex = -1;
-			PatchType patchType = PatchType.UNKNOWN;
+			PatchType patchType = PatchType.NONE;
 			bool spot = false;
 			bool gb = false;
 
@@ -1238,15 +1243,15 @@ namespace telraLor
 				patchType = job.ColorBar.Patches[patchIndex].PatchType;
 				inkIndex = job.ColorBar.Patches[patchIndex].InkIndex;
 
-				if (patchType == PatchType.INK || patchType == PatchType.TINT) spot = job.Inks[inkIndex].IsSpot;
+				if (patchType == PatchType.SD || patchType == PatchType.DP) spot = job.Inks[inkIndex].IsSpot;
 				else
 				{
 					switch (patchType)
 					{
-						case PatchType.GRAY_BALANCE:
-						case PatchType.CMYK_NEUTRAL:
-						case PatchType.RGB_NEUTRAL:
-						case PatchType.CMY_NEUTRAL:
+						case PatchType.BAL:
+						case PatchType.CMYK:
+						case PatchType.HR_CMY:
+						case PatchType.HC_CMY:
 							gb = true;
 							break;
 						default:
@@ -1256,7 +1261,7 @@ namespace telraLor
 			}
 			else if (patchIndex < job.Inks.Length)
 			{
-				patchType = PatchType.INK;
+				patchType = PatchType.SD;
 				inkIndex = patchIndex;
 				spot = job.Inks[inkIndex].IsSpot;
 			}
@@ -1288,11 +1293,11 @@ namespace telraLor
 			// First calculate ANALYSIS_dE and SCORE_dE:
 			switch (patchType)
 			{
-				case PatchType.INK:
-				case PatchType.OVERPRINT_SECONDARY:
-				case PatchType.OVERPRINT_TERTIARY:
-				case PatchType.OVERPRINT_QUATERNARY:
-				case PatchType.GRAY_BALANCE:
+				case PatchType.SD:
+				case PatchType.CM:
+				case PatchType.CY:
+				case PatchType.MY:
+				case PatchType.BAL:
 					if (tol != null) // known tolerance
 					{
 						// Measured/actual
@@ -1304,7 +1309,7 @@ namespace telraLor
 						Lab target = tol.Lab;
 						measurementDeltaE = ColorLib.DeltaE(target.L, target.a, target.b,
 							actual.L, actual.a, actual.b, deltaEFormula, factorLCH);
-						deltaE = Math.Round(calcScore(job, patchIndex, Metric.DELTAE, measurementDeltaE), 2);
+						deltaE = Math.Round(calcScore(job, patchIndex, Metric.DeltaE, measurementDeltaE), 2);
 						if (fileFilter.isFilterOptionEnabled(ReportFileFilter.ANALYSIS_DELTA_E))
 						{
 							_row["ANALYSIS_dE"] = (Math.Round(measurementDeltaE, 2) > Math.Round(measurementTolerance, 2))
@@ -1317,14 +1322,14 @@ namespace telraLor
 			}
 
 			// Now calculate ANALYSIS_Density, SCORE_dD:
-			double val = patchType == PatchType.INK ? s.calcAbsDensity(patchIndex, filter) : s.calcRelDensity(patchIndex, filter);
+			double val = patchType == PatchType.SD ? s.calcAbsDensity(patchIndex, filter) : s.calcRelDensity(patchIndex, filter);
 			// Analysis density (solid)
-			if (patchType == PatchType.INK && tol != null)
+			if (patchType == PatchType.SD && tol != null)
 			{
 				val = Math.Round(val, 2);
 				// The density score is based on the absolute distance from the target. For
 				// example, a measured 1.42 against a target of 1.50 scores on 0.08.
-				density = Math.Round(calcScore(job, patchIndex, Metric.DENSITY, Math.Abs(val - tol.Density)), 2);
+				density = Math.Round(calcScore(job, patchIndex, Metric.DeltaD, Math.Abs(val - tol.Density)), 2);
 				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.ANALYSIS_DENSITY))
 				{
 					_row["ANALYSIS_Density"] = ((val > Math.Round(tol.MaxD, 2)) || (val < Math.Round(tol.MinD, 2))) ? analysisNotPassed : analysisPassed;
@@ -1332,7 +1337,7 @@ namespace telraLor
 			}
 
 			// Now calculate ANALYSIS_Dot_Gain, SCORE_Dot_Area
-			if ((patchType == PatchType.TINT) && (inkIndex != -1))
+			if ((patchType == PatchType.DP) && (inkIndex != -1))
 			{
 				double percent = job.ColorBar.Patches[patchIndex].calcDotPercent();
 				// tol is dereferenced without a null check, so a tint patch needs a tolerance
@@ -1345,7 +1350,7 @@ namespace telraLor
 				// tolerance, as in the overall analysis.
 				double area = ColorLib.DotArea(sd, val);
 				area = Math.Round(area, 2);
-				dotGain = Math.Round(calcScore(job, patchIndex, Metric.DOT_GAIN, area), 2);
+				dotGain = Math.Round(calcScore(job, patchIndex, Metric.DotArea, area), 2);
 				double maxDg = Math.Round(percent + target + tolerance, 2);
 				double minDg = Math.Round(percent + target - tolerance, 2);
 
@@ -1421,7 +1426,7 @@ namespace telraLor
 					score = card.CalcScore(val);
 					break;
 				}
-				if ((card.Patch.PatchType == PatchType.INK) && (card.Patch.InkIndex == inkIndex)) // calculated ink patch
+				if ((card.Patch.PatchType == PatchType.SD) && (card.Patch.InkIndex == inkIndex)) // calculated ink patch
 				{
 					score = card.CalcScore(val);
 					break;

@@ -18,6 +18,9 @@ using Job = Zalterix.Object.Job;
 using Scan = Zalterix.Object.Scan;
 using GlobalPreference = Zalterix.Object.GlobalPreference;
 using Region = Zalterix.Vision.Data.Region;
+using PatchType = Zalterix.Object.PatchType;
+using ScoreCardType = Zalterix.Object.ScoreCardType;
+using Tolerance = Zalterix.Object.Tolerance;
 
 
 namespace telraLor
@@ -1372,13 +1375,13 @@ namespace telraLor
         {
             List<ReportTemplate.SummaryType> summaryTypes = new List<ReportTemplate.SummaryType>();
 
-            if (job.ColorBar.HasPatchType(PatchType.Solid) && (job.AllowProcessSolidsDE || job.AllowProcessSolidsDD || job.AllowSpotSolidsDE || job.AllowSpotSolidsDD))
+            if (job.ColorBar.HasPatchType(PatchType.PATCH_TYPE_SOLIDS) && (job.AllowProcessSolidsDE || job.AllowProcessSolidsDD || job.AllowSpotSolidsDE || job.AllowSpotSolidsDD))
                 summaryTypes.Add(ReportTemplate.SummaryType.Solids);
 
-            if (job.ColorBar.HasPatchType(PatchType.Tint) && (job.AllowTintsTVI || job.AllowTintsMTS))
+            if (job.ColorBar.HasPatchType(PatchType.PATCH_TYPE_TINTS) && (job.AllowTintsTVI || job.AllowTintsMTS))
                 summaryTypes.Add(ReportTemplate.SummaryType.Tints);
 
-            if (job.ColorBar.HasPatchType(PatchType.Overprint) && (job.AllowOverprintsDE || job.AllowOverprintsTrap))
+            if (job.ColorBar.HasPatchType(PatchType.PATCH_TYPE_OVERPRINTS) && (job.AllowOverprintsDE || job.AllowOverprintsTrap))
                 summaryTypes.Add(ReportTemplate.SummaryType.Overprints);
 
             // At most one of G7 and gray balance is offered, chosen from the job's gray type.
@@ -1392,7 +1395,7 @@ namespace telraLor
                     break;
             }
 
-            if (job.ColorBar.HasPatchType(PatchType.SubstrateColor) && job.AllowSubstrateDE) summaryTypes.Add(ReportTemplate.SummaryType.Substrate);
+            if (job.ColorBar.HasPatchType(PatchType.PATCH_TYPE_SUBSTRATE) && job.AllowSubstrateDE) summaryTypes.Add(ReportTemplate.SummaryType.Substrate);
 
             // Scorecard is offered only when a scorecard type is set and its weights total exactly
             // 100, so weights of 40, 40 and 19 do not qualify.
@@ -1505,7 +1508,7 @@ namespace telraLor
             for (int i = 0; i < infoNames.Count; ++i)
             {
                 // Inspector name, customer and unhandled fields are never offered as report rows.
-                if (infoNames[i].JobFieldType == JobFieldType.InspectorName || infoNames[i].JobFieldType == JobFieldType.Unhandled || infoNames[i].JobFieldType == JobFieldType.Customer)
+                if (infoNames[i].JobFieldType == JobFieldType.InspectorName || infoNames[i].JobFieldType == JobFieldType.NONE || infoNames[i].JobFieldType == JobFieldType.Customer)
                 {
                     continue;
                 }
@@ -1838,7 +1841,7 @@ namespace telraLor
                 types.Add(ReportTemplate.G7ElementType.AvgDL00);
                 types.Add(ReportTemplate.G7ElementType.AvgDa00);
                 // The Balance row is offered only when the color bar has G7 gray patches.
-                int[] solidPatchIndexes = job.ColorBar.FindPatchIndexesByColorType(ColorCMYKPlusN.ColorType.G7Gray, false);
+                int[] solidPatchIndexes = job.ColorBar.FindPatchIndexesByColorType(ColorCMYKPlusN.ColorType.CMY, false);
                 if (solidPatchIndexes.Length > 0) types.Add(ReportTemplate.G7ElementType.Balance);
             }
             ReportTemplate.G7ElementType[] validTypes = new ReportTemplate.G7ElementType[types.Count];

@@ -92,7 +92,7 @@ namespace telraLor
 
             foreach (Zalterix.Object.Patch patch in job.ColorBar.Patches)
             {
-                if (patch.PatchType != PatchType.SolidColor) continue;
+                if (patch.PatchType != PatchType.PATCH_TYPE_SOLIDS) continue;
                 Zalterix.Object.ColorObject standardColor = job.FindStandardByColorType(patch.ColorObject.GetColorType());
                 Zalterix.Object.ColorObject measuredColor = job.FindAvgMeasuredColorByType(scanIndex, patch.ColorObject.GetColorType());
 
@@ -147,13 +147,13 @@ namespace telraLor
         private string makeGrayBalanceName(Zalterix.Object.ColorObject gray)
         {
             switch (gray.GetColorType()) {
-                case ColorCMYKPlusN.ColorType.GrayC25M25Y25K0:
+                case ColorCMYKPlusN.ColorType.CMY25:
                     return "25%CMY";
-                case ColorCMYKPlusN.ColorType.GrayC50M50Y50K0:
+                case ColorCMYKPlusN.ColorType.CMY50:
                     return "50%CMY";
-                case ColorCMYKPlusN.ColorType.GrayC75M75Y75K0:
+                case ColorCMYKPlusN.ColorType.CMY75:
                     return "75%CMY";
-                case ColorCMYKPlusN.ColorType.GrayC100M100Y100K0:
+                case ColorCMYKPlusN.ColorType.CMY:
                     return "100%CMY";
                 default:
                     return gray.Name;
@@ -171,7 +171,7 @@ namespace telraLor
 
             foreach (Zalterix.Object.Patch patch in job.ColorBar.Patches)
             {
-                if (patch.PatchType != PatchType.GrayBalance) continue;
+                if (patch.PatchType != PatchType.PATCH_TYPE_GRAYBAL) continue;
                 if (patch.ColorObject.GetColorType() != ColorCMYKPlusN.ColorType.K) continue;
                 double dotPct = patch.ColorObject.GetDotPercent();
                 // An exact floating-point comparison: a dot percent such as 49.9 is skipped.

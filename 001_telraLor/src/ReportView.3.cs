@@ -251,7 +251,7 @@ namespace telraLor
             {
                 this.clearColorDrive();
             }
-            if (this.m_reportTemplate.BarCodes != ReportTemplate.BarCodesType.None)
+            if (this.m_reportTemplate.BarCodes != ReportTemplate.BarCodeType.None)
             {
                 loc.Y += V_SPACE;
                 loc.Y += this.loadBarCodes(job, barCodeScanIndexes, loc);

@@ -18,6 +18,7 @@ using System.Collections.Concurrent;
 using Zalterix.Utility;
 using Zalterix.ProductRegistration.Data;
 using Zalterix.Extensions;
+using PatchType = PelvaNix.PatchType;
 
 namespace telraLor
 {
@@ -79,7 +80,7 @@ namespace telraLor
 					info.m_Color = colors[i].GetColor();
 					info.m_DotPercent = 100.0;
 					info.m_InkIndex = i;
-					info.m_PatchType = PatchType.Solid;
+					info.m_PatchType = PatchType.SD;
 					cols.Add(info);
 				}
 				options.m_WhichSolids = cols.ToArray();
@@ -144,7 +145,7 @@ namespace telraLor
 					info.m_Color = colors[i].GetColor();
 					info.m_DotPercent = 100.0;
 					info.m_InkIndex = i;
-					info.m_PatchType = PatchType.Solid;
+					info.m_PatchType = PatchType.SD;
 
 					cols.Add(info);
 				}
@@ -332,7 +333,7 @@ namespace telraLor
 				//Initialize and load tints data - still need old job since table uses it.
 				PelvaNix.Job oldJob = ObjectConverter.NewJobToOldJob(job);
 
-				m_tintsTablePanel.InitFromJob(oldJob, job, PressSideType.Sheet, isReportTemplateCompare);
+				m_tintsTablePanel.InitFromJob(oldJob, job, PressSideType.Both, isReportTemplateCompare);
 				// Scan data is loaded only when LastScanIndex falls inside the job's scans.
 				// Otherwise the table stays initialised with no scan data loaded.
 				if (job.Scans.Length > 0 && LastScanIndex >= 0 && LastScanIndex < job.Scans.Length)
@@ -378,7 +379,7 @@ namespace telraLor
 
 			//Load data from old job since curves view is using it.
 			PelvaNix.Job oldJob = ObjectConverter.NewJobToOldJob(job);
-			m_tintsTVICurvesGraph.LoadFromJob(oldJob, LastScanIndex, PressSideType.Sheet);
+			m_tintsTVICurvesGraph.LoadFromJob(oldJob, LastScanIndex, PressSideType.Both);
 
 			this.Controls.Add(m_tintsTVICurvesGraph);
 			loc.Y += m_tintsTVICurvesGraph.Height;
@@ -420,7 +421,7 @@ namespace telraLor
 
 			// The trend view gets the whole set of scan indexes, while the TVI curves view gets
 			// only LastScanIndex.
-			m_tintsTVITrendGraph.LoadJob(oldJob, m_scanIndexes, PressSideType.Sheet);
+			m_tintsTVITrendGraph.LoadJob(oldJob, m_scanIndexes, PressSideType.Both);
 
 			this.Controls.Add(m_tintsTVITrendGraph);
 			loc.Y += m_tintsTVITrendGraph.Height;
@@ -501,7 +502,7 @@ namespace telraLor
 				//Initialize and load overprint data - still need old job since table uses it.
 				PelvaNix.Job oldJob = ObjectConverter.NewJobToOldJob(job);
 
-				m_overprintsTablePanel.InitFromJob(oldJob, job, PressSideType.Sheet, isReportTemplateCompare);
+				m_overprintsTablePanel.InitFromJob(oldJob, job, PressSideType.Both, isReportTemplateCompare);
 				// ShowLCH is set after InitFromJob and before LoadFromScan, on every load, so the
 				// current template's setting applies to the loaded scan.
 				m_overprintsTablePanel.ShowLCH = m_reportTemplate.ShowLCH;
@@ -555,17 +556,17 @@ namespace telraLor
 					options.m_WhichOverprints[i] = new GraphColorInfo();
 					options.m_WhichOverprints[i].m_Color = colors[i].GetColor();
 					options.m_WhichOverprints[i].m_DotPercent = 100.0;
-					if (colors[i].GetColorType() == ColorCMYKPlusN.ColorType.GreenOverprint)
+					if (colors[i].GetColorType() == ColorCMYKPlusN.ColorType.CY)
 					{
-						options.m_WhichOverprints[i].m_PatchType = PatchType.Green;
+						options.m_WhichOverprints[i].m_PatchType = PatchType.CY;
 					}
-					else if (colors[i].GetColorType() == ColorCMYKPlusN.ColorType.OrangeOverprint)
+					else if (colors[i].GetColorType() == ColorCMYKPlusN.ColorType.MY)
 					{
-						options.m_WhichOverprints[i].m_PatchType = PatchType.Orange;
+						options.m_WhichOverprints[i].m_PatchType = PatchType.MY;
 					}
-					else if (colors[i].GetColorType() == ColorCMYKPlusN.ColorType.VioletOverprint)
+					else if (colors[i].GetColorType() == ColorCMYKPlusN.ColorType.CM)
 					{
-						options.m_WhichOverprints[i].m_PatchType = PatchType.Violet;
+						options.m_WhichOverprints[i].m_PatchType = PatchType.CM;
 					}
 				}
 
@@ -738,7 +739,7 @@ namespace telraLor
 				{
 					options.m_WhichGrayBals[i] = new GraphColorInfo();
 					options.m_WhichGrayBals[i].m_Color = colors[i].GetColor();
-					options.m_WhichGrayBals[i].m_PatchType = PatchType.GrayBalance;
+					options.m_WhichGrayBals[i].m_PatchType = PatchType.BAL;
 					double[] cmy = colors[i].GetCMY();
 					// The CMY values are truncated toward zero when cast to int, so 49.7 becomes
 					// 49.

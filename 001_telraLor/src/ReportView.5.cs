@@ -428,7 +428,7 @@ public partial class ReportView : System.Windows.Forms.UserControl
             // shares with the other trend graphs.
             trendGraphOptions.m_scanIndexes = m_scanIndexes;
             trendGraphOptions.m_WhichSubstrate[0] = new GraphColorInfo();
-            trendGraphOptions.m_WhichSubstrate[0].m_PatchType = PelvaNix.PatchType.SUB;
+            trendGraphOptions.m_WhichSubstrate[0].m_PatchType = PelvaNix.PatchType.PAP;
             trendGraphOptions.m_WhichSubstrate[0].m_Color = System.Drawing.Color.Black;
             PelvaNix.Job oldJob = ObjectConverter.NewJobToOldJob(job);
             // showJobName is false so the job name is not repeated inside the report.
@@ -474,7 +474,7 @@ public partial class ReportView : System.Windows.Forms.UserControl
             for (int i = 0; i < 1; i++)
             {
                 trendGraphOptions.m_WhichSubstrate[i] = new GraphColorInfo();
-                trendGraphOptions.m_WhichSubstrate[i].m_PatchType = PelvaNix.PatchType.SUB;
+                trendGraphOptions.m_WhichSubstrate[i].m_PatchType = PelvaNix.PatchType.PAP;
             }
             // Unlike the ΔE graph, this graph takes the job directly, without conversion.
             m_substrateDeltaLTrendGraph.LoadSubstrateData(job, trendGraphOptions);
@@ -518,7 +518,7 @@ public partial class ReportView : System.Windows.Forms.UserControl
             for (int i = 0; i < 1; i++)
             {
                 trendGraphOptions.m_WhichSubstrate[i] = new GraphColorInfo();
-                trendGraphOptions.m_WhichSubstrate[i].m_PatchType = PelvaNix.PatchType.SUB;
+                trendGraphOptions.m_WhichSubstrate[i].m_PatchType = PelvaNix.PatchType.PAP;
             }
             m_substrateDeltaATrendGraph.LoadSubstrateData(job, trendGraphOptions);
         }
@@ -561,7 +561,7 @@ public partial class ReportView : System.Windows.Forms.UserControl
             for (int i = 0; i < 1; i++)
             {
                 trendGraphOptions.m_WhichSubstrate[i] = new GraphColorInfo();
-                trendGraphOptions.m_WhichSubstrate[i].m_PatchType = PelvaNix.PatchType.SUB;
+                trendGraphOptions.m_WhichSubstrate[i].m_PatchType = PelvaNix.PatchType.PAP;
             }
             m_substrateDeltaBTrendGraph.LoadSubstrateData(job, trendGraphOptions);
         }

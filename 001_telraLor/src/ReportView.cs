@@ -154,7 +154,7 @@ namespace telraLor
                         double pDotPercent = Zalterix.Object.ColorLib.DotArea(sDens, scanTintDensity);
                         double measTVI = 0;
                         Zalterix.Object.SpotColorToneValueType tonevaluetype = (solid.IsSpot() == true) ? (m_job.SpotColorToneValue) : (m_job.ProcessColorToneValue);
-                        if (tonevaluetype == Zalterix.Object.SpotColorToneValueType.SCTV)
+                        if (tonevaluetype == Zalterix.Object.SpotColorToneValueType.SCTV_ISO_20654)
                         {
                             measTVI = m_job.CalcSCTV(pAvg, sAvg, scanTint, tint.GetDotPercent());
                         }
@@ -231,10 +231,10 @@ namespace telraLor
                             // Trap is computed only for the three two-colour overprints, each from
                             // its component solids. Any other overprint type keeps trapMeas 0,
                             // which is then tested against its limits.
-                            if (op.GetColorType() == Zalterix.Object.ColorCMYKPlusN.ColorType.CGB)
+                            if (op.GetColorType() == Zalterix.Object.ColorCMYKPlusN.ColorType.MY)
                             {
-                                var mgnta = findColorByType(solidStds, Zalterix.Object.ColorCMYKPlusN.ColorType.MAGENTA);
-                                var ylw = findColorByType(solidStds, Zalterix.Object.ColorCMYKPlusN.ColorType.YELLOW);
+                                var mgnta = findColorByType(solidStds, Zalterix.Object.ColorCMYKPlusN.ColorType.M);
+                                var ylw = findColorByType(solidStds, Zalterix.Object.ColorCMYKPlusN.ColorType.Y);
                                 var mgntaMsr = (mgnta != null) ? m_job.FindAvgMeasuredColorForStandard(mgnta, scanIndexes) : null;
                                 var ylwMsr = (ylw != null) ? m_job.FindAvgMeasuredColorForStandard(ylw, scanIndexes) : null;
                                 // All four must be present, or trap stays 0. pAvg is used without
@@ -242,19 +242,19 @@ namespace telraLor
                                 if (mgnta != null && ylw != null && mgntaMsr != null && ylwMsr != null)
                                     trapMeas = Zalterix.Object.ColorLib.CalcTrapPercent(pAvg.GetRef31(), mgntaMsr.GetRef31(), ylwMsr.GetRef31(), msrOp.GetRef31(), m_job.DensityFilter);
                             }
-                            else if (op.GetColorType() == Zalterix.Object.ColorCMYKPlusN.ColorType.RGB)
+                            else if (op.GetColorType() == Zalterix.Object.ColorCMYKPlusN.ColorType.CY)
                             {
-                                var cyan = findColorByType(solidStds, Zalterix.Object.ColorCMYKPlusN.ColorType.CYAN);
-                                var ylw = findColorByType(solidStds, Zalterix.Object.ColorCMYKPlusN.ColorType.YELLOW);
+                                var cyan = findColorByType(solidStds, Zalterix.Object.ColorCMYKPlusN.ColorType.C);
+                                var ylw = findColorByType(solidStds, Zalterix.Object.ColorCMYKPlusN.ColorType.Y);
                                 var cyanMsr = (cyan != null) ? m_job.FindAvgMeasuredColorForStandard(cyan, scanIndexes) : null;
                                 var ylwMsr = (ylw != null) ? m_job.FindAvgMeasuredColorForStandard(ylw, scanIndexes) : null;
                                 if (cyan != null && ylw != null && cyanMsr != null && ylwMsr != null)
                                     trapMeas = Zalterix.Object.ColorLib.CalcTrapPercent(pAvg.GetRef31(), cyanMsr.GetRef31(), ylwMsr.GetRef31(), msrOp.GetRef31(), m_job.DensityFilter);
                             }
-                            else if (op.GetColorType() == Zalterix.Object.ColorCMYKPlusN.ColorType.BLUE)
+                            else if (op.GetColorType() == Zalterix.Object.ColorCMYKPlusN.ColorType.CM)
                             {
-                                var cyan = findColorByType(solidStds, Zalterix.Object.ColorCMYKPlusN.ColorType.CYAN);
-                                var mgnta = findColorByType(solidStds, Zalterix.Object.ColorCMYKPlusN.ColorType.MAGENTA);
+                                var cyan = findColorByType(solidStds, Zalterix.Object.ColorCMYKPlusN.ColorType.C);
+                                var mgnta = findColorByType(solidStds, Zalterix.Object.ColorCMYKPlusN.ColorType.M);
                                 var cyanMsr = (cyan != null) ? m_job.FindAvgMeasuredColorForStandard(cyan, scanIndexes) : null;
                                 var mgntaMsr = (mgnta != null) ? m_job.FindAvgMeasuredColorForStandard(mgnta, scanIndexes) : null;
                                 if (cyan != null && mgnta != null && cyanMsr != null && mgntaMsr != null)
@@ -310,7 +310,7 @@ namespace telraLor
             //G7
             if (m_reportTemplate.SummaryItems.Contains(Zalterix.Object.ReportTemplate.SummaryType.CMY_G7))
             {
-                if (m_job.ColorBar.HasPatchType(Zalterix.Object.PatchType.GREY_BALANCE))
+                if (m_job.ColorBar.HasPatchType(Zalterix.Object.PatchType.PATCH_TYPE_GRAYBAL))
                 {
                     Zalterix.Object.Tolerance tol = m_job.FindToleranceForG7CMY();
                     if (tol != null)
@@ -371,22 +371,22 @@ namespace telraLor
                                 switch (i)
                                 {
                                     case 0:
-                                        var cmyAvgWeightedDCHTolerance = tol.ColorObject.GetColorDifferenceValueByType(Zalterix.Object.ColorDifferenceValueType.CMY_AVG_WEIGHTED_DCH_TOLERANCE);
+                                        var cmyAvgWeightedDCHTolerance = tol.ColorObject.GetColorDifferenceValueByType(Zalterix.Object.ColorDifferenceValueType.AvgDeltaCH);
                                         if (cmyAvgWeightedDCHTolerance != null)
                                             tolSummary.G7Result = (avgDCh > cmyAvgWeightedDCHTolerance.DeltaValues[0] ? RESULT_FAIL : RESULT_PASS);
                                         break;
                                     case 1:
-                                        var cmyMaxWeightedDCHTolerance = tol.ColorObject.GetColorDifferenceValueByType(Zalterix.Object.ColorDifferenceValueType.CMY_MAX_WEIGHTED_DCH_TOLERANCE);
+                                        var cmyMaxWeightedDCHTolerance = tol.ColorObject.GetColorDifferenceValueByType(Zalterix.Object.ColorDifferenceValueType.MaxDeltaCH);
                                         if (cmyMaxWeightedDCHTolerance != null)
                                             tolSummary.G7Result = (maxDCh > cmyMaxWeightedDCHTolerance.DeltaValues[0] ? RESULT_FAIL : RESULT_PASS);
                                         break;
                                     case 2:
-                                        var cmyAvgWeightedDLTolerance = tol.ColorObject.GetColorDifferenceValueByType(Zalterix.Object.ColorDifferenceValueType.CMY_AVG_WEIGHTED_DL_TOLERANCE);
+                                        var cmyAvgWeightedDLTolerance = tol.ColorObject.GetColorDifferenceValueByType(Zalterix.Object.ColorDifferenceValueType.AvgDeltaL);
                                         if (cmyAvgWeightedDLTolerance != null)
                                             tolSummary.G7Result = (avgDL > cmyAvgWeightedDLTolerance.DeltaValues[0] ? RESULT_FAIL : RESULT_PASS);
                                         break;
                                     case 3:
-                                        var cmyMaxWeightedDLTolerance = tol.ColorObject.GetColorDifferenceValueByType(Zalterix.Object.ColorDifferenceValueType.CMY_MAX_WEIGHTED_DL_TOLERANCE);
+                                        var cmyMaxWeightedDLTolerance = tol.ColorObject.GetColorDifferenceValueByType(Zalterix.Object.ColorDifferenceValueType.MaxDeltaL);
                                         if (cmyMaxWeightedDLTolerance != null)
                                             tolSummary.G7Result = (maxDL > cmyMaxWeightedDLTolerance.DeltaValues[0] ? RESULT_FAIL : RESULT_PASS);
                                         break;
@@ -401,9 +401,9 @@ namespace telraLor
                 // The K rows need at least one black patch at 25, 50 or 75 percent. This block is
                 // independent of the grey-balance check above, so it can add rows even when the
                 // CMY rows are absent.
-                int[] idx25 = m_job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.BLACK, 25);
-                int[] idx50 = m_job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.BLACK, 50);
-                int[] idx75 = m_job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.BLACK, 75);
+                int[] idx25 = m_job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.K, 25);
+                int[] idx50 = m_job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.K, 50);
+                int[] idx75 = m_job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.K, 75);
                 if (idx25.Count() + idx50.Count() + idx75.Count() > 0)
                 {
                     Zalterix.Object.Tolerance tol = m_job.FindToleranceForG7K();
@@ -482,12 +482,12 @@ namespace telraLor
                                 switch (i)
                                 {
                                     case 0:
-                                        var kAvgWeightedDLTolerance = tol.ColorObject.GetColorDifferenceValueByType(Zalterix.Object.ColorDifferenceValueType.K_AVG_WEIGHTED_DL_TOLERANCE);
+                                        var kAvgWeightedDLTolerance = tol.ColorObject.GetColorDifferenceValueByType(Zalterix.Object.ColorDifferenceValueType.AvgDeltaL);
                                         if (kAvgWeightedDLTolerance != null)
                                             tolSummary.G7Result = (avgDL > Math.Round(kAvgWeightedDLTolerance.DeltaValues[0], 2) ? RESULT_FAIL : RESULT_PASS);
                                         break;
                                     case 1:
-                                        var kMaxWeightedDLTolerance = tol.ColorObject.GetColorDifferenceValueByType(Zalterix.Object.ColorDifferenceValueType.K_MAX_WEIGHTED_DL_TOLERANCE);
+                                        var kMaxWeightedDLTolerance = tol.ColorObject.GetColorDifferenceValueByType(Zalterix.Object.ColorDifferenceValueType.MaxDeltaL);
                                         if (kMaxWeightedDLTolerance != null)
                                             tolSummary.G7Result = (maxDL > Math.Round(kMaxWeightedDLTolerance.DeltaValues[0], 2) ? RESULT_FAIL : RESULT_PASS);
                                         break;
@@ -531,7 +531,7 @@ namespace telraLor
                                     // When a DELTA_LAB tolerance exists, each of L, a and b must
                                     // be within its own limit. Otherwise the process DeltaE is
                                     // used.
-                                    if (tol.ColorObject.HasColorDifferenceValueType(Zalterix.Object.ColorDifferenceValueType.DELTA_LAB))
+                                    if (tol.ColorObject.HasColorDifferenceValueType(Zalterix.Object.ColorDifferenceValueType.DeltaLab))
                                     {
                                         double deltaL = Math.Abs(msrLAB[0] - subLAB[0]);
                                         double deltaA = Math.Abs(msrLAB[1] - subLAB[1]);
@@ -604,7 +604,7 @@ namespace telraLor
 
             foreach (var patch in job.ColorBar.Patches)
             {
-                if (patch.PatchType != Zalterix.Object.PatchType.GREY_BALANCE)
+                if (patch.PatchType != Zalterix.Object.PatchType.PATCH_TYPE_GRAYBAL)
                     continue;
 
                 var standard = job.FindStandardByColorType(patch.ColorObject.GetColorType());

@@ -123,15 +123,15 @@ namespace telraLor
             jobFilter1.JobNameCompare = Zalterix.Object.JobFilter.JobNameCompareType.Contains;
             jobFilter1.JobNameQuery = "";
             jobFilter1.JobTypeAll = new Zalterix.Object.JobType[] {
-        Zalterix.Object.JobType.FullScanPressRun};
-            jobFilter1.JobTypeSelected = Zalterix.Object.JobType.FullScanPressRun;
+        Zalterix.Object.JobType.SpectroEdge};
+            jobFilter1.JobTypeSelected = Zalterix.Object.JobType.SpectroEdge;
             jobFilter1.LastModRange = new System.DateTime[] {
         new System.DateTime(((long)(0))),
         new System.DateTime(9999, 12, 31, 23, 59, 59, 999, System.DateTimeKind.Unspecified)};
             jobFilter1.LastModSelected = new System.DateTime[] {
         new System.DateTime(((long)(0))),
         new System.DateTime(9999, 12, 31, 23, 59, 59, 999, System.DateTimeKind.Unspecified)};
-            jobFilter1.OrderByDirection = Zalterix.Object.JobFilter.OrderByDirectionType.Desc;
+            jobFilter1.OrderByDirection = Zalterix.Object.JobFilter.OrderByDirectionType.Descending;
             jobFilter1.OrderByField = "UtcClientLastModified";
             jobFilter1.PageIndex = 1;
             jobFilter1.PageSize = 40;

@@ -319,7 +319,7 @@ namespace telraLor
             wd.Close();
 
             // This is recorded only for wizards that actually opened.
-            ChromaDatabase.GlobalChromaDatabase.AddUserInteraction(UserInteraction.Types.RunReport);
+            ChromaDatabase.GlobalChromaDatabase.AddUserInteraction(UserInteraction.Types.REPORTS_OPEN_JOB);
             return rptWiz;
         }
         #endregion

@@ -226,7 +226,7 @@ namespace telraLor
             for (int i = 0; i < job.ColorBar.Patches.Length; i++)
             {
                 double[] currRef31 = null;
-                if (job.ColorBar.Patches[i].ColorObject.ObjectType == ColorObjectType.PAPER)
+                if (job.ColorBar.Patches[i].ColorObject.ObjectType == ColorObjectType.Substrate)
                 {
                     currRef31 = paperRef31;
                     paperFound = true;
@@ -255,7 +255,7 @@ namespace telraLor
                 if (paperRef31 == null)
                 {
                     ColorObject colObj = new ColorObject();
-                    colObj.ObjectType = ColorObjectType.PAPER;
+                    colObj.ObjectType = ColorObjectType.Substrate;
                     Patch patch = new Patch(colObj);
                     missingPatches.Add(patch);
                 }
@@ -302,22 +302,22 @@ namespace telraLor
             int[] printUnits = new int[0];
             switch (colorType)
             {
-                case ColorCMYKPlusN.ColorType.BLACK:
-                case ColorCMYKPlusN.ColorType.CYAN:
-                case ColorCMYKPlusN.ColorType.MAGENTA:
-                case ColorCMYKPlusN.ColorType.YELLOW:
-                case ColorCMYKPlusN.ColorType.n1:
-                case ColorCMYKPlusN.ColorType.n2:
-                case ColorCMYKPlusN.ColorType.n3:
-                case ColorCMYKPlusN.ColorType.n4:
-                case ColorCMYKPlusN.ColorType.n5:
-                case ColorCMYKPlusN.ColorType.n6:
-                case ColorCMYKPlusN.ColorType.n7:
-                case ColorCMYKPlusN.ColorType.n8:
-                case ColorCMYKPlusN.ColorType.n9:
-                case ColorCMYKPlusN.ColorType.n10:
-                case ColorCMYKPlusN.ColorType.n11:
-                case ColorCMYKPlusN.ColorType.n12:
+                case ColorCMYKPlusN.ColorType.K:
+                case ColorCMYKPlusN.ColorType.C:
+                case ColorCMYKPlusN.ColorType.M:
+                case ColorCMYKPlusN.ColorType.Y:
+                case ColorCMYKPlusN.ColorType.P5:
+                case ColorCMYKPlusN.ColorType.P6:
+                case ColorCMYKPlusN.ColorType.P7:
+                case ColorCMYKPlusN.ColorType.P8:
+                case ColorCMYKPlusN.ColorType.S1:
+                case ColorCMYKPlusN.ColorType.S2:
+                case ColorCMYKPlusN.ColorType.S3:
+                case ColorCMYKPlusN.ColorType.S4:
+                case ColorCMYKPlusN.ColorType.S5:
+                case ColorCMYKPlusN.ColorType.S6:
+                case ColorCMYKPlusN.ColorType.S7:
+                case ColorCMYKPlusN.ColorType.S8:
                     {
                         // Process and extra inks map to their own single unit. RED needs M+Y,
                         // GREEN C+Y, BLUE C+M, and greys need C+M+Y. If any is missing, the result
@@ -329,44 +329,44 @@ namespace telraLor
                         }
                         break;
                     }
-                case ColorCMYKPlusN.ColorType.RED:
+                case ColorCMYKPlusN.ColorType.MY:
                     {
-                        int j = m_printUnitColorMap.FindIndex(m => m.ColorType == ColorCMYKPlusN.ColorType.MAGENTA);
-                        int k = m_printUnitColorMap.FindIndex(m => m.ColorType == ColorCMYKPlusN.ColorType.YELLOW);
+                        int j = m_printUnitColorMap.FindIndex(m => m.ColorType == ColorCMYKPlusN.ColorType.M);
+                        int k = m_printUnitColorMap.FindIndex(m => m.ColorType == ColorCMYKPlusN.ColorType.Y);
                         if (j != -1 &&  k!= -1)
                         {
                             printUnits = new int[] { m_printUnitColorMap[j].PrintUnit, m_printUnitColorMap[k].PrintUnit };
                         }
                         break;
                     }
-                case ColorCMYKPlusN.ColorType.GREEN:
+                case ColorCMYKPlusN.ColorType.CY:
                     {
-                        int j = m_printUnitColorMap.FindIndex(m => m.ColorType == ColorCMYKPlusN.ColorType.CYAN);
-                        int k = m_printUnitColorMap.FindIndex(m => m.ColorType == ColorCMYKPlusN.ColorType.YELLOW);
+                        int j = m_printUnitColorMap.FindIndex(m => m.ColorType == ColorCMYKPlusN.ColorType.C);
+                        int k = m_printUnitColorMap.FindIndex(m => m.ColorType == ColorCMYKPlusN.ColorType.Y);
                         if (j != -1 && k != -1)
                         {
                             printUnits = new int[] { m_printUnitColorMap[j].PrintUnit, m_printUnitColorMap[k].PrintUnit };
                         }
                         break;
                     }
-                case ColorCMYKPlusN.ColorType.BLUE:
+                case ColorCMYKPlusN.ColorType.CM:
                     {
-                        int j = m_printUnitColorMap.FindIndex(m => m.ColorType == ColorCMYKPlusN.ColorType.CYAN);
-                        int k = m_printUnitColorMap.FindIndex(m => m.ColorType == ColorCMYKPlusN.ColorType.MAGENTA);
+                        int j = m_printUnitColorMap.FindIndex(m => m.ColorType == ColorCMYKPlusN.ColorType.C);
+                        int k = m_printUnitColorMap.FindIndex(m => m.ColorType == ColorCMYKPlusN.ColorType.M);
                         if (j != -1 && k != -1)
                         {
                             printUnits = new int[] { m_printUnitColorMap[j].PrintUnit, m_printUnitColorMap[k].PrintUnit };
                         }
                         break;
                     }
-                case ColorCMYKPlusN.ColorType.GRAY_HIGH:
-                case ColorCMYKPlusN.ColorType.GRAY_HIM:
-                case ColorCMYKPlusN.ColorType.GRAY_MID:
-                case ColorCMYKPlusN.ColorType.GRAY_LOW:
+                case ColorCMYKPlusN.ColorType.CMY:
+                case ColorCMYKPlusN.ColorType.CMY75:
+                case ColorCMYKPlusN.ColorType.CMY50:
+                case ColorCMYKPlusN.ColorType.CMY25:
                     {
-                        int j = m_printUnitColorMap.FindIndex(m => m.ColorType == ColorCMYKPlusN.ColorType.CYAN);
-                        int k = m_printUnitColorMap.FindIndex(m => m.ColorType == ColorCMYKPlusN.ColorType.MAGENTA);
-                        int n = m_printUnitColorMap.FindIndex(m => m.ColorType == ColorCMYKPlusN.ColorType.YELLOW);
+                        int j = m_printUnitColorMap.FindIndex(m => m.ColorType == ColorCMYKPlusN.ColorType.C);
+                        int k = m_printUnitColorMap.FindIndex(m => m.ColorType == ColorCMYKPlusN.ColorType.M);
+                        int n = m_printUnitColorMap.FindIndex(m => m.ColorType == ColorCMYKPlusN.ColorType.Y);
                         if (j != -1 && k != -1 && n != -1)
                         {
                             printUnits = new int[] { m_printUnitColorMap[j].PrintUnit, m_printUnitColorMap[k].PrintUnit, m_printUnitColorMap[n].PrintUnit };
@@ -451,7 +451,7 @@ namespace telraLor
                 {
                     switch (colorType)
                     {
-                        case ColorCMYKPlusN.ColorType.GRAY_LOW:
+                        case ColorCMYKPlusN.ColorType.CMY25:
                             {
                                 if (scanValues[i].Type.ToLower().StartsWith("gray"))
                                 {
@@ -465,7 +465,7 @@ namespace telraLor
                                 }
                                 break;
                             }
-                        case ColorCMYKPlusN.ColorType.GRAY_MID:
+                        case ColorCMYKPlusN.ColorType.CMY50:
                             {
                                 if (scanValues[i].Type.ToLower().StartsWith("gray"))
                                 {
@@ -476,7 +476,7 @@ namespace telraLor
                                 }
                                 break;
                             }
-                        case ColorCMYKPlusN.ColorType.GRAY_HIM:
+                        case ColorCMYKPlusN.ColorType.CMY75:
                             {
                                 if (scanValues[i].Type.ToLower().StartsWith("gray"))
                                 {
@@ -487,7 +487,7 @@ namespace telraLor
                                 }
                                 break;
                             }
-                        case ColorCMYKPlusN.ColorType.GRAY_HIGH:
+                        case ColorCMYKPlusN.ColorType.CMY:
                             {
                                 if (scanValues[i].Type.ToLower().StartsWith("gray"))
                                 {
@@ -498,9 +498,9 @@ namespace telraLor
                                 }
                                 break;
                             }
-                        case ColorCMYKPlusN.ColorType.RED:
-                        case ColorCMYKPlusN.ColorType.GREEN:
-                        case ColorCMYKPlusN.ColorType.BLUE:
+                        case ColorCMYKPlusN.ColorType.MY:
+                        case ColorCMYKPlusN.ColorType.CY:
+                        case ColorCMYKPlusN.ColorType.CM:
                             {
                                 if (scanValues[i].Type.ToLower().StartsWith("overprint"))
                                 {
@@ -576,7 +576,7 @@ namespace telraLor
             double jobVal = 0;
             foreach (Patch p in m_job.ColorBar.Patches)
             {
-                if (p.PatchType == PatchType.GreyTint)
+                if (p.PatchType == PatchType.PATCH_TYPE_TINTS)
                 {
                     if (p.ColorObject.GetColorType() == colorType)
                     {

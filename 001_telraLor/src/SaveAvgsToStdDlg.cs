@@ -243,7 +243,7 @@ namespace telraLor
 			ColorValue colorVal = new ColorValue(colorSpec, cl);
 			colorObject.AddColorValue(colorVal);
 
-			colorObject.ObjectType = ColorObjectType.Spot;
+			colorObject.ObjectType = ColorObjectType.Standard;
 			colorObject.ModifiedDate = DateTime.Now;
 
 			return colorObject;
@@ -289,7 +289,7 @@ namespace telraLor
 			ColorValue colorVal = new ColorValue(colorSpec, cl);
 			colorObject.AddColorValue(colorVal);
 
-			colorObject.ObjectType = ColorObjectType.Spot;
+			colorObject.ObjectType = ColorObjectType.Standard;
 			colorObject.ModifiedDate = DateTime.Now;
 
 			return colorObject;

@@ -94,7 +94,7 @@ namespace telraLor
 
             switch ((Zalterix.Object.PatchType)card.PatchType)
             {
-                case Zalterix.Object.PatchType.Solid:
+                case Zalterix.Object.PatchType.PATCH_TYPE_SOLIDS:
                     {
                         // Total ink cards never get a weight, so they are never scored.
                         if (card.MetricType != (int)Zalterix.Object.MetricType.Metric_Total_Ink)
@@ -103,97 +103,97 @@ namespace telraLor
                             // decides.
                             if (job.AllowProcessSolidsDE)
                             {
-                                if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_DeltaE_Process && job.AllowProcessSolidsDE)
+                                if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_PROCESS_DE && job.AllowProcessSolidsDE)
                                     scoreWeight = job.ScoreWeights.Process_DeltaE_Solids;
                             }
                             if (job.AllowProcessSolidsDD)
                             {
-                                if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_DeltaD_Process && job.AllowProcessSolidsDD)
+                                if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_PROCESS_DD && job.AllowProcessSolidsDD)
                                     scoreWeight = job.ScoreWeights.Process_DeltaD_Solids;
                             }
                             if (job.AllowSpotSolidsDE)
                             {
-                                if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_DeltaE_Spot && job.AllowSpotSolidsDE)
+                                if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_SPOT_DE && job.AllowSpotSolidsDE)
                                     scoreWeight = job.ScoreWeights.Spot_DeltaE_Solids;
                             }
                             if (job.AllowSpotSolidsDD)
                             {
-                                if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_DeltaD_Spot && job.AllowSpotSolidsDD)
+                                if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_SPOT_DD && job.AllowSpotSolidsDD)
                                     scoreWeight = job.ScoreWeights.Spot_DeltaD_Solids;
                             }
                         }
                         break;
                     }
-                case Zalterix.Object.PatchType.Screen:
+                case Zalterix.Object.PatchType.PATCH_TYPE_TINTS:
                     {
                         // TVI enabled also covers midtone spread; if only MTS is enabled, only the
                         // midtone-spread card is weighted and the TVI cards stay at 0.
                         if (job.AllowTintsTVI)
                         {
-                            if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_TVI_25)
+                            if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_DTVI25)
                                 scoreWeight = job.ScoreWeights.TVI25_Tints;
-                            else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_TVI_50)
+                            else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_DTVI50)
                                 scoreWeight = job.ScoreWeights.TVI50_Tints;
-                            else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_TVI_75)
+                            else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_DTVI75)
                                 scoreWeight = job.ScoreWeights.TVI75_Tints;
-                            else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_Midtone_Spread)
+                            else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_MTS)
                                 scoreWeight = job.ScoreWeights.MidToneSpread_Tints;
                         }
                         else if (job.AllowTintsMTS && !job.AllowTintsTVI)
                         {
-                            if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_Midtone_Spread)
+                            if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_MTS)
                                 scoreWeight = job.ScoreWeights.MidToneSpread_Tints;
                         }
                         break;
                     }
-                case Zalterix.Object.PatchType.Overprint:
+                case Zalterix.Object.PatchType.PATCH_TYPE_OVERPRINTS:
                     {
                         // Overprint cards score only for delta E or trap percent, each under its
                         // own Allow flag.
-                        if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_DeltaE && job.AllowOverprintsDE)
+                        if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_DE && job.AllowOverprintsDE)
                             scoreWeight = job.ScoreWeights.DeltaE_Overprints;
-                        else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_Trap_Percent && job.AllowOverprintsTrap)
+                        else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_DTRAP && job.AllowOverprintsTrap)
                             scoreWeight = job.ScoreWeights.TrapPercent_Overprints;
                         break;
                     }
-                case Zalterix.Object.PatchType.GrayBalance:
+                case Zalterix.Object.PatchType.PATCH_TYPE_GRAYBAL:
                     {
                         // These are independent ifs, not else-ifs; a card matches at most one
                         // metric type, so the outcome is the same.
-                        if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_GB_DE_25CMY && job.AllowGrayBalanceDE)
+                        if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_GB_DE_25CMY && job.AllowGrayBalanceDE)
                             scoreWeight = job.ScoreWeights.GB_DE_25CMY;
-                        if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_GB_DE_50CMY && job.AllowGrayBalanceDE)
+                        if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_GB_DE_50CMY && job.AllowGrayBalanceDE)
                             scoreWeight = job.ScoreWeights.GB_DE_50CMY;
-                        if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_GB_DE_75CMY && job.AllowGrayBalanceDE)
+                        if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_GB_DE_75CMY && job.AllowGrayBalanceDE)
                             scoreWeight = job.ScoreWeights.GB_DE_75CMY;
-                        if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_GB_DE_100CMY && job.AllowGrayBalanceDE)
+                        if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_GB_DE_100CMY && job.AllowGrayBalanceDE)
                             scoreWeight = job.ScoreWeights.GB_DE_100CMY;
                         break;
                     }
-                case Zalterix.Object.PatchType.G7:
+                case Zalterix.Object.PatchType.PATCH_TYPE_G7:
                     {
                         // One flag gates all six G7 metrics.
                         if (job.AllowG7DLCh)
                         {
-                            if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_AvgCMY_deltaCh_G7)
+                            if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_AVG_CMY_DCH)
                                 scoreWeight = job.ScoreWeights.Avg_CMY_deltaCh_G7;
-                            else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_AvgCMY_deltaL_G7)
+                            else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_AVG_CMY_DL)
                                 scoreWeight = job.ScoreWeights.Avg_CMY_deltaL_G7;
-                            else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_Avg_K_deltaL_G7)
+                            else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_AVG_K_DL)
                                 scoreWeight = job.ScoreWeights.Avg_K_deltaL_G7;
-                            else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_MaxCMY_deltaCh_G7)
+                            else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_MAX_CMY_DCH)
                                 scoreWeight = job.ScoreWeights.Max_CMY_deltaCh_G7;
-                            else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_MaxCMY_deltaL_G7)
+                            else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_MAX_CMY_DL)
                                 scoreWeight = job.ScoreWeights.Max_CMY_deltaL_G7;
-                            else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_Max_K_deltaL_G7)
+                            else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_MAX_K_DL)
                                 scoreWeight = job.ScoreWeights.Max_K_deltaL_G7;
                         }
                         break;
                     }
-                case Zalterix.Object.PatchType.Image:
+                case Zalterix.Object.PatchType.PATCH_TYPE_SUBSTRATE:
                     {
-                        // Substrate cards use the Image patch type and score only for delta E.
-                        if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_DeltaE && job.AllowSubstrateDE)
+                        // Substrate cards use the substrate patch type and score only for delta E.
+                        if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_DE && job.AllowSubstrateDE)
                             scoreWeight = job.ScoreWeights.DeltaE_Substrates;
                         break;
                     }
@@ -256,27 +256,27 @@ namespace telraLor
 
             switch ((Zalterix.Object.PatchType)card.PatchType)
             {
-                case Zalterix.Object.PatchType.Solid:
+                case Zalterix.Object.PatchType.PATCH_TYPE_SOLIDS:
                     {
-                        if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_DeltaE_Process)
+                        if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_PROCESS_DE)
                             ret = calcDeltaEForProcessSolids(scanIndex);
-                        else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_DeltaD_Process)
+                        else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_PROCESS_DD)
                             ret = calcDeltaDForProcessSolids(scanIndex);
-                        else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_DeltaE_Spot)
+                        else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_SPOT_DE)
                             ret = calcDeltaEForSpotSolids(scanIndex);
-                        else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_DeltaD_Spot)
+                        else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_SPOT_DD)
                             ret = calcDeltaDForSpotSolids(scanIndex);
                         break;
                     }
-                case Zalterix.Object.PatchType.Screen:
+                case Zalterix.Object.PatchType.PATCH_TYPE_TINTS:
                     {
-                        if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_TVI_25)
+                        if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_DTVI25)
                             ret = calcDeltaTVI25ForTints(scanIndex);
-                        else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_TVI_50)
+                        else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_DTVI50)
                             ret = calcDeltaTVI50ForTints(scanIndex);
-                        else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_TVI_75)
+                        else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_DTVI75)
                             ret = calcDeltaTVI75ForTints(scanIndex);
-                        else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_Midtone_Spread)
+                        else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_MTS)
                         {
                             // Midtone spread is computed by the older job model, so the job is
                             // converted first.
@@ -294,62 +294,62 @@ namespace telraLor
                         }
                         break;
                     }
-                case Zalterix.Object.PatchType.Overprint:
+                case Zalterix.Object.PatchType.PATCH_TYPE_OVERPRINTS:
                     {
                         // Any overprint metric other than delta E, not only trap percent, is
                         // computed as delta trap.
-                        if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_DeltaE)
+                        if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_DE)
                             ret = calcDeltaEForOverprints(scanIndex);
                         else
                             ret = calcDeltaTrapForOverprints(scanIndex);
 
                         break;
                     }
-                case Zalterix.Object.PatchType.GrayBalance:
+                case Zalterix.Object.PatchType.PATCH_TYPE_GRAYBAL:
                     {
-                        if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_GB_DE_25CMY)
-                            ret = calcDeltaEForGrayBalanceDP(scanIndex, (Zalterix.Object.ColorCMYKPlusN.ColorType)Zalterix.Object.ColorCMYKPlusN.ColorType.CMY_25_G7_GrayBalanceCMY_25, 25);
-                        if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_GB_DE_50CMY)
-                            ret = calcDeltaEForGrayBalanceDP(scanIndex, (Zalterix.Object.ColorCMYKPlusN.ColorType)Zalterix.Object.ColorCMYKPlusN.ColorType.CMY_50_G7_GrayBalanceCMY_50, 50);
-                        if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_GB_DE_75CMY)
-                            ret = calcDeltaEForGrayBalanceDP(scanIndex, (Zalterix.Object.ColorCMYKPlusN.ColorType)Zalterix.Object.ColorCMYKPlusN.ColorType.CMY_75_G7_GrayBalanceCMY_75, 75);
-                        if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_GB_DE_100CMY)
-                            ret = calcDeltaEForGrayBalanceDP(scanIndex, (Zalterix.Object.ColorCMYKPlusN.ColorType)Zalterix.Object.ColorCMYKPlusN.ColorType.CMY_100_G7_GrayBalanceCMY_100, 100);
+                        if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_GB_DE_25CMY)
+                            ret = calcDeltaEForGrayBalanceDP(scanIndex, (Zalterix.Object.ColorCMYKPlusN.ColorType)Zalterix.Object.ColorCMYKPlusN.ColorType.CMY25, 25);
+                        if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_GB_DE_50CMY)
+                            ret = calcDeltaEForGrayBalanceDP(scanIndex, (Zalterix.Object.ColorCMYKPlusN.ColorType)Zalterix.Object.ColorCMYKPlusN.ColorType.CMY50, 50);
+                        if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_GB_DE_75CMY)
+                            ret = calcDeltaEForGrayBalanceDP(scanIndex, (Zalterix.Object.ColorCMYKPlusN.ColorType)Zalterix.Object.ColorCMYKPlusN.ColorType.CMY75, 75);
+                        if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_GB_DE_100CMY)
+                            ret = calcDeltaEForGrayBalanceDP(scanIndex, (Zalterix.Object.ColorCMYKPlusN.ColorType)Zalterix.Object.ColorCMYKPlusN.ColorType.CMY, 100);
                         break;
                     }
-                case Zalterix.Object.PatchType.G7:
+                case Zalterix.Object.PatchType.PATCH_TYPE_G7:
                     {
-                        if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_AvgCMY_deltaCh_G7)
+                        if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_AVG_CMY_DCH)
                         {
                             double wdCh = 0, wdL = 0, maxWdCh = 0, maxWdL = 0;
                             calcCMYWeightedDeltasForG7(scanIndex, out wdCh, out wdL, out maxWdCh, out maxWdL);
                             ret = wdCh;
                         }
-                        else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_AvgCMY_deltaL_G7)
+                        else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_AVG_CMY_DL)
                         {
                             double wdCh = 0, wdL = 0, maxWdCh = 0, maxWdL = 0;
                             calcCMYWeightedDeltasForG7(scanIndex, out wdCh, out wdL, out maxWdCh, out maxWdL);
                             ret = wdL;
                         }
-                        else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_Avg_K_deltaL_G7)
+                        else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_AVG_K_DL)
                         {
                             double wdL = 0, maxWdL = 0;
                             calcKWeightedDeltasForG7(scanIndex, out wdL, out maxWdL);
                             ret = wdL;
                         }
-                        else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_MaxCMY_deltaCh_G7)
+                        else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_MAX_CMY_DCH)
                         {
                             double wdCh = 0, wdL = 0, maxWdCh = 0, maxWdL = 0;
                             calcCMYWeightedDeltasForG7(scanIndex, out wdCh, out wdL, out maxWdCh, out maxWdL);
                             ret = maxWdCh;
                         }
-                        else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_MaxCMY_deltaL_G7)
+                        else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_MAX_CMY_DL)
                         {
                             double wdCh = 0, wdL = 0, maxWdCh = 0, maxWdL = 0;
                             calcCMYWeightedDeltasForG7(scanIndex, out wdCh, out wdL, out maxWdCh, out maxWdL);
                             ret = maxWdL;
                         }
-                        else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_Max_K_deltaL_G7)
+                        else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_MAX_K_DL)
                         {
                             double wdL = 0, maxWdL = 0;
                             calcKWeightedDeltasForG7(scanIndex, out wdL, out maxWdL);
@@ -362,7 +362,7 @@ namespace telraLor
                         break;
                     }
                 // Image patches always give substrate delta E, whatever the metric type.
-                case Zalterix.Object.PatchType.Image:
+                case Zalterix.Object.PatchType.PATCH_TYPE_SUBSTRATE:
                     {
                         ret = calcDeltaEForSubstrate(scanIndex);
                         break;
@@ -385,27 +385,27 @@ namespace telraLor
 
             switch ((Zalterix.Object.PatchType)card.PatchType)
             {
-                case Zalterix.Object.PatchType.Solid:
+                case Zalterix.Object.PatchType.PATCH_TYPE_SOLIDS:
                     {
-                        if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_DeltaE_Process)
+                        if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_PROCESS_DE)
                             ret = calcDeltaEForProcessSolids(scanIndexes);
-                        else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_DeltaD_Process)
+                        else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_PROCESS_DD)
                             ret = calcDeltaDForProcessSolids(scanIndexes);
-                        else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_DeltaE_Spot)
+                        else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_SPOT_DE)
                             ret = calcDeltaEForSpotSolids(scanIndexes);
-                        else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_DeltaD_Spot)
+                        else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_SPOT_DD)
                             ret = calcDeltaDForSpotSolids(scanIndexes);
                         break;
                     }
-                case Zalterix.Object.PatchType.Screen:
+                case Zalterix.Object.PatchType.PATCH_TYPE_TINTS:
                     {
-                        if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_TVI_25)
+                        if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_DTVI25)
                             ret = calcDeltaTVI25ForTints(scanIndexes);
-                        else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_TVI_50)
+                        else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_DTVI50)
                             ret = calcDeltaTVI50ForTints(scanIndexes);
-                        else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_TVI_75)
+                        else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_DTVI75)
                             ret = calcDeltaTVI75ForTints(scanIndexes);
-                        else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_Midtone_Spread)
+                        else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_MTS)
                         {
                             PelvaNix.Job oldJob = ObjectConverter.NewJobToOldJob(job);
                             // Unlike the single-scan path, no tolerance is subtracted here, so
@@ -414,60 +414,60 @@ namespace telraLor
                         }
                         break;
                     }
-                case Zalterix.Object.PatchType.Overprint:
+                case Zalterix.Object.PatchType.PATCH_TYPE_OVERPRINTS:
                     {
-                        if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_DeltaE)
+                        if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_DE)
                             ret = calcDeltaEForOverprints(scanIndexes);
                         else
                             ret = calcDeltaTrapForOverprints(scanIndexes);
 
                         break;
                     }
-                case Zalterix.Object.PatchType.GrayBalance:
+                case Zalterix.Object.PatchType.PATCH_TYPE_GRAYBAL:
                     {
-                        if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_GB_DE_25CMY)
-                            ret = calcDeltaEForGrayBalanceDP(scanIndexes, (Zalterix.Object.ColorCMYKPlusN.ColorType)Zalterix.Object.ColorCMYKPlusN.ColorType.CMY_25_G7_GrayBalanceCMY_25, 25);
-                        if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_GB_DE_50CMY)
-                            ret = calcDeltaEForGrayBalanceDP(scanIndexes, (Zalterix.Object.ColorCMYKPlusN.ColorType)Zalterix.Object.ColorCMYKPlusN.ColorType.CMY_50_G7_GrayBalanceCMY_50, 50);
-                        if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_GB_DE_75CMY)
-                            ret = calcDeltaEForGrayBalanceDP(scanIndexes, (Zalterix.Object.ColorCMYKPlusN.ColorType)Zalterix.Object.ColorCMYKPlusN.ColorType.CMY_75_G7_GrayBalanceCMY_75, 75);
-                        if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_GB_DE_100CMY)
-                            ret = calcDeltaEForGrayBalanceDP(scanIndexes, (Zalterix.Object.ColorCMYKPlusN.ColorType)Zalterix.Object.ColorCMYKPlusN.ColorType.CMY_100_G7_GrayBalanceCMY_100, 100);
+                        if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_GB_DE_25CMY)
+                            ret = calcDeltaEForGrayBalanceDP(scanIndexes, (Zalterix.Object.ColorCMYKPlusN.ColorType)Zalterix.Object.ColorCMYKPlusN.ColorType.CMY25, 25);
+                        if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_GB_DE_50CMY)
+                            ret = calcDeltaEForGrayBalanceDP(scanIndexes, (Zalterix.Object.ColorCMYKPlusN.ColorType)Zalterix.Object.ColorCMYKPlusN.ColorType.CMY50, 50);
+                        if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_GB_DE_75CMY)
+                            ret = calcDeltaEForGrayBalanceDP(scanIndexes, (Zalterix.Object.ColorCMYKPlusN.ColorType)Zalterix.Object.ColorCMYKPlusN.ColorType.CMY75, 75);
+                        if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_GB_DE_100CMY)
+                            ret = calcDeltaEForGrayBalanceDP(scanIndexes, (Zalterix.Object.ColorCMYKPlusN.ColorType)Zalterix.Object.ColorCMYKPlusN.ColorType.CMY, 100);
                         break;
                     }
-                case Zalterix.Object.PatchType.G7:
+                case Zalterix.Object.PatchType.PATCH_TYPE_G7:
                     {
-                        if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_AvgCMY_deltaCh_G7)
+                        if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_AVG_CMY_DCH)
                         {
                             double wdCh = 0, wdL = 0, maxWdCh = 0, maxWdL = 0;
                             calcCMYWeightedDeltasForG7(scanIndexes, out wdCh, out wdL, out maxWdCh, out maxWdL);
                             ret = wdCh;
                         }
-                        else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_AvgCMY_deltaL_G7)
+                        else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_AVG_CMY_DL)
                         {
                             double wdCh = 0, wdL = 0, maxWdCh = 0, maxWdL = 0;
                             calcCMYWeightedDeltasForG7(scanIndexes, out wdCh, out wdL, out maxWdCh, out maxWdL);
                             ret = wdL;
                         }
-                        else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_Avg_K_deltaL_G7)
+                        else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_AVG_K_DL)
                         {
                             double wdL = 0, maxWdL = 0;
                             calcKWeightedDeltasForG7(scanIndexes, out wdL, out maxWdL);
                             ret = wdL;
                         }
-                        else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_MaxCMY_deltaCh_G7)
+                        else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_MAX_CMY_DCH)
                         {
                             double wdCh = 0, wdL = 0, maxWdCh = 0, maxWdL = 0;
                             calcCMYWeightedDeltasForG7(scanIndexes, out wdCh, out wdL, out maxWdCh, out maxWdL);
                             ret = maxWdCh;
                         }
-                        else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_MaxCMY_deltaL_G7)
+                        else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_MAX_CMY_DL)
                         {
                             double wdCh = 0, wdL = 0, maxWdCh = 0, maxWdL = 0;
                             calcCMYWeightedDeltasForG7(scanIndexes, out wdCh, out wdL, out maxWdCh, out maxWdL);
                             ret = maxWdL;
                         }
-                        else if (card.MetricType == (int)Zalterix.Object.MetricType.Metric_Max_K_deltaL_G7)
+                        else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_MAX_K_DL)
                         {
                             double wdL = 0, maxWdL = 0;
                             calcKWeightedDeltasForG7(scanIndexes, out wdL, out maxWdL);
@@ -479,7 +479,7 @@ namespace telraLor
                         }
                         break;
                     }
-                case Zalterix.Object.PatchType.Image:
+                case Zalterix.Object.PatchType.PATCH_TYPE_SUBSTRATE:
                     {
                         ret = calcDeltaEForSubstrate(scanIndexes);
                         break;
@@ -833,7 +833,7 @@ namespace telraLor
 
             foreach (Zalterix.Object.Patch patch in job.ColorBar.Patches)
             {
-                if (patch.PatchType == Zalterix.Object.PatchType.Screen)
+                if (patch.PatchType == Zalterix.Object.PatchType.PATCH_TYPE_TINTS)
                 {
                     double dotPercent = patch.ColorObject.GetDotPercent();
                     if (dotPercent >= fromDotPercent && dotPercent <= toDotPercent)
@@ -856,7 +856,7 @@ namespace telraLor
                             {
                                 double val = 0;
                                 Zalterix.Object.SpotColorToneValueType toneType = patch.IsSpot() ? job.SpotColorToneValue : job.ProcessColorToneValue;
-                                if (toneType == Zalterix.Object.SpotColorToneValueType.SCTV)
+                                if (toneType == Zalterix.Object.SpotColorToneValueType.SCTV_ISO_20654)
                                     val = job.CalcSCTV(substrateColor, solidColor, measuredColor, dotPercent);
                                 else //TVI
                                     val = job.CalcTVI(substrateColor, solidColor, measuredColor, dotPercent);
@@ -901,7 +901,7 @@ namespace telraLor
 
             foreach (Zalterix.Object.Patch patch in job.ColorBar.Patches)
             {
-                if (patch.PatchType == Zalterix.Object.PatchType.Screen)
+                if (patch.PatchType == Zalterix.Object.PatchType.PATCH_TYPE_TINTS)
                 {
                     double dotPercent = patch.ColorObject.GetDotPercent();
                     if (dotPercent >= fromDotPercent && dotPercent <= toDotPercent)
@@ -948,7 +948,7 @@ namespace telraLor
                             }
 
                             double val = 0;
-                            if (toneType == Zalterix.Object.SpotColorToneValueType.SCTV)
+                            if (toneType == Zalterix.Object.SpotColorToneValueType.SCTV_ISO_20654)
                                 val = job.CalcSCTV(substrateColor, solidColor, tintColor, dotPercent);
                             else //TVI
                                 val = job.CalcTVI(substrateColor, solidColor, tintColor, dotPercent);
@@ -1076,28 +1076,28 @@ namespace telraLor
 
                         // Each overprint type is paired with its two solids in print order. Other
                         // overprint types leave both null and are skipped.
-                        if (standardColor.GetColorType() == Zalterix.Object.ColorCMYKPlusN.ColorType.CMY_100_100_Overprint)
+                        if (standardColor.GetColorType() == Zalterix.Object.ColorCMYKPlusN.ColorType.CM)
                         {
-                            Zalterix.Object.ColorObject firstColorStd = job.FindStandardByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.CMY_100_Cyan, 100.0);
+                            Zalterix.Object.ColorObject firstColorStd = job.FindStandardByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.C, 100.0);
                             firstColor = job.FindMeasuredColorForStandard(firstColorStd, scanIndex);
 
-                            Zalterix.Object.ColorObject secondColorStd = job.FindStandardByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.CMY_100_Magenta, 100.0);
+                            Zalterix.Object.ColorObject secondColorStd = job.FindStandardByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.M, 100.0);
                             secondColor = job.FindMeasuredColorForStandard(secondColorStd, scanIndex);
                         }
-                        else if (standardColor.GetColorType() == Zalterix.Object.ColorCMYKPlusN.ColorType.CMY_100_K_Overprint)
+                        else if (standardColor.GetColorType() == Zalterix.Object.ColorCMYKPlusN.ColorType.CY)
                         {
-                            Zalterix.Object.ColorObject firstColorStd = job.FindStandardByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.CMY_100_Cyan, 100.0);
+                            Zalterix.Object.ColorObject firstColorStd = job.FindStandardByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.C, 100.0);
                             firstColor = job.FindMeasuredColorForStandard(firstColorStd, scanIndex);
 
-                            Zalterix.Object.ColorObject secondColorStd = job.FindStandardByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.K_100_BlackInkTotal, 100.0);
+                            Zalterix.Object.ColorObject secondColorStd = job.FindStandardByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.Y, 100.0);
                             secondColor = job.FindMeasuredColorForStandard(secondColorStd, scanIndex);
                         }
-                        else if (standardColor.GetColorType() == Zalterix.Object.ColorCMYKPlusN.ColorType.CMY_100_100_K_Overprint)
+                        else if (standardColor.GetColorType() == Zalterix.Object.ColorCMYKPlusN.ColorType.MY)
                         {
-                            Zalterix.Object.ColorObject firstColorStd = job.FindStandardByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.CMY_100_Magenta, 100.0);
+                            Zalterix.Object.ColorObject firstColorStd = job.FindStandardByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.M, 100.0);
                             firstColor = job.FindMeasuredColorForStandard(firstColorStd, scanIndex);
 
-                            Zalterix.Object.ColorObject secondColorStd = job.FindStandardByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.K_100_BlackInkTotal, 100.0);
+                            Zalterix.Object.ColorObject secondColorStd = job.FindStandardByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.Y, 100.0);
                             secondColor = job.FindMeasuredColorForStandard(secondColorStd, scanIndex);
                         }
 
@@ -1139,20 +1139,20 @@ namespace telraLor
                     Zalterix.Object.ColorObject firstColor = null;
                     Zalterix.Object.ColorObject secondColor = null;
 
-                    if (standardColor.GetColorType() == Zalterix.Object.ColorCMYKPlusN.ColorType.CMY_100_100_Overprint)
+                    if (standardColor.GetColorType() == Zalterix.Object.ColorCMYKPlusN.ColorType.CM)
                     {
-                        firstColorStd = job.FindStandardByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.CMY_100_Cyan, 100.0);
-                        secondColorStd = job.FindStandardByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.CMY_100_Magenta, 100.0);
+                        firstColorStd = job.FindStandardByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.C, 100.0);
+                        secondColorStd = job.FindStandardByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.M, 100.0);
                     }
-                    else if (standardColor.GetColorType() == Zalterix.Object.ColorCMYKPlusN.ColorType.CMY_100_K_Overprint)
+                    else if (standardColor.GetColorType() == Zalterix.Object.ColorCMYKPlusN.ColorType.CY)
                     {
-                        firstColorStd = job.FindStandardByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.CMY_100_Cyan, 100.0);
-                        secondColorStd = job.FindStandardByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.K_100_BlackInkTotal, 100.0);
+                        firstColorStd = job.FindStandardByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.C, 100.0);
+                        secondColorStd = job.FindStandardByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.Y, 100.0);
                     }
-                    else if (standardColor.GetColorType() == Zalterix.Object.ColorCMYKPlusN.ColorType.CMY_100_100_K_Overprint)
+                    else if (standardColor.GetColorType() == Zalterix.Object.ColorCMYKPlusN.ColorType.MY)
                     {
-                        firstColorStd = job.FindStandardByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.CMY_100_Magenta, 100.0);
-                        secondColorStd = job.FindStandardByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.K_100_BlackInkTotal, 100.0);
+                        firstColorStd = job.FindStandardByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.M, 100.0);
+                        secondColorStd = job.FindStandardByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.Y, 100.0);
                     }
 
                     // The substrate does not depend on the overprint, so fetching it on every pass
@@ -1356,7 +1356,7 @@ namespace telraLor
                     Zalterix.Object.ColorObject measuredColor = job.FindMeasuredColorForStandard(standardColor, scanIndex);
                     if (measuredColor != null)
                     {
-                        Zalterix.Object.ColorValue cmyk = standardColor.GetColorValueByType(Zalterix.Object.ColorValueType.CMYK);
+                        Zalterix.Object.ColorValue cmyk = standardColor.GetColorValueByType(Zalterix.Object.ColorValueType.CMYKPlusN);
                         if (cmyk != null)
                         {
                             double cyan = cmyk.ColorCMYKPlusN.Cyan;
@@ -1425,7 +1425,7 @@ namespace telraLor
                         Zalterix.Object.ColorObject measuredColor = job.FindMeasuredColorForStandard(standardColor, scanIndex);
                         if (measuredColor != null)
                         {
-                            Zalterix.Object.ColorValue cmyk = standardColor.GetColorValueByType(Zalterix.Object.ColorValueType.CMYK);
+                            Zalterix.Object.ColorValue cmyk = standardColor.GetColorValueByType(Zalterix.Object.ColorValueType.CMYKPlusN);
                             if (cmyk != null)
                             {
                                 double cyan = cmyk.ColorCMYKPlusN.Cyan;
@@ -1497,16 +1497,16 @@ namespace telraLor
 
             foreach (Zalterix.Object.Patch patch in job.ColorBar.Patches)
             {
-                if (patch.PatchType == Zalterix.Object.PatchType.Screen)
+                if (patch.PatchType == Zalterix.Object.PatchType.PATCH_TYPE_TINTS)
                 {
-                    if (patch.ColorObject.GetColorType() == Zalterix.Object.ColorCMYKPlusN.ColorType.K_Black_0_100)
+                    if (patch.ColorObject.GetColorType() == Zalterix.Object.ColorCMYKPlusN.ColorType.K)
                     {
                         double dotPercent = patch.ColorObject.GetDotPercent();
                         // Exact comparison: a dot percent stored as, say, 49.99 is not picked up.
                         if (dotPercent == 25.0 || dotPercent == 50.0 || dotPercent == 75.0)
                         {
                             Zalterix.Object.ColorObject measuredColor = job.FindAvgMeasuredColorByTypeAndDotPercent(scanIndex, patch.ColorObject.GetColorType(), dotPercent);
-                            Zalterix.Object.ColorObject standardColor = job.FindStandardByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.K_Black_0_100, dotPercent);
+                            Zalterix.Object.ColorObject standardColor = job.FindStandardByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.K, dotPercent);
                             if (measuredColor != null && standardColor != null)
                             {
                                 var measuredLAB = measuredColor.GetLab();
@@ -1554,14 +1554,14 @@ namespace telraLor
 
                 foreach (Zalterix.Object.Patch patch in job.ColorBar.Patches)
                 {
-                    if (patch.PatchType == Zalterix.Object.PatchType.Screen)
+                    if (patch.PatchType == Zalterix.Object.PatchType.PATCH_TYPE_TINTS)
                     {
-                        if (patch.ColorObject.GetColorType() == Zalterix.Object.ColorCMYKPlusN.ColorType.K_Black_0_100)
+                        if (patch.ColorObject.GetColorType() == Zalterix.Object.ColorCMYKPlusN.ColorType.K)
                         {
                             double dotPercent = patch.ColorObject.GetDotPercent();
                             if (dotPercent == 25.0 || dotPercent == 50.0 || dotPercent == 75.0)
                             {
-                                Zalterix.Object.ColorObject standardColor = job.FindStandardByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.K_Black_0_100, dotPercent);
+                                Zalterix.Object.ColorObject standardColor = job.FindStandardByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.K, dotPercent);
                                 if (standardColor != null)
                                 {
                                     Zalterix.Object.ColorObject measuredColor = job.FindMeasuredColorForPatch(scanIndex, patchIndex, colorSpec);

@@ -90,22 +90,22 @@ namespace telraLor
         public static string PatchTypeToString(PatchType ptype, bool process = false, bool spots = false)
         {
             // If both flags are set, process wins. The flags only change the label for solids.
-            if (process && ptype == PatchType.Solid) return MasterLocalizationList.SolidsProcess;
-            else if (spots && ptype == PatchType.Solid) return MasterLocalizationList.SolidsSpots;
+            if (process && ptype == PatchType.PATCH_TYPE_SOLIDS) return MasterLocalizationList.SolidsProcess;
+            else if (spots && ptype == PatchType.PATCH_TYPE_SOLIDS) return MasterLocalizationList.SolidsSpots;
 
             switch (ptype)
             {
-                case PatchType.Solid:
+                case PatchType.PATCH_TYPE_SOLIDS:
                     return StringConstants.Solids;
-                case PatchType.Tint:
+                case PatchType.PATCH_TYPE_TINTS:
                     return StringConstants.Tints;
-                case PatchType.Overprint:
+                case PatchType.PATCH_TYPE_OVERPRINTS:
                     return StringConstants.Overprints;
-                case PatchType.GrayBalance:
+                case PatchType.PATCH_TYPE_GRAYBAL:
                     return StringConstants.GrayBalance;
-                case PatchType.G7:
+                case PatchType.PATCH_TYPE_G7:
                     return StringConstants.G7;
-                case PatchType.Substrate:
+                case PatchType.PATCH_TYPE_SUBSTRATE:
                     return StringConstants.Substrate;
                 default:
                     // Unknown patch types get an empty label.
@@ -119,15 +119,15 @@ namespace telraLor
         /// </summary>
         public static PatchType StringToPatchType(string str)
         {
-            if (str == StringConstants.Solids) return PatchType.Solid;
-            else if (str == MasterLocalizationList.SolidsProcess) return PatchType.Solid;
-            else if (str == MasterLocalizationList.SolidsSpots) return PatchType.Solid;
-            else if (str == StringConstants.Tints) return PatchType.Tint;
-            else if (str == StringConstants.Overprints) return PatchType.Overprint;
-            else if (str == StringConstants.GrayBalance) return PatchType.GrayBalance;
-            else if (str == StringConstants.G7) return PatchType.G7;
-            else if (str == StringConstants.Substrate) return PatchType.Substrate;
-            else return PatchType.Solid;
+            if (str == StringConstants.Solids) return PatchType.PATCH_TYPE_SOLIDS;
+            else if (str == MasterLocalizationList.SolidsProcess) return PatchType.PATCH_TYPE_SOLIDS;
+            else if (str == MasterLocalizationList.SolidsSpots) return PatchType.PATCH_TYPE_SOLIDS;
+            else if (str == StringConstants.Tints) return PatchType.PATCH_TYPE_TINTS;
+            else if (str == StringConstants.Overprints) return PatchType.PATCH_TYPE_OVERPRINTS;
+            else if (str == StringConstants.GrayBalance) return PatchType.PATCH_TYPE_GRAYBAL;
+            else if (str == StringConstants.G7) return PatchType.PATCH_TYPE_G7;
+            else if (str == StringConstants.Substrate) return PatchType.PATCH_TYPE_SUBSTRATE;
+            else return PatchType.PATCH_TYPE_SOLIDS;
         }
 
         /// <summary>
@@ -138,47 +138,47 @@ namespace telraLor
         {            
             switch (ptype)
             {
-                case MetricType.dD:
+                case MetricType.METRIC_DD:
                     return StringConstants.dD;
-                case MetricType.dE:
+                case MetricType.METRIC_DE:
                     return StringConstants.dE;
-                case MetricType.dTrap:
+                case MetricType.METRIC_DTRAP:
                     return StringConstants.dTrap;
-                case MetricType.dTVI_0_29:
+                case MetricType.METRIC_DTVI25:
                     return StringConstants.dTVI_0_29;
-                case MetricType.dTVI_30_60:
+                case MetricType.METRIC_DTVI50:
                     return StringConstants.dTVI_30_60;
-                case MetricType.dTVI_61_100:
+                case MetricType.METRIC_DTVI75:
                     return StringConstants.dTVI_61_100;
-                case MetricType.MidToneSpread:
+                case MetricType.METRIC_MTS:
                     return StringConstants.MidToneSpread;
-                case MetricType.AvgWeightedDCH:
+                case MetricType.METRIC_AVG_CMY_DCH:
                     return StringConstants.AvgWeightedDCH;
-                case MetricType.MaxWeightedDCH:
+                case MetricType.METRIC_MAX_CMY_DCH:
                     return StringConstants.MaxWeightedDCH;
-                case MetricType.CMYAvgWeightedDL:
+                case MetricType.METRIC_AVG_CMY_DL:
                     return StringConstants.CMYAvgWeightedDL;
-                case MetricType.CMYMaxWeightedDL:
+                case MetricType.METRIC_MAX_CMY_DL:
                     return StringConstants.CMYMaxWeightedDL;
-                case MetricType.KAvgWeightedDL:
+                case MetricType.METRIC_AVG_K_DL:
                     return StringConstants.KAvgWeightedDL;
-                case MetricType.KMaxWeightedDL:
+                case MetricType.METRIC_MAX_K_DL:
                     return StringConstants.KMaxWeightedDL;
-                case MetricType.GBDE25CMY:
+                case MetricType.METRIC_GB_DE_25CMY:
                     return MasterLocalizationList.METRIC_GB_DE_25CMY;
-                case MetricType.GBDE50CMY:
+                case MetricType.METRIC_GB_DE_50CMY:
                     return MasterLocalizationList.METRIC_GB_DE_50CMY;
-                case MetricType.GBDE75CMY:
+                case MetricType.METRIC_GB_DE_75CMY:
                     return MasterLocalizationList.METRIC_GB_DE_75CMY;
-                case MetricType.GBDE100CMY:
+                case MetricType.METRIC_GB_DE_100CMY:
                     return MasterLocalizationList.METRIC_GB_DE_100CMY;
-                case MetricType.SpotDE:
+                case MetricType.METRIC_PROCESS_DE:
                     return StringConstants.dE;
-                case MetricType.SpotAverageDE:
+                case MetricType.METRIC_SPOT_DE:
                     return StringConstants.dE;
-                case MetricType.SpotDD:
+                case MetricType.METRIC_PROCESS_DD:
                     return StringConstants.dD;
-                case MetricType.SpotAverageDD:
+                case MetricType.METRIC_SPOT_DD:
                     return StringConstants.dD;
                 default:
                     return "";
@@ -190,24 +190,24 @@ namespace telraLor
         /// </summary>
         public static MetricType StringToMetricType(string str)
         {
-            if (str == StringConstants.dD) return MetricType.dD;
-            else if (str == StringConstants.dE) return MetricType.dE;
-            else if (str == StringConstants.dTrap) return MetricType.dTrap;
-            else if (str == StringConstants.dTVI_0_29) return MetricType.dTVI_0_29;
-            else if (str == StringConstants.dTVI_30_60) return MetricType.dTVI_30_60;
-            else if (str == StringConstants.dTVI_61_100) return MetricType.dTVI_61_100;
-            else if (str == StringConstants.MidToneSpread) return MetricType.MidToneSpread;
-            else if (str == StringConstants.AvgWeightedDCH) return MetricType.AvgWeightedDCH;
-            else if (str == StringConstants.MaxWeightedDCH) return MetricType.MaxWeightedDCH;
-            else if (str == StringConstants.CMYAvgWeightedDL) return MetricType.CMYAvgWeightedDL;
-            else if (str == StringConstants.CMYMaxWeightedDL) return MetricType.CMYMaxWeightedDL;
-            else if (str == StringConstants.KAvgWeightedDL) return MetricType.KAvgWeightedDL;
-            else if (str == StringConstants.KMaxWeightedDL) return MetricType.KMaxWeightedDL;
-            else if (str == MasterLocalizationList.METRIC_GB_DE_25CMY) return MetricType.GBDE25CMY;
-            else if (str == MasterLocalizationList.METRIC_GB_DE_50CMY) return MetricType.GBDE50CMY;
-            else if (str == MasterLocalizationList.METRIC_GB_DE_75CMY) return MetricType.GBDE75CMY;
-            else if (str == MasterLocalizationList.METRIC_GB_DE_100CMY) return MetricType.GBDE100CMY;
-            else return MetricType.dE;
+            if (str == StringConstants.dD) return MetricType.METRIC_DD;
+            else if (str == StringConstants.dE) return MetricType.METRIC_DE;
+            else if (str == StringConstants.dTrap) return MetricType.METRIC_DTRAP;
+            else if (str == StringConstants.dTVI_0_29) return MetricType.METRIC_DTVI25;
+            else if (str == StringConstants.dTVI_30_60) return MetricType.METRIC_DTVI50;
+            else if (str == StringConstants.dTVI_61_100) return MetricType.METRIC_DTVI75;
+            else if (str == StringConstants.MidToneSpread) return MetricType.METRIC_MTS;
+            else if (str == StringConstants.AvgWeightedDCH) return MetricType.METRIC_AVG_CMY_DCH;
+            else if (str == StringConstants.MaxWeightedDCH) return MetricType.METRIC_MAX_CMY_DCH;
+            else if (str == StringConstants.CMYAvgWeightedDL) return MetricType.METRIC_AVG_CMY_DL;
+            else if (str == StringConstants.CMYMaxWeightedDL) return MetricType.METRIC_MAX_CMY_DL;
+            else if (str == StringConstants.KAvgWeightedDL) return MetricType.METRIC_AVG_K_DL;
+            else if (str == StringConstants.KMaxWeightedDL) return MetricType.METRIC_MAX_K_DL;
+            else if (str == MasterLocalizationList.METRIC_GB_DE_25CMY) return MetricType.METRIC_GB_DE_25CMY;
+            else if (str == MasterLocalizationList.METRIC_GB_DE_50CMY) return MetricType.METRIC_GB_DE_50CMY;
+            else if (str == MasterLocalizationList.METRIC_GB_DE_75CMY) return MetricType.METRIC_GB_DE_75CMY;
+            else if (str == MasterLocalizationList.METRIC_GB_DE_100CMY) return MetricType.METRIC_GB_DE_100CMY;
+            else return MetricType.METRIC_DE;
         }
 
         public static string[] AllPatchTypes { get { return m_allPatchTypes; } }
@@ -352,19 +352,19 @@ namespace telraLor
                 // SpotDE and SpotDD rows get the process solids label, and the averaged spot
                 // metrics get the spots label. FindScoreWeight pairs them with the process and
                 // spot weights in the same way.
-                if (scr.patchType == PatchType.Solid && (scr.metricType == MetricType.SpotDE || scr.metricType == MetricType.SpotDD))
+                if (scr.patchType == PatchType.PATCH_TYPE_SOLIDS && (scr.metricType == MetricType.METRIC_PROCESS_DE || scr.metricType == MetricType.METRIC_PROCESS_DD))
                     process = true;
 
                 bool spots = false;
-                if (scr.patchType == PatchType.Solid && (scr.metricType == MetricType.SpotAverageDE || scr.metricType == MetricType.SpotAverageDD))
+                if (scr.patchType == PatchType.PATCH_TYPE_SOLIDS && (scr.metricType == MetricType.METRIC_SPOT_DE || scr.metricType == MetricType.METRIC_SPOT_DD))
                 {
                     process = false;
                     spots = true;
                 }
 
                 // Trap values are shown with one decimal, every other metric with two.
-                string metricValueStr = scr.metricType == MetricType.dTrap ? Math.Round(scr.value, 1).ToString("F1") : Math.Round(scr.value, 2).ToString("F2");
-                string measValueStr = scr.metricType == MetricType.dTrap ? Math.Round(scr.measValue, 1).ToString("F1") : Math.Round(scr.measValue, 2).ToString("F2");
+                string metricValueStr = scr.metricType == MetricType.METRIC_DTRAP ? Math.Round(scr.value, 1).ToString("F1") : Math.Round(scr.value, 2).ToString("F2");
+                string measValueStr = scr.metricType == MetricType.METRIC_DTRAP ? Math.Round(scr.measValue, 1).ToString("F1") : Math.Round(scr.measValue, 2).ToString("F2");
 
                 // The first cell holds the ScoreResults object itself rather than text.
                 this.scoresGridView.Rows.Add(scr,
@@ -437,52 +437,52 @@ namespace telraLor
 
             switch ((PatchType)card.PatchType)
             {
-                case PatchType.Solid:
+                case PatchType.PATCH_TYPE_SOLIDS:
                     // The averaged spot metrics take the spot weights, while SpotDE and SpotDD
                     // take the process weights.
-                    if (card.MetricType == (int)MetricType.SpotAverageDE && job.AllowSpotSolidsDE) weight = job.ScoreWeights.Spot_DeltaE_Solids;
-                    else if (card.MetricType == (int)MetricType.SpotDE && job.AllowProcessSolidsDE) weight = job.ScoreWeights.Process_DeltaE_Solids;
-                    else if (card.MetricType == (int)MetricType.SpotAverageDD && job.AllowSpotSolidsDD) weight = job.ScoreWeights.Spot_DeltaD_Solids;
-                    else if (card.MetricType == (int)MetricType.SpotDD && job.AllowProcessSolidsDD) weight = job.ScoreWeights.Process_DeltaD_Solids;
+                    if (card.MetricType == (int)MetricType.METRIC_SPOT_DE && job.AllowSpotSolidsDE) weight = job.ScoreWeights.Spot_DeltaE_Solids;
+                    else if (card.MetricType == (int)MetricType.METRIC_PROCESS_DE && job.AllowProcessSolidsDE) weight = job.ScoreWeights.Process_DeltaE_Solids;
+                    else if (card.MetricType == (int)MetricType.METRIC_SPOT_DD && job.AllowSpotSolidsDD) weight = job.ScoreWeights.Spot_DeltaD_Solids;
+                    else if (card.MetricType == (int)MetricType.METRIC_PROCESS_DD && job.AllowProcessSolidsDD) weight = job.ScoreWeights.Process_DeltaD_Solids;
                     break;
-                case PatchType.Tint:
+                case PatchType.PATCH_TYPE_TINTS:
                     // With TVI enabled, the mid-tone spread weight applies whatever AllowTintsMTS
                     // says. The MTS flag matters only when TVI is off.
                     if (job.AllowTintsTVI)
                     {
-                        if (card.MetricType == (int)MetricType.dTVI_0_29) weight = job.ScoreWeights.TVI25_Tints;
-                        else if (card.MetricType == (int)MetricType.dTVI_30_60) weight = job.ScoreWeights.TVI50_Tints;
-                        else if (card.MetricType == (int)MetricType.dTVI_61_100) weight = job.ScoreWeights.TVI75_Tints;
-                        else if (card.MetricType == (int)MetricType.MidToneSpread) weight = job.ScoreWeights.MidToneSpread_Tints;
+                        if (card.MetricType == (int)MetricType.METRIC_DTVI25) weight = job.ScoreWeights.TVI25_Tints;
+                        else if (card.MetricType == (int)MetricType.METRIC_DTVI50) weight = job.ScoreWeights.TVI50_Tints;
+                        else if (card.MetricType == (int)MetricType.METRIC_DTVI75) weight = job.ScoreWeights.TVI75_Tints;
+                        else if (card.MetricType == (int)MetricType.METRIC_MTS) weight = job.ScoreWeights.MidToneSpread_Tints;
                     }
                     // May 17 : TKTS-388
                     else if(job.AllowTintsMTS && !job.AllowTintsTVI)
                     {
-                        if (card.MetricType == (int)MetricType.MidToneSpread) weight = job.ScoreWeights.MidToneSpread_Tints;
+                        if (card.MetricType == (int)MetricType.METRIC_MTS) weight = job.ScoreWeights.MidToneSpread_Tints;
                     }
 
                     break;
-                case PatchType.Overprint:
-                    if (card.MetricType == (int)MetricType.dE && job.AllowOverprintsDE) weight = job.ScoreWeights.DeltaE_Overprints;
-                    else if (card.MetricType == (int)MetricType.dTrap && job.AllowOverprintsTrap) weight = job.ScoreWeights.TrapPercent_Overprints;
+                case PatchType.PATCH_TYPE_OVERPRINTS:
+                    if (card.MetricType == (int)MetricType.METRIC_DE && job.AllowOverprintsDE) weight = job.ScoreWeights.DeltaE_Overprints;
+                    else if (card.MetricType == (int)MetricType.METRIC_DTRAP && job.AllowOverprintsTrap) weight = job.ScoreWeights.TrapPercent_Overprints;
                     break;
-                case PatchType.GrayBalance:
-                    if (card.MetricType == (int)MetricType.dE && job.AllowGrayBalanceDE) weight = job.ScoreWeights.DeltaE_GrayBals;
+                case PatchType.PATCH_TYPE_GRAYBAL:
+                    if (card.MetricType == (int)MetricType.METRIC_DE && job.AllowGrayBalanceDE) weight = job.ScoreWeights.DeltaE_GrayBals;
                     break;
-                case PatchType.G7:
+                case PatchType.PATCH_TYPE_G7:
                     // All six G7 weights depend on this one flag.
                     if (job.AllowG7DLCh)
                     {
-                        if (card.MetricType == (int)MetricType.AvgWeightedDCH) weight = job.ScoreWeights.Avg_CMY_deltaCh_G7;
-                        else if (card.MetricType == (int)MetricType.CMYAvgWeightedDL) weight = job.ScoreWeights.Avg_CMY_deltaL_G7;
-                        else if (card.MetricType == (int)MetricType.KAvgWeightedDL) weight = job.ScoreWeights.Avg_K_deltaL_G7;
-                        else if (card.MetricType == (int)MetricType.MaxWeightedDCH) weight = job.ScoreWeights.Max_CMY_deltaCh_G7;
-                        else if (card.MetricType == (int)MetricType.CMYMaxWeightedDL) weight = job.ScoreWeights.Max_CMY_deltaL_G7;
-                        else if (card.MetricType == (int)MetricType.KMaxWeightedDL) weight = job.ScoreWeights.Max_K_deltaL_G7;
+                        if (card.MetricType == (int)MetricType.METRIC_AVG_CMY_DCH) weight = job.ScoreWeights.Avg_CMY_deltaCh_G7;
+                        else if (card.MetricType == (int)MetricType.METRIC_AVG_CMY_DL) weight = job.ScoreWeights.Avg_CMY_deltaL_G7;
+                        else if (card.MetricType == (int)MetricType.METRIC_AVG_K_DL) weight = job.ScoreWeights.Avg_K_deltaL_G7;
+                        else if (card.MetricType == (int)MetricType.METRIC_MAX_CMY_DCH) weight = job.ScoreWeights.Max_CMY_deltaCh_G7;
+                        else if (card.MetricType == (int)MetricType.METRIC_MAX_CMY_DL) weight = job.ScoreWeights.Max_CMY_deltaL_G7;
+                        else if (card.MetricType == (int)MetricType.METRIC_MAX_K_DL) weight = job.ScoreWeights.Max_K_deltaL_G7;
                     }
                     break;
-                case PatchType.Substrate:
-                    if (card.MetricType == (int)MetricType.dE && job.AllowSubstrateDE) weight = job.ScoreWeights.DeltaE_Substrates;
+                case PatchType.PATCH_TYPE_SUBSTRATE:
+                    if (card.MetricType == (int)MetricType.METRIC_DE && job.AllowSubstrateDE) weight = job.ScoreWeights.DeltaE_Substrates;
                     break;
                 default:
                     break;
@@ -544,15 +544,15 @@ namespace telraLor
 
             switch ((PatchType)card.PatchType)
             {
-                case PatchType.Solid:
-                    if (card.MetricType == (int)MetricType.dE) metricVal = CalcDeltaEForSolids(job, scanIndex);
+                case PatchType.PATCH_TYPE_SOLIDS:
+                    if (card.MetricType == (int)MetricType.METRIC_DE) metricVal = CalcDeltaEForSolids(job, scanIndex);
                     else metricVal = CalcDeltaDForSolids(job, scanIndex);
                     break;
-                case PatchType.Tint:
-                    if (card.MetricType == (int)MetricType.dTVI_0_29) metricVal = CalcDeltaTVI25ForTints(job, scanIndex);
-                    else if (card.MetricType == (int)MetricType.dTVI_30_60) metricVal = CalcDeltaTVI50ForTints(job, scanIndex);
-                    else if (card.MetricType == (int)MetricType.dTVI_61_100) metricVal = CalcDeltaTVI75ForTints(job, scanIndex);
-                    else if (card.MetricType == (int)MetricType.MidToneSpread)
+                case PatchType.PATCH_TYPE_TINTS:
+                    if (card.MetricType == (int)MetricType.METRIC_DTVI25) metricVal = CalcDeltaTVI25ForTints(job, scanIndex);
+                    else if (card.MetricType == (int)MetricType.METRIC_DTVI50) metricVal = CalcDeltaTVI50ForTints(job, scanIndex);
+                    else if (card.MetricType == (int)MetricType.METRIC_DTVI75) metricVal = CalcDeltaTVI75ForTints(job, scanIndex);
+                    else if (card.MetricType == (int)MetricType.METRIC_MTS)
                     {
                         // calcMidToneSpread works on the converted job, so the conversion runs on
                         // every call for a mid-tone spread card.
@@ -560,16 +560,16 @@ namespace telraLor
                         metricVal = PelvaNix.JobUtils.calcMidToneSpread(oldJob, scanIndex);
                     }
                     break;
-                case PatchType.Overprint:
-                    if (card.MetricType == (int)MetricType.dE) metricVal = CalcDeltaEForOverprints(job, scanIndex);
+                case PatchType.PATCH_TYPE_OVERPRINTS:
+                    if (card.MetricType == (int)MetricType.METRIC_DE) metricVal = CalcDeltaEForOverprints(job, scanIndex);
                     else metricVal = CalcDeltaTrapForOverprints(job, scanIndex);
                     break;
-                case PatchType.GrayBalance:
+                case PatchType.PATCH_TYPE_GRAYBAL:
                     metricVal = CalcDeltaEForGrayBalance(job, scanIndex);
                     break;
-                case PatchType.G7:
+                case PatchType.PATCH_TYPE_G7:
                     // Each G7 branch runs the full calculation and keeps only one of its outputs.
-                    if (card.MetricType == (int)MetricType.AvgWeightedDCH)
+                    if (card.MetricType == (int)MetricType.METRIC_AVG_CMY_DCH)
                     {
                         double avg_CMY_deltaCh;
                         double avg_CMY_deltaL;
@@ -578,7 +578,7 @@ namespace telraLor
                         CalcCMYWeightedDeltasForG7(job, scanIndex, out avg_CMY_deltaCh, out avg_CMY_deltaL, out max_CMY_deltaCh, out max_CMY_deltaL);
                         metricVal = avg_CMY_deltaCh;
                     }
-                    else if (card.MetricType == (int)MetricType.CMYAvgWeightedDL)
+                    else if (card.MetricType == (int)MetricType.METRIC_AVG_CMY_DL)
                     {
                         double avg_CMY_deltaCh;
                         double avg_CMY_deltaL;
@@ -587,14 +587,14 @@ namespace telraLor
                         CalcCMYWeightedDeltasForG7(job, scanIndex, out avg_CMY_deltaCh, out avg_CMY_deltaL, out max_CMY_deltaCh, out max_CMY_deltaL);
                         metricVal = avg_CMY_deltaL;
                     }
-                    else if (card.MetricType == (int)MetricType.KAvgWeightedDL)
+                    else if (card.MetricType == (int)MetricType.METRIC_AVG_K_DL)
                     {
                         double avg_K_deltaL;
                         double max_K_deltaL;
                         CalcKWeightedDeltasForG7(job, scanIndex, out avg_K_deltaL, out max_K_deltaL);
                         metricVal = avg_K_deltaL;
                     }
-                    else if (card.MetricType == (int)MetricType.MaxWeightedDCH)
+                    else if (card.MetricType == (int)MetricType.METRIC_MAX_CMY_DCH)
                     {
                         double avg_CMY_deltaCh;
                         double avg_CMY_deltaL;
@@ -603,7 +603,7 @@ namespace telraLor
                         CalcCMYWeightedDeltasForG7(job, scanIndex, out avg_CMY_deltaCh, out avg_CMY_deltaL, out max_CMY_deltaCh, out max_CMY_deltaL);
                         metricVal = max_CMY_deltaCh;
                     }
-                    else if (card.MetricType == (int)MetricType.CMYMaxWeightedDL)
+                    else if (card.MetricType == (int)MetricType.METRIC_MAX_CMY_DL)
                     {
                         double avg_CMY_deltaCh;
                         double avg_CMY_deltaL;
@@ -612,7 +612,7 @@ namespace telraLor
                         CalcCMYWeightedDeltasForG7(job, scanIndex, out avg_CMY_deltaCh, out avg_CMY_deltaL, out max_CMY_deltaCh, out max_CMY_deltaL);
                         metricVal = max_CMY_deltaL;
                     }
-                    else if (card.MetricType == (int)MetricType.KMaxWeightedDL)
+                    else if (card.MetricType == (int)MetricType.METRIC_MAX_K_DL)
                     {
                         double avg_K_deltaL;
                         double max_K_deltaL;
@@ -620,7 +620,7 @@ namespace telraLor
                         metricVal = max_K_deltaL;
                     }
                     break;
-                case PatchType.Substrate:
+                case PatchType.PATCH_TYPE_SUBSTRATE:
                     metricVal = CalcDeltaEForSubstrate(job, scanIndex);
                     break;
                 default:
@@ -723,7 +723,7 @@ namespace telraLor
 
             foreach (Patch patch in job.ColorBar.Patches)
             {
-                if (patch.PatchType == PatchType.Tint)
+                if (patch.PatchType == PatchType.PATCH_TYPE_TINTS)
                 {
                     double dotPct = patch.ColorObject.GetDotPercent();
 
@@ -752,7 +752,7 @@ namespace telraLor
                                 // Spot and process tints each follow the job's own choice between
                                 // SCTV and TVI.
                                 SpotColorToneValueType sctvType = patch.IsSpot() ? job.SpotColorToneValue : job.ProcessColorToneValue;
-                                if (sctvType == SpotColorToneValueType.SCTV)
+                                if (sctvType == SpotColorToneValueType.SCTV_ISO_20654)
                                     measTVI = job.CalcSCTV(substrate, fullTint, meas, dotPct);
                                 else
                                     measTVI = job.CalcTVI(substrate, fullTint, meas, dotPct);
@@ -841,26 +841,26 @@ namespace telraLor
 
                         if (std.GetColorType() == ColorCMYKPlusN.ColorType.CM)
                         {
-                            ColorObject stdC = job.FindStandardByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.Cyan, 100);
+                            ColorObject stdC = job.FindStandardByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.C, 100);
                             solid1 = job.FindMeasuredColorForStandard(stdC, scanIndex);
                             
-                            ColorObject stdM = job.FindStandardByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.Magenta, 100);
+                            ColorObject stdM = job.FindStandardByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.M, 100);
                             solid2 = job.FindMeasuredColorForStandard(stdM, scanIndex);
                         }
                         else if (std.GetColorType() == ColorCMYKPlusN.ColorType.CY)
                         {
-                            ColorObject stdC = job.FindStandardByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.Cyan, 100);
+                            ColorObject stdC = job.FindStandardByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.C, 100);
                             solid1 = job.FindMeasuredColorForStandard(stdC, scanIndex);
 
-                            ColorObject stdY = job.FindStandardByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.Yellow, 100);
+                            ColorObject stdY = job.FindStandardByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.Y, 100);
                             solid2 = job.FindMeasuredColorForStandard(stdY, scanIndex);
                         }
                         else if (std.GetColorType() == ColorCMYKPlusN.ColorType.MY)
                         {
-                            ColorObject stdM = job.FindStandardByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.Magenta, 100);
+                            ColorObject stdM = job.FindStandardByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.M, 100);
                             solid1 = job.FindMeasuredColorForStandard(stdM, scanIndex);
 
-                            ColorObject stdY = job.FindStandardByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.Yellow, 100);
+                            ColorObject stdY = job.FindStandardByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.Y, 100);
                             solid2 = job.FindMeasuredColorForStandard(stdY, scanIndex);
                         }
 
@@ -1016,9 +1016,9 @@ namespace telraLor
 
             foreach (Patch patch in job.ColorBar.Patches)
             {
-                if (patch.PatchType == PatchType.Tint)
+                if (patch.PatchType == PatchType.PATCH_TYPE_TINTS)
                 {
-                    if (patch.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.Black)
+                    if (patch.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.K)
                     {
                         double dotPct = patch.ColorObject.GetDotPercent();
 
@@ -1027,7 +1027,7 @@ namespace telraLor
                         if (dotPct == 25 || dotPct == 50 || dotPct == 75)
                         {
                             ColorObject meas = job.FindAvgMeasuredColorByTypeAndDotPercent(scanIndex, patch.ColorObject.GetColorType(), dotPct);
-                            ColorObject std = job.FindStandardByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.Black, dotPct);
+                            ColorObject std = job.FindStandardByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.K, dotPct);
 
                             if (meas != null && std != null)
                             {

@@ -249,7 +249,7 @@ namespace telraLor
             ColorBar source = cbar;
             cbt.SetColorBar(source);
 
-            int numColors = cbar.CountUniquePatchesOfType(PatchType.Spot);
+            int numColors = cbar.CountUniquePatchesOfType(PatchType.PATCH_TYPE_SOLIDS);
             string groups = ChromaDatabase.GroupsToCSVString(cbar.Groups);
 
             row[(int)GridColumn.obj] = cbar;
@@ -697,10 +697,10 @@ namespace telraLor
         private bool patchColorIsSelected(Patch patch)
         {
             // Test fields, blanks and unknown patches are never blanked out by the channel choice.
-            if (patch.PatchType == PatchType.LeadingTestField) return true;
-            if (patch.PatchType == PatchType.TrailingTestField) return true;
-            if (patch.PatchType == PatchType.Blank) return true;
-            if (patch.PatchType == PatchType.Unknown) return true;
+            if (patch.PatchType == PatchType.PATCH_TYPE_QRMARK) return true;
+            if (patch.PatchType == PatchType.PATCH_TYPE_QRMARK) return true;
+            if (patch.PatchType == PatchType.PATCH_TYPE_SPACER) return true;
+            if (patch.PatchType == PatchType.Undefined) return true;
 
             // Read from the checkboxes again for every patch, so it always matches the current
             // ticks.
@@ -709,13 +709,13 @@ namespace telraLor
             {
                 // Overprint patches are kept only when every ink they are made from is still
                 // selected, e.g. Blue needs both Cyan and Magenta.
-                case ColorCMYKPlusN.ColorType.Blue: return types.Contains(ColorCMYKPlusN.ColorType.Cyan) && types.Contains(ColorCMYKPlusN.ColorType.Magenta);
-                case ColorCMYKPlusN.ColorType.Red: return types.Contains(ColorCMYKPlusN.ColorType.Magenta) && types.Contains(ColorCMYKPlusN.ColorType.Yellow);
-                case ColorCMYKPlusN.ColorType.Green: return types.Contains(ColorCMYKPlusN.ColorType.Cyan) && types.Contains(ColorCMYKPlusN.ColorType.Yellow);
-                case ColorCMYKPlusN.ColorType.White:
-                case ColorCMYKPlusN.ColorType.Black:
-                case ColorCMYKPlusN.ColorType.Neutral:
-                case ColorCMYKPlusN.ColorType.Gray: return types.Contains(ColorCMYKPlusN.ColorType.Cyan) && types.Contains(ColorCMYKPlusN.ColorType.Magenta) && types.Contains(ColorCMYKPlusN.ColorType.Yellow);
+                case ColorCMYKPlusN.ColorType.CM: return types.Contains(ColorCMYKPlusN.ColorType.C) && types.Contains(ColorCMYKPlusN.ColorType.M);
+                case ColorCMYKPlusN.ColorType.MY: return types.Contains(ColorCMYKPlusN.ColorType.M) && types.Contains(ColorCMYKPlusN.ColorType.Y);
+                case ColorCMYKPlusN.ColorType.CY: return types.Contains(ColorCMYKPlusN.ColorType.C) && types.Contains(ColorCMYKPlusN.ColorType.Y);
+                case ColorCMYKPlusN.ColorType.CMY25:
+                case ColorCMYKPlusN.ColorType.CMY50:
+                case ColorCMYKPlusN.ColorType.CMY75:
+                case ColorCMYKPlusN.ColorType.CMY: return types.Contains(ColorCMYKPlusN.ColorType.C) && types.Contains(ColorCMYKPlusN.ColorType.M) && types.Contains(ColorCMYKPlusN.ColorType.Y);
                 default: return types.Contains(patch.ColorObject.GetColorType());
             }
         }
@@ -770,7 +770,7 @@ namespace telraLor
             int numLeadingGap = 0;
             for (int i = 0; i < allPatches.Count; i++)
             {
-                if (allPatches[i].PatchType == PatchType.Unknown || allPatches[i].PatchType == PatchType.Blank)
+                if (allPatches[i].PatchType == PatchType.Undefined || allPatches[i].PatchType == PatchType.PATCH_TYPE_SPACER)
                     numLeadingGap++;
                 else
                     break;
@@ -779,7 +779,7 @@ namespace telraLor
             int numTrailingGap = 0;
             for (int i = allPatches.Count - 1; i >= 0; i--)
             {
-                if (allPatches[i].PatchType == PatchType.Unknown || allPatches[i].PatchType == PatchType.Blank)
+                if (allPatches[i].PatchType == PatchType.Undefined || allPatches[i].PatchType == PatchType.PATCH_TYPE_SPACER)
                     numTrailingGap++;
                 else
                     break;

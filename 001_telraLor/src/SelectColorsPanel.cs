@@ -472,7 +472,7 @@ namespace telraLor
                         {
                             // The dial is shown only for colors that carry color values other than
                             // None and CMYKPlusN.
-                            if (!color.HasColorValueType(ColorValueType.None) &&
+                            if (!color.HasColorValueType(ColorValueType.Undefined) &&
                               !color.HasColorValueType(ColorValueType.CMYKPlusN))
                             {
                                 densityDialAtIndex.Show();
@@ -771,7 +771,7 @@ namespace telraLor
                             : colorLibrary.Measurements.Cast<Zalterix.ZalterixDevices.SDMeasurement>().FirstOrDefault();
                         // The dialog is prefilled from the first measurement of the first library,
                         // if there is one.
-                        var dlg = new telraLor.Common.SelectIlluminantObserverAndMeasurementConditionFromTextDialog()
+                        var dlg = new SelectIlluminantObserverAndMeasurementConditionFromTextDialog()
                         {
                             TextBoxContent = File.ReadAllText(filePath),
                             Illuminant = measurement?.Illuminant,
@@ -834,13 +834,13 @@ namespace telraLor
         public void LoadColorsFromJob(Job job)
         {
             ColorObject[] substrates = new ColorObject[0];
-            if (job.AllowSubstrateDE || job.EnableColorDrive) substrates = job.ColorBar.FindUniqueColorsOfType(PatchType.Substrate);
+            if (job.AllowSubstrateDE || job.EnableColorDrive) substrates = job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_SUBSTRATE);
             foreach (var i in substrates)
                 addDestinationRow(i);
 
             ColorObject[] solids = new ColorObject[0];
             if (job.AllowSpotSolidsDD || job.AllowSpotSolidsDE || job.AllowProcessSolidsDD || job.AllowProcessSolidsDE || job.EnableColorDrive)
-                solids = job.ColorBar.FindUniqueColorsOfType(PatchType.Solid);
+                solids = job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_SOLIDS);
             foreach (var i in solids)
             {
                 addDestinationRow(i);
@@ -848,13 +848,13 @@ namespace telraLor
 
             var overprints = new ColorObject[0];
             if (job.AllowOverprintsDE || job.AllowOverprintsTrap || job.EnableColorDrive)
-                overprints = job.ColorBar.FindUniqueColorsOfType(PatchType.Overprint);
+                overprints = job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_OVERPRINTS);
             foreach (var i in overprints)
                 addDestinationRow(i);
 
             var grays = new ColorObject[0];
             if (job.AllowGrayBalanceDE || job.AllowG7DLCh || job.EnableColorDrive)
-                grays = job.ColorBar.FindUniqueColorsOfType(PatchType.Greybalance);
+                grays = job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_GRAYBAL);
             grays = sortGrayBalanceColors(grays);
             foreach (var i in grays)
                 addDestinationRow(i);
@@ -862,9 +862,9 @@ namespace telraLor
             if(job.AllowG7DLCh)
             {
                 // Only the first patch found at each black tint is used.
-                int[] cmyPatch25Indexes = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.Black, 25);
-                int[] cmyPatch50Indexes = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.Black, 50);
-                int[] cmyPatch75Indexes = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.Black, 75);
+                int[] cmyPatch25Indexes = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.K, 25);
+                int[] cmyPatch50Indexes = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.K, 50);
+                int[] cmyPatch75Indexes = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.K, 75);
                 if (cmyPatch25Indexes.Length > 0 && cmyPatch25Indexes[0] >= 0 && cmyPatch25Indexes[0] < job.ColorBar.Patches.Length)
                 {
                     ColorObject color25 = job.ColorBar.Patches[cmyPatch25Indexes[0]].ColorObject;
@@ -927,7 +927,7 @@ namespace telraLor
             ColorObject[] substratesInBar = new ColorObject[0];
             if (job.AllowSubstrateDE || job.EnableColorDrive)
             {
-                substratesInBar = job.ColorBar.FindUniqueColorsOfType(PatchType.Substrate);
+                substratesInBar = job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_SUBSTRATE);
                 selectedColors.TryGetValue("substrates", out substrates);
             }
             for (int i = 0; i < substratesInBar.Length; ++i)
@@ -943,7 +943,7 @@ namespace telraLor
             ColorObject[] solidsInBar = new ColorObject[0];
             if (job.AllowSpotSolidsDD || job.AllowSpotSolidsDE || job.AllowProcessSolidsDD || job.AllowProcessSolidsDE || job.EnableColorDrive)
             {
-                solidsInBar = job.ColorBar.FindUniqueColorsOfType(PatchType.Solid);
+                solidsInBar = job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_SOLIDS);
                 selectedColors.TryGetValue("solids", out solids);
             }
             for (int i = 0; i < solidsInBar.Length; ++i)
@@ -957,7 +957,7 @@ namespace telraLor
             ColorObject[] overprintsInBar = new ColorObject[0];
             if (job.AllowOverprintsDE || job.AllowOverprintsTrap || job.EnableColorDrive)
             {
-                overprintsInBar = job.ColorBar.FindUniqueColorsOfType(PatchType.Overprint);
+                overprintsInBar = job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_OVERPRINTS);
                 selectedColors.TryGetValue("overprints", out overprints);
             }
             for (int i = 0; i < overprintsInBar.Length; ++i)
@@ -981,7 +981,7 @@ namespace telraLor
             ColorObject[] graysInBar = new ColorObject[0];
             if (job.AllowGrayBalanceDE || job.AllowG7DLCh || job.EnableColorDrive)
             {
-                graysInBar = job.ColorBar.FindUniqueColorsOfType(PatchType.Greybalance);
+                graysInBar = job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_GRAYBAL);
                 graysInBar = sortGrayBalanceColors(graysInBar);
                 // Gray targets come from "grays" when gray-balance ΔE is on, otherwise from the G7
                 // CMY set. Both are read after the bar grays are sorted, so position i means the
@@ -1006,9 +1006,9 @@ namespace telraLor
             }
             if (job.AllowG7DLCh)
             {
-                int[] cmyPatch25Indexes = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.Black, 25);
-                int[] cmyPatch50Indexes = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.Black, 50);
-                int[] cmyPatch75Indexes = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.Black, 75);
+                int[] cmyPatch25Indexes = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.K, 25);
+                int[] cmyPatch50Indexes = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.K, 50);
+                int[] cmyPatch75Indexes = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.K, 75);
                 ColorObject[] g7ks = null;
                 selectedColors.TryGetValue("g7Ks", out g7ks);
 
@@ -1044,9 +1044,9 @@ namespace telraLor
         }
 
         /// <summary>
-        /// Orders grays as CY, MY, CM, then CMY, taking only the first patch of each type. The
-        /// result has the input's length, and unfilled slots stay null; for example [CMY, CY]
-        /// becomes [CY, CMY], and [CY, X] with X of another type becomes [CY, null]. It returns
+        /// Orders grays as CMY25, CMY50, CMY75, then CMY, taking only the first patch of each type. The
+        /// result has the input's length, and unfilled slots stay null; for example [CMY, CMY25]
+        /// becomes [CMY25, CMY], and [CMY25, X] with X of another type becomes [CMY25, null]. It returns
         /// early once every slot is filled.
         /// </summary>
         public static ColorObject[] SortGrayBalanceColorsOut(ColorObject[] grays)
@@ -1055,7 +1055,7 @@ namespace telraLor
             ColorObject[] graysOut = new ColorObject[grays.Length];
             foreach (var gray in grays)
             {
-                if (gray.GetColorType() == ColorCMYKPlusN.ColorType.CyanYellowGrey)
+                if (gray.GetColorType() == ColorCMYKPlusN.ColorType.CMY25)
                 {
                     graysOut[count++] = gray;
                     break;
@@ -1065,7 +1065,7 @@ namespace telraLor
                 return graysOut;
             foreach (var gray in grays)
             {
-                if (gray.GetColorType() == ColorCMYKPlusN.ColorType.MagentaYellowGrey)
+                if (gray.GetColorType() == ColorCMYKPlusN.ColorType.CMY50)
                 {
                     graysOut[count++] = gray;
                     break;
@@ -1075,7 +1075,7 @@ namespace telraLor
                 return graysOut;
             foreach (var gray in grays)
             {
-                if (gray.GetColorType() == ColorCMYKPlusN.ColorType.CyanMagentaGrey)
+                if (gray.GetColorType() == ColorCMYKPlusN.ColorType.CMY75)
                 {
                     graysOut[count++] = gray;
                     break;
@@ -1085,7 +1085,7 @@ namespace telraLor
                 return graysOut;
             foreach (var gray in grays)
             {
-                if (gray.GetColorType() == ColorCMYKPlusN.ColorType.CyanMagentaYellowGrey)
+                if (gray.GetColorType() == ColorCMYKPlusN.ColorType.CMY)
                 {
                     graysOut[count++] = gray;
                     break;
@@ -1117,16 +1117,16 @@ namespace telraLor
                 ColorCMYKPlusN.ColorType colorType = color.GetColorType();
                 switch (colorType)
                 {
-                    case ColorCMYKPlusN.ColorType.CyanYellowGrey:
+                    case ColorCMYKPlusN.ColorType.CMY25:
                         colorTypeString = "CMY (25%)";
                         break;
-                    case ColorCMYKPlusN.ColorType.MagentaYellowGrey:
+                    case ColorCMYKPlusN.ColorType.CMY50:
                         colorTypeString = "CMY (50%)";
                         break;
-                    case ColorCMYKPlusN.ColorType.CyanMagentaGrey:
+                    case ColorCMYKPlusN.ColorType.CMY75:
                         colorTypeString = "CMY (75%)";
                         break;
-                    case ColorCMYKPlusN.ColorType.CyanMagentaYellowGrey:
+                    case ColorCMYKPlusN.ColorType.CMY:
                         colorTypeString = "CMY (100%)";
                         break;
                     default:
@@ -1157,16 +1157,16 @@ namespace telraLor
                 ColorCMYKPlusN.ColorType colorType = color.GetColorType();
                 switch (colorType)
                 {
-                    case ColorCMYKPlusN.ColorType.CyanYellowGrey:
+                    case ColorCMYKPlusN.ColorType.CMY25:
                         colorTypeString = "CMY (25%)";
                         break;
-                    case ColorCMYKPlusN.ColorType.MagentaYellowGrey:
+                    case ColorCMYKPlusN.ColorType.CMY50:
                         colorTypeString = "CMY (50%)";
                         break;
-                    case ColorCMYKPlusN.ColorType.CyanMagentaGrey:
+                    case ColorCMYKPlusN.ColorType.CMY75:
                         colorTypeString = "CMY (75%)";
                         break;
-                    case ColorCMYKPlusN.ColorType.CyanMagentaYellowGrey:
+                    case ColorCMYKPlusN.ColorType.CMY:
                         colorTypeString = "CMY (100%)";
                         break;
                     default:
@@ -1578,7 +1578,7 @@ namespace telraLor
             if (label.Text.Contains("Substrate"))
                 return ColorObjectType.Substrate;
             else
-                return ColorObjectType.PatchColor;
+                return ColorObjectType.Standard;
         }
 
         private ColorCMYKPlusN.ColorType colorTypeFromDestIndex(int index)
@@ -1591,19 +1591,19 @@ namespace telraLor
             if( !ColorCMYKPlusN.ColorType.TryParse(label.Text, out colorType) )
             {
                 if (label.Text == "CMY (25%)")
-                    colorType = ColorCMYKPlusN.ColorType.CyanYellowGrey;
+                    colorType = ColorCMYKPlusN.ColorType.CMY25;
                 else if (label.Text == "CMY (50%)")
-                    colorType = ColorCMYKPlusN.ColorType.MagentaYellowGrey;
+                    colorType = ColorCMYKPlusN.ColorType.CMY50;
                 else if (label.Text == "CMY (75%)")
-                    colorType = ColorCMYKPlusN.ColorType.CyanMagentaGrey;
+                    colorType = ColorCMYKPlusN.ColorType.CMY75;
                 else if (label.Text == "CMY (100%)")
-                    colorType = ColorCMYKPlusN.ColorType.CyanMagentaYellowGrey;
+                    colorType = ColorCMYKPlusN.ColorType.CMY;
                 else if (label.Text == "K (25%)")   // we still need this because an n-color print might have SKCMY25K50 (patches were actually CMY25 before adding ink correction block
-                    colorType = ColorCMYKPlusN.ColorType.Black;
+                    colorType = ColorCMYKPlusN.ColorType.K;
                 else if (label.Text == "K (50%)")
-                    colorType = ColorCMYKPlusN.ColorType.Black;
+                    colorType = ColorCMYKPlusN.ColorType.K;
                 else if (label.Text == "K (75%)")
-                    colorType = ColorCMYKPlusN.ColorType.Black;
+                    colorType = ColorCMYKPlusN.ColorType.K;
                 else
                     colorType = (ColorCMYKPlusN.ColorType)(-1);
             }

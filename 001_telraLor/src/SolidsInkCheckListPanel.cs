@@ -142,8 +142,8 @@ namespace telraLor
 				// The left column always shows the physically left side. When the gear side is on
 				// the right, "gearSideType" holds Person, and the icons follow in
 				// adjustForSplitView.
-				PressSideType gearSideType = (mf.GearSideRight) ? PressSideType.Person : PressSideType.Gear;
-				PressSideType personSideType = (mf.GearSideRight) ? PressSideType.Gear : PressSideType.Person;
+				PressSideType gearSideType = (mf.GearSideRight) ? PressSideType.Operator : PressSideType.Gear;
+				PressSideType personSideType = (mf.GearSideRight) ? PressSideType.Gear : PressSideType.Operator;
 
 				this.adjustForSplitView(gearSideType, personSideType);
 				this.loadInkCheckPanels(job, gearSideType, true, nextPanelLocation);
@@ -303,7 +303,7 @@ namespace telraLor
 
 				// Set side - so the control can set colors appropriately (Vision Reference Colors
 				// need to be colored according to which side they appear on
-				iccp.PressSide = (isVisionJob) ? pressSide : PressSideType.None; // PressSideType.None for Spectro jobs
+				iccp.PressSide = (isVisionJob) ? pressSide : PressSideType.Undefined; // PressSideType.None for Spectro jobs
 
 				// Load Anilox Id
 				iccp.LoadAniloxData(this.selectedAniloxLut);
@@ -477,7 +477,7 @@ namespace telraLor
 					List<int> measurementIndicies = null;
 
 					// Look up data
-					if (panel.PressSide != PressSideType.None)
+					if (panel.PressSide != PressSideType.Undefined)
 					{
 						// Webfed
 						measurementIndicies = JobUtils2.FindValidPatchesForSides(job, panel.PressSide);

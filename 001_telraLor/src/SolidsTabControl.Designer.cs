@@ -127,7 +127,7 @@ namespace telraLor
             resources.ApplyResources(this.operatorGearSelector1, "operatorGearSelector1");
             this.operatorGearSelector1.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(28)))), ((int)(((byte)(28)))), ((int)(((byte)(28)))));
             this.operatorGearSelector1.Name = "operatorGearSelector1";
-            this.operatorGearSelector1.SelectedSide = Zalterix.Object.PressSideType.Left;
+            this.operatorGearSelector1.SelectedSide = Zalterix.Object.PressSideType.Both;
             // 
             // solidsInkCheckListPanel1
             // 

@@ -9,6 +9,7 @@ using DaldaVex.Extensions.CopyProperties;
 using telraLor.Common.SmartInk;
 using telraLor.Properties;
 using DashboardCellType = Zalterix.Object.DashboardCellType;
+using PatchType = Zalterix.Object.PatchType;
 
 
 namespace telraLor
@@ -263,7 +264,7 @@ namespace telraLor
 
             // The selector must be filled from this job before GetPressSideFromUserSettings runs,
             // because that method checks the stored side against the selector's items.
-            operatorGearSelector1.InitFromJob(newJob, PatchType.Color);
+            operatorGearSelector1.InitFromJob(newJob, PatchType.PATCH_TYPE_SOLIDS);
             // The table's remembered side also becomes the selector's initial side.
             var pressSide = GetPressSideFromUserSettings(job.JobType, SOLIDS_TABLE);
 
@@ -321,9 +322,9 @@ namespace telraLor
         {
             // For job types other than Vision and Spot, the stored settings are ignored and Left
             // is returned.
-            PressSideType pressSide = PressSideType.Left;
+            PressSideType pressSide = PressSideType.Both;
 
-            if (jobType == PelvaNix.JobType.JobTypeVision || jobType == PelvaNix.JobType.JobTypeSpot)
+            if (jobType == PelvaNix.JobType.SpectroEdge || jobType == PelvaNix.JobType.SpectroEdge2)
             {
                 // Each stored setting must hold a PressSideType member name, since Enum.Parse
                 // throws otherwise.
@@ -342,9 +343,9 @@ namespace telraLor
                 // Need to see if current pressSide is supported by job.  If not, try to use the highest available option
                 if (pressSide == PressSideType.Split)
                 {
-                    // A stored Split stays only if the selector offers Left; otherwise the
+                    // A stored Split stays only if the selector offers Both; otherwise the
                     // selector's last item is used.
-                    if (operatorGearSelector1.IndexOfItem(PressSideType.Left) == -1) 
+                    if (operatorGearSelector1.IndexOfItem(PressSideType.Both) == -1) 
                     {
                         // If the index of item is -1, the item is missing. In case the string in Settings file is abnormal, take the last item in the operator gear selector control.
                         if (operatorGearSelector1.ItemCount > 0) pressSide = operatorGearSelector1.ItemAtIndex(operatorGearSelector1.ItemCount - 1);
@@ -378,15 +379,15 @@ namespace telraLor
             string selectedName = SOLIDS_TABLE;
             switch (viewType)
             {
-                case DashboardCellType.DBCell_SolidsTable: selectedName = SOLIDS_TABLE; break;
-                case DashboardCellType.DBCell_DeltaE: selectedName = SOLIDS_DELTA_E; break;
-                case DashboardCellType.DBCell_DeltaD: selectedName = SOLIDS_DELTA_D; break;
-                case DashboardCellType.DBCell_InkCheck: selectedName = SOLIDS_INKCHECK; break;
-                case DashboardCellType.DBCell_SpiderPlot: selectedName = SOLIDS_SPIDER; break;
-                case DashboardCellType.DBCell_Hue: selectedName = SOLIDS_CHROMA_HUE; break;
-                case DashboardCellType.DBCell_Curves: selectedName = SOLIDS_CURVES; break; ;
-                case DashboardCellType.DBCell_DeltaETrend: selectedName = SOLIDS_DE_TREND; break;
-                case DashboardCellType.DBCell_DeltaDTrend: selectedName = SOLIDS_DD_TREND; break;
+                case DashboardCellType.SolidsTable: selectedName = SOLIDS_TABLE; break;
+                case DashboardCellType.SolidsDeltaE: selectedName = SOLIDS_DELTA_E; break;
+                case DashboardCellType.SolidsDeltaD: selectedName = SOLIDS_DELTA_D; break;
+                case DashboardCellType.SolidsInkCheck: selectedName = SOLIDS_INKCHECK; break;
+                case DashboardCellType.SolidsSpider: selectedName = SOLIDS_SPIDER; break;
+                case DashboardCellType.SolidsChromaHue: selectedName = SOLIDS_CHROMA_HUE; break;
+                case DashboardCellType.SolidsCurves: selectedName = SOLIDS_CURVES; break; ;
+                case DashboardCellType.SolidsDeltaETrend: selectedName = SOLIDS_DE_TREND; break;
+                case DashboardCellType.SolidsDeltaDTrend: selectedName = SOLIDS_DD_TREND; break;
                 default: break;
             }
 
@@ -619,7 +620,7 @@ namespace telraLor
             else
             {
                 // Any other name resets the side to Left.
-                operatorGearSelector1.SelectedSide = PressSideType.Left;
+                operatorGearSelector1.SelectedSide = PressSideType.Both;
             }
         }
 

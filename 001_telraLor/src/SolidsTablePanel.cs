@@ -335,7 +335,7 @@ namespace telraLor
             for (int i = 0; i < m_job.ColorBar.Patches.Length; i++)
             {
                 if (patchIndex != -1 && i != patchIndex) continue;
-                if (m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.Solid) continue;
+                if (m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.SD) continue;
                 if (m_job.IsVisionJob && !JobUtils2.ShouldPlotPatch(m_job, i, side)) continue;
                 addRowFromPatch(i);
             }

@@ -252,7 +252,7 @@ namespace telraLor
 				return res;
 			switch (patch.PatchType)
 			{
-				case Zalterix.Object.PatchType.Solid:
+				case Zalterix.Object.PatchType.PATCH_TYPE_SOLIDS:
 					if (patch.IsSpot())
 					{
 						res.Add(spotSolidsDDCheckBox);
@@ -265,21 +265,21 @@ namespace telraLor
 					}
 					break;
 
-				case Zalterix.Object.PatchType.Tint:
+				case Zalterix.Object.PatchType.PATCH_TYPE_TINTS:
 					res.Add(tintsTVICheckBox);
 					if (patch.IsMTS())
 						res.Add(tintsMTSCheckBox);
 					break;
 
-				case Zalterix.Object.PatchType.Over:
+				case Zalterix.Object.PatchType.PATCH_TYPE_OVERPRINTS:
 					res.Add(overprintsDECheckBox);
 					res.Add(overprintsTrapCheckBox);
 					break;
-				case Zalterix.Object.PatchType.Gray:
+				case Zalterix.Object.PatchType.PATCH_TYPE_GRAYBAL:
 					res.Add(grayBalanceDECheckBox);
 					res.Add(g7LCHCheckBox);
 					break;
-				case Zalterix.Object.PatchType.Substrate:
+				case Zalterix.Object.PatchType.PATCH_TYPE_SUBSTRATE:
 					res.Add(substrateDECheckBox);
 					break;
 			}
@@ -321,33 +321,33 @@ namespace telraLor
 		private void refreshVisibleReportingMetrics(Zalterix.Object.Patch[] patches)
 		{
 			// Substrates
-			var indSubstrate = System.Array.FindIndex(patches, p => (p.PatchType == Zalterix.Object.PatchType.Substrate));
+			var indSubstrate = System.Array.FindIndex(patches, p => (p.PatchType == Zalterix.Object.PatchType.PATCH_TYPE_SUBSTRATE));
 			bool flag_substrate = (indSubstrate != -1);
 			substrateRow.Visible = flag_substrate;
 
 			// Solids
-			var indSolidProcess = System.Array.FindIndex(patches, p => (p.PatchType == Zalterix.Object.PatchType.Solid && (p.IsSpot() == false)));
+			var indSolidProcess = System.Array.FindIndex(patches, p => (p.PatchType == Zalterix.Object.PatchType.PATCH_TYPE_SOLIDS && (p.IsSpot() == false)));
 			bool flag_solidProcess = (indSolidProcess != -1);
-			var indSolidSpot = System.Array.FindIndex(patches, p => (p.PatchType == Zalterix.Object.PatchType.Solid && (p.IsSpot() == true)));
+			var indSolidSpot = System.Array.FindIndex(patches, p => (p.PatchType == Zalterix.Object.PatchType.PATCH_TYPE_SOLIDS && (p.IsSpot() == true)));
 			bool flag_solidSpot = (indSolidSpot != -1);
 			solidsRow.Visible = flag_solidProcess || flag_solidSpot;
 
 			adjustSolidsRowVisibility(patches);
 
 			// Tints
-			var indTint = System.Array.FindIndex(patches, p => (p.PatchType == Zalterix.Object.PatchType.Tint));
+			var indTint = System.Array.FindIndex(patches, p => (p.PatchType == Zalterix.Object.PatchType.PATCH_TYPE_TINTS));
 			bool flag_tint = (indTint != -1);
 			tintsRow.Visible = flag_tint;
 			bool igotMTSPatch = hasMTSPatch(patches);
 			tintsMTSCheckBox.Visible = igotMTSPatch;
 
 			// Overprints
-			var indOver = System.Array.FindIndex(patches, p => (p.PatchType == Zalterix.Object.PatchType.Over));
+			var indOver = System.Array.FindIndex(patches, p => (p.PatchType == Zalterix.Object.PatchType.PATCH_TYPE_OVERPRINTS));
 			bool flag_over = (indOver != -1);
 			overprintsRow.Visible = flag_over;
 
 			// Gray Balances
-			var indGrayBalance = System.Array.FindIndex(patches, p => (p.PatchType == Zalterix.Object.PatchType.Gray));
+			var indGrayBalance = System.Array.FindIndex(patches, p => (p.PatchType == Zalterix.Object.PatchType.PATCH_TYPE_GRAYBAL));
 			bool flag_grayBalance = (indGrayBalance != -1);
 			grayBalanceRow.Visible = flag_grayBalance;
 		}
@@ -360,7 +360,7 @@ namespace telraLor
 			System.Drawing.Point loc_solidDD = spotSolidsDDCheckBox.Location;
 			bool procSolidHidden = false;
 
-			var indSolidProcess = System.Array.FindIndex(patches, p => (p.PatchType == Zalterix.Object.PatchType.Solid && (p.IsSpot() == false)));
+			var indSolidProcess = System.Array.FindIndex(patches, p => (p.PatchType == Zalterix.Object.PatchType.PATCH_TYPE_SOLIDS && (p.IsSpot() == false)));
 			bool flag_solidProcess = (indSolidProcess != -1);
 			if (flag_solidProcess)
 			{
@@ -377,7 +377,7 @@ namespace telraLor
 			}
 
 			bool spotSolidHidden = false;
-			var indSolidSpot = System.Array.FindIndex(patches, p => (p.PatchType == Zalterix.Object.PatchType.Solid && (p.IsSpot() == true)));
+			var indSolidSpot = System.Array.FindIndex(patches, p => (p.PatchType == Zalterix.Object.PatchType.PATCH_TYPE_SOLIDS && (p.IsSpot() == true)));
 			bool flag_solidSpot = (indSolidSpot != -1);
 			if (flag_solidSpot)
 			{

@@ -697,24 +697,24 @@ namespace telraLor {
             if (colorBar == null) return;
             colorBar.ReportMetrics = new ReportMetrics();
 
-            colorBar.ReportMetrics.AllowSubstrateDE = colorBar.HasPatchType( PatchType.Substrate ) && substrateDECheckBox.Checked;
+            colorBar.ReportMetrics.AllowSubstrateDE = colorBar.HasPatchType( PatchType.PATCH_TYPE_SUBSTRATE ) && substrateDECheckBox.Checked;
             colorBar.ReportMetrics.AllowProcessSolidsDD = colorBar.HasProcessSolids && processSolidsDDCheckBox.Checked;
             colorBar.ReportMetrics.AllowProcessSolidsDE = colorBar.HasProcessSolids && processSolidsDECheckBox.Checked;
             colorBar.ReportMetrics.AllowSpotSolidsDD = colorBar.HasSpotSolids && spotSolidsDDCheckBox.Checked;
             colorBar.ReportMetrics.AllowSpotSolidsDE = colorBar.HasSpotSolids && spotSolidsDECheckBox.Checked;
-            colorBar.ReportMetrics.AllowTintsTVI = colorBar.HasPatchType( PatchType.Tint ) && tintsTVICheckBox.Checked;
+            colorBar.ReportMetrics.AllowTintsTVI = colorBar.HasPatchType( PatchType.PATCH_TYPE_TINTS ) && tintsTVICheckBox.Checked;
             colorBar.ReportMetrics.AllowTintsMTS = colorBar.HasMidTones() && tintsMTSCheckBox.Checked;
-            colorBar.ReportMetrics.AllowOverprintsDE = colorBar.HasPatchType( PatchType.Overprint ) && overprintsDECheckBox.Checked;
-            colorBar.ReportMetrics.AllowOverprintsTrap = colorBar.HasPatchType( PatchType.Overprint ) && overprintsTrapCheckBox.Checked;
+            colorBar.ReportMetrics.AllowOverprintsDE = colorBar.HasPatchType( PatchType.PATCH_TYPE_OVERPRINTS ) && overprintsDECheckBox.Checked;
+            colorBar.ReportMetrics.AllowOverprintsTrap = colorBar.HasPatchType( PatchType.PATCH_TYPE_OVERPRINTS ) && overprintsTrapCheckBox.Checked;
             // Exactly one gray method can be saved as enabled, chosen by the combo index. Any
             // index other than 0 counts as G7.
             if (grayComboBox.SelectedIndex == 0) {
-                colorBar.ReportMetrics.AllowGrayBalanceDE = colorBar.HasPatchType( PatchType.BalancedGray ) && grayBalanceDECheckBox.Checked;
+                colorBar.ReportMetrics.AllowGrayBalanceDE = colorBar.HasPatchType( PatchType.PATCH_TYPE_GRAYBAL ) && grayBalanceDECheckBox.Checked;
                 colorBar.ReportMetrics.AllowG7DLCh = false;          
             }
             else {
                 colorBar.ReportMetrics.AllowGrayBalanceDE = false;
-                colorBar.ReportMetrics.AllowG7DLCh = colorBar.HasPatchType( PatchType.BalancedGray ) && g7LCHCheckBox.Checked;
+                colorBar.ReportMetrics.AllowG7DLCh = colorBar.HasPatchType( PatchType.PATCH_TYPE_G7 ) && g7LCHCheckBox.Checked;
             }
         }
         /// <summary>

@@ -326,7 +326,7 @@ namespace telraLor
                 ArrayList procColors = new ArrayList();
                 for (int i = 0; i < value.Patches.Length; i++)
                 {
-                    if (value.Patches[i].PatchType == PatchType.Solid)
+                    if (value.Patches[i].PatchType == PatchType.PATCH_TYPE_SOLIDS)
                     {
                         if (!procColors.Contains(value.Patches[i].Label))
                         {
@@ -593,15 +593,15 @@ namespace telraLor
             if (indexes.Length > 0) MY_swatch.Patch.ColorObject = cbar.Patches[indexes[0]].ColorObject;
             indexes = cbar.FindPatchIndexesByColorType(ct.CMY, false);
             if (indexes.Length > 0) CMY_swatch.Patch.ColorObject = cbar.Patches[indexes[0]].ColorObject;
-            indexes = cbar.FindPatchIndexesByColorType(ct.HC, false);
+            indexes = cbar.FindPatchIndexesByColorType(ct.CMY25, false);
             if (indexes.Length > 0) HC_swatch.Patch.ColorObject = cbar.Patches[indexes[0]].ColorObject;
-            indexes = cbar.FindPatchIndexesByColorType(ct.HR, false);
+            indexes = cbar.FindPatchIndexesByColorType(ct.CMY50, false);
             if (indexes.Length > 0) HR_swatch.Patch.ColorObject = cbar.Patches[indexes[0]].ColorObject;
-            indexes = cbar.FindPatchIndexesByColorType(ct.SC, false);
+            indexes = cbar.FindPatchIndexesByColorType(ct.CMY75, false);
             if (indexes.Length > 0) SC_swatch.Patch.ColorObject = cbar.Patches[indexes[0]].ColorObject;
 
             //Substrate
-            indexes = cbar.FindPatchIndexesByPatchType(PatchType.Substrate);
+            indexes = cbar.FindPatchIndexesByPatchType(PatchType.PATCH_TYPE_SUBSTRATE);
             if (indexes.Length > 0) PAP_swatch.Patch.ColorObject = cbar.Patches[indexes[0]].ColorObject;
         }
 
@@ -667,11 +667,11 @@ namespace telraLor
             if (cobj != null) MY_swatch.Patch.ColorObject = cobj;
             cobj = job.FindStandardByColorType(ct.CMY);
             if (cobj != null) CMY_swatch.Patch.ColorObject = cobj;
-            cobj = job.FindStandardByColorType(ct.HC);
+            cobj = job.FindStandardByColorType(ct.CMY25);
             if (cobj != null) HC_swatch.Patch.ColorObject = cobj;
-            cobj = job.FindStandardByColorType(ct.HR);
+            cobj = job.FindStandardByColorType(ct.CMY50);
             if (cobj != null) HR_swatch.Patch.ColorObject = cobj;
-            cobj = job.FindStandardByColorType(ct.SC);
+            cobj = job.FindStandardByColorType(ct.CMY75);
             if (cobj != null) SC_swatch.Patch.ColorObject = cobj;
 
             //Substrate
@@ -796,7 +796,7 @@ namespace telraLor
                 this.Controls[i].Enabled = this.m_canEdit;
             }
             // any additional disabled rules go below here
-            QR_swatch.Enabled = patchPanel.CountPatchesOfType(PatchType.QR) == 0;
+            QR_swatch.Enabled = patchPanel.CountPatchesOfType(PatchType.PATCH_TYPE_QRMARK) == 0;
             // Repeating doubles the count, so the button is enabled only while the doubled value
             // stays strictly below the maximum. For example, with a maximum of 30, 10 rows gives
             // 20 < 30 and the button is enabled, while 15 rows gives 30, which is not below 30, so

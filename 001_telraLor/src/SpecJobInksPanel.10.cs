@@ -213,7 +213,7 @@ namespace telraLor
 
             foreach (ColorObject colorObj in profile.Targets)
             {
-                if (colorObj.ObjectType == ColorObjectType.PAPER)
+                if (colorObj.ObjectType == ColorObjectType.Substrate)
                 {
                     if (m_hasPAPER)
                     {
@@ -261,7 +261,7 @@ namespace telraLor
                                     removeColorFromMenu(cmComboBox, colorObj);
                             }
                             break;
-                        case ColorCMYKPlusN.ColorType.CMY100:
+                        case ColorCMYKPlusN.ColorType.CMY:
                             if (m_hasCMY100)
                             {
                                 // The menu is picked by the tab shown now. If the tab changed
@@ -326,7 +326,7 @@ namespace telraLor
                             break;
                         // K targets are used only on the G7 tab and are keyed by exact dot
                         // percent. Any value other than 25, 50 or 75 is ignored.
-                        case ColorCMYKPlusN.ColorType.K100:
+                        case ColorCMYKPlusN.ColorType.K:
                             if (isShowingG7Tab())
                             {
                                 double dp = colorObj.GetDotPercent();
@@ -372,7 +372,7 @@ namespace telraLor
 
             foreach (ColorObject colorObj in profile.Targets)
             {
-                if (colorObj.ObjectType == ColorObjectType.PAPER)
+                if (colorObj.ObjectType == ColorObjectType.Substrate)
                 {
                     if (m_hasPAPER)
                     {
@@ -432,7 +432,7 @@ namespace telraLor
                                 }
                             }
                             break;
-                        case ColorCMYKPlusN.ColorType.CMY100:
+                        case ColorCMYKPlusN.ColorType.CMY:
                             if (m_hasCMY100)
                             {
                                 if (isShowingG7Tab())
@@ -508,7 +508,7 @@ namespace telraLor
                                 }
                             }
                             break;
-                        case ColorCMYKPlusN.ColorType.K100:
+                        case ColorCMYKPlusN.ColorType.K:
                             if (isShowingG7Tab())
                             {
                                 double dp = colorObj.GetDotPercent();
@@ -567,7 +567,7 @@ namespace telraLor
 
             foreach (ColorObject colorObj in profile.Targets)
             {
-                if (colorObj.ObjectType == ColorObjectType.PAPER)
+                if (colorObj.ObjectType == ColorObjectType.Substrate)
                 {
                     if (m_hasPAPER)
                     {
@@ -624,7 +624,7 @@ namespace telraLor
                                 }
                             }
                             break;
-                        case ColorCMYKPlusN.ColorType.CMY100:
+                        case ColorCMYKPlusN.ColorType.CMY:
                             if (m_hasCMY100)
                             {
                                 if (isShowingG7Tab())
@@ -700,7 +700,7 @@ namespace telraLor
                                 }
                             }
                             break;
-                        case ColorCMYKPlusN.ColorType.K100:
+                        case ColorCMYKPlusN.ColorType.K:
                             if (isShowingG7Tab())
                             {
                                 double dp = colorObj.GetDotPercent();

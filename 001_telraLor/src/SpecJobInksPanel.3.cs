@@ -476,8 +476,8 @@ namespace telraLor
                 ColorObject sc = job.FindStandardForSubstrate();
                 if (sc == null)
                 {
-                    if (isG7StandardSelected()) sc = findG7ColorStandard(G7Color.PAPER);
-                    else sc = findIsoColorStandard(ISOColor.PAPER);
+                    if (isG7StandardSelected()) sc = findG7ColorStandard(G7Color.PAP);
+                    else sc = findIsoColorStandard(ISOColor.PAP);
                 }
                 setSubstrateColor(sc);
                 setLabFromComboBox(substrateComboBox, subLDial, subADial, subBDial);
@@ -582,7 +582,7 @@ namespace telraLor
 
             if (m_hasMY)
             {
-                ColorObject myColor = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.Red);
+                ColorObject myColor = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.MY);
                 if (myColor == null)
                 {
                     if (isG7StandardSelected()) myColor = findG7ColorStandard(G7Color.MY);
@@ -599,7 +599,7 @@ namespace telraLor
             }
             if (m_hasCY)
             {
-                ColorObject cyColor = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.Green);
+                ColorObject cyColor = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.CY);
                 if (cyColor == null)
                 {
                     if (isG7StandardSelected()) cyColor = findG7ColorStandard(G7Color.CY);
@@ -614,7 +614,7 @@ namespace telraLor
             }
             if (m_hasCM)
             {
-                ColorObject cmColor = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.Blue);
+                ColorObject cmColor = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.CM);
                 if (cmColor == null)
                 {
                     if (isG7StandardSelected()) cmColor = findG7ColorStandard(G7Color.CM);
@@ -641,7 +641,7 @@ namespace telraLor
             {
                 bool lastLoadingValue = m_isLoading;
                 m_isLoading = true;
-                ColorObject gray25 = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.Gray25);
+                ColorObject gray25 = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.CMY25);
                 if (gray25 != null)
                 {
                     selectColor(grayBal25ComboBox, gray25);
@@ -654,7 +654,7 @@ namespace telraLor
             {
                 bool lastLoadingValue = m_isLoading;
                 m_isLoading = true;
-                ColorObject gray50 = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.Gray50);
+                ColorObject gray50 = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.CMY50);
                 if (gray50 != null)
                 {
                     selectColor(grayBal50ComboBox, gray50);
@@ -667,7 +667,7 @@ namespace telraLor
             {
                 bool lastLoadingValue = m_isLoading;
                 m_isLoading = true;
-                ColorObject gray75 = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.Gray75);
+                ColorObject gray75 = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.CMY75);
                 if (gray75 != null)
                 {
                     selectColor(grayBal75ComboBox, gray75);
@@ -680,7 +680,7 @@ namespace telraLor
             {
                 bool lastLoadingValue = m_isLoading;
                 m_isLoading = true;
-                ColorObject gray100 = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.Gray100);
+                ColorObject gray100 = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.CMY);
                 if (gray100 == null)
                 {
                     gray100 = findIsoColorStandard(ISOColor.CMY);
@@ -705,7 +705,7 @@ namespace telraLor
             {
                 bool lastLoadingValue = m_isLoading;
                 m_isLoading = true;
-                ColorObject cmy25 = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.Gray25);
+                ColorObject cmy25 = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.CMY25);
                 if (cmy25 == null)
                 {
                     cmy25 = findG7ColorStandard(G7Color.CMY25);
@@ -722,7 +722,7 @@ namespace telraLor
             {
                 bool lastLoadingValue = m_isLoading;
                 m_isLoading = true;
-                ColorObject cmy50 = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.Gray50);
+                ColorObject cmy50 = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.CMY50);
                 if (cmy50 == null)
                 {
                     cmy50 = findG7ColorStandard(G7Color.CMY50);
@@ -739,7 +739,7 @@ namespace telraLor
             {
                 bool lastLoadingValue = m_isLoading;
                 m_isLoading = true;
-                ColorObject cmy75 = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.Gray75);
+                ColorObject cmy75 = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.CMY75);
                 if (cmy75 == null)
                 {
                     cmy75 = findG7ColorStandard(G7Color.CMY75);
@@ -756,7 +756,7 @@ namespace telraLor
             {
                 bool lastLoadingValue = m_isLoading;
                 m_isLoading = true;
-                ColorObject cmy100 = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.Gray100);
+                ColorObject cmy100 = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.CMY);
                 if (cmy100 == null)
                 {
                     cmy100 = findG7ColorStandard(G7Color.CMY100);
@@ -773,7 +773,7 @@ namespace telraLor
             {
                 bool lastLoadingValue = m_isLoading;
                 m_isLoading = true;
-                ColorObject k25 = job.FindStandardByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.Black, 25d);
+                ColorObject k25 = job.FindStandardByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.K, 25d);
                 if (k25 == null)
                 {
                     k25 = findG7ColorStandard(G7Color.K25);
@@ -790,7 +790,7 @@ namespace telraLor
             {
                 bool lastLoadingValue = m_isLoading;
                 m_isLoading = true;
-                ColorObject k50 = job.FindStandardByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.Black, 50d);
+                ColorObject k50 = job.FindStandardByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.K, 50d);
                 if (k50 == null)
                 {
                     k50 = findG7ColorStandard(G7Color.K50);
@@ -807,7 +807,7 @@ namespace telraLor
             {
                 bool lastLoadingValue = m_isLoading;
                 m_isLoading = true;
-                ColorObject k75 = job.FindStandardByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.Black, 75d);
+                ColorObject k75 = job.FindStandardByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.K, 75d);
                 if (k75 == null)
                 {
                     k75 = findG7ColorStandard(G7Color.K75);
@@ -959,7 +959,7 @@ namespace telraLor
                 {
                     ColorObject pickedColor = (ColorObject)cBox.Tag;
                     ColorObject selStdColor = ISOColors.GlobalIsoColors.FindColorByType(currentStandard(), pickedColor.GetColorType());
-                    if (selStdColor != null && selStdColor.HasColorValueType(DensCalType.L))
+                    if (selStdColor != null && selStdColor.HasColorValueType(DensCalType.TVI))
                     {
                         curveTVI = selStdColor.GetTVI();
                     }
@@ -985,7 +985,7 @@ namespace telraLor
                     String curStd = currentStandard();
                     ColorCMYKPlusN.ColorType typ = pickedColor.GetColorType();
                     ColorObject selStdColor = FOGRAColors.GlobalFOGRAColors.FindColorByType(curStd, typ);
-                    if (selStdColor != null && selStdColor.HasColorValueType(DensCalType.L))
+                    if (selStdColor != null && selStdColor.HasColorValueType(DensCalType.TVI))
                     {
                         curveTVI = selStdColor.GetTVI();
                     }

@@ -107,22 +107,22 @@ namespace telraLor
             Zalterix.Object.ColorObject co = (Zalterix.Object.ColorObject)tintComboBox.Tag;
             switch (co.GetColorType())
             {
-                case Zalterix.Object.ColorCMYKPlusN.ColorType.PROCESS_CYAN: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_C; break;
-                case Zalterix.Object.ColorCMYKPlusN.ColorType.PROCESS_MAGENTA: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_M; break;
-                case Zalterix.Object.ColorCMYKPlusN.ColorType.PROCESS_YELLOW: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_Y; break;
-                case Zalterix.Object.ColorCMYKPlusN.ColorType.PROCESS_BLACK: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_K; break;
-                case Zalterix.Object.ColorCMYKPlusN.ColorType.PLUS_PROCESS_5: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_P5; break;
-                case Zalterix.Object.ColorCMYKPlusN.ColorType.PLUS_PROCESS_6: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_P6; break;
-                case Zalterix.Object.ColorCMYKPlusN.ColorType.PLUS_PROCESS_7: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_P7; break;
-				case Zalterix.Object.ColorCMYKPlusN.ColorType.PLUS_PROCESS_8: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_P8; break;
-				case Zalterix.Object.ColorCMYKPlusN.ColorType.SPOT_1: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_S1; break;
-				case Zalterix.Object.ColorCMYKPlusN.ColorType.SPOT_2: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_S2; break;
-				case Zalterix.Object.ColorCMYKPlusN.ColorType.SPOT_3: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_S3; break;
-				case Zalterix.Object.ColorCMYKPlusN.ColorType.SPOT_4: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_S4; break;
-				case Zalterix.Object.ColorCMYKPlusN.ColorType.SPOT_5: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_S5; break;
-				case Zalterix.Object.ColorCMYKPlusN.ColorType.SPOT_6: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_S6; break;
-				case Zalterix.Object.ColorCMYKPlusN.ColorType.SPOT_7: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_S7; break;
-				case Zalterix.Object.ColorCMYKPlusN.ColorType.SPOT_8: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_S8; break;
+                case Zalterix.Object.ColorCMYKPlusN.ColorType.C: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_C; break;
+                case Zalterix.Object.ColorCMYKPlusN.ColorType.M: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_M; break;
+                case Zalterix.Object.ColorCMYKPlusN.ColorType.Y: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_Y; break;
+                case Zalterix.Object.ColorCMYKPlusN.ColorType.K: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_K; break;
+                case Zalterix.Object.ColorCMYKPlusN.ColorType.P5: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_P5; break;
+                case Zalterix.Object.ColorCMYKPlusN.ColorType.P6: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_P6; break;
+                case Zalterix.Object.ColorCMYKPlusN.ColorType.P7: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_P7; break;
+				case Zalterix.Object.ColorCMYKPlusN.ColorType.P8: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_P8; break;
+				case Zalterix.Object.ColorCMYKPlusN.ColorType.S1: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_S1; break;
+				case Zalterix.Object.ColorCMYKPlusN.ColorType.S2: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_S2; break;
+				case Zalterix.Object.ColorCMYKPlusN.ColorType.S3: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_S3; break;
+				case Zalterix.Object.ColorCMYKPlusN.ColorType.S4: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_S4; break;
+				case Zalterix.Object.ColorCMYKPlusN.ColorType.S5: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_S5; break;
+				case Zalterix.Object.ColorCMYKPlusN.ColorType.S6: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_S6; break;
+				case Zalterix.Object.ColorCMYKPlusN.ColorType.S7: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_S7; break;
+				case Zalterix.Object.ColorCMYKPlusN.ColorType.S8: curveName = telraLor.Properties.Settings.UserSettings.TVI_Curve_S8; break;
 			}
 			// The saved setting holds only a curve name. It is matched by exact, case-sensitive
 			// name against the items already in this combo box, so a curve that is no longer
@@ -183,7 +183,7 @@ namespace telraLor
 
             customCurveButton.Hide();
             // The substrate section needs both a paper patch and substrate Delta E enabled.
-            m_hasPAPER = job.ColorBar.HasPatchType(Zalterix.Object.PatchType.PAPER) && job.AllowSubstrateDE;
+            m_hasPAPER = job.ColorBar.HasPatchType(Zalterix.Object.PatchType.PATCH_TYPE_SUBSTRATE) && job.AllowSubstrateDE;
             G7Colors.GrayType gray;
             if (m_hasPAPER)
             {
@@ -209,7 +209,7 @@ namespace telraLor
             // counts from the previous job cannot make later loops walk controls that no longer
             // apply.
             m_solidDensityCount = 0;
-            if (job.ColorBar.HasPatchType(Zalterix.Object.PatchType.SOLID) && (job.AllowSpotSolidsDE || job.AllowSpotSolidsDD || job.AllowProcessSolidsDE || job.AllowProcessSolidsDD || job.EnableColorDrive))
+            if (job.ColorBar.HasPatchType(Zalterix.Object.PatchType.PATCH_TYPE_SOLIDS) && (job.AllowSpotSolidsDE || job.AllowSpotSolidsDD || job.AllowProcessSolidsDE || job.AllowProcessSolidsDD || job.EnableColorDrive))
             {
                 createSolidControlsForColorBar(job);
                 loadSolidMenusFromJob(job, hasPantoneLiveStds);
@@ -219,7 +219,7 @@ namespace telraLor
             // m_numTints limits the loop in loadTintSelectionsFromJob and getTintStandards. It
             // stays 0 when the job has no tint section, so those loops do nothing.
             m_numTints = 0;
-            if (job.ColorBar.HasPatchType(Zalterix.Object.PatchType.TINT) && (job.AllowTintsTVI || job.EnableColorDrive))
+            if (job.ColorBar.HasPatchType(Zalterix.Object.PatchType.PATCH_TYPE_TINTS) && (job.AllowTintsTVI || job.EnableColorDrive))
             {
                 customCurveButton.Show();
                 createTintControlsForColorBar(job);
@@ -230,7 +230,7 @@ namespace telraLor
 			m_hasCM = false;
 			m_hasCY = false;
 			m_hasMY = false;
-			if (job.ColorBar.HasPatchType(Zalterix.Object.PatchType.OVERPRINT) && (job.AllowOverprintsDE || job.AllowOverprintsTrap || job.EnableColorDrive))
+			if (job.ColorBar.HasPatchType(Zalterix.Object.PatchType.PATCH_TYPE_OVERPRINTS) && (job.AllowOverprintsDE || job.AllowOverprintsTrap || job.EnableColorDrive))
             {
 				adjustOverprintControlsForColorBar(job);
 				loadOverprintMenusFromJob(job);
@@ -247,7 +247,7 @@ namespace telraLor
             m_hasK25 = false;
             m_hasK50 = false;
             m_hasK75 = false;
-            if (job.ColorBar.HasPatchType(Zalterix.Object.PatchType.GRAY_BALANCE))
+            if (job.ColorBar.HasPatchType(Zalterix.Object.PatchType.PATCH_TYPE_GRAYBAL))
             {
                 adjustGrayBalanceControlsForColorBar(job);
                 loadGrayBalanceMenusFromJob(job);
@@ -407,10 +407,10 @@ namespace telraLor
 				// A name that matches no known label is treated as Custom only when the color bar
 				// lacks a 100% patch for any of C, M, Y or K. Otherwise the default year item
 				// chosen above is kept.
-				int[] kIdxs = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.PROCESS_BLACK, 100);
-				int[] cIdxs = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.PROCESS_CYAN, 100);
-				int[] mIdxs = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.PROCESS_MAGENTA, 100);
-				int[] yIdxs = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.PROCESS_YELLOW, 100);
+				int[] kIdxs = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.K, 100);
+				int[] cIdxs = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.C, 100);
+				int[] mIdxs = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.M, 100);
+				int[] yIdxs = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(Zalterix.Object.ColorCMYKPlusN.ColorType.Y, 100);
 				if (!(kIdxs.Length > 0 && cIdxs.Length > 0 && mIdxs.Length > 0 && yIdxs.Length > 0))
 				{
 					stdYearMenuItem = MENU_ITEM_CUSTOM;
@@ -493,10 +493,10 @@ namespace telraLor
                         if (lbl.Tag is int)
                         {
 							Zalterix.Object.ColorObject patchCO = m_solidRows[rowIndex].patchColorObj;
-                            Zalterix.Object.ColorValue cv = patchCO.GetColorValueByType(Zalterix.Object.ColorValueType.CMYKPLUSN);
+                            Zalterix.Object.ColorValue cv = patchCO.GetColorValueByType(Zalterix.Object.ColorValueType.CMYKPlusN);
                             if (cv != null)
                             {
-                                if (co.HasColorValueType(Zalterix.Object.ColorValueType.CMYKPLUSN))
+                                if (co.HasColorValueType(Zalterix.Object.ColorValueType.CMYKPlusN))
                                     co.SetCMYKPlusN(cv.ColorCMYKPlusN);
                                 else
                                     co.AddCMYKPlusN(cv.ColorCMYKPlusN);
@@ -528,14 +528,14 @@ namespace telraLor
                     {
 						// empty standard
 						Zalterix.Object.ColorObject co = new Zalterix.Object.ColorObject();
-						co.ObjectType = Zalterix.Object.ColorObjectType.SOLID_COLOR;
+						co.ObjectType = Zalterix.Object.ColorObjectType.Standard;
                         if (lbl.Tag is int)
                         {
 							Zalterix.Object.ColorObject patchCO = m_solidRows[rowIndex].patchColorObj;
-							Zalterix.Object.ColorValue cv = patchCO.GetColorValueByType(Zalterix.Object.ColorValueType.CMYKPLUSN);
+							Zalterix.Object.ColorValue cv = patchCO.GetColorValueByType(Zalterix.Object.ColorValueType.CMYKPlusN);
 							if (cv != null)
 							{
-								if (co.HasColorValueType(Zalterix.Object.ColorValueType.CMYKPLUSN))
+								if (co.HasColorValueType(Zalterix.Object.ColorValueType.CMYKPlusN))
 									co.SetCMYKPlusN(cv.ColorCMYKPlusN);
 								else
 									co.AddCMYKPlusN(cv.ColorCMYKPlusN);
@@ -583,17 +583,17 @@ namespace telraLor
 			if (m_hasMY && myComboBox.SelectedItem is Zalterix.Object.ColorObject && !lbl1Disabled)
 			{
 				Zalterix.Object.ColorObject co = new Zalterix.Object.ColorObject((Zalterix.Object.ColorObject)myComboBox.SelectedItem);
-				if (co.HasColorValueType(Zalterix.Object.ColorValueType.CMYKPLUSN))
+				if (co.HasColorValueType(Zalterix.Object.ColorValueType.CMYKPlusN))
 					co.SetCMYDotPercent(0, 100, 100);
 				else
-					co.AddCMYKPlusN(new Zalterix.Object.ColorCMYKPlusN(Zalterix.Object.ColorCMYKPlusN.ColorType.OVER_Y_M));
+					co.AddCMYKPlusN(new Zalterix.Object.ColorCMYKPlusN(Zalterix.Object.ColorCMYKPlusN.ColorType.MY));
 				standards.Add(co);
 			}
 			else if (m_hasMY && !(myComboBox.SelectedItem is Zalterix.Object.ColorObject) && !lbl1Disabled)
 			{
 				Zalterix.Object.ColorObject co = new Zalterix.Object.ColorObject();
-				co.AddCMYKPlusN(new Zalterix.Object.ColorCMYKPlusN(Zalterix.Object.ColorCMYKPlusN.ColorType.OVER_Y_M));
-				co.ObjectType = Zalterix.Object.ColorObjectType.SOLID_COLOR;
+				co.AddCMYKPlusN(new Zalterix.Object.ColorCMYKPlusN(Zalterix.Object.ColorCMYKPlusN.ColorType.MY));
+				co.ObjectType = Zalterix.Object.ColorObjectType.Standard;
 				standards.Add(co);
 			}
 			else if (m_hasMY && !noNull && !lbl1Disabled)
@@ -604,17 +604,17 @@ namespace telraLor
 			if (m_hasCY && cyComboBox.SelectedItem is Zalterix.Object.ColorObject && !lbl2Disabled)
 			{
 				Zalterix.Object.ColorObject co = new Zalterix.Object.ColorObject((Zalterix.Object.ColorObject)cyComboBox.SelectedItem);
-				if (co.HasColorValueType(Zalterix.Object.ColorValueType.CMYKPLUSN))
+				if (co.HasColorValueType(Zalterix.Object.ColorValueType.CMYKPlusN))
 					co.SetCMYDotPercent(100, 0, 100);
 				else
-					co.AddCMYKPlusN(new Zalterix.Object.ColorCMYKPlusN(Zalterix.Object.ColorCMYKPlusN.ColorType.OVER_K_C));
+					co.AddCMYKPlusN(new Zalterix.Object.ColorCMYKPlusN(Zalterix.Object.ColorCMYKPlusN.ColorType.CY));
 				standards.Add(co);
 			}
 			else if (m_hasCY && !(cyComboBox.SelectedItem is Zalterix.Object.ColorObject) && !lbl2Disabled)
 			{
 				Zalterix.Object.ColorObject co = new Zalterix.Object.ColorObject();
-				co.AddCMYKPlusN(new Zalterix.Object.ColorCMYKPlusN(Zalterix.Object.ColorCMYKPlusN.ColorType.OVER_K_C));
-				co.ObjectType = Zalterix.Object.ColorObjectType.SOLID_COLOR;
+				co.AddCMYKPlusN(new Zalterix.Object.ColorCMYKPlusN(Zalterix.Object.ColorCMYKPlusN.ColorType.CY));
+				co.ObjectType = Zalterix.Object.ColorObjectType.Standard;
 				standards.Add(co);
 			}
 			else if (m_hasCY && !noNull && !lbl2Disabled)
@@ -625,17 +625,17 @@ namespace telraLor
 			if (m_hasCM && cmComboBox.SelectedItem is Zalterix.Object.ColorObject && !lbl3Disabled)
 			{
 				Zalterix.Object.ColorObject co = new Zalterix.Object.ColorObject((Zalterix.Object.ColorObject)cmComboBox.SelectedItem);
-				if (co.HasColorValueType(Zalterix.Object.ColorValueType.CMYKPLUSN))
+				if (co.HasColorValueType(Zalterix.Object.ColorValueType.CMYKPlusN))
 					co.SetCMYDotPercent(100, 100, 0);
 				else
-					co.AddCMYKPlusN(new Zalterix.Object.ColorCMYKPlusN(Zalterix.Object.ColorCMYKPlusN.ColorType.OVER_K_M));
+					co.AddCMYKPlusN(new Zalterix.Object.ColorCMYKPlusN(Zalterix.Object.ColorCMYKPlusN.ColorType.CM));
 				standards.Add(co);
 			}
 			else if (m_hasCM && !(cmComboBox.SelectedItem is Zalterix.Object.ColorObject) && !lbl3Disabled)
 			{
 				Zalterix.Object.ColorObject co = new Zalterix.Object.ColorObject();
-				co.AddCMYKPlusN(new Zalterix.Object.ColorCMYKPlusN(Zalterix.Object.ColorCMYKPlusN.ColorType.OVER_K_M));
-				co.ObjectType = Zalterix.Object.ColorObjectType.SOLID_COLOR;
+				co.AddCMYKPlusN(new Zalterix.Object.ColorCMYKPlusN(Zalterix.Object.ColorCMYKPlusN.ColorType.CM));
+				co.ObjectType = Zalterix.Object.ColorObjectType.Standard;
 				standards.Add(co);
 			}
 			else if (m_hasCM && !noNull && !lbl3Disabled)
@@ -665,17 +665,17 @@ namespace telraLor
 				if (m_hasCMY25 && grayBal25ComboBox.SelectedItem is Zalterix.Object.ColorObject && !lbl1Disabled)
 				{
 					Zalterix.Object.ColorObject co = new Zalterix.Object.ColorObject((Zalterix.Object.ColorObject)grayBal25ComboBox.SelectedItem);
-					if (co.HasColorValueType(Zalterix.Object.ColorValueType.CMYKPLUSN))
+					if (co.HasColorValueType(Zalterix.Object.ColorValueType.CMYKPlusN))
 						co.SetCMYDotPercent(25, 25, 25);
 					else
-						co.AddCMYKPlusN(new Zalterix.Object.ColorCMYKPlusN(Zalterix.Object.ColorCMYKPlusN.ColorType.OVER_K_Y_M));
+						co.AddCMYKPlusN(new Zalterix.Object.ColorCMYKPlusN(Zalterix.Object.ColorCMYKPlusN.ColorType.CMY25));
 					standards.Add(co);
 				}
 				else if (m_hasCMY25 && !(grayBal25ComboBox.SelectedItem is Zalterix.Object.ColorObject) && !lbl1Disabled)
 				{
 					Zalterix.Object.ColorObject co = new Zalterix.Object.ColorObject();
-					co.AddCMYKPlusN(new Zalterix.Object.ColorCMYKPlusN(Zalterix.Object.ColorCMYKPlusN.ColorType.OVER_K_Y_M));
-					co.ObjectType = Zalterix.Object.ColorObjectType.SOLID_COLOR;
+					co.AddCMYKPlusN(new Zalterix.Object.ColorCMYKPlusN(Zalterix.Object.ColorCMYKPlusN.ColorType.CMY25));
+					co.ObjectType = Zalterix.Object.ColorObjectType.Standard;
 					standards.Add(co);
 				}
 				else if (m_hasCMY25 && !noNulls && !lbl1Disabled)
@@ -686,17 +686,17 @@ namespace telraLor
 				if (m_hasCMY50 && grayBal50ComboBox.SelectedItem is Zalterix.Object.ColorObject && !lbl2Disabled)
 				{
 					Zalterix.Object.ColorObject co = new Zalterix.Object.ColorObject(((Zalterix.Object.ColorObject)grayBal50ComboBox.SelectedItem));
-					if (co.HasColorValueType(Zalterix.Object.ColorValueType.CMYKPLUSN))
+					if (co.HasColorValueType(Zalterix.Object.ColorValueType.CMYKPlusN))
 						co.SetCMYDotPercent(50, 50, 50);
 					else
-						co.AddCMYKPlusN(new Zalterix.Object.ColorCMYKPlusN(Zalterix.Object.ColorCMYKPlusN.ColorType.OVER_C_Y_M));
+						co.AddCMYKPlusN(new Zalterix.Object.ColorCMYKPlusN(Zalterix.Object.ColorCMYKPlusN.ColorType.CMY50));
 					standards.Add(co);
 				}
 				else if (m_hasCMY50 && !(grayBal50ComboBox.SelectedItem is Zalterix.Object.ColorObject) && !lbl2Disabled)
 				{
 					Zalterix.Object.ColorObject co = new Zalterix.Object.ColorObject();
-					co.AddCMYKPlusN(new Zalterix.Object.ColorCMYKPlusN(Zalterix.Object.ColorCMYKPlusN.ColorType.OVER_C_Y_M));
-					co.ObjectType = Zalterix.Object.ColorObjectType.SOLID_COLOR;
+					co.AddCMYKPlusN(new Zalterix.Object.ColorCMYKPlusN(Zalterix.Object.ColorCMYKPlusN.ColorType.CMY50));
+					co.ObjectType = Zalterix.Object.ColorObjectType.Standard;
 					standards.Add(co);
 				}
 				else if (m_hasCMY50 && !noNulls && !lbl2Disabled)
@@ -707,17 +707,17 @@ namespace telraLor
 				if (m_hasCMY75 && grayBal75ComboBox.SelectedItem is Zalterix.Object.ColorObject && !lbl3Disabled)
 				{
 					Zalterix.Object.ColorObject co = new Zalterix.Object.ColorObject((Zalterix.Object.ColorObject)grayBal75ComboBox.SelectedItem);
-					if (co.HasColorValueType(Zalterix.Object.ColorValueType.CMYKPLUSN))
+					if (co.HasColorValueType(Zalterix.Object.ColorValueType.CMYKPlusN))
 						co.SetCMYDotPercent(75, 75, 75);
 					else
-						co.AddCMYKPlusN(new Zalterix.Object.ColorCMYKPlusN(Zalterix.Object.ColorCMYKPlusN.ColorType.OVER_K_C_M));
+						co.AddCMYKPlusN(new Zalterix.Object.ColorCMYKPlusN(Zalterix.Object.ColorCMYKPlusN.ColorType.CMY75));
 					standards.Add(co);
 				}
 				else if (m_hasCMY75 && !(grayBal75ComboBox.SelectedItem is Zalterix.Object.ColorObject) && !lbl3Disabled)
 				{
 					Zalterix.Object.ColorObject co = new Zalterix.Object.ColorObject();
-					co.AddCMYKPlusN(new Zalterix.Object.ColorCMYKPlusN(Zalterix.Object.ColorCMYKPlusN.ColorType.OVER_K_C_M));
-					co.ObjectType = Zalterix.Object.ColorObjectType.SOLID_COLOR;
+					co.AddCMYKPlusN(new Zalterix.Object.ColorCMYKPlusN(Zalterix.Object.ColorCMYKPlusN.ColorType.CMY75));
+					co.ObjectType = Zalterix.Object.ColorObjectType.Standard;
 					standards.Add(co);
 				}
 				else if (m_hasCMY75 && !noNulls && !lbl3Disabled)
@@ -728,17 +728,17 @@ namespace telraLor
 				if (m_hasCMY100 && grayBal100ComboBox.SelectedItem is Zalterix.Object.ColorObject && !lbl4Disabled)
 				{
 					Zalterix.Object.ColorObject co = new Zalterix.Object.ColorObject(((Zalterix.Object.ColorObject)grayBal100ComboBox.SelectedItem));
-					if (co.HasColorValueType(Zalterix.Object.ColorValueType.CMYKPLUSN))
+					if (co.HasColorValueType(Zalterix.Object.ColorValueType.CMYKPlusN))
 						co.SetCMYDotPercent(100, 100, 100);
 					else
-						co.AddCMYKPlusN(new Zalterix.Object.ColorCMYKPlusN(Zalterix.Object.ColorCMYKPlusN.ColorType.K100));
+						co.AddCMYKPlusN(new Zalterix.Object.ColorCMYKPlusN(Zalterix.Object.ColorCMYKPlusN.ColorType.CMY));
 					standards.Add(co);
 				}
 				else if (m_hasCMY100 && !(grayBal100ComboBox.SelectedItem is Zalterix.Object.ColorObject) && !lbl4Disabled)
 				{
 					Zalterix.Object.ColorObject co = new Zalterix.Object.ColorObject();
-					co.AddCMYKPlusN(new Zalterix.Object.ColorCMYKPlusN(Zalterix.Object.ColorCMYKPlusN.ColorType.K100));
-					co.ObjectType = Zalterix.Object.ColorObjectType.SOLID_COLOR;
+					co.AddCMYKPlusN(new Zalterix.Object.ColorCMYKPlusN(Zalterix.Object.ColorCMYKPlusN.ColorType.CMY));
+					co.ObjectType = Zalterix.Object.ColorObjectType.Standard;
 					standards.Add(co);
 				}
 				else if (m_hasCMY100 && !noNulls && !lbl4Disabled)

@@ -27,16 +27,16 @@ namespace telraLor
                     // target is then forced to the patch's nominal values, whatever the picked
                     // colour had.
                     ColorObject g7Cmy25 = new ColorObject((ColorObject)g7_cmy25ComboBox.SelectedItem);
-                    if (g7Cmy25.HasColorValueType(ColorValueType.ZALTERIX_CMYKPLUSN))
+                    if (g7Cmy25.HasColorValueType(ColorValueType.CMYKPlusN))
                         g7Cmy25.SetCMYDotPercent(25, 25, 25);
                     else
-                        g7Cmy25.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.G7_C25M25Y25));
+                        g7Cmy25.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.CMY25));
                     g7Standards.Add(g7Cmy25);
                 }
                 else if (m_hasCMY25)
                 {
                     ColorObject g7Cmy25 = new ColorObject();
-                    g7Cmy25.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.G7_C25M25Y25));
+                    g7Cmy25.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.CMY25));
                     // Placeholder objects get the enum's default type, since no colour was chosen
                     // for them.
                     g7Cmy25.ObjectType = default(ColorObjectType);
@@ -46,16 +46,16 @@ namespace telraLor
                 if (m_hasCMY50 && g7_cmy50ComboBox.SelectedItem is ColorObject)
                 {
                     ColorObject g7Cmy50 = new ColorObject((ColorObject)g7_cmy50ComboBox.SelectedItem);
-                    if (g7Cmy50.HasColorValueType(ColorValueType.ZALTERIX_CMYKPLUSN))
+                    if (g7Cmy50.HasColorValueType(ColorValueType.CMYKPlusN))
                         g7Cmy50.SetCMYDotPercent(50, 50, 50);
                     else
-                        g7Cmy50.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.G7_C50M50Y50));
+                        g7Cmy50.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.CMY50));
                     g7Standards.Add(g7Cmy50);
                 }
                 else if (m_hasCMY50)
                 {
                     ColorObject g7Cmy50 = new ColorObject();
-                    g7Cmy50.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.G7_C50M50Y50));
+                    g7Cmy50.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.CMY50));
                     g7Cmy50.ObjectType = default(ColorObjectType);
                     g7Standards.Add(g7Cmy50);
                 }
@@ -63,16 +63,16 @@ namespace telraLor
                 if (m_hasCMY75 && g7_cmy75ComboBox.SelectedItem is ColorObject)
                 {
                     ColorObject g7Cmy75 = new ColorObject((ColorObject)g7_cmy75ComboBox.SelectedItem);
-                    if (g7Cmy75.HasColorValueType(ColorValueType.ZALTERIX_CMYKPLUSN))
+                    if (g7Cmy75.HasColorValueType(ColorValueType.CMYKPlusN))
                         g7Cmy75.SetCMYDotPercent(75, 75, 75);
                     else
-                        g7Cmy75.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.G7_C75M75Y75));
+                        g7Cmy75.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.CMY75));
                     g7Standards.Add(g7Cmy75);
                 }
                 else if (m_hasCMY75)
                 {
                     ColorObject g7Cmy75 = new ColorObject();
-                    g7Cmy75.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.G7_C75M75Y75));
+                    g7Cmy75.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.CMY75));
                     g7Cmy75.ObjectType = default(ColorObjectType);
                     g7Standards.Add(g7Cmy75);
                 }
@@ -80,16 +80,16 @@ namespace telraLor
                 if (m_hasCMY100 && g7_cmy100ComboBox.SelectedItem is ColorObject)
                 {
                     ColorObject g7Cmy100 = new ColorObject((ColorObject)g7_cmy100ComboBox.SelectedItem);
-                    if (g7Cmy100.HasColorValueType(ColorValueType.ZALTERIX_CMYKPLUSN))
+                    if (g7Cmy100.HasColorValueType(ColorValueType.CMYKPlusN))
                         g7Cmy100.SetCMYDotPercent(100, 100, 100);
                     else
-                        g7Cmy100.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.G7_C100M100Y100));
+                        g7Cmy100.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.CMY));
                     g7Standards.Add(g7Cmy100);
                 }
                 else if (m_hasCMY100)
                 {
                     ColorObject g7Cmy100 = new ColorObject();
-                    g7Cmy100.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.G7_C100M100Y100));
+                    g7Cmy100.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.CMY));
                     g7Cmy100.ObjectType = default(ColorObjectType);
                     g7Standards.Add(g7Cmy100);
                 }
@@ -99,7 +99,7 @@ namespace telraLor
                     // K patches replace the whole CMYK+N value with a single K tint. For example,
                     // K at 25 gives a 25% black target rather than a CMY overprint.
                     ColorObject g7K25 = new ColorObject((ColorObject)g7_k25ComboBox.SelectedItem);
-                    if (g7K25.HasColorValueType(ColorValueType.ZALTERIX_CMYKPLUSN))
+                    if (g7K25.HasColorValueType(ColorValueType.CMYKPlusN))
                         g7K25.SetCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.K, 25));
                     else
                         g7K25.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.K, 25));
@@ -116,7 +116,7 @@ namespace telraLor
                 if (m_hasK50 && g7_k50ComboBox.SelectedItem is ColorObject)
                 {
                     ColorObject g7K50 = new ColorObject((ColorObject)g7_k50ComboBox.SelectedItem);
-                    if (g7K50.HasColorValueType(ColorValueType.ZALTERIX_CMYKPLUSN))
+                    if (g7K50.HasColorValueType(ColorValueType.CMYKPlusN))
                         g7K50.SetCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.K, 50));
                     else
                         g7K50.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.K, 50));
@@ -133,7 +133,7 @@ namespace telraLor
                 if (m_hasK75 && g7_k75ComboBox.SelectedItem is ColorObject)
                 {
                     ColorObject g7K75 = new ColorObject((ColorObject)g7_k75ComboBox.SelectedItem);
-                    if (g7K75.HasColorValueType(ColorValueType.ZALTERIX_CMYKPLUSN))
+                    if (g7K75.HasColorValueType(ColorValueType.CMYKPlusN))
                         g7K75.SetCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.K, 75));
                     else
                         g7K75.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.K, 75));
@@ -174,10 +174,10 @@ namespace telraLor
                 if (m_hasCMY25 && g7_cmy25ComboBox.SelectedItem is ColorObject && !omitCmy25)
                 {
                     ColorObject g7Cmy25 = new ColorObject((ColorObject)g7_cmy25ComboBox.SelectedItem);
-                    if (g7Cmy25.HasColorValueType(ColorValueType.ZALTERIX_CMYKPLUSN))
+                    if (g7Cmy25.HasColorValueType(ColorValueType.CMYKPlusN))
                         g7Cmy25.SetCMYDotPercent(25, 25, 25);
                     else
-                        g7Cmy25.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.G7_C25M25Y25));
+                        g7Cmy25.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.CMY25));
                     g7Cmys.Add(g7Cmy25);
                 }
                 else if (m_hasCMY25 && !omitCmy25)
@@ -188,10 +188,10 @@ namespace telraLor
                 if (m_hasCMY50 && g7_cmy50ComboBox.SelectedItem is ColorObject && !omitCmy50)
                 {
                     ColorObject g7Cmy50 = new ColorObject((ColorObject)g7_cmy50ComboBox.SelectedItem);
-                    if (g7Cmy50.HasColorValueType(ColorValueType.ZALTERIX_CMYKPLUSN))
+                    if (g7Cmy50.HasColorValueType(ColorValueType.CMYKPlusN))
                         g7Cmy50.SetCMYDotPercent(50, 50, 50);
                     else
-                        g7Cmy50.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.G7_C50M50Y50));
+                        g7Cmy50.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.CMY50));
                     g7Cmys.Add(g7Cmy50);
                 }
                 else if (m_hasCMY50 && !omitCmy50)
@@ -202,10 +202,10 @@ namespace telraLor
                 if (m_hasCMY75 && g7_cmy75ComboBox.SelectedItem is ColorObject && !omitCmy75)
                 {
                     ColorObject g7Cmy75 = new ColorObject((ColorObject)g7_cmy75ComboBox.SelectedItem);
-                    if (g7Cmy75.HasColorValueType(ColorValueType.ZALTERIX_CMYKPLUSN))
+                    if (g7Cmy75.HasColorValueType(ColorValueType.CMYKPlusN))
                         g7Cmy75.SetCMYDotPercent(75, 75, 75);
                     else
-                        g7Cmy75.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.G7_C75M75Y75));
+                        g7Cmy75.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.CMY75));
                     g7Cmys.Add(g7Cmy75);
                 }
                 else if (m_hasCMY75 && !omitCmy75)
@@ -216,10 +216,10 @@ namespace telraLor
                 if (m_hasCMY100 && g7_cmy100ComboBox.SelectedItem is ColorObject && !omitCmy100)
                 {
                     ColorObject g7Cmy100 = new ColorObject((ColorObject)g7_cmy100ComboBox.SelectedItem);
-                    if (g7Cmy100.HasColorValueType(ColorValueType.ZALTERIX_CMYKPLUSN))
+                    if (g7Cmy100.HasColorValueType(ColorValueType.CMYKPlusN))
                         g7Cmy100.SetCMYDotPercent(100, 100, 100);
                     else
-                        g7Cmy100.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.G7_C100M100Y100));
+                        g7Cmy100.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.CMY));
                     g7Cmys.Add(g7Cmy100);
                 }
                 else if (m_hasCMY100 && !omitCmy100)
@@ -234,7 +234,7 @@ namespace telraLor
                 if (m_hasK25 && g7_k25ComboBox.SelectedItem is ColorObject && !omitK25)
                 {
                     ColorObject g7K25 = new ColorObject((ColorObject)g7_k25ComboBox.SelectedItem);
-                    if (g7K25.HasColorValueType(ColorValueType.ZALTERIX_CMYKPLUSN))
+                    if (g7K25.HasColorValueType(ColorValueType.CMYKPlusN))
                         g7K25.SetCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.K, 25));
                     else
                         g7K25.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.K, 25));
@@ -248,7 +248,7 @@ namespace telraLor
                 if (m_hasK50 && g7_k50ComboBox.SelectedItem is ColorObject && !omitK50)
                 {
                     ColorObject g7K50 = new ColorObject((ColorObject)g7_k50ComboBox.SelectedItem);
-                    if (g7K50.HasColorValueType(ColorValueType.ZALTERIX_CMYKPLUSN))
+                    if (g7K50.HasColorValueType(ColorValueType.CMYKPlusN))
                         g7K50.SetCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.K, 50));
                     else
                         g7K50.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.K, 50));
@@ -262,7 +262,7 @@ namespace telraLor
                 if (m_hasK75 && g7_k75ComboBox.SelectedItem is ColorObject && !omitK75)
                 {
                     ColorObject g7K75 = new ColorObject((ColorObject)g7_k75ComboBox.SelectedItem);
-                    if (g7K75.HasColorValueType(ColorValueType.ZALTERIX_CMYKPLUSN))
+                    if (g7K75.HasColorValueType(ColorValueType.CMYKPlusN))
                         g7K75.SetCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.K, 75));
                     else
                         g7K75.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.K, 75));
@@ -422,12 +422,12 @@ namespace telraLor
                     // gets a paper entry when m_hasPAPER is set, so the value from
                     // FindStandardForSubstrate is always replaced.
                     subs = new ColorObject((ColorObject)substrateComboBox.SelectedItem);
-                    subs.ObjectType = ColorObjectType.SUBSTRATE;
+                    subs.ObjectType = ColorObjectType.Substrate;
                 }
                 else
                 {
                     subs = new ColorObject();
-                    subs.ObjectType = ColorObjectType.SUBSTRATE;
+                    subs.ObjectType = ColorObjectType.Substrate;
                 }
                  
                     
@@ -540,7 +540,7 @@ namespace telraLor
                 ColorCMYKPlusN.ColorType ct = p.ColorObject.GetColorType();
                 // Patches with an unknown colour type are ignored, and each known type is listed
                 // once in first-seen order.
-                if (ct == ColorCMYKPlusN.ColorType.UNKNOWNCOLOR)
+                if (ct == ColorCMYKPlusN.ColorType.Undefined)
                     continue;
                 if (!colorTypes.Contains(ct))
                     colorTypes.Add(ct);
@@ -553,7 +553,7 @@ namespace telraLor
         {
             // Returns an empty string when the colour has no CMYK+N value. Otherwise the colour
             // type name is used as the text to match against a solid label.
-            ColorValue colorVal = color.GetColorValueByType(ColorValueType.ZALTERIX_CMYKPLUSN);
+            ColorValue colorVal = color.GetColorValueByType(ColorValueType.CMYKPlusN);
             if (colorVal != null)
             {
                 return colorVal.ColorCMYKPlusN.GetColorType().ToString();
@@ -624,7 +624,7 @@ namespace telraLor
         private ComboBox findTintComboBoxByColor(ColorObject color)
         {
             ColorCMYKPlusN.ColorType colorType = color.GetColorType();
-            if (colorType == ColorCMYKPlusN.ColorType.UNKNOWNCOLOR)
+            if (colorType == ColorCMYKPlusN.ColorType.Undefined)
                 return null;
 
             for (int i = 0; i < m_numTints; i++)

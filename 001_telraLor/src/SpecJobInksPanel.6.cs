@@ -309,10 +309,10 @@ namespace telraLor
         private void adjustGrayBalanceControlsForColorBar(Job job)
         {
             List<ColorCMYKPlusN.ColorType> ctArray = getUniqueColorTypesFromColorBar(job.ColorBar);
-            m_hasCMY25 = ctArray.Contains(ColorCMYKPlusN.ColorType.CMY_25);
-            m_hasCMY50 = ctArray.Contains(ColorCMYKPlusN.ColorType.CMY_50);
-            m_hasCMY75 = ctArray.Contains(ColorCMYKPlusN.ColorType.CMY_75);
-            m_hasCMY100 = ctArray.Contains(ColorCMYKPlusN.ColorType.CMY_100);
+            m_hasCMY25 = ctArray.Contains(ColorCMYKPlusN.ColorType.CMY25);
+            m_hasCMY50 = ctArray.Contains(ColorCMYKPlusN.ColorType.CMY50);
+            m_hasCMY75 = ctArray.Contains(ColorCMYKPlusN.ColorType.CMY75);
+            m_hasCMY100 = ctArray.Contains(ColorCMYKPlusN.ColorType.CMY);
 
             grayBal25Label.Visible = m_hasCMY25;
             grayBal25ComboBox.Visible = m_hasCMY25;
@@ -393,10 +393,10 @@ namespace telraLor
         private void adjustG7ControlsForColorBar(Job job)
         {
             List<ColorCMYKPlusN.ColorType> ctArray = getUniqueColorTypesFromColorBar(job.ColorBar);
-            m_hasCMY100 = ctArray.Contains(ColorCMYKPlusN.ColorType.CMY_100);
-            m_hasCMY25 = ctArray.Contains(ColorCMYKPlusN.ColorType.CMY_25);
-            m_hasCMY50 = ctArray.Contains(ColorCMYKPlusN.ColorType.CMY_50);
-            m_hasCMY75 = ctArray.Contains(ColorCMYKPlusN.ColorType.CMY_75);
+            m_hasCMY100 = ctArray.Contains(ColorCMYKPlusN.ColorType.CMY);
+            m_hasCMY25 = ctArray.Contains(ColorCMYKPlusN.ColorType.CMY25);
+            m_hasCMY50 = ctArray.Contains(ColorCMYKPlusN.ColorType.CMY50);
+            m_hasCMY75 = ctArray.Contains(ColorCMYKPlusN.ColorType.CMY75);
 
             m_hasK25 = false;
             m_hasK50 = false;
@@ -563,9 +563,9 @@ namespace telraLor
         private void adjustOverprintControlsForColorBar(Job job)
         {
             List<ColorCMYKPlusN.ColorType> ctArray = getUniqueColorTypesFromColorBar(job.ColorBar);
-            m_hasMY = ctArray.Contains(ColorCMYKPlusN.ColorType.Y_on_M);
-            m_hasCY = ctArray.Contains(ColorCMYKPlusN.ColorType.Y_on_C);
-            m_hasCM = ctArray.Contains(ColorCMYKPlusN.ColorType.M_on_C);
+            m_hasMY = ctArray.Contains(ColorCMYKPlusN.ColorType.MY);
+            m_hasCY = ctArray.Contains(ColorCMYKPlusN.ColorType.CY);
+            m_hasCM = ctArray.Contains(ColorCMYKPlusN.ColorType.CM);
 
             myLabel.Visible = m_hasMY;
             myComboBox.Visible = m_hasMY;

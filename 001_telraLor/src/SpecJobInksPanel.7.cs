@@ -22,46 +22,46 @@ namespace telraLor {
 
             ColorObject g7Color = null;
             ColorObject jobColor = null;
-            ColorCMYKPlusN.ColorType jobColorType = ColorCMYKPlusN.ColorType.CMYK_COMPOSITION;
+            ColorCMYKPlusN.ColorType jobColorType = ColorCMYKPlusN.ColorType.Undefined;
             double cmyPercentage = 100.0;
             List<ColorObject> g7MenuList = null;
 
             if (comboBox == g7_cmy25ComboBox) {
-                g7Color = findG7ColorStandard(SelmeRia.G7Color.cmy25);
-                jobColorType = ColorCMYKPlusN.ColorType.CMY_25_75;
+                g7Color = findG7ColorStandard(SelmeRia.G7Color.CMY25);
+                jobColorType = ColorCMYKPlusN.ColorType.CMY25;
                 cmyPercentage = 25.0;
                 // m_g7Lists is indexed by menu position: 0 to 3 for CMY 25, 50, 75 and 100, and 4
                 // to 6 for K 25, 50 and 75. The order must match the branches here.
                 g7MenuList = m_g7Lists[0];
             } else if (comboBox == g7_cmy50ComboBox) {
-                g7Color = findG7ColorStandard(SelmeRia.G7Color.cmy50);
-                jobColorType = ColorCMYKPlusN.ColorType.CMY_50_50;
+                g7Color = findG7ColorStandard(SelmeRia.G7Color.CMY50);
+                jobColorType = ColorCMYKPlusN.ColorType.CMY50;
                 cmyPercentage = 50.0;
                 g7MenuList = m_g7Lists[1];
             } else if (comboBox == g7_cmy75ComboBox) {
-                g7Color = findG7ColorStandard(SelmeRia.G7Color.cmy75);
-                jobColorType = ColorCMYKPlusN.ColorType.CMY_75_25;
+                g7Color = findG7ColorStandard(SelmeRia.G7Color.CMY75);
+                jobColorType = ColorCMYKPlusN.ColorType.CMY75;
                 cmyPercentage = 75.0;
                 g7MenuList = m_g7Lists[2];
             } else if (comboBox == g7_cmy100ComboBox) {
-                g7Color = findG7ColorStandard(SelmeRia.G7Color.cmy100);
+                g7Color = findG7ColorStandard(SelmeRia.G7Color.CMY100);
                 jobColorType = ColorCMYKPlusN.ColorType.CMY;
                 cmyPercentage = 100.0;
                 g7MenuList = m_g7Lists[3];
             } else if (comboBox == g7_k25ComboBox) {
-                g7Color = findG7ColorStandard(SelmeRia.G7Color.k25);
+                g7Color = findG7ColorStandard(SelmeRia.G7Color.K25);
                 // All three K menus look up the same K colour type and are told apart only by
                 // cmyPercentage.
                 jobColorType = ColorCMYKPlusN.ColorType.K;
                 cmyPercentage = 25.0;
                 g7MenuList = m_g7Lists[4];
             } else if (comboBox == g7_k50ComboBox) {
-                g7Color = findG7ColorStandard(SelmeRia.G7Color.k50);
+                g7Color = findG7ColorStandard(SelmeRia.G7Color.K50);
                 jobColorType = ColorCMYKPlusN.ColorType.K;
                 cmyPercentage = 50.0;
                 g7MenuList = m_g7Lists[5];
             } else if (comboBox == g7_k75ComboBox) {
-                g7Color = findG7ColorStandard(SelmeRia.G7Color.k75);
+                g7Color = findG7ColorStandard(SelmeRia.G7Color.K75);
                 jobColorType = ColorCMYKPlusN.ColorType.K;
                 cmyPercentage = 75.0;
                 g7MenuList = m_g7Lists[6];
@@ -297,7 +297,7 @@ namespace telraLor {
         /// </summary>
         void selectISOStandardOverprintColors() {
             if (m_hasMY) {
-                ColorObject color = findIsoColorStandard(SelmeRia.ISOColor.my);
+                ColorObject color = findIsoColorStandard(SelmeRia.ISOColor.MY);
 
                 if (color != null) {
                     selectColor(myComboBox, color);
@@ -306,7 +306,7 @@ namespace telraLor {
             }
 
             if (m_hasCY) {
-                ColorObject color = findIsoColorStandard(SelmeRia.ISOColor.cy);
+                ColorObject color = findIsoColorStandard(SelmeRia.ISOColor.CY);
 
                 if (color != null) {
                     selectColor(cyComboBox, color);
@@ -315,7 +315,7 @@ namespace telraLor {
             }
 
             if (m_hasCM) {
-                ColorObject color = findIsoColorStandard(SelmeRia.ISOColor.cm);
+                ColorObject color = findIsoColorStandard(SelmeRia.ISOColor.CM);
 
                 if (color != null) {
                     selectColor(cmComboBox, color);
@@ -326,7 +326,7 @@ namespace telraLor {
 
         void selectFOGRAStandardOverprintColors() {
             if (m_hasMY) {
-                ColorObject color = findFograColorStandard(SelmeRia.FOGRAColor.my);
+                ColorObject color = findFograColorStandard(SelmeRia.FOGRAColor.MY);
 
                 if (color != null) {
                     selectColor(myComboBox, color);
@@ -335,7 +335,7 @@ namespace telraLor {
             }
 
             if (m_hasCY) {
-                ColorObject color = findFograColorStandard(SelmeRia.FOGRAColor.cy);
+                ColorObject color = findFograColorStandard(SelmeRia.FOGRAColor.CY);
 
                 if (color != null) {
                     selectColor(cyComboBox, color);
@@ -344,7 +344,7 @@ namespace telraLor {
             }
 
             if (m_hasCM) {
-                ColorObject color = findFograColorStandard(SelmeRia.FOGRAColor.cm);
+                ColorObject color = findFograColorStandard(SelmeRia.FOGRAColor.CM);
 
                 if (color != null) {
                     selectColor(cmComboBox, color);
@@ -355,7 +355,7 @@ namespace telraLor {
 
         void selectG7StandardOverprintColors() {
             if (m_hasMY) {
-                ColorObject color = findG7ColorStandard(SelmeRia.G7Color.my);
+                ColorObject color = findG7ColorStandard(SelmeRia.G7Color.MY);
 
                 if (color != null) {
                     selectColor(myComboBox, color);
@@ -364,7 +364,7 @@ namespace telraLor {
             }
 
             if (m_hasCY) {
-                ColorObject color = findG7ColorStandard(SelmeRia.G7Color.cy);
+                ColorObject color = findG7ColorStandard(SelmeRia.G7Color.CY);
 
                 if (color != null) {
                     selectColor(cyComboBox, color);
@@ -373,7 +373,7 @@ namespace telraLor {
             }
 
             if (m_hasCM) {
-                ColorObject color = findG7ColorStandard(SelmeRia.G7Color.cm);
+                ColorObject color = findG7ColorStandard(SelmeRia.G7Color.CM);
 
                 if (color != null) {
                     selectColor(cmComboBox, color);
@@ -384,7 +384,7 @@ namespace telraLor {
 
         void selectISOStandardGrayBalanceColor() {
             if (m_hasCMY100) {
-                ColorObject color = findIsoColorStandard(SelmeRia.ISOColor.gb100);
+                ColorObject color = findIsoColorStandard(SelmeRia.ISOColor.CMY);
 
                 if (color != null) {
                     selectColor(grayBal100ComboBox, color);
@@ -395,7 +395,7 @@ namespace telraLor {
 
         void selectFOGRAStandardGrayBalanceColor() {
             if (m_hasCMY100) {
-                ColorObject color = findFograColorStandard(SelmeRia.FOGRAColor.gb100);
+                ColorObject color = findFograColorStandard(SelmeRia.FOGRAColor.CMY);
 
                 if (color != null) {
                     selectColor(grayBal100ComboBox, color);
@@ -406,7 +406,7 @@ namespace telraLor {
 
         void selectG7StandardG7Colors() {
             if (m_hasCMY25) {
-                ColorObject color = findG7ColorStandard(SelmeRia.G7Color.cmy25);
+                ColorObject color = findG7ColorStandard(SelmeRia.G7Color.CMY25);
 
                 if (color != null) {
                     selectColor(g7_cmy25ComboBox, color);
@@ -415,7 +415,7 @@ namespace telraLor {
             }
 
             if (m_hasCMY50) {
-                ColorObject color = findG7ColorStandard(SelmeRia.G7Color.cmy50);
+                ColorObject color = findG7ColorStandard(SelmeRia.G7Color.CMY50);
 
                 if (color != null) {
                     selectColor(g7_cmy50ComboBox, color);
@@ -424,7 +424,7 @@ namespace telraLor {
             }
 
             if (m_hasCMY75) {
-                ColorObject color = findG7ColorStandard(SelmeRia.G7Color.cmy75);
+                ColorObject color = findG7ColorStandard(SelmeRia.G7Color.CMY75);
 
                 if (color != null) {
                     selectColor(g7_cmy75ComboBox, color);
@@ -433,7 +433,7 @@ namespace telraLor {
             }
 
             if (m_hasCMY100) {
-                ColorObject color = findG7ColorStandard(SelmeRia.G7Color.cmy100);
+                ColorObject color = findG7ColorStandard(SelmeRia.G7Color.CMY100);
 
                 if (color != null) {
                     selectColor(g7_cmy100ComboBox, color);
@@ -442,7 +442,7 @@ namespace telraLor {
             }
 
             if (m_hasK25) {
-                ColorObject color = findG7ColorStandard(SelmeRia.G7Color.k25);
+                ColorObject color = findG7ColorStandard(SelmeRia.G7Color.K25);
 
                 if (color != null) {
                     selectColor(g7_k25ComboBox, color);
@@ -451,7 +451,7 @@ namespace telraLor {
             }
 
             if (m_hasK50) {
-                ColorObject color = findG7ColorStandard(SelmeRia.G7Color.k50);
+                ColorObject color = findG7ColorStandard(SelmeRia.G7Color.K50);
 
                 if (color != null) {
                     selectColor(g7_k50ComboBox, color);
@@ -460,7 +460,7 @@ namespace telraLor {
             }
 
             if (m_hasK75) {
-                ColorObject color = findG7ColorStandard(SelmeRia.G7Color.k75);
+                ColorObject color = findG7ColorStandard(SelmeRia.G7Color.K75);
 
                 if (color != null) {
                     selectColor(g7_k75ComboBox, color);
@@ -470,7 +470,7 @@ namespace telraLor {
         }
 
         void selectISOStandardSubstrateColor() {
-            ColorObject color = findIsoColorStandard(SelmeRia.ISOColor.subCMYK);
+            ColorObject color = findIsoColorStandard(SelmeRia.ISOColor.PAP);
 
             if (color != null) {
                 selectColor(substrateComboBox, color);
@@ -479,7 +479,7 @@ namespace telraLor {
         }
 
         void selectFOGRAStandardSubstrateColor() {
-            ColorObject color = findFograColorStandard(SelmeRia.FOGRAColor.subCMYK);
+            ColorObject color = findFograColorStandard(SelmeRia.FOGRAColor.PAP);
 
             if (color != null) {
                 selectColor(substrateComboBox, color);
@@ -488,7 +488,7 @@ namespace telraLor {
         }
 
         void selectG7StandardSubstrateColor() {
-            ColorObject color = findG7ColorStandard(SelmeRia.G7Color.subCMYK);
+            ColorObject color = findG7ColorStandard(SelmeRia.G7Color.PAP);
 
             if (color != null) {
                 selectColor(substrateComboBox, color);
@@ -720,49 +720,49 @@ namespace telraLor {
                 } else if (cbox.Name == "myComboBox") {
                     if (bShowLine)
                         cbox.Items.Insert(0, "-");
-                    color.ObjectType = ColorObjectType.COLOR_TYPE_CHARACTERIZATION;
+                    color.ObjectType = ColorObjectType.Standard;
                     color.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.MY));
                     cbox.Items.Insert(0, color);
                 } else if (cbox.Name == "cyComboBox") {
                     if (bShowLine)
                         cbox.Items.Insert(0, "-");
-                    color.ObjectType = ColorObjectType.COLOR_TYPE_CHARACTERIZATION;
+                    color.ObjectType = ColorObjectType.Standard;
                     color.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.CY));
                     cbox.Items.Insert(0, color);
                 } else if (cbox.Name == "cmComboBox") {
                     if (bShowLine)
                         cbox.Items.Insert(0, "-");
-                    color.ObjectType = ColorObjectType.COLOR_TYPE_CHARACTERIZATION;
+                    color.ObjectType = ColorObjectType.Standard;
                     color.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.CM));
                     cbox.Items.Insert(0, color);
                 } else if (cbox == grayBal100ComboBox || cbox == g7_cmy100ComboBox) {
                     if (bShowLine)
                         cbox.Items.Insert(0, "-");
-                    color.ObjectType = ColorObjectType.COLOR_TYPE_CHARACTERIZATION;
+                    color.ObjectType = ColorObjectType.Standard;
                     color.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.CMY));
                     cbox.Items.Insert(0, color);
                 } else if (cbox == grayBal75ComboBox || cbox == g7_cmy75ComboBox) {
                     if (bShowLine)
                         cbox.Items.Insert(0, "-");
-                    color.ObjectType = ColorObjectType.COLOR_TYPE_CHARACTERIZATION;
-                    color.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.CMY_75_25));
+                    color.ObjectType = ColorObjectType.Standard;
+                    color.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.CMY75));
                     cbox.Items.Insert(0, color);
                 } else if (cbox == grayBal50ComboBox || cbox == g7_cmy50ComboBox) {
                     if (bShowLine)
                         cbox.Items.Insert(0, "-");
-                    color.ObjectType = ColorObjectType.COLOR_TYPE_CHARACTERIZATION;
-                    color.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.CMY_50_50));
+                    color.ObjectType = ColorObjectType.Standard;
+                    color.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.CMY50));
                     cbox.Items.Insert(0, color);
                 } else if (cbox == grayBal25ComboBox || cbox == g7_cmy25ComboBox) {
                     if (bShowLine)
                         cbox.Items.Insert(0, "-");
-                    color.ObjectType = ColorObjectType.COLOR_TYPE_CHARACTERIZATION;
-                    color.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.CMY_25_75));
+                    color.ObjectType = ColorObjectType.Standard;
+                    color.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.CMY25));
                     cbox.Items.Insert(0, color);
                 } else if (cbox == g7_k25ComboBox) {
                     if (bShowLine)
                         cbox.Items.Insert(0, "-");
-                    color.ObjectType = ColorObjectType.COLOR_TYPE_CHARACTERIZATION;
+                    color.ObjectType = ColorObjectType.Standard;
                     // The K menus share one colour type and differ only by the tint percentage
                     // passed here: 25, 50 or 75.
                     color.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.K, 25.0));
@@ -770,13 +770,13 @@ namespace telraLor {
                 } else if (cbox == g7_k50ComboBox) {
                     if (bShowLine)
                         cbox.Items.Insert(0, "-");
-                    color.ObjectType = ColorObjectType.COLOR_TYPE_CHARACTERIZATION;
+                    color.ObjectType = ColorObjectType.Standard;
                     color.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.K, 50.0));
                     cbox.Items.Insert(0, color);
                 } else if (cbox == g7_k75ComboBox) {
                     if (bShowLine)
                         cbox.Items.Insert(0, "-");
-                    color.ObjectType = ColorObjectType.COLOR_TYPE_CHARACTERIZATION;
+                    color.ObjectType = ColorObjectType.Standard;
                     color.AddCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.K, 75.0));
                     cbox.Items.Insert(0, color);
                 }
@@ -834,14 +834,14 @@ namespace telraLor {
                     if (dlg.ShowDialog() == DialogResult.OK) {
                         ColorObject selectedColor = (ColorObject)dlg.SelectedInk;
 
-                        if (selectedColor.HasColorValueType(ColorValueType.DENSITY_VALUE))
-                            selectedColor.RemoveColorValue(ColorValueType.DENSITY_VALUE);
+                        if (selectedColor.HasColorValueType(ColorValueType.Density))
+                            selectedColor.RemoveColorValue(ColorValueType.Density);
 
-                        if (selectedColor.HasColorValueType(ColorValueType.CS_CT_BLOB) && selectedColor.HasColorValueType(ColorValueType.XYZ))
-                            selectedColor.RemoveColorValue(ColorValueType.XYZ);
+                        if (selectedColor.HasColorValueType(ColorValueType.CMYKPlusN) && selectedColor.HasColorValueType(ColorValueType.CMYKPlusN))
+                            selectedColor.RemoveColorValue(ColorValueType.CMYKPlusN);
 
                         ColorCMYKPlusN.ColorType solidColorType = getSolidColorTypeFromComboBox(cbox);
-                        if (solidColorType != ColorCMYKPlusN.ColorType.CMYK_COMPOSITION)
+                        if (solidColorType != ColorCMYKPlusN.ColorType.Undefined)
                             selectedColor.AddCMYKPlusN(new ColorCMYKPlusN(solidColorType));
 
                         if (insertNewColor(cbox, selectedColor, true) == 0)

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using PelvaNix;
 using System.Linq;
 using Job = Zalterix.Object.Job;
+using Tolerance = Zalterix.Object.Tolerance;
 
 namespace telraLor
 {
@@ -93,7 +94,7 @@ namespace telraLor
             if (m_hasPAPER && substrateComboBox.Enabled && substrateComboBox.SelectedItem != null && substrateComboBox.SelectedItem is ColorObject)
             {
                 ColorObject substrateColor = new ColorObject((ColorObject)substrateComboBox.SelectedItem);
-                substrateColor.ObjectType = ColorObjectType.eColorObjectSubstrate;
+                substrateColor.ObjectType = ColorObjectType.Substrate;
                 tmpDict.Add("substrates", new ColorObject[] { substrateColor });
             }
 
@@ -145,14 +146,14 @@ namespace telraLor
             foreach (ColorObject color in importedColors)
             {
                 // clean up colors for imported colors from database
-                if (color.HasColorValueType(ColorValueType.eColorValue_PMS) && color.HasColorValueType(ColorValueType.eColorValue_LAB))
+                if (color.HasColorValueType(ColorValueType.eColorValue_PMS) && color.HasColorValueType(ColorValueType.Lab))
                     color.RemoveColorValue(ColorValueType.eColorValue_PMS);
 
-                if (color.HasColorValueType(ColorValueType.eColorValue_LAB) && color.HasColorValueType(ColorValueType.eColorValue_SPECTRO))
-                    color.RemoveColorValue(ColorValueType.eColorValue_SPECTRO);
+                if (color.HasColorValueType(ColorValueType.Lab) && color.HasColorValueType(ColorValueType.Ref31))
+                    color.RemoveColorValue(ColorValueType.Ref31);
 
                 // skip colors with no values
-                if (!color.HasColorValueType(ColorValueType.eColorValue_LAB) && !color.HasColorValueType(ColorValueType.eColorValue_SPECTRO))
+                if (!color.HasColorValueType(ColorValueType.Lab) && !color.HasColorValueType(ColorValueType.Ref31))
                     continue;
 
                 // determine the combo box
@@ -169,9 +170,9 @@ namespace telraLor
                 {
                     switch (color.GetColorType())
                     {
-                        case ColorCMYKPlusN.ColorType.eOVERPRINT_CM: if (m_hasCM) cbox = cmComboBox; break;
-                        case ColorCMYKPlusN.ColorType.eOVERPRINT_CY: if (m_hasCY) cbox = cyComboBox; break;
-                        case ColorCMYKPlusN.ColorType.eOVERPRINT_MY: if (m_hasMY) cbox = myComboBox; break;
+                        case ColorCMYKPlusN.ColorType.CM: if (m_hasCM) cbox = cmComboBox; break;
+                        case ColorCMYKPlusN.ColorType.CY: if (m_hasCY) cbox = cyComboBox; break;
+                        case ColorCMYKPlusN.ColorType.MY: if (m_hasMY) cbox = myComboBox; break;
                     }
                 }
                 else if (color.IsGrayBalance)
@@ -180,16 +181,16 @@ namespace telraLor
                     {
                         // Gray balance goes to the G7 tab boxes when that tab is shown. Otherwise
                         // it goes to the gray balance boxes.
-                        case ColorCMYKPlusN.ColorType.eGRAY_BALANCE_CMY25: if (m_hasCMY25) cbox = isShowingG7Tab() ? g7_cmy25ComboBox : grayBal25ComboBox; break;
-                        case ColorCMYKPlusN.ColorType.eGRAY_BALANCE_CMY50: if (m_hasCMY50) cbox = isShowingG7Tab() ? g7_cmy50ComboBox : grayBal50ComboBox; break;
-                        case ColorCMYKPlusN.ColorType.eGRAY_BALANCE_CMY75: if (m_hasCMY75) cbox = isShowingG7Tab() ? g7_cmy75ComboBox : grayBal75ComboBox; break;
-                        case ColorCMYKPlusN.ColorType.eGRAY_BALANCE_CMY100: if (m_hasCMY100) cbox = isShowingG7Tab() ? g7_cmy100ComboBox : grayBal100ComboBox; break;
+                        case ColorCMYKPlusN.ColorType.CMY25: if (m_hasCMY25) cbox = isShowingG7Tab() ? g7_cmy25ComboBox : grayBal25ComboBox; break;
+                        case ColorCMYKPlusN.ColorType.CMY50: if (m_hasCMY50) cbox = isShowingG7Tab() ? g7_cmy50ComboBox : grayBal50ComboBox; break;
+                        case ColorCMYKPlusN.ColorType.CMY75: if (m_hasCMY75) cbox = isShowingG7Tab() ? g7_cmy75ComboBox : grayBal75ComboBox; break;
+                        case ColorCMYKPlusN.ColorType.CMY: if (m_hasCMY100) cbox = isShowingG7Tab() ? g7_cmy100ComboBox : grayBal100ComboBox; break;
                     }
                 }
                 else if (color.IsTint)
                 {
                     // Only black tints are imported here. Tints of other colours are dropped.
-                    if (color.GetColorType() == ColorCMYKPlusN.ColorType.CMYK_Black)
+                    if (color.GetColorType() == ColorCMYKPlusN.ColorType.K)
                     {
                         // The dot percent is truncated to an int, so a 25.0 tint matches case 25.
                         // Only 25, 50 and 75 black tints are placed.
@@ -253,19 +254,19 @@ namespace telraLor
                     color = new ColorObject(color);
 
                     // always make solid color type
-                    color.ObjectType = ColorObjectType.eColorObjectSolid;
+                    color.ObjectType = ColorObjectType.Standard;
 
                     // clean up colors for imported colors from database
-                    if (color.HasColorValueType(ColorValueType.eColorValue_PMS) && color.HasColorValueType(ColorValueType.eColorValue_LAB))
+                    if (color.HasColorValueType(ColorValueType.eColorValue_PMS) && color.HasColorValueType(ColorValueType.Lab))
                         color.RemoveColorValue(ColorValueType.eColorValue_PMS);
 
-                    if (color.HasColorValueType(ColorValueType.eColorValue_LAB) && color.HasColorValueType(ColorValueType.eColorValue_SPECTRO))
-                        color.RemoveColorValue(ColorValueType.eColorValue_SPECTRO);
+                    if (color.HasColorValueType(ColorValueType.Lab) && color.HasColorValueType(ColorValueType.Ref31))
+                        color.RemoveColorValue(ColorValueType.Ref31);
 
                     // The CMYK+N type is taken from the row the user is importing into, so the
                     // colour is tied to that process channel. NotApplicable adds nothing.
                     ColorCMYKPlusN.ColorType colorType = getSolidColorTypeFromComboBox(cbox);
-                    if (colorType != ColorCMYKPlusN.ColorType.NotApplicable)
+                    if (colorType != ColorCMYKPlusN.ColorType.Undefined)
                         color.AddCMYKPlusN(new ColorCMYKPlusN(colorType));
 
                     // add it
@@ -329,11 +330,11 @@ namespace telraLor
                 if (color != null)
                 {
                     // clean up color values
-                    if (color.HasColorValueType(ColorValueType.eColorValue_PMS) && color.HasColorValueType(ColorValueType.eColorValue_LAB))
+                    if (color.HasColorValueType(ColorValueType.eColorValue_PMS) && color.HasColorValueType(ColorValueType.Lab))
                         color.RemoveColorValue(ColorValueType.eColorValue_PMS);
 
-                    if (color.HasColorValueType(ColorValueType.eColorValue_LAB) && color.HasColorValueType(ColorValueType.eColorValue_SPECTRO))
-                        color.RemoveColorValue(ColorValueType.eColorValue_SPECTRO);
+                    if (color.HasColorValueType(ColorValueType.Lab) && color.HasColorValueType(ColorValueType.Ref31))
+                        color.RemoveColorValue(ColorValueType.Ref31);
 
                     // add it
                     if (insertNewColor(cbox, color, true) == 0)

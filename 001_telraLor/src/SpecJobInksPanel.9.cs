@@ -23,7 +23,7 @@ namespace telraLor
 			// replaces or sits beside it.
 			ColorObject color = new ColorObject((ColorObject)substrateComboBox.SelectedItem);
 
-			if (color.HasColorValueType(ColorValueType.CIELab))
+			if (color.HasColorValueType(ColorValueType.Lab))
 			{
 				color.SetLab((double)subLDial.Value, (double)subADial.Value, (double)subBDial.Value);
 			}
@@ -33,7 +33,7 @@ namespace telraLor
 				// so it no longer disagrees with the Lab typed in.
 				color.AddLab(new ColorCIELab((double)subLDial.Value, (double)subADial.Value, (double)subBDial.Value));
 				//Remove the spectral curve
-				if (color.HasColorValueType(ColorValueType.Spectral)) color.RemoveColorValue(ColorValueType.Spectral);
+				if (color.HasColorValueType(ColorValueType.Ref31)) color.RemoveColorValue(ColorValueType.Ref31);
 			}
 
 			// The first edit of a named colour inserts a " (Custom)" copy at index 0 and selects
@@ -83,7 +83,7 @@ namespace telraLor
 			ColorObject color = new ColorObject((ColorObject)colorBox.SelectedItem);
 
 			//Set the values from the dials.
-			if (color.HasColorValueType(ColorValueType.CIELab)) color.SetLab((double)LDial.Value, (double)ADial.Value, (double)BDial.Value);
+			if (color.HasColorValueType(ColorValueType.Lab)) color.SetLab((double)LDial.Value, (double)ADial.Value, (double)BDial.Value);
 			else color.AddLab(new ColorCIELab((double)LDial.Value, (double)ADial.Value, (double)BDial.Value));
 
 			// Spot colours measure density with the job's spot filter; process colours use the
@@ -97,7 +97,7 @@ namespace telraLor
 			bool isCustom = !dial.Name.StartsWith("solidD");
 
             //If we have a spectral curve should be normalized to the new values. Delete it.
-            if (isCustom && color.HasColorValueType(ColorValueType.Spectral)) color.RemoveColorValue(ColorValueType.Spectral);
+            if (isCustom && color.HasColorValueType(ColorValueType.Ref31)) color.RemoveColorValue(ColorValueType.Ref31);
 
             //Always update if the color is not (Custom).
             if (!color.Name.EndsWith("(Custom)") && isCustom)
@@ -140,7 +140,7 @@ namespace telraLor
             ColorObject color = new ColorObject((ColorObject)colorComboBox.SelectedItem);
 
             //Set the values from the dials.
-            if (color.HasColorValueType(ColorValueType.CIELab)) color.SetLab((double)colorLDial.Value, (double)colorADial.Value, (double)colorBDial.Value);
+            if (color.HasColorValueType(ColorValueType.Lab)) color.SetLab((double)colorLDial.Value, (double)colorADial.Value, (double)colorBDial.Value);
             else color.AddLab(new ColorCIELab((double)colorLDial.Value, (double)colorADial.Value, (double)colorBDial.Value));
 
             if (color.HasColorValueType(ColorValueType.Trap)) color.SetTrap((double)colorTrapDial.Value);
@@ -151,7 +151,7 @@ namespace telraLor
 			bool isCustom = !dial.Name.Contains("Trap");
 
             //If we have a spectral curve should be normalized to the new values. Delete it.
-            if (isCustom && color.HasColorValueType(ColorValueType.Spectral)) color.RemoveColorValue(ColorValueType.Spectral);
+            if (isCustom && color.HasColorValueType(ColorValueType.Ref31)) color.RemoveColorValue(ColorValueType.Ref31);
 
             //Always update if the color is not (Custom).
             if (!color.Name.EndsWith("(Custom)") && isCustom)
@@ -201,11 +201,11 @@ namespace telraLor
             ColorObject color = new ColorObject((ColorObject)colorComboBox.SelectedItem);
 
             //Set the value from the dials.
-            if (color.HasColorValueType(ColorValueType.CIELab)) color.SetLab((double)colorLDial.Value, (double)colorADial.Value, (double)colorBDial.Value);
+            if (color.HasColorValueType(ColorValueType.Lab)) color.SetLab((double)colorLDial.Value, (double)colorADial.Value, (double)colorBDial.Value);
             else color.AddLab(new ColorCIELab((double)colorLDial.Value, (double)colorADial.Value, (double)colorBDial.Value));
 
             //If we have a spectral curve should be normalized to the new values. Delete it.
-            if (color.HasColorValueType(ColorValueType.Spectral)) color.RemoveColorValue(ColorValueType.Spectral);
+            if (color.HasColorValueType(ColorValueType.Ref31)) color.RemoveColorValue(ColorValueType.Ref31);
 
             // A new "(Custom)" entry is made only for the 100 row; edits to the 25, 50 and 75 rows
             // overwrite the selected entry in place. The single & evaluates both sides, which has
@@ -309,7 +309,7 @@ namespace telraLor
 				double L = colorLDial != null ? (double)colorLDial.Value : 0.0;
 				double A = colorADial != null ? (double)colorADial.Value : 0.0;
 				double B = colorBDial != null ? (double)colorBDial.Value : 0.0;
-				if (color.HasColorValueType(ColorValueType.CIELab)) 
+				if (color.HasColorValueType(ColorValueType.Lab)) 
 					color.SetLab(L, A, B);
 				else 
 					color.AddLab(new ColorCIELab(L, A, B));
@@ -317,7 +317,7 @@ namespace telraLor
 				if (isLAB)
 				{
 					//If we have a spectral curve should be normalized to the new values. Delete it.
-					if (color.HasColorValueType(ColorValueType.Spectral)) color.RemoveColorValue(ColorValueType.Spectral);
+					if (color.HasColorValueType(ColorValueType.Ref31)) color.RemoveColorValue(ColorValueType.Ref31);
 				}
 			}
 

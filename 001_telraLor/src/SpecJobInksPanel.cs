@@ -88,10 +88,10 @@ namespace telraLor
                     {
                         ColorCMYKPlusN.ColorType ct = control.patchColorObj.GetColorType();
                         // This inclusive range check depends on the declaration order of
-                        // ColorCMYKPlusN.ColorType. Any enum member declared between CMYK and
-                        // neutral counts as a process colour. Reordering or inserting members
+                        // ColorCMYKPlusN.ColorType. Any enum member declared between C and
+                        // K counts as a process colour. Reordering or inserting members
                         // changes this result without a compile error.
-                        if (ct >= ColorCMYKPlusN.ColorType.CMYK && ct <= ColorCMYKPlusN.ColorType.neutral)
+                        if (ct >= ColorCMYKPlusN.ColorType.C && ct <= ColorCMYKPlusN.ColorType.K)
                             return true;
                     }
                 }

@@ -257,7 +257,7 @@ namespace telraLor
             Point nextLocation = substrateRow.Location;
 
             // Substrate row
-            m_hasSubstrate = job.ColorBar.HasPatchType(PatchType.substrate);
+            m_hasSubstrate = job.ColorBar.HasPatchType(PatchType.PATCH_TYPE_SUBSTRATE);
             // The substrate box takes the job value only when the color bar has substrate patches;
             // otherwise it keeps whatever state it had.
             if (m_hasSubstrate)
@@ -273,7 +273,7 @@ namespace telraLor
             //
             // Solids row
             //
-            m_hasSolids = job.ColorBar.HasPatchType(PatchType.solid);
+            m_hasSolids = job.ColorBar.HasPatchType(PatchType.PATCH_TYPE_SOLIDS);
             if (m_hasSolids)
             {
                 solidsRow.Location = nextLocation;
@@ -314,7 +314,7 @@ namespace telraLor
             //
             // Tints row
             //
-            m_hasTints = job.ColorBar.HasPatchType(PatchType.tint);
+            m_hasTints = job.ColorBar.HasPatchType(PatchType.PATCH_TYPE_TINTS);
             if (m_hasTints)
             {
                 tintsRow.Location = nextLocation;
@@ -357,7 +357,7 @@ namespace telraLor
             //
             // Overprints row
             //
-            m_hasOverprints = job.ColorBar.HasPatchType(PatchType.overPrint);
+            m_hasOverprints = job.ColorBar.HasPatchType(PatchType.PATCH_TYPE_OVERPRINTS);
             if (m_hasOverprints)
             {
                 overprintsRow.Location = nextLocation;
@@ -373,7 +373,7 @@ namespace telraLor
             //
             // Gray Balance row
             //
-            m_hasGrayBalance = job.ColorBar.HasPatchType(PatchType.grayBalance);
+            m_hasGrayBalance = job.ColorBar.HasPatchType(PatchType.PATCH_TYPE_GRAYBAL);
             if (m_hasGrayBalance)
             {
                 // Reads the preference from the global database here, not from m_prefs.

@@ -452,7 +452,7 @@ namespace telraLor
                     newJob, true, -1);
 
                 ChromaDatabase.GlobalChromaDatabase.AddUserInteraction(
-                    UserInteraction.Types.DuplicateJob);
+                    UserInteraction.Types.SPEC_CREATE_TEMPLATE);
 
                 this.Cursor = Cursors.Default;
 
@@ -713,8 +713,8 @@ namespace telraLor
             jobFilter1.IncludeRunJobs = true;
             jobFilter1.JobNameCompare = Zalterix.Object.JobFilter.JobNameCompareType.Contains;
             jobFilter1.JobNameQuery = "";
-            jobFilter1.JobTypeAll = new Zalterix.Object.JobType[] { Zalterix.Object.JobType.Template };
-            jobFilter1.JobTypeSelected = Zalterix.Object.JobType.Template;
+            jobFilter1.JobTypeAll = new Zalterix.Object.JobType[] { Zalterix.Object.JobType.SpectroEdge };
+            jobFilter1.JobTypeSelected = Zalterix.Object.JobType.SpectroEdge;
             jobFilter1.LastModRange = new System.DateTime[] {
                 new System.DateTime(0L),
                 new System.DateTime(9999, 12, 31, 23, 59, 59, 999)};

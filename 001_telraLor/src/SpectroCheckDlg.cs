@@ -544,7 +544,7 @@ namespace telraLor
 
                 // An "Overall" result of NO_RESULT shows the placeholder label instead of the
                 // panel.
-                if (devCal.GetSpectroCheckResult("Overall") == DeviceCalibration.SpectroCheckResultType.NO_RESULT)
+                if (devCal.GetSpectroCheckResult("Overall") == DeviceCalibration.SpectroCheckResultType.None)
                 {
                     noResultsLabel.Show();
                     resultsPanel.Hide();
@@ -604,11 +604,11 @@ namespace telraLor
         {
             switch (devCal.GetSpectroCheckResult(resultPrefix))
             {
-                case DeviceCalibration.SpectroCheckResultType.PASS:
+                case DeviceCalibration.SpectroCheckResultType.Pass:
                     return Properties.Resources.pass;
-                case DeviceCalibration.SpectroCheckResultType.WARNING:
+                case DeviceCalibration.SpectroCheckResultType.Warning:
                     return Properties.Resources.warning;
-                case DeviceCalibration.SpectroCheckResultType.FAIL:
+                case DeviceCalibration.SpectroCheckResultType.Fail:
                     return Properties.Resources.fail;
                 default: // No results
                     return Properties.Resources.empty;

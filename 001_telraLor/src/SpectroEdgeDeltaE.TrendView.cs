@@ -40,7 +40,7 @@ public class SpectroEdgeDeltaETrendView : UserControl
 
     private TriStatus m_triStatus = TriStatus.none;
 
-    private PressSideType m_pressSide = PressSideType.BothSides;
+    private PressSideType m_pressSide = PressSideType.Both;
 
     private bool m_gearOnRight = false;
 
@@ -77,10 +77,10 @@ public class SpectroEdgeDeltaETrendView : UserControl
     {
         switch (pressSide)
         {
-            case PressSideType.GearSide:
+            case PressSideType.Gear:
                 return m_validPatchIndexesForGear;
 
-            case PressSideType.OperatorSide:
+            case PressSideType.Operator:
                 return m_validPatchIndexesForOperator;
 
             default:
@@ -113,15 +113,15 @@ public class SpectroEdgeDeltaETrendView : UserControl
             if (markup != null)
                 m_gearOnRight = markup.GearSideRight;
 
-            m_validPatchIndexesForGear = JobUtils2.FindValidPatchesForSides(job, PressSideType.GearSide);
+            m_validPatchIndexesForGear = JobUtils2.FindValidPatchesForSides(job, PressSideType.Gear);
 
-            m_validPatchIndexesForOperator = JobUtils2.FindValidPatchesForSides(job, PressSideType.OperatorSide);
+            m_validPatchIndexesForOperator = JobUtils2.FindValidPatchesForSides(job, PressSideType.Operator);
         }
 
-        if (pressSide == PressSideType.SideBySide)
+        if (pressSide == PressSideType.Split)
         {
-            createGraphs(GraphType.LeftSide, job, m_gearOnRight ? PressSideType.OperatorSide : PressSideType.GearSide, m_gearOnRight);
-            createGraphs(GraphType.RightSide, job, m_gearOnRight ? PressSideType.GearSide : PressSideType.OperatorSide, m_gearOnRight);
+            createGraphs(GraphType.LeftSide, job, m_gearOnRight ? PressSideType.Operator : PressSideType.Gear, m_gearOnRight);
+            createGraphs(GraphType.RightSide, job, m_gearOnRight ? PressSideType.Gear : PressSideType.Operator, m_gearOnRight);
         }
         else
         {
@@ -240,13 +240,13 @@ public class SpectroEdgeDeltaETrendView : UserControl
                     if (job.IsVisionJob)
                     {
                         // draw split titles for mirror image
-                        if (pressSide == PressSideType.GearSide)
+                        if (pressSide == PressSideType.Gear)
                             bgraph.GraphTitleImage = Properties.Resources.gear_16x16;
 
-                        else if (pressSide == PressSideType.OperatorSide)
+                        else if (pressSide == PressSideType.Operator)
                             bgraph.GraphTitleImage = Properties.Resources.person_16x16;
 
-                        else if (pressSide == PressSideType.BothSides)
+                        else if (pressSide == PressSideType.Both)
                             bgraph.GraphTitleImage = gearOnRight ? Properties.Resources.person_gear_32x16 : Properties.Resources.gear_person_32x16;
                     }
 
@@ -544,11 +544,11 @@ public class SpectroEdgeDeltaETrendView : UserControl
         if (job.ScanCount == 0)
             return;
 
-        if (m_pressSide == PressSideType.SideBySide)
+        if (m_pressSide == PressSideType.Split)
         {
-            var statusLeft = addLatestScanToGraphs(job, GraphType.LeftSide, m_gearOnRight ? PressSideType.OperatorSide : PressSideType.GearSide, false);
+            var statusLeft = addLatestScanToGraphs(job, GraphType.LeftSide, m_gearOnRight ? PressSideType.Operator : PressSideType.Gear, false);
 
-            var statusRight = addLatestScanToGraphs(job, GraphType.RightSide, m_gearOnRight ? PressSideType.GearSide : PressSideType.OperatorSide, false);
+            var statusRight = addLatestScanToGraphs(job, GraphType.RightSide, m_gearOnRight ? PressSideType.Gear : PressSideType.Operator, false);
 
             // The first scan sets the status outright. Later scans can only move it to fail, never
             // back to pass. Only LoadFromScans recomputes it from every shown scan.
@@ -596,11 +596,11 @@ public class SpectroEdgeDeltaETrendView : UserControl
         if (job == null)
             return;
 
-        if (m_pressSide == PressSideType.SideBySide)
+        if (m_pressSide == PressSideType.Split)
         {
-            var statusLeft = loadGraphsFromScans(job, selectedScanIndex, GraphType.LeftSide, m_gearOnRight ? PressSideType.OperatorSide : PressSideType.GearSide, false);
+            var statusLeft = loadGraphsFromScans(job, selectedScanIndex, GraphType.LeftSide, m_gearOnRight ? PressSideType.Operator : PressSideType.Gear, false);
 
-            var statusRight = loadGraphsFromScans(job, selectedScanIndex, GraphType.RightSide, m_gearOnRight ? PressSideType.GearSide : PressSideType.OperatorSide, false);
+            var statusRight = loadGraphsFromScans(job, selectedScanIndex, GraphType.RightSide, m_gearOnRight ? PressSideType.Gear : PressSideType.Operator, false);
 
             if (statusLeft == TriStatus.fail || statusRight == TriStatus.fail)
                 m_triStatus = TriStatus.fail;

@@ -10,6 +10,7 @@ using telraLor.Properties;
 using telraLor.Strings;
 using PelvaNix;
 using Job = Zalterix.Object.Job;
+using Tolerance = Zalterix.Object.Tolerance;
 
 namespace telraLor
 {
@@ -186,7 +187,7 @@ namespace telraLor
                         // and the axis collapse to zero.
                         double deltaD = 0;
                         // set y min and mac based on tolerance
-                        Tolerance tolerance = job.FindToleranceByColorTypeAndDifferenceType(standard.GetColorType(), ColorDifferenceValueType.Density);
+                        Tolerance tolerance = job.FindToleranceByColorTypeAndDifferenceType(standard.GetColorType(), ColorDifferenceValueType.DeltaDensity);
                         if (tolerance != null)
                             deltaD = tolerance.ColorObject.GetDeltaDensity();
                         // Good band is ±deltaD and the axis is twice that. A tolerance of 0.10
@@ -237,7 +238,7 @@ namespace telraLor
             // In side-by-side mode the left column shows the operator side when the gear is on the
             // right, so the columns follow the press layout. The left pass must run before the
             // right, because the right graphs take their Y range from the left graphs.
-            if (pressSide == PressSideType.SideBySide)
+            if (pressSide == PressSideType.Split)
             {
                 createGraphs(GraphType.LeftSide, job, m_gearOnRight? PressSideType.Operator: PressSideType.Gear, m_gearOnRight);
                 createGraphs(GraphType.RightSide, job, m_gearOnRight ? PressSideType.Gear : PressSideType.Operator, m_gearOnRight);
@@ -280,7 +281,7 @@ namespace telraLor
                 { continue; }
 
                 // check tolerance
-                Tolerance deltaDTolerance = job.FindToleranceByColorTypeAndDifferenceType(standard.GetColorType(), ColorDifferenceValueType.Density);
+                Tolerance deltaDTolerance = job.FindToleranceByColorTypeAndDifferenceType(standard.GetColorType(), ColorDifferenceValueType.DeltaDensity);
                 if (deltaDTolerance == null)
                 {
                     continue;
@@ -379,7 +380,7 @@ namespace telraLor
                 { continue; }
 
                 // check tolerance
-                Tolerance deltaDTolerance = job.FindToleranceByColorTypeAndDifferenceType(standard.GetColorType(), ColorDifferenceValueType.Density);
+                Tolerance deltaDTolerance = job.FindToleranceByColorTypeAndDifferenceType(standard.GetColorType(), ColorDifferenceValueType.DeltaDensity);
                 if (deltaDTolerance == null)
                 {
                     continue;
@@ -442,7 +443,7 @@ namespace telraLor
             if (job == null) return;
             if (job.ScanCount == 0)
             { return; }
-            if (m_pressSide == PressSideType.SideBySide)
+            if (m_pressSide == PressSideType.Split)
             {
                 TriStatus triStatusL = addLatestScanToGraphs(job, GraphType.LeftSide, m_gearOnRight ? PressSideType.Operator : PressSideType.Gear, false);
                 TriStatus triStatusR = addLatestScanToGraphs(job, GraphType.RightSide, m_gearOnRight ? PressSideType.Gear : PressSideType.Operator, false);
@@ -485,7 +486,7 @@ namespace telraLor
         public void LoadFromScans(Job job, int selectedScanIndex)
         {            
             if (job == null) return;
-            if (m_pressSide == PressSideType.SideBySide)
+            if (m_pressSide == PressSideType.Split)
             {                
                 TriStatus triStatusL = loadGraphsFromScans(job, selectedScanIndex, GraphType.LeftSide, m_gearOnRight ? PressSideType.Operator : PressSideType.Gear, false);
                 TriStatus triStatusR = loadGraphsFromScans(job, selectedScanIndex, GraphType.RightSide, m_gearOnRight ? PressSideType.Gear : PressSideType.Operator, false);                

@@ -29,7 +29,7 @@ namespace telraLor
         private TriStatus m_triStatus = TriStatus.none;
 
         private Job m_job;
-        private PressSideType m_pressSide = PressSideType.Full;
+        private PressSideType m_pressSide = PressSideType.Both;
         private bool m_gearOnRight = false;
         private bool m_showDotArea = false;
         /// <summary>
@@ -253,7 +253,7 @@ namespace telraLor
                                     bg.GraphTitleImage = global::telraLor.Properties.Resources.gear_16x16;
                                 else if (pressSide == PressSideType.Operator)
                                     bg.GraphTitleImage = global::telraLor.Properties.Resources.person_16x16;
-                                else if (pressSide == PressSideType.Full)
+                                else if (pressSide == PressSideType.Both)
                                     bg.GraphTitleImage = gearOnRight ? global::telraLor.Properties.Resources.person_gear_32x16 : global::telraLor.Properties.Resources.gear_person_32x16;
                             }
 
@@ -285,7 +285,7 @@ namespace telraLor
             m_leftGraphCount = 0;
             m_pressSide = pressSide;
 
-            m_validPatchIndexesForBoth = JobUtils2.FindValidPatchesForSides(job, PressSideType.Full);
+            m_validPatchIndexesForBoth = JobUtils2.FindValidPatchesForSides(job, PressSideType.Both);
             // For jobs that are not vision jobs, the gear and operator lists stay empty.
             m_validPatchIndexesForGear.Clear();
             m_validPatchIndexesForOperator.Clear();
@@ -442,7 +442,7 @@ namespace telraLor
                 if (measuredTint == null) continue;
 
                 double tvi = 0;
-                if (job.SpotColorToneValue == SpotColorToneValueType.SCTV && solidStandard.IsSpot())
+                if (job.SpotColorToneValue == SpotColorToneValueType.SCTV_ISO_20654 && solidStandard.IsSpot())
                 {
                     tvi = job.CalcSCTV(substrate, solid, measuredTint, dotPercent);
                 }
@@ -651,7 +651,7 @@ namespace telraLor
                     double TVI = 0;
                     // The tone value method follows the job setting for spot or process inks.
                     SpotColorToneValueType toneValue = solidStandard.IsSpot() ? job.SpotColorToneValue : job.ProcessColorToneValue;
-                    if (toneValue == SpotColorToneValueType.SCTV)
+                    if (toneValue == SpotColorToneValueType.SCTV_ISO_20654)
                     {
                         TVI = job.CalcSCTV(substrate, solid, measuredTint, dotPercent);
                     }

@@ -63,7 +63,7 @@ namespace telraLor
         /// <summary>
         /// Unknown until LoadFromJob stores the side it was given.
         /// </summary>
-        private PressSideType m_pressSide = PressSideType.Unknown;
+        private PressSideType m_pressSide = PressSideType.Both;
         #endregion
 
         #region constructors
@@ -258,7 +258,7 @@ namespace telraLor
         {
             switch (pressSide)
             {
-                case PressSideType.Unknown:
+                case PressSideType.Both:
                     if (job.IsVisionJob)
                     {
                         Zalterix.Vision.Data.MarkupFile markupFile = Zalterix.Vision.Data.MarkupFile.LoadXMLFromDBString(job.SpectroXML);
@@ -287,7 +287,7 @@ namespace telraLor
                     titleLabel.Image = Properties.Resources.person_16x16;
                     titleLabel.Text = "    " + titleLabel.Text.Trim(); // adds space for the image
                     break;
-                case PressSideType.Drive:
+                case PressSideType.Gear:
                     titleLabel.Image = Properties.Resources.gear_16x16;
                     titleLabel.Text = "    " + titleLabel.Text.Trim();
                     break;
@@ -1882,7 +1882,7 @@ namespace telraLor
             this.colorWheel1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(250)))), ((int)(((byte)(250)))), ((int)(((byte)(250)))));
             this.colorWheel1.BackgroundImage = global::telraLor.Properties.Resources.ColorWheel;
             resources.ApplyResources(this.colorWheel1, "colorWheel1");
-            this.colorWheel1.ColorWheelEditEnabled = Zalterix.GUI.EditEnabledEnum.NotEnabled;
+            this.colorWheel1.ColorWheelEditEnabled = telraLor.EditEnabledEnum.NotEnabled;
             this.colorWheel1.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(28)))), ((int)(((byte)(28)))), ((int)(((byte)(28)))));
             this.colorWheel1.HandleMouseClicks = false;
             this.colorWheel1.IsZoomedIn = false;

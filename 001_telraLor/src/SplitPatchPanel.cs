@@ -9,6 +9,9 @@ using Zalterix.Object;
 using Job = PelvaNix.Job;
 using PatchType = PelvaNix.PatchType;
 using Scan = PelvaNix.Scan;
+using ColorBar = PelvaNix.ColorBar;
+using ColorLib = PelvaNix.ColorLib;
+using Patch = PelvaNix.Patch;
 
 namespace telraLor {
     public class SplitPatchPanel : UserControl {
@@ -97,7 +100,7 @@ namespace telraLor {
 
         private int addGearSidePatches(Job job, Zalterix.Object.Job newJob, ref int xPos) {
             List<int> gearSideIndices = JobUtils2.FindValidPatchesForSides(
-                job, PressSideType.GearSide);
+                job, PressSideType.Gear);
             // Returning 0 adds no icon label, and it tells initFromColorBar to skip the gap
             // between sides.
             if (gearSideIndices.Count < 1)
@@ -141,7 +144,7 @@ namespace telraLor {
 
         private int addOperatorSidePatches(Job job, Zalterix.Object.Job newJob, ref int xPos) {
             List<int> opSideIndices = JobUtils2.FindValidPatchesForSides(
-                job, PressSideType.OperatorSide);
+                job, PressSideType.Operator);
             if (opSideIndices.Count < 1)
                 return 0;
             ColorBar colorBar = job.ColorBar;
@@ -248,9 +251,9 @@ namespace telraLor {
                 patch.PatchType == PatchType.FocusCheck)
                 toolTip1.SetToolTip(splitPatch, patch.Label);
             else {
-                if (patch.PatchType == PatchType.DotSize || patch.PatchType == PatchType.ShowThrough)
+                if (patch.PatchType == PatchType.DP || patch.PatchType == PatchType.ShowThrough)
                     description = patch.DotPercent + "%" + description;
-                if (patch.PatchType == PatchType.StandardFromLIVE) {
+                if (patch.PatchType == PatchType.PAP) {
                     ColorObject expectedStandard = newJob.FindStandardForSubstrate();
                     if (expectedStandard != null)
                         description = expectedStandard.Name.ToString();

@@ -6,6 +6,7 @@ using System.Drawing;
 using PelvaNix;
 using Zalterix.Object;
 using Job = Zalterix.Object.Job;
+using PatchType = PelvaNix.PatchType;
 
 namespace telraLor
 {
@@ -192,7 +193,7 @@ namespace telraLor
                     // Ink index is the position in the chosen list, so series order follows list
                     // order.
                     graphOptions.m_WhichSolids[i].m_InkIndex = i;
-                    graphOptions.m_WhichSolids[i].m_PatchType = PatchType.kPatchType_Solid;
+                    graphOptions.m_WhichSolids[i].m_PatchType = PatchType.SD;
                 }
             } else
             {
@@ -202,7 +203,7 @@ namespace telraLor
                     graphOptions.m_WhichSolids[i].m_Color = averageForEachSet[i].Item1.GetColor();
                     graphOptions.m_WhichSolids[i].m_DotPercent = 100.0;
                     graphOptions.m_WhichSolids[i].m_InkIndex = i;
-                    graphOptions.m_WhichSolids[i].m_PatchType = PatchType.kPatchType_Solid;
+                    graphOptions.m_WhichSolids[i].m_PatchType = PatchType.SD;
                 }
             }
             

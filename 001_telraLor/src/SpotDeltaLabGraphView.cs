@@ -483,10 +483,10 @@ namespace telraLor
             List<string> colorTypeList = new List<string>();
             for (int i = 0; i < job.ColorBar.Patches.Length; ++i)
             {
-                if (job.ColorBar.Patches[i].ColorObject.GetColorType() != ColorCMYKPlusN.ColorType.cmyCMYType &&
-                    job.ColorBar.Patches[i].ColorObject.GetColorType() != ColorCMYKPlusN.ColorType.cmy25CMYType &&
-                    job.ColorBar.Patches[i].ColorObject.GetColorType() != ColorCMYKPlusN.ColorType.cmy50CMYType &&
-                    job.ColorBar.Patches[i].ColorObject.GetColorType() != ColorCMYKPlusN.ColorType.cmy75CMYType)
+                if (job.ColorBar.Patches[i].ColorObject.GetColorType() != ColorCMYKPlusN.ColorType.CMY &&
+                    job.ColorBar.Patches[i].ColorObject.GetColorType() != ColorCMYKPlusN.ColorType.CMY25 &&
+                    job.ColorBar.Patches[i].ColorObject.GetColorType() != ColorCMYKPlusN.ColorType.CMY50 &&
+                    job.ColorBar.Patches[i].ColorObject.GetColorType() != ColorCMYKPlusN.ColorType.CMY75)
                     continue;
 
                 colorTypeList.Add(job.ColorBar.Patches[i].ColorObject.GetColorType().ToString());
@@ -514,14 +514,14 @@ namespace telraLor
             // Matching depends on the enum member names containing these digits.
             for (int i = 0; i < colorTypeStringList.Count; ++i)
             {
-                if (colorTypeStringList[i].Contains("75") && !colorTypeList.Contains(ColorCMYKPlusN.ColorType.cmy75CMYType))
-                    colorTypeList.Add(ColorCMYKPlusN.ColorType.cmy75CMYType);
-                else if (colorTypeStringList[i].Contains("50") && !colorTypeList.Contains(ColorCMYKPlusN.ColorType.cmy50CMYType))
-                    colorTypeList.Add(ColorCMYKPlusN.ColorType.cmy50CMYType);
-                else if (colorTypeStringList[i].Contains("25") && !colorTypeList.Contains(ColorCMYKPlusN.ColorType.cmy25CMYType))
-                    colorTypeList.Add(ColorCMYKPlusN.ColorType.cmy25CMYType);
-                else if (colorTypeStringList[i].Equals("CMY") && !colorTypeList.Contains(ColorCMYKPlusN.ColorType.cmyCMYType))
-                    colorTypeList.Add(ColorCMYKPlusN.ColorType.cmyCMYType);
+                if (colorTypeStringList[i].Contains("75") && !colorTypeList.Contains(ColorCMYKPlusN.ColorType.CMY75))
+                    colorTypeList.Add(ColorCMYKPlusN.ColorType.CMY75);
+                else if (colorTypeStringList[i].Contains("50") && !colorTypeList.Contains(ColorCMYKPlusN.ColorType.CMY50))
+                    colorTypeList.Add(ColorCMYKPlusN.ColorType.CMY50);
+                else if (colorTypeStringList[i].Contains("25") && !colorTypeList.Contains(ColorCMYKPlusN.ColorType.CMY25))
+                    colorTypeList.Add(ColorCMYKPlusN.ColorType.CMY25);
+                else if (colorTypeStringList[i].Equals("CMY") && !colorTypeList.Contains(ColorCMYKPlusN.ColorType.CMY))
+                    colorTypeList.Add(ColorCMYKPlusN.ColorType.CMY);
             }
             
             Label[] headerLabels = new Label[4] { header1, header2, header3, header4 };
@@ -586,13 +586,13 @@ namespace telraLor
         {
             switch (cmyType)
             {
-                case ColorCMYKPlusN.ColorType.cmy25CMYType:
+                case ColorCMYKPlusN.ColorType.CMY25:
                     return "25%CMY";
-                case ColorCMYKPlusN.ColorType.cmy50CMYType:
+                case ColorCMYKPlusN.ColorType.CMY50:
                     return "50%CMY";
-                case ColorCMYKPlusN.ColorType.cmy75CMYType:
+                case ColorCMYKPlusN.ColorType.CMY75:
                     return "75%CMY";
-                case ColorCMYKPlusN.ColorType.cmyCMYType:
+                case ColorCMYKPlusN.ColorType.CMY:
                     return "100%CMY";
                 default:
                     return string.Empty;
@@ -850,14 +850,14 @@ namespace telraLor
 
             for (int i = 0; i < colorTypeStringList.Count; ++i)
             {
-                if (colorTypeStringList[i].Contains("75") && !colorTypeList.Contains(ColorCMYKPlusN.ColorType.cmy75CMYType))
-                    colorTypeList.Add(ColorCMYKPlusN.ColorType.cmy75CMYType);
-                else if (colorTypeStringList[i].Contains("50") && !colorTypeList.Contains(ColorCMYKPlusN.ColorType.cmy50CMYType))
-                    colorTypeList.Add(ColorCMYKPlusN.ColorType.cmy50CMYType);
-                else if (colorTypeStringList[i].Contains("25") && !colorTypeList.Contains(ColorCMYKPlusN.ColorType.cmy25CMYType))
-                    colorTypeList.Add(ColorCMYKPlusN.ColorType.cmy25CMYType);
-                else if (colorTypeStringList[i].Equals("CMY") && !colorTypeList.Contains(ColorCMYKPlusN.ColorType.cmyCMYType))
-                    colorTypeList.Add(ColorCMYKPlusN.ColorType.cmyCMYType);
+                if (colorTypeStringList[i].Contains("75") && !colorTypeList.Contains(ColorCMYKPlusN.ColorType.CMY75))
+                    colorTypeList.Add(ColorCMYKPlusN.ColorType.CMY75);
+                else if (colorTypeStringList[i].Contains("50") && !colorTypeList.Contains(ColorCMYKPlusN.ColorType.CMY50))
+                    colorTypeList.Add(ColorCMYKPlusN.ColorType.CMY50);
+                else if (colorTypeStringList[i].Contains("25") && !colorTypeList.Contains(ColorCMYKPlusN.ColorType.CMY25))
+                    colorTypeList.Add(ColorCMYKPlusN.ColorType.CMY25);
+                else if (colorTypeStringList[i].Equals("CMY") && !colorTypeList.Contains(ColorCMYKPlusN.ColorType.CMY))
+                    colorTypeList.Add(ColorCMYKPlusN.ColorType.CMY);
             }
 
             Label[] headerLabels = new Label[4] { header1, header2, header3, header4 };

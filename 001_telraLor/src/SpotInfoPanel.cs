@@ -735,7 +735,7 @@ namespace telraLor
                             continue;
                         case JobFieldType.ScheduleDate:
                             continue;
-                        case JobFieldType.User:
+                        case JobFieldType.CUSTOM:
                             if (cf.SendToColorDrive) continue;
                             cfs.Add(cf);
                             break;
@@ -916,7 +916,7 @@ namespace telraLor
                 {
                     switch (field.FieldType.JobFieldType)
                     {
-                        case JobFieldType.User:
+                        case JobFieldType.CUSTOM:
                             setFieldValue(field.FieldType.Name, field.Value, addValueIfDoesntExist);
 
                             // A press-fill field gets its "required" checkbox ticked.
@@ -1025,7 +1025,7 @@ namespace telraLor
             // These are set before any check, so on a false return the job is already marked as a
             // template print job. A missing name also leaves job.Groups already replaced.
             job.IsTemplate = true;
-            job.JobType = JobType.PrintJob;
+            job.JobType = JobType.Basic;
 
             // check the group list and make sure at least one group was chosen
             if (SelectedGroups.Length < 1)
@@ -1113,11 +1113,11 @@ namespace telraLor
             job.SetObserver(obsType);
             job.SpotDensityFilter = spotDensityFlter;
             job.SetSpotDeltaEFormula(spotFormulaType, spotKLCHFactors);
-            job.JobType = JobType.PrintJob;
+            job.JobType = JobType.Basic;
             if (!String.IsNullOrEmpty(m_logoFilePath))
             {
                 JobFile logoFile = new JobFile();
-                logoFile.JobFileType = JobFileType.LogoFile;
+                logoFile.JobFileType = JobFileType.Logo;
                 logoFile.JobId = job.Id;
                 logoFile.File = new ChromaQAFile();
                 logoFile.File.GUID = ChromaDatabase.GlobalChromaDatabase.GetChromaQA().AccountGUID;

@@ -344,7 +344,7 @@ namespace telraLor
 			sampleAsCO.AddLab(lab);
 			
 			sampleAsCO.ModifiedDate = sample.ClientLastModified;
-			sampleAsCO.ObjectType = Zalterix.Object.ColorObjectType.Normal;
+			sampleAsCO.ObjectType = Zalterix.Object.ColorObjectType.Trial;
 			sampleAsCO.SetDeltaEFormula(m_job.GetSpotDeltaEFormula());
 			
 			return sampleAsCO;
@@ -1083,7 +1083,7 @@ namespace telraLor
 			}
 			sampleAsCO.AddReflectanceSpectrum(m_std.DrawDownValues[selectedRowSampleIndex].Ref31);
 			sampleAsCO.ModifiedDate = m_std.DrawDownValues[selectedRowSampleIndex].ClientLastModified;
-			sampleAsCO.ObjectType = Zalterix.Object.ColorObjectType.Normal;
+			sampleAsCO.ObjectType = Zalterix.Object.ColorObjectType.Trial;
 			
 			bool changeStd = false;
 			

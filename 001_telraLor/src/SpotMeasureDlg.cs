@@ -452,7 +452,7 @@ namespace telraLor
                 m_orig_job.Id = job.Id;
 
                 // Logged only for a save that succeeded.
-                ChromaDatabase.GlobalChromaDatabase.AddUserInteraction(UserInteraction.Types.SpotJobSaved);
+                ChromaDatabase.GlobalChromaDatabase.AddUserInteraction(UserInteraction.Types.MATCH_SAVE_JOB);
 
                 if (isAutoSave) {
                     System.Console.WriteLine(MessageBoxStrings.LatestChangesSaved);

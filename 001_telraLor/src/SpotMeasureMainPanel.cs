@@ -353,7 +353,7 @@ namespace telraLor {
                     var standardsLib = new Zalterix.ZalterixDevices.ColorLibrary("Standards");
                     // The standards library is built from the first set in the range only, and the
                     // substrate entry is added only when that set has paper.
-                    var substrate = sets[0].Set.StandardSet.FirstOrDefault((standardSet) => standardSet.ObjectType == ColorObjectType.PAPER);
+                    var substrate = sets[0].Set.StandardSet.FirstOrDefault((standardSet) => standardSet.ObjectType == ColorObjectType.Substrate);
                     if (substrate != null) {
                         var m = ColorLib.NewSDMeasurement();
                         m.Name = "substrate";
@@ -365,7 +365,7 @@ namespace telraLor {
                             substrate.GetRef31(), ColorLib.Ref31WaveLengths);
                         standardsLib.Measurements.Add(m);
                     }
-                    var standards = sets[0].Set.StandardSet.Where((standardSet) => standardSet.ObjectType == ColorObjectType.COLOR);
+                    var standards = sets[0].Set.StandardSet.Where((standardSet) => standardSet.ObjectType == ColorObjectType.Standard);
                     foreach (var standard in standards) {
                         var m = ColorLib.NewSDMeasurement();
                         m.Name = standard.Name;
@@ -387,7 +387,7 @@ namespace telraLor {
                     var lib = new Zalterix.ZalterixDevices.ColorLibrary(MasterLocalizationList.MeasSetNum + sampleSet.Index.ToString());
                     // Standards without drawdowns are left out, and each entry's spectrum is the
                     // average of that standard's drawdowns in the set.
-                    foreach (var std in sampleSet.Set.StandardSet.Where((ss) => ss.ObjectType == ColorObjectType.COLOR && ss.DrawDownValues.Any())) {
+                    foreach (var std in sampleSet.Set.StandardSet.Where((ss) => ss.ObjectType == ColorObjectType.Standard && ss.DrawDownValues.Any())) {
                         var m = ColorLib.NewSDMeasurement();
                         // Measurement names carry the 1-based set number. For example, a standard
                         // named Red in the third set becomes Red_3.
@@ -711,7 +711,7 @@ namespace telraLor {
                     ColorObject measuredStd = new ColorObject();
                     measuredStd.AddReflectanceSpectrum(newDrawDown.Ref31);
                     measuredStd.ModifiedDate = newDrawDown.ClientLastModified;
-                    measuredStd.ObjectType = ColorObjectType.COLOR;
+                    measuredStd.ObjectType = ColorObjectType.Standard;
 
                     spotMeasureDetailsPanel1.ReloadFromSample(newDrawDown, measuredStd, closestStandard, standardIndex, true, sampleIndex);
                 }
@@ -783,7 +783,7 @@ namespace telraLor {
             ColorDrawDown theDrawDown = null;
             colorObject.AddReflectanceSpectrum(standard.DrawDownValues[standard.DrawDownValues.Length - 1].Ref31);
             colorObject.ModifiedDate = standard.DrawDownValues[standard.DrawDownValues.Length - 1].ClientLastModified;
-            colorObject.ObjectType = ColorObjectType.COLOR;
+            colorObject.ObjectType = ColorObjectType.Standard;
             theDrawDown = standard.DrawDownValues[standard.DrawDownValues.Length - 1];
 
             DeltaEFormulaType spotDeltaEFormula = m_job.GetSpotDeltaEFormula();
@@ -1365,7 +1365,7 @@ namespace telraLor {
                 colorObject.Name = "Sample 1";
                 colorObject.AddReflectanceSpectrum(standard.DrawDownValues[0].Ref31);
                 colorObject.ModifiedDate = standard.DrawDownValues[0].ClientLastModified;
-                colorObject.ObjectType = ColorObjectType.COLOR;
+                colorObject.ObjectType = ColorObjectType.Standard;
                 theDrawDown = standard.DrawDownValues[0];
 
                 DeltaEFormulaType spotDeltaEFormula = m_job.GetSpotDeltaEFormula();
@@ -1801,7 +1801,7 @@ namespace telraLor {
                 double[] sampleLab = ColorLib.Ref31ToLab(ref31, m_job.GetIlluminant(), m_job.GetObserver());
                 ColorCIELab cieLab = new ColorCIELab();
                 colorObject.ModifiedDate = standard.DrawDownValues[standard.DrawDownValues.Length - 1].ClientLastModified;
-                colorObject.ObjectType = ColorObjectType.COLOR;
+                colorObject.ObjectType = ColorObjectType.Standard;
                 theDrawDown = standard.DrawDownValues[standard.DrawDownValues.Length - 1];
 
                 DeltaEFormulaType spotDeltaEFormula = m_job.GetSpotDeltaEFormula();
@@ -2028,7 +2028,7 @@ namespace telraLor {
             // the new set starts with no samples. Substrate objects are not added from here.
             foreach (ColorObject obj in m_job.Standards) {
                 obj.DrawDownValues = new ColorDrawDown[0];
-                if (obj.ObjectType != ColorObjectType.SubstrateType) set.AddStandard(obj);
+                if (obj.ObjectType != ColorObjectType.Substrate) set.AddStandard(obj);
             }
 
             // Paper comes from the first set when one exists. Otherwise the user must measure it,
@@ -2066,7 +2066,7 @@ namespace telraLor {
 
             // lastly, log to the user tracking database that they
             // added a sample
-            ChromaDatabase.GlobalChromaDatabase.AddUserInteraction(Zalterix.Object.UserInteraction.Types.AddSampleToMeasurement);
+            ChromaDatabase.GlobalChromaDatabase.AddUserInteraction(Zalterix.Object.UserInteraction.Types.MATCH_START_MEASUREMENT_SET);
 
             // call to reload on new sample on new set above
             loadGraphsFromSampleSet(this.sampleSetComboBox.SelectedIndex, this.m_newSet);
@@ -2306,7 +2306,7 @@ namespace telraLor {
                     ColorObject measuredStd = new ColorObject();
                     measuredStd.AddReflectanceSpectrum(newDrawDown.Ref31);
                     measuredStd.ModifiedDate = newDrawDown.ClientLastModified;
-                    measuredStd.ObjectType = ColorObjectType.COLOR;
+                    measuredStd.ObjectType = ColorObjectType.Standard;
 
                     spotMeasureDetailsPanel1.ReloadFromSample(newDrawDown, measuredStd, closestStandard, standardIndex, true, sampleIndex);
                 }

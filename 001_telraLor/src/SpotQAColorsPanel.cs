@@ -296,7 +296,7 @@ namespace telraLor
         private Zalterix.Object.ColorObjectType colorObjectTypeFromDestIndex(int index)
         {
             // i.e. always a spot color
-            return ColorObjectType.Spot;
+            return ColorObjectType.Standard;
         }
 
         internal bool CanSave()

@@ -785,7 +785,7 @@ namespace telraLor
                 colorObj.AddLab(new Zalterix.Object.ColorCIELab(avgLabCh[0], avgLabCh[1], avgLabCh[2]));
                 // Removes any stored spectrum, so the saved colour is described by the typed Lab
                 // alone.
-                colorObj.RemoveColorValue(ColorValueType.Reflectance31);
+                colorObj.RemoveColorValue(ColorValueType.Ref31);
             }
             
             colorObj.SetIlluminantType(selectedIlluminant());

@@ -2440,7 +2440,7 @@ namespace telraLor
         /// </summary>
         private void loadSearchColorFields(FieldType[] fields)
         {
-            fields = fields.Where(f => f.JobFieldType == JobFieldType.COLOR)
+            fields = fields.Where(f => f.JobFieldType == JobFieldType.COLORSTANDARD_FIELD)
                 .OrderBy(f => f.Position)
                 .ThenBy(f => f.Name)
                 .ThenBy(f => f.Id)
@@ -2491,7 +2491,7 @@ namespace telraLor
         public void UpdateSearchColorFieldsFromAdmin(ChromaDatabase dbase)
         {
             FieldType[] fields = dbase.GetCustomColorFields();
-            fields = fields.Where(f => f.JobFieldType == JobFieldType.COLOR)
+            fields = fields.Where(f => f.JobFieldType == JobFieldType.COLORSTANDARD_FIELD)
                 .OrderBy(f => f.Position)
                 .ThenBy(f => f.Name)
                 .ThenBy(f => f.Id)

@@ -526,7 +526,7 @@ namespace telraLor
 			for (int row = 0; row < inkGridView.RowCount; row++)
 			{
 				Zalterix.Object.ColorObject color = inkGridView[10, row].Value as Zalterix.Object.ColorObject;
-				bool wasClear = color.ObjectType == Zalterix.Object.ColorObjectType.Clear;
+				bool wasClear = color.IsClear;
 				if (row == selectedRow)
 					color.IsClear = !wasClear;
 				else

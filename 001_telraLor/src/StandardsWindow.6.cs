@@ -352,7 +352,7 @@ namespace telraLor
         private void ExplorerTabControl_SelectedIndexChanged(object sender, EventArgs e)
         {
             updateControls();
-            ChromaDatabase.GlobalChromaDatabase.AddUserInteraction(UserInteraction.Types.SwitchWorkbench);
+            ChromaDatabase.GlobalChromaDatabase.AddUserInteraction(UserInteraction.Types.STANDARDS_BOOK_SEARCH);
         }
         #endregion
 
@@ -586,7 +586,7 @@ namespace telraLor
                         m_isLoading = savedIsLoading;
 
                         if (cbtn.CObject != null)
-                            ChromaDatabase.GlobalChromaDatabase.AddUserInteraction(UserInteraction.Types.SwitchWorkbench);
+                            ChromaDatabase.GlobalChromaDatabase.AddUserInteraction(UserInteraction.Types.STANDARDS_BOOK_SEARCH);
                     }
                 }
             }
@@ -803,7 +803,7 @@ namespace telraLor
 
                             Cursor = Cursors.WaitCursor;
                             ColorObject clone = new ColorObject(co);
-                            clone.ObjectType = ColorObjectType.EXisting;
+                            clone.ObjectType = ColorObjectType.Standard;
                             clone.ApplyBookFieldSets(((ColorBranchTreeNode)tn.Parent.Tag).CBook.ColorFieldSetArray);
                             cbtn.CObject = clone;
                             InkGridViewInsertColorItem(rowOffset, tn.Text, clone, _selectedBookIsColorantSet);

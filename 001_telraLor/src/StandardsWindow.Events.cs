@@ -207,7 +207,7 @@ namespace telraLor
                 if (dlg.ShowDialog(this) == DialogResult.OK)
                 {
                     addRow(dlg.ColorObj);
-                    ChromaDatabase.GlobalChromaDatabase.AddUserInteraction(UserInteraction.Types.AddNewColor);
+                    ChromaDatabase.GlobalChromaDatabase.AddUserInteraction(UserInteraction.Types.STANDARDS_CREATE_COLOR);
                 }
             }
 
@@ -834,7 +834,7 @@ namespace telraLor
                 // A row without a ColorObject would throw here.
                 if (colorObj.ObjectType == ColorObjectType.Substrate)
                 {
-                    colorObj.ObjectType = ColorObjectType.None;
+                    colorObj.ObjectType = ColorObjectType.Undefined;
                     inkGridView[10, i].Value = colorObj;
                     // The substrate icon is cleared in the IsClear column, which is column 6.
                     inkGridView[6, i].Value = Properties.Resources.empty;

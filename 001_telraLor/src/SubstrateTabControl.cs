@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using PelvaNix;
 using System.Drawing;
 using telraLor.Strings;
+using DashboardCellType = Zalterix.Object.DashboardCellType;
 
 namespace telraLor
 {
@@ -58,7 +59,7 @@ namespace telraLor
             // Clears all rows. A job without a substrate patch returns here, leaving the list
             // empty and the child views holding their old data.
             tabGridView.RowCount = 0;
-            if (!job.ColorBar.HasPatchType(PatchType.Substrate)) return;
+            if (!job.ColorBar.HasPatchType(PatchType.PAP)) return;
             tabGridView.Rows.Add( Properties.Resources.table, SUBSTRATE_TABLE_STRING);
             // Only one trend row is added: the ΔE trend when the tolerance lacks delta Lab, the
             // ΔLab trend when it has one. Without AllowSubstrateDE, there is no Delta L*a*b* row
@@ -96,7 +97,7 @@ namespace telraLor
         /// <param name="isNew">whether this is a new scan, or we are loading the job</param>
         public void LoadFromScan(PelvaNix.Job job, Zalterix.Object.Job newJob, int scanIndex, bool isNew)
         {
-            if (!job.ColorBar.HasPatchType(PatchType.Substrate)) return;
+            if (!job.ColorBar.HasPatchType(PatchType.PAP)) return;
             substrateTablePanel1.LoadFromScan(job, scanIndex, false);
             deltaLabGraphView1.LoadSubstrateDataFromJob(newJob, scanIndex);
             // A new scan is appended to the trend views. Loading a job instead rebuilds them from
@@ -197,7 +198,7 @@ namespace telraLor
                 case DashboardCellType.SubstrateTable:
                     selctdName = SUBSTRATE_TABLE_STRING;
                     break;
-                case DashboardCellType.SubstrateDeltaLabGraph:
+                case DashboardCellType.SubstrateDeltaLab:
                     selctdName = DELTA_LAB_STRING;
                     break;
                 case DashboardCellType.SubstrateDeltaETrend:

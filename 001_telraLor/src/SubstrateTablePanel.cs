@@ -814,24 +814,24 @@ namespace telraLor
             // plotted on both sides gets two rows with the same number.
             if (m_job.IsVisionJob)
             {
-                if (side == PressSideType.Both || side == PressSideType.PressSideTypeOpSide)
+                if (side == PressSideType.Both || side == PressSideType.Operator)
                 {
                     for (int i = 0; i < m_job.ColorBar.Patches.Length; i++)
                     {
-                        if (m_job.ColorBar.Patches[i].PatchType == PatchType.COLOR)
+                        if (m_job.ColorBar.Patches[i].PatchType == PatchType.PAP)
                         {
-                            if (JobUtils2.ShouldPlotPatch(m_job, i, PressSideType.PressSideTypeOpSide))
+                            if (JobUtils2.ShouldPlotPatch(m_job, i, PressSideType.Operator))
                                 patchIndexesList.Add(i);
                         }
                     }
                 }
-                if (side == PressSideType.Both || side == PressSideType.PressSideTypeDSide)
+                if (side == PressSideType.Both || side == PressSideType.Gear)
                 {
                     for (int i = 0; i < m_job.ColorBar.Patches.Length; i++)
                     {
-                        if (m_job.ColorBar.Patches[i].PatchType == PatchType.COLOR)
+                        if (m_job.ColorBar.Patches[i].PatchType == PatchType.PAP)
                         {
-                            if (JobUtils2.ShouldPlotPatch(m_job, i, PressSideType.PressSideTypeDSide))
+                            if (JobUtils2.ShouldPlotPatch(m_job, i, PressSideType.Gear))
                                 patchIndexesList.Add(i);
                         }
                     }
@@ -841,7 +841,7 @@ namespace telraLor
             {
                 for (int i = 0; i < m_job.ColorBar.Patches.Length; i++)
                 {
-                    if (m_job.ColorBar.Patches[i].PatchType == PatchType.COLOR)
+                    if (m_job.ColorBar.Patches[i].PatchType == PatchType.PAP)
                     {
                         patchIndexesList.Add(i);
                     }

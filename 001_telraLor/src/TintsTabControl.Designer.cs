@@ -92,7 +92,7 @@ namespace telraLor
             resources.ApplyResources(this.operatorGearSelector1, "operatorGearSelector1");
             this.operatorGearSelector1.ForeColor = System.Drawing.Color.FromArgb(28, 28, 28);
             this.operatorGearSelector1.Name = "operatorGearSelector1";
-            this.operatorGearSelector1.SelectedSide = Zalterix.Object.PressSideType.Front;
+            this.operatorGearSelector1.SelectedSide = Zalterix.Object.PressSideType.Both;
             // 
             // tintsTablePanel1
             // 

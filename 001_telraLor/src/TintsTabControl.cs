@@ -4,6 +4,9 @@ using System.Windows.Forms;
 using PelvaNix;
 using Zalterix.Object;
 using Zalterix;
+using DashboardCellType = Zalterix.Object.DashboardCellType;
+using JobType = PelvaNix.JobType;
+using PatchType = Zalterix.Object.PatchType;
 
 namespace telraLor
 {
@@ -190,7 +193,7 @@ namespace telraLor
                 tabGridView.Rows.Add(new object[] { Properties.Resources.bar_graph, m_showDotArea ? TINTS_TV_TREND : TINTS_TVI_TREND });
             tabGridView.Rows[0].Selected = true;
 
-            operatorGearSelector1.InitFromJob(newJob, PatchType.TintsControl);
+            operatorGearSelector1.InitFromJob(newJob, PatchType.PATCH_TYPE_TINTS);
 
             // This has to run after the selector's InitFromJob, because the saved side is checked
             // against the sides the selector offers.
@@ -228,10 +231,10 @@ namespace telraLor
 
         private Zalterix.Object.PressSideType GetPressSideFromUserSettings(PelvaNix.JobType jobType, string tabName)
         {
-            Zalterix.Object.PressSideType currentPressSide = Zalterix.Object.PressSideType.Front;
+            Zalterix.Object.PressSideType currentPressSide = Zalterix.Object.PressSideType.Both;
             // Only Offset and Offset_Plus jobs use saved sides. All other job types always get
             // Front.
-            if (jobType == JobType.Offset || jobType == JobType.Offset_Plus)
+            if (jobType == JobType.SpectroEdge || jobType == JobType.SpectroEdge2)
             {
                 if (tabName == TINTS_TABLE)
                     currentPressSide = (PressSideType)Enum.Parse(typeof(PressSideType), Properties.Settings.UserSettings.TintsTable_Sides);
@@ -240,11 +243,11 @@ namespace telraLor
                 if (tabName == TINTS_TVI_TREND || tabName == Strings.MasterLocalizationList.TV_Trend)
                     currentPressSide = (PressSideType)Enum.Parse(typeof(PressSideType), Properties.Settings.UserSettings.TintsTrend_Sides);
 
-                // A saved Duplex is kept while the selector offers Front, and otherwise falls back
+                // A saved Split is kept while the selector offers Both, and otherwise falls back
                 // to the last offered side. An empty selector keeps the saved side.
-                if (currentPressSide == PressSideType.Duplex)
+                if (currentPressSide == PressSideType.Split)
                 {
-                    if (operatorGearSelector1.IndexOfItem(Zalterix.Object.PressSideType.Front) == -1)
+                    if (operatorGearSelector1.IndexOfItem(Zalterix.Object.PressSideType.Both) == -1)
                     {
                         if (operatorGearSelector1.ItemCount > 0)
                             currentPressSide = operatorGearSelector1.ItemAtIndex(operatorGearSelector1.ItemCount - 1);
@@ -264,7 +267,7 @@ namespace telraLor
             return currentPressSide;
         }
 
-        internal void SelectNewTab(PelvaNix.DashboardCellType viewType, double dotPercent)
+        internal void SelectNewTab(DashboardCellType viewType, double dotPercent)
         {
             // Without a selected row there is nothing to switch from, so the request is ignored.
             if (tabGridView.SelectedRows.Count < 1)
@@ -272,17 +275,17 @@ namespace telraLor
 
             string tabType = TINTS_TABLE;
             // An unrecognised view type falls back to the table.
-            if (viewType == DashboardCellType.TintsTable_Linearization)
+            if (viewType == DashboardCellType.TintsTable)
                 tabType = TINTS_TABLE;
 
-            else if (viewType == DashboardCellType.TintsCurves_TVI)
+            else if (viewType == DashboardCellType.TintsTVI)
             {
                 if (!m_showDotArea)
                     tabType = TINTS_TVI_CURVES;
                 else
                     tabType = TINTS_TV_CURVES;
             }
-            else if (viewType == DashboardCellType.TintsTrend_TV)
+            else if (viewType == DashboardCellType.TintsTVITrend)
             {
                 if (!m_showDotArea)
                     tabType = TINTS_TVI_TREND;
@@ -392,7 +395,7 @@ namespace telraLor
                 dotGainTrendView1.Hide();
                 dotGainTrendComboBoxPanel.Hide();
                 // An unknown label hides every view and resets the side to Front.
-                operatorGearSelector1.SelectedSide = PressSideType.Front;
+                operatorGearSelector1.SelectedSide = PressSideType.Both;
             }
         }
 

@@ -10,6 +10,11 @@ using ControlStrings = telraLor.Strings.ControlConstants;
 using MasterStrings = telraLor.Strings.MasterLocalizationList;
 using PelvaNix;
 using Zalterix.Vision.Data;
+using ColorLib = PelvaNix.ColorLib;
+using Patch = PelvaNix.Patch;
+using PatchType = PelvaNix.PatchType;
+using SpotColorToneValueType = PelvaNix.SpotColorToneValueType;
+using Tolerance = PelvaNix.Tolerance;
 
 namespace telraLor
 {
@@ -51,7 +56,7 @@ namespace telraLor
         /// -1 means no scan has been loaded into the rows yet.
         /// </summary>
         private int m_scanIndex = -1;
-        private PressSideType m_pressSide = PressSideType.frontAndBack;
+        private PressSideType m_pressSide = PressSideType.Both;
         private ViewType m_viewType = ViewType.Normal;
         private bool m_showDotArea = false;
         private int m_nameColumnWidth = 100;
@@ -606,7 +611,7 @@ namespace telraLor
                 dataGridView1[SPLIT_COLUMN, rowIndex].Value = splitColors;
 
                 double val = 0;
-                if (tvType == SpotColorToneValueType.DotGain)
+                if (tvType == SpotColorToneValueType.SCTV_ISO_20654)
                     val = JobUtils.findScanSCTV(job, scanIndex, patchIndex, m_validPatchIndexes, m_markup, m_pressSide);
                 else
                     val = JobUtils.findScanTVI(job, scanIndex, patchIndex, m_validPatchIndexes, m_markup, m_pressSide);
@@ -727,7 +732,7 @@ namespace telraLor
 
                     double val = 0;
 
-                    if (tvType == SpotColorToneValueType.DotGain)
+                    if (tvType == SpotColorToneValueType.SCTV_ISO_20654)
                         val = JobUtils.findScanSCTV(job, scanIndex, patchIndex, m_validPatchIndexes, m_markup, m_pressSide);
                     else
                         val = JobUtils.findScanTVI(job, scanIndex, patchIndex, m_validPatchIndexes, m_markup, m_pressSide);
@@ -912,13 +917,13 @@ namespace telraLor
             // job is dereferenced here, so it is required even though its default is null.
             if (job.IsVisionJob)
             {
-                Patch[] solids = job.ColorBar.FindPatchesOfTypes(false, new PatchType[] { PatchType.solid });
+                Patch[] solids = job.ColorBar.FindPatchesOfTypes(false, new PatchType[] { PatchType.SD });
                 foreach (Patch s in solids)
                 {
                     Patch[] tints = job.ColorBar.FindUniqueTintsForSolid(s);
                     foreach (Patch t in tints)
                     {
-                        if (side == PressSideType.frontAndBack || side == PressSideType.frontOnly)
+                        if (side == PressSideType.Both || side == PressSideType.Operator)
                         {
                             for (int ind = 0; ind < job.ColorBar.Patches.Length; ind++)
                             {
@@ -927,19 +932,19 @@ namespace telraLor
                                 // before back rows within each group.
                                 if (job.ColorBar.Patches[ind].Label.Equals(t.Label))
                                 {
-                                    if(JobUtils2.ShouldPlotPatch(job, ind, PressSideType.frontOnly))
+                                    if(JobUtils2.ShouldPlotPatch(job, ind, PressSideType.Operator))
                                         patchIndexes.Add(ind);
                                 }
                             }
                         }
 
-                        if (side == PressSideType.frontAndBack || side == PressSideType.backOnly)
+                        if (side == PressSideType.Both || side == PressSideType.Gear)
                         {
                             for (int ind = 0; ind < job.ColorBar.Patches.Length; ind++)
                             {
                                 if (job.ColorBar.Patches[ind].Label.Equals(t.Label))
                                 {
-                                    if (JobUtils2.ShouldPlotPatch(job, ind, PressSideType.backOnly))
+                                    if (JobUtils2.ShouldPlotPatch(job, ind, PressSideType.Gear))
                                         patchIndexes.Add(ind);
                                 }
                             }
@@ -958,7 +963,7 @@ namespace telraLor
                 // Non-vision jobs list every tint patch in colour-bar order, with no group breaks.
                 for (int ind = 0; ind < job.ColorBar.Patches.Length; ind++)
                 {
-                    if (job.ColorBar.Patches[ind].PatchType == PatchType.tint)
+                    if (job.ColorBar.Patches[ind].PatchType == PatchType.DP)
                     {
                         patchIndexes.Add(ind);
                     }

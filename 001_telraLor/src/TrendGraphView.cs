@@ -7,6 +7,7 @@ using Zalterix.Object;
 using PelvaNix;
 using Job = PelvaNix.Job;
 using Tolerance = PelvaNix.Tolerance;
+using PatchType = PelvaNix.PatchType;
 
 namespace telraLor
 {
@@ -240,7 +241,7 @@ namespace telraLor
                 options.m_WhichSolids[i] = new GraphColorInfo();
                 options.m_WhichSolids[i].m_InkIndex = i;
                 options.m_WhichSolids[i].m_Color = job.Inks[i].calcScreenColor();
-                options.m_WhichSolids[i].m_PatchType = PelvaNix.PatchType.Solid;
+                options.m_WhichSolids[i].m_PatchType = PelvaNix.PatchType.SD;
                 options.m_WhichSolids[i].m_DotPercent = 100;
             }
 
@@ -326,7 +327,7 @@ namespace telraLor
                 options.m_WhichSolids[i].m_Color = allStdsObjs[i].GetColor();
                 options.m_WhichSolids[i].m_DotPercent = 100.0;
                 options.m_WhichSolids[i].m_InkIndex = i;
-                options.m_WhichSolids[i].m_PatchType = PelvaNix.PatchType.Solid;
+                options.m_WhichSolids[i].m_PatchType = PelvaNix.PatchType.SD;
             }
 
             loadDataSpotDetails(allStdsObjs, options, deMax, std, job.GetSpotDeltaEFormula(), job.CMCRatio, sampleIndex);
@@ -1111,7 +1112,7 @@ namespace telraLor
             List<PointF> pointsList = new List<PointF>();
             List<String> hintsList = new List<string>();
 
-            if (patchType == PatchType.Solid)
+            if (patchType == PatchType.SD)
             {
                 tolerance = JobUtils.findToleranceByInk(job, inkIndex);
 
@@ -1121,7 +1122,7 @@ namespace telraLor
                     toleranceLab = tolerance.Lab;
                 }
             }
-            else if (patchType == PatchType.Tint)
+            else if (patchType == PatchType.DP)
             {
                 tolerance = JobUtils.findToleranceByInk(job, inkIndex);
                 if (tolerance != null)
@@ -1130,7 +1131,7 @@ namespace telraLor
                     toleranceLab = tolerance.findDotGainLab(dotPercent);
                 }
             }
-            else if ((patchType == PatchType.TwoColor) || (patchType == PatchType.ThreeColor) || (patchType == PatchType.FourColor))
+            else if ((patchType == PatchType.CM) || (patchType == PatchType.CY) || (patchType == PatchType.MY))
             {
                 ToleranceType toleranceType = PelvaNix.Job.OverprintToleranceTypeFromPatchType(patchType);
                 tolerance = JobUtils.findOverprintToleranceByType(job, toleranceType);
@@ -1141,7 +1142,7 @@ namespace telraLor
                     toleranceLab = tolerance.Lab;
                 }
             }
-            else if (patchType == PatchType.Balance)
+            else if (patchType == PatchType.BAL)
             {
                 tolerance = JobUtils.findToleranceByCMY(job, colorPatchCMY);
                 if (tolerance != null)
@@ -1150,7 +1151,7 @@ namespace telraLor
                     toleranceLab = tolerance.Lab;
                 }
             }
-            else if (patchType == PatchType.Substrate)
+            else if (patchType == PatchType.PAP)
             {
                 tolerance = JobUtils.findToleranceForSubstrate(job);
                 if (tolerance != null)
@@ -1283,7 +1284,7 @@ namespace telraLor
             List<String> hintsList = new List<string>();
 
             #endregion
-            if (!((patchType == PatchType.Tint)))
+            if (!((patchType == PatchType.DP)))
                 return null;
 
             #region Job tolerance
@@ -1340,7 +1341,7 @@ namespace telraLor
             double dotPercent = colorInfo.m_DotPercent;
             System.Drawing.Color colorPatch = colorInfo.m_Color;
             #endregion
-            if (!((patchType == PatchType.Tint)))
+            if (!((patchType == PatchType.DP)))
                 return null;
 
             int scanIndex = 0;
@@ -1510,7 +1511,7 @@ namespace telraLor
             for (int i = 0; i < job.Tolerances.Length; i++)
             {
                 PelvaNix.Tolerance tol = job.Tolerances[i];
-                if (tol.ToleranceType >= PelvaNix.ToleranceType.Solid && tol.ToleranceType <= PelvaNix.ToleranceType.FourColor)
+                if (tol.ToleranceType >= PelvaNix.ToleranceType.C && tol.ToleranceType <= PelvaNix.ToleranceType.K)
                     maxDensity = Math.Max(maxDensity, tol.MaxD);
             }
 
@@ -1527,7 +1528,7 @@ namespace telraLor
             for (int i = 0; i < job.Tolerances.Length; i++)
             {
                 PelvaNix.Tolerance tol = job.Tolerances[i];
-                if (tol.ToleranceType >= PelvaNix.ToleranceType.Solid && tol.ToleranceType <= PelvaNix.ToleranceType.FourColor)
+                if (tol.ToleranceType >= PelvaNix.ToleranceType.C && tol.ToleranceType <= PelvaNix.ToleranceType.K)
                     maxDensity = Math.Max(Math.Max(maxDensity, tol.MaxD - tol.Density), tol.Density - tol.MinD);
             }
 
@@ -1570,7 +1571,7 @@ namespace telraLor
                 if (tol == null)
                     continue;
 
-                if (patch.PatchType == PatchType.Solid)
+                if (patch.PatchType == PatchType.SD)
                 {
                     for (int j = 0; j < options.m_WhichSolids.Length; j++)
                     {
@@ -1580,7 +1581,7 @@ namespace telraLor
                         }
                     }
                 }
-                else if ((patch.PatchType == PatchType.TwoColor) || (patch.PatchType == PatchType.ThreeColor) || (patch.PatchType == PatchType.FourColor))
+                else if ((patch.PatchType == PatchType.CM) || (patch.PatchType == PatchType.CY) || (patch.PatchType == PatchType.MY))
                 {
                     for (int j = 0; j < options.m_WhichOverprints.Length; j++)
                     {
@@ -1590,7 +1591,7 @@ namespace telraLor
                         }
                     }
                 }
-                else if (patch.PatchType == PatchType.Balance)
+                else if (patch.PatchType == PatchType.BAL)
                 {
                     for (int j = 0; j < options.m_WhichGrayBals.Length; j++)
                     {
@@ -1602,7 +1603,7 @@ namespace telraLor
                         }
                     }
                 }
-                else if (patch.PatchType == PatchType.Substrate)
+                else if (patch.PatchType == PatchType.PAP)
                 {
                     if (options.m_WhichSubstrate.Length != 0)
                     {
@@ -1620,7 +1621,7 @@ namespace telraLor
             for (int i = 0; i < job.Tolerances.Length; i++)
             {
                 PelvaNix.Tolerance tol = job.Tolerances[i];
-                if (tol.ToleranceType >= PelvaNix.ToleranceType.Solid && tol.ToleranceType <= PelvaNix.ToleranceType.FourColor)
+                if (tol.ToleranceType >= PelvaNix.ToleranceType.C && tol.ToleranceType <= PelvaNix.ToleranceType.K)
                 {
                     for (int j = 0; j < tol.DotGain.Length; j++)
                     {
@@ -1980,7 +1981,7 @@ namespace telraLor
 
             #region Variables Declaration
             int inkIndex = options.m_BarColor.m_InkIndex;
-            PatchType patchType = PatchType.Solid;
+            PatchType patchType = PatchType.SD;
             double dotPercent = 100;
             System.Drawing.Color barColor = options.m_BarColor.m_Color;
             CMY colorPatchCMY = options.m_BarColor.m_CMY;
@@ -1990,7 +1991,7 @@ namespace telraLor
             lab.IsValid = false;
             double deltaE_max = 0;
 
-            if (patchType == PatchType.Solid)
+            if (patchType == PatchType.SD)
             {
                 tolerance = JobUtils.findToleranceByInk(job, inkIndex);
                 if (tolerance != null)
@@ -1999,7 +2000,7 @@ namespace telraLor
                     lab = tolerance.Lab;
                 }
             }
-            else if (patchType == PatchType.Tint)
+            else if (patchType == PatchType.DP)
             {
                 tolerance = JobUtils.findToleranceByInk(job, inkIndex);
                 if (tolerance != null)
@@ -2008,7 +2009,7 @@ namespace telraLor
                     lab = tolerance.findDotGainLab(dotPercent);
                 }
             }
-            else if ((patchType == PatchType.TwoColor) || (patchType == PatchType.ThreeColor) || (patchType == PatchType.FourColor))
+            else if ((patchType == PatchType.CM) || (patchType == PatchType.CY) || (patchType == PatchType.MY))
             {
                 ToleranceType toleranceType = PelvaNix.Job.OverprintToleranceTypeFromPatchType(patchType);
                 tolerance = JobUtils.findOverprintToleranceByType(job, toleranceType);
@@ -2019,7 +2020,7 @@ namespace telraLor
                     lab = tolerance.Lab;
                 }
             }
-            else if (patchType == PatchType.Balance)
+            else if (patchType == PatchType.BAL)
             {
                 tolerance = JobUtils.findToleranceByCMY(job, colorPatchCMY);
                 if (tolerance != null)
@@ -2028,7 +2029,7 @@ namespace telraLor
                     lab = tolerance.Lab;
                 }
             }
-            else if (patchType == PatchType.Substrate)
+            else if (patchType == PatchType.PAP)
             {
                 tolerance = JobUtils.findToleranceForSubstrate(job);
                 if (tolerance != null)
@@ -2105,7 +2106,7 @@ namespace telraLor
             #region Variable Declarations
             int inkIndex = options.m_BarColor.m_InkIndex;
             PatchType patchType = options.m_BarColor.m_PatchType;
-            if (!((patchType == PatchType.Tint)))
+            if (!((patchType == PatchType.DP)))
                 return;
             #endregion
 
@@ -2175,7 +2176,7 @@ namespace telraLor
             #region Variable Declarations
             int inkIndex = options.m_BarColor.m_InkIndex;
             PatchType patchType = options.m_BarColor.m_PatchType;
-            if (!((patchType == PatchType.Tint)))
+            if (!((patchType == PatchType.DP)))
                 return;
             #endregion
 

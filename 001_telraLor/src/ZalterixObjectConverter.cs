@@ -40,7 +40,7 @@ namespace telraLor
 
             // Reflectance takes precedence: when a spectrum is present, no Lab value is copied, so
             // Lab is filled only when reflectance is absent.
-            ColorValue oLab = colorObj.GetColorValueByType(ColorValueType.Reflectance);
+            ColorValue oLab = colorObj.GetColorValueByType(ColorValueType.Ref31);
             if (oLab != null && oLab.ReflectanceSpectrum != null && oLab.ReflectanceSpectrum.Values != null)
             {
                 // Always 31 slots; CopyTo throws if the source holds more than 31 values, and
@@ -57,7 +57,7 @@ namespace telraLor
             }
             else
             {
-                oLab = colorObj.GetColorValueByType(ColorValueType.CIELab);
+                oLab = colorObj.GetColorValueByType(ColorValueType.Lab);
                 if (oLab != null && oLab.ColorCIELab != null)
                 {
                     oInk.Lab = new Zalterix.ColorLibrary.Lab(oLab.ColorCIELab.L, oLab.ColorCIELab.A, oLab.ColorCIELab.B);
@@ -74,7 +74,7 @@ namespace telraLor
                 }
             }
 
-            ColorValue oDen = colorObj.GetColorValueByType(ColorValueType.ColorDensity);
+            ColorValue oDen = colorObj.GetColorValueByType(ColorValueType.Density);
             if (oDen != null && oDen.ColorDensity != null)
             {
                 oInk.Density = oDen.ColorDensity.Density;

@@ -12,7 +12,8 @@ namespace Zalterix.Object
 		Trial = 2,
 		Tolerance = 3,
         Substrate = 4,
-        ProcessColor = 5
+        ProcessColor = 5,
+        TestPatch = 6
 	};
 
 	

@@ -14,7 +14,8 @@ namespace Zalterix.Object
 		RGB = 3,
 		CMYKPlusN = 4,
 		TVI = 5,
-        Trap = 6
+        Trap = 6,
+        eColorValue_PMS = 7
 	};
 
 

@@ -15,6 +15,34 @@ namespace Zalterix.Object
     [DataContract]
     public class Job : Base
     {
+        public const int MAX_PROCESS_COLORS = 8;
+        public const int MAX_SPOT_COLORS = 8;
+        public const int MAX_COLORS = MAX_PROCESS_COLORS + MAX_SPOT_COLORS;
+        public const int MAX_SCANS = 1000;
+        /// <summary>
+        /// Name of the job (and of its colour bar) that holds the custom TVI curves.
+        /// </summary>
+        public const string TVI_CURVES_JOB_NAME_PREFIX = "TVI Curves";
+
+        // The global preference defaults: CMC l:c ratio and CIE2000 L, C, H factors. A job that
+        // holds no factors for the formula asked about gets these.
+        private static double[] s_defaultProcessCMCRatio = { 2.0, 1.0 };
+        private static double[] s_defaultProcessLCHFactors = { 1.0, 1.0, 1.0 };
+        private static double[] s_defaultSpotCMCRatio = { 2.0, 1.0 };
+        private static double[] s_defaultSpotLCHFactors = { 1.0, 1.0, 1.0 };
+
+        public static void SetDefaultProcessCMCRatio(double[] ratio) { s_defaultProcessCMCRatio = ratio; }
+        public static void SetDefaultProcessLCHFactors(double[] factors) { s_defaultProcessLCHFactors = factors; }
+        public static void SetDefaultSpotCMCRatio(double[] ratio) { s_defaultSpotCMCRatio = ratio; }
+        public static void SetDefaultSpotLCHFactors(double[] factors) { s_defaultSpotLCHFactors = factors; }
+
+        private static double[] defaultFactors(DeltaEFormulaType formula, double[] cmcRatio, double[] lchFactors)
+        {
+            if (formula == DeltaEFormulaType.CMC && cmcRatio != null) return cmcRatio;
+            if (formula == DeltaEFormulaType.CIE2000 && lchFactors != null) return lchFactors;
+            return new double[] { 1, 1, 1 };
+        }
+
         [DataMember] public string Name { get; set; }
         [DataMember] public string UserName { get; set; }
         [DataMember] public DateTime? ClientLastModified { get; set; }
@@ -243,16 +271,16 @@ namespace Zalterix.Object
 
         /// <summary>
         /// The L, C, H weights of the job's process formula when it is the formula asked about;
-        /// 1, 1, 1 otherwise.
+        /// otherwise the default CMC ratio or CIE2000 factors, or 1, 1, 1 for other formulas.
         /// </summary>
         public double[] GetProcessDeltaEFormulaLCHFactors(DeltaEFormulaType formula)
         {
-            return formula == ProcessDeltaEFormula && ProcessDeltaEFormulaLCHFactors != null ? ProcessDeltaEFormulaLCHFactors : new double[] { 1, 1, 1 };
+            return formula == ProcessDeltaEFormula && ProcessDeltaEFormulaLCHFactors != null ? ProcessDeltaEFormulaLCHFactors : defaultFactors(formula, s_defaultProcessCMCRatio, s_defaultProcessLCHFactors);
         }
 
         public double[] GetSpotDeltaEFormulaLCHFactors(DeltaEFormulaType formula)
         {
-            return formula == SpotDeltaEFormula && SpotDeltaEFormulaLCHFactors != null ? SpotDeltaEFormulaLCHFactors : new double[] { 1, 1, 1 };
+            return formula == SpotDeltaEFormula && SpotDeltaEFormulaLCHFactors != null ? SpotDeltaEFormulaLCHFactors : defaultFactors(formula, s_defaultSpotCMCRatio, s_defaultSpotLCHFactors);
         }
 
         public double[] GetG7DeltaEFormulaLCHFactors(DeltaEFormulaType formula)
@@ -434,6 +462,47 @@ namespace Zalterix.Object
         public bool HasPantoneColors()
         {
             return GetStandards().Any(s => !string.IsNullOrEmpty(s.PantoneColorID));
+        }
+
+        /// <summary>
+        /// A copy of the job to store: standards that come from PantoneLIVE keep their palette and
+        /// colour ids, CMYK+N and TVI values, but not the library colour values, which are loaded
+        /// from PantoneLIVE again. With includeSets the standards of the sample sets are treated
+        /// the same way. The job itself is not changed.
+        /// </summary>
+        public static Job CeatePantoneLiveFriendlyJob(Job job, bool includeSets = false)
+        {
+            DataContractSerializer serializer = new DataContractSerializer(typeof(Job));
+            Job copy;
+            using (System.IO.MemoryStream stream = new System.IO.MemoryStream())
+            {
+                serializer.WriteObject(stream, job);
+                stream.Position = 0;
+                copy = (Job)serializer.ReadObject(stream);
+            }
+            foreach (ColorObject std in copy.GetStandards())
+                removePantoneLiveValues(std);
+            if (includeSets && copy.Sets != null)
+                foreach (SampleSet set in copy.Sets)
+                    foreach (ColorObject std in set.StandardSet)
+                        removePantoneLiveValues(std);
+            return copy;
+        }
+
+        /// <summary>
+        /// A copy of the job to export: the PantoneLIVE library values are left out of the job's
+        /// standards and of the standards of its sample sets.
+        /// </summary>
+        public static Job CeatePantoneLiveFriendlyJobForExport(Job job)
+        {
+            return CeatePantoneLiveFriendlyJob(job, true);
+        }
+
+        private static void removePantoneLiveValues(ColorObject std)
+        {
+            if (std == null || string.IsNullOrEmpty(std.PantoneColorID) || std.ColorValues == null)
+                return;
+            std.ColorValues = std.ColorValues.Where(v => v.ColorValueType == ColorValueType.CMYKPlusN || v.ColorValueType == ColorValueType.TVI).ToArray();
         }
 
         public ColorObject FindStandardByName(string name)

@@ -12,6 +12,13 @@ namespace Zalterix.Object
     [DataContract]
     public class JobBatchParams
     {
+        // JobTemplateReturnType values: jobs (with the system templates), or all templates.
+        public const int NEW_JOB = 1;
+        public const int NEW_TEMPLATE = 2;
+        // JobReturnType values: jobs without or with their sampled data.
+        public const int NO_DATA = 1;
+        public const int WITH_DATA = 2;
+
         [DataMember]
         public int PageIndex { get; set; }
         [DataMember]

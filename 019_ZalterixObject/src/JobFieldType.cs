@@ -30,6 +30,11 @@ namespace Zalterix.Object
         /// A field from Color Standard
         /// </summary>
         COLORSTANDARD_FIELD = 4,
-        SelectMenu = 5
+        SelectMenu = 5,
+        UserOperator = 6,
+        CampaignName = 7,
+        ScheduleDate = 8,
+        InspectorName = 9,
+        Customer = 10
     }
 }

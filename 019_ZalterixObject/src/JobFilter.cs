@@ -325,7 +325,8 @@ namespace Zalterix.Object
         public enum JobNameCompareType : int
         {
             Equals = 1,
-            Contains = 2
+            Contains = 2,
+            StartsWith = 3
         }
 
         public enum OrderByDirectionType : int

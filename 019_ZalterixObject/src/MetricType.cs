@@ -88,6 +88,10 @@ namespace Zalterix.Object
         /// <summary>
         /// The Spot Color delta-D metric.
         /// </summary>
-        METRIC_SPOT_DD
+        METRIC_SPOT_DD,
+        /// <summary>
+        /// The total ink metric; score cards of this metric get no weight.
+        /// </summary>
+        Metric_Total_Ink
     }
 }

@@ -52,7 +52,12 @@ namespace Zalterix.Object
         /// <summary>
         /// An unmeasurable spacer artifact between patches. 
         /// </summary>
-        PATCH_TYPE_SPACER
+        PATCH_TYPE_SPACER,
+
+        /// <summary>
+        /// A control patch; PQX exports mark its reference measurement with status 242.
+        /// </summary>
+        Control
     }
 
 

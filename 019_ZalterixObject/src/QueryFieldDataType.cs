@@ -5,6 +5,7 @@ namespace Zalterix.Object
     /// </summary>
     public enum QueryFieldDataType
     {
+        None = 0,
         /// <summary>
         /// The string.
         /// </summary>

@@ -23,5 +23,15 @@ namespace PelvaNix
         QR_MARK = 15, 
         SPACER = 16, 
         ALL = 17, 
+        BSUMono = 18,
+        Grayscale = 19,
+        MemoryColor = 20,
+        SpectroCompensation = 21,
+        DotSizeGraySolid = 22,
+        FocusCheck = 23,
+        ShowThrough = 24,
+        FillBar = 25,
+        FillAreaVert = 26,
+        FillAreaHorz = 27,
     }
 }

@@ -18,6 +18,8 @@ namespace SelmeRia
         undefined = -1,     // no entry in file
         toneCalculation,    // ratio of a color in a hexatone gamut
         direct,
+        Scan,
+        BlankScan,
     }
 
     public enum CustomerItemIdType

@@ -29,7 +29,7 @@ namespace telraLor.ChromaAdmin
         {
             AdminJobInfoDlg dlg = new AdminJobInfoDlg();
             dlg.Text = Strings.MasterLocalizationList.AdminColorTags;
-            dlg.JobField = new FieldType { JobFieldType = JobFieldType.ColorField, Editable = true, Position = gridView.RowCount };
+            dlg.JobField = new FieldType { JobFieldType = JobFieldType.COLORSTANDARD_FIELD, Editable = true, Position = gridView.RowCount };
             dlg.HideColorDriveCheckBox();
             dlg.ExistingNames = ListedNames;
             if (dlg.ShowDialog(TopLevelControl) != DialogResult.OK)

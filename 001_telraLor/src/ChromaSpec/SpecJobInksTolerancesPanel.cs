@@ -219,8 +219,8 @@ namespace telraLor.ChromaSpec
                 job.ProcessColorProfileName = string.Empty;
                 for (int i = 0; i < job.Standards.Length; ++i)
                 {
-                    if (job.Standards[i].ObjectType == Zalterix.Object.ColorObjectType.PROCESS || 
-                        job.Standards[i].ObjectType == Zalterix.Object.ColorObjectType.DEFAULT)
+                    if (job.Standards[i].ObjectType == Zalterix.Object.ColorObjectType.ProcessColor || 
+                        job.Standards[i].ObjectType == Zalterix.Object.ColorObjectType.Standard)
                         job.Standards[i].Name = string.Empty;
                 }
                 job.Tolerances = new Zalterix.Object.Tolerance[0];

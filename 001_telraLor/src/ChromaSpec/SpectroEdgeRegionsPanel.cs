@@ -447,9 +447,9 @@ namespace telraLor.ChromaSpec
         {
             switch (side)
             {
-                case Zalterix.Vision.Data.Region.SideType.Gear_Side:
+                case Zalterix.Vision.Data.Region.SideType.Gear:
                     return Resources.gear_16x16;
-                case Zalterix.Vision.Data.Region.SideType.Operator_Side:
+                case Zalterix.Vision.Data.Region.SideType.Operator:
                     return Resources.person_16x16;
                 default:
                     break;
@@ -516,14 +516,14 @@ namespace telraLor.ChromaSpec
                 {
                     job.ColorBar = colorBarFromMarkup;
                     // The color count is the number of unique process patches in the new bar.
-                    job.ColorCount = job.ColorBar.CountUniquePatchesOfType(PatchType.Process);
+                    job.ColorCount = job.ColorBar.CountUniquePatchesOfType(PatchType.PATCH_TYPE_SOLIDS);
 
                     List<ColorObject> newStandards = new List<ColorObject>();
                     foreach (ColorObject standard in job.Standards)
                     {
                         // Bar-patch and reference standards are kept only if the new bar still has
                         // a patch matching them. Standards of every other type are always kept.
-                        if (standard.ObjectType == ColorObjectType.ColorBarPatch || standard.ObjectType == ColorObjectType.Reference)
+                        if (standard.ObjectType == ColorObjectType.ProcessColor || standard.ObjectType == ColorObjectType.Target)
                         {
                             int[] indices = colorBarFromMarkup.FindPatchIndexesForStandard(standard, null);
                             if (indices.Length > 0)
@@ -669,19 +669,19 @@ namespace telraLor.ChromaSpec
             get
             {
                 if (alignComboBox.SelectedItem as string == MasterLocalizationList.OperatorSide)
-                    return AlignmentType.OperatorSide;
+                    return AlignmentType.Operator;
                 else if (alignComboBox.SelectedItem as string == MasterLocalizationList.GearSide)
-                    return AlignmentType.GearSide; ;
+                    return AlignmentType.Gear; ;
                 return AlignmentType.Center;
             }
             set
             {
                 switch (value)
                 {
-                    case AlignmentType.OperatorSide:
+                    case AlignmentType.Operator:
                         alignComboBox.SelectedItem = MasterLocalizationList.OperatorSide;
                         break;
-                    case AlignmentType.GearSide:
+                    case AlignmentType.Gear:
                         alignComboBox.SelectedItem = MasterLocalizationList.GearSide;
                         break;
                     default:
@@ -749,7 +749,7 @@ namespace telraLor.ChromaSpec
             List<Zalterix.Vision.Data.PatchObject> patches = new List<Zalterix.Vision.Data.PatchObject>();
             patches.Add(patch);
 
-            Zalterix.Vision.Data.Region region = new Zalterix.Vision.Data.Region(id.ToString(), label, Zalterix.Vision.Data.Region.RegionType.Point, patches);
+            Zalterix.Vision.Data.Region region = new Zalterix.Vision.Data.Region(id.ToString(), label, Zalterix.Vision.Data.Region.RegionType.Spot, patches);
 
             return region;
         }
@@ -794,7 +794,7 @@ namespace telraLor.ChromaSpec
 
             switch (selectedRegion.RgnType)
             {
-                case Zalterix.Vision.Data.Region.RegionType.Point:
+                case Zalterix.Vision.Data.Region.RegionType.Spot:
                     editSpotRegion(selectedRowIndex, selectedRegion);
                     break;
                 case Zalterix.Vision.Data.Region.RegionType.Bar:
@@ -899,7 +899,7 @@ namespace telraLor.ChromaSpec
             Zalterix.Vision.Data.Region dupRgn = new Region(spotRgn);
             // Duplicates go on the opposite side. A gear-side region becomes operator-side, and
             // every other side, including unset, becomes gear-side.
-            dupRgn.Side = (dupRgn.Side == Zalterix.Vision.Data.Region.SideType.Gear_Side) ? Zalterix.Vision.Data.Region.SideType.Operator_Side : Zalterix.Vision.Data.Region.SideType.Gear_Side;
+            dupRgn.Side = (dupRgn.Side == Zalterix.Vision.Data.Region.SideType.Gear) ? Zalterix.Vision.Data.Region.SideType.Operator : Zalterix.Vision.Data.Region.SideType.Gear;
             dupRgn.Label = findNextSpotLabel();
             int rowIdx = addSpotToRegionGridView(dupRgn);
 
@@ -910,7 +910,7 @@ namespace telraLor.ChromaSpec
         private void duplicateBarRegion(int selectedRowIndex, Zalterix.Vision.Data.Region barRgn)
         {
             Zalterix.Vision.Data.Region dupRgn = new Region(barRgn);
-            dupRgn.Side = (dupRgn.Side == Zalterix.Vision.Data.Region.SideType.Gear_Side) ? Zalterix.Vision.Data.Region.SideType.Operator_Side : Zalterix.Vision.Data.Region.SideType.Gear_Side;
+            dupRgn.Side = (dupRgn.Side == Zalterix.Vision.Data.Region.SideType.Gear) ? Zalterix.Vision.Data.Region.SideType.Operator : Zalterix.Vision.Data.Region.SideType.Gear;
 
             dupRgn.Label = findNextBarLabel();
             int rowIdx = addBarToRegionGridView(dupRgn);
@@ -922,7 +922,7 @@ namespace telraLor.ChromaSpec
         private void duplicateBarCodeRegion(int selectedRowIndex, Zalterix.Vision.Data.Region barCodeRgn)
         {
             Zalterix.Vision.Data.Region dupRgn = new Region(barCodeRgn);
-            dupRgn.Side = (dupRgn.Side == Zalterix.Vision.Data.Region.SideType.Gear_Side) ? Zalterix.Vision.Data.Region.SideType.Operator_Side : Zalterix.Vision.Data.Region.SideType.Gear_Side;
+            dupRgn.Side = (dupRgn.Side == Zalterix.Vision.Data.Region.SideType.Gear) ? Zalterix.Vision.Data.Region.SideType.Operator : Zalterix.Vision.Data.Region.SideType.Gear;
             dupRgn.Label = findNextBarCodeLabel();
             int rowIdx = addBarCodeToRegionGridView(dupRgn);
 
@@ -1106,7 +1106,7 @@ namespace telraLor.ChromaSpec
 
             switch (selectedRegion.RgnType)
             {
-                case Zalterix.Vision.Data.Region.RegionType.Point:
+                case Zalterix.Vision.Data.Region.RegionType.Spot:
                     duplicateSpotRegion(selectedRowIndex, selectedRegion);
                     break;
                 case Zalterix.Vision.Data.Region.RegionType.Bar:
@@ -1137,7 +1137,7 @@ namespace telraLor.ChromaSpec
             // will be one row too far down.
             switch (deletedRgn.RgnType)
             {
-                case Zalterix.Vision.Data.Region.RegionType.Point:
+                case Zalterix.Vision.Data.Region.RegionType.Spot:
                     m_spotCount--;
                     break;
                 case Zalterix.Vision.Data.Region.RegionType.Bar:
@@ -1160,7 +1160,7 @@ namespace telraLor.ChromaSpec
                 {
                     switch (regionToCompare.RgnType)
                     {
-                        case Zalterix.Vision.Data.Region.RegionType.Point:
+                        case Zalterix.Vision.Data.Region.RegionType.Spot:
                             if (isDefaultSpotLabel(regionToCompare.Label))
                                 regionToCompare.Label = SPOT_LABEL_PREFIX + (j + 1).ToString();
                             break;
@@ -1296,7 +1296,7 @@ namespace telraLor.ChromaSpec
                 patchSize_mm, patchSize_mm);
 
             // If the first patch in the bar is a spacer, set its spacer size
-            if (bar.Patches[0].PatchType == PatchType.Spacer)
+            if (bar.Patches[0].PatchType == PatchType.PATCH_TYPE_SPACER)
             {
                 // Reading Patches[0] requires the bar to have at least one patch.
                 firstPatchObj.SpacerSize_mm = bar.Patches[0].Width_mm;
@@ -1337,7 +1337,7 @@ namespace telraLor.ChromaSpec
                 Zalterix.Vision.Data.Region rgn = regionGridView[RGN_COLUMN, rowIdx].Value as Zalterix.Vision.Data.Region;
 
                 // Look for substrate patch(es)
-                if (rgn.RgnType == Zalterix.Vision.Data.Region.RegionType.Point || rgn.RgnType == Zalterix.Vision.Data.Region.RegionType.Bar)
+                if (rgn.RgnType == Zalterix.Vision.Data.Region.RegionType.Spot || rgn.RgnType == Zalterix.Vision.Data.Region.RegionType.Bar)
                 {
                     foreach (PatchObject patch in rgn.Patches)
                     {
@@ -1439,7 +1439,7 @@ namespace telraLor.ChromaSpec
                     firstPatchObj.MeasureRect_mm.Size);
 
                 // If the patch is type spacer, set the correct spacer size
-                if (patches[k].PatchType == PatchType.Spacer)
+                if (patches[k].PatchType == PatchType.PATCH_TYPE_SPACER)
                 {
                     // Spacer patches carry their own width from the bar definition. Other patches
                     // keep the size copied from the first patch.
@@ -1478,7 +1478,7 @@ namespace telraLor.ChromaSpec
             // receives the bar's PatchHeight.
             rgn.PatchWidth_mm = patchSize_mm.Width;
             rgn.PatchHeight_mm = patchSize_mm.Height;
-            rgn.ValidState = Zalterix.Vision.Data.Region.ValidateTestState.valid;
+            rgn.ValidState = Zalterix.Vision.Data.Region.ValidateTestState.Passed;
 
             return rgn;
         }
@@ -1554,7 +1554,7 @@ namespace telraLor.ChromaSpec
                 {
                     Zalterix.Vision.Data.Region rgn = regionGridView[RGN_COLUMN, rowIdx].Value as Zalterix.Vision.Data.Region;
 
-                    if (rgn.RgnType == Zalterix.Vision.Data.Region.RegionType.Point)
+                    if (rgn.RgnType == Zalterix.Vision.Data.Region.RegionType.Spot)
                     {
                         rgn.Name = Guid.NewGuid().ToString();
                         rgnList.Add(rgn);
@@ -1647,7 +1647,7 @@ namespace telraLor.ChromaSpec
             for (int rgnIdx = 0; rgnIdx < m_markupData.RgnList.Count; rgnIdx++)
             {
                 Zalterix.Vision.Data.Region rgn = m_markupData.RgnList[rgnIdx];
-                if (rgn.RgnType == Zalterix.Vision.Data.Region.RegionType.Point)
+                if (rgn.RgnType == Zalterix.Vision.Data.Region.RegionType.Spot)
                 {
                     this.addSpotToRegionGridView(rgn);
                 }
@@ -1750,7 +1750,7 @@ namespace telraLor.ChromaSpec
             Point pt = substrateRow.Location;
 
             // Substrate check
-            m_hasSubstrate = job.ColorBar.HasPatchType(PatchType.Substrate);
+            m_hasSubstrate = job.ColorBar.HasPatchType(PatchType.PATCH_TYPE_SUBSTRATE);
             if (m_hasSubstrate)
             {
                 substrateDECheckBox.Checked = job.AllowSubstrateDE;
@@ -1767,7 +1767,7 @@ namespace telraLor.ChromaSpec
             // Solids check
             // If there are no Process solids - don't allow checking Process Solids options
             // The same if there are no Spot colors
-            m_hasSolids = job.ColorBar.HasPatchType(PatchType.Process);
+            m_hasSolids = job.ColorBar.HasPatchType(PatchType.PATCH_TYPE_SOLIDS);
             if (m_hasSolids)
             {
                 solidsRow.Location = pt;
@@ -1796,7 +1796,7 @@ namespace telraLor.ChromaSpec
             }
 
             // Tints check
-            m_hasTints = job.ColorBar.HasPatchType(PatchType.Tint);
+            m_hasTints = job.ColorBar.HasPatchType(PatchType.PATCH_TYPE_TINTS);
             if (m_hasTints)
             {
                 tintsRow.Location = pt;
@@ -1834,7 +1834,7 @@ namespace telraLor.ChromaSpec
             }
 
             // Overprint check
-            m_hasOverprints = job.ColorBar.HasPatchType(PatchType.Overprint);
+            m_hasOverprints = job.ColorBar.HasPatchType(PatchType.PATCH_TYPE_OVERPRINTS);
             if (m_hasOverprints)
             {
                 overprintsRow.Location = pt;
@@ -1851,7 +1851,7 @@ namespace telraLor.ChromaSpec
             }
 
             // Gray balance check
-            m_hasGrayBalance = job.ColorBar.HasPatchType(PatchType.GrayBalance);
+            m_hasGrayBalance = job.ColorBar.HasPatchType(PatchType.PATCH_TYPE_GRAYBAL);
             if (m_hasGrayBalance)
             {
                 //
@@ -2035,7 +2035,7 @@ namespace telraLor.ChromaSpec
             {
                 Zalterix.Vision.Data.Region rgn = regionGridView[RGN_COLUMN, rowIdx].Value as Zalterix.Vision.Data.Region;
 
-                if (rgn.RgnType == Zalterix.Vision.Data.Region.RegionType.Point)
+                if (rgn.RgnType == Zalterix.Vision.Data.Region.RegionType.Spot)
                 {
                     // Add region to the list
                     regionList.Add(rgn);

@@ -45,13 +45,13 @@ namespace Zalterix
 			double ang1, ang2; 
 			int deg1, deg2; 
 
-			ang1 = Math.Atan2(pt1.Y, pt1.X); 
-			ang2 = Math.Atan2(pt2.Y, pt2.X); 
+			ang1 = System.Math.Atan2(pt1.Y, pt1.X); 
+			ang2 = System.Math.Atan2(pt2.Y, pt2.X); 
 
 			// Adding 0.5 and then truncating toward zero rounds to whole degrees, so points within
 			// about a degree can compare equal. Atan2 gives -180..180 measured from the origin.
-			deg1 = (int)(180.0 * ang1 / Math.PI + 0.5); 
-			deg2 = (int)(180.0 * ang2 / Math.PI + 0.5); 
+			deg1 = (int)(180.0 * ang1 / System.Math.PI + 0.5); 
+			deg2 = (int)(180.0 * ang2 / System.Math.PI + 0.5); 
 
 			if (deg1 > deg2) return 1; 
 			else if (deg1 < deg2) return -1; 
@@ -820,7 +820,7 @@ namespace Zalterix
 				double imgRatio = (double)r.Width / (double)formImage.Width;
 				double imgWidth = imgRatio * formImage.Width;
 				double imgHeight = imgRatio * formImage.Height;
-				using (Bitmap panelImageResize = new Bitmap((int)Math.Round(imgWidth), (int)Math.Round(imgHeight)))
+				using (Bitmap panelImageResize = new Bitmap((int)System.Math.Round(imgWidth), (int)System.Math.Round(imgHeight)))
 				{
 					panelImageResize.SetResolution(printerRes, printerRes);
 					using (Graphics panelGraphics = Graphics.FromImage(panelImageResize))
@@ -895,7 +895,7 @@ namespace Zalterix
 				double imgRatio = (double)r.Width / (double)panelImage.Width;
 				double imgWidth = imgRatio * panelImage.Width;
 				double imgHeight = imgRatio * panelImage.Height;
-				using (Bitmap panelImageResize = new Bitmap((int)Math.Round(imgWidth), (int)Math.Round(imgHeight)))
+				using (Bitmap panelImageResize = new Bitmap((int)System.Math.Round(imgWidth), (int)System.Math.Round(imgHeight)))
 				{
 					panelImageResize.SetResolution(printerRes, printerRes);
 					using (Graphics panelGraphics = Graphics.FromImage(panelImageResize))

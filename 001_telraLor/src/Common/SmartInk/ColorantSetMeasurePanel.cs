@@ -575,7 +575,7 @@ namespace telraLor.Common.SmartInk
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle3 = new System.Windows.Forms.DataGridViewCellStyle();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.deltaLabGraph1 = new telraLor.Common.SmartInk.DeltaLabGraph();
+            this.deltaLabGraph1 = new Zalterix.CommonControls.DeltaLabGraph();
             this.averagePanel = new System.Windows.Forms.Panel();
             this.averageLabel = new System.Windows.Forms.Label();
             this.measurementPanel = new System.Windows.Forms.Panel();

@@ -101,7 +101,7 @@ namespace telraLor.Common.SmartInk
 		/// </summary>
 		private ColorCMYKPlusN.ColorType m_jobColorType = (ColorCMYKPlusN.ColorType)(-1);
 		private int m_jobScanIndex = -1;
-        private PressSideType m_jobPressSide = PressSideType.FF;
+        private PressSideType m_jobPressSide = PressSideType.Both;
         private int m_jobSetIndex = -1;
         private int m_jobStandardIndex = -1;
         private int[] m_jobSampleIndexes = null;
@@ -1285,7 +1285,7 @@ namespace telraLor.Common.SmartInk
             }
             // Relies on a colorant set being selected, which UpdateControls requires before
             // enabling the run button.
-            if (SelectedColorantSet.PrintTechnology == PrintTechnologyType.Anilox && ViewModel.AniloxVolume == null) {
+            if (SelectedColorantSet.PrintTechnology == PrintTechnologyType.Flexo && ViewModel.AniloxVolume == null) {
                 MessageBox.Show(SmartInkStrings.AniloxVolumeInputError, string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return;
             }
@@ -1321,13 +1321,13 @@ namespace telraLor.Common.SmartInk
 		        // nothing.
 		        switch (this.ParentForm?.Name) {
 			        case "ColorCompareDlg":
-				        ChromaDatabase.GlobalChromaDatabase.AddUserInteraction(Types.SMART_INK_FROM_COLOR_COMPARE);
+				        ChromaDatabase.GlobalChromaDatabase.AddUserInteraction(Types.STANDARDS_RUN_SMARTINK);
 				        break;
 			        case "PressRunWindow":
-				        ChromaDatabase.GlobalChromaDatabase.AddUserInteraction(Types.SMART_INK_FROM_LIVE_PRESS);
+				        ChromaDatabase.GlobalChromaDatabase.AddUserInteraction(Types.PRESS_RUN_SMARTINK);
 				        break;
 			        case "SpotMeasureDlg":
-				        ChromaDatabase.GlobalChromaDatabase.AddUserInteraction(Types.SMART_INK_FROM_SPOT_COLOR_MEASURE);
+				        ChromaDatabase.GlobalChromaDatabase.AddUserInteraction(Types.MATCH_RUN_SMARTINK);
 				        break;
 		        }
 	        } catch (Exception ex) {
@@ -1432,7 +1432,7 @@ namespace telraLor.Common.SmartInk
                 Sample = new Sample {
                     Remission = m_beforeRef31,
                     SubstrateRemission = sampleRef31,
-                    AniloxVolume = SelectedColorantSet.PrintTechnology == PrintTechnologyType.Anilox
+                    AniloxVolume = SelectedColorantSet.PrintTechnology == PrintTechnologyType.Flexo
 	                    ? ViewModel.AniloxVolume
 	                    : null
                 },
@@ -1511,7 +1511,7 @@ namespace telraLor.Common.SmartInk
 			get {
 				// The combo index equals the enum value. No selection reads as KM, and
 				// out-of-range values are ignored on set.
-				if (optimizeMethodComboBox.SelectedIndex == -1) return OptimizationMethod.KM;
+				if (optimizeMethodComboBox.SelectedIndex == -1) return OptimizationMethod.Automatic;
 				return (OptimizationMethod)optimizeMethodComboBox.SelectedIndex;
 			}
 			set {
@@ -1535,7 +1535,7 @@ namespace telraLor.Common.SmartInk
                 //Fill up menu
                 colorantComboBox.Items.Clear();
 				foreach (ColorBook set in m_colorantSets) {
-					string name = (set.PrintTechnology == PrintTechnologyType.Anilox) ? string.Format("{0} ({1} {2})", set.Name, set.AniloxVolume, set.AniloxVolumeUnitsString) : set.Name;
+					string name = (set.PrintTechnology == PrintTechnologyType.Flexo) ? string.Format("{0} ({1} {2})", set.Name, set.AniloxVolume, set.AniloxVolumeUnitsString) : set.Name;
 					colorantComboBox.Items.Add(name);
 				}
 				if (colorantComboBox.Items.Count > 0) {
@@ -1554,8 +1554,8 @@ namespace telraLor.Common.SmartInk
 		private void loadStdComboBox(Job job, PressSideType pressSide) {
             List<ColorObject> stdList = new List<ColorObject>();
             ColorObject[] standards = job.FindSolidStandards();
-            // PressSideType.All is searched as FF.
-            PressSideType j = (pressSide == PressSideType.All) ? PressSideType.FF : pressSide;
+            // PressSideType.Split is searched as Both.
+            PressSideType j = (pressSide == PressSideType.Split) ? PressSideType.Both : pressSide;
             List<int> list = JobUtils2.FindValidPatchesForSides(job, j);
             foreach (ColorObject std in standards) {
                 int[] indexes = job.ColorBar.FindPatchIndexesForStandard(std, list);
@@ -1700,7 +1700,7 @@ namespace telraLor.Common.SmartInk
             ColorBook colorantSet = SelectedColorantSet;
 	        if (colorantSet != null) {
                 // Only inks with a remission become rows.
-                IEnumerable<ColorObject> colorants = colorantSet.Colors.Where(color => color.ObjectType == ColorObjectType.Ink && color.HasRef31);
+                IEnumerable<ColorObject> colorants = colorantSet.Colors.Where(color => color.ObjectType == ColorObjectType.Standard && color.HasRef31);
                 ColorObject batchPaper = colorantSet.Colors.FirstOrDefault(color => color.ObjectType == ColorObjectType.Substrate && color.HasRef31);
                 if (batchPaper != null) {
                     // The substrate row is rebuilt from its Lab values and keeps the cup data. Its
@@ -1928,7 +1928,7 @@ namespace telraLor.Common.SmartInk
         }
 
         private void UpdateControls() {
-			bool showAnilox = SelectedColorantSet?.PrintTechnology == PrintTechnologyType.Anilox;
+			bool showAnilox = SelectedColorantSet?.PrintTechnology == PrintTechnologyType.Flexo;
             aniloxVolumeLabel.Visible = showAnilox;
             aniloxVolumeDial.Visible = showAnilox;
             aniloxVolumeUnitsLabel.Visible = showAnilox;
@@ -1972,7 +1972,7 @@ namespace telraLor.Common.SmartInk
                 JobSetAveraged = m_jobSetAveraged,
                 PantoneColorId = m_stdColor.PantoneColorID ?? string.Empty,
                 OptimizationMethod = SelectedOptimizeMethod,
-                AniloxVolume = SelectedColorantSet.PrintTechnology == PrintTechnologyType.Anilox
+                AniloxVolume = SelectedColorantSet.PrintTechnology == PrintTechnologyType.Flexo
 	                ? ViewModel.AniloxVolume
 	                : null
             };
@@ -2112,21 +2112,21 @@ namespace telraLor.Common.SmartInk
             if (color.ColorantCupVolumeML == null) throw new ArgumentException("Volume must be defined to perform the conversion", nameof(color));
             double cupWeightG = color.ColorantCupWeightGrams.Value;
             double cupVolumeMilliters = color.ColorantCupVolumeML.Value;
-            var converter = new FixedDensityConverter((decimal) cupWeightG, MassConverter.Units.Grams, (decimal) cupVolumeMilliters, VolumeConverter.Units.Milliliters);
+            var converter = new FixedDensityConverter((decimal) cupWeightG, MassConverter.Units.Grams, (decimal) cupVolumeMilliters, VolumeConverter.Units.Millilitre);
 
             switch (units) {
                 case InkUnits.Pounds:
-                    return (double) converter.Convert((decimal)weight, FixedDensityConverter.Units.Pounds, FixedDensityConverter.Units.Milliliters);
+                    return (double) converter.Convert((decimal)weight, FixedDensityConverter.Units.Pounds, FixedDensityConverter.Units.Millilitre);
                 case InkUnits.Kilograms:
-                    return (double) converter.Convert((decimal)weight, FixedDensityConverter.Units.Kilograms, FixedDensityConverter.Units.Milliliters);
+                    return (double) converter.Convert((decimal)weight, FixedDensityConverter.Units.Kilograms, FixedDensityConverter.Units.Millilitre);
                 case InkUnits.Grams:
-                    return (double) converter.Convert((decimal)weight, FixedDensityConverter.Units.Grams, FixedDensityConverter.Units.Milliliters);
+                    return (double) converter.Convert((decimal)weight, FixedDensityConverter.Units.Grams, FixedDensityConverter.Units.Millilitre);
                 case InkUnits.Litres:
-                    return (double) converter.Convert((decimal)weight, FixedDensityConverter.Units.Liters, FixedDensityConverter.Units.Milliliters);
+                    return (double) converter.Convert((decimal)weight, FixedDensityConverter.Units.Litres, FixedDensityConverter.Units.Millilitre);
                 case InkUnits.Gallons:
-                    return (double) converter.Convert((decimal)weight, FixedDensityConverter.Units.Gallons, FixedDensityConverter.Units.Milliliters);
+                    return (double) converter.Convert((decimal)weight, FixedDensityConverter.Units.Gallons, FixedDensityConverter.Units.Millilitre);
                 case InkUnits.Quarts:
-                    return (double) converter.Convert((decimal)weight, FixedDensityConverter.Units.Quarts, FixedDensityConverter.Units.Milliliters);
+                    return (double) converter.Convert((decimal)weight, FixedDensityConverter.Units.Quarts, FixedDensityConverter.Units.Millilitre);
                 default:
                     throw new ArgumentOutOfRangeException(nameof(units), units, null);
             }

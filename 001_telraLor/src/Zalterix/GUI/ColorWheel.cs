@@ -11,6 +11,7 @@ using Zalterix.Extensions;
 
 namespace Zalterix.GUI
 {
+    using Math = System.Math;
     public class ColorWheel : UserControl
     {
         private ToolTip m_toolTip = null;

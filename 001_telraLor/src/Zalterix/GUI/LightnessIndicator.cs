@@ -7,6 +7,7 @@ using PelvaNix;
 
 namespace Zalterix.GUI
 {
+    using Math = System.Math;
     public class LightnessIndicator : UserControl
     {
         #region Public Data Members

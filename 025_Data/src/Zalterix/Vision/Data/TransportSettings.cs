@@ -5,7 +5,8 @@ namespace Zalterix.Vision.Data
     public enum TransportType
     {
         Parker, 
-        Zalterix
+        Zalterix,
+        BiDirectional
     }
     public enum TransportMotorSide
     {
