@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Zalterix.CommonControls;
 using Zalterix.CommonDialogs;
-using Zalterix.CommonDialogs.Models;
 using Zalterix.Object;
 using ct = Zalterix.Object.ColorCMYKPlusN.ColorType;
 

@@ -136,7 +136,7 @@ namespace Zalterix.Proxy
         /// productId is accepted but not passed to the service; the account is identified by
         /// myChromaQa.AccountGUID.
         /// </summary>
-        public static ProductAccountInfo GetAccountActivation(ChromaQA myChromaQa, string machineToken, string productKey, int productId)
+        public static ProductAccountInfo GetAccountActivation(ChromaQA myChromaQa, string machineToken, string productKey, int productId = 0)
         {
             TimeLogger.GlobalTimeLogger.Start("GetAccountActivation", "C:\\Users\\jdoe\\source\\repos\\chromaqa\\ZalterixProxy\\AccountProxy.cs");
 
@@ -161,7 +161,7 @@ namespace Zalterix.Proxy
         /// The create-user, rollback and save steps all run inside one Invoke, so they share one
         /// timing entry and one completion callback.
         /// </summary>
-        public static ProductAccountInfo ActivateMachine(ChromaQA myChromaQa, string machineToken, string computerName, string computerDomainName, string productKey, int productId)
+        public static ProductAccountInfo ActivateMachine(ChromaQA myChromaQa, string machineToken, string computerName, string computerDomainName, string productKey, int productId = 0)
         {
             TimeLogger.GlobalTimeLogger.Start("ActivateMachine", "C:\\Users\\jdoe\\source\\repos\\chromaqa\\ZalterixProxy\\AccountProxy.cs");
 

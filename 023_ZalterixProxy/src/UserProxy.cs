@@ -443,8 +443,8 @@ namespace Zalterix.Proxy
         /// Both flags are passed straight through to the service call.
         /// </summary>
         public static User GetUser(
-            ChromaQA myChromaQa, string username, string password, bool getZalterix, 
-            bool showPassword)
+            ChromaQA myChromaQa, string username, string password, bool getZalterix = false, 
+            bool showPassword = false)
         {
             
 

@@ -631,7 +631,7 @@ public class OpenColorAssignColorTypesPanel : UserControl
                     colorObject.ObjectType = colorObjectTypeFromDestIndex(i);
                     // A printing-step colour has its CMYKPlusN replaced by the row's type before
                     // the type entry below is added.
-                    if (colorObject.HasColorValueType(ColorValueType.PrintingStep))
+                    if (colorObject.HasColorValueType(ColorValueType.CMYKPlusN))
                     {
                         colorObject.SetCMYKPlusN(new ColorCMYKPlusN(colorTypeFromDestIndex(i)));
                     }
