@@ -232,7 +232,7 @@ namespace telraLor
                 timer.Restart();
                 if (WaitDlg.ShowingStaticWaitMessage) WaitDlg.SetWaitMessage(WaitMessageStrings.LoadingColors, 80);
                 else if (wd != null) { wd.SetProgressPercentage(80); wd.Message = WaitMessageStrings.LoadingColors; }
-                MainColor[] allColors = ds.LoadObjects<MainColor>(MainColor.ObjectLoaderFactory(m_chromaQA), DataRowVersion.Default);
+                MainColor[] allColors = ds.LoadObjects<MainColor>(MainColor.ObjectLoaderFactory(m_chromaQA));
                 ColorBookProxy.FixLineEndingsInNotes(ref allColors);
                 Console.WriteLine("SECONDS to load colors: " + timer.Elapsed.TotalSeconds.ToString());
 

@@ -8,7 +8,7 @@ using Zalterix.Object;
 using Zalterix.Proxy;
 using SelmeRia;
 using DaldaVex.WinformsReactivity;
-using ColorTagSet = Zalterix.Object.ColorTagSet;
+using ColorTagSet = SelmeRia.ColorTagSet;
 
 namespace telraLor
 {

@@ -11,7 +11,7 @@ using Zalterix.Utility;
 using SelmeRia;
 using PelvaNix;
 using telraLor.Properties;
-using ColorTagSet = Zalterix.Object.ColorTagSet;
+using ColorTagSet = SelmeRia.ColorTagSet;
 using Job = Zalterix.Object.Job;
 using Tolerance = Zalterix.Object.Tolerance;
 

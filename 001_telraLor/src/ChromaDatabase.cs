@@ -857,7 +857,7 @@ namespace telraLor
                 b = patchObj.RGB[2];
             }
 
-            colObj.AddRGB(r, g, b);
+            colObj.SetRgb(r, g, b);
 
             double dotPC = colObj.GetDotPercent();
             // Tints are made lighter and less saturated. The dot percentage is first mapped onto

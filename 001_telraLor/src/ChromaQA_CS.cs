@@ -75,10 +75,10 @@ namespace telraLor
 
             Zalterix.Object.ColorObject blackObject, cyanObject, magentaObject, yellowObject;
 
-            blackObject = this.CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.K, Color.Black, colorSpec);
-            cyanObject = this.CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.C, Color.Cyan, colorSpec);
-            magentaObject = this.CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.M, Color.Magenta, colorSpec);
-            yellowObject = this.CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.Y, Color.Yellow, colorSpec);
+            blackObject = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.K, Color.Black, colorSpec);
+            cyanObject = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.C, Color.Cyan, colorSpec);
+            magentaObject = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.M, Color.Magenta, colorSpec);
+            yellowObject = CreateColorObject(Zalterix.Object.ColorCMYKPlusN.ColorType.Y, Color.Yellow, colorSpec);
 
             colorBar.Patches[0] = new Zalterix.Object.Patch(blackObject);
             colorBar.Patches[1] = new Zalterix.Object.Patch(cyanObject);

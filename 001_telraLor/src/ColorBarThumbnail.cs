@@ -119,7 +119,7 @@ namespace telraLor
                 Patch patch = patches[i];
                 if (patch == null) continue;
                 Rectangle r = new Rectangle((i % perRow) * w, top + (i / perRow) * h, w, h);
-                using (Brush brush = new SolidBrush(patch.CalcColor()))
+                using (Brush brush = new SolidBrush(patch.ColorObject.GetColor()))
                     g.FillRectangle(brush, r);
                 g.DrawRectangle(Pens.LightGray, r.X, r.Y, r.Width - 1, r.Height - 1);
             }

@@ -480,9 +480,9 @@ namespace telraLor
             // reused; it is only fetched again when the palette ID changes. If both fetches return
             // null, the cached ID stays unchanged, so the next standard from the same palette
             // tries the fetch again.
-            LoadedPLpaletteString = Zalterix.PantoneLIVE.Pantone_Live.GetPalette(Zalterix.PantoneLIVE.Pantone_Live.CurrentPantoneHandle, standards[i].PantonePaletteID);
+            LoadedPLpaletteString = Zalterix.PantoneLIVE.Pantone_Live.GetPalette(Zalterix.PantoneLIVE.Pantone_Live.CurrentPantoneHandle, standards[i].PantonePaletteID, 1);
             if (LoadedPLpaletteString == null)
-              LoadedPLpaletteString = Zalterix.PantoneLIVE.Pantone_Live.GetPaletteWithoutTints(Zalterix.PantoneLIVE.Pantone_Live.CurrentPantoneHandle, standards[i].PantonePaletteID);
+              LoadedPLpaletteString = Zalterix.PantoneLIVE.Pantone_Live.GetPaletteWithoutTints(Zalterix.PantoneLIVE.Pantone_Live.CurrentPantoneHandle, standards[i].PantonePaletteID, 0);
             if (LoadedPLpaletteString != null)
               LoadedPLpalletID = standards[i].PantonePaletteID;
           }

@@ -362,12 +362,12 @@ namespace telraLor
                         // Positive when the mean spectrum is denser than the standard under the
                         // job's spot density filter.
                         avgDD = dImpr - dOrig;
-                        dlgraph.LoadData(labchOrig, labchStd, deTolerance, deFormula, cmc, true, job.StandardsNoSubstrate.Length, spotDetailsView, cosList, false, forClipboard: true, forPDF: false, l1: labchImpr[0]);
+                        dlgraph.LoadData(labchOrig, labchStd, deTolerance, deFormula, cmc, true, job.StandardsNoSubstrate.Length, spotDetailsView, cosList, false, avgL: labchImpr[0]);
                     }
                     else
                     {
                         double[] emptyFlatList = new double[5];
-                        dlgraph.LoadData(emptyFlatList, labchStd, 0d, deFormula, cmc, true, job.StandardsNoSubstrate.Length, false, cosList, true, forClipboard: false, forPDF: false, l1: -1d);
+                        dlgraph.LoadData(emptyFlatList, labchStd, 0d, deFormula, cmc, true, job.StandardsNoSubstrate.Length, false, cosList, true, avgL: -1d);
                     }
                 }
 

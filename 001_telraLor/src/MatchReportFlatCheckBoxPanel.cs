@@ -516,7 +516,7 @@ namespace telraLor
             {
                 template.Type = ReportTemplate.ReportType.OneItem;
             }
-            template.Logo = (logoCheckBox.Checked == true ? (Image)m_logoBitMap : null);
+            template.Logo = (logoCheckBox.Checked == true ? m_logoBitMap : null);
             template.LogoLayout = (ReportTemplate.LogoLayoutType)logoLayoutComboBox.SelectedIndex;
             template.LogoFileName = logoLabel.Text;
             template.ShowScanNotes = scanNotes.Checked;

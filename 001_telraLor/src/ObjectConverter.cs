@@ -1198,7 +1198,7 @@ namespace telraLor
                         dg.percent = tint.GetDotPercent();
 
                         // dot gain tolerance object.
-                        Zalterix.Object.Tolerance to = newJob.FindToleranceForTint(tint);
+                        Zalterix.Object.Tolerance to = newJob.FindToleranceForTint(std.Name, tint.GetDotPercent());
 
                         // Targets come from the standard's TVI data. Without it, gainTgt keeps its
                         // default.
@@ -1655,8 +1655,8 @@ namespace telraLor
             job.SetMeasurementCondition(oldJob.MeasurementCondition);
             job.SetIlluminant(oldJob.Illuminant);
             job.SetObserver(oldJob.Observer);
-            job.SpotColorToneValue = (oldJob.SpotColorToneValue);
-            job.ProcessColorToneValue = (oldJob.ProcessColorToneValue);
+            job.SpotColorToneValue = (Zalterix.Object.SpotColorToneValueType)(oldJob.SpotColorToneValue);
+            job.ProcessColorToneValue = (Zalterix.Object.SpotColorToneValueType)(oldJob.ProcessColorToneValue);
             job.DensityFilter = (oldJob.Filter);
             job.SpotDensityFilter = (oldJob.SpotDensityFilter);
             job.SetProcessDeltaEFormula(oldJob.ProcessDeltaEFormula, oldJob.ProcessDeltaEFormulaLCHFactors);
@@ -1690,7 +1690,7 @@ namespace telraLor
             job.ScoreWeights = OldScoreWeightsToNewScoreWeights(oldJob.ScoreWeights);
             job.MinPassingScore = oldJob.MinPassingScore;
             job.ScoreCardType = oldJob.ScoreCardType;
-            job.JobType = oldJob.JobType;
+            job.JobType = (Zalterix.Object.JobType)oldJob.JobType;
             job.SpectroXML = oldJob.SpectroXML;
             job.UserName = oldJob.UserName;
             job.JobScore = oldJob.JobScore;
@@ -1944,8 +1944,8 @@ namespace telraLor
             oldJob.MeasurementCondition = newJob.GetMeasurementCondition();
             oldJob.Illuminant = newJob.GetIlluminant();
             oldJob.Observer = newJob.GetObserver();
-            oldJob.SpotColorToneValue = newJob.SpotColorToneValue;
-            oldJob.ProcessColorToneValue = newJob.ProcessColorToneValue;
+            oldJob.SpotColorToneValue = (PelvaNix.SpotColorToneValueType)newJob.SpotColorToneValue;
+            oldJob.ProcessColorToneValue = (PelvaNix.SpotColorToneValueType)newJob.ProcessColorToneValue;
             oldJob.Filter = newJob.DensityFilter;
             oldJob.SpotDensityFilter = newJob.SpotDensityFilter;
             oldJob.ProcessDeltaEFormula = newJob.GetProcessDeltaEFormula();
@@ -2086,7 +2086,7 @@ namespace telraLor
             oldJob.ScoreWeights = NewScoreWeightsTooOldScoreWeights(newJob.ScoreWeights);
             oldJob.MinPassingScore = newJob.MinPassingScore;
             oldJob.ScoreCardType = newJob.ScoreCardType;
-            oldJob.JobType = newJob.JobType;
+            oldJob.JobType = (PelvaNix.JobType)newJob.JobType;
             oldJob.SpectroXML = newJob.SpectroXML;
 
             return oldJob;

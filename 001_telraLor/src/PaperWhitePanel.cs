@@ -145,7 +145,7 @@ namespace telraLor
                 switch (iDevice)
                 {
                     case DatacolorPSeries _:
-                        if (!InstrumentUtils.OmniColorEnsure<double[]>((DatacolorPSeries)iDevice, e)) return;
+                        if (!InstrumentUtils.OmniColorEnsure((DatacolorPSeries)iDevice, e)) return;
                         // The first entry of the dictionary is taken as the spectrum. An empty
                         // dictionary makes First throw, which the catch below shows as a
                         // measurement error.

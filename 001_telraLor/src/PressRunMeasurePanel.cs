@@ -369,14 +369,14 @@ namespace telraLor {
                 // Non-IDevice senders and disabled instruments are ignored without a message.
                 if (!(sender is IDevice device))
                     return;
-                if (!device.OmniInstrumentEnabled())
+                if (!InstrumentUtils.OmniInstrumentEnabled(device))
                     return;
                 
                 // For the Datacolor P series, OmniColorEnsure may veto the reading. The curve is
                 // taken from the first entry of the dictionary.
                 if (device is DatacolorPSeries pSeries)
                 {
-                    if (!pSeries.OmniColorEnsure(e))
+                    if (!InstrumentUtils.OmniColorEnsure(pSeries, e))
                         return;
 
                     double[] remission = e[e.Keys.First()];
@@ -1483,7 +1483,7 @@ namespace telraLor {
                     // Reached only when calcFirstPatchIndex returned 0 with the swatch shown. That
                     // needs MeasureSubstrateBeforeEveryScan off and a paper reference on the first
                     // scan, so Scans[0].PaperRef is present here.
-                    substratePatch.MeaColor = job.Scans[0].PaperRef.Values.Ref31ToColor();
+                    substratePatch.MeaColor = ColorLib.Ref31ToColor(job.Scans[0].PaperRef.Values);
                 }
             }
             else
@@ -2048,7 +2048,7 @@ namespace telraLor {
                 // An undefined filter shows the spectral filter name from GlobalPreference.
                 conditions += job.Filter == FilterType.Unknown ? GlobalPreference.SPECTRAL_FILTER_TYPE : job.Filter.ToString();
                 conditions += " | ";
-                conditions += GlobalPreference.SpotColorToneValueTypeToDisplayString(job.ProcessColorToneValue);
+                conditions += GlobalPreference.SpotColorToneValueTypeToDisplayString((Zalterix.Object.SpotColorToneValueType)job.ProcessColorToneValue);
                 conditions += " | " + job.ProcessDeltaEFormula.ToString();
                 double[] factors = job.ProcessDeltaEFormulaLCHFactors;
                 // LCH formulas also show their factors: two for CMC, three for CIE2000,
@@ -2067,7 +2067,7 @@ namespace telraLor {
 
                 conditions += job.SpotDensityFilter == FilterType.Unknown ? GlobalPreference.SPECTRAL_FILTER_TYPE : job.SpotDensityFilter.ToString();
                 conditions += " | ";
-                conditions += GlobalPreference.SpotColorToneValueTypeToDisplayString(job.SpotColorToneValue);
+                conditions += GlobalPreference.SpotColorToneValueTypeToDisplayString((Zalterix.Object.SpotColorToneValueType)job.SpotColorToneValue);
                 conditions += " | " + job.SpotDeltaEFormula.ToString();
 
                 double[] factors = job.SpotDeltaEFormulaLCHFactors;
@@ -2285,7 +2285,7 @@ namespace telraLor {
                     isNoPatch = m_job.ColorBar.Patches[i].PatchType == PatchType.NONE;
                 }
                 if (!isTintPatch && !isNoPatch) 
-                    lab = ColorLib.Ref31ToLab(ref31.Values);
+                    lab = ColorLib.Ref31ToLab(ref31.Values, m_job.Illuminant, m_job.Observer);
                 labs.Add(lab);
             }
             return labs.ToArray();
@@ -2554,7 +2554,7 @@ namespace telraLor {
 
             // load scan into spanel
             if (job.Scans[scanIndex].PaperRef != null)
-                substratePatch.MeaColor = job.Scans[scanIndex].PaperRef.Values.Ref31ToColor();
+                substratePatch.MeaColor = ColorLib.Ref31ToColor(job.Scans[scanIndex].PaperRef.Values);
             else
                 substratePatch.MeaColor = UNDEFINED_SUBSTRATE_COLOR;
             if (isOkSheet) {
@@ -3553,7 +3553,7 @@ namespace telraLor {
                     Zalterix.Object.Job newJob = ObjectConverter.OldJobToNewJob(this.m_job);
 
                     // Modify the :job/scans to only show required information
-                    string xmlString = Zalterix.Utility.Utility.ObjectToXml(Zalterix.Object.Job.CeatePantoneLiveFriendlyJobForExport(newJob));
+                    string xmlString = Zalterix.Utility.Utility.ObjectToXml<Zalterix.Object.Job>(Zalterix.Object.Job.CeatePantoneLiveFriendlyJobForExport(newJob));
                     using (System.IO.StreamWriter w = new System.IO.StreamWriter(filePath)) {
                         w.Write(xmlString);
                     }

@@ -117,7 +117,7 @@ namespace telraLor
             resources.ApplyResources(this.querySelectedFieldsPanel1, "querySelectedFieldsPanel1");
             this.querySelectedFieldsPanel1.BackColor = System.Drawing.Color.White;
             this.querySelectedFieldsPanel1.Name = "querySelectedFieldsPanel1";
-            this.querySelectedFieldsPanel1.QueryMode = Zalterix.Object.QueryMode.Advance;
+            this.querySelectedFieldsPanel1.QueryMode = Zalterix.Object.QueryMode.Advanced;
             this.toolTip1.SetToolTip(this.querySelectedFieldsPanel1, resources.GetString("querySelectedFieldsPanel1.ToolTip"));
             // 
             // fieldsToShowHeader

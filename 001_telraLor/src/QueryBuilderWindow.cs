@@ -1343,7 +1343,7 @@ namespace telraLor
             saveAsdlg.SetQuery(m_query.Id, m_query.QueryName, m_groups, groups.ToArray());
             // The mode follows the Basic/Advanced bar at save time, whatever mode the query was
             // loaded in.
-            m_query.QueryMode = this.basicAdvancedButton.SelectedIndex == 0 ? QueryMode.Basic : QueryMode.Advance;
+            m_query.QueryMode = this.basicAdvancedButton.SelectedIndex == 0 ? QueryMode.Basic : QueryMode.Advanced;
             if (saveAsdlg.ShowDialog() == DialogResult.OK)
             {
                 // Gets back the updated selected groups
@@ -2003,7 +2003,7 @@ namespace telraLor
             // and rebuilt.
             this.updateQuery();
             this.queryFlowPanel.Controls.Clear();
-            this.m_query.QueryMode = QueryMode.Advance;
+            this.m_query.QueryMode = QueryMode.Advanced;
             this.loadQueryData(this.m_query);
 
         }

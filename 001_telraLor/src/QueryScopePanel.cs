@@ -74,7 +74,7 @@ namespace telraLor
         /// <summary>
         /// A flags value; a field is listed when it shares any of these modes. Set it before Init.
         /// </summary>
-        public QueryMode QueryMode { get; set; } = QueryMode.Job | QueryMode.Sheet;
+        public QueryMode QueryMode { get; set; } = QueryMode.Basic | QueryMode.Advanced;
 
         public QueryScopePanel(QueryScopePanelType panelType)
         {
@@ -683,8 +683,8 @@ namespace telraLor
 
         /// <summary>
         /// A category header is added only when at least one of its fields can be a criterion in
-        /// the current QueryMode. The flag test passes when any mode bit is shared, so a Sheet-only
-        /// field still shows under the default Job | Sheet. Fields follow their header, and the
+        /// the current QueryMode. The flag test passes when any mode bit is shared, so an Advanced-only
+        /// field still shows under the default Basic | Advanced. Fields follow their header, and the
         /// draw handler indents them.
         /// </summary>
         private void LoadFieldComboBox(QueryFieldInfoCreator queryInfo)

@@ -40,7 +40,7 @@ namespace telraLor
             buttons.Controls.Add(downButton);
             Controls.Add(fieldsListBox);
             Controls.Add(buttons);
-            QueryMode = QueryMode.Advance;
+            QueryMode = QueryMode.Advanced;
             updateControls();
         }
 

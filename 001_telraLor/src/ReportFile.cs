@@ -178,10 +178,10 @@ namespace telraLor
 				buf = String.Format(MessageBoxStrings.SpotDensityFilter, m_job.SpotDensityFilter != FilterType.NONE_FILTER ? m_job.SpotDensityFilter.ToString() : GlobalPreference.SPECTRAL_FILTER_TYPE);
 				wr.WriteLine(buf);
 
-				buf = telraLor.Strings.StringConstants.SpotColorToneValue + ": " + GlobalPreference.SpotColorToneValueTypeToDisplayString(m_job.SpotColorToneValue);
+				buf = telraLor.Strings.StringConstants.SpotColorToneValue + ": " + GlobalPreference.SpotColorToneValueTypeToDisplayString((Zalterix.Object.SpotColorToneValueType)m_job.SpotColorToneValue);
 				wr.WriteLine(buf);
 
-				buf = telraLor.Strings.StringConstants.ProcessColorToneValue + ": " + GlobalPreference.SpotColorToneValueTypeToDisplayString(m_job.ProcessColorToneValue);
+				buf = telraLor.Strings.StringConstants.ProcessColorToneValue + ": " + GlobalPreference.SpotColorToneValueTypeToDisplayString((Zalterix.Object.SpotColorToneValueType)m_job.ProcessColorToneValue);
 				wr.WriteLine(buf);
 			}
 

@@ -3159,7 +3159,7 @@ namespace telraLor
                 MarkupFile file = MarkupFile.LoadXMLFromDBString(job.SpectroXML);
                 if (file != null && file.BarCodeResults.Count > 0)
                 {
-                    Region[] barCodeRegions = file.FindRegionsOfType(Region.RegionType.barCode);
+                    Region[] barCodeRegions = file.FindRegionsOfType(Zalterix.Vision.Data.Region.RegionType.BarCode);
                     int barCodeCount = barCodeRegions.Length;
                     // Results are stored per scan in blocks of one per barcode region, so 12
                     // results for 3 regions means 4 scans. The first result of each block supplies
@@ -3267,7 +3267,7 @@ namespace telraLor
                 MarkupFile file = MarkupFile.LoadXMLFromDBString(job.SpectroXML);
                 if (file != null && file.BarCodeResults.Count > 0)
                 {
-                    Region[] barCodeRegions = file.FindRegionsOfType(Region.RegionType.barCode);
+                    Region[] barCodeRegions = file.FindRegionsOfType(Zalterix.Vision.Data.Region.RegionType.BarCode);
                     int barCodeCount = barCodeRegions.Length;
                     int scanCount = file.BarCodeResults.Count / barCodeCount;
 

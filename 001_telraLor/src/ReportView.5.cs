@@ -432,7 +432,7 @@ public partial class ReportView : System.Windows.Forms.UserControl
             trendGraphOptions.m_WhichSubstrate[0].m_Color = System.Drawing.Color.Black;
             PelvaNix.Job oldJob = ObjectConverter.NewJobToOldJob(job);
             // showJobName is false so the job name is not repeated inside the report.
-            m_substrateDeltaETrendGraph.LoadData(oldJob, trendGraphOptions, showJobName: false);
+            m_substrateDeltaETrendGraph.LoadData(oldJob, trendGraphOptions);
         }
         Controls.Add(m_substrateDeltaETrendGraph);
         loc.Y += m_substrateDeltaETrendGraph.Height;

@@ -557,7 +557,7 @@ namespace telraLor
                         // calcMidToneSpread works on the converted job, so the conversion runs on
                         // every call for a mid-tone spread card.
                         var oldJob = ObjectConverter.NewJobToOldJob(job);
-                        metricVal = PelvaNix.JobUtils.calcMidToneSpread(oldJob, scanIndex);
+                        metricVal = telraLor.JobUtils.calcMidToneSpread(oldJob, scanIndex);
                     }
                     break;
                 case PatchType.PATCH_TYPE_OVERPRINTS:

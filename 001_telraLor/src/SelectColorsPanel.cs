@@ -764,7 +764,7 @@ namespace telraLor
                     else
                     {
                         CGATS_ASCII cgats = CGATS_ASCII.FromFile(filePath);
-                        m_colorLibraries = cgats.ToColorLibraryCollection();
+                        m_colorLibraries = SelmeRia.Converters.CGATS_ASCIIToColorLibraryCollectionConverter.Instance.Convert(cgats);
                         Zalterix.ZalterixDevices.ColorLibrary colorLibrary = m_colorLibraries.Cast<Zalterix.ZalterixDevices.ColorLibrary>().FirstOrDefault();
                         Zalterix.ZalterixDevices.SDMeasurement measurement = (colorLibrary == null) 
                             ? null 

@@ -565,7 +565,7 @@ namespace telraLor
                 if (!uniqueSolids[i].HasColorValueType(Zalterix.Object.ColorValueType.RGB))
                 {
                     System.Drawing.Color mycol = uniqueSolids[i].GetColor();
-                    uniqueSolids[i].AddRGB(mycol.R, mycol.G, mycol.B);
+                    uniqueSolids[i].SetRgb(mycol.R, mycol.G, mycol.B);
                 }
                 // Each swatch gets its own ColorObject built from the solid, so a later change to
                 // one swatch's color does not reach the others.

@@ -1467,7 +1467,7 @@ namespace telraLor {
             SpotDeltaLabPanel deltaLabPanel = new SpotDeltaLabPanel(ViewType.Normal, job.StandardsNoSubstrate.Length);
             deltaLabPanel.Size = panelSize;
             deltaLabPanel.ShowAverageMeasurement = labOptionsComboBox.SelectedIndex == MENU_INDEX_SHOW_AVG;
-            deltaLabPanel.HideLabels(prodMode: false);
+            deltaLabPanel.HideLabels(hide: false);
             var graphPanelMargin = deltaLabPanel.Width - deltaLabPanel.Graph.Width;
             var graphPanelMarginHeight  = deltaLabPanel.Height - deltaLabPanel.Graph.Height;
             var newGraphSize = new Size(panelSize.Width - graphPanelMargin, panelSize.Height - graphPanelMarginHeight);
@@ -1535,7 +1535,7 @@ namespace telraLor {
             deltaLabPanel.Header = std.Name;
             deltaLabPanel.StdSwatchColor = std.GetColor();
             deltaLabPanel.ShowAverageMeasurement = labOptionsComboBox.SelectedIndex == MENU_INDEX_SHOW_AVG;
-            deltaLabPanel.HideLabels(prodMode: false);
+            deltaLabPanel.HideLabels(hide: false);
             deltaLabPanel.Graph.Tag = std.Name;
             deltaLabPanel.Graph.BackColor = Color.White;
             deltaLabPanel.Graph.GraphBackColor = Color.White;
@@ -1553,7 +1553,7 @@ namespace telraLor {
             if (job.Sets == null || job.Sets.Length == 0) {
                 matchedColors = null;
                 double[] labch = new double[5];
-                deltaLabPanel.Graph.LoadData(labch, null, 0, spotDeltaEFormula, dEFactors, prodMode: true, m_job.StandardsNoSubstrate.Length, false, null, isEmpty: true);
+                deltaLabPanel.Graph.LoadData(labch, null, 0, spotDeltaEFormula, dEFactors, drawDottedLine: true, m_job.StandardsNoSubstrate.Length, false, null, noData: true);
                 deltaLabPanel.HasNoData = true;
             }
 
@@ -1602,7 +1602,7 @@ namespace telraLor {
                     var toleranceDeltaE = spotTol.ColorObject.GetDeltaE();
                     if (toleranceDeltaE == 0) toleranceDeltaE = 5;
                     // A tolerance of 0 is drawn as 5 here, as on the trend graphs.
-                    deltaLabPanel.Graph.LoadData(stdLab, labch, toleranceDeltaE, spotDeltaEFormula, dEFactors, prodMode: true, m_job.StandardsNoSubstrate.Length, false, sampleData);
+                    deltaLabPanel.Graph.LoadData(stdLab, labch, toleranceDeltaE, spotDeltaEFormula, dEFactors, drawDottedLine: true, m_job.StandardsNoSubstrate.Length, false, sampleData);
                     deltaLabPanel.HasNoData = false;
                     deltaLabPanel.AvgDeltaE = Math.Round(avgDE, 2).ToString("F2");
                     var labCh = ColorLib.LabToLabCh(avgLab[0], avgLab[1], avgLab[2]);
@@ -1615,7 +1615,7 @@ namespace telraLor {
                 }
                 else {
                     double[] labCh = new double[5];
-                    deltaLabPanel.Graph.LoadData(labCh, labch, 0, spotDeltaEFormula, dEFactors, prodMode: true, m_job.StandardsNoSubstrate.Length, false, sampleData, isEmpty: true);
+                    deltaLabPanel.Graph.LoadData(labCh, labch, 0, spotDeltaEFormula, dEFactors, drawDottedLine: true, m_job.StandardsNoSubstrate.Length, false, sampleData, noData: true);
                     deltaLabPanel.HasNoData = true;
                 }
             }

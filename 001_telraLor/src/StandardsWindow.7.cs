@@ -215,7 +215,7 @@ namespace telraLor
                 int i = uiIndexAndId.Item1;
                 ColorObject co = (ColorObject)this.inkGridView[10, i].Value;
                 co.Name = this.inkGridView[2, i].Value.ToString();
-                cLib.Measurements.Add(co.ToMeasurement(false, IlluminantType.Unknown, ObserverType.Unknown, MeasurementConditionType.D50_2, false, null));
+                cLib.Measurements.Add(co.ToMeasurement(false, IlluminantType.Unknown, ObserverType.Unknown, MeasurementConditionType.D50_2));
             }
             return cLib;
         }
@@ -283,7 +283,7 @@ namespace telraLor
                     int i = uiIndexAndId.Item1;
                     ColorObject co = (ColorObject)this.inkGridView[10, i].Value;
                     co.Name = this.inkGridView[2, i].Value.ToString();
-                    cLib.Measurements.Add(co.ToMeasurement(false, IlluminantType.Unknown, ObserverType.Unknown, MeasurementConditionType.D50_2, false, null));
+                    cLib.Measurements.Add(co.ToMeasurement(false, IlluminantType.Unknown, ObserverType.Unknown, MeasurementConditionType.D50_2));
                 }
             }
             return cLib;

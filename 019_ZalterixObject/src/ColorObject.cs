@@ -243,7 +243,7 @@ namespace Zalterix.Object
         /// <summary>
         /// Stores the display colour as the RGB value.
         /// </summary>
-        public void SetRgb(byte r, byte g, byte b)
+        public void SetRgb(int r, int g, int b)
         {
             AddColorValue(new ColorValue(null, System.Drawing.Color.FromArgb(r, g, b)));
         }
@@ -829,6 +829,85 @@ namespace Zalterix.Object
                     ret.Add(Measurements[i].ToMainColor(std, i));
             }
             return ret.ToArray();
+        }
+
+        [DataMember] public decimal? Reduction { get; set; }
+        [DataMember] public ColorField[] ColorFields { get; set; } = new ColorField[0];
+
+        public bool HasDeltaTVI => HasColorDifferenceValueType(ColorDifferenceValueType.DeltaTVI);
+
+        /// <summary>
+        /// Replaces the reflectance spectrum, keeping the colour's specification.
+        /// </summary>
+        public void SetReflectanceSpectrum(double[] ref31)
+        {
+            ColorSpecification cs = FirstSpecification();
+            RemoveColorValue(ColorValueType.Ref31);
+            AddColorValue(new ColorValue(cs, new ReflectanceSpectrum(ref31)));
+        }
+
+        /// <summary>
+        /// Replaces the Delta E limit, keeping the formula it is read with.
+        /// </summary>
+        public void SetDeltaE(double dE)
+        {
+            ColorDifferenceValue old = GetColorDifferenceValueByType(ColorDifferenceValueType.DeltaE);
+            DeltaEFormulaType formula = old == null ? DeltaEFormulaType.CIE1976 : old.DeltaEFormulaType;
+            ColorDifferenceValues = (ColorDifferenceValues ?? new ColorDifferenceValue[0]).Where(d => d.ColorDifferenceValueType != ColorDifferenceValueType.DeltaE).ToArray();
+            AddColorDifferenceValue(new ColorDifferenceValue(GetColorType(), Name, dE, formula));
+        }
+
+        /// <summary>
+        /// Replaces the mid-tone spread limit.
+        /// </summary>
+        public void SetMidToneSpread(double mts)
+        {
+            ColorDifferenceValues = (ColorDifferenceValues ?? new ColorDifferenceValue[0]).Where(d => d.ColorDifferenceValueType != ColorDifferenceValueType.MidToneSpread).ToArray();
+            AddMidToneSpread(mts);
+        }
+
+        /// <summary>
+        /// The cyan, magenta and yellow of the CMYK+N value; null when there is none.
+        /// </summary>
+        public double[] GetCMY()
+        {
+            ColorValue cmyk = GetColorValueByType(ColorValueType.CMYKPlusN);
+            if (cmyk == null || cmyk.ColorCMYKPlusN == null)
+                return null;
+            return new double[] { cmyk.ColorCMYKPlusN.Cyan, cmyk.ColorCMYKPlusN.Magenta, cmyk.ColorCMYKPlusN.Yellow };
+        }
+
+        /// <summary>
+        /// True when both colours hold the same drawdowns, in the same order.
+        /// </summary>
+        public bool DrawDownsEqual(ColorObject other)
+        {
+            ColorDrawDown[] mine = DrawDownValues ?? new ColorDrawDown[0];
+            ColorDrawDown[] theirs = other?.DrawDownValues ?? new ColorDrawDown[0];
+            if (mine.Length != theirs.Length)
+                return false;
+            for (int i = 0; i < mine.Length; i++)
+            {
+                if (mine[i] == null ? theirs[i] != null : !mine[i].Equals(theirs[i]))
+                    return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The colour takes a copy of each of the book's field sets that it does not hold yet.
+        /// </summary>
+        public void ApplyBookFieldSets(ColorFieldSet[] bookFieldSets)
+        {
+            if (bookFieldSets == null)
+                return;
+            List<ColorFieldSet> sets = (ColorFieldSetArray ?? new ColorFieldSet[0]).ToList();
+            foreach (ColorFieldSet set in bookFieldSets)
+            {
+                if (set != null && !sets.Any(s => s.Guid == set.Guid))
+                    sets.Add(new ColorFieldSet(set));
+            }
+            ColorFieldSetArray = sets.ToArray();
         }
     }
 }

@@ -152,6 +152,8 @@ namespace Zalterix.Object
                 job.IsTemplate = Convert.ToBoolean(dr["IsTemplate"], System.Globalization.CultureInfo.InvariantCulture);
             if (cols.Contains("JobType") && dr["JobType"] != DBNull.Value)
                 job.JobType = (JobType)Convert.ToInt32(dr["JobType"], System.Globalization.CultureInfo.InvariantCulture);
+            if (cols.Contains("ScanCount") && dr["ScanCount"] != DBNull.Value)
+                job.ScanCount = Convert.ToInt32(dr["ScanCount"], System.Globalization.CultureInfo.InvariantCulture);
             if (cols.Contains("UtcClientLastModified"))
                 job.ClientLastModified = Helper.ConvertTimeFromUtc2(myChromaQA, dr["UtcClientLastModified"]);
             return job;
@@ -197,7 +199,17 @@ namespace Zalterix.Object
             return LoadLightObject(myChromaQA, dr);
         }
 
-        public int ScanCount => Scans == null ? 0 : Scans.Length;
+        private int m_scanCount;
+
+        /// <summary>
+        /// The number of scans: those loaded, or where none are loaded the count stored with the
+        /// job (a job list row, or a spot job's sample sets).
+        /// </summary>
+        [DataMember] public int ScanCount
+        {
+            get { return Scans != null && Scans.Length > 0 ? Scans.Length : m_scanCount; }
+            set { m_scanCount = value; }
+        }
 
         public ColorObject[] GetStandards()
         {
@@ -685,6 +697,300 @@ namespace Zalterix.Object
             if (countLab > 0)
                 avg.AddColorValue(new ColorValue(cs, new ColorCIELab(sumLab[0] / countLab, sumLab[1] / countLab, sumLab[2] / countLab)));
             return avg;
+        }
+
+        /// <summary>
+        /// A copy of the job that shares nothing with it: every stored value is copied through the
+        /// data contract, so changing the copy's standards, tolerances or scans leaves the original
+        /// as it was. Values that are not part of the data contract are copied as they are.
+        /// </summary>
+        public Job(Job inCopy)
+        {
+            Job clone = cloneByDataContract(inCopy);
+            foreach (System.Reflection.PropertyInfo p in typeof(Job).GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance))
+            {
+                if (!p.CanRead || !p.CanWrite || p.GetIndexParameters().Length > 0)
+                    continue;
+                bool stored = p.IsDefined(typeof(DataMemberAttribute), true);
+                p.SetValue(this, p.GetValue(stored ? clone : inCopy));
+            }
+        }
+
+        private static Job cloneByDataContract(Job job)
+        {
+            DataContractSerializer serializer = new DataContractSerializer(typeof(Job));
+            using (System.IO.MemoryStream stream = new System.IO.MemoryStream())
+            {
+                serializer.WriteObject(stream, job);
+                stream.Position = 0;
+                return (Job)serializer.ReadObject(stream);
+            }
+        }
+
+        /// <summary>
+        /// True when both jobs hold the same stored values. Without compareMeasurements the scans
+        /// and sample sets are left out, so only the job's set-up is compared.
+        /// </summary>
+        public bool Equals(Job other, bool compareMeasurements)
+        {
+            if (other == null)
+                return false;
+            return contractText(this, compareMeasurements) == contractText(other, compareMeasurements);
+        }
+
+        private static string contractText(Job job, bool withMeasurements)
+        {
+            Job copy = cloneByDataContract(job);
+            if (!withMeasurements)
+            {
+                copy.Scans = new Scan[0];
+                copy.Sets = new SampleSet[0];
+                copy.ScanCount = 0;
+            }
+            DataContractSerializer serializer = new DataContractSerializer(typeof(Job));
+            using (System.IO.MemoryStream stream = new System.IO.MemoryStream())
+            {
+                serializer.WriteObject(stream, copy);
+                return System.Text.Encoding.UTF8.GetString(stream.ToArray());
+            }
+        }
+
+        /// <summary>
+        /// The scan count as the job row stores it (the number of scans, or of sample sets for a
+        /// spot job), whether or not the scans themselves are loaded.
+        /// </summary>
+        public int ScanCountNotFromScanArr => m_scanCount;
+
+        /// <summary>
+        /// The job's CMC l:c ratio.
+        /// </summary>
+        [DataMember] public double[] CMCRatio { get; set; } = new double[] { 2.0, 1.0 };
+        [DataMember] public bool ApplyG7SCCA { get; set; }
+        [DataMember] public bool SCCA { get; set; }
+        [DataMember] public double? JobScore { get; set; }
+        [DataMember] public JobFile Logo { get; set; }
+
+        /// <summary>
+        /// The names of the job's groups, comma separated.
+        /// </summary>
+        public string GroupNameList => string.Join(",", (Groups ?? new Group[0]).Where(g => g != null).Select(g => g.Name));
+
+        /// <summary>
+        /// The job that holds the custom TVI curves, known by its name.
+        /// </summary>
+        public bool IsSpecialTVICurvesJob => Name != null && Name.StartsWith(TVI_CURVES_JOB_NAME_PREFIX, StringComparison.Ordinal);
+
+        public bool HasValidScoreWeights()
+        {
+            return ScoreWeights != null && ScoreWeights.Sum == 100;
+        }
+
+        public bool HasDrawDownValues()
+        {
+            return (Sets ?? new SampleSet[0]).Any(set => set?.StandardSet != null &&
+                set.StandardSet.Any(std => std?.DrawDownValues != null && std.DrawDownValues.Length > 0));
+        }
+
+        public void removeSet(int index)
+        {
+            if (Sets == null || index < 0 || index >= Sets.Length)
+                return;
+            Sets = Sets.Where((s, i) => i != index).ToArray();
+        }
+
+        public double[] GetProcessDeltaEFormulaLCHFactors() { return GetProcessDeltaEFormulaLCHFactors(ProcessDeltaEFormula); }
+        public double[] GetSpotDeltaEFormulaLCHFactors() { return GetSpotDeltaEFormulaLCHFactors(SpotDeltaEFormula); }
+        public double[] GetG7DeltaEFormulaLCHFactors() { return GetG7DeltaEFormulaLCHFactors(G7DeltaEFormula); }
+
+        /// <summary>
+        /// The G7 gray (CMY) tolerance: the one with average and maximum Delta L and Delta Ch limits.
+        /// </summary>
+        public Tolerance FindToleranceForG7CMY()
+        {
+            return (Tolerances ?? new Tolerance[0]).FirstOrDefault(t => t.ColorObject != null &&
+                t.ColorObject.HasColorDifferenceValueType(ColorDifferenceValueType.AvgDeltaCH));
+        }
+
+        /// <summary>
+        /// The G7 black tolerance: Delta L limits only, no Delta Ch.
+        /// </summary>
+        public Tolerance FindToleranceForG7K()
+        {
+            return (Tolerances ?? new Tolerance[0]).FirstOrDefault(t => t.ColorObject != null &&
+                t.ColorObject.HasColorDifferenceValueType(ColorDifferenceValueType.AvgDeltaL) &&
+                !t.ColorObject.HasColorDifferenceValueType(ColorDifferenceValueType.AvgDeltaCH));
+        }
+
+        /// <summary>
+        /// The gray balance tolerance: the one of the CMY gray standards (CMY, 25, 50 or 75).
+        /// </summary>
+        public Tolerance FindToleranceForGrayBalance()
+        {
+            ColorCMYKPlusN.ColorType[] grays = { ColorCMYKPlusN.ColorType.CMY, ColorCMYKPlusN.ColorType.CMY25, ColorCMYKPlusN.ColorType.CMY50, ColorCMYKPlusN.ColorType.CMY75 };
+            return (Tolerances ?? new Tolerance[0]).FirstOrDefault(t => t.ColorObject != null && grays.Contains(t.StandardColorType));
+        }
+
+        public Tolerance FindToleranceForMidToneSpread()
+        {
+            return (Tolerances ?? new Tolerance[0]).FirstOrDefault(t => t.ColorObject != null && t.ColorObject.HasMidToneSpread);
+        }
+
+        /// <summary>
+        /// The standard that records the job's measurement conditions: the one standard that is
+        /// neither substrate nor of a colour type. Null when the job has none.
+        /// </summary>
+        public ColorObject FindMeasurementConditionsStandard()
+        {
+            return GetStandards().FirstOrDefault(s => !s.IsSubstrate && s.GetColorType() == ColorCMYKPlusN.ColorType.Undefined);
+        }
+
+        /// <summary>
+        /// Copies of the standards, each carrying the difference limits of its tolerance.
+        /// </summary>
+        private ColorObject[] withTolerances(IEnumerable<ColorObject> standards)
+        {
+            List<ColorObject> result = new List<ColorObject>();
+            foreach (ColorObject std in standards)
+            {
+                ColorObject copy = new ColorObject(std);
+                Tolerance tol = FindToleranceForSolid(std.Name) ?? FindToleranceByStandardName(std.Name);
+                if (tol?.ColorObject?.ColorDifferenceValues != null)
+                    copy.ColorDifferenceValues = tol.ColorObject.ColorDifferenceValues.Select(v => new ColorDifferenceValue(v)).ToArray();
+                result.Add(copy);
+            }
+            return result.ToArray();
+        }
+
+        public ColorObject[] FindSolidStandardsAndTolerances() { return withTolerances(FindSolidStandards()); }
+        public ColorObject[] FindSpotStandardsAndTolerances() { return withTolerances(FindSolidStandards().Where(s => s.IsSpot())); }
+        public ColorObject[] FindOverprintsStandardsAndTolerances() { return withTolerances(FindOverprintStandards()); }
+
+        /// <summary>
+        /// The average measured colour of the colour bar patches of that colour type in the scan,
+        /// whatever their dot percentage. Null when nothing was measured.
+        /// </summary>
+        public ColorObject FindAvgMeasuredColorByType(int scanIndex, ColorCMYKPlusN.ColorType ctype)
+        {
+            if (ColorBar == null || ColorBar.Patches == null)
+                return null;
+            int[] patchIndexes = ColorBar.FindPatchIndexesByColorType(ctype);
+            ColorObject template = patchIndexes.Length > 0 ? ColorBar.Patches[patchIndexes[0]].ColorObject : null;
+            return AverageMeasuredColors(new[] { scanIndex }, patchIndexes, null, template);
+        }
+
+        /// <summary>
+        /// True when the scan starts with a substrate reading taken ahead of the colour bar: it
+        /// holds one value more than the bar has patches.
+        /// </summary>
+        public bool FirstScannedValueIsPrependedPaper(int scanIndex)
+        {
+            if (scanIndex < 0 || scanIndex >= ScanCount || Scans[scanIndex]?.Values == null || ColorBar?.Patches == null)
+                return false;
+            return Scans[scanIndex].Values.Length == ColorBar.Patches.Length + 1;
+        }
+
+        /// <summary>
+        /// True when the scan holds a measured value for every colour bar patch; with skipSpacers
+        /// the spacer patches, which are never measured, are not asked for.
+        /// </summary>
+        public bool IsScanComplete(int scanIndex, bool skipSpacers)
+        {
+            if (scanIndex < 0 || scanIndex >= ScanCount || Scans[scanIndex]?.Values == null || ColorBar?.Patches == null)
+                return false;
+            int offset = FirstScannedValueIsPrependedPaper(scanIndex) ? 1 : 0;
+            for (int p = 0; p < ColorBar.Patches.Length; p++)
+            {
+                if (skipSpacers && ColorBar.Patches[p].PatchType == PatchType.PATCH_TYPE_SPACER)
+                    continue;
+                int v = p + offset;
+                if (v >= Scans[scanIndex].Values.Length || Scans[scanIndex].Values[v] == null)
+                    return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Puts the job's standards into the colour bar: each patch takes the values of the
+        /// standard it is measured against, keeping its own size. With keepPatchNames the patches
+        /// keep their labels, else they take the standards' names.
+        /// </summary>
+        public void UpdateColorBarFromStandards(bool keepPatchNames = true)
+        {
+            if (ColorBar?.Patches == null)
+                return;
+            foreach (Patch patch in ColorBar.Patches)
+            {
+                ColorObject std = FindStandardForPatch(patch);
+                if (std == null)
+                    continue;
+                string label = patch.ColorObject.Name;
+                patch.ColorObject = new ColorObject(std);
+                if (keepPatchNames)
+                    patch.ColorObject.Name = label;
+            }
+        }
+
+        /// <summary>
+        /// The colour of one drawdown of a spot standard in a sample set, read under the job's
+        /// illuminant and observer and named after the standard. Null when the drawdown holds no
+        /// spectrum.
+        /// </summary>
+        public ColorObject FindMeasuredColorForSpotStandard(ColorObject standard, ColorDrawDown drawDown, int setIndex)
+        {
+            if (standard == null || drawDown?.Ref31?.Values == null)
+                return null;
+            return measuredSpotColor(standard.Name, standard, new[] { drawDown.Ref31.Values });
+        }
+
+        /// <summary>
+        /// As FindMeasuredColorForSpotStandard, but named after the drawdown, for the per-sample
+        /// details.
+        /// </summary>
+        public ColorObject FindMeasuredColorForSpotStandardDetails(ColorObject standard, ColorDrawDown drawDown, int setIndex)
+        {
+            ColorObject color = FindMeasuredColorForSpotStandard(standard, drawDown, setIndex);
+            if (color != null && !string.IsNullOrEmpty(drawDown.Name))
+                color.Name = drawDown.Name;
+            return color;
+        }
+
+        /// <summary>
+        /// The average of all drawdowns of the spot standard in the sample set. Null when none
+        /// holds a spectrum.
+        /// </summary>
+        public ColorObject FindMeasuredColorForSpotStandard(ColorObject standard, int setIndex)
+        {
+            if (standard?.DrawDownValues == null)
+                return null;
+            double[][] spectra = standard.DrawDownValues.Where(d => d?.Ref31?.Values != null).Select(d => d.Ref31.Values).ToArray();
+            return spectra.Length == 0 ? null : measuredSpotColor(standard.Name, standard, spectra);
+        }
+
+        public ColorObject FindAverageMeasuredSpotStandard(int standardIndex, int setIndex)
+        {
+            if (setIndex < 0 || setIndex >= SetCount || Sets[setIndex]?.StandardSet == null ||
+                standardIndex < 0 || standardIndex >= Sets[setIndex].StandardSet.Length)
+                return null;
+            return FindMeasuredColorForSpotStandard(Sets[setIndex].StandardSet[standardIndex], setIndex);
+        }
+
+        private ColorObject measuredSpotColor(string name, ColorObject standard, double[][] spectra)
+        {
+            ColorSpecification cs = GetColorSpecification();
+            ReflectanceSpectrum sum = new ReflectanceSpectrum(spectra[0]);
+            for (int i = 1; i < spectra.Length; i++)
+                sum.Add(spectra[i]);
+            sum.Div(spectra.Length);
+            ColorObject color = new ColorObject();
+            color.Name = name;
+            color.ObjectType = standard.ObjectType;
+            ColorValue cmyk = standard.GetColorValueByType(ColorValueType.CMYKPlusN);
+            if (cmyk != null)
+                color.AddColorValue(new ColorValue(cmyk));
+            color.AddColorValue(new ColorValue(cs, sum));
+            double[] lab = ColorLib.Ref31ToLab(sum.Values, Illuminant, Observer);
+            color.AddColorValue(new ColorValue(cs, new ColorCIELab(lab[0], lab[1], lab[2])));
+            return color;
         }
     }
 }

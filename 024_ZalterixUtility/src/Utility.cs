@@ -212,7 +212,7 @@ namespace Zalterix.Utility
             return sw.ToString();
         }
 
-        public static T FromXml<T>(string xml)
+        public static T FromXml<T>(this string xml)
         {
             try
             {
@@ -632,7 +632,7 @@ namespace Zalterix.Utility
                     sb.Append(share["SerialNumber"]?.ToString() + " ");
                 }
             }
-            catch (ManagementException ex)
+            catch (Exception ex) when (ex is ManagementException || ex is NotImplementedException) // Mono has no WMI
             {
                 return "Erorr: " + ex.Message;
             }
@@ -651,7 +651,7 @@ namespace Zalterix.Utility
                     sb.Append(share["ProcessorId"]?.ToString() + " ");
                 }
             }
-            catch (ManagementException ex)
+            catch (Exception ex) when (ex is ManagementException || ex is NotImplementedException) // Mono has no WMI
             {
                 return "Erorr: " + ex.Message;
             }
@@ -670,7 +670,7 @@ namespace Zalterix.Utility
                     sb.Append(share["Name"]?.ToString() + " ");
                 }
             }
-            catch (ManagementException ex)
+            catch (Exception ex) when (ex is ManagementException || ex is NotImplementedException) // Mono has no WMI
             {
                 return "Erorr: " + ex.Message;
             }
@@ -689,7 +689,7 @@ namespace Zalterix.Utility
                     sb.Append(share["Domain"]?.ToString() + " ");
                 }
             }
-            catch (ManagementException ex)
+            catch (Exception ex) when (ex is ManagementException || ex is NotImplementedException) // Mono has no WMI
             {
                 return "Erorr: " + ex.Message;
             }
@@ -707,7 +707,7 @@ namespace Zalterix.Utility
                     sb.Append(share["Manufacturer"]?.ToString() + " ");
                 }
             }
-            catch (ManagementException ex)
+            catch (Exception ex) when (ex is ManagementException || ex is NotImplementedException) // Mono has no WMI
             {
                 return "Erorr: " + ex.Message;
             }

@@ -184,5 +184,42 @@ namespace Zalterix.Object.Tests
             Assert.True(custom.CanBeCriteria);
             Assert.Equal(Enumerable.Range(0, creator.FieldInfoList.Count), creator.FieldInfoList.Select(f => f.ColumnIndex));
         }
+
+        [Fact]
+        public void JobCopySharesNothingAndSetUpComparisonIgnoresScans()
+        {
+            Job job = new Job { Name = "Job 1", ColorBar = Bar(), Standards = new[] { Colour(ColorObjectType.Standard, "Cyan", new ColorCMYKPlusN(100, 0, 0, 0)) } };
+            job.Scans = new[] { new Scan { Values = new[] { new ColorObject(), new ColorObject(), new ColorObject() } } };
+
+            Job copy = new Job(job);
+            copy.Standards[0].Name = "Changed";
+
+            Assert.Equal("Cyan", job.Standards[0].Name);
+            Assert.False(copy.Equals(job, false));
+            copy.Standards[0].Name = "Cyan";
+            copy.Scans = new Scan[0];
+            Assert.True(copy.Equals(job, false));
+            Assert.False(copy.Equals(job, true));
+        }
+
+        [Fact]
+        public void ScanWithAPrependedPaperReadingIsCompleteWhenEveryPatchFollows()
+        {
+            Job job = new Job { ColorBar = Bar() };
+            job.Scans = new[]
+            {
+                new Scan { Values = new[] { new ColorObject(), new ColorObject(), new ColorObject(), new ColorObject() } },
+                new Scan { Values = new[] { new ColorObject(), new ColorObject(), null } },
+            };
+
+            Assert.True(job.FirstScannedValueIsPrependedPaper(0));
+            Assert.True(job.IsScanComplete(0, true));
+            Assert.False(job.FirstScannedValueIsPrependedPaper(1));
+            Assert.False(job.IsScanComplete(1, true));
+            Assert.Equal(2, job.ScanCount);
+            job.Scans = new Scan[0];
+            job.ScanCount = 5;
+            Assert.Equal(5, job.ScanCount);
+        }
     }
 }

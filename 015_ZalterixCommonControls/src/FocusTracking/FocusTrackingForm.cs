@@ -9,6 +9,9 @@ namespace Zalterix.CommonControls.FocusTracking
     /// </summary>
     public class FocusTrackingForm : Form
     {
+        /// <summary>True while this form is the one that device readings go to.</summary>
+        protected bool IsLastFocused() => FocusTrackingRegistry.IsLastFocused(this);
+
         protected override void OnLoad(EventArgs e)
         {
             FocusTrackingRegistry.SetFocused(this);

@@ -1706,7 +1706,7 @@ namespace telraLor.Common.SmartInk
                     // The substrate row is rebuilt from its Lab values and keeps the cup data. Its
                     // remission is kept separately in m_colorantPaperRef31 for the calculation.
                     var ref31 = batchPaper.GetLab();
-                    var bPaper = new ColorObject(batchPaper.Name, ref31[0], ref31[1], ref31[2]);
+                    var bPaper = new ColorObject(batchPaper.Name, ref31[0], ref31[1], ref31[2], batchPaper.GetIlluminantType(), batchPaper.GetObserverType(), batchPaper.GetMeasurementConditionType());
                     bPaper.ColorantCupVolumeML = batchPaper.ColorantCupVolumeML;
                     bPaper.ColorantCupWeightGrams = batchPaper.ColorantCupWeightGrams;
                     bPaper.ObjectType = ColorObjectType.Substrate;

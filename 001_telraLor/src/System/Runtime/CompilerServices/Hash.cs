@@ -6,6 +6,8 @@ namespace System.Runtime.CompilerServices
     AttributeTargets.GenericParameter, AllowMultiple = false, Inherited = false)]
     internal sealed partial class NullableAttribute : Attribute
     {
+        public readonly byte[] NullableFlags;
+
         /// <summary>
         /// One flag covers the whole type; the array form gives one per nested type part.
         /// </summary>
