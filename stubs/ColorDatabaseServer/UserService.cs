@@ -110,8 +110,8 @@ namespace ColorDatabaseServer
         }
 
         /// <summary>
-        /// Signs a user in. A wrong name or password gives a user whose AuthorizationStatus says
-        /// so (the program reads that status); a right one gives the user with status OK, and the
+        /// Signs a user in. A wrong name or password gives a user with AuthorizationStatus Failed
+        /// (the status the program reads as a wrong name or password); a right one gives the user with status OK, and the
         /// session token in the reply's "Authentication" header.
         /// </summary>
         public User Authenticate(ChromaQA myChromaQa, string userName, string password, string macAddress)
@@ -120,7 +120,7 @@ namespace ColorDatabaseServer
             {
                 User stored = FindByCredentials(userName, password);
                 if (stored == null)
-                    return new User { Name = userName, AuthorizationStatus = AuthorizationResult.BadUsernameOrPassword };
+                    return new User { Name = userName, AuthorizationStatus = AuthorizationResult.Failed };
 
                 string token = Guid.NewGuid().ToString("N");
                 Db.Sessions[token] = stored.Id;

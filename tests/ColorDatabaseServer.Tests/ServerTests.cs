@@ -15,7 +15,7 @@ namespace ColorDatabaseServer.Tests
         [Fact]
         public void SignInWithAWrongPasswordIsRefused()
         {
-            Assert.Equal("BadUsernameOrPassword", _s.Client.SignIn(_s.Url, ServerAndClient.AdminName, "wrong"));
+            Assert.Equal("Failed", _s.Client.SignIn(_s.Url, ServerAndClient.AdminName, "wrong"));
         }
 
         [Fact]

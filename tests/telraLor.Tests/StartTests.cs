@@ -1,0 +1,272 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace telraLor.Tests
+{
+    /// <summary>
+    /// telraLor.exe's Main, run once for the whole assembly on its own STA thread, in a second
+    /// application domain entered through the program itself (023's Globals reads the product
+    /// from the entry assembly). Main keeps its own message loop; the tests reach it through
+    /// StartSide, in that domain.
+    /// </summary>
+    public sealed class RunningProgram : IDisposable
+    {
+        private readonly AppDomain _domain;
+        private Exception _mainError;
+
+        public RunningProgram()
+        {
+            string bin = Path.GetDirectoryName(typeof(RunningProgram).Assembly.Location);
+            _domain = AppDomain.CreateDomain("telraLor.exe", null, new AppDomainSetup { ApplicationBase = bin });
+            Program = (StartSide)_domain.CreateInstanceAndUnwrap(typeof(StartSide).Assembly.FullName, typeof(StartSide).FullName);
+
+            var main = new Thread(() =>
+            {
+                try
+                {
+                    _domain.ExecuteAssembly(Path.Combine(bin, "telraLor.exe"));
+                    _mainError = new InvalidOperationException("Program.Main returned");
+                }
+                catch (Exception e)
+                {
+                    _mainError = e;
+                }
+            }) { IsBackground = true };
+            main.SetApartmentState(ApartmentState.STA);
+            main.CurrentCulture = main.CurrentUICulture = new CultureInfo("en-US");
+            main.Start();
+
+            DateTime until = DateTime.Now.AddSeconds(60);
+            while (!Program.HomeWindowCreated)
+            {
+                if (_mainError != null || DateTime.Now > until)
+                    throw new InvalidOperationException("Program.Main showed no home window: " + _mainError + " " + Program.MessageBoxes);
+                Thread.Sleep(100);
+            }
+            StartPanels = Program.VisiblePanels();
+        }
+
+        public StartSide Program { get; }
+
+        /// <summary>The home window's visible panels as Main leaves them, before any test.</summary>
+        public string StartPanels { get; }
+
+        public void Dispose()
+        {
+            // Main's loop ends with the process; its domain stays until then.
+            Program.DeleteSettings();
+        }
+    }
+
+    /// <summary>
+    /// The program's side, in telraLor.exe's domain: reads and drives the home window on the
+    /// program's UI thread; answers come back as plain values.
+    /// </summary>
+    public sealed class StartSide : MarshalByRefObject
+    {
+        private static readonly Type Program = typeof(HomeWin).Assembly.GetType("telraLor.Program");
+        private readonly List<string> _messageBoxes = new List<string>();
+        private readonly System.Threading.Timer _closer;
+        private readonly string _data;
+
+        public StartSide()
+        {
+            // The program reads its data files from Application.StartupPath, the folder of the
+            // running executable (here the test runner's), and its intro image from the current
+            // folder: both get what ships beside telraLor.exe in this test's folder.
+            string bin = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
+            Environment.CurrentDirectory = bin;
+            foreach (string folder in new[] { "ISO Colors", "FOGRA Colors", "G7 Colors" })
+            {
+                foreach (string file in Directory.GetFiles(Path.Combine(bin, folder), "*", SearchOption.AllDirectories))
+                {
+                    string copy = Path.Combine(Application.StartupPath, file.Substring(bin.Length + 1));
+                    Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                    if (!File.Exists(copy)) File.Copy(file, copy);
+                }
+            }
+            // The settings that the program saves go to a folder of this run, not the user's.
+            _data = Path.Combine(Path.GetTempPath(), "telraLor.Tests-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(_data, "config"));
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(_data, "data"));
+            // The program starts in English (as under LANG=en_US.UTF-8), and its IPC server
+            // listens on a free port of this machine.
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = new CultureInfo("en-US");
+            SetSetting("IpcSocketServerAddress", $"http://127.0.0.1:{ClosedPort()}/ipc/");
+
+            // Every message box the program shows is recorded and closed.
+            _closer = new System.Threading.Timer(_ =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().FullName.Contains("MessageBox")).ToArray())
+                {
+                    box.BeginInvoke((Action)(() =>
+                    {
+                        // Mono's message box keeps its text in a private field.
+                        FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                        lock (_messageBoxes) _messageBoxes.Add((string)text?.GetValue(box) ?? box.Text);
+                        box.Close();
+                    }));
+                }
+            }, null, 300, 300);
+        }
+
+        public override object InitializeLifetimeService() => null;
+
+        public string MessageBoxes
+        {
+            get { lock (_messageBoxes) return string.Join(" | ", _messageBoxes); }
+        }
+
+        private static HomeWin Home =>
+            (HomeWin)Program.GetField("s_homeWin", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+
+        public bool HomeWindowCreated => Home != null && Home.IsHandleCreated;
+
+        /// <summary>telraLor.Properties.Settings.UserSettings is internal to the program.</summary>
+        private static void SetSetting(string name, object value)
+        {
+            var settings = (System.Configuration.ApplicationSettingsBase)typeof(HomeWin).Assembly
+                .GetType("telraLor.Properties.Settings").GetProperty("UserSettings").GetValue(null);
+            settings[name] = value;
+        }
+
+        public static int ClosedPort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private static T OnUi<T>(Func<T> work)
+        {
+            IAsyncResult call = Home.BeginInvoke(work);
+            if (!call.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(60)))
+                throw new TimeoutException("the program's UI thread did not answer");
+            return (T)Home.EndInvoke(call);
+        }
+
+        private static Control MessagePanel =>
+            (Control)typeof(HomeWin).GetField("messagePanel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Home);
+
+        /// <summary>The home window's visible panels, by name, once the intro animation is over.</summary>
+        public string VisiblePanels()
+        {
+            DateTime until = DateTime.Now.AddSeconds(30);
+            while (OnUi(() => !Home.ProductTypePanel.Visible && !MessagePanel.Visible) && DateTime.Now < until)
+                Thread.Sleep(200);
+            return OnUi(() => string.Join(",", new (string Name, Control Panel)[]
+            {
+                ("Home", Home), ("ProductType", Home.ProductTypePanel), ("License", Home.LicensePanel),
+                ("Login", Home.LoginPanel), ("Message", MessagePanel),
+            }.Where(p => p.Panel.Visible).Select(p => p.Name)));
+        }
+
+        /// <summary>
+        /// Chooses the licensed product on the product-type panel and clicks Next, with a saved
+        /// database and key and a server address where nothing listens: "visible panels|caption".
+        /// </summary>
+        public string ContinueWithNoServer()
+        {
+            VisiblePanels();
+            return OnUi(() =>
+            {
+                SetSetting("ServerAddress", $"http://127.0.0.1:{ClosedPort()}/");
+                SetSetting("SelectedDatabase", new DatabaseConfig("Print room", Guid.NewGuid().ToString(), "PRODUCT-KEY"));
+                Home.SelectPanel(PanelType.ProductType);
+                Home.ProductTypePanel.SelectedLicenseType = LicenseType.Normal;
+
+                Home.ProductTypePanel.ContinueButton.PerformClick();
+
+                return string.Join(",", new (string Name, Control Panel)[]
+                {
+                    ("ProductType", Home.ProductTypePanel), ("License", Home.LicensePanel),
+                    ("Login", Home.LoginPanel), ("Message", MessagePanel),
+                }.Where(p => p.Panel.Visible).Select(p => p.Name)) + "|" + Home.MessageCaption;
+            });
+        }
+
+        /// <summary>
+        /// Opens SelectColorBarDlg, whose designer reads an image and the resources of its
+        /// controls from the form's .resx, with ColorFieldsSetPanel in it, whose designer reads an
+        /// ImageList from its own: "visible|image size|image list key names|image list size".
+        /// </summary>
+        public string OpenFormWithResxImages()
+        {
+            return OnUi(() =>
+            {
+                using (var dlg = new SelectColorBarDlg())
+                {
+                    var panel = new ColorFieldsSetPanel();
+                    dlg.Controls.Add(panel);
+                    dlg.Show();
+                    var grid = (DataGridView)typeof(SelectColorBarDlg).GetField("gridView", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dlg);
+                    var image = (System.Drawing.Image)grid.Columns["Column7"].DefaultCellStyle.NullValue;
+                    var images = (ImageList)typeof(ColorFieldsSetPanel).GetField("imageList1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
+                    string seen = string.Join("|", dlg.Visible && panel.Visible, image.Size,
+                        string.Join(",", images.Images.Keys.Cast<string>()), images.Images[1].Size);
+                    dlg.Close();
+                    return seen;
+                }
+            });
+        }
+
+        public void DeleteSettings() => Directory.Delete(_data, true);
+
+        /// <summary>The network error that the licence request gives with the same settings.</summary>
+        public string LicenseNetworkError()
+        {
+            ChromaDatabase.GetLicenseInfo(out _, out string error);
+            return error;
+        }
+    }
+
+    [CollectionDefinition("RunningProgram")]
+    public class RunningProgramCollection : ICollectionFixture<RunningProgram>
+    {
+    }
+
+    [Collection("RunningProgram")]
+    public class StartTests
+    {
+        private readonly RunningProgram _p;
+
+        public StartTests(RunningProgram p)
+        {
+            _p = p;
+        }
+
+        [Fact]
+        public void MainReachesTheProductTypePanel()
+        {
+            Assert.Equal("Home,ProductType", _p.StartPanels);
+            Assert.Equal("", _p.Program.MessageBoxes);
+        }
+
+        [Fact]
+        public void LicensedProductWithNoServerShowsTheConnectionError()
+        {
+            string shown = _p.Program.ContinueWithNoServer();
+
+            string error = _p.Program.LicenseNetworkError();
+            Assert.NotEqual("", error);
+            Assert.Equal("Message|" + error, shown);
+        }
+
+        [Fact]
+        public void AFormReadsItsImagesFromItsResx()
+        {
+            Assert.Equal("True|{Width=16, Height=16}|book 16x16.png,empty.png|{Width=16, Height=16}", _p.Program.OpenFormWithResxImages());
+        }
+    }
+}
