@@ -163,14 +163,14 @@ namespace telraLor.Tests
             Assert.Equal("True|", _s.Program.Connect(_s.Url, ChromaDatabaseServer.AdminName, ChromaDatabaseServer.AdminPassword));
         }
 
-        [Fact(Skip = "After a good sign-in the program loads its libraries; under Mono one of those WCF calls now and then gets no reply from the stand-in and waits out its 5-minute timeout (issue 17). ColorDatabaseServer.Tests covers storing jobs and books through the proxies.")]
+        [Fact]
         public void AJobAddedIsSelectedBackWithItsFields()
         {
             SignIn();
             Assert.Equal("Label run|Basic|True|Cyan,Reflex Blue|admin|", _s.Program.AddAndGetJob("Label run"));
         }
 
-        [Fact(Skip = "After a good sign-in the program loads its libraries; under Mono one of those WCF calls now and then gets no reply from the stand-in and waits out its 5-minute timeout (issue 17). ColorDatabaseServer.Tests covers storing jobs and books through the proxies.")]
+        [Fact]
         public void AColourBookStoredIsListed()
         {
             SignIn();

@@ -9,6 +9,7 @@ namespace Zalterix.Proxy.ProxyTools
     using System.ServiceModel;
     using System.ServiceModel.Channels;
     using System.Text;
+    using System.Threading;
     using System.Windows.Forms;
     using DaldaVex.Auth.WCF.Faults;
 
@@ -175,6 +176,25 @@ namespace Zalterix.Proxy.ProxyTools
         }
 
         /// <summary>
+        /// Makes the call without the caller's synchronization context. Mono's web requests
+        /// resume on that context, so a call from a Windows Forms thread, which waits there for
+        /// the reply, would wait for ever.
+        /// </summary>
+        private static T WithoutSynchronizationContext<T>(Func<T> method)
+        {
+            SynchronizationContext context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                return method();
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
+            }
+        }
+
+        /// <summary>
         /// Invoke WCF proxy
         /// </summary>
         /// <param name="method">method to invoke</param>
@@ -204,7 +224,7 @@ namespace Zalterix.Proxy.ProxyTools
                     }
 
                     OperationContext.Current.OutgoingMessageProperties[HttpRequestMessageProperty.Name] = requestMessage;
-                    var result = method();
+                    var result = WithoutSynchronizationContext(method);
 
                     ReadIncomingHeaders();
 
@@ -264,7 +284,7 @@ namespace Zalterix.Proxy.ProxyTools
                     }
 
                     OperationContext.Current.OutgoingMessageProperties[HttpRequestMessageProperty.Name] = requestMessage;
-                    method();
+                    WithoutSynchronizationContext(() => { method(); return 0; });
 
                     ReadIncomingHeaders();
                 }
