@@ -142,6 +142,27 @@ namespace telraLor
         }
 
         /// <summary>
+        /// Edits the global tolerances in their dialog and stores them, under the id of current,
+        /// when OK is pressed.
+        /// </summary>
+        protected bool editTolerances(GlobalTolerance current)
+        {
+            AdminTolerancesDlg dlg = new AdminTolerancesDlg();
+            dlg.Defaults = ChromaDatabase.GlobalChromaDatabase.GetTolerance(true);
+            dlg.Tolerances = current;
+            if (dlg.ShowDialog(TopLevelControl) != DialogResult.OK)
+                return false;
+            GlobalTolerance tolerances = dlg.Tolerances;
+            tolerances.Id = current.Id;
+            Cursor = Cursors.WaitCursor;
+            bool result = ChromaDatabase.GlobalChromaDatabase.UpdateTolerance(tolerances);
+            Cursor = Cursors.Default;
+            if (!result)
+                MessageBox.Show(TopLevelControl, ChromaDatabase.GlobalChromaDatabase.LastError);
+            return result;
+        }
+
+        /// <summary>
         /// Wraps an object so that the property grid lists its properties without letting them be
         /// changed.
         /// </summary>
@@ -215,21 +236,7 @@ namespace telraLor
 
         protected override bool edit()
         {
-            if (m_tolerances == null)
-                return false;
-            AdminTolerancesDlg dlg = new AdminTolerancesDlg();
-            dlg.Defaults = ChromaDatabase.GlobalChromaDatabase.GetTolerance(true);
-            dlg.Tolerances = m_tolerances;
-            if (dlg.ShowDialog(TopLevelControl) != DialogResult.OK)
-                return false;
-            GlobalTolerance tolerances = dlg.Tolerances;
-            tolerances.Id = m_tolerances.Id;
-            Cursor = Cursors.WaitCursor;
-            bool result = ChromaDatabase.GlobalChromaDatabase.UpdateTolerance(tolerances);
-            Cursor = Cursors.Default;
-            if (!result)
-                MessageBox.Show(TopLevelControl, ChromaDatabase.GlobalChromaDatabase.LastError);
-            return result;
+            return m_tolerances != null && editTolerances(m_tolerances);
         }
     }
 

@@ -138,21 +138,27 @@ namespace telraLor
             List<ColorLibrary> libraries = ChromaDatabase.GlobalChromaDatabase.ColorLibraryList;
             if (libraries == null) return;
             foreach (ColorLibrary library in libraries)
-            {
-                if (library == null) continue;
-                TreeNode libNode = new TreeNode(library.Name) { Tag = new ColorBranchTreeNode(NodeType.Library, library.Name, library) };
-                foreach (ColorBook book in library.ColorBooks ?? new ColorBook[0])
-                {
-                    if (book == null) continue;
-                    TreeNode bookNode = new TreeNode(book.Name) { Tag = new ColorBranchTreeNode(NodeType.ColorBook, book.Name, book) };
-                    foreach (ColorObject color in book.Colors ?? new ColorObject[0])
-                        if (color != null)
-                            bookNode.Nodes.Add(new TreeNode(color.Name) { Tag = new ColorBranchTreeNode(NodeType.ColorItem, color.Name, color) });
-                    libNode.Nodes.Add(bookNode);
-                }
-                rootTreeNode.Nodes.Add(libNode);
-            }
+                if (library != null)
+                    rootTreeNode.Nodes.Add(libraryNode(library));
             rootTreeNode.Expand();
+        }
+
+        /// <summary>
+        /// The tree node of a library, with a node for each of its books and their colours.
+        /// </summary>
+        protected static TreeNode libraryNode(ColorLibrary library)
+        {
+            TreeNode libNode = new TreeNode(library.Name) { Tag = new ColorBranchTreeNode(NodeType.Library, library.Name, library) };
+            foreach (ColorBook book in library.ColorBooks ?? new ColorBook[0])
+            {
+                if (book == null) continue;
+                TreeNode bookNode = new TreeNode(book.Name) { Tag = new ColorBranchTreeNode(NodeType.ColorBook, book.Name, book) };
+                foreach (ColorObject color in book.Colors ?? new ColorObject[0])
+                    if (color != null)
+                        bookNode.Nodes.Add(new TreeNode(color.Name) { Tag = new ColorBranchTreeNode(NodeType.ColorItem, color.Name, color) });
+                libNode.Nodes.Add(bookNode);
+            }
+            return libNode;
         }
 
         protected override bool validateInput()
@@ -185,17 +191,7 @@ namespace telraLor
             rootTreeNode.Nodes.Clear();
             ColorLibrary library = ChromaDatabase.GlobalChromaDatabase.FindPantoneLiveLibrary();
             if (library == null) return;
-            TreeNode libNode = new TreeNode(library.Name) { Tag = new ColorBranchTreeNode(NodeType.Library, library.Name, library) };
-            foreach (ColorBook book in library.ColorBooks ?? new ColorBook[0])
-            {
-                if (book == null) continue;
-                TreeNode bookNode = new TreeNode(book.Name) { Tag = new ColorBranchTreeNode(NodeType.ColorBook, book.Name, book) };
-                foreach (ColorObject color in book.Colors ?? new ColorObject[0])
-                    if (color != null)
-                        bookNode.Nodes.Add(new TreeNode(color.Name) { Tag = new ColorBranchTreeNode(NodeType.ColorItem, color.Name, color) });
-                libNode.Nodes.Add(bookNode);
-            }
-            rootTreeNode.Nodes.Add(libNode);
+            rootTreeNode.Nodes.Add(libraryNode(library));
             rootTreeNode.ExpandAll();
         }
     }

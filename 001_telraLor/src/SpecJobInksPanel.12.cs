@@ -450,11 +450,15 @@ namespace telraLor
             m_isLoading = prevLoading;
         }
 
-        private void loadOverprintMenuFromJob(ComboBox cbox, Job job, ColorCMYKPlusN.ColorType type, string patch, List<ColorObject> imported)
+        /// <summary>
+        /// Rebuilds one overprint or gray balance menu: the job's patch (at percent), colours
+        /// imported earlier, the standard's patch, then the import actions.
+        /// </summary>
+        private void loadPatchMenuFromJob(ComboBox cbox, Job job, ColorCMYKPlusN.ColorType type, double percent, string patch, List<ColorObject> imported)
         {
             cbox.Items.Clear();
             ColorObject stdColor = findStandardPatch(patch);
-            ColorObject jobColor = refreshedJobColor(findJobColorStandard(job, type, 100.0), true);
+            ColorObject jobColor = refreshedJobColor(findJobColorStandard(job, type, percent), true);
             if (jobColor != null && !string.IsNullOrEmpty(jobColor.Name?.Trim()) &&
                 (stdColor == null || !areColorsEqual(jobColor, stdColor)))
                 cbox.Items.Add(jobColor);
@@ -478,25 +482,24 @@ namespace telraLor
             m_isLoading = true;
             if (m_hasMY)
             {
-                loadOverprintMenuFromJob(myComboBox, job, ColorCMYKPlusN.ColorType.MY, "MY", m_overprintLists[0]);
+                loadPatchMenuFromJob(myComboBox, job, ColorCMYKPlusN.ColorType.MY, 100.0, "MY", m_overprintLists[0]);
                 setOverprintLabAndTrapFromComboBox(myComboBox);
             }
             if (m_hasCY)
             {
-                loadOverprintMenuFromJob(cyComboBox, job, ColorCMYKPlusN.ColorType.CY, "CY", m_overprintLists[1]);
+                loadPatchMenuFromJob(cyComboBox, job, ColorCMYKPlusN.ColorType.CY, 100.0, "CY", m_overprintLists[1]);
                 setOverprintLabAndTrapFromComboBox(cyComboBox);
             }
             if (m_hasCM)
             {
-                loadOverprintMenuFromJob(cmComboBox, job, ColorCMYKPlusN.ColorType.CM, "CM", m_overprintLists[2]);
+                loadPatchMenuFromJob(cmComboBox, job, ColorCMYKPlusN.ColorType.CM, 100.0, "CM", m_overprintLists[2]);
                 setOverprintLabAndTrapFromComboBox(cmComboBox);
             }
             m_isLoading = prevLoading;
         }
 
         /// <summary>
-        /// Rebuilds one gray balance menu: the job's gray patch, grays imported earlier, the
-        /// standard's gray, then the import actions.
+        /// Rebuilds one gray balance menu from its gray patch.
         /// </summary>
         private void loadGrayBalanceMenuFromJob(ComboBox cbox, Job job)
         {
@@ -509,23 +512,7 @@ namespace telraLor
             else if (cbox == grayBal75ComboBox) { patch = "CMY75"; type = ColorCMYKPlusN.ColorType.CMY75; percent = 75; imported = m_grayBalLists[2]; }
             else { patch = "CMY"; type = ColorCMYKPlusN.ColorType.CMY; percent = 100; imported = m_grayBalLists[3]; }
 
-            cbox.Items.Clear();
-            ColorObject stdColor = findStandardPatch(patch);
-            ColorObject jobColor = refreshedJobColor(findJobColorStandard(job, type, percent), true);
-            if (jobColor != null && !string.IsNullOrEmpty(jobColor.Name?.Trim()) &&
-                (stdColor == null || !areColorsEqual(jobColor, stdColor)))
-                cbox.Items.Add(jobColor);
-            foreach (ColorObject c in imported)
-                if (!containsColor(cbox, c))
-                    cbox.Items.Add(c);
-            addStandardAndActions(cbox, stdColor, false);
-
-            ColorObject sel = jobColor ?? stdColor;
-            if (sel != null)
-            {
-                selectColor(cbox, sel);
-                cbox.Tag = sel;
-            }
+            loadPatchMenuFromJob(cbox, job, type, percent, patch, imported);
         }
 
         /// <summary>

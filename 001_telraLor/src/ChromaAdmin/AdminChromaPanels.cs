@@ -25,7 +25,7 @@ namespace telraLor.ChromaAdmin
             prefsGrid = addGrid(MasterLocalizationList.AdminGlobalPrefs);
             tolerancesGrid = addGrid(MasterLocalizationList.AdminTolerances);
             editTolerancesButton = new Button { Text = StringConstants.Edit + " (" + MasterLocalizationList.AdminTolerances + ")", AutoSize = true, FlatStyle = FlatStyle.Flat, Cursor = Cursors.Hand };
-            editTolerancesButton.Click += (s, e) => { if (editTolerances()) reloadFromDatabase(); };
+            editTolerancesButton.Click += (s, e) => { if (editTolerances(m_tolerances)) reloadFromDatabase(); };
             editButton.Parent.Controls.Add(editTolerancesButton);
         }
 
@@ -51,23 +51,6 @@ namespace telraLor.ChromaAdmin
         {
             return editAndStore(m_prefs, MasterLocalizationList.AdminGlobalPrefs,
                                 () => ChromaDatabase.GlobalChromaDatabase.UpdateGlobalPreference(m_prefs));
-        }
-
-        private bool editTolerances()
-        {
-            AdminTolerancesDlg dlg = new AdminTolerancesDlg();
-            dlg.Defaults = ChromaDatabase.GlobalChromaDatabase.GetTolerance(true);
-            dlg.Tolerances = m_tolerances;
-            if (dlg.ShowDialog(TopLevelControl) != DialogResult.OK)
-                return false;
-            GlobalTolerance tolerances = dlg.Tolerances;
-            tolerances.Id = m_tolerances.Id;
-            Cursor = Cursors.WaitCursor;
-            bool result = ChromaDatabase.GlobalChromaDatabase.UpdateTolerance(tolerances);
-            Cursor = Cursors.Default;
-            if (!result)
-                MessageBox.Show(TopLevelControl, ChromaDatabase.GlobalChromaDatabase.LastError);
-            return result;
         }
     }
 
