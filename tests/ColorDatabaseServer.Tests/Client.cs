@@ -76,4 +76,18 @@ namespace ColorDatabaseServer.Tests
             return (info.AccountActivation != null) + "|" + info.IsError + "|" + info.ErrorCode;
         }
     }
+
+    /// <summary>
+    /// The client side of the proxy tests, in its own domain.
+    /// </summary>
+    public sealed class ServerAndClient : ServerAndClient<Client>
+    {
+        public ServerAndClient()
+        {
+        }
+
+        internal ServerAndClient(string dataFolder) : base(dataFolder)
+        {
+        }
+    }
 }

@@ -11,10 +11,11 @@ namespace ColorDatabaseServer.Tests
     /// <summary>
     /// The stand-in, started as a process (mono ColorDatabaseServer.exe) on a free 127.0.0.1
     /// port with the first user "admin"/"secret", and a second application domain for the
-    /// client side. 023's Globals reads the product from the entry assembly's name, so the client
-    /// domain is entered through an empty program named as the product ("ChromaQA CS").
+    /// client side (TClient; the program's tests share this file). 023's Globals reads the product
+    /// from the entry assembly's name, so the client domain is entered through an empty program
+    /// named as the product ("ChromaQA CS").
     /// </summary>
-    public sealed class ServerAndClient : IDisposable
+    public class ServerAndClient<TClient> : IDisposable where TClient : MarshalByRefObject
     {
         public const string AdminName = "admin";
         public const string AdminPassword = "secret";
@@ -22,14 +23,10 @@ namespace ColorDatabaseServer.Tests
         private readonly AppDomain _domain;
         private readonly Process _server;
 
-        public ServerAndClient() : this(null)
-        {
-        }
-
         /// <summary>
         /// dataFolder: the folder the server keeps its records in (null: in memory).
         /// </summary>
-        internal ServerAndClient(string dataFolder)
+        protected ServerAndClient(string dataFolder = null)
         {
             Url = "http://127.0.0.1:" + FreePort() + "/";
             _server = Process.Start(new ProcessStartInfo("mono",
@@ -44,7 +41,7 @@ namespace ColorDatabaseServer.Tests
             if (!ready.Wait(TimeSpan.FromMinutes(2)) || ready.Result == null)
                 throw new InvalidOperationException("The colour database server stand-in did not start");
 
-            string dir = Path.GetDirectoryName(typeof(ServerAndClient).Assembly.Location);
+            string dir = Path.GetDirectoryName(typeof(TClient).Assembly.Location);
             string exe = Path.Combine(dir, "ChromaQA CS.exe");
             if (!File.Exists(exe))
             {
@@ -58,11 +55,11 @@ namespace ColorDatabaseServer.Tests
             }
             _domain = AppDomain.CreateDomain("client", null, new AppDomainSetup { ApplicationBase = dir });
             _domain.ExecuteAssembly(exe);
-            Client = (Client)_domain.CreateInstanceAndUnwrap(typeof(Client).Assembly.FullName, typeof(Client).FullName);
+            Client = (TClient)_domain.CreateInstanceAndUnwrap(typeof(TClient).Assembly.FullName, typeof(TClient).FullName);
         }
 
         public string Url { get; }
-        public Client Client { get; }
+        public TClient Client { get; }
 
         private static int FreePort()
         {

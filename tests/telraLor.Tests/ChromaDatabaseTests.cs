@@ -1,11 +1,5 @@
 using System;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
-using System.Reflection.Emit;
 using Xunit;
 using Zalterix.Object;
 using Zalterix.ProductRegistration.Data;
@@ -13,64 +7,11 @@ using Zalterix.ProductRegistration.Data;
 namespace telraLor.Tests
 {
     /// <summary>
-    /// The program's ChromaDatabase against the colour database server stand-in, started as a
-    /// process (mono ColorDatabaseServer.exe) on a free 127.0.0.1 port with the first user
-    /// "admin"/"secret". 023's Globals reads the product from the entry assembly's name, so the
-    /// program's side runs in a second application domain entered through an empty program named
-    /// as the product ("ChromaQA CS"; "telraLor" would clash with telraLor.exe beside it).
+    /// The program's ChromaDatabase against the colour database server stand-in; the program's
+    /// side runs in the product-named domain ("telraLor" would clash with telraLor.exe beside it).
     /// </summary>
-    public sealed class ChromaDatabaseServer : IDisposable
+    public sealed class ChromaDatabaseServer : ColorDatabaseServer.Tests.ServerAndClient<ProgramSide>
     {
-        public const string AdminName = "admin";
-        public const string AdminPassword = "secret";
-
-        private readonly Process _server;
-        private readonly AppDomain _domain;
-
-        public ChromaDatabaseServer()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            Url = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/";
-            listener.Stop();
-
-            string dir = Path.GetDirectoryName(typeof(ChromaDatabaseServer).Assembly.Location);
-            _server = Process.Start(new ProcessStartInfo("mono",
-                "\"" + Path.Combine(dir, "ColorDatabaseServer.exe") + "\" --url " + Url + " --user " + AdminName + " --password " + AdminPassword)
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true,
-            });
-            // The server writes its "listening" line once it answers.
-            var ready = _server.StandardOutput.ReadLineAsync();
-            if (!ready.Wait(TimeSpan.FromMinutes(2)) || ready.Result == null)
-                throw new InvalidOperationException("The colour database server stand-in did not start");
-
-            string exe = Path.Combine(dir, "ChromaQA CS.exe");
-            if (!File.Exists(exe))
-            {
-                var builder = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("ChromaQA CS"), AssemblyBuilderAccess.Save, dir);
-                var type = builder.DefineDynamicModule("ChromaQA CS", "ChromaQA CS.exe").DefineType("Program", TypeAttributes.Public);
-                var main = type.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, typeof(void), new[] { typeof(string[]) });
-                main.GetILGenerator().Emit(OpCodes.Ret);
-                type.CreateType();
-                builder.SetEntryPoint(main, PEFileKinds.ConsoleApplication);
-                builder.Save("ChromaQA CS.exe");
-            }
-            _domain = AppDomain.CreateDomain("telraLor", null, new AppDomainSetup { ApplicationBase = dir });
-            _domain.ExecuteAssembly(exe);
-            Program = (ProgramSide)_domain.CreateInstanceAndUnwrap(typeof(ProgramSide).Assembly.FullName, typeof(ProgramSide).FullName);
-        }
-
-        public string Url { get; }
-        public ProgramSide Program { get; }
-
-        public void Dispose()
-        {
-            AppDomain.Unload(_domain);
-            _server.Kill();
-            _server.WaitForExit();
-        }
     }
 
     /// <summary>
@@ -160,33 +101,33 @@ namespace telraLor.Tests
 
         private void SignIn()
         {
-            Assert.Equal("True|", _s.Program.Connect(_s.Url, ChromaDatabaseServer.AdminName, ChromaDatabaseServer.AdminPassword));
+            Assert.Equal("True|", _s.Client.Connect(_s.Url, ChromaDatabaseServer.AdminName, ChromaDatabaseServer.AdminPassword));
         }
 
         [Fact]
         public void AJobAddedIsSelectedBackWithItsFields()
         {
             SignIn();
-            Assert.Equal("Label run|Basic|True|Cyan,Reflex Blue|admin|", _s.Program.AddAndGetJob("Label run"));
+            Assert.Equal("Label run|Basic|True|Cyan,Reflex Blue|admin|", _s.Client.AddAndGetJob("Label run"));
         }
 
         [Fact]
         public void AColourBookStoredIsListed()
         {
             SignIn();
-            Assert.Equal("Inks/Gravure set:Red,Blue|", _s.Program.StoreAndListBook("Inks", "Gravure set"));
+            Assert.Equal("Inks/Gravure set:Red,Blue|", _s.Client.StoreAndListBook("Inks", "Gravure set"));
         }
 
         [Fact]
         public void SignInWithAWrongPasswordIsRefusedWithTheProgramsMessage()
         {
-            Assert.Equal("False|Invalid user name or password.", _s.Program.Connect(_s.Url, ChromaDatabaseServer.AdminName, "wrong"));
+            Assert.Equal("False|Invalid user name or password.", _s.Client.Connect(_s.Url, ChromaDatabaseServer.AdminName, "wrong"));
         }
 
         [Fact]
         public void TheLicenceComesBackNotActivated()
         {
-            Assert.Equal("Deactivated|False|True|", _s.Program.LicenseInfo(_s.Url));
+            Assert.Equal("Deactivated|False|True|", _s.Client.LicenseInfo(_s.Url));
         }
     }
 }
