@@ -1504,16 +1504,19 @@ namespace telraLor
             // 
             this.newMenuItem.Name = "newMenuItem";
             resources.ApplyResources(this.newMenuItem, "newMenuItem");
+            this.newMenuItem.Click += new System.EventHandler(this.customAddButton_Click);
             // 
             // deleteMenuItem
             // 
             this.deleteMenuItem.Name = "deleteMenuItem";
             resources.ApplyResources(this.deleteMenuItem, "deleteMenuItem");
+            this.deleteMenuItem.Click += new System.EventHandler(this.customDeleteButton_Click);
             // 
             // editMenuItem
             // 
             this.editMenuItem.Name = "editMenuItem";
             resources.ApplyResources(this.editMenuItem, "editMenuItem");
+            this.editMenuItem.Click += new System.EventHandler(this.customEditButton_Click);
             // 
             // label2
             // 

@@ -43,6 +43,7 @@ namespace telraLor
                 tol.SubstrateDeltaA = (double)substrateDADial.Value;
                 tol.SubstrateDeltaB = (double)substrateDBDial.Value;
                 tol.SubstrateLocked = substrateLock.Checked;
+                tol.SubstrateUseDeltaE = subDeltaTypeComboBox.SelectedIndex == kMenuItem_DeltaE;
                 // The threshold is read even while its dial is disabled, so switching the warning
                 // off keeps the last value.
                 tol.WarningThreshold = (double)warningThresholdDial.Value;
@@ -84,6 +85,7 @@ namespace telraLor
                 this.setDialValue(substrateDADial, value.SubstrateDeltaA);
                 this.setDialValue(substrateDBDial, value.SubstrateDeltaB);
                 substrateLock.Checked = value.SubstrateLocked;
+                subDeltaTypeComboBox.SelectedIndex = value.SubstrateUseDeltaE ? kMenuItem_DeltaE : kMenuItem_DeltaLab;
                 this.setDialValue(warningThresholdDial, value.WarningThreshold);
                 warningThresholdLock.Checked = value.WarningThresholdLocked;
                 // CheckedChanged fires only when the state actually changes, and that handler is

@@ -580,8 +580,8 @@ namespace telraLor
         {
             get
             {
-                // The group list is loaded once and then cached. GetGroupList always goes to the
-                // server instead.
+                // The group list is loaded once and cached until a group is added, changed or
+                // deleted. GetGroupList always goes to the server instead.
                 if (_groups == null)
                     _groups = Zalterix.Proxy.GroupProxy.SelectAll(m_chromaQA);
                 return _groups;
@@ -616,6 +616,7 @@ namespace telraLor
                 // If permission is granted, do the operation.
                 UserProxy.Online(m_chromaQA, "AddGroup", false);
                 GroupProxy.Add(m_chromaQA, group);
+                _groups = null;
                 // The current user is reloaded after a group is added, and listeners are told,
                 // since the user's group data may now be different.
                 User = UserProxy.Select(m_chromaQA, User.Id);
@@ -642,6 +643,7 @@ namespace telraLor
                 // If permission is granted, do the operation.
                 UserProxy.Online(m_chromaQA, "UpdateGroup", false);
                 GroupProxy.Update(m_chromaQA, group);
+                _groups = null;
                 result = true;
             }
             catch (System.TimeoutException)
@@ -663,6 +665,7 @@ namespace telraLor
                 // If permission is granted, do the operation.
                 UserProxy.Online(m_chromaQA, "DeleteGroup", false);
                 GroupProxy.Delete(m_chromaQA, groupId);
+                _groups = null;
                 result = true;
             }
             catch (System.TimeoutException)

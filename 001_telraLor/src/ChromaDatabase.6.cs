@@ -115,8 +115,12 @@ namespace telraLor
                 UserProxy.Online(m_chromaQA, "SelectAdminSettings");
                 adminSettings = AccountProxy.SelectAdminSettings(m_chromaQA);
                 // Runs before the null check on ColorFields, so a null result from the proxy ends
-                // in the general catch with LastError set and null returned.
-                adminSettings.JobFields = validateCustomJobFields(adminSettings.JobFields);
+                // in the general catch with LastError set and null returned. Fields that it adds or
+                // renames on the server are read again into the ColorDrive data too.
+                FieldType[] jobFields = adminSettings.JobFields;
+                adminSettings.JobFields = validateCustomJobFields(jobFields);
+                if (adminSettings.JobFields != jobFields)
+                    adminSettings.ColorDriveData = SelectJobCustomFieldData(false, 0);
                 m_customJobFields = adminSettings.JobFields;
                 if (adminSettings.ColorFields != null)
                 {

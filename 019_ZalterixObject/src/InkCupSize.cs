@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 
@@ -98,8 +99,22 @@ namespace Zalterix.Object
         [DataMember]
         public double Volume { get; set; }
 
+        /// <summary>
+        /// One of the volume units above; the property grid offers only those.
+        /// </summary>
         [DataMember]
+        [TypeConverter(typeof(VolumeUnitsConverter))]
         public string Units { get; set; }
+
+        private class VolumeUnitsConverter : StringConverter
+        {
+            public override bool GetStandardValuesSupported(ITypeDescriptorContext context) { return true; }
+            public override bool GetStandardValuesExclusive(ITypeDescriptorContext context) { return true; }
+            public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
+            {
+                return new StandardValuesCollection(new[] { VolumeUnits_FlOz, VolumeUnits_mL });
+            }
+        }
 
         [XmlIgnore]
         public double VolumeMilliliters { get { return ConvertVolumeToML(this.Volume, this.Units); } }

@@ -377,7 +377,8 @@ namespace ColorDatabaseServer
         }
 
         /// <summary>
-        /// The field map of the database, and the fields (with their values when asked for).
+        /// The field map of the database, and the fields with their own value lists. A job's own
+        /// values (getValues) are not kept here, so the job's value record stays empty.
         /// </summary>
         public JobCustomFieldData SelectJobCustomFieldData(ChromaQA myChromaQa, bool getValues, int jobId)
         {
@@ -385,11 +386,6 @@ namespace ColorDatabaseServer
             {
                 Caller(myChromaQa);
                 FieldType[] fields = Db.FieldTypes.All.OrderBy(f => f.Position).Select(Database.Copy).ToArray();
-                if (!getValues)
-                {
-                    foreach (FieldType field in fields)
-                        field.Values = new string[0];
-                }
                 return new JobCustomFieldData
                 {
                     AccountGuid = myChromaQa.AccountGUID,

@@ -81,7 +81,8 @@ namespace telraLor.ChromaAdmin
 
             m_loading = true;
             string units = dbase.SelectSmartInkStandardWeightUnits(true);
-            weightUnitsComboBox.SelectedItem = weightUnitsComboBox.Items.Contains(units) ? units : null;
+            // A fresh database has no unit yet: nothing is selected.
+            weightUnitsComboBox.SelectedItem = units != null && weightUnitsComboBox.Items.Contains(units) ? units : null;
             weightUnitsComboBox.Enabled = m_canEdit;
             m_loading = false;
             return cupSizes != null;
