@@ -10,23 +10,19 @@ namespace ColorDatabaseServer.Tests
 {
     /// <summary>
     /// The stand-in, started as a process (mono ColorDatabaseServer.exe) on a free 127.0.0.1
-    /// port with the first user "admin"/"secret", and a second application domain for the
-    /// client side (TClient; the program's tests share this file). 023's Globals reads the product
-    /// from the entry assembly's name, so the client domain is entered through an empty program
-    /// named as the product ("ChromaQA CS").
+    /// port with the first user "admin"/"secret".
     /// </summary>
-    public class ServerAndClient<TClient> : IDisposable where TClient : MarshalByRefObject
+    public sealed class ServerProcess : IDisposable
     {
         public const string AdminName = "admin";
         public const string AdminPassword = "secret";
 
-        private readonly AppDomain _domain;
         private readonly Process _server;
 
         /// <summary>
         /// dataFolder: the folder the server keeps its records in (null: in memory).
         /// </summary>
-        protected ServerAndClient(string dataFolder = null)
+        public ServerProcess(string dataFolder = null)
         {
             Url = "http://127.0.0.1:" + FreePort() + "/";
             _server = Process.Start(new ProcessStartInfo("mono",
@@ -40,6 +36,46 @@ namespace ColorDatabaseServer.Tests
             var ready = _server.StandardOutput.ReadLineAsync();
             if (!ready.Wait(TimeSpan.FromMinutes(2)) || ready.Result == null)
                 throw new InvalidOperationException("The colour database server stand-in did not start");
+        }
+
+        public string Url { get; }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        public void Dispose()
+        {
+            _server.Kill();
+            _server.WaitForExit();
+        }
+    }
+
+    /// <summary>
+    /// The stand-in (ServerProcess) and a second application domain for the client side
+    /// (TClient; the program's tests share this file). 023's Globals reads the product
+    /// from the entry assembly's name, so the client domain is entered through an empty program
+    /// named as the product ("ChromaQA CS").
+    /// </summary>
+    public class ServerAndClient<TClient> : IDisposable where TClient : MarshalByRefObject
+    {
+        public const string AdminName = ServerProcess.AdminName;
+        public const string AdminPassword = ServerProcess.AdminPassword;
+
+        private readonly AppDomain _domain;
+        private readonly ServerProcess _server;
+
+        /// <summary>
+        /// dataFolder: the folder the server keeps its records in (null: in memory).
+        /// </summary>
+        protected ServerAndClient(string dataFolder = null)
+        {
+            _server = new ServerProcess(dataFolder);
 
             string dir = Path.GetDirectoryName(typeof(TClient).Assembly.Location);
             string exe = Path.Combine(dir, "ChromaQA CS.exe");
@@ -58,23 +94,13 @@ namespace ColorDatabaseServer.Tests
             Client = (TClient)_domain.CreateInstanceAndUnwrap(typeof(TClient).Assembly.FullName, typeof(TClient).FullName);
         }
 
-        public string Url { get; }
+        public string Url => _server.Url;
         public TClient Client { get; }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
 
         public void Dispose()
         {
             AppDomain.Unload(_domain);
-            _server.Kill();
-            _server.WaitForExit();
+            _server.Dispose();
         }
     }
 }

@@ -10,7 +10,7 @@ namespace telraLor.Tests
     /// The program's ChromaDatabase against the colour database server stand-in; the program's
     /// side runs in the product-named domain ("telraLor" would clash with telraLor.exe beside it).
     /// </summary>
-    public sealed class ChromaDatabaseServer : ColorDatabaseServer.Tests.ServerAndClient<ProgramSide>
+    public sealed class ChromaDatabaseServer : ColorDatabaseServer.Tests.ServerAndClient<DatabaseSide>
     {
     }
 
@@ -18,7 +18,7 @@ namespace telraLor.Tests
     /// The program's side, in the product-named domain: the calls go through
     /// ChromaDatabase.GlobalChromaDatabase as the program makes them; answers come back as text.
     /// </summary>
-    public sealed class ProgramSide : MarshalByRefObject
+    public sealed class DatabaseSide : MarshalByRefObject
     {
         private static ChromaDatabase Db => ChromaDatabase.GlobalChromaDatabase;
 

@@ -16,11 +16,13 @@ namespace telraLor.Tests
     /// telraLor.exe's Main, run once for the whole assembly on its own STA thread, in a second
     /// application domain entered through the program itself (023's Globals reads the product
     /// from the entry assembly). Main keeps its own message loop; the tests reach it through
-    /// StartSide, in that domain.
+    /// StartSide, in that domain. The colour database server stand-in runs beside it, for the
+    /// tests that sign in (SignIn) and go behind the licence.
     /// </summary>
     public sealed class RunningProgram : IDisposable
     {
         private readonly AppDomain _domain;
+        private readonly ColorDatabaseServer.Tests.ServerProcess _server = new ColorDatabaseServer.Tests.ServerProcess();
         private Exception _mainError;
 
         public RunningProgram()
@@ -53,6 +55,7 @@ namespace telraLor.Tests
                 Thread.Sleep(100);
             }
             StartPanels = Program.VisiblePanels();
+            StartMessageBoxes = Program.MessageBoxes;
         }
 
         public StartSide Program { get; }
@@ -60,10 +63,33 @@ namespace telraLor.Tests
         /// <summary>The home window's visible panels as Main leaves them, before any test.</summary>
         public string StartPanels { get; }
 
+        /// <summary>The message boxes that Main showed before any test.</summary>
+        public string StartMessageBoxes { get; }
+
+        /// <summary>
+        /// Calls a method of a test's own side class (T), made in the program's domain, with
+        /// plain values; its answer comes back as text. (Under Mono, calls to objects made in
+        /// that domain other than StartSide get no answer, so the side is reached through it.)
+        /// </summary>
+        public string Call<T>(string method, params object[] args) where T : ProgramSide => Program.Call(typeof(T).FullName, method, args);
+
+        /// <summary>
+        /// Goes behind the licence as a test may (never the program itself): the login panel as
+        /// Program shows it after an activated licence, and admin signs in against the database
+        /// stand-in. Once signed in, later calls do nothing.
+        /// </summary>
+        public void SignIn()
+        {
+            string panels = Program.SignIn(_server.Url, ColorDatabaseServer.Tests.ServerProcess.AdminName, ColorDatabaseServer.Tests.ServerProcess.AdminPassword);
+            if (panels != "Home,Modules")
+                throw new InvalidOperationException("Sign-in ended on " + panels + "; message boxes: " + Program.MessageBoxes);
+        }
+
         public void Dispose()
         {
             // Main's loop ends with the process; its domain stays until then.
             Program.DeleteSettings();
+            _server.Dispose();
         }
     }
 
@@ -71,11 +97,8 @@ namespace telraLor.Tests
     /// The program's side, in telraLor.exe's domain: reads and drives the home window on the
     /// program's UI thread; answers come back as plain values.
     /// </summary>
-    public sealed class StartSide : MarshalByRefObject
+    public sealed class StartSide : ProgramSide
     {
-        private static readonly Type Program = typeof(HomeWin).Assembly.GetType("telraLor.Program");
-        private readonly List<string> _messageBoxes = new List<string>();
-        private readonly System.Threading.Timer _closer;
         private readonly string _data;
 
         public StartSide()
@@ -102,32 +125,20 @@ namespace telraLor.Tests
             // listens on a free port of this machine.
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = new CultureInfo("en-US");
             SetSetting("IpcSocketServerAddress", $"http://127.0.0.1:{ClosedPort()}/ipc/");
-
-            // Every message box the program shows is recorded and closed.
-            _closer = new System.Threading.Timer(_ =>
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().FullName.Contains("MessageBox")).ToArray())
-                {
-                    box.BeginInvoke((Action)(() =>
-                    {
-                        // Mono's message box keeps its text in a private field.
-                        FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                        lock (_messageBoxes) _messageBoxes.Add((string)text?.GetValue(box) ?? box.Text);
-                        box.Close();
-                    }));
-                }
-            }, null, 300, 300);
         }
 
-        public override object InitializeLifetimeService() => null;
-
-        public string MessageBoxes
+        public string Call(string typeName, string method, object[] args)
         {
-            get { lock (_messageBoxes) return string.Join(" | ", _messageBoxes); }
+            Type side = GetType().Assembly.GetType(typeName);
+            try
+            {
+                return (string)side.GetMethod(method).Invoke(Activator.CreateInstance(side), args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw new InvalidOperationException(e.InnerException.ToString());
+            }
         }
-
-        private static HomeWin Home =>
-            (HomeWin)Program.GetField("s_homeWin", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
 
         public bool HomeWindowCreated => Home != null && Home.IsHandleCreated;
 
@@ -148,14 +159,6 @@ namespace telraLor.Tests
             return port;
         }
 
-        private static T OnUi<T>(Func<T> work)
-        {
-            IAsyncResult call = Home.BeginInvoke(work);
-            if (!call.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(60)))
-                throw new TimeoutException("the program's UI thread did not answer");
-            return (T)Home.EndInvoke(call);
-        }
-
         private static Control MessagePanel =>
             (Control)typeof(HomeWin).GetField("messagePanel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Home);
 
@@ -163,11 +166,11 @@ namespace telraLor.Tests
         public string VisiblePanels()
         {
             DateTime until = DateTime.Now.AddSeconds(30);
-            while (OnUi(() => !Home.ProductTypePanel.Visible && !MessagePanel.Visible) && DateTime.Now < until)
+            while (OnUi(() => !Home.ProductTypePanel.Visible && !MessagePanel.Visible && !Home.LoginPanel.Visible && !Field<Control>(Home, "homePanel1").Visible) && DateTime.Now < until)
                 Thread.Sleep(200);
             return OnUi(() => string.Join(",", new (string Name, Control Panel)[]
             {
-                ("Home", Home), ("ProductType", Home.ProductTypePanel), ("License", Home.LicensePanel),
+                ("Home", Home), ("Modules", Field<Control>(Home, "homePanel1")), ("ProductType", Home.ProductTypePanel), ("License", Home.LicensePanel),
                 ("Login", Home.LoginPanel), ("Message", MessagePanel),
             }.Where(p => p.Panel.Visible).Select(p => p.Name)));
         }
@@ -221,6 +224,32 @@ namespace telraLor.Tests
             });
         }
 
+        /// <summary>
+        /// showLogin as Program runs it after an activated licence, then admin signs in through
+        /// the login panel against the server at url: the visible panels once the login is done.
+        /// </summary>
+        public string SignIn(string url, string userName, string password)
+        {
+            if (OnUi(() => ChromaDatabase.GlobalChromaDatabase.User != null))
+                return VisiblePanels();
+            OnUi(() =>
+            {
+                SetSetting("ServerAddress", url);
+                Program.GetMethod("showLogin", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+            });
+            DateTime until = DateTime.Now.AddSeconds(30);
+            while (!OnUi(() => Home.LoginPanel.Visible) && DateTime.Now < until)
+                Thread.Sleep(200);
+            OnUi(() =>
+            {
+                Control login = Field<Control>(Home.LoginPanel, "logInPanel1");
+                Field<TextBox>(login, "userNameTextBox").Text = userName;
+                Field<TextBox>(login, "passwordBox").Text = password;
+                Home.LoginPanel.LoginButton.PerformClick();
+            });
+            return VisiblePanels();
+        }
+
         public void DeleteSettings() => Directory.Delete(_data, true);
 
         /// <summary>The network error that the licence request gives with the same settings.</summary>
@@ -250,7 +279,7 @@ namespace telraLor.Tests
         public void MainReachesTheProductTypePanel()
         {
             Assert.Equal("Home,ProductType", _p.StartPanels);
-            Assert.Equal("", _p.Program.MessageBoxes);
+            Assert.Equal("", _p.StartMessageBoxes);
         }
 
         [Fact]
@@ -261,6 +290,13 @@ namespace telraLor.Tests
             string error = _p.Program.LicenseNetworkError();
             Assert.NotEqual("", error);
             Assert.Equal("Message|" + error, shown);
+        }
+
+        [Fact]
+        public void AdminSignsInBehindTheLicenceToTheModules()
+        {
+            _p.SignIn();
+            Assert.Equal("Home,Modules", _p.Program.VisiblePanels());
         }
 
         [Fact]
