@@ -1,0 +1,326 @@
+using System;
+using System.ComponentModel;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using Zalterix.Object;
+
+namespace telraLor.Tests
+{
+    /// <summary>
+    /// The Admin module, in the program's domain: its window, tabs and dialogs driven through
+    /// their own controls and handlers; answers come back as text.
+    /// </summary>
+    public sealed class AdminSide : ProgramSide
+    {
+        private static AdminWindow Admin => AdminWindow.GlobalAdminWindow;
+
+        private static void Click(Control control) =>
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+
+        private static Label[] Tabs => Field<Control>(Admin, "tabBar1").Controls.OfType<Label>().Where(l => l.Name.StartsWith("tab") && l.Visible).OrderBy(l => l.Top).ToArray();
+
+        private static UserControl ShownPanel => Admin.Controls.OfType<UserControl>().Single(c => c.Visible);
+
+        /// <summary>Clicks the tab with this title and returns the panel it shows.</summary>
+        private static T SelectTab<T>(string title) where T : Control
+        {
+            Click(Tabs.Single(t => t.Text == title));
+            return (T)(Control)ShownPanel;
+        }
+
+        /// <summary>
+        /// Opens Admin from the home panel, does the work in it, and goes back with the navigation
+        /// bar's Home button, where the next test begins.
+        /// </summary>
+        private static string InAdmin(Func<string> work)
+        {
+            OpenModule("Admin");
+            try
+            {
+                return work();
+            }
+            finally
+            {
+                OnUi(() => Click(Field<Control>(Field<Control>(Admin, "navBar1"), "homeButton")));
+            }
+        }
+
+        /// <summary>
+        /// Clicks (without waiting) what opens a modal dialog T, runs work in the dialog once it is
+        /// up, then waits until the click's handler has returned.
+        /// </summary>
+        private string InDialog<T>(Action click, Func<T, string> work) where T : Form
+        {
+            IAsyncResult clicked = Home.BeginInvoke(click);
+            DateTime until = DateTime.Now.AddSeconds(30);
+            T dlg;
+            while ((dlg = OnUi(() => Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible))) == null)
+            {
+                if (clicked.IsCompleted) Home.EndInvoke(clicked);
+                if (DateTime.Now > until || clicked.IsCompleted) throw new TimeoutException(typeof(T).Name + " did not open: " + MessageBoxes);
+                Thread.Sleep(100);
+            }
+            string seen = OnUi(() => work(dlg));
+            if (!clicked.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(30)))
+                throw new TimeoutException(typeof(T).Name + " did not close");
+            Home.EndInvoke(clicked);
+            return seen;
+        }
+
+        private static string Ok(Form dlg, string seen = "")
+        {
+            Field<Button>(dlg, "okButton").PerformClick();
+            return seen;
+        }
+
+        private static string Cancel(Form dlg, string seen = "")
+        {
+            Field<Button>(dlg, "cancelButton").PerformClick();
+            return seen;
+        }
+
+        /// <summary>A property of the object that an AdminObjectDlg edits in its grid.</summary>
+        private static PropertyDescriptor GridProperty(AdminObjectDlg dlg, string name)
+        {
+            return TypeDescriptor.GetProperties(Field<PropertyGrid>(dlg, "propertyGrid").SelectedObject)[name];
+        }
+
+        private static string Rows(DataGridView grid, int column) =>
+            string.Join(";", grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[column].Value)));
+
+        /// <summary>
+        /// Opens Admin from the home panel: "window shown|wait box up|weight unit|tabs out of
+        /// view|panels shown by the tabs, in tab order|ColorDrive job fields|message boxes".
+        /// </summary>
+        public string OpenAdmin()
+        {
+            ClearMessageBoxes();
+            return InAdmin(() => OnUi(() =>
+            {
+                Control bar = Field<Control>(Admin, "tabBar1");
+                string hidden = string.Join(",", Tabs.Where(t => t.Bottom > bar.ClientSize.Height || t.Right > bar.ClientSize.Width).Select(t => t.Text));
+                string panels = string.Join(",", Tabs.Select(t => { Click(t); return ShownPanel.GetType().Name; }));
+                object unit = Field<ComboBox>(Field<Control>(Admin, "adminSmartInkPanel1"), "weightUnitsComboBox").SelectedItem;
+                string colorDrive = Rows(Field<DataGridView>(Field<Control>(Admin, "adminColorDrivePanel1"), "jobInfoGridView"), 2);
+                return string.Join("|", Admin.Visible, WaitDlg.ShowingStaticWaitMessage, unit ?? "none", hidden, panels, colorDrive) + "|" + MessageBoxes;
+            }));
+        }
+
+        /// <summary>
+        /// Picks a substrate delta type in the tolerances dialog and opens the dialog again:
+        /// "type shown again|stored SubstrateUseDeltaE".
+        /// </summary>
+        public string StoreSubstrateDeltaType(int menuItem)
+        {
+            return InAdmin(() =>
+            {
+                Func<Button> edit = () => Field<Button>(SelectTab<AdminTolerancesPanel>("Tolerances"), "editButton");
+                InDialog<AdminTolerancesDlg>(() => edit().PerformClick(), dlg =>
+                {
+                    Field<ComboBox>(dlg, "subDeltaTypeComboBox").SelectedIndex = menuItem;
+                    return Ok(dlg);
+                });
+                string shown = InDialog<AdminTolerancesDlg>(() => edit().PerformClick(),
+                    dlg => Cancel(dlg, Field<ComboBox>(dlg, "subDeltaTypeComboBox").Text));
+                return shown + "|" + OnUi(() => ChromaDatabase.GlobalChromaDatabase.GetTolerance(false, true).SubstrateUseDeltaE);
+            });
+        }
+
+        /// <summary>
+        /// Switches ColorDrive on and gives the Brand field its values (comma-separated) through
+        /// the job info edit, then validates: "brand values shown|job field names|message boxes".
+        /// </summary>
+        public string EditBrandAndValidate(string values)
+        {
+            return InAdmin(() =>
+            {
+                ClearMessageBoxes();
+                AdminColorDrivePanel panel = OnUi(() => SelectTab<AdminColorDrivePanel>("ColorDrive"));
+                DataGridView jobs = OnUi(() => Field<DataGridView>(panel, "jobInfoGridView"));
+                InDialog<AdminJobInfoDlg>(() =>
+                {
+                    Field<CheckBox>(panel, "enableCheckBox").Checked = true;
+                    jobs.Rows.Cast<DataGridViewRow>().First(r => ((FieldType)r.Cells[0].Value).Name == "Brand").Selected = true;
+                    Field<Button>(panel, "jobEditButton").PerformClick();
+                }, dlg =>
+                {
+                    Field<TextBox>(dlg, "valuesTextBox").Text = values.Replace(",", Environment.NewLine);
+                    return Ok(dlg);
+                });
+                return OnUi(() =>
+                {
+                    string brand = jobs.Rows.Cast<DataGridViewRow>().First(r => ((FieldType)r.Cells[0].Value).Name == "Brand").Cells[3].Value as string;
+                    Field<Button>(panel, "validateButton").PerformClick();
+                    return brand + "|" + Rows(jobs, 2);
+                }) + "|" + MessageBoxes;
+            });
+        }
+
+        /// <summary>
+        /// Adds a custom ColorDrive field and edits it through the custom grid's context menu, then
+        /// asks to delete it: "rows after new|rows after edit|message boxes".
+        /// </summary>
+        public string CustomFieldThroughTheMenu(string name, string newName)
+        {
+            return InAdmin(() =>
+            {
+                ClearMessageBoxes();
+                AdminColorDrivePanel panel = OnUi(() => SelectTab<AdminColorDrivePanel>("ColorDrive"));
+                DataGridView custom = OnUi(() => Field<DataGridView>(panel, "customInfoGridView"));
+                Func<int, Action> menu = i => () => Field<ContextMenuStrip>(panel, "customInfoContextMenu").Items[i].PerformClick();
+                InDialog<AdminJobInfoDlg>(menu(0), dlg =>
+                {
+                    Field<TextBox>(dlg, "nameTextBox").Text = name;
+                    return Ok(dlg);
+                });
+                string added = OnUi(() => Rows(custom, 2));
+                InDialog<AdminJobInfoDlg>(menu(2), dlg =>
+                {
+                    Field<TextBox>(dlg, "nameTextBox").Text = newName;
+                    return Ok(dlg);
+                });
+                string edited = OnUi(() => Rows(custom, 2));
+                OnUi(menu(1));
+                return added + "|" + edited + "|" + MessageBoxes;
+            });
+        }
+
+        /// <summary>
+        /// Opens a new anilox table (the group list is read) and cancels it, adds a group on the
+        /// Groups tab, then adds a table in every group offered (admin sees the tables of its own
+        /// groups); renames the group: "groups offered|table's groups|table's groups after the
+        /// rename".
+        /// </summary>
+        public string GroupOfferedToAnilox(string group, string table, string renamed)
+        {
+            return InAdmin(() =>
+            {
+                Control anilox = null;
+                Action addTable = () =>
+                {
+                    anilox = SelectTab<ChromaAdmin.AdminAniloxInfoPanel>("Anilox");
+                    Field<Button>(anilox, "aniloxAddButton").PerformClick();
+                };
+                InDialog<ChromaAdmin.AdminAniloxInfoDlg>(addTable, dlg => Cancel(dlg));
+                InDialog<AdminObjectDlg>(() => Field<Button>(SelectTab<AdminGroupsPanel>("Groups"), "addButton").PerformClick(), dlg =>
+                {
+                    GridProperty(dlg, "Name").SetValue(Field<PropertyGrid>(dlg, "propertyGrid").SelectedObject, group);
+                    return Ok(dlg);
+                });
+                string offered = InDialog<ChromaAdmin.AdminAniloxInfoDlg>(addTable, dlg =>
+                {
+                    Field<TextBox>(dlg, "nameBox").Text = table;
+                    CheckedListBox groups = Field<CheckedListBox>(dlg, "groupsList");
+                    string names = string.Join(",", groups.Items.Cast<object>());
+                    for (int i = 0; i < groups.Items.Count; i++)
+                        groups.SetItemChecked(i, true);
+                    return Ok(dlg, names);
+                });
+                string stored = OnUi(() => Rows(Field<DataGridView>(anilox, "aniloxGridView"), 3));
+                InDialog<AdminObjectDlg>(() =>
+                {
+                    AdminGroupsPanel groups = SelectTab<AdminGroupsPanel>("Groups");
+                    Field<DataGridView>(groups, "gridView").Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == group).Selected = true;
+                    Field<Button>(groups, "editButton").PerformClick();
+                }, dlg =>
+                {
+                    GridProperty(dlg, "Name").SetValue(Field<PropertyGrid>(dlg, "propertyGrid").SelectedObject, renamed);
+                    return Ok(dlg);
+                });
+                return offered + "|" + stored + "|" + OnUi(() =>
+                {
+                    SelectTab<ChromaAdmin.AdminAniloxInfoPanel>("Anilox").LoadFromDatabase(ChromaDatabase.GlobalChromaDatabase);
+                    return Rows(Field<DataGridView>(anilox, "aniloxGridView"), 3);
+                });
+            });
+        }
+
+        /// <summary>
+        /// Adds a cup size through the SmartInk tab's New and picks the unit among those the cup
+        /// dialog offers: "units offered|unit box read-only|cups listed".
+        /// </summary>
+        public string AddCup(double volume, string units)
+        {
+            return InAdmin(() =>
+            {
+                string offered = InDialog<AdminObjectDlg>(
+                    () => Field<Button>(SelectTab<ChromaAdmin.AdminSmartInkPanel>("SmartInk Options"), "addButton").PerformClick(),
+                    dlg =>
+                    {
+                        object cup = Field<PropertyGrid>(dlg, "propertyGrid").SelectedObject;
+                        PropertyDescriptor unit = GridProperty(dlg, "Units");
+                        string seen = string.Join(",", unit.Converter.GetStandardValues().Cast<object>()) + "|" + unit.Converter.GetStandardValuesExclusive();
+                        GridProperty(dlg, "Volume").SetValue(cup, volume);
+                        unit.SetValue(cup, units);
+                        return Ok(dlg, seen);
+                    });
+                return offered + "|" + OnUi(() => Rows(Field<DataGridView>(ShownPanel, "gridView"), 0) + "/" + Rows(Field<DataGridView>(ShownPanel, "gridView"), 1));
+            });
+        }
+    }
+
+    [Collection("RunningProgram")]
+    public class AdminTests
+    {
+        private readonly RunningProgram _p;
+
+        public AdminTests(RunningProgram p)
+        {
+            _p = p;
+            _p.SignIn();
+        }
+
+        [Fact]
+        public void AdminOpensOnAFreshDatabaseWithEveryTabInView()
+        {
+            string[] seen = _p.Call<AdminSide>("OpenAdmin").Split('|');
+            Assert.Equal(new[] { "True", "False", "none", "" }, seen.Take(4));
+            string[] panels = seen[4].Split(',');
+            Assert.True(panels.Length >= 12, seen[4]);
+            Assert.Equal(panels.Length, panels.Distinct().Count());
+            Assert.Contains("Brand", seen[5].Split(';'));
+            Assert.Equal("", seen[6]);
+        }
+
+        [Fact]
+        public void TheSubstrateDeltaTypeIsStoredAndShownAgain()
+        {
+            Assert.Equal("Delta L, Delta a, Delta b|False", _p.Call<AdminSide>("StoreSubstrateDeltaType", 1));
+            Assert.Equal("Delta L, Delta C, Delta H|True", _p.Call<AdminSide>("StoreSubstrateDeltaType", 0));
+        }
+
+        [Fact]
+        public void ColorDriveFieldsAreListedAndKeepTheirValuesAfterAnEdit()
+        {
+            string[] seen = _p.Call<AdminSide>("EditBrandAndValidate", "Acme,Bolt").Split('|');
+            Assert.Equal("Acme, Bolt", seen[0]);
+            Assert.Contains("Printer", seen[1].Split(';'));
+            // Validate passes Brand and stops at the next list, which is still empty.
+            Assert.Equal("Please enter a value for Printer.", seen[2]);
+        }
+
+        [Fact]
+        public void TheCustomFieldMenuAddsEditsAndDeletes()
+        {
+            Assert.Equal("Plant|Site|Are you sure?", _p.Call<AdminSide>("CustomFieldThroughTheMenu", "Plant", "Site"));
+        }
+
+        [Fact]
+        public void AGroupAddedOrRenamedIsOfferedToAnilox()
+        {
+            string[] seen = _p.Call<AdminSide>("GroupOfferedToAnilox", "Press room", "Gravure 1", "Press hall").Split('|');
+            Assert.Contains("Press room", seen[0].Split(','));
+            Assert.Equal(new[] { "Default, Press room", "Default, Press hall" }, seen.Skip(1));
+        }
+
+        [Fact]
+        public void CupUnitsAreAChoiceOfTheKnownUnits()
+        {
+            Assert.Equal("fl oz,mL|True|8/fl oz", _p.Call<AdminSide>("AddCup", 8.0, "fl oz"));
+            Assert.Equal("fl oz,mL|True|8;250/fl oz;mL", _p.Call<AdminSide>("AddCup", 250.0, "mL"));
+        }
+    }
+}
