@@ -8,7 +8,7 @@ namespace telraLor
 {
     /// <summary>
     /// The home screen after login: one button per module. AdjustForUser shows only the modules the
-    /// user may enter (the same tests NavBar uses), laid out left to right in NavBar's order. A
+    /// user may enter (the same tests NavBar uses), laid out left to right in NavBar's order, in rows. A
     /// click opens that module over the home window.
     /// </summary>
     public class HomePanel : UserControl
@@ -24,6 +24,7 @@ namespace telraLor
         private readonly Label queryButton;
         private readonly Label matchButton;
         private readonly Label adminButton;
+        private List<Label> m_visible = new List<Label>();
 
         public HomePanel()
         {
@@ -53,8 +54,7 @@ namespace telraLor
         }
 
         /// <summary>
-        /// Shows the buttons of the modules this user may enter, centred in the panel; a null user
-        /// sees none.
+        /// Shows the buttons of the modules this user may enter; a null user sees none.
         /// </summary>
         public void AdjustForUser(User user)
         {
@@ -69,15 +69,33 @@ namespace telraLor
 
             foreach (Control c in Controls)
                 c.Hide();
+            m_visible = visible;
+            placeButtons();
+        }
 
-            int totalWidth = visible.Count * ButtonWidth + Math.Max(0, visible.Count - 1) * ButtonMargin;
-            int x = Math.Max(0, (Width - totalWidth) / 2);
-            int y = Math.Max(0, (Height - ButtonHeight) / 2);
-            foreach (Label button in visible)
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+            placeButtons();
+        }
+
+        /// <summary>
+        /// The shown buttons, centred, as many a row as the panel's width holds (the rest wrap to
+        /// the next rows); placed again when the panel's size changes.
+        /// </summary>
+        private void placeButtons()
+        {
+            List<Label> visible = m_visible;
+            int perRow = Math.Max(1, (Width + ButtonMargin) / (ButtonWidth + ButtonMargin));
+            int rows = (visible.Count + perRow - 1) / perRow;
+            int y = Math.Max(0, (Height - rows * ButtonHeight - Math.Max(0, rows - 1) * ButtonMargin) / 2);
+            for (int i = 0; i < visible.Count; i++)
             {
-                button.Location = new Point(x, y);
-                button.Show();
-                x += ButtonWidth + ButtonMargin;
+                int inRow = Math.Min(perRow, visible.Count - i / perRow * perRow);
+                int totalWidth = inRow * ButtonWidth + (inRow - 1) * ButtonMargin;
+                visible[i].Location = new Point(Math.Max(0, (Width - totalWidth) / 2) + i % perRow * (ButtonWidth + ButtonMargin),
+                    y + i / perRow * (ButtonHeight + ButtonMargin));
+                visible[i].Show();
             }
         }
     }

@@ -250,6 +250,14 @@ namespace telraLor.Tests
             return VisiblePanels();
         }
 
+        /// <summary>The home panel's visible module labels, each "name:in view" (True when inside the panel).</summary>
+        public string ModuleLabels() => OnUi(() =>
+        {
+            Control panel = Field<Control>(Home, "homePanel1");
+            return string.Join(",", panel.Controls.OfType<Label>().Where(l => l.Visible)
+                .Select(l => l.Text + ":" + panel.ClientRectangle.Contains(l.Bounds)));
+        });
+
         public void DeleteSettings() => Directory.Delete(_data, true);
 
         /// <summary>The network error that the licence request gives with the same settings.</summary>
@@ -297,6 +305,7 @@ namespace telraLor.Tests
         {
             _p.SignIn();
             Assert.Equal("Home,Modules", _p.Program.VisiblePanels());
+            Assert.Equal("Standards:True,Spec:True,Press:True,Reports:True,Query:True,Admin:True", _p.Program.ModuleLabels());
         }
 
         [Fact]
