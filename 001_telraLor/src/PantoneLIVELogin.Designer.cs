@@ -62,7 +62,6 @@ namespace telraLor
 			resources.ApplyResources(this.okButton, "okButton");
 			this.okButton.BackColor = System.Drawing.SystemColors.Control;
 			this.okButton.Cursor = System.Windows.Forms.Cursors.Default;
-			this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.okButton.FlatAppearance.BorderSize = 0;
 			this.okButton.ForeColor = System.Drawing.Color.Black;
 			this.okButton.Name = "okButton";
@@ -87,7 +86,6 @@ namespace telraLor
 			resources.ApplyResources(this.actButton, "actButton");
 			this.actButton.BackColor = System.Drawing.SystemColors.Control;
 			this.actButton.Cursor = System.Windows.Forms.Cursors.Default;
-			this.actButton.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.actButton.FlatAppearance.BorderSize = 2;
 			this.actButton.ForeColor = System.Drawing.Color.Black;
 			this.actButton.Name = "actButton";

@@ -181,9 +181,9 @@ namespace telraLor
 			// show busy
 			showBusy();
 
-			// Every failure path throws to reach the empty catch so that hideBusy always runs.
-			// okButton's designer DialogResult is OK, so the dialog closes with OK unless a step
-			// sets DialogResult to None first.
+			// Every failure path throws to reach the catch so that hideBusy always runs. The dialog
+			// closes with OK only at the end of a sign-in (okButton has no DialogResult of its own:
+			// Mono closes a dialog through it even when this handler sets None).
 			try
 			{
 				#region PantoneLIVE Login and Activation code
@@ -201,8 +201,7 @@ namespace telraLor
 						(string.IsNullOrEmpty(passwordBox.Text)) )
 					{
 						MessageBox.Show(Strings.MasterLocalizationList.EnterPwUsrNmeMsg);
-						// Setting None cancels the close that okButton's DialogResult of OK would
-						// otherwise cause, so the user can correct the entry.
+						// The dialog stays open, so the user can correct the entry.
 						DialogResult = DialogResult.None;
 						throw new Exception();
 					}
@@ -281,10 +280,15 @@ namespace telraLor
 				// m_actCode is stored only when login succeeded or HandleLogInError accepted the
 				// result.
 				m_actCode = actCode;
+				DialogResult = DialogResult.OK;
 				#endregion
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				// A step that failed has shown why; anything else (the PantoneLIVE library
+				// missing) is shown here.
+				if (ex.GetType() != typeof(Exception))
+					MessageBox.Show(ex.Message);
 			}
 
 			//hide busy
@@ -465,8 +469,7 @@ namespace telraLor
 			if ((string.IsNullOrEmpty(activationCodeBox.Text)))
 			{
 				MessageBox.Show(Strings.MasterLocalizationList.PleaseEnterPantoneLIVECode);
-				// actButton's designer DialogResult is OK, so None is needed to keep the dialog
-				// open.
+				// None keeps the dialog open.
 				DialogResult = DialogResult.None;
 			}
 			else
@@ -577,6 +580,7 @@ namespace telraLor
 					#endregion
 
 					Cursor = Cursors.Default;
+					DialogResult = DialogResult.OK;
 				}
 				#endregion	// relogin
 				#endregion // get current server settings
