@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -13,36 +12,11 @@ namespace telraLor.Tests
     /// <summary>
     /// The Pantone-only product, in the running program: the device colour book manager that
     /// PantoneLIVE and Next on the product-type panel open, and the PantoneLIVE sign-in (PL_API
-    /// stand-in, libPL_API.so beside the program).
+    /// stand-in, libPL_API.so beside the program). Answers carry the message boxes shown.
     /// </summary>
-    public sealed class PantoneSide : MarshalByRefObject
+    public sealed class PantoneSide : ProgramSide
     {
-        private static readonly BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
-        private bool? _signedIn;
-
-        public PantoneSide()
-        {
-            // The manager reads the shipped palettes from Application.StartupPath (the runner's
-            // folder here), as StartSide does for the other data folders.
-            string bin = AppDomain.CurrentDomain.BaseDirectory;
-            string copy = Path.Combine(Application.StartupPath, "MasterResources");
-            Directory.CreateDirectory(copy);
-            foreach (string file in Directory.GetFiles(Path.Combine(bin, "MasterResources")))
-                File.Copy(file, Path.Combine(copy, Path.GetFileName(file)), true);
-        }
-
-        public override object InitializeLifetimeService() => null;
-
-        private static HomeWin Home =>
-            (HomeWin)typeof(HomeWin).Assembly.GetType("telraLor.Program").GetField("s_homeWin", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-
-        private static T OnUi<T>(Func<T> work)
-        {
-            IAsyncResult call = Home.BeginInvoke(work);
-            if (!call.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(60)))
-                throw new TimeoutException("the program's UI thread did not answer");
-            return (T)Home.EndInvoke(call);
-        }
+        private static bool? s_signedIn;
 
         private static T Open<T>() where T : Form
         {
@@ -53,14 +27,28 @@ namespace telraLor.Tests
             return form ?? throw new TimeoutException(typeof(T).Name + " did not open");
         }
 
-        private static T Field<T>(object form, string name) => (T)form.GetType().GetField(name, Private).GetValue(form);
+        /// <summary>Clicks a button of an open dialog: "still open|message boxes".</summary>
+        private string Click(Form dialog, string button)
+        {
+            ClearMessageBoxes();
+            OnUi(() => Field<Button>(dialog, button).PerformClick());
+            Thread.Sleep(700);
+            return OnUi(() => dialog.Visible) + "|" + MessageBoxes;
+        }
 
         /// <summary>
-        /// PantoneLIVE and Next on the product-type panel; the manager's rows ("name|source")
-        /// and its status line, once it shows.
+        /// PantoneLIVE and Next on the product-type panel: the manager's rows ("name|source") and
+        /// its status line, once it shows.
         /// </summary>
         public string OpenBookManager()
         {
+            // The manager reads the shipped palettes beside the running executable (the runner's
+            // here), as StartSide does for the other data folders.
+            string copy = Path.Combine(Application.StartupPath, "MasterResources");
+            Directory.CreateDirectory(copy);
+            foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MasterResources")))
+                File.Copy(file, Path.Combine(copy, Path.GetFileName(file)), true);
+
             Home.BeginInvoke((Action)(() =>
             {
                 Home.SelectPanel(PanelType.ProductType);
@@ -72,60 +60,63 @@ namespace telraLor.Tests
                 .Select(i => i.SubItems[0].Text + "|" + i.SubItems[1].Text)) + ";" + Field<Label>(manager, "statusLabel").Text);
         }
 
-        /// <summary>Selects the named books and clicks OK: whether the manager is still open.</summary>
-        public bool BookManagerOk(params string[] books)
+        /// <summary>Selects the named books (comma between) and clicks OK.</summary>
+        public string BookManagerOk(string books)
         {
             DeviceColorBookManager manager = Open<DeviceColorBookManager>();
             OnUi(() =>
             {
                 foreach (ListViewItem item in Field<ListView>(manager, "booksListView").Items)
-                    item.Selected = books.Contains(item.Text);
-                Field<Button>(manager, "okButton").PerformClick();
-                return true;
+                    item.Selected = books.Split(',').Contains(item.Text);
             });
-            Thread.Sleep(500);
-            return OnUi(() => manager.Visible);
+            return Click(manager, "okButton");
         }
 
-        /// <summary>Closes the manager without its Cancel (which ends the program).</summary>
-        public void CloseBookManager()
+        /// <summary>
+        /// Closes the manager without its Cancel (which ends the program), back on the modules
+        /// once signed in.
+        /// </summary>
+        public string CloseBookManager()
         {
             DeviceColorBookManager manager = Open<DeviceColorBookManager>();
             OnUi(() => manager.DialogResult = DialogResult.OK);
+            if (OnUi(() => ChromaDatabase.GlobalChromaDatabase.User != null))
+                OnUi(() => Home.SelectPanel(PanelType.Home));
+            return "";
         }
 
         /// <summary>
         /// Signs in to PantoneLIVE as the program asks before PantoneLIVE colours
-        /// (CheckPantoneLIVELogin), with a name and password: whether the dialog is still open.
+        /// (CheckPantoneLIVELogin), with a name and password.
         /// </summary>
-        public bool SignInToPantoneLive(string user, string password)
+        public string SignInToPantoneLive(string user, string password)
         {
             if (OnUi(() => !Application.OpenForms.OfType<PantoneLIVELogin>().Any()))
             {
-                _signedIn = null;
-                Home.BeginInvoke((Action)(() => _signedIn = PantoneLIVELogin.CheckPantoneLIVELogin(Home)));
+                s_signedIn = null;
+                Home.BeginInvoke((Action)(() => s_signedIn = PantoneLIVELogin.CheckPantoneLIVELogin(Home)));
             }
             PantoneLIVELogin login = Open<PantoneLIVELogin>();
             OnUi(() =>
             {
                 Field<TextBox>(login, "userNameTextBox").Text = user;
                 Field<TextBox>(login, "passwordBox").Text = password;
-                Field<Button>(login, "okButton").PerformClick();
-                return true;
             });
-            Thread.Sleep(500);
-            return OnUi(() => login.Visible);
+            return Click(login, "okButton");
         }
 
-        /// <summary>Closes the sign-in dialog: what CheckPantoneLIVELogin answered, and whether PantoneLIVE counts a user signed in.</summary>
+        /// <summary>
+        /// Closes the sign-in dialog: what CheckPantoneLIVELogin answered, and whether PantoneLIVE
+        /// counts a user signed in.
+        /// </summary>
         public string CloseSignIn()
         {
             PantoneLIVELogin login = Open<PantoneLIVELogin>();
             OnUi(() => login.DialogResult = DialogResult.Cancel);
             DateTime until = DateTime.Now.AddSeconds(30);
-            while (_signedIn == null && DateTime.Now < until)
+            while (s_signedIn == null && DateTime.Now < until)
                 Thread.Sleep(100);
-            return _signedIn + "|" + Pantone_Live.PantoneLiveUserLoggedIn;
+            return s_signedIn + "|" + Pantone_Live.PantoneLiveUserLoggedIn;
         }
     }
 
@@ -133,21 +124,10 @@ namespace telraLor.Tests
     public class PantoneTests
     {
         private readonly RunningProgram _p;
-        private readonly PantoneSide _side;
 
         public PantoneTests(RunningProgram p)
         {
             _p = p;
-            var domain = (AppDomain)typeof(RunningProgram).GetField("_domain", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(p);
-            _side = (PantoneSide)domain.CreateInstanceAndUnwrap(typeof(PantoneSide).Assembly.FullName, typeof(PantoneSide).FullName);
-        }
-
-        private string MessagesAfter(Action action)
-        {
-            int before = _p.Program.MessageBoxes.Length;
-            action();
-            Thread.Sleep(700);
-            return _p.Program.MessageBoxes.Substring(before).TrimStart(' ', '|');
         }
 
         [Fact]
@@ -158,17 +138,13 @@ namespace telraLor.Tests
             service.Start(20102);
             try
             {
-                Assert.Equal("Spot colours coated|MasterResources,Spot colours uncoated|MasterResources;Not connected", _side.OpenBookManager());
-
-                bool open = true;
-                Assert.Equal("Please select a color book.", MessagesAfter(() => open = _side.BookManagerOk()));
-                Assert.True(open);
-                Assert.Equal("The instrument is not connected.", MessagesAfter(() => open = _side.BookManagerOk("Spot colours coated", "Spot colours uncoated")));
-                Assert.True(open);
+                Assert.Equal("Spot colours coated|MasterResources,Spot colours uncoated|MasterResources;Not connected", _p.Call<PantoneSide>("OpenBookManager"));
+                Assert.Equal("True|Please select a color book.", _p.Call<PantoneSide>("BookManagerOk", ""));
+                Assert.Equal("True|The instrument is not connected.", _p.Call<PantoneSide>("BookManagerOk", "Spot colours coated,Spot colours uncoated"));
             }
             finally
             {
-                _side.CloseBookManager();
+                _p.Call<PantoneSide>("CloseBookManager");
                 service.Stop();
             }
         }
@@ -176,12 +152,9 @@ namespace telraLor.Tests
         [Fact]
         public void PantoneLiveSignInIsRefused()
         {
-            bool open = false;
-            Assert.Equal("Please enter your user name and password.", MessagesAfter(() => open = _side.SignInToPantoneLive("", "")));
-            Assert.True(open);
-            Assert.Equal("Incorrect user name or password.", MessagesAfter(() => open = _side.SignInToPantoneLive("anna", "secret")));
-            Assert.True(open);
-            Assert.Equal("False|False", _side.CloseSignIn());
+            Assert.Equal("True|Please enter your user name and password.", _p.Call<PantoneSide>("SignInToPantoneLive", "", ""));
+            Assert.Equal("True|Incorrect user name or password.", _p.Call<PantoneSide>("SignInToPantoneLive", "anna", "secret"));
+            Assert.Equal("False|False", _p.Call<PantoneSide>("CloseSignIn"));
         }
     }
 }
