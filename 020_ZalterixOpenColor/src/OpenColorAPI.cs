@@ -715,6 +715,11 @@ namespace Zalterix.OpenColor
                     body.CopyTo(requestStream);
                 }
             }
+            else
+            {
+                // Mono sends no length with an empty POST, which an HTTP listener refuses (411).
+                webRequest.ContentLength = 0;
+            }
 
             var webResponse = webRequest.GetResponse() as HttpWebResponse;
             return webResponse.GetResponseStream();
