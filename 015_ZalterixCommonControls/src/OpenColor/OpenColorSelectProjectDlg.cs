@@ -59,7 +59,7 @@ namespace Zalterix.CommonControls.OpenColor
             graybalanceInputPanel.Visible = assignColorTypes;
             colorsListBox.CheckOnClick = !assignColorTypes;
             if (!assignColorTypes)
-                ClientSize = new System.Drawing.Size(okButton.Right + 12, ClientSize.Height);
+                ClientSize = new System.Drawing.Size(cancelButton.Right + 12, ClientSize.Height);
 
             projectsListBox.SelectedIndexChanged += projectsListBox_SelectedIndexChanged;
             spotColorDbComboBox.SelectedIndexChanged += (s, e) => loadColors();
