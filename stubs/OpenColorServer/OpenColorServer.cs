@@ -63,7 +63,10 @@ namespace OpenColorServer
                 }
                 catch (Exception ex)
                 {
+                    // The task routes report errors in a successful answer, as OpenColorAPI reads them.
                     body = error(ex.Message);
+                    if (!ctx.Request.Url.AbsolutePath.StartsWith("/proofProfile/") && !ctx.Request.Url.AbsolutePath.StartsWith("/spotColorTargetValues/"))
+                        status = 500;
                 }
                 try
                 {
