@@ -204,6 +204,7 @@ namespace telraLor
                 // Each newly opened wizard starts with the flag cleared, so its FormClosed handler
                 // runs in full.
                 m_IClosedReportWizard = false;
+                if (scanIndex > 0) rptWiz.SetScanIndex(scanIndex);
                 rptWiz.BackClicked += new EventHandler(rptWizard_BackClicked);
                 rptWiz.FormClosed += new FormClosedEventHandler(rptWizard_FormClosed);
                 // This window is hidden only when a wizard actually opened. A null result keeps it
@@ -214,6 +215,9 @@ namespace telraLor
 
         public void RunReportImediately(int jobId, int scanIndex)
         {
+            // Shown first, so a report that cannot run leaves the job list showing.
+            Show();
+            RunReport(jobId, scanIndex);
         }
 
         // --------------------------------

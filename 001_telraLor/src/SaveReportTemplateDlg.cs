@@ -52,13 +52,14 @@ namespace telraLor
             if (nameBox.TextLength == 0)
                 return;
 
-            // okButton carries DialogResult.OK, so the form would close; resetting to None keeps
-            // it open. The match is exact and case-sensitive.
+            // OK is set only for a new name, so the dialog stays open otherwise (under Mono a dialog
+            // closes once OK is set, even if set back to None). The match is exact and case-sensitive.
             if(m_existingNames.Contains(nameBox.Text))
             {
                 MessageBox.Show(MessageBoxStrings.DifferentName);
-                this.DialogResult = DialogResult.None;
+                return;
             }
+            this.DialogResult = DialogResult.OK;
         }
 
         protected override void Dispose(bool disposing)
@@ -92,7 +93,6 @@ namespace telraLor
             // okButton
             // 
             resources.ApplyResources(this.okButton, "okButton");
-            this.okButton.DialogResult = DialogResult.OK;
             this.okButton.FlatAppearance.BorderSize = 0;
             this.okButton.ForeColor = Color.FromArgb(28, 28, 28);
             this.okButton.Name = "okButton";

@@ -1,6 +1,8 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Runtime.Serialization;
 
 namespace Zalterix.Object
@@ -19,12 +21,14 @@ namespace Zalterix.Object
             Trend,
             TrendProduction,
             AverageProduction,
-            Production,
-            PRODUCTION,
-            ProductionReport,
+            // The view's names for the report of the averaged production scans that the options set
+            // as AverageProduction.
+            Production = AverageProduction,
+            PRODUCTION = AverageProduction,
+            ProductionReport = AverageProduction,
+            G7AveragePrinting = AverageProduction,
             ColorProof,
             Compare,
-            G7AveragePrinting,
             Batch,
             OneItem
         }
@@ -70,21 +74,23 @@ namespace Zalterix.Object
             Tints,
             Overprints,
             GrayBalance,
-            Grays,
             G7,
-            CMY_G7,
             Substrate,
             Scorecard,
-            ScoreCard,
             ColorDrive,
             Total,
-            SOLID_SPEC,
-            TONE_VALUE_INCREASE,
-            OVERPRINT_SPEC,
-            NEUTRAL_SPEC,
-            WHITE_MEDIA_SPEC,
-            AVG_TOTAL_SCORE,
-            AVG_WEIGHTED_SCORE
+            // The names the summary computes (ReportView.calcSummary) and shows its rows under, for
+            // the sections the options store.
+            Grays = GrayBalance,
+            CMY_G7 = G7,
+            ScoreCard = Scorecard,
+            SOLID_SPEC = Solids,
+            TONE_VALUE_INCREASE = Tints,
+            OVERPRINT_SPEC = Overprints,
+            NEUTRAL_SPEC = GrayBalance,
+            WHITE_MEDIA_SPEC = Substrate,
+            AVG_TOTAL_SCORE = ColorDrive,
+            AVG_WEIGHTED_SCORE = Scorecard
         }
 
         public enum SolidElementType
@@ -99,14 +105,16 @@ namespace Zalterix.Object
             DensityGraph,
             DensityCurve,
             DensityTrend,
-            ProcessDE,
-            ProcessDEMax,
-            ProcessDMax,
-            SpotDE,
-            SpotDEMax,
-            SpotDD,
-            SpotDDMax,
-            SpotDMax
+            // The options' names of the elements above, row for row in the order the report lays
+            // them out; the two Max rows are the trend graphs.
+            SpotDE = Table,
+            ProcessDE = DeltaELabGraph,
+            SpotDD = DensityGraph,
+            SpotDEMax = Spider,
+            SpotDMax = ColorMap,
+            SpotDDMax = DensityCurve,
+            ProcessDEMax = DeltaETrend,
+            ProcessDMax = DensityTrend
         }
 
         public enum TintElementType
@@ -114,17 +122,17 @@ namespace Zalterix.Object
             Table,
             TVICurve,
             TVITrend,
-            AvgTVI,
-            MaxTVI,
-            MaxMTS
+            AvgTVI = Table,
+            MaxMTS = TVICurve,
+            MaxTVI = TVITrend
         }
 
         public enum OverprintElementType
         {
             Table,
             DeltaETrend,
-            DE,
-            MinTrap
+            MinTrap = Table,
+            DE = DeltaETrend
         }
 
         public enum GrayElementType
@@ -132,9 +140,9 @@ namespace Zalterix.Object
             Table,
             DeltaLabGraph,
             DeltaETrendGraph,
-            AvgDE00,
-            MaxDE00,
-            BalanceMax
+            AvgDE00 = Table,
+            MaxDE00 = DeltaLabGraph,
+            BalanceMax = DeltaETrendGraph
         }
 
         public enum G7ElementType
@@ -144,11 +152,11 @@ namespace Zalterix.Object
             HRGraph,
             SCGraph,
             CMY100Graph,
-            Balance,
-            AvgDE00,
-            MaxDE00,
-            AvgDL00,
-            AvgDa00
+            AvgDE00 = Table,
+            MaxDE00 = HCGraph,
+            AvgDL00 = HRGraph,
+            AvgDa00 = SCGraph,
+            Balance = CMY100Graph
         }
 
         public enum SubstrateElementType
@@ -159,24 +167,24 @@ namespace Zalterix.Object
             DeltaLTrendGraph,
             DeltaATrendGraph,
             DeltaBTrendGraph,
-            AvgDE00,
-            MaxDE00,
-            AvgDL,
-            MaxDL,
-            MaxDa,
-            MaxDb
+            AvgDE00 = PaperWhiteTable,
+            AvgDL = DeltaLabGraph,
+            MaxDE00 = DeltaETrendGraph,
+            MaxDL = DeltaLTrendGraph,
+            MaxDa = DeltaATrendGraph,
+            MaxDb = DeltaBTrendGraph
         }
 
         public enum ScoreCardElementType
         {
             Table,
-            Scorecard
+            Scorecard = Table
         }
 
         public enum ColorDriveElementType
         {
             Table,
-            CIELABPatches
+            CIELABPatches = Table
         }
 
         /// <summary>
@@ -228,22 +236,24 @@ namespace Zalterix.Object
         }
 
         /// <summary>
-        /// The report text for a name: the ReportStrings entry of that name, else the name itself.
+        /// The report text for a value: the ReportStrings entry of its first declared name, else
+        /// that name (a value may have more than one name, and ToString may give any of them).
         /// </summary>
-        private static string Display(string name)
+        private static string Display(Enum value)
         {
+            string name = value.GetType().GetFields(BindingFlags.Public | BindingFlags.Static).FirstOrDefault(f => value.Equals(f.GetValue(null)))?.Name ?? value.ToString();
             string text = ReportStrings.ResourceManager.GetString(name, ReportStrings.Culture);
             return string.IsNullOrEmpty(text) ? name : text;
         }
 
-        public static string MoreInfoTypeToString(MoreInfoType type) { return Display(type.ToString()); }
-        public static string MeasureInfoTypeToString(MeasureInfoType type) { return Display(type.ToString()); }
-        public static string SummaryTypeToString(SummaryType type) { return Display(type.ToString()); }
-        public static string SolidElementTypeToString(SolidElementType type) { return Display(type.ToString()); }
-        public static string TintElementTypeToString(TintElementType type) { return Display(type.ToString()); }
-        public static string OverprintElementTypeToString(OverprintElementType type) { return Display(type.ToString()); }
-        public static string GrayElementTypeToString(GrayElementType type) { return Display(type.ToString()); }
-        public static string G7ElementTypeToString(G7ElementType type) { return Display(type.ToString()); }
-        public static string SubstrateElementTypeToString(SubstrateElementType type) { return Display(type.ToString()); }
+        public static string MoreInfoTypeToString(MoreInfoType type) { return Display(type); }
+        public static string MeasureInfoTypeToString(MeasureInfoType type) { return Display(type); }
+        public static string SummaryTypeToString(SummaryType type) { return Display(type); }
+        public static string SolidElementTypeToString(SolidElementType type) { return Display(type); }
+        public static string TintElementTypeToString(TintElementType type) { return Display(type); }
+        public static string OverprintElementTypeToString(OverprintElementType type) { return Display(type); }
+        public static string GrayElementTypeToString(GrayElementType type) { return Display(type); }
+        public static string G7ElementTypeToString(G7ElementType type) { return Display(type); }
+        public static string SubstrateElementTypeToString(SubstrateElementType type) { return Display(type); }
     }
 }
