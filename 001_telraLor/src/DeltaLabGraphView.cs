@@ -118,6 +118,7 @@ namespace telraLor
 
 						foreach (Control ctrl in panel4.Controls)
 							GUITools.ApplyScaleToControl(FontScale, ctrl);
+						m_graphSize = new Size((int)(FontScale * m_graphSize.Width), (int)(FontScale * m_graphSize.Height));
 
 						ellipseGraph1.IsReportView = true;
 						ellipseGraph2.IsReportView = true;
@@ -193,6 +194,11 @@ namespace telraLor
 
 		private void setGraphSize(System.Drawing.Size newSize)
 		{
+			// The report view's graphs keep the fixed size of their first layout, which the
+			// constructor scales with the view's controls (at the unscaled size the scaled margins
+			// would leave no plot area).
+			if (m_viewType == ViewType.Report && !m_graphSize.IsEmpty)
+				newSize = m_graphSize;
 			m_graphSize = newSize;
 			if (m_viewType == ViewType.Normal)
 			{

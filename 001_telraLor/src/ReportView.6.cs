@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Drawing.Printing;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing.Imaging;
 using Zalterix.BarCode;
 using Zalterix.Object;
@@ -377,7 +378,7 @@ namespace telraLor
                 // The border is taken off only while the control is captured, so it does not show
                 // in the printed image.
                 this.BorderStyle = BorderStyle.None;
-                DrawToBitmap(pBitmap, rBounds);
+                drawToBitmap(this, pBitmap, rBounds);
                 this.BorderStyle = savedBorderStyle;
                 
                 // Prepare image for pages – Calc scaled graph margin pixel area
@@ -432,6 +433,17 @@ namespace telraLor
                 m_prnReportImage.Dispose();
                 m_prnReportImage = null;
             }
+        }
+
+        /// <summary>
+        /// DrawToBitmap with the control's children drawn over it, each at its place: Mono's
+        /// DrawToBitmap draws the control alone. The first child is on top, so it is drawn last.
+        /// </summary>
+        private static void drawToBitmap(Control control, Bitmap bitmap, Rectangle bounds)
+        {
+            control.DrawToBitmap(bitmap, bounds);
+            foreach (Control child in control.Controls.Cast<Control>().Reverse().Where(c => c.Visible))
+                drawToBitmap(child, bitmap, new Rectangle(bounds.X + child.Left, bounds.Y + child.Top, child.Width, child.Height));
         }
 
         /// <summary>

@@ -72,9 +72,12 @@ namespace telraLor
             reportTemplateTreeControl1 = new ReportTemplateTreeControl { Dock = DockStyle.Left, Width = 320 };
             reportTemplateTreeControl1.TemplateChanged += (s, e) => reloadReport();
             reportTemplateTreeControl1.ScanSelectionChanged += (s, e) => reloadReport();
-            reportView1 = new ReportView { Dock = DockStyle.Fill };
+            reportView1 = new ReportView();
+            // The report sizes itself to its content (and prints all of it); the panel scrolls it.
+            var reportPanel = new Panel { Dock = DockStyle.Fill, AutoScroll = true };
+            reportPanel.Controls.Add(reportView1);
 
-            Controls.Add(reportView1);
+            Controls.Add(reportPanel);
             Controls.Add(reportTemplateTreeControl1);
             Controls.Add(topBar);
             Text = MasterLocalizationList.Results;
