@@ -237,8 +237,10 @@ namespace telraLor
 
             this.spotEllipseGraph1.ReloadData(jobStdCount, false, this.m_drawDownsWithMeasData);
 
+            // The disposed bar image is dropped, so the bar never paints it when no new one is drawn.
             if (this.lightBar1.BackgroundImage != null)
                 this.lightBar1.BackgroundImage.Dispose();
+            this.lightBar1.BackgroundImage = null;
 
             if (this.m_drawDownsWithMeasData == null)
                 return; 
