@@ -50,9 +50,18 @@ namespace Zalterix.Object
             BothResults
         }
 
-        /// <summary>Six rows, 0 to 5, are offered; no row is named by the callers.</summary>
+        /// <summary>
+        /// Six rows, 0 to 5, are offered; no caller names one. They are named after the job entries
+        /// of ReportStrings, whose texts they show.
+        /// </summary>
         public enum MoreInfoType
         {
+            LastModified,
+            LastModifiedBy,
+            Scans,
+            MakeReadySheets,
+            OKSheet,
+            Press
         }
 
         public enum MeasureInfoType
@@ -64,7 +73,13 @@ namespace Zalterix.Object
             SlurValue,
             BlackGeneration,
             G7DE00,
-            MediaSynx
+            MediaSynx,
+            // Rows 7 to 10 are offered but named by no caller: the measurement entries of
+            // ReportStrings that the rows above leave.
+            DeltaEFormula,
+            ColorToneValue,
+            SpotColorToneValue,
+            WhiteReference
         }
 
         public enum SummaryType
