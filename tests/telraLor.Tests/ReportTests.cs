@@ -1,0 +1,239 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using Zalterix.ColorLibrary;
+using Zalterix.Object;
+
+namespace telraLor.Tests
+{
+    /// <summary>
+    /// The Reports module, behind the licence: a press job with two scans is stored through
+    /// ChromaDatabase and its report is run from the module's job list. The job's cyan is 3.0 ΔE76
+    /// off its standard in scan 1 (production) and 5.0 off in scan 2 (make-ready), against a 4.0
+    /// tolerance; the paper is 0.5 off against 3.0.
+    /// </summary>
+    public sealed class ReportSide : ProgramSide
+    {
+        private static readonly ColorSpecification Spec = new ColorSpecification(IlluminantType.D50, ObserverType.CIE_1931, MeasurementConditionType.M0);
+
+        /// <summary>A colour with its Lab value, and as measured also a spectrum.</summary>
+        private static ColorObject Color(string name, ColorObjectType type, double L, double a, double b, double[] spectrum = null)
+        {
+            var color = new ColorObject { Name = name, ObjectType = type };
+            if (type != ColorObjectType.Substrate)
+                color.AddColorValue(new ColorValue(Spec, new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.C)));
+            color.AddColorValue(new ColorValue(Spec, new ColorCIELab(L, a, b)));
+            if (spectrum != null)
+                color.AddColorValue(new ColorValue(Spec, new ReflectanceSpectrum(spectrum)));
+            return color;
+        }
+
+        private static Scan Scan(double cyanB, bool makeReady) => new Scan
+        {
+            IsMakeReady = makeReady,
+            Values = new[]
+            {
+                Color("Cyan", ColorObjectType.Trial, 55, -37, cyanB, Enumerable.Range(0, 31).Select(i => i < 10 ? 0.6 : i < 20 ? 0.6 - (i - 10) * 0.055 : 0.05).ToArray()),
+                Color("Paper", ColorObjectType.Substrate, 95, 0.5, -2, Enumerable.Repeat(0.88, 31).ToArray()),
+            },
+        };
+
+        private static ReportWizard Wizard => Application.OpenForms.OfType<ReportWizard>().Last(f => f.Visible);
+
+        private static ReportTemplateTreeControl Options => Field<ReportTemplateTreeControl>(Wizard, "reportTemplateTreeControl1");
+
+        /// <summary>Stores the job: its id.</summary>
+        public string StoreJob(string name)
+        {
+            ColorObject cyan = Color("Cyan", ColorObjectType.Standard, 55, -37, -50), paper = Color("Paper", ColorObjectType.Substrate, 95, 0, -2);
+            var job = new Job
+            {
+                Name = name, JobType = JobType.Basic, Illuminant = IlluminantType.D50, Observer = ObserverType.CIE_1931,
+                AllowProcessSolidsDE = true, AllowSubstrateDE = true, ProcessDeltaEFormula = DeltaEFormulaType.CIE1976,
+                ColorBar = new ColorBar { Name = "CP", Patches = new[] { new Patch(new ColorObject(cyan)), new Patch(new ColorObject(paper)) } },
+                Standards = new[] { cyan, paper },
+                Tolerances = new[] { new Tolerance(ColorCMYKPlusN.ColorType.C, "Cyan", 4.0, DeltaEFormulaType.CIE1976), new Tolerance(ColorCMYKPlusN.ColorType.Undefined, "Paper", 3.0, DeltaEFormulaType.CIE1976) },
+                Scans = new[] { Scan(-47, false), Scan(-45, true) },
+                ScanCount = 2,
+            };
+            return OnUi(() => ChromaDatabase.GlobalChromaDatabase.AddJob(job)?.Id.ToString() ?? ChromaDatabase.GlobalChromaDatabase.LastError);
+        }
+
+        /// <summary>
+        /// A report left open goes back to the job list (Back), set to one scan first: the next
+        /// report opens with the options the last one was left with.
+        /// </summary>
+        private static void Back() => OnUi(() =>
+        {
+            foreach (ReportWizard wizard in Application.OpenForms.OfType<ReportWizard>().ToArray())
+            {
+                Field<ComboBox>(Field<ReportTemplateTreeControl>(wizard, "reportTemplateTreeControl1"), "typeComboBox").SelectedIndex = 0;
+                Field<Button>(wizard, "backButton").PerformClick();
+            }
+        });
+
+        /// <summary>Back to the job list, then home (the navigation bar's Home), as a test leaves the module.</summary>
+        public string Leave()
+        {
+            Back();
+            OnUi(() => HomeWin.GotoHome(ReportWindow.GlobalReportWindow));
+            ClearMessageBoxes();
+            return "";
+        }
+
+        /// <summary>Opens the Reports module, selects the job in its list and clicks Run: the report.</summary>
+        public string RunFromList(string jobId)
+        {
+            Back();
+            Form reports = OpenModule("Reports");
+            OnUi(() =>
+            {
+                DataGridView grid = Field<DataGridView>(Field<JobListGrid>(reports, "jobListGrid1"), "jobGridView");
+                grid.ClearSelection();
+                grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == jobId).Selected = true;
+                Field<Button>(reports, "rptRunButton").PerformClick();
+            });
+            return Report();
+        }
+
+        /// <summary>Opens the report as another module does, with the job and a one-based scan: the report.</summary>
+        public string RunWithJobInfo(string jobId, int scan)
+        {
+            Back();
+            OnUi(() => HomeWin.GotoReportBranch(Home, true, new HomeWin.GoToJobInfo { JobId = int.Parse(jobId), ScanIndex = scan }));
+            return Report();
+        }
+
+        /// <summary>
+        /// The open report: each summary row as "name:ΔE result", the summary tables shown,
+        /// whether the solids table element is laid out, and whether the window is inside the screen.
+        /// </summary>
+        public string Report() => OnUi(() =>
+        {
+            ReportView view = Field<ReportView>(Wizard, "reportView1");
+            var rows = Field<Array>(view, "m_summary").Cast<object>().Select(s => Field<string>(s, "Name") + ":" + Field<string>(s, "DeltaEResult"));
+            var tables = new[] { "solids", "tints", "overprints", "grays", "g7", "substrate" }.Where(t => Field<Control>(view, t + "SummaryTable").Visible);
+            Control solidsTable = Field<Control>(view, "m_solidsTableTitle");
+            return string.Join(",", rows) + "|" + string.Join(",", tables) + "|" + (solidsTable != null && view.Controls.Contains(solidsTable))
+                + "|" + Screen.PrimaryScreen.Bounds.Contains(Wizard.Bounds);
+        });
+
+        /// <summary>Chooses the report type in the options (0 one scan, 3 average of the production scans): the report.</summary>
+        public string SetType(int index)
+        {
+            OnUi(() => Field<ComboBox>(Options, "typeComboBox").SelectedIndex = index);
+            return Report();
+        }
+
+        /// <summary>
+        /// Clicks Save, types the name in the save dialog and clicks OK: the templates listed, and
+        /// "open" while the dialog stays open (then it is cancelled).
+        /// </summary>
+        public string SaveTemplate(string name)
+        {
+            OnUi(() => Wizard.BeginInvoke((Action)(() => Field<Button>(Wizard, "saveButton").PerformClick())));
+            Form dlg = WaitFor(() => Application.OpenForms.OfType<SaveReportTemplateDlg>().FirstOrDefault(f => f.Visible));
+            OnUi(() =>
+            {
+                Field<TextBox>(dlg, "nameBox").Text = name;
+                Field<Button>(dlg, "okButton").PerformClick();
+            });
+            Thread.Sleep(1500);
+            bool open = OnUi(() => dlg.Visible);
+            if (open)
+                OnUi(() => Field<Button>(dlg, "cancelButton").PerformClick());
+            return OnUi(() => string.Join(",", Field<ComboBox>(Wizard, "templateComboBox").Items.Cast<string>())) + (open ? "|open" : "");
+        }
+
+        /// <summary>Chooses a saved template in the list: the report.</summary>
+        public string ChooseTemplate(string name)
+        {
+            OnUi(() => Field<ComboBox>(Wizard, "templateComboBox").SelectedItem = name);
+            return Report();
+        }
+
+        /// <summary>Clicks Print and OK on the print dialog: the PDF files in the folder once one more is written.</summary>
+        public string Print(string folder, int before)
+        {
+            OnUi(() => Wizard.BeginInvoke((Action)(() => Field<Button>(Wizard, "printButton").PerformClick())));
+            Form dlg = WaitFor(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().FullName.Contains("DialogForm")));
+            OnUi(() => ((Button)dlg.AcceptButton).PerformClick());
+            WaitFor(() => Directory.Exists(folder) && Directory.GetFiles(folder, "*.pdf").Length > before ? folder : null);
+            return Directory.GetFiles(folder, "*.pdf").Length + "|" + MessageBoxes;
+        }
+
+        private T WaitFor<T>(Func<T> found) where T : class
+        {
+            DateTime until = DateTime.Now.AddSeconds(60);
+            T result = null;
+            while (result == null && DateTime.Now < until)
+            {
+                Thread.Sleep(300);
+                result = OnUi(found);
+            }
+            return result ?? throw new TimeoutException("nothing came; message boxes: " + MessageBoxes);
+        }
+    }
+
+    [Collection("RunningProgram")]
+    public class ReportTests : IDisposable
+    {
+        private readonly RunningProgram _p;
+
+        public ReportTests(RunningProgram p)
+        {
+            _p = p;
+            _p.SignIn();
+        }
+
+        public void Dispose() => _p.Call<ReportSide>("Leave");
+
+        private string Run(string job) => _p.Call<ReportSide>("RunFromList", _p.Call<ReportSide>("StoreJob", job));
+
+        [Fact]
+        public void TheTickedSummaryShowsTheResultsComputedFromTheScansInsideTheScreen()
+        {
+            Assert.Equal("Cyan:Fail,Paper:Pass|solids,substrate|True|True", Run("Summary run"));
+        }
+
+        [Fact]
+        public void TheAverageProductionReportTakesOnlyTheProductionScans()
+        {
+            Run("Production run");
+            Assert.Equal("Cyan:Pass,Paper:Pass|solids,substrate|True|True", _p.Call<ReportSide>("SetType", 3));
+        }
+
+        [Fact]
+        public void ASavedTemplateIsListedAndSetsTheOptionsAndATakenNameIsRefused()
+        {
+            Run("Template run");
+            _p.Call<ReportSide>("SetType", 3);
+            Assert.Equal("Production average", _p.Call<ReportSide>("SaveTemplate", "Production average"));
+            _p.Call<ReportSide>("ClearMessageBoxes");
+            Assert.Equal("Production average|open", _p.Call<ReportSide>("SaveTemplate", "Production average"));
+            Assert.Contains("different name", _p.Call<ReportSide>("get_MessageBoxes"));
+            _p.Call<ReportSide>("Leave");
+            Assert.StartsWith("Cyan:Fail,", Run("Template reused"));
+            Assert.StartsWith("Cyan:Pass,", _p.Call<ReportSide>("ChooseTemplate", "Production average"));
+        }
+
+        [Fact]
+        public void AReportOpenedWithJobInfoRunsAtThatScan()
+        {
+            string job = _p.Call<ReportSide>("StoreJob", "Job info run");
+            Assert.StartsWith("Cyan:Pass,Paper:Pass|solids,substrate|", _p.Call<ReportSide>("RunWithJobInfo", job, 1));
+        }
+
+        [Fact]
+        public void PrintWritesTheReportToThePdfPrinter()
+        {
+            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+            int before = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.pdf").Length : 0;
+            Run("Print run");
+            Assert.Equal((before + 1) + "|", _p.Call<ReportSide>("Print", folder, before));
+        }
+    }
+}
