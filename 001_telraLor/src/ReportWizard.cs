@@ -32,7 +32,7 @@ namespace telraLor
         /// <summary>
         /// The saved report templates of this machine's user.
         /// </summary>
-        public static string TemplatesFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "telraLor", "ReportTemplates.xml");
+        private static readonly string TemplatesFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "telraLor", "ReportTemplates.xml");
 
         private readonly bool m_resetGuid;
         private readonly ReportTemplateTreeControl reportTemplateTreeControl1;
@@ -154,7 +154,7 @@ namespace telraLor
         /// <summary>
         /// The saved templates, none before the first is saved.
         /// </summary>
-        public static ReportTemplate[] LoadTemplates()
+        private static ReportTemplate[] LoadTemplates()
         {
             if (!File.Exists(TemplatesFile)) return new ReportTemplate[0];
             using (var stream = File.OpenRead(TemplatesFile))
