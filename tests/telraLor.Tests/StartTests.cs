@@ -230,13 +230,13 @@ namespace telraLor.Tests
         /// </summary>
         public string SignIn(string url, string userName, string password)
         {
-            if (OnUi(() => ChromaDatabase.GlobalChromaDatabase.User != null))
-                return VisiblePanels();
-            OnUi(() =>
+            // Another test may have left the server setting elsewhere, or another panel up.
+            if (OnUi(() => { SetSetting("ServerAddress", url); return ChromaDatabase.GlobalChromaDatabase.User != null; }))
             {
-                SetSetting("ServerAddress", url);
-                Program.GetMethod("showLogin", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
-            });
+                OnUi(() => Home.SelectPanel(PanelType.Home));
+                return VisiblePanels();
+            }
+            OnUi(() => Program.GetMethod("showLogin", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null));
             DateTime until = DateTime.Now.AddSeconds(30);
             while (!OnUi(() => Home.LoginPanel.Visible) && DateTime.Now < until)
                 Thread.Sleep(200);
