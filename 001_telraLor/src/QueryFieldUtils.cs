@@ -143,6 +143,9 @@ namespace telraLor
                 case QueryOperatorType.NotEquals:
                     theString = Strings.QueryStrings.DoesNotEqual;
                     break;
+                case QueryOperatorType.StartsWith:
+                    theString = Strings.QueryStrings.StartsWith;
+                    break;
             }
             return theString;
         }
@@ -168,6 +171,8 @@ namespace telraLor
                 theOp = QueryOperatorType.NotContains;
             else if (str == Strings.QueryStrings.DoesNotEqual)
                 theOp = QueryOperatorType.NotEquals;
+            else if (str == Strings.QueryStrings.StartsWith)
+                theOp = QueryOperatorType.StartsWith;
 
             return theOp;
         }

@@ -11,9 +11,9 @@ namespace Zalterix.Object
         /// Bit flags; Basic | Advanced equals 3 and means both modes.
         /// </summary>
         [EnumMember]
-        Advanced = (ushort)1 << 0,
+        Basic = (ushort)1 << 0,
         [EnumMember]
-        Basic = (ushort)1 << 1
+        Advanced = (ushort)1 << 1
     }
     [DataContract]
     public struct QueryOperatorStruct

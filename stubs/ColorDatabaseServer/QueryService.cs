@@ -176,7 +176,7 @@ namespace ColorDatabaseServer
         /// <summary>
         /// Runs the query over the stored rows. The data comes back as the compressed XML of a
         /// DataTable whose columns are the return fields in their order (the proxy reads it so),
-        /// with the field descriptions of those fields.
+        /// then the helper fields they need, with the field descriptions of those fields.
         /// </summary>
         public CompressedQueryOutput RunQueryXml(ChromaQA myChromaQa, Query query)
         {
@@ -197,6 +197,11 @@ namespace ColorDatabaseServer
                 List<QueryFieldInfo> fields = isSpot ? spotFields : patchFields;
 
                 List<QueryFieldInfo> returnList = returns.Select(r => fields.FirstOrDefault(f => f.FieldName == r.Name)).Where(f => f != null).ToList();
+                // The helper fields that the chosen ones are shown with follow them, marked
+                // OnlyForOtherField (the program reads them by name and hides their columns).
+                returnList.AddRange(HelperFields.Where(h => h[0] == null || returnList.Any(f => f.FieldName == h[0]))
+                    .Select(h => fields.FirstOrDefault(f => f.FieldName == h[1] && returnList.All(r => r.FieldName != h[1])))
+                    .Where(f => f != null).ToList().Select(f => { f.OnlyForOtherField = true; return f; }));
                 IEnumerable<Dictionary<string, object>> rows = isSpot ? SpotRows() : PatchRows();
                 rows = rows.Where(row => (query.QueryCriteriaList ?? new QueryCriteria[0]).All(c => Meets(row, c)));
 
@@ -215,6 +220,20 @@ namespace ColorDatabaseServer
                 return new CompressedQueryOutput { CompressedData = Utility.Compress(xml), ReturnList = returnList };
             }
         }
+
+        /// <summary>
+        /// The helper fields, each after the chosen field that needs it (null: every query).
+        /// </summary>
+        private static readonly string[][] HelperFields =
+        {
+            new[] { null, "IsPantoneLive Ref" },
+            new[] { "Job Score", "Production Score Passed Value" },
+            new[] { "Measured - Delta E", "Tolerance - Delta E" },
+            new[] { "Measured - Max Delta E", "Measured - Max Delta E Ref" },
+            new[] { "Measured - Max Delta E", "MaxMeaDeltaEColorName" },
+            new[] { "Measured - Max Delta E", "MaxMeaDeltaERGB" },
+            new[] { "Color Name", "Color Patch Value" },
+        };
 
         /// <summary>
         /// A measured patch with its reference: the objects of the row, by table name.
@@ -245,15 +264,23 @@ namespace ColorDatabaseServer
 
         /// <summary>
         /// The value of a field in a row: the property named by the field's column, on the
-        /// object of the field's table; null where the row has none.
+        /// object of the field's table; null where the row has none. A flag read as a number is
+        /// 1 or 0; the reference's passed score (1 passed, 0 failed, -1 no score) and its colour
+        /// ("R;G;B") are computed.
         /// </summary>
         private static object Value(Dictionary<string, object> row, QueryFieldInfo field)
         {
             object item;
             if (field?.TableName == null || field.ColumnName == null || !row.TryGetValue(field.TableName, out item) || item == null)
                 return null;
+            var patchRef = item as JobPatchRef;
+            if (patchRef != null && field.ColumnName == "ProductionScorePassedValue")
+                return patchRef.JobScore == null ? -1 : patchRef.JobScore >= (patchRef.MinimumPassingScore ?? 0) ? 1 : 0;
+            if (patchRef != null && field.ColumnName == "RGBValue")
+                return patchRef.R + ";" + patchRef.G + ";" + patchRef.B;
             var property = item.GetType().GetProperty(field.ColumnName);
-            return property?.GetValue(item);
+            object value = property?.GetValue(item);
+            return value is bool && field.QueryDataType == QueryFieldDataType.Int ? ((bool)value ? 1 : 0) : value;
         }
 
         private static string Text(object value)

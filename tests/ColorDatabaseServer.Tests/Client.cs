@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using Zalterix.Object;
 using Zalterix.Proxy;
@@ -63,6 +65,21 @@ namespace ColorDatabaseServer.Tests
             string listed = string.Join(",", ColorBookProxy.SelectAllAsEmpty(_chromaQa).Select(b => b.Name + ":" + b.ColorCount));
             string colors = string.Join(",", ColorBookProxy.Select(_chromaQa, bookId).Colors.Select(c => c.Name));
             return listed + "|" + colors;
+        }
+
+        /// <summary>
+        /// Stores a job's two reference patches (scored 80 against 75, the first from PantoneLIVE),
+        /// each measured once, and queries their Job Score: "returned fields (helper fields in
+        /// brackets)|rows".
+        /// </summary>
+        public string QueryJobScores(int jobId)
+        {
+            QueryProxy.AddJobPatchRefs(_chromaQa, new[] { 1, 2 }.Select(i => new JobPatchRef
+            { JobId = jobId, PatchIndex = i, JobScore = 80, MinimumPassingScore = 75, IsPantoneLive = i == 1 }).ToList());
+            QueryProxy.AddJobScanPatches(_chromaQa, new[] { 1, 2 }.Select(i => new JobScanPatch { JobId = jobId, PatchIndex = i }).ToList());
+            QueryOutput output = QueryProxy.RunQuery(_chromaQa, new Query { ReturnList = new[] { new QueryFieldId { Name = "Job Score" } } });
+            return string.Join(",", output.ReturnList.Select(f => f.OnlyForOtherField ? "(" + f.FieldName + ")" : f.FieldName)) + "|"
+                + string.Join(";", output.Data.Rows.Cast<DataRow>().Select(r => string.Join(",", r.ItemArray)));
         }
 
         /// <summary>

@@ -33,6 +33,13 @@ namespace ColorDatabaseServer.Tests
         }
 
         [Fact]
+        public void AQueryReturnsTheHelperFieldsItsFieldsNeed()
+        {
+            Assert.Equal("OK", _s.Client.SignIn(_s.Url, ServerAndClient.AdminName, ServerAndClient.AdminPassword));
+            Assert.Equal("Job Score,(IsPantoneLive Ref),(Production Score Passed Value)|80,1,1;80,0,1", _s.Client.QueryJobScores(7));
+        }
+
+        [Fact]
         public void TheLicenceComesBackNotActivated()
         {
             Assert.Equal("False|True|1", _s.Client.LicenceInfo(_s.Url));

@@ -291,6 +291,15 @@ namespace telraLor.Strings {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Starts With.
+        /// </summary>
+        internal static string StartsWith {
+            get {
+                return ResourceManager.GetString("StartsWith", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to True.
         /// </summary>
         internal static string True {
