@@ -34,30 +34,38 @@ namespace Zalterix.ColorLibrary.Tests
         }
 
         [Fact]
-        public void StatusTDensitiesOfAYellowSpectrum()
+        public void StatusTAndEDensitiesOfACyanSpectrum()
         {
-            // A yellow ink: 10 % reflectance from 400 to 490 nm, 80 % above.
-            var yellow = new Remission { Values = Enumerable.Range(0, 31).Select(i => i < 10 ? 0.1 : 0.8).ToArray() };
+            // A cyan ink: 30 % reflectance from 400 to 440 nm, 60 % from 450 to 550, 5 % above.
+            var cyan = new Remission { Values = Enumerable.Range(0, 31).Select(i => i < 5 ? 0.3 : i < 16 ? 0.6 : 0.05).ToArray() };
 
-            CMYK d = ColorTransform.RemissionToCMYK(yellow, FilterType.STATUS_T_FILTER);
+            CMYK t = ColorTransform.RemissionToCMYK(cyan, FilterType.STATUS_T_FILTER);
+            CMYK e = ColorTransform.RemissionToCMYK(cyan, FilterType.STATUS_E_FILTER);
 
-            // The red channel only sees the 80 %: -log10(0.8) = 0.097; the blue channel nearly
-            // only the 10 % (density 1).
-            Assert.Equal(0.097, d.C, 2);
-            Assert.InRange(d.Y, 0.9, 1.0);
-            Assert.Equal(d.Y, d.MainDensity);
-            Assert.Equal(FilterType.STATUS_T_FILTER, d.Filter);
+            // By hand from the tables: red sees only the 5 %, -log10(0.05) = 1.301 in both.
+            // Green (T and E alike, 480..620 nm): weights 448.08 at 60 %, 76.25 at 5 % of 524.33,
+            // -log10(272.66 / 524.33) = 0.284. Blue, T: 204.99 at 30 %, 504.17 at 60 % of 709.16,
+            // -log10(364.00 / 709.16) = 0.290; E: 285.01 at 30 %, 238.86 at 60 % of 523.87,
+            // -log10(228.82 / 523.87) = 0.360.
+            Assert.Equal(new[] { 1.301, 0.284, 0.290 }, new[] { t.C, t.M, t.Y }.Select(d => System.Math.Round(d, 3)));
+            Assert.Equal(new[] { 1.301, 0.284, 0.360 }, new[] { e.C, e.M, e.Y }.Select(d => System.Math.Round(d, 3)));
+            Assert.Equal(t.C, t.MainDensity);
+            Assert.Equal(FilterType.STATUS_T_FILTER, t.Filter);
         }
 
         [Fact]
-        public void FlatSpectrumHasTheSameDensityInEveryChannel()
+        public void FlatHalfSpectrumHasDensity0301InEveryChannelOfEveryStatus()
         {
-            CMYK d = ColorTransform.RemissionToCMYK(Flat(0.25), FilterType.STATUS_E_FILTER);
-
-            // -log10(0.25) = 0.602
-            foreach (double channel in new[] { d.C, d.M, d.Y, d.K })
+            foreach (FilterType status in new[] { FilterType.STATUS_A_FILTER, FilterType.STATUS_E_FILTER, FilterType.STATUS_I_FILTER,
+                FilterType.STATUS_T_FILTER, FilterType.STATUS_M_FILTER, FilterType.DIN16536, FilterType.DIN16536_NB })
             {
-                Assert.Equal(0.602, channel, 3);
+                CMYK d = ColorTransform.RemissionToCMYK(Flat(0.5), status);
+
+                // -log10(0.5) = 0.301
+                foreach (double channel in new[] { d.C, d.M, d.Y, d.K })
+                {
+                    Assert.Equal(0.301, channel, 3);
+                }
             }
         }
     }
