@@ -233,7 +233,7 @@ namespace telraLor
             // 
             resources.ApplyResources(this.saveButton, "saveButton");
             this.saveButton.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.saveButton.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.saveButton.DialogResult = System.Windows.Forms.DialogResult.None;
             this.saveButton.FlatAppearance.BorderColor = System.Drawing.Color.Silver;
             this.saveButton.FlatAppearance.BorderSize = 0;
             this.saveButton.Image = global::telraLor.Properties.Resources.save_icon_18x18;

@@ -1264,11 +1264,10 @@ namespace telraLor
 
         private void saveButton_Click(object sender, EventArgs e)
         {
-            // The designer gives saveButton DialogResult.OK, and WinForms assigns that to the form
-            // before Click handlers run. Resetting it to None keeps the modal window open when
-            // validation fails, the save is declined or the database rejects it. Only a successful
-            // save sets OK again below.
-            this.DialogResult = DialogResult.None;
+            // saveButton has no DialogResult of its own (Mono closes a modal form once a button's
+            // DialogResult reaches it, even when the handler resets it to None), so the window
+            // stays open when validation fails, the save is declined or the database rejects it.
+            // Only a successful save sets OK below.
             try
             {
                 bool saveCanceled = false;
