@@ -247,6 +247,10 @@ namespace telraLor.Tests
                 Field<TextBox>(login, "passwordBox").Text = password;
                 Home.LoginPanel.LoginButton.PerformClick();
             });
+            // The message panel shows while the login searches for devices.
+            until = DateTime.Now.AddSeconds(30);
+            while (!OnUi(() => Field<Control>(Home, "homePanel1").Visible) && DateTime.Now < until)
+                Thread.Sleep(200);
             return VisiblePanels();
         }
 
