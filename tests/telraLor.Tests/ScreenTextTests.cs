@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Xunit;
+
+namespace telraLor.Tests
+{
+    /// <summary>The texts a module window shows, as the user sees them (issue 23).</summary>
+    public sealed class ScreenTextSide : ProgramSide
+    {
+        private static readonly Regex s_placeholder = new Regex(@"^(Label \d+|Column \d+|Module Title|Edit Property 1|Summary Parent)$");
+
+        /// <summary>The module's title, then every control or grid column that still shows a placeholder text.</summary>
+        public string Placeholders(string module)
+        {
+            Form window = OpenModule(module);
+            return OnUi(() =>
+            {
+                var found = new List<string>();
+                var controls = new Stack<Control>(new[] { window });
+                while (controls.Count > 0)
+                {
+                    Control c = controls.Pop();
+                    if (s_placeholder.IsMatch(c.Text ?? "")) found.Add(c.Name + "=" + c.Text);
+                    if (c is DataGridView grid)
+                        found.AddRange(grid.Columns.Cast<DataGridViewColumn>().Where(col => s_placeholder.IsMatch(col.HeaderText ?? "")).Select(col => col.Name + "=" + col.HeaderText));
+                    foreach (Control child in c.Controls) controls.Push(child);
+                }
+                return Field<Label>(window, "moduleTitle").Text + "|" + string.Join(",", found);
+            });
+        }
+    }
+
+    [Collection("RunningProgram")]
+    public class ScreenTextTests
+    {
+        private readonly RunningProgram _p;
+
+        public ScreenTextTests(RunningProgram p)
+        {
+            _p = p;
+        }
+
+        [Fact]
+        public void QueryWindowShowsItsTitleAndNoPlaceholderText()
+        {
+            _p.SignIn();
+            Assert.Equal("Query|", _p.Call<ScreenTextSide>("Placeholders", "Query"));
+        }
+    }
+}
