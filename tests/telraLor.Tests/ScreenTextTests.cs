@@ -27,7 +27,10 @@ namespace telraLor.Tests
                         found.AddRange(grid.Columns.Cast<DataGridViewColumn>().Where(col => s_placeholder.IsMatch(col.HeaderText ?? "")).Select(col => col.Name + "=" + col.HeaderText));
                     foreach (Control child in c.Controls) controls.Push(child);
                 }
-                return Field<Label>(window, "moduleTitle").Text + "|" + string.Join(",", found);
+                string title = Field<Label>(window, "moduleTitle").Text;
+                // Back home as the window's navigation bar goes, for the next test.
+                HomeWin.GotoHome(window);
+                return title + "|" + string.Join(",", found);
             });
         }
     }
