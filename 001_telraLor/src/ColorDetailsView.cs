@@ -121,7 +121,7 @@ namespace telraLor
 		{
 			get
 			{
-				if (!m_colorObj.ColorObjectCompare(m_origInk)) return true;
+				if (null != m_colorObj && !m_colorObj.ColorObjectCompare(m_origInk)) return true;
 				else return false;
 			}
 		}
@@ -411,7 +411,7 @@ namespace telraLor
 				loadMeasurementCondition(value);
 
 				m_colorObj = value;
-				m_origInk = new ColorObject(m_colorObj);
+				m_origInk = null == m_colorObj ? null : new ColorObject(m_colorObj);
 
 				// Setting NotesBox.Text raises TextChanged; the flag stops M_notesBox_TextChanged
 				// from raising DataChanged while loading.

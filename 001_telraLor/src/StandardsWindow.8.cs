@@ -441,21 +441,26 @@ namespace telraLor
         /// </summary>
         private int appendRow(ColorObject co, bool edited)
         {
-            int row = inkGridView.Rows.Add();
-            fillRow(row, inkGridView.RowCount, co, edited);
+            // The row is filled before it is added: the first row becomes current at once, and
+            // SelectionChanged must see its number, name and colour.
+            DataGridViewRow r = new DataGridViewRow();
+            r.CreateCells(inkGridView);
+            fillRow(r, inkGridView.RowCount + 1, co, edited);
+            int row = inkGridView.Rows.Add(r);
+            refreshInkGridViewIcons(row);
             return row;
         }
 
-        private void fillRow(int row, int number, ColorObject co, bool edited)
+        private void fillRow(DataGridViewRow r, int number, ColorObject co, bool edited)
         {
-            inkGridView[(int)InkColumn.Num, row].Value = number.ToString();
-            inkGridView[(int)InkColumn.Num, row].Style.ForeColor = edited ? Color.Red : inkGridView.DefaultCellStyle.ForeColor;
-            inkGridView[(int)InkColumn.Ref, row].Value = string.Empty;
-            inkGridView[(int)InkColumn.Ref, row].Style.BackColor = co.GetColor();
-            inkGridView[(int)InkColumn.Ref, row].Style.SelectionBackColor = co.GetColor();
-            inkGridView[(int)InkColumn.Name, row].Value = co.Name ?? string.Empty;
-            inkGridView[(int)InkColumn.Ink, row].Value = co;
-            refreshInkGridViewIcons(row);
+            r.Cells[(int)InkColumn.Num].Value = number.ToString();
+            r.Cells[(int)InkColumn.Num].Style.ForeColor = edited ? Color.Red : inkGridView.DefaultCellStyle.ForeColor;
+            r.Cells[(int)InkColumn.Ref].Value = string.Empty;
+            r.Cells[(int)InkColumn.Ref].Style.BackColor = co.GetColor();
+            r.Cells[(int)InkColumn.Ref].Style.SelectionBackColor = co.GetColor();
+            r.Cells[(int)InkColumn.Name].Value = co.Name ?? string.Empty;
+            r.Cells[(int)InkColumn.Ink].Value = co;
+            refreshInkGridViewIcons(r.Index);
         }
 
         /// <summary>Appends a new colour to the grid as a change of the loaded book.</summary>
@@ -534,7 +539,7 @@ namespace telraLor
 
             int row = (rowOffset < 0 || rowOffset > inkGridView.RowCount) ? inkGridView.RowCount : rowOffset;
             inkGridView.Rows.Insert(row, 1);
-            fillRow(row, row + 1, co, true);
+            fillRow(inkGridView.Rows[row], row + 1, co, true);
             renumberRows();
             m_colorBookMerger.AddColorToLocalChangeList(co);
 
@@ -554,7 +559,7 @@ namespace telraLor
             m_isLoading = true;
             inkGridView.Rows.RemoveAt(fromRow);
             inkGridView.Rows.Insert(toRow, 1);
-            fillRow(toRow, toRow + 1, color, isReference);
+            fillRow(inkGridView.Rows[toRow], toRow + 1, color, isReference);
             inkGridView[(int)InkColumn.Name, toRow].Value = name;
             renumberRows();
             // Moving changes the book's order, which is saved with the book.
