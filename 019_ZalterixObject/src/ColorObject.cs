@@ -342,12 +342,13 @@ namespace Zalterix.Object
         }
 
         /// <summary>
-        /// The specification of the first value that has one (Lab, spectrum, density ...); null
-        /// when no value carries one.
+        /// The specification of the first value that has one (Lab, spectrum, density ...); a new
+        /// one when no value carries one, so the first value added has a specification that the
+        /// illuminant, observer and condition setters change.
         /// </summary>
         private ColorSpecification FirstSpecification()
         {
-            return (ColorValues ?? new ColorValue[0]).Select(v => v.ColorSpecification).FirstOrDefault(cs => cs != null);
+            return (ColorValues ?? new ColorValue[0]).Select(v => v.ColorSpecification).FirstOrDefault(cs => cs != null) ?? new ColorSpecification();
         }
 
         public IlluminantType GetIlluminantType()

@@ -360,7 +360,12 @@ namespace Zalterix.Object
     public class ColorHTML : Base
     {
         [DataMember]
+        [System.Xml.Serialization.XmlIgnore]
         public System.Drawing.Color Color { set; get; }
+
+        /// <summary>The colour as ARGB in XML (books come as XML), which cannot hold a Color.</summary>
+        [System.Xml.Serialization.XmlElement("Color")]
+        public int Argb { get => Color.ToArgb(); set => Color = Color.FromArgb(value); }
 
         void init()
         {
