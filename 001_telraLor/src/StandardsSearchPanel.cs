@@ -1393,7 +1393,11 @@ namespace telraLor
                 crap[(int)ResultsColumn.dE] = result.DeltaE != -1.0 ? result.DeltaE.ToString() : string.Empty;
                 crap[(int)ResultsColumn.ResultObj] = result;
 
-                searchResultsGridView.Rows.Add(crap);
+                // The row gets its values before it is added: under Mono, Rows.Add(values) adds the
+                // row (raising SelectionChanged on the first one) before it sets them.
+                DataGridViewRow newRow = new DataGridViewRow();
+                newRow.CreateCells(searchResultsGridView, crap);
+                searchResultsGridView.Rows.Add(newRow);
 
                 int row = searchResultsGridView.RowCount - 1;
 

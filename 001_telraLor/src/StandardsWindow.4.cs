@@ -678,7 +678,7 @@ namespace telraLor
             colorTVI2.Points = new Zalterix.Object.ColorTVI.TVIPoint[0];
             colorTVI2.StatusTypeId = 0;
             colorValue2.ColorTVI = colorTVI2;
-            colorValue2.ColorValueType = Zalterix.Object.ColorValueType.Undefined;
+            colorValue2.ColorValueType = Zalterix.Object.ColorValueType.Lab;
             colorValue2.CreateDate = new System.DateTime(0L);
             colorValue2.Id = -1;
             colorValue2.ModifiedDate = default(DateTime?);

@@ -698,8 +698,8 @@ namespace Zalterix.Object
         }
 
         /// <summary>
-        /// Compares type, name, values and differences by position, and the field sets cleaned with
-        /// the admin fields when those are given.
+        /// Compares type, name, values (by type), differences by position, and the field sets
+        /// cleaned with the admin fields when those are given.
         /// </summary>
         public bool ColorObjectCompare(ColorObject inComp, FieldType[] adminColorFields = null)
         {
@@ -712,11 +712,10 @@ namespace Zalterix.Object
             ColorValue[] inValues = inComp.ColorValues ?? new ColorValue[0];
             if (values.Length != inValues.Length)
                 return false;
-            for (int i = 0; i < values.Length; i++)
-            {
-                if (!values[i].ColorValueCompare(inValues[i]))
-                    return false;
-            }
+            // Values are matched by type, not position: a book read back from the database lists
+            // them in its own order (Lab, density, spectrum).
+            if (values.Any(v => !inValues.Any(w => v.ColorValueCompare(w))))
+                return false;
 
             ColorDifferenceValue[] diffs = ColorDifferenceValues ?? new ColorDifferenceValue[0];
             ColorDifferenceValue[] inDiffs = inComp.ColorDifferenceValues ?? new ColorDifferenceValue[0];
