@@ -556,8 +556,8 @@ namespace SelmeRia
             public Dictionary<string, string> NonstandardValues = new Dictionary<string, string>();
 
             /// <summary>
-            /// Builds a remission curve from columns named like nm380 or 380nm, in either case,
-            /// whose wavelength is in Common.Ref31Wavelengths. Returns null when no column matches
+            /// Builds a remission curve from columns named like nm380, 380nm or SPECTRAL_NM380 (as
+            /// CGATSFile writes them), in either case, whose wavelength is in Common.Ref31Wavelengths. Returns null when no column matches
             /// and throws when the count is neither 16 nor 31.
             /// </summary>
             public double[] GetRemission()
@@ -565,7 +565,7 @@ namespace SelmeRia
                 // A column name that starts or ends with nm but holds no digits makes Int32.Parse
                 // throw FormatException. All digits in the name are joined, so only the digits
                 // decide the wavelength: nm380 and 380nm both give 380.
-                var wavelengthKeys = NonstandardValues.Keys.Where(key => key.StartsWith("nm", StringComparison.InvariantCultureIgnoreCase) || key.EndsWith("nm", StringComparison.InvariantCultureIgnoreCase)).Where(key => Common.Ref31Wavelengths.Contains(Int32.Parse(new string(key.Where(Char.IsNumber).ToArray()), NumberStyles.Any, CultureInfo.InvariantCulture))).ToArray();
+                var wavelengthKeys = NonstandardValues.Keys.Where(key => key.StartsWith("nm", StringComparison.InvariantCultureIgnoreCase) || key.EndsWith("nm", StringComparison.InvariantCultureIgnoreCase) || key.StartsWith("SPECTRAL_NM", StringComparison.InvariantCultureIgnoreCase)).Where(key => Common.Ref31Wavelengths.Contains(Int32.Parse(new string(key.Where(Char.IsNumber).ToArray()), NumberStyles.Any, CultureInfo.InvariantCulture))).ToArray();
 
                 if (wavelengthKeys.Length == 0)
                 {

@@ -42,12 +42,13 @@ namespace SelmeRia.Converters
                 var indexinSection = 1;
                 foreach (var data in section.DataTable)
                 {
-                    // Every measurement starts with an empty remission and no name, so rows
-                    // without spectral, Lab or CMYK data still produce a valid entry.
+                    // Every measurement starts with an empty remission, no Lab and no name, so
+                    // rows without spectral, Lab or CMYK data still produce a valid entry.
                     var measurement = new SDMeasurement
                                           {
                                               IsFixedMeasurementMode = true,
                                               RemissionValue = new Remission(false),
+                                              LabValue = new Lab { IsValid = false },
                                               Name = string.Empty,
                                               Illuminant = illuminant,
                                               Observer = observer,
