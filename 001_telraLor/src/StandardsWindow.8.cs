@@ -468,6 +468,8 @@ namespace telraLor
         {
             if (co == null) return;
             co.Name = RetrieveUniqueColorNameForInkGridView(co.Name ?? string.Empty);
+            // A colour of no type (read from a file) joins the book as the standard it is stored as.
+            if (co.ObjectType == ColorObjectType.Undefined) co.ObjectType = ColorObjectType.Standard;
             appendRow(co, true);
             m_colorBookMerger.AddColorToLocalChangeList(co);
             updateInMemoryColorList();
