@@ -81,8 +81,9 @@ namespace SelmeRia
                 // A non-empty Info whose first byte is non-zero is decoded as UTF-8 and used as
                 // the name. Otherwise the measurement's Name is used.
                 string name = (meas.Info.Length != 0 && meas.Info[0] != 0) ? Encoding.UTF8.GetString(meas.Info) : meas.Name;
-                // SAMPLE_ID is 1-based, so the first row gets 1.
-                string measurementLine = String.Format("{0:D}\t{1}\t", i + 1, name);
+                // SAMPLE_ID is 1-based, so the first row gets 1. The name is quoted, as a name
+                // with a blank would otherwise be read back as two fields.
+                string measurementLine = String.Format("{0:D}\t\"{1}\"\t", i + 1, name);
                 // XYZ values are written with 5 decimals, Lab values with 2 and reflectance with
                 // 4. For example, a Lab L of 52.3456 is written as 52.35.
                 measurementLine += String.Format("{0:F5}\t{1:F5}\t{2:F5}\t",Math.Round(xyz.X, 5), Math.Round(xyz.Y, 5), Math.Round(xyz.Z, 5));

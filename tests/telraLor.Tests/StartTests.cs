@@ -230,8 +230,12 @@ namespace telraLor.Tests
         /// </summary>
         public string SignIn(string url, string userName, string password)
         {
+            // Signed in already: back to the home panel, which another test may have left.
             if (OnUi(() => ChromaDatabase.GlobalChromaDatabase.User != null))
+            {
+                OnUi(() => Home.SelectPanel(PanelType.Home));
                 return VisiblePanels();
+            }
             OnUi(() =>
             {
                 SetSetting("ServerAddress", url);

@@ -1,0 +1,334 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+using Zalterix.Object;
+
+namespace telraLor.Tests
+{
+    /// <summary>
+    /// The Standards window's jobs, signed in behind the licence: its own buttons and dialogs as a
+    /// user clicks them (file dialogs get a path typed in). Each job works in a new library and
+    /// book of the shared database, and goes back to the home panel when done.
+    /// </summary>
+    public sealed class StandardsSide : ProgramSide
+    {
+        private static StandardsWindow W => StandardsWindow.GlobalStandardsWindow;
+        private static TreeView Tree => Field<TreeView>(W, "colorTreeView");
+        private static DataGridView Grid => Field<DataGridView>(W, "inkGridView");
+        private static void Click(string button) => Field<Button>(W, button).PerformClick();
+
+        private static object Call(object owner, string method, params object[] args) =>
+            owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args);
+
+        private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        /// <summary>
+        /// Runs the job with the Standards window open on a new library's new book, then goes home.
+        /// Modal dialogs are answered by form type (see Answer).
+        /// </summary>
+        private static string InNewBook(Func<string> job)
+        {
+            if (!OnUi(() => W.Visible))
+                OpenModule("Standards");
+            return OnUi(() =>
+            {
+                Tree.SelectedNode = Tree.Nodes[0];
+                Click("libAddButton");
+                Tree.SelectedNode.EndEdit(false);
+                Field<ToolStripMenuItem>(W, "addBookToolStripMenuItem").PerformClick();
+                Tree.SelectedNode.EndEdit(false);
+                try
+                {
+                    return job();
+                }
+                finally
+                {
+                    HomeWin.GotoHome(W);
+                }
+            });
+        }
+
+        /// <summary>
+        /// Runs trigger while the program's message loop answers each form whose type name holds
+        /// a key, once, before it is closed by the message box recorder.
+        /// </summary>
+        private static void Answer(Action trigger, params (string Type, Action<Form> Act)[] answers)
+        {
+            var filter = new AnswerFilter { Answers = answers };
+            Application.AddMessageFilter(filter);
+            try { trigger(); } finally { Application.RemoveMessageFilter(filter); }
+        }
+
+        private sealed class AnswerFilter : IMessageFilter
+        {
+            public (string Type, Action<Form> Act)[] Answers;
+            private readonly HashSet<Form> _done = new HashSet<Form>();
+
+            public bool PreFilterMessage(ref Message m)
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.IsHandleCreated && !_done.Contains(f)).ToArray())
+                {
+                    var answer = Answers.FirstOrDefault(a => f.GetType().FullName.Contains(a.Type));
+                    if (answer.Act == null) continue;
+                    _done.Add(f);
+                    answer.Act(f);
+                }
+                return false;
+            }
+        }
+
+        /// <summary>Mono's file dialog: the path typed into its file name box, then Open or Save.</summary>
+        private static (string, Action<Form>) FileDialog(string path) => ("CommonDialog+DialogForm", f =>
+        {
+            All(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            All(f).OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+        });
+
+        private static (string, Action<Form>) Ok(string type) => (type, f => All(f).OfType<Button>().First(b => b.Text == "OK" || b.Text == "Yes").PerformClick());
+
+        /// <summary>Add Color with a name and either L*a*b* dial values or a device spectrum.</summary>
+        private static void AddColor(string name, decimal[] lab, double[] spectrum = null)
+        {
+            Answer(() => Click("addColorButton"), ("StandardsAverageDlg", f =>
+            {
+                Field<TextBox>(f, "nameTextBox").Text = name;
+                if (spectrum != null)
+                    Call(f, "addRef31FromDevice", spectrum, false);
+                else
+                {
+                    Field<NumericUpDown>(f, "LDial").Value = lab[0];
+                    Field<NumericUpDown>(f, "aDial").Value = lab[1];
+                    Field<NumericUpDown>(f, "bDial").Value = lab[2];
+                }
+                Field<Button>(f, "saveButton").PerformClick();
+                if (f.DialogResult == DialogResult.None) Field<Button>(f, "cancelButton").PerformClick();
+            }));
+        }
+
+        private static void Import(string path) =>
+            Answer(() => Field<ToolStripMenuItem>(W, "importFromFileMenuItem").PerformClick(), FileDialog(path),
+                Ok("SelectIlluminantObserver"),
+                ("ImportColorLibraryDlg", f => { Call(f, "selectAllRows"); Field<Button>(f, "importButton").PerformClick(); }));
+
+        private static string Rows() => string.Join(",", Grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + ":" + r.Cells[2].Value));
+
+        /// <summary>The details view of the grid row: "name L a b C h density".</summary>
+        private static string Details(int row)
+        {
+            Grid.ClearSelection();
+            Grid.Rows[row].Selected = true;
+            var view = Field<ColorDetailsView>(W, "colorDetailsView2");
+            return string.Join(" ", new[] { "nameBox", "LValue", "aValue", "bValue", "CValue", "hValue", "densityValue" }
+                .Select(n => All(view).First(c => c.Name == n).Text));
+        }
+
+        private static string Tags(TreeNode book) => string.Join(",", book.Nodes.Cast<TreeNode>().Select(n => n.Text));
+
+        public string AddByLabAndBySpectrum()
+        {
+            return InNewBook(() =>
+            {
+                AddColor("Lab Red", new[] { 50m, 60m, 30m });
+                AddColor("Flat Half", null, Enumerable.Repeat(0.5, 31).ToArray());
+                AddColor("Lab Red", new[] { 1m, 2m, 3m });
+                string seen = Rows() + "|" + Details(0) + "|" + Details(1) + "|" + MessageBoxes;
+                Click("saveAsButton");
+                return seen;
+            });
+        }
+
+        public string SaveAndSelectAgain()
+        {
+            return InNewBook(() =>
+            {
+                AddColor("Saved Red", new[] { 50m, 60m, 30m });
+                AddColor("Saved Half", null, Enumerable.Repeat(0.5, 31).ToArray());
+                TreeNode book = Tree.SelectedNode;
+                string swatches = string.Join(",", Grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Style.BackColor.ToArgb()));
+                Click("saveAsButton");
+                string saved = Tags(book) + "|" + W.IsDirty() + "|" + Field<Button>(W, "exportButton").Enabled;
+                Tree.SelectedNode = book.Parent;
+                Tree.SelectedNode = book;
+                return saved + "|" + Rows() + "|" + W.IsDirty() + "|" + (swatches == string.Join(",", Grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Style.BackColor.ToArgb()))) + "|" + MessageBoxes;
+            });
+        }
+
+        public string SearchAndCompare()
+        {
+            return InNewBook(() =>
+            {
+                AddColor("Search Red", new[] { 50m, 60m, 30m });
+                AddColor("Search Blue", new[] { 40m, 10m, -50m });
+                Click("saveAsButton");
+                Field<Zalterix.CommonControls.TabBar>(W, "tabBar2").SelectedIndex = 1;
+                var panel = Field<StandardsSearchPanel>(W, "standardsSearchPanel1");
+                var results = Field<DataGridView>(panel, "searchResultsGridView");
+                Func<string, string> byName = name =>
+                {
+                    Field<TextBox>(panel, "nameTextBox").Text = name;
+                    Call(panel, "searchButton_Click", panel, EventArgs.Empty);
+                    return string.Join(",", results.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value));
+                };
+                string found = byName("Search Red") + "|" + byName("No such colour");
+                byName("Search Red");
+                Field<NumericUpDown>(panel, "dETolDial").Value = 200;
+                Field<ToolStripMenuItem>(panel, "deltaESearchToolStripMenuItem").PerformClick();
+                DataGridViewRow blue = results.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[1].Value == "Search Blue");
+                results.ClearSelection();
+                blue.Selected = true;
+                var details = Field<StandardsDetailsView>(W, "deltaEDetailsView");
+                found += "|" + blue.Cells[4].Value + "|" + Field<Label>(details, "deltaEResult").Text + " " + Field<Label>(details, "dEFormulaLabel").Text;
+                Field<Zalterix.CommonControls.TabBar>(W, "tabBar2").SelectedIndex = 0;
+                return found;
+            });
+        }
+
+        public string ImportCgatsSpectra(string path)
+        {
+            return InNewBook(() =>
+            {
+                Import(path);
+                string seen = Rows() + "|" + Details(0);
+                Click("saveAsButton");
+                return seen + "|" + W.IsDirty();
+            });
+        }
+
+        public string ImportCsv(string path, string badPath)
+        {
+            return InNewBook(() =>
+            {
+                Import(path);
+                Import(badPath);
+                string seen = Rows() + "|" + Details(1) + "|" + MessageBoxes;
+                Click("saveAsButton");
+                return seen;
+            });
+        }
+
+        public string Export(string path)
+        {
+            return InNewBook(() =>
+            {
+                AddColor("Export Half", null, Enumerable.Repeat(0.5, 31).ToArray());
+                AddColor("Export Quarter", null, Enumerable.Repeat(0.25, 31).ToArray());
+                Click("saveAsButton");
+                Answer(() => Click("exportButton"), Ok("ExportColorBookDlg"), FileDialog(path));
+                return MessageBoxes;
+            });
+        }
+
+        public string DeleteColorAndBook()
+        {
+            return InNewBook(() =>
+            {
+                AddColor("Kept", new[] { 50m, 0m, 0m });
+                AddColor("Deleted", new[] { 20m, 0m, 0m });
+                TreeNode book = Tree.SelectedNode;
+                TreeNode library = book.Parent;
+                Grid.ClearSelection();
+                Grid.Rows[1].Selected = true;
+                Click("deleteColorButton");
+                Click("saveAsButton");
+                string seen = Rows() + "|" + Tags(book) + "|" + Field<ColorDetailsView>(W, "colorDetailsView2").ColorObj;
+                Answer(() => Click("delButton"), Ok("MessageBox"));
+                int libraryId = ((ColorBranchTreeNode)library.Tag).Clib.Id;
+                ChromaDatabase.GlobalChromaDatabase.ClearColorLibrariesList();
+                ChromaDatabase.GlobalChromaDatabase.LoadColorLibraryList(false);
+                return seen + "|" + library.Nodes.Count + "|" + ChromaDatabase.GlobalChromaDatabase.ColorLibraryList.Single(l => l.Id == libraryId).ColorBooks.Length;
+            });
+        }
+    }
+
+    [Collection("RunningProgram")]
+    public class StandardsTests
+    {
+        private readonly RunningProgram _p;
+
+        public StandardsTests(RunningProgram p)
+        {
+            _p = p;
+            _p.SignIn();
+            _p.Program.ClearMessageBoxes();
+        }
+
+        private static string Temp(string name, string text)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "telraLor.Tests-" + Guid.NewGuid().ToString("N") + "-" + name);
+            File.WriteAllText(path, text);
+            return path;
+        }
+
+        [Fact]
+        public void ColoursAddedByLabAndBySpectrumShowTheirValuesAndANameIsNotUsedTwice()
+        {
+            string[] seen = _p.Call<StandardsSide>("AddByLabAndBySpectrum").Split('|');
+
+            Assert.Equal("1:Lab Red,2:Flat Half", seen[0]);
+            Assert.Equal("Lab Red 50.00 60.00 30.00 67.08 26.57 0.00", seen[1]);
+            Assert.Equal("Flat Half 76.07 0.00 0.00", string.Join(" ", seen[2].Split(' ').Take(5)));
+            Assert.Equal("0.30", seen[2].Split(' ').Last());
+            Assert.Equal("The name Lab Red already exists in the color book.", seen[3]);
+        }
+
+        [Fact]
+        public void ASavedBookShowsItsColoursIsUnchangedAndComesBackTheSame()
+        {
+            Assert.Equal("Saved Red,Saved Half|False|True|1:Saved Red,2:Saved Half|False|True|", _p.Call<StandardsSide>("SaveAndSelectAgain"));
+        }
+
+        [Fact]
+        public void SearchFindsAColourByNameAndDeltaESearchComparesTheOthersWithIt()
+        {
+            // CIE 1976 between L*a*b* 50 60 30 and 40 10 -50: sqrt(10² + 50² + 80²) = 94.87.
+            Assert.Equal("Search Red||94.87|94.87 CIE1976", _p.Call<StandardsSide>("SearchAndCompare"));
+        }
+
+        [Fact]
+        public void ImportedCgatsSpectraShowTheirLabUnderD50()
+        {
+            string wavelengths = string.Join("\t", Enumerable.Range(0, 36).Select(i => "SPECTRAL_NM" + (380 + 10 * i)));
+            string path = Temp("spectra.txt", "CGATS.17\nWEIGHTING_FUNCTION\t\"ILLUMINANT,\tD50\"\nWEIGHTING_FUNCTION\t\"OBSERVER,\t2 degree\"\n" +
+                "BEGIN_DATA_FORMAT\nSAMPLE_ID\tSAMPLE_NAME\t" + wavelengths + "\nEND_DATA_FORMAT\nBEGIN_DATA\n" +
+                "1\tHalf\t" + string.Join("\t", Enumerable.Repeat("0.5", 36)) + "\n2\tQuarter\t" + string.Join("\t", Enumerable.Repeat("0.25", 36)) + "\nEND_DATA\n");
+
+            string[] seen = _p.Call<StandardsSide>("ImportCgatsSpectra", path).Split('|');
+
+            Assert.Equal("1:Half,2:Quarter", seen[0]);
+            Assert.Equal("Half 76.07 0.00 0.00", string.Join(" ", seen[1].Split(' ').Take(4)));
+            Assert.Equal("False", seen[2]);
+        }
+
+        [Fact]
+        public void ImportedCsvLabColoursAreAddedAndAFileOfNoLibraryIsReported()
+        {
+            string path = Temp("inks.csv", "Library:,Inks\nName,L,a,b\nCyan,55.00,-37.00,-50.00\nYellow,89.00,-5.00,93.00\n");
+            string bad = Temp("bad.csv", "Name,L,a,b\nCyan,55.00,-37.00,-50.00\n");
+
+            Assert.Equal("1:Cyan,2:Yellow|Yellow 89.00 -5.00 93.00 93.13 93.08 0.00|Error loading " + bad, _p.Call<StandardsSide>("ImportCsv", path, bad));
+        }
+
+        [Fact]
+        public void AnExportedBookReadsBackWithItsSpectra()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "telraLor.Tests-" + Guid.NewGuid().ToString("N") + ".txt");
+
+            Assert.Equal("", _p.Call<StandardsSide>("Export", path));
+
+            var read = SelmeRia.CGATSFile.FromFile(path).ColorLibraries[0].Measurements.Cast<Zalterix.ZalterixDevices.SDMeasurement>().ToArray();
+            Assert.Equal(new[] { "Export Half", "Export Quarter" }, read.Select(m => m.Name));
+            Assert.Equal(new[] { 0.5, 0.25 }, read.Select(m => m.RemissionValue.Values[15]));
+            Assert.Equal(76.07, read[0].LabValue.L, 2);
+        }
+
+        [Fact]
+        public void ADeletedColourAndADeletedBookAreGone()
+        {
+            Assert.Equal("1:Kept|Kept||0|0", _p.Call<StandardsSide>("DeleteColorAndBook"));
+        }
+    }
+}
