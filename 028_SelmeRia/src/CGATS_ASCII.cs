@@ -557,8 +557,9 @@ namespace SelmeRia
 
             /// <summary>
             /// Builds a remission curve from columns named like nm380, 380nm or SPECTRAL_NM380 (as
-            /// CGATSFile writes them), in either case, whose wavelength is in Common.Ref31Wavelengths. Returns null when no column matches
-            /// and throws when the count is neither 16 nor 31.
+            /// CGATSFile writes them), in either case, whose wavelength is in
+            /// Common.Ref31Wavelengths. Returns null when no column matches and throws when the
+            /// count is neither 16 nor 31.
             /// </summary>
             public double[] GetRemission()
             {
