@@ -5,7 +5,6 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
-using Zalterix.Object;
 
 namespace telraLor.Tests
 {
@@ -32,7 +31,7 @@ namespace telraLor.Tests
         /// </summary>
         private static string InNewBook(Func<string> job)
         {
-            if (!OnUi(() => W.Visible))
+            if (!OnUi(() => Application.OpenForms.OfType<StandardsWindow>().Any(f => f.Visible)))
                 OpenModule("Standards");
             return OnUi(() =>
             {
