@@ -237,6 +237,7 @@ namespace telraLor.Tests
                 return VisiblePanels();
             }
             OnUi(() => Program.GetMethod("showLogin", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null));
+            // The login panel shows once the intro animation is over.
             DateTime until = DateTime.Now.AddSeconds(30);
             while (!OnUi(() => Home.LoginPanel.Visible) && DateTime.Now < until)
                 Thread.Sleep(200);
