@@ -324,7 +324,7 @@ namespace telraLor
             {
                 this.LoginFailed = true;
                 msg = telraLor.ChromaDatabase.GlobalChromaDatabase.LastError;
-                if (!msg.Contains("Invalid user name"))
+                if (!msg.Contains(StringConstants.InvalidUserNamePassword))
                     msg = "Login failed. Invalid server address or internet connection. Please check the internet connection, re-enter the server address, then try again .";
                 MessageBox.Show(msg, "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
