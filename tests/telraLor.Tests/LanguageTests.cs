@@ -10,17 +10,15 @@ namespace telraLor.Tests
     public sealed class LanguageSide : ProgramSide
     {
         /// <summary>
-        /// Chooses a language ("DE") in the login panel's list as a user does, which saves the
-        /// setting, and applies it as Program does on that change once the login panel has been
-        /// shown (SetLanguageFromUserSettings); then reads strings ("Table.Key,...") through the
-        /// resource managers of the program's string tables: their texts, " | " between.
+        /// Chooses a language ("DE") in the login panel's list as a user does (the saved setting's
+        /// change runs Program.SetLanguageFromUserSettings), then reads strings ("Table.Key,...")
+        /// through the resource managers of the program's string tables: their texts, " | " between.
         /// </summary>
         public string Choose(string language, string names)
         {
             return OnUi(() =>
             {
                 Field<ComboBox>(Home, "languageComboBox").SelectedItem = language;
-                Program.GetMethod("SetLanguageFromUserSettings").Invoke(null, null);
                 return string.Join(" | ", names.Split(',').Select(n => n.Split('.')).Select(n => ((ResourceManager)Program.Assembly.GetType("telraLor.Strings." + n[0])
                     .GetProperty("ResourceManager", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).GetString(n[1])));
             });
