@@ -157,8 +157,8 @@ namespace telraLor
         #endregion
 
         /// <summary>
-        /// Next is enabled only when at least one metric is checked on a row the color bar has. A
-        /// checked box on a hidden row does not count.
+        /// Next and Save are enabled only when at least one metric is checked on a row the color
+        /// bar has. A checked box on a hidden row does not count.
         /// </summary>
         private void updateControls()
         {
@@ -199,8 +199,8 @@ namespace telraLor
 
             nextButton.Enabled = (count > 0);
 
-            // Save is disabled every time this runs, so CanSave returns false afterwards.
-            saveButton.Enabled = false;
+            // Save, like Next, needs a metric that the color bar can report.
+            saveButton.Enabled = (count > 0);
         }
 
         /// <summary>

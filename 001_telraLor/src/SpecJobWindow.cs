@@ -8,14 +8,15 @@ using telraLor.Strings;
 namespace telraLor
 {
     /// <summary>
-    /// Editor of a spec job (template), as a wizard: the job's info, then its inks and tolerances,
-    /// then its metrics. Save stores the job (a new one is added, an existing one updated) after
+    /// Editor of a spec job (template), as a wizard: the job's info, its colour bar (the regions
+    /// to measure), its metrics, then its inks and tolerances. Save stores the job (a new one is added, an existing one updated) after
     /// the ColorDrive check; the dialog then closes with OK.
     /// </summary>
     public class SpecJobWindow : Form
     {
         private readonly Form m_parent;
         private readonly SpecJobInfoPanel specJobInfoPanel1;
+        private readonly SpectroEdgeRegionsPanel specJobRegionsPanel1;
         private readonly SpecJobInksTolerancesPanel specJobInksTolerancesPanel1;
         private readonly SpecJobMetricsPanel specJobMetricsPanel1;
         private Job m_job;
@@ -24,21 +25,31 @@ namespace telraLor
         {
             m_parent = parent;
             specJobInfoPanel1 = new SpecJobInfoPanel { Dock = DockStyle.Fill };
+            specJobRegionsPanel1 = new SpectroEdgeRegionsPanel { Dock = DockStyle.Fill, Visible = false };
             specJobInksTolerancesPanel1 = new SpecJobInksTolerancesPanel { Dock = DockStyle.Fill, Visible = false };
             specJobMetricsPanel1 = new SpecJobMetricsPanel { Dock = DockStyle.Fill, Visible = false };
 
-            specJobInfoPanel1.NextClicked += (s, e) => showPage(specJobInksTolerancesPanel1);
+            specJobInfoPanel1.NextClicked += (s, e) => showPage(specJobRegionsPanel1);
             specJobInfoPanel1.SaveClicked += (s, e) => save();
             specJobInfoPanel1.CancelClicked += (s, e) => cancel();
-            specJobInksTolerancesPanel1.BackClicked += (s, e) => showPage(specJobInfoPanel1);
-            specJobInksTolerancesPanel1.NextClicked += (s, e) => { if (specJobInksTolerancesPanel1.CanNext(true)) showPage(specJobMetricsPanel1); };
-            specJobInksTolerancesPanel1.SaveClicked += (s, e) => save();
-            specJobInksTolerancesPanel1.CancelClicked += (s, e) => cancel();
-            specJobMetricsPanel1.BackClicked += (s, e) => showPage(specJobInksTolerancesPanel1);
+            // The colour bar step writes its regions (and the colour bar made from them) into the
+            // job, so the metrics and inks pages load the new bar's rows.
+            specJobRegionsPanel1.BackClicked += (s, e) => showPage(specJobInfoPanel1);
+            specJobRegionsPanel1.NextClicked += (s, e) => { if (takeRegions()) showPage(specJobMetricsPanel1); };
+            specJobRegionsPanel1.SaveClicked += (s, e) => { if (takeRegions()) save(); };
+            specJobRegionsPanel1.CancelClicked += (s, e) => cancel();
+            specJobMetricsPanel1.BackClicked += (s, e) => showPage(specJobRegionsPanel1);
+            specJobMetricsPanel1.NextClicked += (s, e) => showPage(specJobInksTolerancesPanel1);
             specJobMetricsPanel1.SaveClicked += (s, e) => save();
             specJobMetricsPanel1.CancelClicked += (s, e) => cancel();
+            // The inks page is the last step; its Next (shown only where there are score cards)
+            // leads to the score card step, which has no page here.
+            specJobInksTolerancesPanel1.BackClicked += (s, e) => showPage(specJobMetricsPanel1);
+            specJobInksTolerancesPanel1.SaveClicked += (s, e) => save();
+            specJobInksTolerancesPanel1.CancelClicked += (s, e) => cancel();
 
             Controls.Add(specJobInfoPanel1);
+            Controls.Add(specJobRegionsPanel1);
             Controls.Add(specJobInksTolerancesPanel1);
             Controls.Add(specJobMetricsPanel1);
             ClientSize = new Size(1100, 760);
@@ -50,6 +61,7 @@ namespace telraLor
         public void LoadFromAdmin(ChromaDatabase dbase)
         {
             specJobInfoPanel1.LoadFromAdmin(dbase);
+            specJobRegionsPanel1.LoadFromAdmin(dbase);
             specJobInksTolerancesPanel1.LoadFromAdmin(dbase);
             specJobMetricsPanel1.LoadFromAdmin(dbase);
         }
@@ -63,6 +75,8 @@ namespace telraLor
             m_job = job;
             Text = string.IsNullOrEmpty(job.Name) ? MasterLocalizationList.NewJob : string.Format(MessageBoxStrings.Job, job.Name);
             specJobInfoPanel1.LoadFromJob(job, true, null);
+            specJobInfoPanel1.SetGroups();
+            specJobRegionsPanel1.LoadFromJob(job);
             bool pantoneError;
             specJobInksTolerancesPanel1.LoadFromJob(job, out pantoneError, job.HasPantoneColors());
             if (pantoneError)
@@ -84,8 +98,26 @@ namespace telraLor
 
         private void showPage(Control page)
         {
-            foreach (Control c in new Control[] { specJobInfoPanel1, specJobInksTolerancesPanel1, specJobMetricsPanel1 })
+            foreach (Control c in new Control[] { specJobInfoPanel1, specJobRegionsPanel1, specJobInksTolerancesPanel1, specJobMetricsPanel1 })
                 c.Visible = c == page;
+        }
+
+        /// <summary>
+        /// Writes the colour bar step into the job and loads the pages that follow it from the job.
+        /// False (the editor closes) when the job's PantoneLIVE colours cannot be read.
+        /// </summary>
+        private bool takeRegions()
+        {
+            specJobRegionsPanel1.SaveToJob(ref m_job);
+            bool pantoneError;
+            specJobInksTolerancesPanel1.LoadFromJob(m_job, out pantoneError, m_job.HasPantoneColors());
+            if (pantoneError)
+            {
+                cancel();
+                return false;
+            }
+            specJobMetricsPanel1.LoadFromJob(m_job);
+            return true;
         }
 
         private void cancel()

@@ -12,7 +12,9 @@ namespace Zalterix.CommonDialogs
 
         private static bool UserUnitsAreInches
         {
-            get { return !RegionInfo.CurrentRegion.IsMetric; }
+            // The region of the specific culture of the current one: the program may set a neutral
+            // culture ("EN"), whose region Mono does not give.
+            get { return !new RegionInfo(CultureInfo.CreateSpecificCulture(CultureInfo.CurrentCulture.Name).Name).IsMetric; }
         }
 
         public static double mm_to_UserUnits(double mm)

@@ -213,9 +213,11 @@ namespace ColorDatabaseServer
 
         /// <summary>
         /// One page of the job list. JobTemplateReturnType 0 lists templates, 1 jobs, anything
-        /// else both; the filter's name text (JobNameQuery, else SearchText) keeps the jobs whose
-        /// name holds it. Newest first. Table holds the jobs, Table1 the page and record counts,
-        /// Table2 the groups.
+        /// else both; the filter keeps the jobs within its selected ids, colour and scan counts and
+        /// last-modified span, of its job type and groups (where it does not show all of them),
+        /// whose name holds SearchText and compares with JobNameQuery as JobNameCompare says, in
+        /// its order (newest first without one). Table holds the jobs, Table1 the page and record
+        /// counts, Table2 the groups.
         /// </summary>
         public byte[] SelectByBatchAsCompressedDataSet(ChromaQA myChromaQa, JobBatchParams jbp)
         {
@@ -228,13 +230,38 @@ namespace ColorDatabaseServer
                 else if (jbp.JobTemplateReturnType == 1)
                     jobs = jobs.Where(j => !j.IsTemplate);
 
-                string text = jbp.JobFilter?.JobNameQuery;
-                if (string.IsNullOrEmpty(text))
-                    text = jbp.JobFilter?.SearchText;
-                if (!string.IsNullOrEmpty(text))
-                    jobs = jobs.Where(j => (j.Name ?? string.Empty).IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0);
+                JobFilter f = jbp.JobFilter;
+                Func<Job, object> order = j => j.ClientLastModified ?? j.CreateDate;
+                bool ascending = false;
+                if (f != null)
+                {
+                    jobs = jobs.Where(j => j.Id >= f.IdSelected[0] && j.Id <= f.IdSelected[1]
+                        && j.ColorCount >= f.ColorSelected[0] && j.ColorCount <= f.ColorSelected[1]
+                        && j.ScanCount >= f.ScanSelected[0] && j.ScanCount <= f.ScanSelected[1]);
+                    if (!f.ShowingAllJobTypes())
+                        jobs = jobs.Where(j => j.JobType == f.JobTypeSelected);
+                    if (!f.ShowingAllGroups())
+                        jobs = jobs.Where(j => (j.Groups ?? new Group[0]).Any(g => f.GroupsSelected.Contains(g.Name)));
+                    if (!f.ShowingAllLastModified())
+                        jobs = jobs.Where(j => (j.ClientLastModified ?? j.CreateDate) >= f.LastModSelected[0] && (j.ClientLastModified ?? j.CreateDate) <= f.LastModSelected[1]);
+                    if (!string.IsNullOrEmpty(f.SearchText))
+                        jobs = jobs.Where(j => (j.Name ?? string.Empty).IndexOf(f.SearchText, StringComparison.OrdinalIgnoreCase) >= 0);
+                    string query = f.JobNameQuery;
+                    if (!string.IsNullOrEmpty(query))
+                        jobs = jobs.Where(j => f.JobNameCompare == JobFilter.JobNameCompareType.Equals ? string.Equals(j.Name, query, StringComparison.OrdinalIgnoreCase)
+                            : f.JobNameCompare == JobFilter.JobNameCompareType.StartsWith ? (j.Name ?? string.Empty).StartsWith(query, StringComparison.OrdinalIgnoreCase)
+                            : (j.Name ?? string.Empty).IndexOf(query, StringComparison.OrdinalIgnoreCase) >= 0);
+                    switch (f.OrderByField)
+                    {
+                        case "Name": order = j => j.Name ?? string.Empty; break;
+                        case "JobTypeId": order = j => (int)j.JobType; break;
+                        case "ColorCount": order = j => j.ColorCount; break;
+                        case "Measurements": order = j => j.ScanCount; break;
+                    }
+                    ascending = f.OrderByDirection == JobFilter.OrderByDirectionType.Ascending;
+                }
 
-                Job[] all = jobs.OrderByDescending(j => j.ClientLastModified ?? j.CreateDate).ToArray();
+                Job[] all = (ascending ? jobs.OrderBy(order) : jobs.OrderByDescending(order)).ToArray();
                 int pageSize = jbp.PageSize > 0 ? jbp.PageSize : Math.Max(all.Length, 1);
                 int pageIndex = Math.Max(jbp.PageIndex, 1);
                 int pageCount = (all.Length + pageSize - 1) / pageSize;
