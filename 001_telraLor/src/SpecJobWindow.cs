@@ -76,6 +76,10 @@ namespace telraLor
             Text = string.IsNullOrEmpty(job.Name) ? MasterLocalizationList.NewJob : string.Format(MessageBoxStrings.Job, job.Name);
             specJobInfoPanel1.LoadFromJob(job, true, null);
             specJobInfoPanel1.SetGroups();
+            // A job without a markup gets the default one, which the colour bar step reads its
+            // settings from (stock width, press speed, bar code grade).
+            if (string.IsNullOrEmpty(job.SpectroXML))
+                job.SpectroXML = SpecJobInfoPanel.CreateDefaultMarkupFile(false).SerializeToString();
             specJobRegionsPanel1.LoadFromJob(job);
             bool pantoneError;
             specJobInksTolerancesPanel1.LoadFromJob(job, out pantoneError, job.HasPantoneColors());
