@@ -9,8 +9,8 @@ namespace telraLor
 {
     /// <summary>
     /// Editor of a spec job (template), as a wizard: the job's info, its colour bar (the regions
-    /// to measure), its metrics, then its inks and tolerances. Save stores the job (a new one is added, an existing one updated) after
-    /// the ColorDrive check; the dialog then closes with OK.
+    /// to measure), its metrics, then its inks and tolerances. Save stores the job (a new one is
+    /// added, an existing one updated) after the ColorDrive check; the dialog then closes with OK.
     /// </summary>
     public class SpecJobWindow : Form
     {

@@ -46,7 +46,7 @@ namespace telraLor.Tests
             OnUi(() =>
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).Reverse().ToArray())
-                    form.Close();
+                    form.DialogResult = DialogResult.Cancel;
             });
             foreach (IAsyncResult click in s_clicks.Values)
                 click.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(30));
@@ -124,7 +124,11 @@ namespace telraLor.Tests
                     Click(Field<object>(editor, "specJobInksTolerancesPanel1"), "saveButton");
                     return rows;
                 });
-                bool closed = Closed(editor);
+                // Save closes the editor, except where the program shows why it cannot save.
+                DateTime until = DateTime.Now.AddSeconds(5);
+                while (OnUi(() => editor.Visible) && DateTime.Now < until)
+                    Thread.Sleep(200);
+                bool closed = !OnUi(() => editor.Visible) && Closed(editor);
                 string seen = string.Join("|", groups, offered, closed, MessageBoxes, Listed(spec).Split(',')[0]);
                 return !closed ? seen : seen + ";" + OnUi(() =>
                 {
