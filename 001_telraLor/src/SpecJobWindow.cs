@@ -33,13 +33,14 @@ namespace telraLor
             specJobInfoPanel1.SaveClicked += (s, e) => save();
             specJobInfoPanel1.CancelClicked += (s, e) => cancel();
             // The colour bar step writes its regions (and the colour bar made from them) into the
-            // job, so the metrics and inks pages load the new bar's rows.
+            // job, so the metrics page loads the new bar's rows; the metrics step writes the
+            // metrics, so the inks page shows the rows of the metrics chosen.
             specJobRegionsPanel1.BackClicked += (s, e) => showPage(specJobInfoPanel1);
-            specJobRegionsPanel1.NextClicked += (s, e) => { if (takeRegions()) showPage(specJobMetricsPanel1); };
-            specJobRegionsPanel1.SaveClicked += (s, e) => { if (takeRegions()) save(); };
+            specJobRegionsPanel1.NextClicked += (s, e) => { takeRegions(); showPage(specJobMetricsPanel1); };
+            specJobRegionsPanel1.SaveClicked += (s, e) => { takeRegions(); save(); };
             specJobRegionsPanel1.CancelClicked += (s, e) => cancel();
             specJobMetricsPanel1.BackClicked += (s, e) => showPage(specJobRegionsPanel1);
-            specJobMetricsPanel1.NextClicked += (s, e) => showPage(specJobInksTolerancesPanel1);
+            specJobMetricsPanel1.NextClicked += (s, e) => { if (takeMetrics()) showPage(specJobInksTolerancesPanel1); };
             specJobMetricsPanel1.SaveClicked += (s, e) => save();
             specJobMetricsPanel1.CancelClicked += (s, e) => cancel();
             // The inks page is the last step; its Next (shown only where there are score cards)
@@ -107,12 +108,21 @@ namespace telraLor
         }
 
         /// <summary>
-        /// Writes the colour bar step into the job and loads the pages that follow it from the job.
-        /// False (the editor closes) when the job's PantoneLIVE colours cannot be read.
+        /// Writes the colour bar step into the job and loads the metrics page from the job.
         /// </summary>
-        private bool takeRegions()
+        private void takeRegions()
         {
             specJobRegionsPanel1.SaveToJob(ref m_job);
+            specJobMetricsPanel1.LoadFromJob(m_job);
+        }
+
+        /// <summary>
+        /// Writes the metrics step into the job and loads the inks page from the job. False (the
+        /// editor closes) when the job's PantoneLIVE colours cannot be read.
+        /// </summary>
+        private bool takeMetrics()
+        {
+            specJobMetricsPanel1.SaveToJob(ref m_job);
             bool pantoneError;
             specJobInksTolerancesPanel1.LoadFromJob(m_job, out pantoneError, m_job.HasPantoneColors());
             if (pantoneError)
@@ -120,7 +130,6 @@ namespace telraLor
                 cancel();
                 return false;
             }
-            specJobMetricsPanel1.LoadFromJob(m_job);
             return true;
         }
 

@@ -82,9 +82,10 @@ namespace telraLor.Tests
         /// <summary>
         /// A new template in the editor: its name, then on the colour bar step a stored bar of
         /// paper and the process solids and the stock width, then substrate and process solid
-        /// Delta E on the metrics step, Save on the inks step: "groups checked|metric rows
-        /// offered|editor closed|message boxes|first listed", then where it closed the stored template
-        /// "patches|has its markup|substrate Delta E|groups".
+        /// Delta E on the metrics step, the inks filled in at run time and Save on the inks step:
+        /// "groups checked|metric rows offered|editor closed|message boxes|first listed", then
+        /// where it closed the stored template "patches|standards|has its markup|substrate Delta
+        /// E|groups".
         /// </summary>
         public string MakeTemplate(string name)
         {
@@ -121,6 +122,7 @@ namespace telraLor.Tests
                     Field<CheckBox>(metrics, "processSolidsDECheckBox").Checked = true;
                     string rows = string.Join(",", new[] { "substrateRow", "solidsRow", "tintsRow", "overprintsRow", "grayBalanceRow" }.Where(r => Field<Control>(metrics, r).Visible));
                     Click(metrics, "nextButton");
+                    SpecJobInfoPanel.SetAllComboBoxesToFillInAtRunTime(Field<telraLor.ChromaSpec.SpecJobInksTolerancesPanel>(editor, "specJobInksTolerancesPanel1").InksPanel);
                     Click(Field<object>(editor, "specJobInksTolerancesPanel1"), "saveButton");
                     return rows;
                 });
@@ -134,7 +136,7 @@ namespace telraLor.Tests
                 {
                     DataRow row = Db.SelectAllJobIdNameList().Rows.Cast<DataRow>().Last(r => (string)r["Name"] == name);
                     Job job = Db.GetJob(null, (int)row["Id"], showWait: false, gettingTemplate: true);
-                    return string.Join("|", job.ColorBar.Patches.Length, job.IsVisionJob, job.AllowSubstrateDE, string.Join(",", job.Groups.Select(g => g.Name)));
+                    return string.Join("|", job.ColorBar.Patches.Length, job.Standards.Length, job.IsVisionJob, job.AllowSubstrateDE, string.Join(",", job.Groups.Select(g => g.Name)));
                 });
             }
             finally
@@ -222,7 +224,7 @@ namespace telraLor.Tests
         [Fact]
         public void ATemplateMadeInTheEditorIsStoredWithItsColourBar()
         {
-            Assert.Equal("Default|substrateRow,solidsRow|True||Label run;5|True|True|Default", _p.Call<SpecSide>("MakeTemplate", "Label run"));
+            Assert.Equal("Default|substrateRow,solidsRow|True||Label run;5|5|True|True|Default", _p.Call<SpecSide>("MakeTemplate", "Label run"));
         }
 
         [Fact]
