@@ -17,7 +17,7 @@ namespace telraLor.Tests
     {
         private static AdminWindow Admin => AdminWindow.GlobalAdminWindow;
 
-        private static void Click(Control control) =>
+        internal static void Click(Control control) =>
             typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
 
         private static Label[] Tabs => Field<Control>(Admin, "tabBar1").Controls.OfType<Label>().Where(l => l.Name.StartsWith("tab") && l.Visible).OrderBy(l => l.Top).ToArray();
@@ -25,7 +25,7 @@ namespace telraLor.Tests
         private static UserControl ShownPanel => Admin.Controls.OfType<UserControl>().Single(c => c.Visible);
 
         /// <summary>Clicks the tab with this title and returns the panel it shows.</summary>
-        private static T SelectTab<T>(string title) where T : Control
+        internal static T SelectTab<T>(string title) where T : Control
         {
             Click(Tabs.Single(t => t.Text == title));
             return (T)(Control)ShownPanel;
@@ -35,7 +35,7 @@ namespace telraLor.Tests
         /// Opens Admin from the home panel, does the work in it, and goes back with the navigation
         /// bar's Home button, where the next test begins.
         /// </summary>
-        private static string InAdmin(Func<string> work)
+        internal static string InAdmin(Func<string> work)
         {
             OpenModule("Admin");
             try
@@ -52,7 +52,7 @@ namespace telraLor.Tests
         /// Clicks (without waiting) what opens a modal dialog T, runs work in the dialog once it is
         /// up, then waits until the click's handler has returned.
         /// </summary>
-        private string InDialog<T>(Action click, Func<T, string> work) where T : Form
+        internal string InDialog<T>(Action click, Func<T, string> work) where T : Form
         {
             IAsyncResult clicked = Home.BeginInvoke(click);
             DateTime until = DateTime.Now.AddSeconds(30);
@@ -70,7 +70,7 @@ namespace telraLor.Tests
             return seen;
         }
 
-        private static string Ok(Form dlg, string seen = "")
+        internal static string Ok(Form dlg, string seen = "")
         {
             Field<Button>(dlg, "okButton").PerformClick();
             return seen;
@@ -83,12 +83,12 @@ namespace telraLor.Tests
         }
 
         /// <summary>A property of the object that an AdminObjectDlg edits in its grid.</summary>
-        private static PropertyDescriptor GridProperty(AdminObjectDlg dlg, string name)
+        internal static PropertyDescriptor GridProperty(AdminObjectDlg dlg, string name)
         {
             return TypeDescriptor.GetProperties(Field<PropertyGrid>(dlg, "propertyGrid").SelectedObject)[name];
         }
 
-        private static string Rows(DataGridView grid, int column) =>
+        internal static string Rows(DataGridView grid, int column) =>
             string.Join(";", grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[column].Value)));
 
         /// <summary>

@@ -219,7 +219,7 @@ namespace telraLor.Strings {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ColorDrive approval is required..
+        ///   Looks up a localized string similar to The values are approved by ColorDrive..
         /// </summary>
         internal static string ColorDriveAprroval {
             get {
