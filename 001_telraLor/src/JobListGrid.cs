@@ -842,7 +842,11 @@ namespace telraLor
                 // Formatted with the current culture's date and time pattern.
                 rowToAdd[7] = utcLastModified.ToString();
 
-                jobGridView.Rows.Add(rowToAdd);
+                // The row gets its values before it is added: Mono makes an added row current, and
+                // raises SelectionChanged, before Rows.Add(values) has filled its cells.
+                var row = new DataGridViewRow();
+                row.CreateCells(jobGridView, rowToAdd);
+                jobGridView.Rows.Add(row);
             }
 
             // Handlers that check IsLoading (sort box, run-jobs checkbox, Templates/Jobs toggle)

@@ -154,6 +154,10 @@ namespace Zalterix.Object
                 job.JobType = (JobType)Convert.ToInt32(dr["JobType"], System.Globalization.CultureInfo.InvariantCulture);
             if (cols.Contains("ScanCount") && dr["ScanCount"] != DBNull.Value)
                 job.ScanCount = Convert.ToInt32(dr["ScanCount"], System.Globalization.CultureInfo.InvariantCulture);
+            if (cols.Contains("ColorCount") && dr["ColorCount"] != DBNull.Value)
+                job.ColorCount = Convert.ToInt32(dr["ColorCount"], System.Globalization.CultureInfo.InvariantCulture);
+            if (cols.Contains("GroupNameList") && dr["GroupNameList"] != DBNull.Value)
+                job.Groups = dr["GroupNameList"].ToString().Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(name => new Group { Name = name }).ToArray();
             if (cols.Contains("UtcClientLastModified"))
                 job.ClientLastModified = Helper.ConvertTimeFromUtc2(myChromaQA, dr["UtcClientLastModified"]);
             return job;

@@ -174,6 +174,9 @@ namespace ColorDatabaseServer
             table.Columns.Add("UserName", typeof(string));
             table.Columns.Add("IsTemplate", typeof(bool));
             table.Columns.Add("JobType", typeof(int));
+            table.Columns.Add("ScanCount", typeof(int));
+            table.Columns.Add("ColorCount", typeof(int));
+            table.Columns.Add("GroupNameList", typeof(string));
             table.Columns.Add("UtcClientLastModified", typeof(string));
             if (withData)
                 table.Columns.Add("JobData", typeof(string));
@@ -185,6 +188,9 @@ namespace ColorDatabaseServer
                 row["UserName"] = (object)job.UserName ?? DBNull.Value;
                 row["IsTemplate"] = job.IsTemplate;
                 row["JobType"] = (int)job.JobType;
+                row["ScanCount"] = job.ScanCount;
+                row["ColorCount"] = job.ColorCount;
+                row["GroupNameList"] = job.GroupNameList;
                 row["UtcClientLastModified"] = (object)DataSets.UtcText(job.ClientLastModified) ?? DBNull.Value;
                 if (withData)
                     row["JobData"] = Database.ToXml(job);
