@@ -302,12 +302,49 @@ namespace telraLor
     }
 
     /// <summary>
-    /// The report window of the match module: the same report window, started the same way.
+    /// The report window of the match module: the match report's options
+    /// (MatchReportFlatCheckBoxPanel: report type, sample set or range, logo, sections) on the
+    /// left and the report laid out on the right, drawn again whenever an option changes.
     /// </summary>
-    public class MatchReportWizard : ReportWizard
+    public class MatchReportWizard : Form
     {
-        public MatchReportWizard(bool resetGuid) : base(resetGuid)
+        private readonly MatchReportFlatCheckBoxPanel optionsPanel;
+        private readonly ReportView reportView1;
+        private ChromaDatabase m_dbase;
+        private Job m_job;
+
+        public MatchReportWizard()
         {
+            optionsPanel = new MatchReportFlatCheckBoxPanel { Dock = DockStyle.Left };
+            optionsPanel.TemplateChanged += (s, e) => reloadReport();
+            optionsPanel.ScanSelectionChanged += (s, e) => reloadReport();
+            reportView1 = new ReportView { Dock = DockStyle.Fill };
+            Controls.Add(reportView1);
+            Controls.Add(optionsPanel);
+            Text = MasterLocalizationList.Results;
+            ClientSize = new Size(1400, 900);
+            StartPosition = FormStartPosition.CenterParent;
+            ShowIcon = false;
+        }
+
+        /// <summary>
+        /// Fills the options for the job (its sample sets; the report types it supports) and
+        /// shows its report.
+        /// </summary>
+        public void LoadData(ChromaDatabase dbase, Job job)
+        {
+            m_dbase = dbase;
+            m_job = job;
+            optionsPanel.SetJob(job);
+            optionsPanel.UpdateTypeComboboxOptions(job);
+            Text = string.Format(MessageBoxStrings.Job, job.Name);
+            reloadReport();
+        }
+
+        private void reloadReport()
+        {
+            if (m_job == null) return;
+            reportView1.LoadReport(optionsPanel.GetReportTemplate(), m_dbase, m_job, optionsPanel.SelectedScanIndexes, new int[0]);
         }
     }
 

@@ -2661,7 +2661,7 @@ namespace telraLor {
         private void RunReport(Job job) {
             if (job == null) return;
             this.Cursor = Cursors.WaitCursor;
-            MatchReportWizard reportWizard = new MatchReportWizard(false);
+            MatchReportWizard reportWizard = new MatchReportWizard();
             reportWizard.LoadData(ChromaDatabase.GlobalChromaDatabase, job);
             // The cursor is reset before the modal wizard opens.
             this.Cursor = Cursors.Default;

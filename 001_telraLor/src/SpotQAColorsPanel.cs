@@ -811,7 +811,7 @@ namespace telraLor
                     // colorTypeFromDestIndex for the row the standard lands in.
                     col.SetCMYKPlusN(new Zalterix.Object.ColorCMYKPlusN((Zalterix.Object.ColorCMYKPlusN.ColorType)(8 + i)));
                     if (namedDest != null && namedDest.Text != Strings.MasterLocalizationList.NoneSelected)
-                        InsertColor(col, i, true, !dlgLoading);
+                        InsertColor(col, i, false, !dlgLoading);
                     else
                         addDestinationRow(col, true, !dlgLoading, i);
                 }

@@ -189,7 +189,9 @@ namespace ColorDatabaseServer
                 row["IsTemplate"] = job.IsTemplate;
                 row["JobType"] = (int)job.JobType;
                 row["ScanCount"] = job.ScanCount;
-                row["ColorCount"] = job.ColorCount;
+                // A job added without its count (the program counts a press job's solids when it
+                // updates one) is counted the same way.
+                row["ColorCount"] = job.ColorCount != 0 || job.ColorBar == null ? job.ColorCount : job.ColorBar.CountUniquePatchesOfType(PatchType.PATCH_TYPE_SOLIDS);
                 row["GroupNameList"] = job.GroupNameList;
                 row["UtcClientLastModified"] = (object)DataSets.UtcText(job.ClientLastModified) ?? DBNull.Value;
                 if (withData)
