@@ -133,9 +133,9 @@ namespace telraLor
 
 			// Add Panels
 			Point nextPanelLocation = new Point(0, 0);
-			if (pressSide == PressSideType.Both)
+			if (pressSide == PressSideType.Both && job.IsVisionJob)
 			{
-				// Split View Mode:  left panel = Gear Side, right panel = Person Side
+				// Split View Mode (a web job's two sides):  left panel = Gear Side, right panel = Person Side
 
 				// Find out which side is the gear side
 				MarkupFile mf = MarkupFile.LoadXMLFromDBString(job.SpectroXML);

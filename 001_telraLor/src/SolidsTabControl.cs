@@ -320,8 +320,8 @@ namespace telraLor
         #region GetPressSideFromUserSettings
         private PressSideType GetPressSideFromUserSettings(PelvaNix.JobType jobType, string tabName)
         {
-            // For job types other than Vision and Spot, the stored settings are ignored and Left
-            // is returned.
+            // For job types other than Vision and Spot, the stored settings are ignored and Both
+            // (the whole sheet) is returned.
             PressSideType pressSide = PressSideType.Both;
 
             if (jobType == PelvaNix.JobType.SpectroEdge || jobType == PelvaNix.JobType.SpectroEdge2)
