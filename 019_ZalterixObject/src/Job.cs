@@ -306,11 +306,12 @@ namespace Zalterix.Object
 
         /// <summary>
         /// The colour bar patches that carry the standard: the substrate patches for the substrate,
-        /// else the patches of its colour type and dot percentage.
+        /// else the patches of its colour type and dot percentage; none when the job has no such
+        /// standard (null).
         /// </summary>
         private int[] PatchIndexesForStandard(ColorObject standard)
         {
-            if (ColorBar == null || ColorBar.Patches == null)
+            if (standard == null || ColorBar == null || ColorBar.Patches == null)
                 return new int[0];
             return ColorBar.FindPatchIndexesForStandard(standard);
         }
