@@ -1,0 +1,147 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Net;
+using System.Threading;
+using System.Windows.Forms;
+using DaldaVex.OmniConnect;
+using DaldaVex.OmniConnect.Devices;
+using Xunit;
+using Zalterix.ColorLibrary;
+using Zalterix.Object;
+
+namespace telraLor.Tests
+{
+    /// <summary>
+    /// Press and Match runs, signed in behind the licence: a job stored with paper, C, M, Y and K
+    /// (ISO 12647-2:2013 PC1) is run from the Press window's list, and the OmniSim simulator's
+    /// listener (as Program adds it with the setting OmniSimEnable) takes the readings, sent as
+    /// the OmniSim stand-in sends them.
+    /// </summary>
+    public sealed class PressSide : ProgramSide
+    {
+        private static ChromaDatabase Db => ChromaDatabase.GlobalChromaDatabase;
+
+        private static Job StoredJob(string name, bool spot)
+        {
+            ISOColors.GlobalIsoColors.LoadFiles();
+            ColorObject[] iso = ISOColors.GlobalIsoColors.FindColorsForStandard("ISO 12647-2:2013 PC1");
+            ColorObject[] solids = new[] { "Cyan", "Magenta", "Yellow", "Black" }.Select(n => iso.First(c => c.Name == n)).Take(spot ? 1 : 4).ToArray();
+            var job = new Job
+            {
+                Name = name, JobType = JobType.Basic, IsSpotJob = spot,
+                Illuminant = IlluminantType.D50, Observer = ObserverType.CIE_1931, MeasurementCondition = MeasurementConditionType.M0,
+                ProcessDeltaEFormula = DeltaEFormulaType.CIE1976, SpotDeltaEFormula = DeltaEFormulaType.CIE1976, DensityFilter = FilterType.STATUS_T_FILTER,
+                Standards = new[] { iso.First(c => c.ObjectType == ColorObjectType.Substrate) }.Concat(solids).ToArray(),
+                Tolerances = solids.Select(s => new Tolerance(s.GetColorType(), s.Name, 5, DeltaEFormulaType.CIE1976, 0.15)).ToArray(),
+            };
+            job.ColorBar.Name = name;
+            job.ColorBar.Patches = solids.Select(s => new Patch(s)).ToArray();
+            job.ColorBar.NumPatchesDown = 1;
+            job.ColorBar.NumRowPatches = new[] { job.ColorBar.NumPatchesAcross = solids.Length };
+            return Db.AddJob(job);
+        }
+
+        /// <summary>Selects the job's row in the module window's list and clicks its Run button: the row's cells.</summary>
+        private static string RunFromList(Form window, string name)
+        {
+            var grid = Field<JobListGrid>(window, "jobListGrid1").jobGridView;
+            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[1].Value == name);
+            grid.ClearSelection();
+            row.Selected = true;
+            Field<Button>(window, "jobRunButton").PerformClick();
+            return string.Join(",", row.Cells.Cast<DataGridViewCell>().Skip(1).Take(6).Select(c => c.Value));
+        }
+
+        /// <summary>
+        /// Stores the job, runs it from the Press list, opens the Measure tab and measures the
+        /// paper and the four patches through the OmniSim listener on port, then saves the run:
+        /// "list row|run window visible|solids table rows|message boxes|scans stored".
+        /// </summary>
+        public string RunPressJob(string name, int port)
+        {
+            ClearMessageBoxes();
+            int id = OnUi(() => StoredJob(name, false).Id);
+            Form press = OpenModule("Press");
+            string row = OnUi(() => RunFromList(press, name));
+            var run = OnUi(() => Application.OpenForms.OfType<PressRunWindow>().First());
+            var panel = OnUi(() => Field<PressRunMeasurePanel>(run, "jobRunMeasurePanel1"));
+            OnUi(() =>
+            {
+                Label tab = Field<Label>(run, "measureTab");
+                typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(tab, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+                typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(tab, new object[] { EventArgs.Empty });
+                ((DeviceRegistry)Program.GetField("OmniRegistry").GetValue(null)).AddDeviceFactory(new OmniSimFactory($"http://localhost:{port}/"));
+            });
+            using (var omniSim = new WebClient())
+            {
+                omniSim.DownloadString($"http://localhost:{port}/connect");
+                foreach (double reflectance in new[] { 0.9, 0.5, 0.4, 0.3, 0.05 })
+                    omniSim.DownloadString($"http://localhost:{port}/send/m0?ref31=" + string.Join(",", Enumerable.Repeat(reflectance.ToString(CultureInfo.InvariantCulture), 31)));
+            }
+            string rows = OnUi(() =>
+            {
+                var grid = Field<DataGridView>(Field<Control>(Field<Control>(panel, "solidsTabControl1"), "solidsTablePanel1"), "dataGridView1");
+                return string.Join(";", grid.Rows.Cast<DataGridViewRow>().Select(r => $"{r.Cells[2].Value} {r.Cells[6].Value} {((double[])r.Cells[9].Value)[0]:F2} {r.Cells[17].Value}"));
+            });
+            return OnUi(() =>
+            {
+                string visible = run.Visible.ToString();
+                Field<Button>(panel, "saveButton").PerformClick();
+                Field<Button>(run, "backButton").PerformClick();
+                HomeWin.GotoHome(press);
+                return string.Join("|", row, visible, rows, MessageBoxes, Db.GetJob(null, id, showWait: false).ScanCount);
+            });
+        }
+
+        /// <summary>Stores a spot job with one colour and runs it from the Match list: "list row|measure window visible|message boxes".</summary>
+        public string RunMatchJob(string name)
+        {
+            ClearMessageBoxes();
+            OnUi(() => StoredJob(name, true));
+            Form match = OpenModule("Match");
+            return OnUi(() =>
+            {
+                // The getting-started dialog (modal) is turned off as its own check box does.
+                var settings = (System.Configuration.ApplicationSettingsBase)Program.Assembly.GetType("telraLor.Properties.Settings").GetProperty("UserSettings").GetValue(null);
+                settings["DoNotShowGettingStartedDlg"] = true;
+                string row = RunFromList(match, name);
+                SpotMeasureDlg measure = Application.OpenForms.OfType<SpotMeasureDlg>().FirstOrDefault();
+                string seen = string.Join("|", row, measure?.Visible, MessageBoxes);
+                measure?.Hide();
+                HomeWin.GotoHome(match);
+                return seen;
+            });
+        }
+    }
+
+    [Collection("RunningProgram")]
+    public class PressTests
+    {
+        private readonly RunningProgram _p;
+
+        public PressTests(RunningProgram p)
+        {
+            _p = p;
+            _p.SignIn();
+        }
+
+        [Fact]
+        public void AnOmniSimReadingLandsInThePressRunWithItsComputedValues()
+        {
+            // Paper, then flat 50, 40, 30 and 5 % reflectance for C, M, Y, K. 50 %: L* 76.07, a* b*
+            // 0; ΔE*76 to the standard cyan (56, -36, -51) is 65.57; density -log10(0.5) = 0.30.
+            // The list row counts the job's 4 colours.
+            string run = _p.Call<PressSide>("RunPressJob", "Press run", StartSide.ClosedPort());
+            Assert.Equal("Press run,SpectroDens,Job,4,0,|True|100% C 76.07 0.00 0.00 65.57 0.30;100% M 69.47 0.00 0.00 78.12 0.40;"
+                + "100% Y 61.65 0.00 0.00 97.02 0.52;100% K 26.73 0.00 0.00 10.73 1.30||1", run);
+        }
+
+        [Fact]
+        public void TheMatchRunWindowOpensForASpotJob()
+        {
+            Assert.Equal("Match run,SpectroDens,Job,1,0,|True|", _p.Call<PressSide>("RunMatchJob", "Match run"));
+        }
+    }
+}
