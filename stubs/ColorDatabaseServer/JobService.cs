@@ -174,6 +174,9 @@ namespace ColorDatabaseServer
             table.Columns.Add("UserName", typeof(string));
             table.Columns.Add("IsTemplate", typeof(bool));
             table.Columns.Add("JobType", typeof(int));
+            table.Columns.Add("ScanCount", typeof(int));
+            table.Columns.Add("ColorCount", typeof(int));
+            table.Columns.Add("GroupNameList", typeof(string));
             table.Columns.Add("UtcClientLastModified", typeof(string));
             if (withData)
                 table.Columns.Add("JobData", typeof(string));
@@ -185,6 +188,11 @@ namespace ColorDatabaseServer
                 row["UserName"] = (object)job.UserName ?? DBNull.Value;
                 row["IsTemplate"] = job.IsTemplate;
                 row["JobType"] = (int)job.JobType;
+                row["ScanCount"] = job.ScanCount;
+                // A job added without its count (the program counts a press job's solids when it
+                // updates one) is counted the same way.
+                row["ColorCount"] = job.ColorCount != 0 || job.ColorBar == null ? job.ColorCount : job.ColorBar.CountUniquePatchesOfType(PatchType.PATCH_TYPE_SOLIDS);
+                row["GroupNameList"] = job.GroupNameList;
                 row["UtcClientLastModified"] = (object)DataSets.UtcText(job.ClientLastModified) ?? DBNull.Value;
                 if (withData)
                     row["JobData"] = Database.ToXml(job);
