@@ -2068,7 +2068,7 @@ namespace telraLor
             return colorObj;
         }
 
-        private Zalterix.Object.ColorObject[] createDefaultProcessColors()
+        internal static Zalterix.Object.ColorObject[] createDefaultProcessColors()
         {
             Zalterix.Object.ColorObject[] processColors = new Zalterix.Object.ColorObject[8];
 
@@ -2086,7 +2086,7 @@ namespace telraLor
             return processColors;
         }
 
-        private Zalterix.Object.ColorObject[] createDefaultSpotColors()
+        internal static Zalterix.Object.ColorObject[] createDefaultSpotColors()
         {
             Zalterix.Object.ColorObject[] spotColors = new Zalterix.Object.ColorObject[8];
 

@@ -16,7 +16,6 @@ namespace telraLor
             InitializeComponent();
             sideBox.Visible = showSide;
 
-            ColorSpecification spec = new ColorSpecification();
             ColorObject[] process = createDefaultProcessColors();
             for (int i = 0; i < process.Length; i++)
                 setSolidAndTintPatches(process[i], findProcessSolidSwatchAtIndex(i),
@@ -28,18 +27,7 @@ namespace telraLor
                     findSpotDotSwatch1AtIndex(i), findSpotDotSwatch2AtIndex(i),
                     findSpotDotSwatch3AtIndex(i), findSpotDotSwatch4AtIndex(i));
 
-            ColorObject paper = CreateColorObject(ColorCMYKPlusN.ColorType.Undefined, Color.White, spec);
-            paper.ObjectType = ColorObjectType.Substrate;
-            paper.Name = "Paper";
-            PAP_swatch.Patch = new Patch(paper);
-            MY_swatch.Patch = new Patch(CreateColorObject(ColorCMYKPlusN.ColorType.MY, Color.Red, spec));
-            CY_swatch.Patch = new Patch(CreateColorObject(ColorCMYKPlusN.ColorType.CY, Color.Green, spec));
-            CM_swatch.Patch = new Patch(CreateColorObject(ColorCMYKPlusN.ColorType.CM, Color.Blue, spec));
-            CMY_swatch.Patch = new Patch(CreateColorObject(ColorCMYKPlusN.ColorType.CMY, Color.FromArgb(40, 40, 40), spec));
-            // The G7 gray patches: highlight contrast, highlight range and shadow contrast.
-            HC_swatch.Patch = new Patch(CreateColorObject(ColorCMYKPlusN.ColorType.CMY25, Color.FromArgb(190, 190, 190), spec));
-            HR_swatch.Patch = new Patch(CreateColorObject(ColorCMYKPlusN.ColorType.CMY50, Color.FromArgb(128, 128, 128), spec));
-            SC_swatch.Patch = new Patch(CreateColorObject(ColorCMYKPlusN.ColorType.CMY75, Color.FromArgb(70, 70, 70), spec));
+            setPaperOverprintAndGrayPatches(PAP_swatch, MY_swatch, CY_swatch, CM_swatch, CMY_swatch, HC_swatch, HR_swatch, SC_swatch);
 
             tintLabel1.Click += tintLabel_Click;
             tintLabel2.Click += tintLabel_Click;
@@ -56,7 +44,26 @@ namespace telraLor
             updateControls();
         }
 
-        private static void setSolidAndTintPatches(ColorObject solid, PatchControl solidSwatch, params PatchControl[] tintSwatches)
+        /// <summary>The paper, overprint and gray swatches' patches (also the colour bar editor's).</summary>
+        internal static void setPaperOverprintAndGrayPatches(PatchControl PAP_swatch, PatchControl MY_swatch, PatchControl CY_swatch, PatchControl CM_swatch,
+            PatchControl CMY_swatch, PatchControl HC_swatch, PatchControl HR_swatch, PatchControl SC_swatch)
+        {
+            ColorSpecification spec = new ColorSpecification();
+            ColorObject paper = CreateColorObject(ColorCMYKPlusN.ColorType.Undefined, Color.White, spec);
+            paper.ObjectType = ColorObjectType.Substrate;
+            paper.Name = "Paper";
+            PAP_swatch.Patch = new Patch(paper);
+            MY_swatch.Patch = new Patch(CreateColorObject(ColorCMYKPlusN.ColorType.MY, Color.Red, spec));
+            CY_swatch.Patch = new Patch(CreateColorObject(ColorCMYKPlusN.ColorType.CY, Color.Green, spec));
+            CM_swatch.Patch = new Patch(CreateColorObject(ColorCMYKPlusN.ColorType.CM, Color.Blue, spec));
+            CMY_swatch.Patch = new Patch(CreateColorObject(ColorCMYKPlusN.ColorType.CMY, Color.FromArgb(40, 40, 40), spec));
+            // The G7 gray patches: highlight contrast, highlight range and shadow contrast.
+            HC_swatch.Patch = new Patch(CreateColorObject(ColorCMYKPlusN.ColorType.CMY25, Color.FromArgb(190, 190, 190), spec));
+            HR_swatch.Patch = new Patch(CreateColorObject(ColorCMYKPlusN.ColorType.CMY50, Color.FromArgb(128, 128, 128), spec));
+            SC_swatch.Patch = new Patch(CreateColorObject(ColorCMYKPlusN.ColorType.CMY75, Color.FromArgb(70, 70, 70), spec));
+        }
+
+        internal static void setSolidAndTintPatches(ColorObject solid, PatchControl solidSwatch, params PatchControl[] tintSwatches)
         {
             if (solidSwatch == null) return;
             solidSwatch.Patch = new Patch(solid);

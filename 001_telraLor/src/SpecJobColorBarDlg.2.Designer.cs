@@ -2204,7 +2204,7 @@ namespace telraLor
             // 
             resources.ApplyResources(this.saveButton, "saveButton");
             this.saveButton.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.saveButton.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.saveButton.DialogResult = System.Windows.Forms.DialogResult.None; // the handler sets OK once saved (Mono closes on a button's own result)
             this.saveButton.FlatAppearance.BorderColor = System.Drawing.Color.LightGray;
             this.saveButton.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(28)))), ((int)(((byte)(28)))), ((int)(((byte)(28)))));
             this.saveButton.Name = "saveButton";

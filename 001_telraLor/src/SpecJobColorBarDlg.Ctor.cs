@@ -14,6 +14,28 @@ namespace telraLor
         {
             InitializeComponent();
             m_tabber = new Zalterix.CommonControls.Tabber(this);
+            // The tint columns' dot percents are the user's, as the tint labels' clicks store them.
+            telraLor.Properties.Settings settings = telraLor.Properties.Settings.UserSettings;
+            ProcessDotPercent1 = settings.ProcessDotPercent1;
+            ProcessDotPercent2 = settings.ProcessDotPercent2;
+            ProcessDotPercent3 = settings.ProcessDotPercent3;
+            ProcessDotPercent4 = settings.ProcessDotPercent4;
+            SpotDotPercent1 = settings.SpotDotPercent1;
+            SpotDotPercent2 = settings.SpotDotPercent2;
+            SpotDotPercent3 = settings.SpotDotPercent3;
+            SpotDotPercent4 = settings.SpotDotPercent4;
+            // The swatch rows hold the solids of m_processColorTypes and m_spotColorTypes, in that
+            // order, and their tints, as the colour picker's rows do; a bar's own solids replace them.
+            Zalterix.Object.ColorObject[] process = ColorPickerDlg.createDefaultProcessColors(), spots = ColorPickerDlg.createDefaultSpotColors();
+            for (int i = 0; i < process.Length; i++)
+            {
+                ColorPickerDlg.setSolidAndTintPatches(process[i], findProcessSolidSwatchAtIndex(i), findProcessDotSwatch1AtIndex(i),
+                    findProcessDotSwatch2AtIndex(i), findProcessDotSwatch3AtIndex(i), findProcessDotSwatch4AtIndex(i));
+                ColorPickerDlg.setSolidAndTintPatches(spots[i], findSpotSolidSwatchAtIndex(i), findSpotDotSwatch1AtIndex(i),
+                    findSpotDotSwatch2AtIndex(i), findSpotDotSwatch3AtIndex(i), findSpotDotSwatch4AtIndex(i));
+            }
+            ColorPickerDlg.setPaperOverprintAndGrayPatches(PAP_swatch, MY_swatch, CY_swatch, CM_swatch, CMY_swatch, HC_swatch, HR_swatch, SC_swatch);
+            No_swatch.Patch = new Zalterix.Object.Patch();
 
             m_canEdit = true;
 

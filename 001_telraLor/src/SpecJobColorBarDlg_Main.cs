@@ -20,8 +20,8 @@ namespace telraLor
         private int m_numProcColors;
         private int m_numSpotColors;
         private ColorBar m_colorBar;
-        private ct[] m_processColorTypes;
-        private ct[] m_spotColorTypes;
+        private ct[] m_processColorTypes = { ct.K, ct.C, ct.M, ct.Y, ct.P5, ct.P6, ct.P7, ct.P8 };
+        private ct[] m_spotColorTypes = { ct.S1, ct.S2, ct.S3, ct.S4, ct.S5, ct.S6, ct.S7, ct.S8 };
         private Tabber m_tabber;
         #region  Vision
         private const int MENU_ITEM_GRAYBAL = 0;

@@ -27,7 +27,11 @@ namespace telraLor.Tests
             DateTime until = DateTime.Now.AddSeconds(60);
             T form;
             while ((form = OnUi(() => Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible))) == null && DateTime.Now < until)
+            {
+                if (click.IsCompleted)
+                    Home.EndInvoke(click); // a click that failed before its dialog opened
                 Thread.Sleep(200);
+            }
             s_clicks[form ?? throw new TimeoutException(typeof(T).Name + " did not open")] = click;
             return form;
         }
@@ -87,13 +91,67 @@ namespace telraLor.Tests
         /// where it closed the stored template "patches|standards|has its markup|substrate Delta
         /// E|groups".
         /// </summary>
-        public string MakeTemplate(string name)
+        public string MakeTemplate(string name) => makeTemplate(name, regions =>
+        {
+            string barName = name + " bar";
+            OnUi(() => Db.AddColorBar(PaperAndSolids(barName)));
+            SelectColorBarDlg bars = Open<SelectColorBarDlg>(regions, "addBarButton");
+            OnUi(() =>
+            {
+                Field<DataGridView>(bars, "gridView").Rows.Cast<DataGridViewRow>().First(r => r.Cells.Cast<DataGridViewCell>().Any(c => barName.Equals(c.Value))).Selected = true;
+                Field<RadioButton>(bars, "gearRadioButton").Checked = true;
+                Click(bars, "nextButton");
+                Click(bars, "selectButton");
+            });
+            Closed(bars);
+        });
+
+        /// <summary>
+        /// As MakeTemplate, but the colour bar is a new one made in the colour bar editor (New on
+        /// the bar list): the stock bar's process solids with paper and the first spot solid
+        /// added by double-clicking their swatches into a row of 6, saved under the template's
+        /// name + " bar"; with mistake, Save is pressed once with an empty second row added.
+        /// </summary>
+        public string MakeTemplateWithNewBar(string name, bool mistake) => makeTemplate(name, regions =>
+        {
+            SelectColorBarDlg bars = Open<SelectColorBarDlg>(regions, "addBarButton");
+            SpecJobColorBarDlg barEditor = Open<SpecJobColorBarDlg>(bars, "addButton");
+            OnUi(() =>
+            {
+                Field<NumericUpDown>(barEditor, "patchesPerRowDial").Value = 6;
+                DoubleClick(barEditor, "PAP_swatch");
+                DoubleClick(barEditor, "spotSolid_swatch1");
+                if (!mistake)
+                    return;
+                Field<NumericUpDown>(barEditor, "numRowsDial").Value = 2;
+                Click(barEditor, "saveButton");
+                Field<NumericUpDown>(barEditor, "numRowsDial").Value = 1;
+            });
+            SaveColorBarDlg save = Open<SaveColorBarDlg>(barEditor, "saveButton");
+            OnUi(() =>
+            {
+                save.SelectedName = name + " bar";
+                Click(save, "okButton");
+            });
+            Closed(save);
+            Closed(barEditor);
+            OnUi(() =>
+            {
+                Field<RadioButton>(bars, "gearRadioButton").Checked = true;
+                Click(bars, "nextButton");
+                Click(bars, "selectButton");
+            });
+            Closed(bars);
+        });
+
+        private static void DoubleClick(object owner, string swatch) =>
+            typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Field<Control>(owner, swatch), new object[] { EventArgs.Empty });
+
+        private string makeTemplate(string name, Action<object> chooseBar)
         {
             try
             {
                 ClearMessageBoxes();
-                string barName = name + " bar";
-                OnUi(() => Db.AddColorBar(PaperAndSolids(barName)));
                 var spec = (SpecWindow)OpenModule("Spec");
                 SpecJobWindow editor = Open<SpecJobWindow>(spec, "jobAddButton");
                 object regions = OnUi(() => Field<object>(editor, "specJobRegionsPanel1"));
@@ -104,15 +162,7 @@ namespace telraLor.Tests
                     Click(info, "nextButton");
                     return string.Join(",", info.SelectedGroups.Select(g => g.Name));
                 });
-                SelectColorBarDlg bars = Open<SelectColorBarDlg>(regions, "addBarButton");
-                OnUi(() =>
-                {
-                    Field<DataGridView>(bars, "gridView").Rows.Cast<DataGridViewRow>().First(r => r.Cells.Cast<DataGridViewCell>().Any(c => barName.Equals(c.Value))).Selected = true;
-                    Field<RadioButton>(bars, "gearRadioButton").Checked = true;
-                    Click(bars, "nextButton");
-                    Click(bars, "selectButton");
-                });
-                Closed(bars);
+                chooseBar(regions);
                 string offered = OnUi(() =>
                 {
                     Field<NumericUpDown>(regions, "stockWidthDial").Value = 500;
@@ -225,6 +275,14 @@ namespace telraLor.Tests
         public void ATemplateMadeInTheEditorIsStoredWithItsColourBar()
         {
             Assert.Equal("Default|substrateRow,solidsRow|True||Label run;5|5|True|True|Default", _p.Call<SpecSide>("MakeTemplate", "Label run"));
+        }
+
+        [Fact]
+        public void ATemplateTakesANewColourBarMadeInTheColourBarEditor()
+        {
+            // Save with an empty patch left shows the editor's message and keeps it open.
+            Assert.Equal("Default|substrateRow,solidsRow|True|The color bar is not valid: it has an empty patch.|Carton run;6|6|True|True|Default",
+                _p.Call<SpecSide>("MakeTemplateWithNewBar", "Carton run", true));
         }
 
         [Fact]
