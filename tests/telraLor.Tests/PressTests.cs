@@ -138,7 +138,7 @@ namespace telraLor.Tests
                 + "100% Y 61.65 0.00 0.00 97.02 0.52;100% K 26.73 0.00 0.00 10.73 1.30||1", run);
         }
 
-        [Fact(Skip = "The Match run window fails to lay out its Lab graphs: with the plain layout of SpotMeasureMainPanel's and SpotDeltaLabPanel's .resx, each graph gets less room than EllipseGraph's margins, and its Bitmap(w, h) throws (issue 25, left open)")]
+        [Fact]
         public void TheMatchRunWindowOpensForASpotJob()
         {
             Assert.Equal("Match run,SpectroDens,Job,1,0,|True|", _p.Call<PressSide>("RunMatchJob", "Match run"));
