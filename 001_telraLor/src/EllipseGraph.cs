@@ -279,8 +279,8 @@ namespace telraLor
 
         /// <summary>
         /// The stored flavour decides which overload is replayed from the saved fields: 0 the
-        /// delta-E one, 1 the dLab one, 2 the Δa/Δb one. Nothing loaded yet means nothing is
-        /// redrawn.
+        /// delta-E one, 1 the dLab one, 2 the Δa/Δb one, 3 the empty grid. Nothing loaded yet
+        /// means nothing is redrawn.
         /// </summary>
         public void ReloadData(bool singleGraph, int jobStdCount, bool spotDetailsView = false, List<Tuple<ColorObject, double[]>> drawDownsWithMeasData = null)
         {
@@ -297,6 +297,9 @@ namespace telraLor
                     break;
                 case 2:
                     LoadData(m_deltaA, m_deltaB);
+                    break;
+                case 3:
+                    BackgroundImage = emptyGridForCIELab();
                     break;
             }
         }
@@ -342,7 +345,7 @@ namespace telraLor
             if (this.BackgroundImage != null) this.BackgroundImage.Dispose();
 
             Image img;
-            // No data draws an empty grid and sets flavour 3, which ReloadData does not replay.
+            // No data draws an empty grid and sets flavour 3, which ReloadData draws again.
             if (noData)
             {
                 img = emptyGridForCIELab();

@@ -42,6 +42,20 @@ namespace telraLor.Tests
             return Db.AddJob(job);
         }
 
+        private static int s_omniSimPort;
+        private static bool s_omniSimConnected;
+
+        /// <summary>
+        /// The OmniSim listener's port: added (and later connected) once, on the first port given,
+        /// since the registry gives the device path "OmniSim" to the first factory that takes it.
+        /// </summary>
+        private static int OmniSimPort(int port)
+        {
+            if (s_omniSimPort == 0)
+                ((DeviceRegistry)Program.GetField("OmniRegistry").GetValue(null)).AddDeviceFactory(new OmniSimFactory($"http://localhost:{s_omniSimPort = port}/"));
+            return s_omniSimPort;
+        }
+
         /// <summary>Selects the job's row in the module window's list and clicks its Run button: the row's cells.</summary>
         private static string RunFromList(Form window, string name)
         {
@@ -72,11 +86,11 @@ namespace telraLor.Tests
                 typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                     .Invoke(tab, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
                 typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(tab, new object[] { EventArgs.Empty });
-                ((DeviceRegistry)Program.GetField("OmniRegistry").GetValue(null)).AddDeviceFactory(new OmniSimFactory($"http://localhost:{port}/"));
+                port = OmniSimPort(port);
             });
             using (var omniSim = new WebClient())
             {
-                omniSim.DownloadString($"http://localhost:{port}/connect");
+                if (!s_omniSimConnected) s_omniSimConnected = omniSim.DownloadString($"http://localhost:{port}/connect") != null;
                 foreach (double reflectance in new[] { 0.9, 0.5, 0.4, 0.3, 0.05 })
                     omniSim.DownloadString($"http://localhost:{port}/send/m0?ref31=" + string.Join(",", Enumerable.Repeat(reflectance.ToString(CultureInfo.InvariantCulture), 31)));
             }
@@ -95,21 +109,45 @@ namespace telraLor.Tests
             });
         }
 
-        /// <summary>Stores a spot job with one colour and runs it from the Match list: "list row|measure window visible|message boxes".</summary>
-        public string RunMatchJob(string name)
+        /// <summary>
+        /// Stores a spot job with one colour and runs it from the Match list. An OmniSim reading
+        /// before any sample set is refused; then Add takes the paper (90 %) in its dialog, and a
+        /// 50 % reading lands on the colour: "list row|measure window visible|message boxes|the
+        /// summary row (colour, measurements, density, ΔE)".
+        /// </summary>
+        public string RunMatchJob(string name, int port)
         {
             ClearMessageBoxes();
-            OnUi(() => StoredJob(name, true));
-            Form match = OpenModule("Match");
-            return OnUi(() =>
+            OnUi(() =>
             {
+                StoredJob(name, true);
                 // The getting-started dialog (modal) is turned off as its own check box does.
                 var settings = (System.Configuration.ApplicationSettingsBase)Program.Assembly.GetType("telraLor.Properties.Settings").GetProperty("UserSettings").GetValue(null);
                 settings["DoNotShowGettingStartedDlg"] = true;
-                string row = RunFromList(match, name);
-                SpotMeasureDlg measure = Application.OpenForms.OfType<SpotMeasureDlg>().FirstOrDefault();
-                string seen = string.Join("|", row, measure?.Visible, MessageBoxes);
-                measure?.Hide();
+                port = OmniSimPort(port);
+            });
+            Form match = OpenModule("Match");
+            string row = OnUi(() => RunFromList(match, name));
+            SpotMeasureDlg measure = OnUi(() => Application.OpenForms.OfType<SpotMeasureDlg>().First());
+            var main = OnUi(() => Field<Control>(measure, "spotMeasureMainPanel1"));
+            string Send(double r) => "http://localhost:" + port + "/send/m0?ref31=" + string.Join(",", Enumerable.Repeat(r.ToString(CultureInfo.InvariantCulture), 31));
+            using (var omniSim = new WebClient())
+            {
+                if (!s_omniSimConnected) s_omniSimConnected = omniSim.DownloadString($"http://localhost:{port}/connect") != null;
+                omniSim.DownloadString(Send(0.5));
+                // Add opens the paper dialog modally, so it is clicked without waiting.
+                Home.BeginInvoke(new Action(() => Field<Button>(main, "addSampleSetButton").PerformClick()));
+                while (OnUi(() => !Application.OpenForms.OfType<MatchPaperWhiteDlg>().Any(f => f.Visible))) Thread.Sleep(100);
+                omniSim.DownloadString(Send(0.9));
+                OnUi(() => Field<Button>(Field<Control>(Application.OpenForms.OfType<MatchPaperWhiteDlg>().First(), "paperWhitePanel1"), "doneButton").PerformClick());
+                // The next reading goes to the run once the new set is in its menu.
+                while (OnUi(() => Field<ComboBox>(main, "sampleSetComboBox").Items.Count == 0)) Thread.Sleep(100);
+                omniSim.DownloadString(Send(0.5));
+            }
+            return OnUi(() =>
+            {
+                string seen = string.Join("|", row, measure.Visible, MessageBoxes, string.Join(" ", Field<DataGridView>(Field<Control>(main, "spotSummaryPanel1"), "dataGridView1").Rows[0].Cells.Cast<DataGridViewCell>().Take(4).Select(c => c.FormattedValue)));
+                measure.Hide();
                 HomeWin.GotoHome(match);
                 return seen;
             });
@@ -141,7 +179,9 @@ namespace telraLor.Tests
         [Fact]
         public void TheMatchRunWindowOpensForASpotJob()
         {
-            Assert.Equal("Match run,SpectroDens,Job,1,0,|True|", _p.Call<PressSide>("RunMatchJob", "Match run"));
+            // The 50 % reading gives L* 76.07, a* b* 0: density 0.30, ΔE*76 to the cyan 65.57.
+            Assert.Equal("Match run,SpectroDens,Job,1,0,|True|Use the green button to measure.|Cyan 1 0.30 65.57",
+                _p.Call<PressSide>("RunMatchJob", "Match run", StartSide.ClosedPort()));
         }
     }
 }
