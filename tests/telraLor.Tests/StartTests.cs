@@ -88,7 +88,7 @@ namespace telraLor.Tests
         public void Dispose()
         {
             // Main's loop ends with the process; its domain stays until then.
-            Program.DeleteSettings();
+            Program.Close();
             _server.Dispose();
         }
     }
@@ -263,7 +263,16 @@ namespace telraLor.Tests
                 .Select(l => l.Text + ":" + panel.ClientRectangle.Contains(l.Bounds)));
         });
 
-        public void DeleteSettings() => Directory.Delete(_data, true);
+        /// <summary>
+        /// What the program does when its home window goes (homeWinOnHandleDestroyed): the device
+        /// registry is disposed, which stops a device listener a test started, whose thread would
+        /// keep the test process alive. Then the settings of this run are deleted.
+        /// </summary>
+        public void Close()
+        {
+            ((IDisposable)Program.GetField("OmniRegistry").GetValue(null)).Dispose();
+            Directory.Delete(_data, true);
+        }
 
         /// <summary>The network error that the licence request gives with the same settings.</summary>
         public string LicenseNetworkError()
