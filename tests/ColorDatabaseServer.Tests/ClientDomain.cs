@@ -40,7 +40,7 @@ namespace ColorDatabaseServer.Tests
 
         public string Url { get; }
 
-        private static int FreePort()
+        public static int FreePort()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();

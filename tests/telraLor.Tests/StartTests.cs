@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -150,14 +148,7 @@ namespace telraLor.Tests
             settings[name] = value;
         }
 
-        public static int ClosedPort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
+        public static int ClosedPort() => ColorDatabaseServer.Tests.ServerProcess.FreePort();
 
         private static Control MessagePanel =>
             (Control)typeof(HomeWin).GetField("messagePanel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Home);
