@@ -9,7 +9,8 @@ namespace telraLor
 {
     /// <summary>
     /// Editor of a spec job (template), as a wizard: the job's info, its colour bar (the regions
-    /// to measure), its metrics, then its inks and tolerances. Save stores the job (a new one is
+    /// to measure), its metrics, then its inks and tolerances, and where Admin has score cards
+    /// the job's score weights and passing score. Save stores the job (a new one is
     /// added, an existing one updated) after the ColorDrive check; the dialog then closes with OK.
     /// </summary>
     public class SpecJobWindow : Form
@@ -19,6 +20,7 @@ namespace telraLor
         private readonly SpectroEdgeRegionsPanel specJobRegionsPanel1;
         private readonly SpecJobInksTolerancesPanel specJobInksTolerancesPanel1;
         private readonly SpecJobMetricsPanel specJobMetricsPanel1;
+        private readonly SpecJobScoreCardPanel specJobScoreCardPanel1;
         private Job m_job;
 
         public SpecJobWindow(Form parent)
@@ -28,6 +30,7 @@ namespace telraLor
             specJobRegionsPanel1 = new SpectroEdgeRegionsPanel { Dock = DockStyle.Fill, Visible = false };
             specJobInksTolerancesPanel1 = new SpecJobInksTolerancesPanel { Dock = DockStyle.Fill, Visible = false };
             specJobMetricsPanel1 = new SpecJobMetricsPanel { Dock = DockStyle.Fill, Visible = false };
+            specJobScoreCardPanel1 = new SpecJobScoreCardPanel { Dock = DockStyle.Fill, Visible = false };
 
             specJobInfoPanel1.NextClicked += (s, e) => showPage(specJobRegionsPanel1);
             specJobInfoPanel1.SaveClicked += (s, e) => save();
@@ -43,16 +46,22 @@ namespace telraLor
             specJobMetricsPanel1.NextClicked += (s, e) => { if (takeMetrics()) showPage(specJobInksTolerancesPanel1); };
             specJobMetricsPanel1.SaveClicked += (s, e) => save();
             specJobMetricsPanel1.CancelClicked += (s, e) => cancel();
-            // The inks page is the last step; its Next (shown only where there are score cards)
-            // leads to the score card step, which has no page here.
-            specJobInksTolerancesPanel1.BackClicked += (s, e) => showPage(specJobMetricsPanel1);
+            // The inks page's Next (shown only where there are score cards) leads to the score card
+            // step, which writes the weights and passing score into the job as they change.
+            specJobInksTolerancesPanel1.NextClicked += (s, e) => { specJobScoreCardPanel1.LoadFromJob(m_job); showPage(specJobScoreCardPanel1); };
+            // Back writes the inks into the job, which the metrics step's Next loads them from again.
+            specJobInksTolerancesPanel1.BackClicked += (s, e) => { specJobInksTolerancesPanel1.SaveToJob(ref m_job); showPage(specJobMetricsPanel1); };
             specJobInksTolerancesPanel1.SaveClicked += (s, e) => save();
             specJobInksTolerancesPanel1.CancelClicked += (s, e) => cancel();
+            specJobScoreCardPanel1.BackClicked += (s, e) => showPage(specJobInksTolerancesPanel1);
+            specJobScoreCardPanel1.SaveClicked += (s, e) => save();
+            specJobScoreCardPanel1.CancelClicked += (s, e) => cancel();
 
             Controls.Add(specJobInfoPanel1);
             Controls.Add(specJobRegionsPanel1);
             Controls.Add(specJobInksTolerancesPanel1);
             Controls.Add(specJobMetricsPanel1);
+            Controls.Add(specJobScoreCardPanel1);
             ClientSize = new Size(1100, 760);
             StartPosition = FormStartPosition.CenterParent;
             ShowIcon = false;
@@ -65,6 +74,7 @@ namespace telraLor
             specJobRegionsPanel1.LoadFromAdmin(dbase);
             specJobInksTolerancesPanel1.LoadFromAdmin(dbase);
             specJobMetricsPanel1.LoadFromAdmin(dbase);
+            specJobScoreCardPanel1.LoadFromAdmin(dbase);
         }
 
         /// <summary>
@@ -103,7 +113,7 @@ namespace telraLor
 
         private void showPage(Control page)
         {
-            foreach (Control c in new Control[] { specJobInfoPanel1, specJobRegionsPanel1, specJobInksTolerancesPanel1, specJobMetricsPanel1 })
+            foreach (Control c in new Control[] { specJobInfoPanel1, specJobRegionsPanel1, specJobInksTolerancesPanel1, specJobMetricsPanel1, specJobScoreCardPanel1 })
                 c.Visible = c == page;
         }
 
