@@ -1,0 +1,259 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using Zalterix.Object;
+
+namespace telraLor.Tests
+{
+    /// <summary>
+    /// The Spec editor's Score Card step, with two of Admin's score cards: substrate ΔE (40 or
+    /// less scores 100, 80 scores 0) and process solids ΔE (0 scores 100, 100 scores 0).
+    /// </summary>
+    public sealed class ScoreCardSide : ProgramSide
+    {
+        private static ChromaDatabase Db => ChromaDatabase.GlobalChromaDatabase;
+
+        private static void Click(object owner, string button) => Field<Button>(owner, button).PerformClick();
+
+        /// <summary>The form that a click opens modally, once shown.</summary>
+        private static T Shown<T>(IAsyncResult click) where T : Form
+        {
+            T form = null;
+            while (form == null && !click.IsCompleted)
+            {
+                Thread.Sleep(200);
+                form = OnUi(() => Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible));
+            }
+            return form ?? throw new TimeoutException(typeof(T).Name + " did not open");
+        }
+
+        /// <summary>Adds the two score cards, or with their ids deletes them: the ids, comma between.</summary>
+        public string ScoreCards(string ids) => OnUi(() =>
+        {
+            if (ids != null)
+                return string.Join(",", ids.Split(',').Select(id => Db.DeleteScoreCard(int.Parse(id))));
+            int[] before = Db.GetScoreCards(true).Select(c => c.Id).ToArray();
+            Db.AddScoreCard(new ScoreCard { PatchType = (int)PatchType.PATCH_TYPE_SUBSTRATE, MetricType = (int)MetricType.METRIC_DE, BestMetricValue = 40, WorstMetricValue = 80 });
+            Db.AddScoreCard(new ScoreCard { PatchType = (int)PatchType.PATCH_TYPE_SOLIDS, MetricType = (int)MetricType.METRIC_PROCESS_DE, WorstMetricValue = 100 });
+            return string.Join(",", Db.GetScoreCards(true).Select(c => c.Id).Except(before));
+        });
+
+        /// <summary>
+        /// A new template in the editor (a bar of K, C, M, Y and paper, substrate and process solid
+        /// ΔE, inks filled in at run time), Next on the inks page, then on the score card page the
+        /// weights first and 30, then first and second and the passing score; with dropSubstrate,
+        /// Back to the metrics page, substrate ΔE off, Next, Next; then Save: "step titles|rows
+        /// (patch, metric, weight)|total and Save enabled at first+30|rows|total and Save enabled|
+        /// editor closed|message boxes|stored substrate and solids weights and passing score".
+        /// </summary>
+        public string MakeTemplate(string name, double first, double second, double passing, bool dropSubstrate)
+        {
+            ClearMessageBoxes();
+            Form spec = OpenModule("Spec");
+            IAsyncResult add = Home.BeginInvoke((Action)(() => Click(spec, "jobAddButton")));
+            SpecJobWindow editor = Shown<SpecJobWindow>(add);
+            try
+            {
+                object regions = OnUi(() => Field<object>(editor, "specJobRegionsPanel1"));
+                object metrics = OnUi(() => Field<object>(editor, "specJobMetricsPanel1"));
+                var inks = OnUi(() => Field<telraLor.ChromaSpec.SpecJobInksTolerancesPanel>(editor, "specJobInksTolerancesPanel1"));
+                var page = OnUi(() => Field<Control>(editor, "specJobScoreCardPanel1"));
+                string Rows() => string.Join(",", Field<Panel>(page, "scoresPanel").Controls.Cast<Control>().Select(c => c is NumericUpDown d ? d.Value.ToString("F0") : c.Text));
+                string Total() => Field<Label>(page, "totalValue").Text + " " + Field<Button>(page, "saveButton").Enabled;
+                void Weights(double a, double b)
+                {
+                    NumericUpDown[] dials = Field<Panel>(page, "scoresPanel").Controls.OfType<NumericUpDown>().ToArray();
+                    dials[0].Value = (decimal)a;
+                    dials[1].Value = (decimal)b;
+                }
+                OnUi(() =>
+                {
+                    var info = Field<Control>(editor, "specJobInfoPanel1");
+                    Field<TextBox>(info, "jobNameBox").Text = name;
+                    Click(info, "nextButton");
+                    ColorBar bar = Db.CreateDefaultColorBar();
+                    bar.Name = name + " bar";
+                    bar.Patches = bar.Patches.Concat(new[] { new Patch(new ColorObject { Name = "Paper", ObjectType = ColorObjectType.Substrate }) }).ToArray();
+                    bar.NumRowPatches = new[] { bar.NumPatchesAcross = bar.Patches.Length };
+                    Db.AddColorBar(bar);
+                });
+                IAsyncResult choose = Home.BeginInvoke((Action)(() => Click(regions, "addBarButton")));
+                SelectColorBarDlg bars = Shown<SelectColorBarDlg>(choose);
+                OnUi(() =>
+                {
+                    Field<DataGridView>(bars, "gridView").Rows.Cast<DataGridViewRow>().First(r => r.Cells.Cast<DataGridViewCell>().Any(c => (name + " bar").Equals(c.Value))).Selected = true;
+                    Field<RadioButton>(bars, "gearRadioButton").Checked = true;
+                    Click(bars, "nextButton");
+                    Click(bars, "selectButton");
+                });
+                choose.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(30));
+                string seen = OnUi(() =>
+                {
+                    Field<NumericUpDown>(regions, "stockWidthDial").Value = 500;
+                    Click(regions, "nextButton");
+                    Field<CheckBox>(metrics, "substrateDECheckBox").Checked = true;
+                    Field<CheckBox>(metrics, "processSolidsDECheckBox").Checked = true;
+                    Click(metrics, "nextButton");
+                    SpecJobInfoPanel.SetAllComboBoxesToFillInAtRunTime(inks.InksPanel);
+                    Click(inks, "nextButton");
+                    string titles = string.Join(",", Field<Zalterix.CommonControls.WizardProgressIndicator>(page, "wizardProgressIndicator1").Titles);
+                    string rows = Rows();
+                    Weights(first, 30);
+                    string total = Total();
+                    Weights(first, second);
+                    Field<NumericUpDown>(page, "passingScoreDial").Value = (decimal)passing;
+                    if (dropSubstrate)
+                    {
+                        Click(page, "backButton");
+                        Click(inks, "backButton");
+                        Field<CheckBox>(metrics, "substrateDECheckBox").Checked = false;
+                        Click(metrics, "nextButton");
+                        Click(inks, "nextButton");
+                    }
+                    return string.Join("|", titles, rows, total, Rows(), Total());
+                });
+                OnUi(() => Click(page, "saveButton"));
+                bool closed = add.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(30)) && !OnUi(() => editor.Visible);
+                return string.Join("|", seen, closed, MessageBoxes, !closed ? "" : OnUi(() =>
+                {
+                    Zalterix.Object.Job stored = Template(name);
+                    return $"{stored.ScoreWeights.DeltaE_Substrates:F0} {stored.ScoreWeights.Process_DeltaE_Solids:F0} {stored.MinPassingScore:F0}";
+                }));
+            }
+            finally
+            {
+                OnUi(() =>
+                {
+                    if (editor.Visible) editor.DialogResult = DialogResult.Cancel;
+                });
+                add.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(30));
+                OnUi(() => HomeWin.GotoHome(spec));
+            }
+        }
+
+        private static Zalterix.Object.Job Template(string name)
+        {
+            int id = (int)Db.SelectAllJobIdNameList().Rows.Cast<System.Data.DataRow>().Last(r => (string)r["Name"] == name)["Id"];
+            return Db.GetJob(null, id, showWait: false, gettingTemplate: true);
+        }
+
+        /// <summary>
+        /// Press turns the Spec template itself away (it carries a markup, so it counts as a vision
+        /// job): a job stored as PressSide stores one (paper, C, M, Y, K) takes the stored
+        /// template's metrics, score card type, weights and passing score and is run from the
+        /// Press list; paper and patches are all measured at 50 % through the OmniSim listener on
+        /// port, and the Score Card tab is read: "tab shown|columns shown (cut where narrower than
+        /// their text)|rows (patch, metric, score, weight, weighted score)|total|overall score,
+        /// passing (green)|passing score, shown between its label and the total|message boxes".
+        /// </summary>
+        public string RunWithTemplatesWeights(string name, int port)
+        {
+            ClearMessageBoxes();
+            OnUi(() =>
+            {
+                Zalterix.Object.Job template = Template(name);
+                Zalterix.Object.Job job = PressSide.StoredJob(name + " job", false);
+                job.AllowSubstrateDE = template.AllowSubstrateDE;
+                job.AllowProcessSolidsDE = template.AllowProcessSolidsDE;
+                job.ScoreCardType = template.ScoreCardType;
+                job.ScoreWeights = template.ScoreWeights;
+                job.MinPassingScore = template.MinPassingScore;
+                Db.UpdateJob(job, false, true);
+            });
+            Form press = OpenModule("Press");
+            var run = OnUi(() =>
+            {
+                PressSide.RunFromList(press, name + " job");
+                port = PressSide.OmniSimPort(port);
+                PressRunWindow window = Application.OpenForms.OfType<PressRunWindow>().First();
+                Label tab = Field<Label>(window, "measureTab");
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tab, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tab, new object[] { EventArgs.Empty });
+                // The reused run panel takes the readings once the user is in it again (a panel of
+                // an earlier run or of Match may have had them last).
+                typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Field<PressRunMeasurePanel>(window, "jobRunMeasurePanel1"), new object[] { EventArgs.Empty });
+                return window;
+            });
+            using (var omniSim = new WebClient())
+            {
+                if (!PressSide.s_omniSimConnected) PressSide.s_omniSimConnected = omniSim.DownloadString($"http://localhost:{port}/connect") != null;
+                for (int i = 0; i < 5; i++)
+                    omniSim.DownloadString($"http://localhost:{port}/send/m0?ref31=" + string.Join(",", Enumerable.Repeat("0.5", 31)));
+            }
+            return OnUi(() =>
+            {
+                var panel = Field<PressRunMeasurePanel>(run, "jobRunMeasurePanel1");
+                var view = Field<ScoreCardView>(panel, "scoreCardView1");
+                var grid = Field<DataGridView>(view, "scoresGridView");
+                string rows = string.Join(";", grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", new[] { 1, 2, 5, 6, 7 }.Select(c => r.Cells[c].FormattedValue))));
+                string columns = string.Join(",", grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible)
+                    .Select(c => c.HeaderText + (c.Width < c.GetPreferredWidth(DataGridViewAutoSizeColumnMode.AllCells, true) ? " (cut)" : "")));
+                Label overall = Field<Label>(view, "overallScore"), passing = Field<Label>(view, "passingScore");
+                bool passingBesideItsLabel = passing.Left >= Field<Label>(view, "passingScoreLabel").Right && passing.Right <= Field<Label>(view, "totalScoreLabel").Left;
+                bool tab = Field<TabControl>(panel, "tabControl2").TabPages.Contains(Field<TabPage>(panel, "scorePage"));
+                string seen = string.Join("|", tab, columns, rows, Field<Label>(view, "totalScore").Text, overall.Text + " " + (overall.ForeColor == Color.Green),
+                    passing.Text + " " + passingBesideItsLabel, MessageBoxes);
+                Field<Button>(run, "backButton").PerformClick();
+                HomeWin.GotoHome(press);
+                return seen;
+            });
+        }
+    }
+
+    [Collection("RunningProgram")]
+    public class ScoreCardTests
+    {
+        private readonly RunningProgram _p;
+
+        public ScoreCardTests(RunningProgram p)
+        {
+            _p = p;
+            _p.SignIn();
+        }
+
+        [Fact]
+        public void TheScoreCardPagesWeightsReachTheStoredTemplateAndTheRunsScore()
+        {
+            string cards = _p.Call<ScoreCardSide>("ScoreCards", new object[] { null });
+            try
+            {
+                // 60 + 30 leaves Save disabled; 60/40 and a passing score of 70 are stored.
+                Assert.Equal("Job Info,Color Bar,Print Standard/Tolerances,Score Card|Substrate,dE,0,Solids (Process),dE,0|90% False|"
+                    + "Substrate,dE,60,Solids (Process),dE,40|100% True|True||60 40 70",
+                    _p.Call<ScoreCardSide>("MakeTemplate", "Scored run", 60.0, 40.0, 70.0, false));
+                // 50 % everywhere: the solids' mean ΔE*76 is 74.95 (score 25.05, shown 25.0), the
+                // paper's is within 40 (score 100): 60.0 + 10.0 = 70.0 reaches the passing score.
+                Assert.Equal("True|Patch,Metric,Value,Score,Weight,Weighted Score|"
+                    + "Substrate dE 100.0 60% 60.0;Solids (Process) dE 25.0 40% 10.0|70.0|70.0 True|70 True|",
+                    _p.Call<ScoreCardSide>("RunWithTemplatesWeights", "Scored run", StartSide.ClosedPort()));
+            }
+            finally
+            {
+                _p.Call<ScoreCardSide>("ScoreCards", cards);
+            }
+        }
+
+        [Fact]
+        public void AMetricSwitchedOffHandsItsWeightToTheOthers()
+        {
+            // The metrics page's Next moves the substrate's 60 onto the solids; the page shows
+            // what the job then holds.
+            string cards = _p.Call<ScoreCardSide>("ScoreCards", new object[] { null });
+            try
+            {
+                Assert.Equal("Job Info,Color Bar,Print Standard/Tolerances,Score Card|Substrate,dE,0,Solids (Process),dE,0|90% False|"
+                    + "Solids (Process),dE,100|100% True|True||0 100 70",
+                    _p.Call<ScoreCardSide>("MakeTemplate", "Scored sheet", 60.0, 40.0, 70.0, true));
+            }
+            finally
+            {
+                _p.Call<ScoreCardSide>("ScoreCards", cards);
+            }
+        }
+    }
+}
