@@ -249,9 +249,11 @@ namespace Zalterix.Object
         }
 
         /// <summary>
-        /// A vision job carries the spectro file it was measured from.
+        /// A vision job is measured with a SpectroEdge (as PelvaNix's Job reads it); its markup
+        /// (SpectroXML) holds the regions measured. Other jobs may carry a markup too: the Spec
+        /// editor gives every template one for its colour bar settings.
         /// </summary>
-        public bool IsVisionJob => !string.IsNullOrEmpty(SpectroXML);
+        public bool IsVisionJob => JobType == JobType.SpectroEdge || JobType == JobType.SpectroEdge2;
 
         public ColorObject[] StandardsNoSubstrate => GetStandards().Where(s => !s.IsSubstrate).ToArray();
 

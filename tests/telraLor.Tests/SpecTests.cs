@@ -274,14 +274,14 @@ namespace telraLor.Tests
         [Fact]
         public void ATemplateMadeInTheEditorIsStoredWithItsColourBar()
         {
-            Assert.Equal("Default|substrateRow,solidsRow|True||Label run;5|5|True|True|Default", _p.Call<SpecSide>("MakeTemplate", "Label run"));
+            Assert.Equal("Default|substrateRow,solidsRow|True||Label run;5|5|False|True|Default", _p.Call<SpecSide>("MakeTemplate", "Label run"));
         }
 
         [Fact]
         public void ATemplateTakesANewColourBarMadeInTheColourBarEditor()
         {
             // Save with an empty patch left shows the editor's message and keeps it open.
-            Assert.Equal("Default|substrateRow,solidsRow|True|The color bar is not valid: it has an empty patch.|Carton run;6|6|True|True|Default",
+            Assert.Equal("Default|substrateRow,solidsRow|True|The color bar is not valid: it has an empty patch.|Carton run;6|6|False|True|Default",
                 _p.Call<SpecSide>("MakeTemplateWithNewBar", "Carton run", true));
         }
 
