@@ -955,11 +955,11 @@ namespace telraLor
                 {
                     for (int i = 0; i < m_job.ColorBar.Patches.Length; i++)
                     {
-                        // This keeps GrayBalance, MemoryColor and Solid patches and drops every
-                        // other patch type. The same test is repeated in each branch below.
-                        if (!(m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.BAL &&
-                            m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.MemoryColor) ||
-                            m_job.ColorBar.Patches[i].PatchType == PelvaNix.PatchType.SD)
+                        // This keeps the overprint patches (CM, CY and MY) and drops every other
+                        // patch type. The same test is repeated in each branch below.
+                        if (!(m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.CM &&
+                            m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.CY) ||
+                            m_job.ColorBar.Patches[i].PatchType == PelvaNix.PatchType.MY)
                         {
                             if (JobUtils2.ShouldPlotPatch(m_job, i, Zalterix.Object.PressSideType.Operator))
                             {
@@ -970,9 +970,9 @@ namespace telraLor
 
                     for (int i = 0; i < m_job.ColorBar.Patches.Length; i++)
                     {
-                        if (!(m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.BAL &&
-                            m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.MemoryColor) ||
-                            m_job.ColorBar.Patches[i].PatchType == PelvaNix.PatchType.SD)
+                        if (!(m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.CM &&
+                            m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.CY) ||
+                            m_job.ColorBar.Patches[i].PatchType == PelvaNix.PatchType.MY)
                         {
                             if (JobUtils2.ShouldPlotPatch(m_job, i, Zalterix.Object.PressSideType.Gear))
                             {
@@ -986,9 +986,9 @@ namespace telraLor
 
                     for (int i = 0; i < m_job.ColorBar.Patches.Length; i++)
                     {
-                        if (!(m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.BAL &&
-                            m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.MemoryColor) ||
-                            m_job.ColorBar.Patches[i].PatchType == PelvaNix.PatchType.SD)
+                        if (!(m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.CM &&
+                            m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.CY) ||
+                            m_job.ColorBar.Patches[i].PatchType == PelvaNix.PatchType.MY)
                         {
                             if (JobUtils2.ShouldPlotPatch(m_job, i, side))
                             {
@@ -1002,9 +1002,9 @@ namespace telraLor
             {
                 for (int i = 0; i < m_job.ColorBar.Patches.Length; i++)
                 {
-                    if (!(m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.BAL &&
-                        m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.MemoryColor) ||
-                        m_job.ColorBar.Patches[i].PatchType == PelvaNix.PatchType.SD)
+                    if (!(m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.CM &&
+                        m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.CY) ||
+                        m_job.ColorBar.Patches[i].PatchType == PelvaNix.PatchType.MY)
                     {
                         list.Add(i);
                     }
