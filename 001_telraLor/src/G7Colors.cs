@@ -80,7 +80,7 @@ namespace telraLor
             if (job.ColorBar == null)
                 return GrayType.None;
 
-            if (!job.ColorBar.HasPatchType(PatchType.PATCH_TYPE_G7))
+            if (!job.ColorBar.HasPatchType(PatchType.PATCH_TYPE_GRAYBAL))
                 return GrayType.None;
 
             if (job.AllowG7DLCh)
