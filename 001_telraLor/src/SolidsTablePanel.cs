@@ -467,12 +467,14 @@ namespace telraLor
                 split[MEA_SPLIT_INDEX] = ColorLib.LabToColor(new[] { ml, ma, mb });
                 dataGridView1[MEA_LAB_COLUMN, rowIndex].Value = string.Format("{0:F2} {1:F2} {2:F2}", ml, ma, mb);
                 dataGridView1[MEA_LCH_COLUMN, rowIndex].Value = string.Format("{0:F2} {1:F2} {2:F2}", ml, Math.Round(lch[3], 2), Math.Round(lch[4], 2));
+                // The differences come without their sign; it is the direction from the
+                // reference to the measurement, as the overprints and grays tables show it.
                 double[] d = Zalterix.Object.ColorLib.CalcDeltaLabChH(rlch, lch);
-                dataGridView1[DL_COLUMN, rowIndex].Value = d[0].ToString("+0.00;-0.00;0.00");
-                dataGridView1[DA_COLUMN, rowIndex].Value = d[1].ToString("+0.00;-0.00;0.00");
-                dataGridView1[DB_COLUMN, rowIndex].Value = d[2].ToString("+0.00;-0.00;0.00");
-                dataGridView1[DC_COLUMN, rowIndex].Value = d[3].ToString("+0.00;-0.00;0.00");
-                dataGridView1[Dh_COLUMN, rowIndex].Value = d[4].ToString("+0.00;-0.00;0.00");
+                dataGridView1[DL_COLUMN, rowIndex].Value = AddPlusMinus(d[0], rlch[0], lch[0]);
+                dataGridView1[DA_COLUMN, rowIndex].Value = AddPlusMinus(d[1], rlch[1], lch[1]);
+                dataGridView1[DB_COLUMN, rowIndex].Value = AddPlusMinus(d[2], rlch[2], lch[2]);
+                dataGridView1[DC_COLUMN, rowIndex].Value = AddPlusMinus(d[3], rlch[3], lch[3]);
+                dataGridView1[Dh_COLUMN, rowIndex].Value = AddPlusMinus(d[4], rlch[4], lch[4]);
                 dataGridView1[DH_COLUMN, rowIndex].Value = d[5].ToString("F2");
                 double density = Math.Round(sumD / count, 2);
                 dataGridView1[MEA_D_COLUMN, rowIndex].Value = density.ToString("F2");
@@ -483,6 +485,18 @@ namespace telraLor
             dataGridView1[SPLIT_COLUMN, rowIndex].Value = split;
             dataGridView1[DE_COLUMN, rowIndex].Value = de;
             dataGridView1[DD_COLUMN, rowIndex].Value = dd;
+        }
+
+        /// <summary>
+        /// The difference with "-" when the measurement lies below the reference, "+" above.
+        /// </summary>
+        static string AddPlusMinus(double val, double refVal, double meaVal)
+        {
+            if (refVal - meaVal > 0)
+                return "-" + String.Format("{0:F2}", val);
+            else if (refVal - meaVal < 0)
+                return "+" + String.Format("{0:F2}", val);
+            else return String.Format("{0:F2}", val);
         }
 
         /// <summary>
