@@ -4,7 +4,9 @@
 // the scoring set of the brand and the score families of the request's references. T2a, T2b and
 // T2c need the session of a T1, score each family from its samples' Delta E (the mean), keep the
 // families the client scored itself (registration, visual), and are stored, one file per report,
-// in the folder given on the command line. A refused request is answered with its Error.
+// in the folder given on the command line. Each score comes with the colour the program shows it
+// in, and the total with its type: RUNNING for T2a, FINAL for T2b and T2c. A refused request is
+// answered with its Error.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -272,12 +274,30 @@ namespace ColorDriveServer
                 list.InsertBefore(doc.ImportNode(f, true), first);
             double[] scores = families.Where(f => f.HasAttribute("Score"))
                 .Select(f => double.Parse(f.GetAttribute("Score"), CultureInfo.InvariantCulture)).ToArray();
+            foreach (XmlElement e in list.GetElementsByTagName("*").Cast<XmlElement>().Where(e => e.Name == "Family" || e.Name == "Sample"))
+            {
+                double score;
+                if (double.TryParse(e.GetAttribute("Score"), NumberStyles.Float, CultureInfo.InvariantCulture, out score))
+                    e.SetAttribute("BackgroundColor", backgroundColor(score));
+            }
             if (scores.Length > 0)
             {
-                list.SetAttribute("ScoreType", "DeltaE");
+                // T2a answers the running score, T2b the final one (T2c, the submitted report, too).
+                list.SetAttribute("ScoreType", transaction == "T2a" ? "RUNNING" : "FINAL");
                 list.SetAttribute("Score", scores.Average().ToString("0.##", CultureInfo.InvariantCulture));
+                list.SetAttribute("BackgroundColor", backgroundColor(scores.Average()));
             }
             return doc.OuterXml;
+        }
+
+        /// <summary>
+        /// The colour the program shows a score (a Delta E) in, from green (2 or less) over
+        /// yellow-green, yellow and orange to red (over 8).
+        /// </summary>
+        private static string backgroundColor(double deltaE)
+        {
+            string[] colors = { "#009900", "#99CC00", "#FFFF00", "#FF9900", "#FF0000" };
+            return colors[Math.Min(colors.Length - 1, (int)Math.Ceiling(Math.Max(deltaE, 0.01) / 2) - 1)];
         }
     }
 
