@@ -23,6 +23,9 @@ namespace DaldaVex.WinformsReactivity.Extensions
             // other changes rather than on validation.
             return new Binding(propertyName, dataSource, dataMember, formattingEnabled)
             {
+                // Mono's constructor leaves the flag unset (here and below), so a value the control
+                // refuses would be thrown instead of reported through BindingComplete.
+                FormattingEnabled = formattingEnabled,
                 DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged,
                 ControlUpdateMode = ControlUpdateMode.OnPropertyChanged
             };
@@ -34,6 +37,7 @@ namespace DaldaVex.WinformsReactivity.Extensions
             // source.
             return new Binding(propertyName, dataSource, dataMember, formattingEnabled)
             {
+                FormattingEnabled = formattingEnabled,
                 DataSourceUpdateMode = DataSourceUpdateMode.Never,
                 ControlUpdateMode = ControlUpdateMode.OnPropertyChanged
             };
@@ -45,6 +49,7 @@ namespace DaldaVex.WinformsReactivity.Extensions
             // changes.
             return new Binding(propertyName, dataSource, dataMember, formattingEnabled)
             {
+                FormattingEnabled = formattingEnabled,
                 DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged,
                 ControlUpdateMode = ControlUpdateMode.Never
             };
