@@ -203,6 +203,26 @@ namespace Zalterix.Object.Tests
         }
 
         [Fact]
+        public void AScanStillBeingMeasuredReadsItsPaperAheadOfThePatches()
+        {
+            // The run stores the paper as the scan's first value when the bar has no paper patch:
+            // paper, then cyan, with 50 % C not measured yet.
+            Job job = new Job { ColorBar = Bar(), Illuminant = Zalterix.ColorLibrary.IlluminantType.D50, Observer = Zalterix.ColorLibrary.ObserverType.CIE_1931 };
+            job.ColorBar.Patches = job.ColorBar.Patches.Skip(1).ToArray();
+            ColorObject reading(ColorObjectType type, double r)
+            {
+                ColorObject c = new ColorObject { ObjectType = type };
+                c.AddColorValue(new ColorValue(job.GetColorSpecification(), new ReflectanceSpectrum(Enumerable.Repeat(r, 31).ToArray())));
+                return c;
+            }
+            job.Scans = new[] { new Scan { Values = new[] { reading(ColorObjectType.Substrate, 0.9), reading(ColorObjectType.Trial, 0.5) } } };
+
+            Assert.Equal(0.5, job.FindMeasuredColorForPatch(0, 0, null).GetRef31()[0]);
+            Assert.Null(job.FindMeasuredColorForPatch(0, 1, null));
+            Assert.Equal(0.9, job.FindMeasuredColorForSubstrate(0, Zalterix.ColorLibrary.FilterType.STATUS_T_FILTER).GetRef31()[0]);
+        }
+
+        [Fact]
         public void ScanWithAPrependedPaperReadingIsCompleteWhenEveryPatchFollows()
         {
             Job job = new Job { ColorBar = Bar() };

@@ -43,13 +43,13 @@ namespace telraLor.Tests
         }
 
         private static int s_omniSimPort;
-        private static bool s_omniSimConnected;
+        internal static bool s_omniSimConnected;
 
         /// <summary>
         /// The OmniSim listener's port: added (and later connected) once, on the first port given,
         /// since the registry gives the device path "OmniSim" to the first factory that takes it.
         /// </summary>
-        private static int OmniSimPort(int port)
+        internal static int OmniSimPort(int port)
         {
             if (s_omniSimPort == 0)
                 ((DeviceRegistry)Program.GetField("OmniRegistry").GetValue(null)).AddDeviceFactory(new OmniSimFactory($"http://localhost:{s_omniSimPort = port}/"));
@@ -57,7 +57,7 @@ namespace telraLor.Tests
         }
 
         /// <summary>Selects the job's row in the module window's list and clicks its Run button: the row's cells.</summary>
-        private static string RunFromList(Form window, string name)
+        internal static string RunFromList(Form window, string name)
         {
             var grid = Field<JobListGrid>(window, "jobListGrid1").jobGridView;
             DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[1].Value == name);

@@ -1,0 +1,252 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Windows.Forms;
+using Xunit;
+using Zalterix.ColorLibrary;
+using Zalterix.Object;
+
+namespace telraLor.Tests
+{
+    /// <summary>
+    /// The Press run window on a template made as Spec makes one (CreateDefaultJob with its
+    /// metrics on, the ISO 12647-2:2013 PC1 paper and colours as standards) whose bar holds C, M,
+    /// Y, K, two overprints (M+Y, C+Y) and a gray, stored and run from the Press list and measured
+    /// through the program's OmniSim listener, paper first.
+    /// </summary>
+    public sealed class PressRunSide : ProgramSide
+    {
+        private static ChromaDatabase Db => ChromaDatabase.GlobalChromaDatabase;
+
+        /// <summary>Paper, then flat reflectances for C, M, Y, K, M+Y, C+Y and the gray.</summary>
+        private static readonly double[] s_readings = { 0.9, 0.5, 0.4, 0.3, 0.05, 0.2, 0.15, 0.25 };
+
+        private static PressRunWindow Run => Application.OpenForms.OfType<PressRunWindow>().First();
+
+        private static PressRunMeasurePanel Panel => Field<PressRunMeasurePanel>(Run, "jobRunMeasurePanel1");
+
+        private static Control Summary => Field<Control>(Field<Control>(Panel, "colorDriveTabControl1"), "colorDriveSummary1");
+
+        private static DataGridView Table(string tabs, string table) => Field<DataGridView>(Field<Control>(Field<Control>(Panel, tabs), table), "dataGridView1");
+
+        private static string Cells(DataGridView grid, params int[] columns) =>
+            string.Join(";", grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", columns.Select(c => r.Cells[c].Value))));
+
+        /// <summary>
+        /// Stores the template (with ColorDrive on and the brand, printer and location that Admin
+        /// offers when colorDrive is set), runs it from the Press list and opens the Measure tab.
+        /// </summary>
+        public string Start(string name, int port, bool colorDrive)
+        {
+            ClearMessageBoxes();
+            OnUi(() =>
+            {
+                ISOColors.GlobalIsoColors.LoadFiles();
+                ColorObject[] iso = ISOColors.GlobalIsoColors.FindColorsForStandard("ISO 12647-2:2013 PC1");
+                ColorObject[] colors = new[] { "Cyan", "Magenta", "Yellow", "Black", "M+Y", "C+Y", "C+M+Y" }.Select(n => iso.First(c => c.Name == n)).ToArray();
+                Job job = Db.CreateDefaultJob();
+                job.Name = job.ColorBar.Name = name;
+                job.AllowSubstrateDE = job.AllowProcessSolidsDE = job.AllowOverprintsDE = job.AllowOverprintsTrap = job.AllowGrayBalanceDE = true;
+                job.EnableColorDrive = colorDrive;
+                foreach (FieldType field in job.JobCustomFieldData.FieldTypes.Where(f => colorDrive && f.JobFieldType == JobFieldType.COLORDRIVE_JOBINFO))
+                    job.JobCustomFieldData.SetCustomFieldValue(field, field.Name == "Brand" ? "Acme" : field.Name == "Printer" ? "Press 4" : field.Name == "Location" ? "Plant 1" : "");
+                job.Standards = new[] { iso.First(c => c.ObjectType == ColorObjectType.Substrate) }.Concat(colors).ToArray();
+                job.Tolerances = colors.Select(s => new Tolerance(s.GetColorType(), s.Name, 5, DeltaEFormulaType.CIE1976, 0.15)).ToArray();
+                job.ColorBar.Patches = colors.Select(s => new Patch(s)).ToArray();
+                job.ColorBar.NumRowPatches = new[] { job.ColorBar.NumPatchesAcross = colors.Length };
+                Db.AddJob(job, true);
+                PressSide.OmniSimPort(port);
+            });
+            Form press = OpenModule("Press");
+            OnUi(() =>
+            {
+                PressSide.RunFromList(press, name);
+                Label tab = Field<Label>(Run, "measureTab");
+                typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(tab, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+                typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(tab, new object[] { EventArgs.Empty });
+            });
+            return MessageBoxes;
+        }
+
+        /// <summary>Measures a scan, the paper first when asked, each reading scaled by factor: the message boxes.</summary>
+        public string Measure(double factor, bool paper)
+        {
+            int port = PressSide.OmniSimPort(0);
+            using (var omniSim = new WebClient())
+            {
+                if (!PressSide.s_omniSimConnected) PressSide.s_omniSimConnected = omniSim.DownloadString($"http://localhost:{port}/connect") != null;
+                foreach (double reflectance in s_readings.Skip(paper ? 0 : 1))
+                    omniSim.DownloadString($"http://localhost:{port}/send/m0?ref31=" + string.Join(",", Enumerable.Repeat((reflectance * factor).ToString(CultureInfo.InvariantCulture), 31)));
+            }
+            return MessageBoxes;
+        }
+
+        public string SelectTab(string page) => OnUi(() =>
+        {
+            var tabs = Field<TabControl>(Panel, "tabControl2");
+            tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().First(t => t.Name == page);
+            return MessageBoxes;
+        });
+
+        private static int s_savedJob;
+
+        private static void save()
+        {
+            Field<Button>(Panel, "saveButton").PerformClick();
+            s_savedJob = Panel.Job.ID;
+        }
+
+        /// <summary>Saves the run: the message boxes.</summary>
+        public string Save() => OnUi(() =>
+        {
+            save();
+            return MessageBoxes;
+        });
+
+        /// <summary>Saves the run, goes back to the list and home: the message boxes.</summary>
+        public string SaveAndClose() => OnUi(() =>
+        {
+            save();
+            Field<Button>(Run, "backButton").PerformClick();
+            HomeWin.GotoHome(Application.OpenForms.Cast<Form>().First(f => f.GetType().Name == "PressWindow"));
+            return MessageBoxes;
+        });
+
+        /// <summary>
+        /// "the tab area fills the panel below the strip of patches|the indicator lies under the
+        /// active tab's label, without text|SmartInk's graph (width x height)|message boxes".
+        /// </summary>
+        public string Layout() => OnUi(() =>
+        {
+            Control tabs = Field<Control>(Panel, "tabControl2"), strip = Field<Control>(Panel, "splitPatchPanelBorder");
+            Label indicator = Field<Label>(Run, "tabSelectIndicator"), measure = Field<Label>(Run, "measureTab");
+            var solids = Field<Control>(Panel, "solidsTabControl1");
+            ((TabControl)tabs).SelectedTab = ((TabControl)tabs).TabPages["solidsPage"];
+            Field<DataGridView>(solids, "tabGridView").Rows.Cast<DataGridViewRow>().First(r => "SmartInk".Equals(r.Cells[1].Value)).Selected = true;
+            Control graph = Field<Control>(Field<Control>(solids, "smartInkPanel"), "deltaLabGraph1");
+            return (tabs.Top >= strip.Bottom && tabs.Right == Panel.ClientSize.Width && tabs.Bottom == Panel.ClientSize.Height) + "|"
+                + (indicator.Text == "" && indicator.Left == measure.Left && indicator.Top >= measure.Bottom) + "|"
+                + graph.Width + "x" + graph.Height + "|" + MessageBoxes;
+        });
+
+        /// <summary>"tab pages|overprints rows (patch, name, trap)|grays rows (name)".</summary>
+        public string Tabs() => OnUi(() =>
+            string.Join(",", Field<TabControl>(Panel, "tabControl2").TabPages.Cast<TabPage>().Select(t => t.Text)) + "|"
+            + string.Join(";", Table("overprintsTabControl1", "overprintsTablePanel1").Rows.Cast<DataGridViewRow>().Select(r => $"{r.Cells[1].Value} {r.Cells[2].Value} {((double[])r.Cells[18].Value)[0]:F0}")) + "|"
+            + Cells(Table("graysTabControl1", "graysTablePanel1"), 1));
+
+        /// <summary>The solids table's rows: name, ΔL, Δa, Δb.</summary>
+        public string Solids() => OnUi(() => Cells(Table("solidsTabControl1", "solidsTablePanel1"), 2, 10, 11, 12));
+
+        /// <summary>
+        /// The job last saved as the database gives it back: "scans|per scan, L* of its paper and
+        /// of its first patch (C)|types of the bar's patches".
+        /// </summary>
+        public string ReadBack() => OnUi(() =>
+        {
+            Job job = Db.GetJob(null, s_savedJob, showWait: false);
+            return job.ScanCount + "|" + string.Join(";", Enumerable.Range(0, job.ScanCount).Select(s =>
+                    $"{job.FindMeasuredColorForSubstrate(s, job.DensityFilter).GetLab()[0]:F2} {job.FindMeasuredColorForPatch(s, 0, job.GetColorSpecification()).GetLab()[0]:F2}"))
+                + "|" + string.Join(",", job.ColorBar.Patches.Select(p => p.PatchType).Distinct());
+        });
+
+        /// <summary>Clicks the ColorDrive summary's button: "final score|Submit enabled|message boxes".</summary>
+        public string ColorDrive(string button) => OnUi(() =>
+        {
+            Field<Button>(Summary, button).PerformClick();
+            return Field<Label>(Summary, "finalName").Text + " " + Field<Label>(Summary, "finalScore").Text + "|" + Field<Button>(Summary, "submitButton").Enabled + "|" + MessageBoxes;
+        });
+    }
+
+    [Collection("RunningProgram")]
+    public class PressRunTests
+    {
+        private readonly RunningProgram _p;
+
+        public PressRunTests(RunningProgram p)
+        {
+            _p = p;
+            _p.SignIn();
+        }
+
+        private void run(string name, bool colorDrive = false)
+        {
+            Assert.Equal("", _p.Call<PressRunSide>("Start", name, StartSide.ClosedPort(), colorDrive));
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 1.0, true));
+        }
+
+        [Fact]
+        public void TheTabAreaFillsTheWindowBelowThePatchesAndSmartInkDrawsItsGraph()
+        {
+            run("Run layout");
+            string layout = _p.Call<PressRunSide>("Layout");
+            _p.Call<PressRunSide>("SaveAndClose");
+            // SmartInk's graph takes its standard size beside its controls (412 x 580 less 2).
+            Assert.Equal("True|True|410x578|", layout);
+        }
+
+        [Fact]
+        public void TheSecondScanIsStoredBesideTheFirstAndEachKeepsItsPaper()
+        {
+            // Scan 1: paper 90 %, C 50 % (L* 96.00, 76.07); scan 2 measures the patches only, at
+            // 0.9 times (C 45 %, L* 72.89), and keeps the paper of the first.
+            run("Run two scans");
+            Assert.Equal("", _p.Call<PressRunSide>("Save"));
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 0.9, false));
+            Assert.Equal("", _p.Call<PressRunSide>("SaveAndClose"));
+            Assert.Equal("2|96.00 76.07;96.00 72.89|PATCH_TYPE_SOLIDS,PATCH_TYPE_OVERPRINTS,PATCH_TYPE_GRAYBAL", _p.Call<PressRunSide>("ReadBack"));
+        }
+
+        [Fact]
+        public void OverprintsListTheOverprintsAndTheGraysTabAppears()
+        {
+            run("Run overprints");
+            string tabs = _p.Call<PressRunSide>("Tabs");
+            _p.Call<PressRunSide>("SaveAndClose");
+            Assert.Equal("Dash,Solids,Overprints,Grays|5 M100 Y100 63;6 C100 Y100 110|100%CMY", tabs);
+        }
+
+        [Fact]
+        public void TheSolidsTableSignsItsDifferencesFromTheReference()
+        {
+            // Flat readings have a* = b* = 0: cyan (56, -36, -51) gives Δa +36, magenta (48, 75, -4) -75.
+            run("Run solids");
+            string solids = _p.Call<PressRunSide>("Solids");
+            _p.Call<PressRunSide>("SaveAndClose");
+            Assert.Equal("100% C +20.07 +36.00 +51.00;100% M +21.47 -75.00 +4.00;100% Y -27.35 +4.00 -93.00;100% K +10.73 0.00 0.00", solids);
+        }
+
+        [Fact]
+        public void ColorDriveCalculatesAFinalScoreAndSubmitsTheReport()
+        {
+            string reports = Path.Combine(Path.GetTempPath(), "cd-run-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(reports);
+            var server = new global::ColorDriveServer.ColorDriveServer(reports);
+            int port = StartSide.ClosedPort();
+            server.Start(port);
+            try
+            {
+                Assert.Equal("The values are approved by ColorDrive.",
+                    _p.Call<OpenColorWindowSide>("ValidateInAdmin", "http://127.0.0.1:" + port, "Brand=Acme;Printer=Press 4;Location=Plant 1"));
+                run("Run ColorDrive", colorDrive: true);
+                _p.Call<PressRunSide>("SelectTab", "colorDrivePage");
+                // The mean of the families' mean ΔE (solids 62.86, overprints 76.64, gray 29.99, paper 4.24).
+                Assert.Equal("FINAL 43.43|True|", _p.Call<PressRunSide>("ColorDrive", "calculateButton"));
+                Assert.Equal("FINAL 43.43|True|", _p.Call<PressRunSide>("ColorDrive", "submitButton"));
+                _p.Call<PressRunSide>("SaveAndClose");
+                // The run's validation (T2a), Calculate's running and final scores (T2a, T2b), Submit (T2c).
+                Assert.Equal("T2a,T2a,T2b,T2c", string.Join(",", Directory.GetFiles(reports).Select(f => Path.GetFileName(f).Split('-')[3]).OrderBy(t => t)));
+            }
+            finally
+            {
+                // AdminTests' Validate expects the printer list empty.
+                _p.Call<OpenColorWindowSide>("ValidateInAdmin", "http://127.0.0.1:" + port, "Printer=;Location=");
+                server.Stop();
+                Directory.Delete(reports, true);
+            }
+        }
+    }
+}
