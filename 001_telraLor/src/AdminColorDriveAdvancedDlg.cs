@@ -24,7 +24,9 @@ namespace telraLor
             serverTypeComboBox.Items.Add(GlobalPreference.COLORDRIVE_PRODUCTION_SERVER_TYPE);
             var addressLabel = new Label { Text = "Server address", Location = new Point(12, 45), AutoSize = true };
             serverAddressTextBox = new TextBox { Location = new Point(120, 42), Width = 300 };
-            okButton = new Button { Text = "OK", Location = new Point(264, 80), Width = 75, DialogResult = DialogResult.OK };
+            // OK has no DialogResult of its own (Mono closes a modal form once a button's result
+            // reaches it): its handler sets OK once both values are given.
+            okButton = new Button { Text = "OK", Location = new Point(264, 80), Width = 75 };
             okButton.Click += okButton_Click;
             cancelButton = new Button { Text = MasterLocalizationList.Cancel, Location = new Point(345, 80), Width = 75, DialogResult = DialogResult.Cancel };
 
@@ -61,8 +63,9 @@ namespace telraLor
             if (ServerType.Length == 0 || ServerAddress.Length == 0)
             {
                 MessageBox.Show(this, MasterLocalizationList.RequiredField);
-                DialogResult = DialogResult.None;
+                return;
             }
+            DialogResult = DialogResult.OK;
         }
     }
 }

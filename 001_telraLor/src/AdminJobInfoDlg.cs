@@ -40,7 +40,9 @@ namespace telraLor
             defaultComboBox = new ComboBox { Location = new Point(120, 172), Width = 260, DropDownStyle = ComboBoxStyle.DropDownList };
             editableCheckBox = new CheckBox { Text = StringConstants.Edit, Location = new Point(120, 202), AutoSize = true };
             colorDriveCheckBox = new CheckBox { Text = "ColorDrive", Location = new Point(120, 228), AutoSize = true };
-            okButton = new Button { Text = "OK", Location = new Point(224, 262), Width = 75, DialogResult = DialogResult.OK };
+            // OK has no DialogResult of its own (Mono closes a modal form once a button's result
+            // reaches it): its handler sets OK once the name is accepted.
+            okButton = new Button { Text = "OK", Location = new Point(224, 262), Width = 75 };
             okButton.Click += okButton_Click;
             cancelButton = new Button { Text = MasterLocalizationList.Cancel, Location = new Point(305, 262), Width = 75, DialogResult = DialogResult.Cancel };
 
@@ -151,14 +153,14 @@ namespace telraLor
             if (name.Length == 0)
             {
                 MessageBox.Show(this, MasterLocalizationList.RequiredField);
-                DialogResult = DialogResult.None;
                 return;
             }
             if (ExistingNames != null && ExistingNames.Contains(name))
             {
                 MessageBox.Show(this, "This name is already used.");
-                DialogResult = DialogResult.None;
+                return;
             }
+            DialogResult = DialogResult.OK;
         }
     }
 }

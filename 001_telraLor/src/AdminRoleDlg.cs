@@ -677,9 +677,9 @@ namespace telraLor
 
 		private void saveButton_Click(object sender, EventArgs e)
 		{
-			// The designer gives saveButton a DialogResult of OK, so any click would close the
-			// form. Resetting DialogResult to None on each failed check keeps it open. A name of
-			// only spaces passes this length test.
+			// saveButton has no DialogResult of its own (Mono closes a modal form once a button's
+			// result reaches it), so a failed check keeps the form open and only the last branch
+			// sets OK. A name of only spaces passes this length test.
 			if (nameTextBox.TextLength < 1)
 			{
 				MessageBox.Show(Strings.MessageBoxStrings.EnterName);
@@ -940,7 +940,7 @@ namespace telraLor
 			// label3
 			// 
 			resources.ApplyResources(this.label3, "label3");
-			this.label3.Name = "label3";
+			this.label3.Name = "adminColorFieldsLabel"; // an admin child: the collapse hides the controls named "admin..." tagged "child"
 			this.label3.Tag = "child";
 			// 
 			// pressSpecReportsPanel
@@ -1211,7 +1211,7 @@ namespace telraLor
 			// 
 			resources.ApplyResources(this.saveButton, "saveButton");
 			this.saveButton.Cursor = System.Windows.Forms.Cursors.Hand;
-			this.saveButton.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.saveButton.DialogResult = System.Windows.Forms.DialogResult.None; // saveButton_Click sets OK once accepted (Mono closes on a button's own result)
 			this.saveButton.FlatAppearance.BorderColor = System.Drawing.Color.Silver;
 			this.saveButton.Name = "saveButton";
 			this.saveButton.UseVisualStyleBackColor = true;

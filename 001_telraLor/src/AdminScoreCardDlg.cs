@@ -224,8 +224,8 @@ namespace telraLor
                 if (curScoreCard.BestMetricValue == 0 && curScoreCard.WorstMetricValue == 0)
                 {
                     DialogResult result = MessageBox.Show(telraLor.Strings.MasterLocalizationList.ErrorBestWorstMetricValBoth0Msg);
-                    // The OK button's DialogResult closes the form when clicked; resetting it to
-                    // None here keeps the dialog open so the user can correct the values.
+                    // The OK button has no DialogResult of its own, so the dialog stays open for
+                    // the user to correct the values.
                     this.DialogResult = DialogResult.None;
                     return;
                 }
@@ -417,7 +417,7 @@ namespace telraLor
             // 
             resources.ApplyResources(this.okButton, "okButton");
             this.okButton.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.okButton.DialogResult = System.Windows.Forms.DialogResult.None; // okButton_Click sets OK once accepted (Mono closes on a button's own result)
             this.okButton.FlatAppearance.BorderColor = System.Drawing.Color.Silver;
             this.okButton.Name = "okButton";
             this.okButton.UseVisualStyleBackColor = true;

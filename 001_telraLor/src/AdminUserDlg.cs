@@ -52,7 +52,9 @@ namespace telraLor
             Controls.Add(groupsListBox);
             y += 100;
 
-            okButton = new Button { Text = "OK", Location = new Point(224, y), Width = 75, DialogResult = DialogResult.OK };
+            // OK has no DialogResult of its own (Mono closes a modal form once a button's result
+            // reaches it): its handler sets OK once the user is accepted.
+            okButton = new Button { Text = "OK", Location = new Point(224, y), Width = 75 };
             okButton.Click += okButton_Click;
             cancelButton = new Button { Text = MasterLocalizationList.Cancel, Location = new Point(305, y), Width = 75, DialogResult = DialogResult.Cancel };
             Controls.Add(okButton);
@@ -117,20 +119,19 @@ namespace telraLor
             if (name.Length == 0 || rolesListBox.CheckedItems.Count == 0)
             {
                 MessageBox.Show(this, MasterLocalizationList.RequiredField);
-                DialogResult = DialogResult.None;
                 return;
             }
             if (groupsListBox.CheckedItems.Count == 0)
             {
                 MessageBox.Show(this, MasterLocalizationList.PleaseChooseAtLeast1Group);
-                DialogResult = DialogResult.None;
                 return;
             }
             if (ExistingNames != null && ExistingNames.Contains(name))
             {
                 MessageBox.Show(this, "This name is already used.");
-                DialogResult = DialogResult.None;
+                return;
             }
+            DialogResult = DialogResult.OK;
         }
     }
 }

@@ -55,6 +55,14 @@ namespace telraLor.Tests
         internal string InDialog<T>(Action click, Func<T, string> work) where T : Form
         {
             IAsyncResult clicked = Home.BeginInvoke(click);
+            T dlg = Shown<T>(clicked);
+            string seen = OnUi(() => work(dlg));
+            Closed<T>(clicked);
+            return seen;
+        }
+
+        private T Shown<T>(IAsyncResult clicked) where T : Form
+        {
             DateTime until = DateTime.Now.AddSeconds(30);
             T dlg;
             while ((dlg = OnUi(() => Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible))) == null)
@@ -63,10 +71,28 @@ namespace telraLor.Tests
                 if (DateTime.Now > until || clicked.IsCompleted) throw new TimeoutException(typeof(T).Name + " did not open: " + MessageBoxes);
                 Thread.Sleep(100);
             }
-            string seen = OnUi(() => work(dlg));
+            return dlg;
+        }
+
+        private static void Closed<T>(IAsyncResult clicked)
+        {
             if (!clicked.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(30)))
                 throw new TimeoutException(typeof(T).Name + " did not close");
             Home.EndInvoke(clicked);
+        }
+
+        /// <summary>
+        /// Opens a dialog T, types with type what its OK refuses and clicks OK, then closes it:
+        /// "T:open after OK|what it shows then" (typed reads it).
+        /// </summary>
+        private string Refused<T>(Action open, Action<T> type, Func<T, string> typed) where T : Form
+        {
+            IAsyncResult clicked = Home.BeginInvoke(open);
+            T dlg = Shown<T>(clicked);
+            OnUi(() => { type(dlg); ((Button)dlg.AcceptButton).PerformClick(); });
+            string seen = OnUi(() => typeof(T).Name + ":" + dlg.Visible + "|" + typed(dlg));
+            OnUi(() => { if (dlg.Visible) dlg.Close(); });
+            Closed<T>(clicked);
             return seen;
         }
 
@@ -90,6 +116,10 @@ namespace telraLor.Tests
 
         internal static string Rows(DataGridView grid, int column) =>
             string.Join(";", grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[column].Value)));
+
+        /// <summary>The groups of the anilox table of this name, as its row shows them.</summary>
+        private static string Groups(DataGridView tables, string name) =>
+            Convert.ToString(tables.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells[0].Value) == name).Cells[3].Value);
 
         /// <summary>
         /// Opens Admin from the home panel: "window shown|wait box up|weight unit|tabs out of
@@ -219,7 +249,7 @@ namespace telraLor.Tests
                         groups.SetItemChecked(i, true);
                     return Ok(dlg, names);
                 });
-                string stored = OnUi(() => Rows(Field<DataGridView>(anilox, "aniloxGridView"), 3));
+                string stored = OnUi(() => Groups(Field<DataGridView>(anilox, "aniloxGridView"), table));
                 InDialog<AdminObjectDlg>(() =>
                 {
                     AdminGroupsPanel groups = SelectTab<AdminGroupsPanel>("Groups");
@@ -233,8 +263,44 @@ namespace telraLor.Tests
                 return offered + "|" + stored + "|" + OnUi(() =>
                 {
                     SelectTab<ChromaAdmin.AdminAniloxInfoPanel>("Anilox").LoadFromDatabase(ChromaDatabase.GlobalChromaDatabase);
-                    return Rows(Field<DataGridView>(anilox, "aniloxGridView"), 3);
+                    return Groups(Field<DataGridView>(anilox, "aniloxGridView"), table);
                 });
+            });
+        }
+
+        /// <summary>
+        /// A value that each Admin dialog with a check refuses (a user without a role, a role name
+        /// in use, a score card with both metric values 0, a job field without a name, ColorDrive
+        /// without a server address, an anilox table name in use): "dialog:open|typed value;...|
+        /// message boxes".
+        /// </summary>
+        public string RefusedValues()
+        {
+            ClearMessageBoxes();
+            return InAdmin(() =>
+            {
+                Func<string, string, Action> click = (tab, button) => () => Field<Button>(SelectTab<Control>(tab), button).PerformClick();
+                Func<Form, string, TextBox> box = (dlg, name) => Field<TextBox>(dlg, name);
+                InDialog<ChromaAdmin.AdminAniloxInfoDlg>(click("Anilox", "aniloxAddButton"), dlg => { box(dlg, "nameBox").Text = "Flexo 1"; return Ok(dlg); });
+                return string.Join(";",
+                    Refused<AdminUserDlg>(click("Users", "addButton"), dlg => box(dlg, "nameTextBox").Text = "Ann", dlg => box(dlg, "nameTextBox").Text),
+                    Refused<AdminRoleDlg>(click("Roles", "addButton"), dlg => box(dlg, "nameTextBox").Text = "Administrator", dlg => box(dlg, "nameTextBox").Text),
+                    Refused<AdminScoreCardDlg>(click("Score Cards", "addButton"), dlg =>
+                    {
+                        Field<NumericUpDown>(dlg, "worstMetricDial").Value = 0;
+                        Field<NumericUpDown>(dlg, "bestScoreDial").Value = 90;
+                    }, dlg => Field<NumericUpDown>(dlg, "bestScoreDial").Value.ToString("0")),
+                    Refused<AdminJobInfoDlg>(click("Job Fields", "addButton"), dlg => box(dlg, "valuesTextBox").Text = "Gloss" + Environment.NewLine + "Matt",
+                        dlg => string.Join(",", box(dlg, "valuesTextBox").Lines)),
+                    Refused<AdminColorDriveAdvancedDlg>(() =>
+                    {
+                        Control panel = SelectTab<Control>("ColorDrive");
+                        Field<CheckBox>(panel, "enableCheckBox").Checked = true;
+                        Field<TabControl>(panel, "tabControl1").SelectedTab = Field<TabPage>(panel, "advancedPage");
+                        click("ColorDrive", "advancedEditButton")();
+                    }, dlg => { dlg.ServerType = "Test"; dlg.ServerAddress = ""; }, dlg => dlg.ServerType),
+                    Refused<ChromaAdmin.AdminAniloxInfoDlg>(click("Anilox", "aniloxAddButton"), dlg => box(dlg, "nameBox").Text = "Flexo 1", dlg => box(dlg, "nameBox").Text))
+                    + "|" + MessageBoxes;
             });
         }
 
@@ -289,7 +355,16 @@ namespace telraLor.Tests
         public void TheSubstrateDeltaTypeIsStoredAndShownAgain()
         {
             Assert.Equal("Delta L, Delta a, Delta b|False", _p.Call<AdminSide>("StoreSubstrateDeltaType", 1));
-            Assert.Equal("Delta L, Delta C, Delta H|True", _p.Call<AdminSide>("StoreSubstrateDeltaType", 0));
+            Assert.Equal("Delta E|True", _p.Call<AdminSide>("StoreSubstrateDeltaType", 0));
+        }
+
+        [Fact]
+        public void ARefusedValueKeepsItsDialogOpenWithWhatWasTyped()
+        {
+            Assert.Equal("AdminUserDlg:True|Ann;AdminRoleDlg:True|Administrator;AdminScoreCardDlg:True|90;AdminJobInfoDlg:True|Gloss,Matt;"
+                + "AdminColorDriveAdvancedDlg:True|Test;AdminAniloxInfoDlg:True|Flexo 1|Required field | Please enter a different name. | "
+                + "The best and worst metric values cannot both be 0. | Required field | Required field | An anilox table named \"Flexo 1\" already exists.",
+                _p.Call<AdminSide>("RefusedValues"));
         }
 
         [Fact]

@@ -143,18 +143,23 @@ namespace telraLor.Tests
         }
 
         /// <summary>
-        /// Save, then OK in the save dialog with the name given and no group ticked: "builder
-        /// still open|message boxes".
+        /// Save, then OK in the save dialog with the name given and no group ticked, then Cancel
+        /// in the save dialog: "save dialog open after OK|name shown|builder still open|message boxes".
         /// </summary>
         public string SaveWithoutGroup(string name)
         {
+            ClearMessageBoxes();
             Form save = Shown(f => f is QuerySaveDlg, () => Field<Button>(Builder, "saveButton").PerformClick());
             OnUi(() => ((QuerySaveDlg)save).SelectedName = name);
             Home.BeginInvoke((Action)(() => Field<Button>(save, "okButton").PerformClick()));
             DateTime until = DateTime.Now.AddSeconds(30);
+            while (MessageBoxes == "" && DateTime.Now < until)
+                Thread.Sleep(100);
+            string kept = OnUi(() => save.Visible + "|" + ((QuerySaveDlg)save).SelectedName);
+            OnUi(() => { if (save.Visible) Field<Button>(save, "cancelButton").PerformClick(); });
             while (OnUi(() => save.Visible) && DateTime.Now < until)
                 Thread.Sleep(100);
-            return OnUi(() => Application.OpenForms.OfType<QueryBuilderWindow>().Any()) + "|" + MessageBoxes;
+            return kept + "|" + OnUi(() => Application.OpenForms.OfType<QueryBuilderWindow>().Any()) + "|" + MessageBoxes;
         }
 
         /// <summary>Cancels the builder and goes home as the query window's navigation bar does.</summary>
@@ -223,9 +228,7 @@ namespace telraLor.Tests
             try
             {
                 _p.Call<QuerySide>("Criterion", "Job Name", "Contains", "Broch");
-                string seen = _p.Call<QuerySide>("SaveWithoutGroup", "Brochures");
-                Assert.StartsWith("True|", seen);
-                Assert.EndsWith("Please choose at least 1 group.", seen);
+                Assert.Equal("True|Brochures|True|Please choose at least 1 group.", _p.Call<QuerySide>("SaveWithoutGroup", "Brochures"));
             }
             finally
             {

@@ -170,14 +170,12 @@ namespace telraLor.ChromaAdmin
             if (name.Length == 0)
             {
                 MessageBox.Show(this, "Enter a name for the anilox table.");
-                DialogResult = DialogResult.None;
                 nameBox.Focus();
                 return;
             }
             if (m_existingNames.Any(n => string.Equals(n?.Trim(), name, StringComparison.CurrentCultureIgnoreCase)))
             {
                 MessageBox.Show(this, "An anilox table named \"" + name + "\" already exists.");
-                DialogResult = DialogResult.None;
                 nameBox.Focus();
                 return;
             }
@@ -245,7 +243,8 @@ namespace telraLor.ChromaAdmin
             okButton.Text = "OK";
             okButton.Location = new Point(254, 436);
             okButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            okButton.DialogResult = DialogResult.OK;
+            // OK has no DialogResult of its own (Mono closes a modal form once a button's result
+            // reaches it): okButton_Click sets OK once the name is accepted.
             okButton.Click += okButton_Click;
             cancelButton.Text = MasterLocalizationList.Cancel;
             cancelButton.Location = new Point(335, 436);
