@@ -39,14 +39,14 @@ namespace telraLor
             // normalRadioButton
             // 
             this.normalRadioButton.Location = new Point(40, 30);
-            this.normalRadioButton.Size = new Size(300, 24);
+            this.normalRadioButton.Size = new Size(200, 24);
             this.normalRadioButton.Checked = true;
             this.normalRadioButton.Name = "normalRadioButton";
             // 
             // pantoneOnlyRadioButton
             // 
             this.pantoneOnlyRadioButton.Location = new Point(40, 62);
-            this.pantoneOnlyRadioButton.Size = new Size(300, 24);
+            this.pantoneOnlyRadioButton.Size = new Size(200, 24);
             this.pantoneOnlyRadioButton.Name = "pantoneOnlyRadioButton";
             // 
             // continueButton
@@ -56,8 +56,8 @@ namespace telraLor
             this.continueButton.FlatStyle = FlatStyle.Flat;
             this.continueButton.FlatAppearance.BorderSize = 0;
             this.continueButton.Cursor = Cursors.Hand;
-            this.continueButton.Location = new Point(40, 110);
-            this.continueButton.Size = new Size(120, 30);
+            this.continueButton.Location = new Point(20, 110);
+            this.continueButton.Size = new Size(105, 30);
             this.continueButton.Name = "continueButton";
             this.continueButton.UseVisualStyleBackColor = false;
             this.continueButton.Click += new EventHandler(this.continueButton_Click);
@@ -66,8 +66,8 @@ namespace telraLor
             // 
             this.exitButton.FlatStyle = FlatStyle.Flat;
             this.exitButton.Cursor = Cursors.Hand;
-            this.exitButton.Location = new Point(170, 110);
-            this.exitButton.Size = new Size(120, 30);
+            this.exitButton.Location = new Point(131, 110);
+            this.exitButton.Size = new Size(105, 30);
             this.exitButton.Name = "exitButton";
             this.exitButton.Click += new EventHandler(this.exitButton_Click);
             // 
@@ -98,14 +98,15 @@ namespace telraLor
         }
 
         /// <summary>
-        /// Re-reads the texts in the current interface language.
+        /// Re-reads the texts in the current interface language (from the string tables and
+        /// HomeProductTypePanel.resx).
         /// </summary>
         public void ReloadResources()
         {
             normalRadioButton.Text = MasterLocalizationList.SUITE;
             pantoneOnlyRadioButton.Text = MasterLocalizationList.PantoneLiveStandards;
             continueButton.Text = MasterLocalizationList.Next;
-            exitButton.Text = "Exit";
+            new System.ComponentModel.ComponentResourceManager(typeof(HomeProductTypePanel)).ApplyResources(exitButton, "exitButton");
         }
 
         private void continueButton_Click(object sender, EventArgs e)

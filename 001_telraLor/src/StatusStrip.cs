@@ -63,7 +63,8 @@ namespace telraLor
 
         public void ReloadResources()
         {
-            logOutMenuItem.Text = "Log out";
+            // The text comes from StatusStrip.resx in the interface language.
+            new System.ComponentModel.ComponentResourceManager(typeof(StatusStrip)).ApplyResources(logOutMenuItem, "logOutMenuItem");
             RefreshAll();
         }
 
@@ -72,7 +73,7 @@ namespace telraLor
         /// </summary>
         public void RefreshAll()
         {
-            RefreshUserStatus();
+            userDropDown.Text = ChromaDatabase.GlobalChromaDatabase.User?.Name ?? string.Empty;
             databaseLabel.Text = ChromaDatabase.GlobalChromaDatabase.IsConnected()
                 ? ChromaDatabase.DataBaseIdFromUserSettings()
                 : Strings.MasterLocalizationList.NotConnected;
@@ -83,11 +84,13 @@ namespace telraLor
             EnableDisableMenuItems();
         }
 
+        /// <summary>
+        /// The home window refreshes the strip through this when the user changes: the database
+        /// and device status are shown with the user, as in the module windows.
+        /// </summary>
         public void RefreshUserStatus()
         {
-            User user = ChromaDatabase.GlobalChromaDatabase.User;
-            userDropDown.Text = user?.Name ?? string.Empty;
-            EnableDisableMenuItems();
+            RefreshAll();
         }
 
         /// <summary>
@@ -109,8 +112,9 @@ namespace telraLor
         }
 
         /// <summary>
-        /// Logs the current user out on the server, closes the window the strip sits in and brings
-        /// back the home window on its login panel.
+        /// Logs the current user out on the server and ends the connection (no user is signed in
+        /// afterwards), closes the window the strip sits in and brings back the home window on its
+        /// login panel.
         /// </summary>
         public void LogOutCurrentUser()
         {
@@ -118,7 +122,7 @@ namespace telraLor
             if (user == null)
                 return;
 
-            if (!ChromaDatabase.GlobalChromaDatabase.LogOut(user.Id))
+            if (!ChromaDatabase.GlobalChromaDatabase.Disconnect())
                 MessageBox.Show(ChromaDatabase.GlobalChromaDatabase.LastError);
 
             Form form = FindForm();

@@ -183,10 +183,16 @@ namespace ColorDatabaseServer
             }
         }
 
+        /// <summary>
+        /// Ends the user's sessions. The program force-logs-out the user before it logs out, so
+        /// a user with no session left has nothing to end (and no session to call with).
+        /// </summary>
         public void Logout(ChromaQA myChromaQa, int userId)
         {
             lock (Db.Sync)
             {
+                if (!Db.Sessions.ContainsValue(userId))
+                    return;
                 Caller(myChromaQa);
                 EndSessions(userId);
             }

@@ -1,0 +1,83 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using Zalterix.Object;
+
+namespace telraLor.Tests
+{
+    /// <summary>Log out through a status strip and sign in again, in the running program.</summary>
+    public sealed class LogOutSide : ProgramSide
+    {
+        private static string Status(Form window)
+        {
+            var strip = Field<StatusStrip>(window, "statusStrip1");
+            return string.Join(",", new[] { "userDropDown", "databaseLabel", "deviceLabel" }.Select(item => Field<ToolStripItem>(strip, item).Text));
+        }
+
+        /// <summary>
+        /// Clicks Log out in the user drop-down of Admin's status strip (or the home window's), then
+        /// signs in through the login panel as the user given (made once with admin's roles and
+        /// groups), then opens Admin: "login panel shown after the log out|message boxes of the log
+        /// out|home strip's user,database,device|Admin strip's|message boxes of the sign-in".
+        /// </summary>
+        public string LogOutAndSignIn(bool fromAdmin, string name, string password)
+        {
+            ClearMessageBoxes();
+            OnUi(() =>
+            {
+                ChromaDatabase db = ChromaDatabase.GlobalChromaDatabase;
+                if (db.SelectUserIdFromLoginCredentials(name, password) == -1)
+                    db.AddUser(new User { Name = name, Password = password, Roles = db.User.Roles, Groups = db.User.Groups });
+            });
+            Form from = fromAdmin ? OpenModule("Admin") : Home;
+            string loggedOut = OnUi(() =>
+            {
+                Field<ToolStripMenuItem>(Field<StatusStrip>(from, "statusStrip1"), "logOutMenuItem").PerformClick();
+                return (Home.LoginPanel.Visible && Home.Visible && (from == Home || !from.Visible)) + "|" + MessageBoxes;
+            });
+            ClearMessageBoxes();
+            OnUi(() =>
+            {
+                Control login = Field<Control>(Home.LoginPanel, "logInPanel1");
+                Field<TextBox>(login, "userNameTextBox").Text = name;
+                Field<TextBox>(login, "passwordBox").Text = password;
+                Home.LoginPanel.LoginButton.PerformClick();
+            });
+            DateTime until = DateTime.Now.AddSeconds(30);
+            while (!OnUi(() => Field<Control>(Home, "homePanel1").Visible) && DateTime.Now < until)
+                Thread.Sleep(200);
+            string home = OnUi(() => Status(Home));
+            Form admin = OpenModule("Admin");
+            return loggedOut + "|" + home + "|" + OnUi(() => { string seen = Status(admin); HomeWin.GotoHome(admin); return seen; }) + "|" + MessageBoxes;
+        }
+    }
+
+    [Collection("RunningProgram")]
+    public class LogOutTests
+    {
+        private readonly RunningProgram _p;
+
+        public LogOutTests(RunningProgram p)
+        {
+            _p = p;
+            _p.SignIn();
+        }
+
+        [Fact]
+        public void LogOutEndsAtTheLoginPanelAndTheNextUserSignsIn()
+        {
+            string[] seen = _p.Call<LogOutSide>("LogOutAndSignIn", true, "ann", "ann-pw").Split('|');
+            // Back to admin, from the home window's strip, for the other tests.
+            string[] back = _p.Call<LogOutSide>("LogOutAndSignIn", false, ColorDatabaseServer.Tests.ServerProcess.AdminName, ColorDatabaseServer.Tests.ServerProcess.AdminPassword).Split('|');
+            foreach (var (shown, user) in new[] { (seen, "ann"), (back, "admin") })
+            {
+                Assert.Equal(new[] { "True", "", user }, new[] { shown[0], shown[1], shown[2].Split(',')[0] });
+                Assert.Equal(shown[3], shown[2]);
+                // The sign-in tells only that the instrument service is not running.
+                Assert.DoesNotContain("signed in", shown[4]);
+            }
+        }
+    }
+}
