@@ -141,7 +141,10 @@ namespace telraLor
 
         private void save()
         {
-            if (!specJobInfoPanel1.CanSave() || !specJobInksTolerancesPanel1.CanSave() || !specJobMetricsPanel1.CanSave())
+            // Save follows the page that offers it (the one shown), as the spot template wizard
+            // checks its visible panel: a bar-code-only template is saved from the colour bar step.
+            if (specJobInfoPanel1.Visible && !specJobInfoPanel1.CanSave() || specJobRegionsPanel1.Visible && !specJobRegionsPanel1.CanSave() ||
+                specJobMetricsPanel1.Visible && !specJobMetricsPanel1.CanSave() || specJobInksTolerancesPanel1.Visible && !specJobInksTolerancesPanel1.CanSave())
                 return;
             Job job = m_job;
             if (!specJobInfoPanel1.SaveToJob(ref job)) return;
@@ -149,6 +152,9 @@ namespace telraLor
             specJobMetricsPanel1.SaveToJob(ref job);
             job.IsTemplate = true;
             job.ClientLastModified = DateTime.SpecifyKind(DateTime.Now, DateTimeKind.Unspecified);
+            // A template is a ColorDrive job while ColorDrive is switched on in Admin.
+            GlobalPreference prefs = ChromaDatabase.GlobalChromaDatabase.GetGlobalPreference(false, false);
+            job.EnableColorDrive = prefs != null && prefs.EnableColorDrive;
             if (!ValidateJobWithColorDrive(this, ref job)) return;
 
             Cursor = Cursors.WaitCursor;
