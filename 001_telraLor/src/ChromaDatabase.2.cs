@@ -154,6 +154,11 @@ namespace telraLor
                     ValiidateFields(job.JobCustomFieldData.GetAllFields());
                 dlg.IncrementProgress(1);
 
+                // The colours are counted as UpdateJob counts them, before a vision job's bar is
+                // detached below.
+                if (job.ColorCount == 0 && job.ColorBar != null)
+                    job.ColorCount = job.ColorBar.CountUniquePatchesOfType(PatchType.PATCH_TYPE_SOLIDS);
+
                 //We don't want the client colorbar to save here.  This is a very very slow table to insert into.
                 if (job.IsVisionJob)
                 {
