@@ -3,13 +3,17 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using Zalterix.ColorLibrary;
 using Zalterix.Object;
 
 namespace telraLor
 {
     /// <summary>
     /// Tolerances page of a spec job: one row per tolerance value of the job (standard, what is
-    /// rated, and the allowed difference), editable in place. It works on copies, so the job is
+    /// rated, and the allowed difference), editable in place. A standard of the job without a
+    /// tolerance (a new template, or one whose standard the inks page changed, which drops them)
+    /// gets one built from the standard's own limits where it carries them (the ISO, FOGRA and G7
+    /// standard files do) and else from Admin's tolerances. It works on copies, so the job is
     /// changed only by SaveToJob. The values of a stored process colour profile are shown locked
     /// until EnableProfileEdit unlocks them.
     /// </summary>
@@ -21,6 +25,7 @@ namespace telraLor
 
         private readonly DataGridView gridView;
         private Tolerance[] m_tolerances = new Tolerance[0];
+        private GlobalTolerance m_globalTolerance;
         private bool m_canEdit = true;
         private bool m_isProfile;
         private bool m_profileEditEnabled;
@@ -48,18 +53,19 @@ namespace telraLor
         }
 
         /// <summary>
-        /// Editing follows the user's right to edit spec jobs.
+        /// Editing follows the user's right to edit spec jobs; Admin's tolerances are read here.
         /// </summary>
         public void LoadFromAdmin(ChromaDatabase dbase)
         {
             m_canEdit = UserUtils.CanEditSpecBranch(dbase.User);
+            m_globalTolerance = dbase.GetTolerance(false, false);
             updateReadOnly();
         }
 
         public void LoadFromJob(Job job)
         {
             m_isProfile = false;
-            load(job?.Tolerances);
+            load(job == null ? null : withStandardTolerances(job));
         }
 
         public void LoadFromProfile(ProcessColorProfile profile)
@@ -85,6 +91,44 @@ namespace telraLor
             job.Tolerances = m_tolerances.Select(t => new Tolerance(t)).ToArray();
         }
 
+        /// <summary>
+        /// The job's tolerances, then one for each standard that has none: its Delta E with the
+        /// job's formula for the standard (spot, G7 for gray balance, else process), and beside it
+        /// the density of a solid, the trap of an overprint, or a solid's TVI at each tint of it
+        /// on the colour bar. A substrate takes Admin's Delta E or its L*, a*, b* limits.
+        /// </summary>
+        private Tolerance[] withStandardTolerances(Job job)
+        {
+            var tolerances = new List<Tolerance>(job.Tolerances ?? new Tolerance[0]);
+            GlobalTolerance admin = m_globalTolerance;
+            if (admin == null || job.Standards == null)
+                return tolerances.ToArray();
+            foreach (ColorObject std in job.Standards.Where(s => s != null))
+            {
+                ColorCMYKPlusN.ColorType type = std.GetColorType();
+                if ((!std.IsSubstrate && type == ColorCMYKPlusN.ColorType.Undefined) || tolerances.Any(t => t.StandardName == std.Name && t.StandardColorType == type))
+                    continue;
+                Func<ColorDifferenceValueType, double, double> limit = (kind, adminValue) => std.GetDeltaValue(kind) > 0 ? std.GetDeltaValue(kind) : adminValue;
+                DeltaEFormulaType formula = std.IsSpot() ? job.SpotDeltaEFormula : std.IsGrayBalance ? job.G7DeltaEFormula : job.ProcessDeltaEFormula;
+                double[] factors = std.IsSpot() ? job.GetSpotDeltaEFormulaLCHFactors(formula) : std.IsGrayBalance ? job.GetG7DeltaEFormulaLCHFactors(formula) : job.GetProcessDeltaEFormulaLCHFactors(formula);
+                double dE = limit(ColorDifferenceValueType.DeltaE, std.IsSubstrate ? admin.SubstrateDeltaE : admin.DeltaEForColorType(type));
+                if (std.IsSubstrate && !admin.SubstrateUseDeltaE)
+                    tolerances.Add(new Tolerance(type, std.Name, admin.SubstrateDeltaL, admin.SubstrateDeltaA, admin.SubstrateDeltaB));
+                else if (std.IsOverprint)
+                    tolerances.Add(new Tolerance(type, std.Name, dE, formula, ColorDifferenceValueType.DeltaTrap, limit(ColorDifferenceValueType.DeltaTrap, admin.DeltaTrapForColorType(type)), factors));
+                else if (std.IsSolid)
+                    tolerances.Add(new Tolerance(type, std.Name, dE, formula, limit(ColorDifferenceValueType.DeltaDensity, admin.DeltaDensityForColorType(type)), factors));
+                else
+                    tolerances.Add(new Tolerance(type, std.Name, dE, formula, factors));
+                if (std.IsSolid && job.ColorBar != null)
+                {
+                    foreach (double dot in job.ColorBar.FindUniqueTintsForSolid(std).Select(t => t.GetDotPercent()).Distinct())
+                        tolerances.Add(new Tolerance(type, std.Name, dot, std.GetDeltaTVI(dot) > 0 ? std.GetDeltaTVI(dot) : admin.DeltaTVIForDotPercent((int)dot)));
+                }
+            }
+            return tolerances.ToArray();
+        }
+
         private void load(Tolerance[] tolerances)
         {
             m_tolerances = tolerances == null ? new Tolerance[0] : tolerances.Where(t => t != null).Select(t => new Tolerance(t)).ToArray();
@@ -94,8 +138,9 @@ namespace telraLor
                 if (tol.ColorObject?.ColorDifferenceValues == null) continue;
                 foreach (ColorDifferenceValue value in tol.ColorObject.ColorDifferenceValues)
                 {
-                    // Only single-valued differences are edited here (ΔE, ΔD, trap, spread, TVI).
-                    if (value?.DeltaValues == null || value.DeltaValues.Length != 1) continue;
+                    // Only single-valued differences are edited here (ΔE, ΔD, trap, spread, TVI);
+                    // every difference has three slots, all used by L*a*b* limits only.
+                    if (value?.DeltaValues == null || value.ColorDifferenceValueType == ColorDifferenceValueType.DeltaLab) continue;
                     int row = gridView.Rows.Add(tol.StandardName, metricName(value), value.DeltaValues[0]);
                     gridView.Rows[row].Tag = value;
                 }
@@ -110,7 +155,7 @@ namespace telraLor
                 case ColorDifferenceValueType.DeltaE: return "∆E " + value.DeltaEFormulaType;
                 case ColorDifferenceValueType.DeltaDensity: return "∆D";
                 case ColorDifferenceValueType.DeltaTrap: return "Trap";
-                case ColorDifferenceValueType.DeltaTVI: return "∆TVI";
+                case ColorDifferenceValueType.DeltaTVI: return "∆TVI " + value.TVIToneRange.Start + "%";
                 case ColorDifferenceValueType.MidToneSpread: return "MTS";
                 default: return value.ColorDifferenceValueType.ToString();
             }
