@@ -40,6 +40,8 @@ namespace telraLor
             m_canEdit = true;
 
             minPatchSizeLabel.Text = string.Format("Min. {0:F1} x {1:F1} mm", minPatchWidth_mm, minPatchHeight_mm);
+            // The patch size and spacer dials hold the user's units (PatchWidth_mm converts them).
+            patchWidthUnits.Text = patchHeightUnits.Text = spacerUnits.Text = Zalterix.CommonDialogs.UnitConverter.UserUnits;
 
             initSwatchEventHandlers();
             patchesPerRowDial.ValueChanged += patchesPerRowDial_ValueChanged;

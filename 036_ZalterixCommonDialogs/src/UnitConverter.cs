@@ -17,6 +17,12 @@ namespace Zalterix.CommonDialogs
             get { return !new RegionInfo(CultureInfo.CreateSpecificCulture(CultureInfo.CurrentCulture.Name).Name).IsMetric; }
         }
 
+        /// <summary>The name of the user's units, as the program's unit labels write it.</summary>
+        public static string UserUnits
+        {
+            get { return UserUnitsAreInches ? "inches" : "mm"; }
+        }
+
         public static double mm_to_UserUnits(double mm)
         {
             return UserUnitsAreInches ? mm / MillimetresPerInch : mm;
