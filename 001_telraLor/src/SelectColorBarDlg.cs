@@ -698,7 +698,7 @@ namespace telraLor
         {
             // Test fields, blanks and unknown patches are never blanked out by the channel choice.
             if (patch.PatchType == PatchType.PATCH_TYPE_QRMARK) return true;
-            if (patch.PatchType == PatchType.PATCH_TYPE_QRMARK) return true;
+            if (patch.PatchType == PatchType.PATCH_TYPE_SUBSTRATE) return true;
             if (patch.PatchType == PatchType.PATCH_TYPE_SPACER) return true;
             if (patch.PatchType == PatchType.Undefined) return true;
 
