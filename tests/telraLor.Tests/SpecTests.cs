@@ -3,6 +3,7 @@ using System.Data;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using telraLor.ChromaSpec;
 using Xunit;
 using Zalterix.Object;
 
@@ -91,9 +92,14 @@ namespace telraLor.Tests
         /// where it closed the stored template "patches|standards|has its markup|substrate Delta
         /// E|groups".
         /// </summary>
-        public string MakeTemplate(string name) => makeTemplate(name, regions =>
+        public string MakeTemplate(string name) => MakeTemplateWithout(name, "");
+
+        /// <summary>As MakeTemplate, with these channels (comma between) unticked in Select Color Bar.</summary>
+        public string MakeTemplateWithout(string name, string channels) => makeTemplate(name, null, storedBar(name + " bar", channels), toInksAndSave(fillAtRunTime));
+
+        /// <summary>Chooses a stored bar of paper and the process solids, these channels unticked.</summary>
+        private static Action<object> storedBar(string barName, string channels) => regions =>
         {
-            string barName = name + " bar";
             OnUi(() => Db.AddColorBar(PaperAndSolids(barName)));
             SelectColorBarDlg bars = Open<SelectColorBarDlg>(regions, "addBarButton");
             OnUi(() =>
@@ -101,9 +107,37 @@ namespace telraLor.Tests
                 Field<DataGridView>(bars, "gridView").Rows.Cast<DataGridViewRow>().First(r => r.Cells.Cast<DataGridViewCell>().Any(c => barName.Equals(c.Value))).Selected = true;
                 Field<RadioButton>(bars, "gearRadioButton").Checked = true;
                 Click(bars, "nextButton");
+                foreach (CheckBox channel in Field<Panel>(bars, "colorsPanel").Controls.OfType<CheckBox>().Where(c => channels.Split(',').Contains(c.Text)))
+                    channel.Checked = false;
                 Click(bars, "selectButton");
             });
             Closed(bars);
+        };
+
+        /// <summary>The inks step as MakeTemplate leaves it: every colour filled in at run time.</summary>
+        private static string fillAtRunTime(SpecJobInksTolerancesPanel inks)
+        {
+            SpecJobInfoPanel.SetAllComboBoxesToFillInAtRunTime(inks.InksPanel);
+            return "";
+        }
+
+        /// <summary>
+        /// Stock width, Next, substrate and process solid Delta E on the metrics step, Next, the
+        /// inks step's work, then its Save: the metric rows offered, then what the inks step saw.
+        /// </summary>
+        private static Func<SpecJobWindow, object, string> toInksAndSave(Func<SpecJobInksTolerancesPanel, string> atInks) => (editor, regions) => OnUi(() =>
+        {
+            Field<NumericUpDown>(regions, "stockWidthDial").Value = 500;
+            Click(regions, "nextButton");
+            object metrics = Field<object>(editor, "specJobMetricsPanel1");
+            Field<CheckBox>(metrics, "substrateDECheckBox").Checked = true;
+            Field<CheckBox>(metrics, "processSolidsDECheckBox").Checked = true;
+            string rows = string.Join(",", new[] { "substrateRow", "solidsRow", "tintsRow", "overprintsRow", "grayBalanceRow" }.Where(r => Field<Control>(metrics, r).Visible));
+            Click(metrics, "nextButton");
+            var inks = Field<SpecJobInksTolerancesPanel>(editor, "specJobInksTolerancesPanel1");
+            string seen = atInks(inks);
+            Click(inks, "saveButton");
+            return rows + seen;
         });
 
         /// <summary>
@@ -112,7 +146,7 @@ namespace telraLor.Tests
         /// added by double-clicking their swatches into a row of 6, saved under the template's
         /// name + " bar"; with mistake, Save is pressed once with an empty second row added.
         /// </summary>
-        public string MakeTemplateWithNewBar(string name, bool mistake) => makeTemplate(name, regions =>
+        public string MakeTemplateWithNewBar(string name, bool mistake) => makeTemplate(name, null, regions =>
         {
             SelectColorBarDlg bars = Open<SelectColorBarDlg>(regions, "addBarButton");
             SpecJobColorBarDlg barEditor = Open<SpecJobColorBarDlg>(bars, "addButton");
@@ -142,12 +176,16 @@ namespace telraLor.Tests
                 Click(bars, "selectButton");
             });
             Closed(bars);
-        });
+        }, toInksAndSave(fillAtRunTime));
 
         private static void DoubleClick(object owner, string swatch) =>
             typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Field<Control>(owner, swatch), new object[] { EventArgs.Empty });
 
-        private string makeTemplate(string name, Action<object> chooseBar)
+        /// <summary>
+        /// Add in Spec, the name (and info's work) and Next on the info step, the bar chosen, then
+        /// save's steps; waits until Save closed the editor or showed why it cannot save.
+        /// </summary>
+        private string makeTemplate(string name, Action<SpecJobInfoPanel> info, Action<object> chooseBar, Func<SpecJobWindow, object, string> save)
         {
             try
             {
@@ -157,25 +195,14 @@ namespace telraLor.Tests
                 object regions = OnUi(() => Field<object>(editor, "specJobRegionsPanel1"));
                 string groups = OnUi(() =>
                 {
-                    var info = Field<SpecJobInfoPanel>(editor, "specJobInfoPanel1");
-                    Field<TextBox>(info, "jobNameBox").Text = name;
-                    Click(info, "nextButton");
-                    return string.Join(",", info.SelectedGroups.Select(g => g.Name));
+                    var infoPanel = Field<SpecJobInfoPanel>(editor, "specJobInfoPanel1");
+                    Field<TextBox>(infoPanel, "jobNameBox").Text = name;
+                    info?.Invoke(infoPanel);
+                    Click(infoPanel, "nextButton");
+                    return string.Join(",", infoPanel.SelectedGroups.Select(g => g.Name));
                 });
                 chooseBar(regions);
-                string offered = OnUi(() =>
-                {
-                    Field<NumericUpDown>(regions, "stockWidthDial").Value = 500;
-                    Click(regions, "nextButton");
-                    object metrics = Field<object>(editor, "specJobMetricsPanel1");
-                    Field<CheckBox>(metrics, "substrateDECheckBox").Checked = true;
-                    Field<CheckBox>(metrics, "processSolidsDECheckBox").Checked = true;
-                    string rows = string.Join(",", new[] { "substrateRow", "solidsRow", "tintsRow", "overprintsRow", "grayBalanceRow" }.Where(r => Field<Control>(metrics, r).Visible));
-                    Click(metrics, "nextButton");
-                    SpecJobInfoPanel.SetAllComboBoxesToFillInAtRunTime(Field<telraLor.ChromaSpec.SpecJobInksTolerancesPanel>(editor, "specJobInksTolerancesPanel1").InksPanel);
-                    Click(Field<object>(editor, "specJobInksTolerancesPanel1"), "saveButton");
-                    return rows;
-                });
+                string offered = save(editor, regions);
                 // Save closes the editor, except where the program shows why it cannot save.
                 DateTime until = DateTime.Now.AddSeconds(5);
                 while (OnUi(() => editor.Visible) && DateTime.Now < until)
@@ -184,8 +211,7 @@ namespace telraLor.Tests
                 string seen = string.Join("|", groups, offered, closed, MessageBoxes, Listed(spec).Split(',')[0]);
                 return !closed ? seen : seen + ";" + OnUi(() =>
                 {
-                    DataRow row = Db.SelectAllJobIdNameList().Rows.Cast<DataRow>().Last(r => (string)r["Name"] == name);
-                    Job job = Db.GetJob(null, (int)row["Id"], showWait: false, gettingTemplate: true);
+                    Job job = stored(name);
                     return string.Join("|", job.ColorBar.Patches.Length, job.Standards.Length, job.IsVisionJob, job.AllowSubstrateDE, string.Join(",", job.Groups.Select(g => g.Name)));
                 });
             }
@@ -193,6 +219,13 @@ namespace telraLor.Tests
             {
                 Leave();
             }
+        }
+
+        /// <summary>The last stored template of that name, as the editor reads it.</summary>
+        private static Job stored(string name)
+        {
+            DataRow row = Db.SelectAllJobIdNameList().Rows.Cast<DataRow>().Last(r => (string)r["Name"] == name);
+            return Db.GetJob(null, (int)row["Id"], showWait: false, gettingTemplate: true);
         }
 
         /// <summary>
@@ -213,8 +246,11 @@ namespace telraLor.Tests
             }
         });
 
-        /// <summary>The template list after the filter dialog with ids from..to: the names listed.</summary>
-        public string FilterByIds(int from, int to)
+        /// <summary>
+        /// The template list after the filter dialog with the range of these dials (min, max) set
+        /// from..to: "name:colours" listed, comma between.
+        /// </summary>
+        public string Filter(string minDial, string maxDial, int from, int to)
         {
             try
             {
@@ -222,14 +258,170 @@ namespace telraLor.Tests
                 JobFilterDlg dlg = Open<JobFilterDlg>(Field<JobListGrid>(spec, "jobListGrid1"), "jobFilterButton");
                 OnUi(() =>
                 {
-                    Field<NumericUpDown>(dlg, "minID_Dial").Value = from;
-                    Field<NumericUpDown>(dlg, "maxID_Dial").Value = to;
+                    Field<NumericUpDown>(dlg, minDial).Value = from;
+                    Field<NumericUpDown>(dlg, maxDial).Value = to;
                     Click(dlg, "applyButton");
                 });
                 Closed(dlg);
-                string listed = Listed(spec);
+                string listed = OnUi(() => string.Join(",", List(spec).Rows.Cast<DataGridViewRow>().Select(r =>
+                    r.Cells[(int)JobListGrid.JobColumn.name].Value + ":" + r.Cells[(int)JobListGrid.JobColumn.colors].Value)));
                 OnUi(() => Field<JobListGrid>(spec, "jobListGrid1").RefreshJobList(true, true));
                 return listed;
+            }
+            finally
+            {
+                Leave();
+            }
+        }
+
+        /// <summary>
+        /// The Spec filter dialog as it opens (the list hides its scans box): "every box shown
+        /// lies whole in the dialog|scans shown|the ID box's labels".
+        /// </summary>
+        public string FilterDialog()
+        {
+            try
+            {
+                var spec = (SpecWindow)OpenModule("Spec");
+                JobFilterDlg dlg = Open<JobFilterDlg>(Field<JobListGrid>(spec, "jobListGrid1"), "jobFilterButton");
+                return OnUi(() =>
+                {
+                    var boxes = dlg.Controls.OfType<GroupBox>().Where(g => g.Visible).ToArray();
+                    bool whole = boxes.Length == 5 && boxes.All(g => dlg.ClientRectangle.Contains(g.Bounds) && g.Controls.Cast<Control>().All(c => g.ClientRectangle.Contains(c.Bounds)));
+                    return whole + "|" + Field<GroupBox>(dlg, "scansBox").Visible + "|" + Field<Label>(dlg, "label2").Text + Field<Label>(dlg, "label3").Text;
+                });
+            }
+            finally
+            {
+                Leave();
+            }
+        }
+
+        /// <summary>
+        /// The job list of a module window ("Spec", "Press", "Reports") as it opens: "name column
+        /// header|its width|the grid's width in the list".
+        /// </summary>
+        public string ListLayout(string module)
+        {
+            Form window = OpenModule(module);
+            return OnUi(() =>
+            {
+                JobListGrid list = Field<JobListGrid>(window, "jobListGrid1");
+                DataGridViewColumn name = list.jobGridView.Columns[(int)JobListGrid.JobColumn.name];
+                string seen = name.HeaderText + "|" + (name.Width >= 150) + "|" + (list.jobGridView.Width >= list.Width - 20);
+                HomeWin.GotoHome(window);
+                return seen;
+            });
+        }
+
+        /// <summary>
+        /// A new template whose colour bar step holds one bar code only, saved from that step:
+        /// as MakeTemplate, then the stored template's "bar codes in its markup".
+        /// </summary>
+        public string MakeBarCodeTemplate(string name) => makeTemplate(name, null, regions =>
+        {
+            BarCodeInfoDlg dlg = Open<BarCodeInfoDlg>(regions, "addBarCodeButton");
+            OnUi(() => Click(dlg, "okButton"));
+            Closed(dlg);
+        }, (editor, regions) => OnUi(() =>
+        {
+            Field<NumericUpDown>(regions, "stockWidthDial").Value = 500;
+            Click(regions, "saveButton");
+            return "";
+        }));
+
+        /// <summary>
+        /// As MakeTemplate, with the inks step's standard ISO 12647-2:2013 and its Tolerances tab
+        /// shown before Save: MakeTemplate's answer with the tab's rows (standard, metric and
+        /// value, ";" between) after the metric rows, then the stored template's tolerances.
+        /// </summary>
+        public string MakeIsoTemplate(string name) => makeTemplate(name, null, storedBar(name + " bar", ""), toInksAndSave(inks =>
+        {
+            isoStandard(inks);
+            Field<RadioButtonBar>(inks, "radioButtonBar1").Controls.OfType<Button>().Single(b => (int)b.Tag == 1).PerformClick();
+            DataGridView grid = Field<DataGridView>(Field<Control>(inks, "specJobTolerancesPanel1"), "gridView");
+            return "=" + string.Join(";", grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue))));
+        })) + "=" + OnUi(() => stored(name).Tolerances.Length);
+
+        private static void isoStandard(SpecJobInksTolerancesPanel inks) => Field<ComboBox>(inks.InksPanel, "stdYearComboBox").SelectedItem = "ISO 12647-2:2013";
+
+        /// <summary>
+        /// Switches ColorDrive on in Admin's ColorDrive tab, with the ColorDrive stand-in as its
+        /// server and values for the Brand and Printer job fields (and Location, unless
+        /// noLocation), makes a template as MakeTemplate with those values chosen on the info step,
+        /// and switches ColorDrive off again: MakeTemplate's answer, then where it closed the stored
+        /// template's "ColorDrive on|holds the stand-in's T1 answer".
+        /// </summary>
+        public string MakeColorDriveTemplate(string name, bool noLocation)
+        {
+            string reports = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "i38-cd-" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(reports);
+            var server = new global::ColorDriveServer.ColorDriveServer(reports);
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            server.Start(port);
+            string[] fields = noLocation ? new[] { "Brand", "Printer" } : new[] { "Brand", "Printer", "Location" };
+            try
+            {
+                switchColorDrive(true);
+                OnUi(() =>
+                {
+                    ColorDrive.ServerAddr = "127.0.0.1:" + port;
+                    foreach (FieldType field in Db.GetCustomJobFields(true).Where(f => ChromaDatabase.ColorDrive_MandatoryJobInfoNames.Contains(f.Name)))
+                    {
+                        field.Values = fields.Contains(field.Name) ? new[] { field.Name + " 1" } : new string[0];
+                        Db.UpdateCustomJobField(field);
+                    }
+                });
+                string made = makeTemplate(name, info =>
+                {
+                    var find = typeof(SpotInfoPanel).GetMethod("findFieldComboBox", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new[] { typeof(string) }, null);
+                    foreach (string field in fields)
+                        ((ComboBox)find.Invoke(info, new object[] { field })).SelectedItem = field + " 1";
+                }, storedBar(name + " bar", ""), toInksAndSave(inks => { isoStandard(inks); return ""; }));
+                return made.Contains(";") ? made + ";" + OnUi(() => { Job job = stored(name); return job.EnableColorDrive + "|" + job.ColorDriveXmlT1Response.Contains("Brand 1"); }) : made;
+            }
+            finally
+            {
+                switchColorDrive(false);
+                server.Stop();
+                System.IO.Directory.Delete(reports, true);
+            }
+        }
+
+        private static void switchColorDrive(bool on) => AdminSide.InAdmin(() => OnUi(() =>
+        {
+            Field<CheckBox>(AdminSide.SelectTab<AdminColorDrivePanel>("ColorDrive"), "enableCheckBox").Checked = on;
+            return "";
+        }));
+
+        /// <summary>
+        /// The colour bar editor opened with New on the bar list of a new template's colour bar
+        /// step: its patch width, height and spacer unit labels.
+        /// </summary>
+        public string BarEditorUnits()
+        {
+            try
+            {
+                var spec = (SpecWindow)OpenModule("Spec");
+                SpecJobWindow editor = Open<SpecJobWindow>(spec, "jobAddButton");
+                object regions = OnUi(() =>
+                {
+                    var info = Field<SpecJobInfoPanel>(editor, "specJobInfoPanel1");
+                    Field<TextBox>(info, "jobNameBox").Text = "Units";
+                    Click(info, "nextButton");
+                    return Field<object>(editor, "specJobRegionsPanel1");
+                });
+                SelectColorBarDlg bars = Open<SelectColorBarDlg>(regions, "addBarButton");
+                SpecJobColorBarDlg barEditor = Open<SpecJobColorBarDlg>(bars, "addButton");
+                string units = OnUi(() => string.Join(",", new[] { "patchWidthUnits", "patchHeightUnits", "spacerUnits" }.Select(l => Field<Label>(barEditor, l).Text)));
+                OnUi(() => Click(barEditor, "cancelButton"));
+                Closed(barEditor);
+                OnUi(() => Click(bars, "cancelButton"));
+                Closed(bars);
+                return units;
             }
             finally
             {
@@ -304,7 +496,7 @@ namespace telraLor.Tests
         public void TheFilterKeepsTheTemplatesOfTheSelectedIds()
         {
             string[] ids = _p.Call<SpecSide>("StoreTemplates", "Gravure A,Gravure B,Gravure C").Split(',');
-            Assert.Equal("Gravure C,Gravure B", _p.Call<SpecSide>("FilterByIds", int.Parse(ids[1]), int.Parse(ids[2])));
+            Assert.Equal("Gravure C:0,Gravure B:0", _p.Call<SpecSide>("Filter", "minID_Dial", "maxID_Dial", int.Parse(ids[1]), int.Parse(ids[2])));
         }
 
         [Fact]
@@ -312,6 +504,64 @@ namespace telraLor.Tests
         {
             _p.Call<SpecSide>("StoreTemplates", "Offset sheet,Sheet offset");
             Assert.Equal("Offset sheet", _p.Call<SpecSide>("Search", "Offset"));
+        }
+        [Fact]
+        public void TheJobListShowsTheNamesInSpecPressAndReports()
+        {
+            Assert.Equal("Template Name|True|True", _p.Call<SpecSide>("ListLayout", "Spec"));
+            Assert.Equal("Name|True|True", _p.Call<SpecSide>("ListLayout", "Press"));
+            Assert.Equal("Job Name|True|True", _p.Call<SpecSide>("ListLayout", "Reports"));
+        }
+
+        [Fact]
+        public void TheFilterDialogWithoutItsScansBoxShowsTheOtherBoxesWholeWithMinAndMaxLabels()
+        {
+            Assert.Equal("True|False|Min:Max:", _p.Call<SpecSide>("FilterDialog"));
+        }
+
+        [Fact]
+        public void ATemplateWithOnlyABarCodeIsSavedFromTheColourBarStep()
+        {
+            // Saved from the colour bar step, which offers Save for it; the metrics step was never shown.
+            Assert.Equal("Default||True||Bar code run;0|0|True|False|Default", _p.Call<SpecSide>("MakeBarCodeTemplate", "Bar code run"));
+        }
+
+        [Fact]
+        public void ANewTemplateIsListedWithItsColoursAndKeptByAMinimumOfOneColour()
+        {
+            _p.Call<SpecSide>("MakeTemplate", "Four colour run");
+            Assert.StartsWith("Four colour run:4,", _p.Call<SpecSide>("Filter", "minColors_Dial", "maxColors_Dial", 1, 16));
+        }
+
+        [Fact]
+        public void ATemplateOnAnIsoStandardShowsAndStoresItsTolerances()
+        {
+            // The standard's colours carry no limits of their own, so Admin's solid Delta E and density
+            // are shown; the paper's L*a*b* limits are stored beside them (5 tolerances).
+            Assert.Equal("Default|substrateRow,solidsRow=Black ∆E CIE1976 2.00;Black ∆D 0.05;Cyan ∆E CIE1976 2.00;Cyan ∆D 0.05;Magenta ∆E CIE1976 2.00;Magenta ∆D 0.05;" +
+                "Yellow ∆E CIE1976 2.00;Yellow ∆D 0.05|True||Coated run;5|5|True|True|Default=5", _p.Call<SpecSide>("MakeIsoTemplate", "Coated run"));
+        }
+
+        [Fact]
+        public void ATemplateSavedWhileColorDriveIsOnIsValidatedByTheColorDriveService()
+        {
+            // Without a location the service refuses the job with its reason; the editor stays open.
+            Assert.StartsWith("Default|substrateRow,solidsRow|False|Unrecognized printer location: the job's printer location is empty|",
+                _p.Call<SpecSide>("MakeColorDriveTemplate", "Drive run", true));
+            Assert.Equal("Default|substrateRow,solidsRow|True||Drive run;5|5|True|True|Default;True|True", _p.Call<SpecSide>("MakeColorDriveTemplate", "Drive run", false));
+        }
+
+        [Fact]
+        public void TheColourBarEditorNamesTheUnitsItsDialsHold()
+        {
+            Assert.Equal("inches,inches,inches", _p.Call<SpecSide>("BarEditorUnits"));
+        }
+
+        [Fact]
+        public void ABarWithAChannelUntickedKeepsItsPaper()
+        {
+            // Cyan's patch becomes a blank; the paper stays, so its metric is offered.
+            Assert.Equal("Default|substrateRow,solidsRow|True||No cyan run;5|4|True|True|Default", _p.Call<SpecSide>("MakeTemplateWithout", "No cyan run", "C"));
         }
     }
 }
