@@ -331,25 +331,48 @@ namespace telraLor.Tests
         }));
 
         /// <summary>
-        /// As MakeTemplate, with the inks step's standard ISO 12647-2:2013 and its Tolerances tab
-        /// shown before Save: MakeTemplate's answer with the tab's rows (standard, metric and
-        /// value, ";" between) after the metric rows, then the stored template's tolerances.
+        /// As MakeTemplate, with Admin's tolerances for the substrate (Delta E 3) and the process
+        /// solids (Delta E 4, density 0.1), the inks step's standard ISO 12647-2:2013 and its
+        /// Tolerances tab shown before Save: MakeTemplate's answer with the tab's rows (standard,
+        /// metric and value, ";" between) after the metric rows, then the stored template's
+        /// tolerances. Admin's tolerances are put back afterwards.
         /// </summary>
-        public string MakeIsoTemplate(string name) => makeTemplate(name, null, storedBar(name + " bar", ""), toInksAndSave(inks =>
+        public string MakeIsoTemplate(string name)
         {
-            isoStandard(inks);
-            Field<RadioButtonBar>(inks, "radioButtonBar1").Controls.OfType<Button>().Single(b => (int)b.Tag == 1).PerformClick();
-            DataGridView grid = Field<DataGridView>(Field<Control>(inks, "specJobTolerancesPanel1"), "gridView");
-            return "=" + string.Join(";", grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue))));
-        })) + "=" + OnUi(() => stored(name).Tolerances.Length);
+            GlobalTolerance admin = OnUi(() => Db.GetTolerance(false, true));
+            var was = new object[] { admin.SubstrateUseDeltaE, admin.SubstrateDeltaE, admin.ProcessSolidsDeltaE, admin.ProcessSolidsDeltaD };
+            Action<bool, double, double, double> set = (useDE, subDE, solidDE, solidDD) => OnUi(() =>
+            {
+                admin.SubstrateUseDeltaE = useDE;
+                admin.SubstrateDeltaE = subDE;
+                admin.ProcessSolidsDeltaE = solidDE;
+                admin.ProcessSolidsDeltaD = solidDD;
+                Db.UpdateTolerance(admin);
+            });
+            set(true, 3, 4, 0.1);
+            try
+            {
+                return makeTemplate(name, null, storedBar(name + " bar", ""), toInksAndSave(inks =>
+                {
+                    isoStandard(inks);
+                    Field<RadioButtonBar>(inks, "radioButtonBar1").Controls.OfType<Button>().Single(b => (int)b.Tag == 1).PerformClick();
+                    DataGridView grid = Field<DataGridView>(Field<Control>(inks, "specJobTolerancesPanel1"), "gridView");
+                    return "=" + string.Join(";", grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue))));
+                })) + "=" + OnUi(() => stored(name).Tolerances.Length);
+            }
+            finally
+            {
+                set((bool)was[0], (double)was[1], (double)was[2], (double)was[3]);
+            }
+        }
 
         private static void isoStandard(SpecJobInksTolerancesPanel inks) => Field<ComboBox>(inks.InksPanel, "stdYearComboBox").SelectedItem = "ISO 12647-2:2013";
 
         /// <summary>
         /// Switches ColorDrive on in Admin's ColorDrive tab, with the ColorDrive stand-in as its
         /// server and values for the Brand and Printer job fields (and Location, unless
-        /// noLocation), makes a template as MakeTemplate with those values chosen on the info step,
-        /// and switches ColorDrive off again: MakeTemplate's answer, then where it closed the stored
+        /// noLocation), makes a template as MakeTemplate on ISO 12647-2:2013 with those values
+        /// chosen on the info step, and switches ColorDrive off again: MakeTemplate's answer, then where it closed the stored
         /// template's "ColorDrive on|holds the stand-in's T1 answer".
         /// </summary>
         public string MakeColorDriveTemplate(string name, bool noLocation)
@@ -385,7 +408,7 @@ namespace telraLor.Tests
             }
             finally
             {
-                switchColorDrive(false);
+                ColorDriveOff();
                 server.Stop();
                 System.IO.Directory.Delete(reports, true);
             }
@@ -396,6 +419,18 @@ namespace telraLor.Tests
             Field<CheckBox>(AdminSide.SelectTab<AdminColorDrivePanel>("ColorDrive"), "enableCheckBox").Checked = on;
             return "";
         }));
+
+        /// <summary>ColorDrive off in Admin's preferences, where a test (Admin's) left it on.</summary>
+        public string ColorDriveOff() => OnUi(() =>
+        {
+            GlobalPreference prefs = Db.GetGlobalPreference(false, false);
+            if (prefs.EnableColorDrive)
+            {
+                prefs.EnableColorDrive = false;
+                Db.UpdateGlobalPreference(prefs);
+            }
+            return "";
+        });
 
         /// <summary>
         /// The colour bar editor opened with New on the bar list of a new template's colour bar
@@ -461,6 +496,8 @@ namespace telraLor.Tests
         {
             _p = p;
             _p.SignIn();
+            // A template is checked with ColorDrive while it is on; only the ColorDrive test wants that.
+            _p.Call<SpecSide>("ColorDriveOff");
         }
 
         [Fact]
@@ -536,10 +573,9 @@ namespace telraLor.Tests
         [Fact]
         public void ATemplateOnAnIsoStandardShowsAndStoresItsTolerances()
         {
-            // The standard's colours carry no limits of their own, so Admin's solid Delta E and density
-            // are shown; the paper's L*a*b* limits are stored beside them (5 tolerances).
-            Assert.Equal("Default|substrateRow,solidsRow=Black ∆E CIE1976 2.00;Black ∆D 0.05;Cyan ∆E CIE1976 2.00;Cyan ∆D 0.05;Magenta ∆E CIE1976 2.00;Magenta ∆D 0.05;" +
-                "Yellow ∆E CIE1976 2.00;Yellow ∆D 0.05|True||Coated run;5|5|True|True|Default=5", _p.Call<SpecSide>("MakeIsoTemplate", "Coated run"));
+            // The standard's colours carry no limits of their own, so Admin's are taken.
+            Assert.Equal("Default|substrateRow,solidsRow=PC1 premium coated ∆E CIE1976 3.00;Black ∆E CIE1976 4.00;Black ∆D 0.10;Cyan ∆E CIE1976 4.00;Cyan ∆D 0.10;" +
+                "Magenta ∆E CIE1976 4.00;Magenta ∆D 0.10;Yellow ∆E CIE1976 4.00;Yellow ∆D 0.10|True||Coated run;5|5|True|True|Default=5", _p.Call<SpecSide>("MakeIsoTemplate", "Coated run"));
         }
 
         [Fact]
