@@ -12,8 +12,8 @@ namespace telraLor
     /// Tolerances page of a spec job: one row per tolerance value of the job (standard, what is
     /// rated, and the allowed difference), editable in place. A standard of the job without a
     /// tolerance (a new template, or one whose standard the inks page changed, which drops them)
-    /// gets one built from the standard's own limits where it carries them (the ISO, FOGRA and G7
-    /// standard files do) and else from Admin's tolerances. It works on copies, so the job is
+    /// gets one built from the standard's own limits where it carries them (a standard file's
+    /// tolerance rows give them) and else from Admin's tolerances. It works on copies, so the job is
     /// changed only by SaveToJob. The values of a stored process colour profile are shown locked
     /// until EnableProfileEdit unlocks them.
     /// </summary>

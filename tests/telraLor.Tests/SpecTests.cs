@@ -377,7 +377,7 @@ namespace telraLor.Tests
         /// </summary>
         public string MakeColorDriveTemplate(string name, bool noLocation)
         {
-            string reports = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "i38-cd-" + Guid.NewGuid().ToString("N"));
+            string reports = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "cd-reports-" + Guid.NewGuid().ToString("N"));
             System.IO.Directory.CreateDirectory(reports);
             var server = new global::ColorDriveServer.ColorDriveServer(reports);
             var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
