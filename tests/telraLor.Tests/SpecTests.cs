@@ -560,7 +560,7 @@ namespace telraLor.Tests
         public void ATemplateWithOnlyABarCodeIsSavedFromTheColourBarStep()
         {
             // Saved from the colour bar step, which offers Save for it; the metrics step was never shown.
-            Assert.Equal("Default||True||Bar code run;0|0|True|False|Default", _p.Call<SpecSide>("MakeBarCodeTemplate", "Bar code run"));
+            Assert.Equal("Default||True||Bar code run;0|0|False|False|Default", _p.Call<SpecSide>("MakeBarCodeTemplate", "Bar code run"));
         }
 
         [Fact]
@@ -575,7 +575,7 @@ namespace telraLor.Tests
         {
             // The standard's colours carry no limits of their own, so Admin's are taken.
             Assert.Equal("Default|substrateRow,solidsRow=PC1 premium coated ∆E CIE1976 3.00;Black ∆E CIE1976 4.00;Black ∆D 0.10;Cyan ∆E CIE1976 4.00;Cyan ∆D 0.10;" +
-                "Magenta ∆E CIE1976 4.00;Magenta ∆D 0.10;Yellow ∆E CIE1976 4.00;Yellow ∆D 0.10|True||Coated run;5|5|True|True|Default=5", _p.Call<SpecSide>("MakeIsoTemplate", "Coated run"));
+                "Magenta ∆E CIE1976 4.00;Magenta ∆D 0.10;Yellow ∆E CIE1976 4.00;Yellow ∆D 0.10|True||Coated run;5|5|False|True|Default=5", _p.Call<SpecSide>("MakeIsoTemplate", "Coated run"));
         }
 
         [Fact]
@@ -584,7 +584,7 @@ namespace telraLor.Tests
             // Without a location the service refuses the job with its reason; the editor stays open.
             Assert.StartsWith("Default|substrateRow,solidsRow|False|Unrecognized printer location: the job's printer location is empty|",
                 _p.Call<SpecSide>("MakeColorDriveTemplate", "Drive run", true));
-            Assert.Equal("Default|substrateRow,solidsRow|True||Drive run;5|5|True|True|Default;True|True", _p.Call<SpecSide>("MakeColorDriveTemplate", "Drive run", false));
+            Assert.Equal("Default|substrateRow,solidsRow|True||Drive run;5|5|False|True|Default;True|True", _p.Call<SpecSide>("MakeColorDriveTemplate", "Drive run", false));
         }
 
         [Fact]
@@ -597,7 +597,7 @@ namespace telraLor.Tests
         public void ABarWithAChannelUntickedKeepsItsPaper()
         {
             // Cyan's patch becomes a blank; the paper stays, so its metric is offered.
-            Assert.Equal("Default|substrateRow,solidsRow|True||No cyan run;5|4|True|True|Default", _p.Call<SpecSide>("MakeTemplateWithout", "No cyan run", "C"));
+            Assert.Equal("Default|substrateRow,solidsRow|True||No cyan run;5|4|False|True|Default", _p.Call<SpecSide>("MakeTemplateWithout", "No cyan run", "C"));
         }
     }
 }
