@@ -274,8 +274,9 @@ namespace telraLor
 
         private bool jobAllowsToBeFilledInAtRuntime(Job job)
         {
-            // Only templates are completed when the run starts; a job proper has its colours.
-            return job != null && job.IsTemplate;
+            // Only templates are completed when the run starts; a job proper has its colours, and
+            // so has a ColorDrive template, whose references are checked when it is saved.
+            return job != null && job.IsTemplate && !job.EnableColorDrive;
         }
 
         #endregion

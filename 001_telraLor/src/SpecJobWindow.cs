@@ -84,6 +84,10 @@ namespace telraLor
         public void LoadFromJob(Job job)
         {
             m_job = job;
+            // A template is a ColorDrive job while ColorDrive is switched on in Admin; the inks
+            // page reads it (the rows ColorDrive needs, no colours left for the run).
+            GlobalPreference prefs = ChromaDatabase.GlobalChromaDatabase.GetGlobalPreference(false, false);
+            job.EnableColorDrive = prefs != null && prefs.EnableColorDrive;
             Text = string.IsNullOrEmpty(job.Name) ? MasterLocalizationList.NewJob : string.Format(MessageBoxStrings.Job, job.Name);
             specJobInfoPanel1.LoadFromJob(job, true, null);
             specJobInfoPanel1.SetGroups();
@@ -162,9 +166,6 @@ namespace telraLor
             specJobMetricsPanel1.SaveToJob(ref job);
             job.IsTemplate = true;
             job.ClientLastModified = DateTime.SpecifyKind(DateTime.Now, DateTimeKind.Unspecified);
-            // A template is a ColorDrive job while ColorDrive is switched on in Admin.
-            GlobalPreference prefs = ChromaDatabase.GlobalChromaDatabase.GetGlobalPreference(false, false);
-            job.EnableColorDrive = prefs != null && prefs.EnableColorDrive;
             if (!ValidateJobWithColorDrive(this, ref job)) return;
 
             Cursor = Cursors.WaitCursor;

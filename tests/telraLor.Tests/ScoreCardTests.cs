@@ -214,6 +214,7 @@ namespace telraLor.Tests
         {
             _p = p;
             _p.SignIn();
+            _p.Call<SpecSide>("ColorDriveOff");
         }
 
         [Fact]

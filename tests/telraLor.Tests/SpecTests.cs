@@ -121,6 +121,15 @@ namespace telraLor.Tests
             return "";
         }
 
+        /// <summary>" fill at run time" where a colour menu of the inks step offers that entry.</summary>
+        private static string fillAtRunTimeOffered(Control inks)
+        {
+            string entry = (string)typeof(SpecJobWindow).Assembly.GetType("telraLor.Strings.MasterLocalizationList")
+                .GetProperty("FilledInAtRunTime", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+            bool offered(Control c) => c.Controls.Cast<Control>().Any(k => k is ComboBox box ? box.Items.Contains(entry) : offered(k));
+            return offered(inks) ? " fill at run time" : "";
+        }
+
         /// <summary>
         /// Stock width, Next, substrate and process solid Delta E on the metrics step, Next, the
         /// inks step's work, then its Save: the metric rows offered, then what the inks step saw.
@@ -403,7 +412,7 @@ namespace telraLor.Tests
                     var find = typeof(SpotInfoPanel).GetMethod("findFieldComboBox", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new[] { typeof(string) }, null);
                     foreach (string field in fields)
                         ((ComboBox)find.Invoke(info, new object[] { field })).SelectedItem = field + " 1";
-                }, storedBar(name + " bar", ""), toInksAndSave(inks => { isoStandard(inks); return ""; }));
+                }, storedBar(name + " bar", ""), toInksAndSave(inks => { isoStandard(inks); return fillAtRunTimeOffered(inks.InksPanel); }));
                 return made.Contains(";") ? made + ";" + OnUi(() => { Job job = stored(name); return job.EnableColorDrive + "|" + job.ColorDriveXmlT1Response.Contains("Brand 1"); }) : made;
             }
             finally
