@@ -284,9 +284,10 @@ namespace telraLor
                 // overwrite a name that was just edited.
                 sampleNamesToColorObject(dlg.SampleNames, ref m_selectedRef);
 
-                // On a modal form this closes the dialog.
-                DialogResult = DialogResult.OK;
+                // On a modal form this closes the dialog (under Mono at once, closing events and
+                // all, so the close query is dropped first).
                 FormClosing -= ColorCompareDlg_FormClosing; // also query the user on close, so avoid double throw
+                DialogResult = DialogResult.OK;
             }
             else
             {

@@ -1,11 +1,19 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DaldaVex.Extensions.CopyProperties;
+using DaldaVex.OmniConnect;
+using DaldaVex.OmniConnect.Devices;
+using DaldaVex.OmniConnect.Interfaces;
 using DaldaVex.WinformsReactivity;
 using Zalterix.ColorLibrary;
+using Zalterix.CommonControls.FocusTracking;
+using Zalterix.Devices;
+using Zalterix.DradeVio;
+using Zalterix.Extensions.ColorLib;
 using Zalterix.Object;
 using Zalterix.Object.Notification.Teams;
 using telraLor.Common.SmartInk;
@@ -18,8 +26,10 @@ namespace telraLor
     /// their Lab values and the ΔE between them, the sample's measurements (a choice of them can be
     /// averaged into the sample), its note, and the SmartInk corrections for it. The arrows step
     /// through the samples, which the owning dialog handles; the other buttons are passed on too.
+    /// Instrument readings taken while the panel is shown are added to the sample's measurements,
+    /// as the paper white panel beside it takes the paper.
     /// </summary>
-    public class ColorComparePanel : UserControl
+    public class ColorComparePanel : FocusTrackingUserControl
     {
         private readonly Button leftButton;
         private readonly Button rightButton;
@@ -67,7 +77,7 @@ namespace telraLor
             refLabel = new Label { AutoSize = true };
             sampleLabel = new Label { AutoSize = true };
             deltaELabel = new Label { AutoSize = true, Font = new Font("Segoe UI Semibold", 10f) };
-            var compareBar = new TableLayoutPanel { Dock = DockStyle.Top, Height = 90, ColumnCount = 3 };
+            var compareBar = new TableLayoutPanel { Dock = DockStyle.Top, Height = 110, ColumnCount = 3 };
             compareBar.Controls.Add(refSwatch, 0, 0);
             compareBar.Controls.Add(sampleSwatch, 1, 0);
             compareBar.Controls.Add(deltaELabel, 2, 0);
@@ -79,8 +89,12 @@ namespace telraLor
             noteTextBox = new TextBox { Dock = DockStyle.Bottom, Height = 48, Multiline = true };
             noteTextBox.TextChanged += (s, e) => { if (!m_loading && m_sample != null) m_sample.Note = noteTextBox.Text; };
 
-            smartInkPanel1 = new SmartInkPanel { Dock = DockStyle.Fill };
+            // The SmartInk part keeps its own size (its layout and graphs are sized from it) and
+            // scrolls in the room left.
+            smartInkPanel1 = new SmartInkPanel();
             smartInkPanel1.AdjustLayoutForColorCompare();
+            var smartInkHost = new Panel { Dock = DockStyle.Fill, AutoScroll = true };
+            smartInkHost.Controls.Add(smartInkPanel1);
             smartInkPanel1.SubmitSmartInkCorrectionForReview += (s, args) =>
                 SubmitSmartInkCorrectionForReview?.Invoke(this, args.CopyPropertiesTo(new StandardsSmartInkAlertArgs(), true));
 
@@ -89,7 +103,7 @@ namespace telraLor
             var bottomBar = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
             bottomBar.Controls.AddRange(new Control[] { saveButton, saveAsStandardButton });
 
-            Controls.Add(smartInkPanel1);
+            Controls.Add(smartInkHost);
             Controls.Add(measurementsListBox);
             Controls.Add(noteTextBox);
             Controls.Add(compareBar);
@@ -102,6 +116,16 @@ namespace telraLor
             DeltaETolerance = 2.0;
             ExistingNames = new List<string>();
             updateControls();
+
+            Program.OmniRegistry.MeasurementReceived += OmniRegistryOnMeasurementReceived;
+            TDService.GlobalTDService.RemissionReceived += GlobalTDService_RemissionReceived;
+            KonicaSpectro.GlobalKonicaSpectro.OnMeasure += GlobalKonicaSpectro_OnMeasure;
+            HandleDestroyed += (sender, args) =>
+            {
+                Program.OmniRegistry.MeasurementReceived -= OmniRegistryOnMeasurementReceived;
+                TDService.GlobalTDService.RemissionReceived -= GlobalTDService_RemissionReceived;
+                KonicaSpectro.GlobalKonicaSpectro.OnMeasure -= GlobalKonicaSpectro_OnMeasure;
+            };
         }
 
         private Button createButton(string text, EventHandler click)
@@ -165,9 +189,11 @@ namespace telraLor
                 m_loading = true;
                 noteTextBox.Text = value?.Note ?? string.Empty;
                 measurementsListBox.Items.Clear();
-                if (value?.Ref31History != null)
-                    foreach (ColorDrawDownMeasurement m in value.Ref31History)
-                        measurementsListBox.Items.Add(m.Date.HasValue ? m.Date.Value.ToString("g") : MasterLocalizationList.Measurement, true);
+                // Numbered, so that two readings of one minute are two items (Mono's list keeps
+                // the check marks by item).
+                ColorDrawDownMeasurement[] history = value?.Ref31History ?? new ColorDrawDownMeasurement[0];
+                for (int i = 0; i < history.Length; i++)
+                    measurementsListBox.Items.Add((i + 1) + "  " + (history[i].Date.HasValue ? history[i].Date.Value.ToString("g") : MasterLocalizationList.Measurement), true);
                 m_loading = false;
                 updateCompare();
             }
@@ -299,9 +325,103 @@ namespace telraLor
             smartInkPanel1.LoadData(m_ref, paperRef31, sampleRef31, illum, obs, DeltaEFormula, factors(), DeltaETolerance);
         }
 
+        private void OmniRegistryOnMeasurementReceived(object sender, ReadOnlyDictionary<MeasurementType, double[]> e)
+        {
+            // The registry is shared, so only the panel that was shown or focused last takes a reading.
+            if (!IsLastFocused)
+                return;
+
+            if (InvokeRequired)
+            {
+                Invoke(new Action(() => OmniRegistryOnMeasurementReceived(sender, e)));
+                return;
+            }
+
+            try
+            {
+                IDevice device = sender as IDevice;
+                if (device == null || !InstrumentUtils.OmniInstrumentEnabled(device)) return;
+
+                double[] ref31;
+                switch (device)
+                {
+                    case DatacolorPSeries pSeries:
+                        if (!InstrumentUtils.OmniColorEnsure(pSeries, e)) return;
+                        addSampleMeasurement(e[e.Keys.First()]);
+                        break;
+
+                    case IZeroFortyFiveDevice zeroFortyFive:
+                        // The reading is taken under the standard's measurement condition.
+                        if (m_ref == null || !zeroFortyFive.TryGetRef31(e, m_ref.GetMeasurementConditionType(), out ref31)) return;
+                        addSampleMeasurement(ref31);
+                        break;
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, MasterLocalizationList.MeasurementError, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
+        }
+
+        private void GlobalTDService_RemissionReceived(object sender, EventArgs e)
+        {
+            if (IsDisposed || !Visible)
+                return;
+            if (TopLevelControl is Form && Form.ActiveForm != TopLevelControl)
+                return;
+
+            if (InvokeRequired)
+            {
+                Invoke(new TDEventHandler(GlobalTDService_RemissionReceived), sender, e);
+                return;
+            }
+
+            // The spectrum is read from the shared service; the event carries none.
+            addSampleMeasurement(TDService.GlobalTDService.Ref31);
+        }
+
+        private void GlobalKonicaSpectro_OnMeasure(KonicaSpectro sender, double[] ref31)
+        {
+            if (IsDisposed || !Visible)
+                return;
+            if (TopLevelControl is Form && Form.ActiveForm != TopLevelControl)
+                return;
+
+            BeginInvoke((Action)(() => addSampleMeasurement(ref31)));
+        }
+
+        /// <summary>
+        /// Adds a reading to the shown sample's measurements; the sample's spectrum becomes their
+        /// average (a spectrum stored without measurements counts as the first one), measured on
+        /// the panel's paper.
+        /// </summary>
+        private void addSampleMeasurement(double[] ref31)
+        {
+            if (m_sample == null || m_viewOnlyMode || !Visible || IsNullOrEmpty(ref31))
+                return;
+
+            var history = new List<ColorDrawDownMeasurement>(m_sample.Ref31History ?? new ColorDrawDownMeasurement[0]);
+            if (history.Count == 0 && !IsNullOrEmpty(m_sample.Ref31?.Values))
+                history.Add(new ColorDrawDownMeasurement(m_sample.ClientLastModified, m_sample.Ref31.Values, null, null));
+            history.Add(new ColorDrawDownMeasurement(DateTime.SpecifyKind(DateTime.Now, DateTimeKind.Unspecified), ref31, null, null));
+
+            double[] avg = new double[ref31.Length];
+            foreach (ColorDrawDownMeasurement m in history)
+                for (int k = 0; k < avg.Length && k < m.Ref31.Values.Length; k++) avg[k] += m.Ref31.Values[k] / history.Count;
+
+            m_sample.Ref31History = history.ToArray();
+            m_sample.Ref31 = new ReflectanceSpectrum(avg);
+            double[] paperRef31 = m_paper?.GetRef31();
+            if (!IsNullOrEmpty(paperRef31))
+                m_sample.SamplePaperRef31 = new ReflectanceSpectrum(paperRef31);
+            Sample = m_sample;
+        }
+
         private void updateControls()
         {
-            bool editable = m_editMode && !m_viewOnlyMode;
+            // The dialog opens a new sample without EditMode and an existing one with it; both
+            // take readings and are saved, so only the view-only mode locks the panel.
+            bool editable = !m_viewOnlyMode;
             noteTextBox.ReadOnly = !editable;
             measurementsListBox.Enabled = !m_viewOnlyMode;
             newSampleButton.Enabled = editable;

@@ -2,10 +2,12 @@ namespace Zalterix.ColorLibrary
 {
     /// <summary>
     /// Light sources. Unknown is 0 and UniversalPlasma closes the range of illuminants that are
-    /// parsed from text or numbers; Max follows as the end marker.
+    /// parsed from text or numbers; Max follows as the end marker. Undefined (-1) is the "not set"
+    /// value that callers give a sample's metamerism illuminant, so that it is written as a name.
     /// </summary>
     public enum IlluminantType
     {
+        Undefined = -1,
         Unknown = 0,
         A,
         B,

@@ -4,8 +4,9 @@ using System.Windows.Forms;
 namespace Zalterix.CommonControls.FocusTracking
 {
     /// <summary>
-    /// A panel that tells FocusTrackingRegistry when it is loaded or when focus enters it or one
-    /// of its children, and leaves the registry when it is disposed.
+    /// A panel that tells FocusTrackingRegistry when it is loaded, shown, or when focus enters it
+    /// or one of its children, and leaves the registry when it is hidden or disposed (so a dialog
+    /// that shows one of two panels at a time gives the readings to the one shown).
     /// </summary>
     public class FocusTrackingUserControl : UserControl
     {
@@ -16,6 +17,15 @@ namespace Zalterix.CommonControls.FocusTracking
         {
             FocusTrackingRegistry.SetFocused(this);
             base.OnLoad(e);
+        }
+
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            if (Visible)
+                FocusTrackingRegistry.SetFocused(this);
+            else
+                FocusTrackingRegistry.Remove(this);
+            base.OnVisibleChanged(e);
         }
 
         protected override void OnEnter(EventArgs e)
