@@ -1454,6 +1454,19 @@ namespace telraLor
                             }
                         }
                         break;
+
+                    case (".zip"):
+                        // A book exported as .zip; an unreadable file gives null and ends in the
+                        // loading error.
+                        ColorBook zipBook = Zalterix.Proxy.ColorBookProxy.ReadBookFromZipFile(filePath);
+                        if (zipBook != null)
+                            m_colorLibraries = colorLibrariesFromBook(zipBook);
+                        break;
+
+                    case (".tkcs"):
+                        TKCSFile tkcs = TKCSFile.FromFile(filePath);
+                        m_colorLibraries = colorLibrariesFromBook(TKCSFileToColorBookConverter.Instance.Convert(tkcs));
+                        break;
                 }
             }
             catch (Exception ex)
@@ -1487,6 +1500,22 @@ namespace telraLor
             clearSearchBox();
 
             return loaded;
+        }
+
+        /// <summary>
+        /// The book's colours as the measurements of one library named after the book.
+        /// </summary>
+        private static ColorLibraryCollection colorLibrariesFromBook(ColorBook book)
+        {
+            ColorLibrary lib = new ColorLibrary(book.Name);
+            foreach (ColorObject color in book.Colors ?? new ColorObject[0])
+            {
+                if (color != null)
+                    lib.Measurements.Add(color.ToMeasurement());
+            }
+            ColorLibraryCollection libs = new ColorLibraryCollection();
+            libs.Add(lib);
+            return libs;
         }
 
         /// <summary>

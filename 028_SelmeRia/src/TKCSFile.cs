@@ -257,8 +257,8 @@ namespace SelmeRia
         /// </summary>
         internal string SourceFilePath
         {
-            // Internal, so XmlSerializer neither writes nor reads it. It stays null unless set
-            // after loading.
+            // Internal, so XmlSerializer neither writes nor reads it. FromFile sets it; it stays
+            // null for a file read from a string or stream.
             get;
 
             set;
@@ -326,7 +326,9 @@ namespace SelmeRia
         {
             using (var streamReader = File.OpenText(filePath))
             {
-                return FromStreamReader(streamReader);
+                var file = FromStreamReader(streamReader);
+                file.SourceFilePath = filePath;
+                return file;
             }
         }
 
