@@ -221,7 +221,6 @@ namespace telraLor
             resources.ApplyResources(this.saveButton, "saveButton");
             this.saveButton.BackColor = System.Drawing.SystemColors.Highlight;
             this.saveButton.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.saveButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.saveButton.FlatAppearance.BorderColor = System.Drawing.Color.Silver;
             this.saveButton.FlatAppearance.BorderSize = 0;
             this.saveButton.ForeColor = System.Drawing.Color.White;

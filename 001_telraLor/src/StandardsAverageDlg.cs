@@ -378,8 +378,8 @@ namespace telraLor
                 if (Reduction == null)
                 {
                     reductionTextBox.BackColor = Color.Pink;
-                    // saveButton.DialogResult is OK, so the dialog would close despite the failed
-                    // check unless the result is reset to None.
+                    // saveButton carries no DialogResult (under Mono the dialog would close on it
+                    // despite the failed check); the result is set to OK below once every check passed.
                     DialogResult = DialogResult.None;
                     MessageBox.Show(this, MasterLocalizationList.PleaseEnterReductionPercentage, string.Empty,
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
