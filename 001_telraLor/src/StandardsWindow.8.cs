@@ -859,6 +859,8 @@ namespace telraLor
             deleteColorButton.Enabled = canChangeBook && m_canDelete && rowSelected;
             duplicateColorButton.Enabled = canChangeBook && m_canAdd && rowSelected;
             editColorButton.Enabled = bookLoaded && !locked && (m_canEdit || m_samplesEditAccess) && inkGridView.SelectedRows.Count == 1;
+            // The details view's edit pencil and spectral link edit the standard itself.
+            colorDetailsView2.CanEdit = canChangeBook && m_canEdit;
             validateButton.Enabled = bookLoaded && SelectedBookIsColorantSet && inkGridView.RowCount > 0;
             saveAsButton.Enabled = bookLoaded && !locked && !m_isViewOnly && IsDirty();
             lockNoteButton.Enabled = bookLoaded && !locked && m_canEdit && rowSelected;
