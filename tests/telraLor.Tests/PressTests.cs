@@ -43,13 +43,13 @@ namespace telraLor.Tests
         }
 
         private static int s_omniSimPort;
-        private static bool s_omniSimConnected;
+        internal static bool s_omniSimConnected;
 
         /// <summary>
         /// The OmniSim listener's port: added (and later connected) once, on the first port given,
         /// since the registry gives the device path "OmniSim" to the first factory that takes it.
         /// </summary>
-        private static int OmniSimPort(int port)
+        internal static int OmniSimPort(int port)
         {
             if (s_omniSimPort == 0)
                 ((DeviceRegistry)Program.GetField("OmniRegistry").GetValue(null)).AddDeviceFactory(new OmniSimFactory($"http://localhost:{s_omniSimPort = port}/"));

@@ -1,10 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using Zalterix.Object;
 
 namespace telraLor.Tests
 {
@@ -31,15 +35,9 @@ namespace telraLor.Tests
         /// </summary>
         private static string InNewBook(Func<string> job)
         {
-            if (!OnUi(() => Application.OpenForms.OfType<StandardsWindow>().Any(f => f.Visible)))
-                OpenModule("Standards");
+            OpenNewBook();
             return OnUi(() =>
             {
-                Tree.SelectedNode = Tree.Nodes[0];
-                Click("libAddButton");
-                Tree.SelectedNode.EndEdit(false);
-                Field<ToolStripMenuItem>(W, "addBookToolStripMenuItem").PerformClick();
-                Tree.SelectedNode.EndEdit(false);
                 try
                 {
                     return job();
@@ -49,6 +47,32 @@ namespace telraLor.Tests
                     HomeWin.GotoHome(W);
                 }
             });
+        }
+
+        /// <summary>Opens the Standards window on a new library's new book.</summary>
+        private static void OpenNewBook()
+        {
+            if (!OnUi(() => Application.OpenForms.OfType<StandardsWindow>().Any(f => f.Visible)))
+                OpenModule("Standards");
+            OnUi(() =>
+            {
+                Tree.SelectedNode = Tree.Nodes[0];
+                Click("libAddButton");
+                Tree.SelectedNode.EndEdit(false);
+                Field<ToolStripMenuItem>(W, "addBookToolStripMenuItem").PerformClick();
+                Tree.SelectedNode.EndEdit(false);
+            });
+        }
+
+        /// <summary>Waits (30 s at most) until the program's UI thread finds a value.</summary>
+        private static T WaitFor<T>(Func<T> find) where T : class
+        {
+            for (DateTime until = DateTime.Now.AddSeconds(30); DateTime.Now < until; Thread.Sleep(100))
+            {
+                T found = OnUi(find);
+                if (found != null) return found;
+            }
+            throw new TimeoutException("waited in vain; message boxes: " + new StandardsSide().MessageBoxes);
         }
 
         /// <summary>
@@ -89,8 +113,11 @@ namespace telraLor.Tests
 
         private static (string, Action<Form>) Ok(string type) => (type, f => All(f).OfType<Button>().First(b => b.Text == "OK" || b.Text == "Yes").PerformClick());
 
-        /// <summary>Add Color with a name and either L*a*b* dial values or a device spectrum.</summary>
-        private static void AddColor(string name, decimal[] lab, double[] spectrum = null)
+        /// <summary>
+        /// Add Color with a name and either L*a*b* dial values or a device spectrum; a refused name
+        /// is replaced by retryName (when given) and saved again, else the dialog is cancelled.
+        /// </summary>
+        private static void AddColor(string name, decimal[] lab, double[] spectrum = null, string retryName = null)
         {
             Answer(() => Click("addColorButton"), ("StandardsAverageDlg", f =>
             {
@@ -104,7 +131,19 @@ namespace telraLor.Tests
                     Field<NumericUpDown>(f, "bDial").Value = lab[2];
                 }
                 Field<Button>(f, "saveButton").PerformClick();
-                if (f.DialogResult == DialogResult.None) Field<Button>(f, "cancelButton").PerformClick();
+                if (f.DialogResult != DialogResult.None) return;
+                if (retryName == null)
+                {
+                    Field<Button>(f, "cancelButton").PerformClick();
+                    return;
+                }
+                // The user reads the refusal, then types another name in the dialog.
+                f.BeginInvoke(new Action(() =>
+                {
+                    Field<TextBox>(f, "nameTextBox").Text = retryName;
+                    Field<Button>(f, "saveButton").PerformClick();
+                    if (f.DialogResult == DialogResult.None) Field<Button>(f, "cancelButton").PerformClick();
+                }));
             }));
         }
 
@@ -133,8 +172,9 @@ namespace telraLor.Tests
             {
                 AddColor("Lab Red", new[] { 50m, 60m, 30m });
                 AddColor("Flat Half", null, Enumerable.Repeat(0.5, 31).ToArray());
-                AddColor("Lab Red", new[] { 1m, 2m, 3m });
-                string seen = Rows() + "|" + Details(0) + "|" + Details(1) + "|" + MessageBoxes;
+                AddColor("Lab Red", new[] { 1m, 2m, 3m }, retryName: "Lab Dark");
+                string seen = Rows() + "|" + Details(0) + "|" + Details(1) + "|" + MessageBoxes + "|" + Details(2)
+                    + "|" + Field<Button>(Field<ColorDetailsView>(W, "colorDetailsView2"), "editStandardButton").Enabled;
                 Click("saveAsButton");
                 return seen;
             });
@@ -221,6 +261,100 @@ namespace telraLor.Tests
             });
         }
 
+        /// <summary>
+        /// A book with a spectral and a Lab colour is exported as .zip (written to the user's
+        /// folder under the book's name), then it and the colorant set file tkcsPath are imported
+        /// into a new book: "export's message boxes|rows|details of each row|message boxes".
+        /// </summary>
+        public string ImportZipAndTkcs(string tkcsPath)
+        {
+            string zipPath = null;
+            string exported = InNewBook(() =>
+            {
+                AddColor("Zip Half", null, Enumerable.Repeat(0.5, 31).ToArray());
+                AddColor("Zip Red", new[] { 50m, 60m, 30m });
+                Click("saveAsButton");
+                zipPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), Tree.SelectedNode.Text + ".zip");
+                Answer(() => Click("exportButton"), Ok("ExportColorBookDlg"), FileDialog(zipPath));
+                return MessageBoxes;
+            });
+            try
+            {
+                return exported + "|" + InNewBook(() =>
+                {
+                    Import(zipPath);
+                    Import(tkcsPath);
+                    string seen = Rows() + "|" + string.Join("|", Enumerable.Range(0, Grid.RowCount).Select(Details)) + "|" + MessageBoxes;
+                    Click("saveAsButton");
+                    return seen;
+                });
+            }
+            finally
+            {
+                File.Delete(zipPath);
+            }
+        }
+
+        /// <summary>
+        /// A standard of flat 50 % reflectance gets two samples in the compare dialog (SAMPLES, Add
+        /// Sample), measured (M1, the standard's condition) through the OmniSim listener on port:
+        /// the paper (90 %), then 40 % for the first sample, Sample + and 30 % and 50 % for the
+        /// second, whose second reading is then unticked; Save keeps both, and the book is saved
+        /// with them. "ΔE labels|the sample rows (name, readings)|book unsaved after Save, message
+        /// boxes".
+        /// </summary>
+        public string CompareTwoSamples(int port)
+        {
+            OpenNewBook();
+            var list = OnUi(() =>
+            {
+                AddColor("Compared Half", null, Enumerable.Repeat(0.5, 31).ToArray());
+                Click("saveAsButton");
+                Grid.ClearSelection();
+                Grid.Rows[0].Selected = true;
+                Field<Zalterix.CommonControls.TabBar>(W, "tabBar3").SelectedIndex = 3;
+                port = PressSide.OmniSimPort(port);
+                return Field<ColorCompareList>(W, "colorCompareList1");
+            });
+            string Send(double r) => "http://localhost:" + port + "/send/m1?ref31=" + string.Join(",", Enumerable.Repeat(r.ToString(CultureInfo.InvariantCulture), 31));
+            var seen = new List<string>();
+            using (var omniSim = new WebClient())
+            {
+                if (!PressSide.s_omniSimConnected) PressSide.s_omniSimConnected = omniSim.DownloadString($"http://localhost:{port}/connect") != null;
+                // Add Sample opens the dialog modally, so it is clicked without waiting.
+                Home.BeginInvoke(new Action(() => Field<Button>(list, "addSampleButton").PerformClick()));
+                ColorCompareDlg dlg = WaitFor(() => Application.OpenForms.OfType<ColorCompareDlg>().FirstOrDefault(f => f.Visible));
+                var panel = OnUi(() => Field<ColorComparePanel>(dlg, "colorComparePanel1"));
+                omniSim.DownloadString(Send(0.9));
+                WaitFor(() => panel.Visible ? panel : null);
+                string last = "";
+                string DeltaE() => last = WaitFor(() => Field<Label>(panel, "deltaELabel").Text is var t && t != last ? t : null);
+                foreach (double r in new[] { 0.4, 0.3, 0.5 })
+                {
+                    if (r == 0.3) OnUi(() => Field<Button>(panel, "newSampleButton").PerformClick());
+                    omniSim.DownloadString(Send(r));
+                    seen.Add(DeltaE());
+                }
+                // The second sample's readings are averaged; without the second one ticked, the first counts alone.
+                OnUi(() => Field<CheckedListBox>(panel, "measurementsListBox").SetItemChecked(1, false));
+                seen.Add(DeltaE());
+                // Save asks for the sample names in a modal dialog.
+                Home.BeginInvoke(new Action(() => Field<Button>(panel, "saveButton").PerformClick()));
+                Form names = WaitFor(() => Application.OpenForms.OfType<SaveAllSamplesDlg>().FirstOrDefault(f => f.Visible));
+                OnUi(() => Field<Button>(names, "okButton").PerformClick());
+                WaitFor(() => dlg.Visible ? null : dlg);
+            }
+            return OnUi(() =>
+            {
+                var rows = Field<DataGridView>(list, "sampleList").Rows.Cast<DataGridViewRow>();
+                seen.Add(string.Join(",", rows.Select(r => r.Cells[1].Value + " " + ((ColorDrawDown)r.Cells[0].Value).Ref31History.Length)));
+                Click("saveAsButton");
+                seen.Add(W.IsDirty() + " " + MessageBoxes);
+                HomeWin.GotoHome(W);
+                return string.Join("|", seen);
+            });
+        }
+
         public string DeleteColorAndBook()
         {
             return InNewBook(() =>
@@ -267,11 +401,15 @@ namespace telraLor.Tests
         {
             string[] seen = _p.Call<StandardsSide>("AddByLabAndBySpectrum").Split('|');
 
-            Assert.Equal("1:Lab Red,2:Flat Half", seen[0]);
+            Assert.Equal("1:Lab Red,2:Flat Half,3:Lab Dark", seen[0]);
             Assert.Equal("Lab Red 50.00 60.00 30.00 67.08 26.57 0.00", seen[1]);
             Assert.Equal("Flat Half 76.07 0.00 0.00", string.Join(" ", seen[2].Split(' ').Take(5)));
             Assert.Equal("0.30", seen[2].Split(' ').Last());
             Assert.Equal("The name Lab Red already exists in the color book.", seen[3]);
+            // The refused name's dialog stays open with its values, and takes another name.
+            Assert.Equal("Lab Dark 1.00 2.00 3.00", string.Join(" ", seen[4].Split(' ').Take(5)));
+            // The details view lets a user who may edit standards (admin) edit the colour.
+            Assert.Equal("True", seen[5]);
         }
 
         [Fact]
@@ -322,6 +460,37 @@ namespace telraLor.Tests
             Assert.Equal(new[] { "Export Half", "Export Quarter" }, read.Select(m => m.Name));
             Assert.Equal(new[] { 0.5, 0.25 }, read.Select(m => m.RemissionValue.Values[15]));
             Assert.Equal(76.07, read[0].LabValue.L, 2);
+        }
+
+        [Fact]
+        public void AZipBookAndATkcsColorantSetAreImported()
+        {
+            ColorObject Ink(string name, double reflectance) => new ColorObject
+            {
+                Name = name, Notes = "",
+                ColorValues = new[] { new ColorValue(new ColorSpecification(Zalterix.ColorLibrary.IlluminantType.D50, Zalterix.ColorLibrary.ObserverType.CIE_1931, Zalterix.ColorLibrary.MeasurementConditionType.M1),
+                    new ReflectanceSpectrum(Enumerable.Repeat(reflectance, 31).ToArray())) },
+            };
+            string tkcs = Path.Combine(Path.GetTempPath(), "telraLor.Tests-" + Guid.NewGuid().ToString("N") + ".tkcs");
+            SelmeRia.Converters.ColorBookToTKCSFileConverter.Instance.Convert(
+                new ColorBook { Name = "Inks", IsColorantSet = true, Colors = new[] { Ink("Tkcs Quarter", 0.25), Ink("Tkcs Clear", 0.9) } }).ToFile(tkcs);
+
+            string[] seen = _p.Call<StandardsSide>("ImportZipAndTkcs", tkcs).Split('|');
+
+            Assert.Equal("", seen[0]);
+            Assert.Equal("1:Zip Half,2:Zip Red,3:Tkcs Quarter,4:Tkcs Clear", seen[1]);
+            // Name, L*, a*, b* and density: flat 50 %, the Lab colour, flat 25 % and 90 %.
+            Assert.Equal(new[] { "Zip Half 76.07 0.00 0.00 0.30", "Zip Red 50.00 60.00 30.00 0.00", "Tkcs Quarter 57.07 0.00 0.00 0.60", "Tkcs Clear 96.00 0.00 0.00 0.05" },
+                seen.Skip(2).Take(4).Select(d => string.Join(" ", d.Split(' ').Take(5).Append(d.Split(' ').Last()))));
+            Assert.Equal("", seen[6]);
+        }
+
+        [Fact]
+        public void CompareShowsTheDeltaEOfEachSampleReading()
+        {
+            // Flat 40 % against the flat 50 % standard (L* 76.07): ΔE*76 6.60 (L* 69.47); 30 %:
+            // 14.41 (L* 61.65); 30 % and 50 % averaged: 40 %, 6.60; the 30 % reading alone: 14.41.
+            Assert.Equal("∆E 6.60|∆E 14.41|∆E 6.60|∆E 14.41|Sample 1,Sample (1) 2|False ", _p.Call<StandardsSide>("CompareTwoSamples", StartSide.ClosedPort()));
         }
 
         [Fact]
