@@ -299,9 +299,9 @@ namespace telraLor.Tests
         /// A standard of flat 50 % reflectance gets two samples in the compare dialog (SAMPLES, Add
         /// Sample), measured (M1, the standard's condition) through the OmniSim listener on port:
         /// the paper (90 %), then 40 % for the first sample, Sample + and 30 % and 50 % for the
-        /// second, whose second reading is then unticked; Save keeps both, and the book is saved
-        /// with them. "ΔE labels|the sample rows (name, readings)|book unsaved after Save, message
-        /// boxes".
+        /// second, whose second reading is then unticked; Paper takes the paper again (80 %); Save
+        /// keeps both samples, and the book is saved with them. "ΔE labels|paper|the sample rows
+        /// (name, readings)|book unsaved after Save, message boxes".
         /// </summary>
         public string CompareTwoSamples(int port)
         {
@@ -338,6 +338,10 @@ namespace telraLor.Tests
                 // The second sample's readings are averaged; without the second one ticked, the first counts alone.
                 OnUi(() => Field<CheckedListBox>(panel, "measurementsListBox").SetItemChecked(1, false));
                 seen.Add(DeltaE());
+                // Paper measures the paper again: the next reading is the paper's.
+                OnUi(() => Field<Button>(panel, "measurePaperButton").PerformClick());
+                omniSim.DownloadString(Send(0.8));
+                seen.Add(WaitFor(() => panel.Visible && dlg.Paper.GetRef31()[0] == 0.8 ? "paper 80 %" : null));
                 // Save asks for the sample names in a modal dialog.
                 Home.BeginInvoke(new Action(() => Field<Button>(panel, "saveButton").PerformClick()));
                 Form names = WaitFor(() => Application.OpenForms.OfType<SaveAllSamplesDlg>().FirstOrDefault(f => f.Visible));
@@ -490,7 +494,7 @@ namespace telraLor.Tests
         {
             // Flat 40 % against the flat 50 % standard (L* 76.07): ΔE*76 6.60 (L* 69.47); 30 %:
             // 14.41 (L* 61.65); 30 % and 50 % averaged: 40 %, 6.60; the 30 % reading alone: 14.41.
-            Assert.Equal("∆E 6.60|∆E 14.41|∆E 6.60|∆E 14.41|Sample 1,Sample (1) 2|False ", _p.Call<StandardsSide>("CompareTwoSamples", StartSide.ClosedPort()));
+            Assert.Equal("∆E 6.60|∆E 14.41|∆E 6.60|∆E 14.41|paper 80 %|Sample 1,Sample (1) 2|False ", _p.Call<StandardsSide>("CompareTwoSamples", StartSide.ClosedPort()));
         }
 
         [Fact]
