@@ -847,14 +847,16 @@ namespace Zalterix.Object
         }
 
         /// <summary>
-        /// Replaces the Delta E limit, keeping the formula it is read with.
+        /// Replaces the Delta E limit, keeping the colour (type and name) it is kept for, the
+        /// formula it is read with and its place; a colour with none gets one for itself.
         /// </summary>
         public void SetDeltaE(double dE)
         {
             ColorDifferenceValue old = GetColorDifferenceValueByType(ColorDifferenceValueType.DeltaE);
-            DeltaEFormulaType formula = old == null ? DeltaEFormulaType.CIE1976 : old.DeltaEFormulaType;
-            ColorDifferenceValues = (ColorDifferenceValues ?? new ColorDifferenceValue[0]).Where(d => d.ColorDifferenceValueType != ColorDifferenceValueType.DeltaE).ToArray();
-            AddColorDifferenceValue(new ColorDifferenceValue(GetColorType(), Name, dE, formula));
+            if (old != null)
+                old.DeltaValues[0] = dE;
+            else
+                AddColorDifferenceValue(new ColorDifferenceValue(GetColorType(), Name, dE, DeltaEFormulaType.CIE1976));
         }
 
         /// <summary>
