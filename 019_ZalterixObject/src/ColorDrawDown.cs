@@ -203,12 +203,12 @@ namespace Zalterix.Object
         public int AniloxLutEntryIndex { get; set; }
 
         /// <summary>
-        /// SampleIlluminant -1 is outside the named values and marks it as not set. AniloxLutId and
-        /// AniloxLutEntryIndex -1 likewise mean no anilox entry.
+        /// SampleIlluminant Unknown marks it as not set (a value outside the enum cannot be written
+        /// to XML). AniloxLutId and AniloxLutEntryIndex -1 mean no anilox entry.
         /// </summary>
         public ColorDrawDown()
         {
-            this.SampleIlluminant = (IlluminantType)(-1);
+            this.SampleIlluminant = IlluminantType.Unknown;
             this.ClientLastModified = DateTime.SpecifyKind(DateTime.Now, DateTimeKind.Unspecified);
             this.Ref31History = new ColorDrawDownMeasurement[0];
             // Default CMC ratio is l:c = 2:1 and DE2000 factors are 1,1,1; ToMainColors reads
@@ -403,7 +403,7 @@ namespace Zalterix.Object
             if (this.SamplePaperRef31 != null && this.SamplePaperRef31.Values != null)
                 sampleColor.PaperRef31 = ColorLib.Ref31ToCSVString(this.SamplePaperRef31.Values);
 
-            // The -1 "not set" illuminant is written through as -1.
+            // The "not set" illuminant (Unknown) is written through as 0.
             sampleColor.MetamerismIlluminant = (int)this.SampleIlluminant;
             if (this.SampleOnWhiteRef31 != null && this.SampleOnWhiteRef31.Values != null)
                 sampleColor.ContrastWhiteRef31 = ColorLib.Ref31ToCSVString(this.SampleOnWhiteRef31.Values);

@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using DaldaVex.OmniConnect;
 using DaldaVex.OmniConnect.Devices;
+using DaldaVex.OmniConnect.Interfaces;
 using Xunit;
 using Zalterix.ColorLibrary;
 using Zalterix.Object;
@@ -105,6 +106,87 @@ namespace telraLor.Tests
             });
         }
 
+        /// <summary>
+        /// The OmniSim listener's address: the one a test added before (the registry gives the
+        /// device path "OmniSim" to the first factory that takes it), else one on port; the
+        /// simulator is connected once.
+        /// </summary>
+        private static string OmniSim(int port)
+        {
+            var registry = (DeviceRegistry)Program.GetField("OmniRegistry").GetValue(null);
+            var factories = (IEnumerable<IDeviceFactory>)typeof(DeviceRegistry).GetField("_deviceFactories", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(registry);
+            OmniSimFactory factory = factories.OfType<OmniSimFactory>().FirstOrDefault();
+            if (factory == null) registry.AddDeviceFactory(factory = new OmniSimFactory($"http://localhost:{port}/"));
+            string url = (string)factory.ConnectionListener.GetType().GetField("_prefix", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(factory.ConnectionListener);
+            if (!registry.Devices.Any(d => d.Path == "OmniSim"))
+                using (var client = new WebClient()) client.DownloadString(url + "connect");
+            return url;
+        }
+
+        /// <summary>Paper (90 %), a red (70 % from 580 nm) and a blue (60 % to 490 nm) reflectance.</summary>
+        private static readonly double[] Paper = Enumerable.Repeat(0.9, 31).ToArray(),
+            Red = Enumerable.Range(0, 31).Select(i => i < 18 ? 0.05 : 0.7).ToArray(),
+            Blue = Enumerable.Range(0, 31).Select(i => i < 10 ? 0.6 : 0.05).ToArray();
+
+        private static void Send(string url, double[] ref31)
+        {
+            using (var client = new WebClient())
+                client.DownloadString(url + "send/m0?ref31=" + string.Join(",", ref31.Select(r => r.ToString(CultureInfo.InvariantCulture))));
+        }
+
+        /// <summary>
+        /// Add Sample Set in the run window (its paper dialog, modal, takes the paper reading when
+        /// the job has no set yet), then a red and a blue reading.
+        /// </summary>
+        private static void MeasureSet(Control main, string url)
+        {
+            int sets = OnUi(() => Field<ComboBox>(main, "sampleSetComboBox").Items.Count);
+            Home.BeginInvoke(new Action(() => Field<Button>(main, "addSampleSetButton").PerformClick()));
+            if (sets == 0)
+            {
+                var paper = WaitFor(() => Application.OpenForms.OfType<MatchPaperWhiteDlg>().FirstOrDefault(f => f.Visible));
+                Send(url, Paper);
+                OnUi(() => Field<Button>(Field<Control>(paper, "paperWhitePanel1"), "doneButton").PerformClick());
+            }
+            while (OnUi(() => Field<ComboBox>(main, "sampleSetComboBox").Items.Count == sets)) Thread.Sleep(100);
+            Send(url, Red);
+            Send(url, Blue);
+        }
+
+        private static SpotMeasureDlg Run(Form match, string name)
+        {
+            OnUi(() => { SelectRow(match, name); Field<Button>(match, "jobRunButton").PerformClick(); });
+            return WaitFor(() => Application.OpenForms.OfType<SpotMeasureDlg>().FirstOrDefault(f => f.Visible));
+        }
+
+        private static string Sets(Job job) => string.Join(";", job.Sets.Select(set => string.Join(" ", set.StandardSet
+            .Select(std => std.Name + ":" + string.Join(",", std.DrawDownValues.Select(d => ColorLib.Ref31ToLab(d.Ref31.Values, IlluminantType.D50, ObserverType.CIE_1931)[0].ToString("F1", CultureInfo.InvariantCulture)))))));
+
+        /// <summary>
+        /// Runs the stored job from the Match list: two sample sets, each with the paper (the
+        /// first set's dialog) and a red and a blue reading, then Save; the job read back from
+        /// the database: "sets in the run|sets read back|message boxes".
+        /// </summary>
+        public string RunTwoSets(string name, int port)
+        {
+            ClearMessageBoxes();
+            int id = OnUi(() => StoredJob(name).Id);
+            string url = OnUi(() => OmniSim(port));
+            Form match = OpenModule("Match");
+            SpotMeasureDlg measure = Run(match, name);
+            var main = OnUi(() => Field<Control>(measure, "spotMeasureMainPanel1"));
+            MeasureSet(main, url);
+            MeasureSet(main, url);
+            string run = OnUi(() => Sets(((SpotMeasureMainPanel)main).Job));
+            OnUi(() => Field<Button>(main, "saveButton").PerformClick());
+            return OnUi(() =>
+            {
+                measure.Hide();
+                HomeWin.GotoHome(match);
+                return string.Join("|", run, Sets(Db.GetJob(null, id, showWait: false)), MessageBoxes);
+            });
+        }
+
         private sealed class Recorder : ProgramSide
         {
         }
@@ -119,6 +201,12 @@ namespace telraLor.Tests
         {
             _p = p;
             _p.SignIn();
+        }
+
+        [Fact]
+        public void TwoSampleSetsAreMeasuredSavedAndReadBack()
+        {
+            string s = _p.Call<MatchSide>("RunTwoSets", "Match sets", StartSide.ClosedPort()); System.IO.File.WriteAllText("/tmp/i36-out.txt", s); Assert.Equal("", s);
         }
 
         [Fact]
