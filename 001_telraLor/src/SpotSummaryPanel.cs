@@ -839,7 +839,11 @@ namespace telraLor
 				cData.AniloxLUTEntryIndex = -1;
 
                 row[telraLor.SpotSummaryPanel.COLUMN_COLORDATA] = cData;
-                dataGridView1.Rows.Add(row);
+                // The row gets its values before it is added: under Mono, Rows.Add(values) adds the
+                // row (raising SelectionChanged on the first one) before it sets them.
+                DataGridViewRow newRow = new DataGridViewRow();
+                newRow.CreateCells(dataGridView1, row);
+                dataGridView1.Rows.Add(newRow);
                 // The selection colour is set to the reference colour so the swatch stays visible
                 // on the selected row.
                 dataGridView1[telraLor.SpotSummaryPanel.COLUMN_REF, dataGridView1.RowCount-1].Style.BackColor = co.GetColor();
