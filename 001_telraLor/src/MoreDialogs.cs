@@ -304,12 +304,18 @@ namespace telraLor
     /// <summary>
     /// The report window of the match module: the match report's options
     /// (MatchReportFlatCheckBoxPanel: report type, sample set or range, logo, sections) on the
-    /// left and the report laid out on the right, drawn again whenever an option changes.
+    /// left and the report on the right, laid out again whenever an option changes: the job's
+    /// information blocks (ReportView: logo, general and measurement information), the notes of
+    /// the sample set, and the spot report (SpotDeltaLabReportsPanel) of the chosen sets: the
+    /// ΔLab graphs of one set or of the production average, or the ΔE trend over a range.
     /// </summary>
     public class MatchReportWizard : Form
     {
         private readonly MatchReportFlatCheckBoxPanel optionsPanel;
+        private readonly Panel reportPanel;
         private readonly ReportView reportView1;
+        private readonly Label notesLabel;
+        private readonly SpotDeltaLabReportsPanel spotReportsPanel1;
         private ChromaDatabase m_dbase;
         private Job m_job;
 
@@ -318,12 +324,18 @@ namespace telraLor
             optionsPanel = new MatchReportFlatCheckBoxPanel { Dock = DockStyle.Left };
             optionsPanel.TemplateChanged += (s, e) => reloadReport();
             optionsPanel.ScanSelectionChanged += (s, e) => reloadReport();
-            reportView1 = new ReportView { Dock = DockStyle.Fill };
-            Controls.Add(reportView1);
+            reportView1 = new ReportView { Location = new Point(0, 0), AutoScroll = false };
+            notesLabel = new Label { AutoSize = true, Left = 10, MaximumSize = new Size(reportView1.Width - 20, 0) };
+            // The spot graphs have their print size (SpotDeltaLabReportsPanel centres the 1800 px
+            // trend graphs in its width).
+            spotReportsPanel1 = new SpotDeltaLabReportsPanel { Width = 1800, BackColor = Color.White };
+            reportPanel = new Panel { Dock = DockStyle.Fill, AutoScroll = true, BackColor = Color.White };
+            reportPanel.Controls.AddRange(new Control[] { reportView1, notesLabel, spotReportsPanel1 });
+            Controls.Add(reportPanel);
             Controls.Add(optionsPanel);
             Text = MasterLocalizationList.Results;
-            ClientSize = new Size(1400, 900);
-            StartPosition = FormStartPosition.CenterParent;
+            ClientSize = new Size(1240, 900);
+            StartPosition = FormStartPosition.CenterScreen;
             ShowIcon = false;
         }
 
@@ -337,6 +349,8 @@ namespace telraLor
             m_job = job;
             optionsPanel.SetJob(job);
             optionsPanel.UpdateTypeComboboxOptions(job);
+            // No saved template: the single report of the last set.
+            optionsPanel.LoadReportTemplate(null);
             Text = string.Format(MessageBoxStrings.Job, job.Name);
             reloadReport();
         }
@@ -344,7 +358,46 @@ namespace telraLor
         private void reloadReport()
         {
             if (m_job == null) return;
-            reportView1.LoadReport(optionsPanel.GetReportTemplate(), m_dbase, m_job, optionsPanel.SelectedScanIndexes, new int[0]);
+            ReportTemplate options = optionsPanel.GetReportTemplate();
+            int[] sets = optionsPanel.SelectedScanIndexes;
+
+            // The information blocks only: a spot job has no scans and no colour bar. The options'
+            // single "All" stands for the whole general information, every field of the job.
+            var info = new ReportTemplate
+            {
+                Logo = options.Logo,
+                LogoLayout = options.LogoLayout,
+                InfoItems = options.InfoItems.Contains("All") ? (m_job.JobCustomFieldData?.GetAllFields() ?? new Field[0]).Where(f => f.FieldType != null).Select(f => f.FieldType.Name).ToArray() : options.InfoItems,
+                MeasureInfoItems = options.MeasureInfoItems
+            };
+            reportView1.LoadReport(info, m_dbase, m_job, new int[0], new int[0]);
+
+            bool single = options.Type == ReportTemplate.ReportType.OneItem;
+            int set = sets.Length > 0 ? sets[sets.Length - 1] : -1;
+            notesLabel.Text = single && options.ShowScanNotes && set >= 0 && set < m_job.SetCount && !string.IsNullOrEmpty(m_job.Sets[set].Notes)
+                ? MasterLocalizationList.NotesForScan + (set + 1) + ": " + m_job.Sets[set].Notes : string.Empty;
+            notesLabel.Top = reportView1.Bottom;
+            spotReportsPanel1.Top = notesLabel.Text.Length > 0 ? notesLabel.Bottom + 12 : reportView1.Bottom;
+
+            bool graphs = options.SolidItems.Length > 0 && m_job.SetCount > 0;
+            spotReportsPanel1.Visible = graphs;
+            if (!graphs) return;
+            switch (options.Type)
+            {
+                case ReportTemplate.ReportType.Trend:
+                case ReportTemplate.ReportType.TrendProduction:
+                    spotReportsPanel1.LoadTrendGraphs(m_job, sets, options.Type == ReportTemplate.ReportType.TrendProduction);
+                    spotReportsPanel1.SizeHeightToFitTrendGraphs();
+                    break;
+                case ReportTemplate.ReportType.AverageProduction:
+                    spotReportsPanel1.LoadAverageProductionGraphs(m_job);
+                    spotReportsPanel1.SizeHeightToFitSpotDeltaLabGraphs();
+                    break;
+                default:
+                    spotReportsPanel1.LoadSingleSetReportGraphs(m_job, sampleSetIndexes: new[] { set });
+                    spotReportsPanel1.SizeHeightToFitSpotDeltaLabGraphs();
+                    break;
+            }
         }
     }
 
