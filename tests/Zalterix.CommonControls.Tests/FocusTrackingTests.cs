@@ -30,5 +30,31 @@ namespace Zalterix.CommonControls.Tests
                 first.Close();
             }
         }
+
+        [Fact]
+        public void APanelWhoseWindowIsShownAgainTakesTheReadings()
+        {
+            using (var first = new Form())
+            using (var second = new Form())
+            {
+                var panel = new FocusTrackingUserControl();
+                first.Controls.Add(panel);
+                var other = new FocusTrackingUserControl();
+                second.Controls.Add(other);
+                first.Show();
+                Application.DoEvents();
+                first.Hide();
+                second.Show();
+                Application.DoEvents();
+                Assert.True(FocusTrackingRegistry.IsLastFocused(other));
+
+                second.Hide();
+                first.Show();
+                Application.DoEvents();
+                Assert.True(FocusTrackingRegistry.IsLastFocused(panel));
+                first.Close();
+                second.Close();
+            }
+        }
     }
 }

@@ -1,14 +1,10 @@
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using DaldaVex.OmniConnect;
-using DaldaVex.OmniConnect.Devices;
-using DaldaVex.OmniConnect.Interfaces;
 using Xunit;
 using Zalterix.ColorLibrary;
 using Zalterix.Object;
@@ -107,25 +103,21 @@ namespace telraLor.Tests
         }
 
         /// <summary>
-        /// The OmniSim listener's address: the one a test added before (the registry gives the
-        /// device path "OmniSim" to the first factory that takes it), else one on port; the
-        /// simulator is connected once.
+        /// The address of the program's OmniSim listener, connected: the press tests' side adds it
+        /// once (the registry gives the device path "OmniSim" to the first factory that takes it,
+        /// so both sides share it) and connects it once.
         /// </summary>
         private static string OmniSim(int port)
         {
-            var registry = (DeviceRegistry)Program.GetField("OmniRegistry").GetValue(null);
-            var factories = (IEnumerable<IDeviceFactory>)typeof(DeviceRegistry).GetField("_deviceFactories", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(registry);
-            OmniSimFactory factory = factories.OfType<OmniSimFactory>().FirstOrDefault();
-            if (factory == null) registry.AddDeviceFactory(factory = new OmniSimFactory($"http://localhost:{port}/"));
-            string url = (string)factory.ConnectionListener.GetType().GetField("_prefix", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(factory.ConnectionListener);
-            if (!registry.Devices.Any(d => d.Path == "OmniSim"))
-                using (var client = new WebClient()) client.DownloadString(url + "connect");
-            return url;
+            port = (int)typeof(PressSide).GetMethod("OmniSimPort", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { port });
+            FieldInfo connected = typeof(PressSide).GetField("s_omniSimConnected", BindingFlags.Static | BindingFlags.NonPublic);
+            if (!(bool)connected.GetValue(null))
+                using (var client = new WebClient()) connected.SetValue(null, client.DownloadString($"http://localhost:{port}/connect") != null);
+            return $"http://localhost:{port}/";
         }
 
-        /// <summary>Paper (90 %), a red (70 % from 580 nm) and a blue (60 % to 490 nm) reflectance.</summary>
+        /// <summary>Paper (90 %) and blue (60 % to 490 nm) reflectances; a red one is 5 % up to 570 nm.</summary>
         private static readonly double[] Paper = Enumerable.Repeat(0.9, 31).ToArray(),
-            Red = Enumerable.Range(0, 31).Select(i => i < 18 ? 0.05 : 0.7).ToArray(),
             Blue = Enumerable.Range(0, 31).Select(i => i < 10 ? 0.6 : 0.05).ToArray();
 
         private static void Send(string url, double[] ref31)
@@ -135,10 +127,10 @@ namespace telraLor.Tests
         }
 
         /// <summary>
-        /// Add Sample Set in the run window (its paper dialog, modal, takes the paper reading when
-        /// the job has no set yet), then a red and a blue reading.
+        /// Add Sample Set in the run window; its paper dialog (modal) takes the paper reading when
+        /// the job has no set yet.
         /// </summary>
-        private static void MeasureSet(Control main, string url)
+        private static void AddSet(Control main, string url)
         {
             int sets = OnUi(() => Field<ComboBox>(main, "sampleSetComboBox").Items.Count);
             Home.BeginInvoke(new Action(() => Field<Button>(main, "addSampleSetButton").PerformClick()));
@@ -149,8 +141,22 @@ namespace telraLor.Tests
                 OnUi(() => Field<Button>(Field<Control>(paper, "paperWhitePanel1"), "doneButton").PerformClick());
             }
             while (OnUi(() => Field<ComboBox>(main, "sampleSetComboBox").Items.Count == sets)) Thread.Sleep(100);
-            Send(url, Red);
+        }
+
+        /// <summary>A red reading (red: its reflectance from 580 nm) and a blue one into the last set.</summary>
+        private static void Measure(Control main, string url, double red)
+        {
+            Send(url, Enumerable.Range(0, 31).Select(i => i < 18 ? 0.05 : red).ToArray());
             Send(url, Blue);
+            // The program takes each reading on its UI thread.
+            while (OnUi(() => ((SpotMeasureMainPanel)main).Job.Sets.Last().StandardSet.Sum(s => s.DrawDownValues.Length) < 2)) Thread.Sleep(100);
+        }
+
+        /// <summary>Clicks a tab bar's tab (0 first) as a user does.</summary>
+        private static void ClickTab(Control tabBar, int index)
+        {
+            Control tab = tabBar.Controls.Find("tab" + (index + 1), false).Single();
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tab, new object[] { EventArgs.Empty });
         }
 
         private static SpotMeasureDlg Run(Form match, string name)
@@ -160,12 +166,13 @@ namespace telraLor.Tests
         }
 
         private static string Sets(Job job) => string.Join(";", job.Sets.Select(set => string.Join(" ", set.StandardSet
-            .Select(std => std.Name + ":" + string.Join(",", std.DrawDownValues.Select(d => ColorLib.Ref31ToLab(d.Ref31.Values, IlluminantType.D50, ObserverType.CIE_1931)[0].ToString("F1", CultureInfo.InvariantCulture)))))));
+            .Select(std => (std.ObjectType == ColorObjectType.Substrate ? "paper" : std.Name) + ":" + string.Join(",", std.DrawDownValues.Select(d => ColorLib.Ref31ToLab(d.Ref31.Values, IlluminantType.D50, ObserverType.CIE_1931)[0].ToString("F1", CultureInfo.InvariantCulture)))))));
 
         /// <summary>
-        /// Runs the stored job from the Match list: two sample sets, each with the paper (the
-        /// first set's dialog) and a red and a blue reading, then Save; the job read back from
-        /// the database: "sets in the run|sets read back|message boxes".
+        /// Runs the stored job from the Match list: two sample sets, the first with the paper (in
+        /// Add's dialog), each with a red and a blue reading; Add again on the second set while it
+        /// is empty (refused); then Save. "sets in the run|sets read back|message boxes", each set
+        /// as its standards' readings (L*).
         /// </summary>
         public string RunTwoSets(string name, int port)
         {
@@ -175,8 +182,11 @@ namespace telraLor.Tests
             Form match = OpenModule("Match");
             SpotMeasureDlg measure = Run(match, name);
             var main = OnUi(() => Field<Control>(measure, "spotMeasureMainPanel1"));
-            MeasureSet(main, url);
-            MeasureSet(main, url);
+            AddSet(main, url);
+            Measure(main, url, 0.7);
+            AddSet(main, url);
+            OnUi(() => Field<Button>(main, "addSampleSetButton").PerformClick());
+            Measure(main, url, 0.5);
             string run = OnUi(() => Sets(((SpotMeasureMainPanel)main).Job));
             OnUi(() => Field<Button>(main, "saveButton").PerformClick());
             return OnUi(() =>
@@ -184,6 +194,116 @@ namespace telraLor.Tests
                 measure.Hide();
                 HomeWin.GotoHome(match);
                 return string.Join("|", run, Sets(Db.GetJob(null, id, showWait: false)), MessageBoxes);
+            });
+        }
+
+        /// <summary>
+        /// Measures one set of the stored job in its run, clicks the magnifier of Warm Red's Lab
+        /// graph and opens the details' InkCheck page, then Close: "the sample's Delta E in the
+        /// details|the ink check's|message boxes".
+        /// </summary>
+        public string Details(string name, int port)
+        {
+            ClearMessageBoxes();
+            OnUi(() => StoredJob(name));
+            string url = OnUi(() => OmniSim(port));
+            Form match = OpenModule("Match");
+            SpotMeasureDlg measure = Run(match, name);
+            var main = OnUi(() => Field<Control>(measure, "spotMeasureMainPanel1"));
+            AddSet(main, url);
+            Measure(main, url, 0.7);
+            return OnUi(() =>
+            {
+                ClickTab(Field<Control>(main, "tabBar1"), 2);
+                var panel = Field<Control>(main, "graphsPanel").Controls.OfType<SpotDeltaLabPanel>().First(p => p.Header == "Warm Red");
+                Field<Button>(panel, "magGlassButton").PerformClick();
+                var details = Field<Control>(main, "spotMeasureDetailsPanel1");
+                ClickTab(Field<Control>(details, "tabBar1"), 1);
+                string seen = string.Join("|", Field<Label>(details, "deltaEResult").Text, Field<SpotInkCheckView>(details, "spotInkCheckView1").MeasDeltaE.ToString("F2", CultureInfo.InvariantCulture), MessageBoxes);
+                Field<Button>(details, "detailsExitButton").PerformClick();
+                measure.Hide();
+                HomeWin.GotoHome(match);
+                return seen;
+            });
+        }
+
+        /// <summary>
+        /// Runs the stored job from the Match list, goes Back, and runs it again in the same
+        /// window: "summary rows of the second run|message boxes".
+        /// </summary>
+        public string RunTwice(string name)
+        {
+            ClearMessageBoxes();
+            OnUi(() => StoredJob(name));
+            Form match = OpenModule("Match");
+            SpotMeasureDlg measure = Run(match, name);
+            OnUi(() => Field<Button>(Field<Control>(measure, "spotMeasureMainPanel1"), "backButton").PerformClick());
+            WaitFor(() => match.Visible ? match : null);
+            measure = Run(match, name);
+            return OnUi(() =>
+            {
+                string rows = string.Join(";", Field<DataGridView>(Field<Control>(Field<Control>(measure, "spotMeasureMainPanel1"), "spotSummaryPanel1"), "dataGridView1").Rows.Cast<DataGridViewRow>()
+                    .Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Take(2).Select(c => c.FormattedValue))));
+                measure.Hide();
+                HomeWin.GotoHome(match);
+                return string.Join("|", rows, MessageBoxes);
+            });
+        }
+
+        /// <summary>
+        /// Edit in the Match window opens the job wizard on the stored job: what its group list
+        /// shows (the visible cells of each row), then Cancel.
+        /// </summary>
+        public string WizardGroups(string name)
+        {
+            OnUi(() => StoredJob(name));
+            Form match = OpenModule("Match");
+            OnUi(() => SelectRow(match, name));
+            Home.BeginInvoke(new Action(() => Field<Button>(match, "jobEditButton").PerformClick()));
+            var wizard = WaitFor(() => Application.OpenForms.OfType<SpotTemplateWizard>().FirstOrDefault(f => f.Visible));
+            return OnUi(() =>
+            {
+                Control info = Field<Control>(wizard, "spotInfoPanel1");
+                string groups = string.Join(";", Field<DataGridView>(info, "groupGridView").Rows.Cast<DataGridViewRow>()
+                    .Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Where(c => c.OwningColumn.Visible).Select(c => c.FormattedValue))));
+                Field<Button>(info, "cancelButton").PerformClick();
+                HomeWin.GotoHome(match);
+                return groups;
+            });
+        }
+
+        /// <summary>
+        /// Two sample sets of the stored job measured in its run, then Print Report: the Match
+        /// report of the last set, then the Trend over both sets: "window inside the screen|the
+        /// general information's rows|the single set's Delta Lab graphs|the trend graphs|message
+        /// boxes".
+        /// </summary>
+        public string Report(string name, int port)
+        {
+            ClearMessageBoxes();
+            OnUi(() => StoredJob(name));
+            string url = OnUi(() => OmniSim(port));
+            Form match = OpenModule("Match");
+            SpotMeasureDlg measure = Run(match, name);
+            var main = OnUi(() => Field<Control>(measure, "spotMeasureMainPanel1"));
+            AddSet(main, url);
+            Measure(main, url, 0.7);
+            AddSet(main, url);
+            Measure(main, url, 0.5);
+            Home.BeginInvoke(new Action(() => Field<Button>(main, "printReportButton").PerformClick()));
+            var report = WaitFor(() => Application.OpenForms.OfType<MatchReportWizard>().FirstOrDefault(f => f.Visible));
+            string Graphs<T>() where T : Control => OnUi(() => string.Join(",", Field<Control>(report, "spotReportsPanel1").Controls.OfType<T>().Select(c => c.GetType().GetProperty("Header").GetValue(c))));
+            string single = Graphs<SpotDeltaLabPanel>();
+            string info = OnUi(() => string.Join(",", Field<DataGridView>(Field<Control>(report, "reportView1"), "genInfoTable").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value)));
+            OnUi(() => Field<ComboBox>(Field<Control>(report, "optionsPanel"), "typeComboBox").SelectedIndex = 1);
+            string trend = Graphs<SpotDeltaETrendPanel>();
+            return OnUi(() =>
+            {
+                bool inside = Screen.PrimaryScreen.WorkingArea.Contains(report.Bounds);
+                report.Close();
+                measure.Hide();
+                HomeWin.GotoHome(match);
+                return string.Join("|", inside, info, single, trend, MessageBoxes);
             });
         }
 
@@ -204,15 +324,50 @@ namespace telraLor.Tests
         }
 
         [Fact]
-        public void TwoSampleSetsAreMeasuredSavedAndReadBack()
+        public void AnEditedSpotJobKeepsItsTolerancesAndRuns()
         {
-            string s = _p.Call<MatchSide>("RunTwoSets", "Match sets", StartSide.ClosedPort()); System.IO.File.WriteAllText("/tmp/i36-out.txt", s); Assert.Equal("", s);
+            // Each Delta E tolerance keeps its colour (name and type) through the wizard's Save,
+            // Cool Blue with its new 2.5; the run's summary lists both colours.
+            Assert.Equal("Warm Red:S1:3,Cool Blue:S2:4|Warm Red:S1:3,Cool Blue:S2:2.5|Warm Red 0;Cool Blue 0|",
+                _p.Call<MatchSide>("EditAndRun", "Match edit"));
         }
 
         [Fact]
-        public void AnEditedSpotJobKeepsItsTolerancesAndRuns()
+        public void TwoSampleSetsAreMeasuredSavedAndReadBack()
         {
-            string s = _p.Call<MatchSide>("EditAndRun", "Match edit"); System.IO.File.WriteAllText("/tmp/i36-out.txt", s); Assert.Equal("", s);
+            // Each reading lands on its colour in its set (L*: the red at 70 % from 580 nm 59.9, at
+            // 50 % 52.8; the blue 33.4), the paper in the first set, and all is read back as saved.
+            const string sets = "Warm Red:59.9 Cool Blue:33.4 paper:;Warm Red:52.8 Cool Blue:33.4";
+            Assert.Equal(sets + "|" + sets + "|The current sample has no data. | The latest changes have been saved.",
+                _p.Call<MatchSide>("RunTwoSets", "Match sets", StartSide.ClosedPort()));
+        }
+
+        [Fact]
+        public void DetailsShowTheChromaHueViewAndTheInkCheckPage()
+        {
+            // The red reading's Delta E*76 to Warm Red, in the CIELab page and on the ink check's.
+            Assert.Equal("19.63|19.63|", _p.Call<MatchSide>("Details", "Match details", StartSide.ClosedPort()));
+        }
+
+        [Fact]
+        public void ASpotJobRunsASecondTimeInTheSameWindow()
+        {
+            Assert.Equal("Warm Red 0;Cool Blue 0|", _p.Call<MatchSide>("RunTwice", "Match twice"));
+        }
+
+        [Fact]
+        public void TheMatchReportShowsTheSpotGraphsOfTheChosenSets()
+        {
+            // The window fits the screen; the general information lists no row "All" (the options'
+            // whole-section mark); the last set's Delta Lab graphs, then the trend over both sets.
+            Assert.Equal("True|Job Name,Last Modified By,Date,Scans|Warm Red,Cool Blue|Warm Red,Cool Blue|",
+                _p.Call<MatchSide>("Report", "Match report", StartSide.ClosedPort()));
+        }
+
+        [Fact]
+        public void TheJobWizardListsTheGroupsByName()
+        {
+            Assert.Equal("True Default", _p.Call<MatchSide>("WizardGroups", "Match groups"));
         }
     }
 }

@@ -4,8 +4,9 @@ using System.Windows.Forms;
 namespace Zalterix.CommonControls.FocusTracking
 {
     /// <summary>
-    /// A panel that tells FocusTrackingRegistry when it is loaded or when focus enters it or one
-    /// of its children, and leaves the registry when it is disposed.
+    /// A panel that tells FocusTrackingRegistry when it is loaded, shown again (its window shown
+    /// for the next job) or when focus enters it or one of its children, and leaves the registry
+    /// when it is disposed.
     /// </summary>
     public class FocusTrackingUserControl : UserControl
     {
@@ -16,6 +17,13 @@ namespace Zalterix.CommonControls.FocusTracking
         {
             FocusTrackingRegistry.SetFocused(this);
             base.OnLoad(e);
+        }
+
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            if (Visible)
+                FocusTrackingRegistry.SetFocused(this);
+            base.OnVisibleChanged(e);
         }
 
         protected override void OnEnter(EventArgs e)
