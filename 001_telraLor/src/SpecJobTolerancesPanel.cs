@@ -19,6 +19,9 @@ namespace telraLor
         private const int COLUMN_METRIC = 1;
         private const int COLUMN_VALUE = 2;
 
+        private static readonly ColorDifferenceValueType[] s_singleValued = { ColorDifferenceValueType.DeltaE, ColorDifferenceValueType.DeltaDensity,
+            ColorDifferenceValueType.DeltaTrap, ColorDifferenceValueType.MidToneSpread, ColorDifferenceValueType.DeltaTVI };
+
         private readonly DataGridView gridView;
         private Tolerance[] m_tolerances = new Tolerance[0];
         private bool m_canEdit = true;
@@ -56,10 +59,49 @@ namespace telraLor
             updateReadOnly();
         }
 
+        /// <summary>
+        /// Shows the job's tolerances, and for each of its standards that has none (a new job, or
+        /// a standard just chosen, whose tolerances the inks page clears) the one Admin's global
+        /// tolerances give its colour type. Press keeps only the solids and overprints that have a
+        /// tolerance (ObjectConverter.NewJobToOldTolerances).
+        /// </summary>
         public void LoadFromJob(Job job)
         {
             m_isProfile = false;
-            load(job?.Tolerances);
+            load(job == null ? null : withGlobalTolerances(job));
+        }
+
+        private static Tolerance[] withGlobalTolerances(Job job)
+        {
+            List<Tolerance> tolerances = (job.Tolerances ?? new Tolerance[0]).Where(t => t != null).ToList();
+            GlobalTolerance global = ChromaDatabase.GlobalChromaDatabase.GetTolerance();
+            if (global == null)
+                return tolerances.ToArray();
+            foreach (ColorObject std in job.GetStandards().Where(s => s != null))
+            {
+                ColorCMYKPlusN.ColorType ctype = std.GetColorType();
+                bool tint = std.IsTint && !std.IsSubstrate;
+                double dot = std.GetDotPercent();
+                // A tint's tolerance is named after its solid, as FindToleranceForTint reads it.
+                string name = tint ? job.FindStandardByColorTypeAndDotPercent(ctype, 100)?.Name : std.Name;
+                if (name == null || tolerances.Any(t => t.StandardName == name && t.StandardColorType == ctype &&
+                        t.ColorObject.HasColorDifferenceValueType(ColorDifferenceValueType.DeltaTVI) == tint && (!tint || t.GetDotPercent() == dot)))
+                    continue;
+                Zalterix.ColorLibrary.DeltaEFormulaType formula = std.IsSpot() ? job.GetSpotDeltaEFormula() : job.GetProcessDeltaEFormula();
+                double[] factors = std.IsSpot() ? job.GetSpotDeltaEFormulaLCHFactors() : job.GetProcessDeltaEFormulaLCHFactors();
+                if (std.IsSubstrate)
+                    tolerances.Add(global.SubstrateUseDeltaE ? new Tolerance(ctype, name, global.SubstrateDeltaE, formula, factors)
+                        : new Tolerance(ctype, name, global.SubstrateDeltaL, global.SubstrateDeltaA, global.SubstrateDeltaB));
+                else if (tint)
+                    tolerances.Add(new Tolerance(ctype, name, dot, global.DeltaTVIForDotPercent((int)dot)));
+                else if (std.IsOverprint)
+                    tolerances.Add(new Tolerance(ctype, name, global.DeltaEForColorType(ctype), formula, ColorDifferenceValueType.DeltaTrap, global.DeltaTrapForColorType(ctype), factors));
+                else if (std.IsSolid)
+                    tolerances.Add(new Tolerance(ctype, name, global.DeltaEForColorType(ctype), formula, global.DeltaDensityForColorType(ctype), factors));
+                else if (std.IsGrayBalance)
+                    tolerances.Add(new Tolerance(ctype, name, global.DeltaEForColorType(ctype), formula, factors));
+            }
+            return tolerances.ToArray();
         }
 
         public void LoadFromProfile(ProcessColorProfile profile)
@@ -94,8 +136,9 @@ namespace telraLor
                 if (tol.ColorObject?.ColorDifferenceValues == null) continue;
                 foreach (ColorDifferenceValue value in tol.ColorObject.ColorDifferenceValues)
                 {
-                    // Only single-valued differences are edited here (ΔE, ΔD, trap, spread, TVI).
-                    if (value?.DeltaValues == null || value.DeltaValues.Length != 1) continue;
+                    // Only single-valued differences are edited here (ΔE, ΔD, trap, spread, TVI),
+                    // each held in the first of the value's three slots.
+                    if (value?.DeltaValues == null || Array.IndexOf(s_singleValued, value.ColorDifferenceValueType) < 0) continue;
                     int row = gridView.Rows.Add(tol.StandardName, metricName(value), value.DeltaValues[0]);
                     gridView.Rows[row].Tag = value;
                 }
