@@ -44,10 +44,11 @@ namespace telraLor.Tests
         });
 
         /// <summary>
-        /// A new template in the editor (a bar of K, C, M, Y and paper, substrate and process solid
-        /// ΔE, inks filled in at run time), Next on the inks page, then on the score card page the
+        /// A new template in the editor (a bar of paper, K, C, M and Y, substrate and process solid
+        /// ΔE, the print standard ISO 12647-2:2013 with its tolerances), Next on the inks page, then on the score card page the
         /// weights first and 30, then first and second and the passing score; with dropSubstrate,
-        /// Back to the metrics page, substrate ΔE off, Next, Next; then Save: "step titles|rows
+        /// Back to the metrics page, substrate ΔE off, Next, Next; then Save: "tolerances listed
+        /// (standard, value)|step titles|rows
         /// (patch, metric, weight)|total and Save enabled at first+30|rows|total and Save enabled|
         /// editor closed|message boxes|stored substrate and solids weights and passing score".
         /// </summary>
@@ -78,7 +79,7 @@ namespace telraLor.Tests
                     Click(info, "nextButton");
                     ColorBar bar = Db.CreateDefaultColorBar();
                     bar.Name = name + " bar";
-                    bar.Patches = bar.Patches.Concat(new[] { new Patch(new ColorObject { Name = "Paper", ObjectType = ColorObjectType.Substrate }) }).ToArray();
+                    bar.Patches = new[] { new Patch(new ColorObject { Name = "Paper", ObjectType = ColorObjectType.Substrate }) }.Concat(bar.Patches).ToArray();
                     bar.NumRowPatches = new[] { bar.NumPatchesAcross = bar.Patches.Length };
                     Db.AddColorBar(bar);
                 });
@@ -99,7 +100,12 @@ namespace telraLor.Tests
                     Field<CheckBox>(metrics, "substrateDECheckBox").Checked = true;
                     Field<CheckBox>(metrics, "processSolidsDECheckBox").Checked = true;
                     Click(metrics, "nextButton");
-                    SpecJobInfoPanel.SetAllComboBoxesToFillInAtRunTime(inks.InksPanel);
+                    // The print standard ISO 12647-2:2013 (its PC1 paper and solids), then the
+                    // Tolerances tab.
+                    Field<ComboBox>(inks.InksPanel, "stdYearComboBox").SelectedIndex = 0;
+                    Field<Control>(inks, "radioButtonBar1").Controls.OfType<Button>().First(b => 1.Equals(b.Tag)).PerformClick();
+                    string tolerances = string.Join(",", Field<DataGridView>(Field<Control>(inks, "specJobTolerancesPanel1"), "gridView").Rows
+                        .Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + " " + r.Cells[2].FormattedValue));
                     Click(inks, "nextButton");
                     string titles = string.Join(",", Field<Zalterix.CommonControls.WizardProgressIndicator>(page, "wizardProgressIndicator1").Titles);
                     string rows = Rows();
@@ -115,7 +121,7 @@ namespace telraLor.Tests
                         Click(metrics, "nextButton");
                         Click(inks, "nextButton");
                     }
-                    return string.Join("|", titles, rows, total, Rows(), Total());
+                    return string.Join("|", tolerances, titles, rows, total, Rows(), Total());
                 });
                 OnUi(() => Click(page, "saveButton"));
                 bool closed = add.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(30)) && !OnUi(() => editor.Visible);
@@ -143,32 +149,19 @@ namespace telraLor.Tests
         }
 
         /// <summary>
-        /// Press turns the Spec template itself away (it carries a markup, so it counts as a vision
-        /// job): a job stored as PressSide stores one (paper, C, M, Y, K) takes the stored
-        /// template's metrics, score card type, weights and passing score and is run from the
-        /// Press list; paper and patches are all measured at 50 % through the OmniSim listener on
-        /// port, and the Score Card tab is read: "tab shown|columns shown (cut where narrower than
-        /// their text)|rows (patch, metric, score, weight, weighted score)|total|overall score,
-        /// passing (green)|passing score, shown between its label and the total|message boxes".
+        /// Runs the template from the Press list and measures paper, K, C, M and Y (flat 90, 5, 50,
+        /// 40 and 30 % reflectance) through the OmniSim listener on port; the Score Card tab is
+        /// read: "tab shown|columns shown (cut where narrower than their text)|rows (patch, metric,
+        /// value, score, weight, weighted score)|total|overall score, passing (green)|passing
+        /// score, shown between its label and the total|message boxes".
         /// </summary>
-        public string RunWithTemplatesWeights(string name, int port)
+        public string RunTemplate(string name, int port)
         {
             ClearMessageBoxes();
-            OnUi(() =>
-            {
-                Zalterix.Object.Job template = Template(name);
-                Zalterix.Object.Job job = PressSide.StoredJob(name + " job", false);
-                job.AllowSubstrateDE = template.AllowSubstrateDE;
-                job.AllowProcessSolidsDE = template.AllowProcessSolidsDE;
-                job.ScoreCardType = template.ScoreCardType;
-                job.ScoreWeights = template.ScoreWeights;
-                job.MinPassingScore = template.MinPassingScore;
-                Db.UpdateJob(job, false, true);
-            });
             Form press = OpenModule("Press");
             var run = OnUi(() =>
             {
-                PressSide.RunFromList(press, name + " job");
+                PressSide.RunFromList(press, name);
                 port = PressSide.OmniSimPort(port);
                 PressRunWindow window = Application.OpenForms.OfType<PressRunWindow>().First();
                 Label tab = Field<Label>(window, "measureTab");
@@ -182,15 +175,15 @@ namespace telraLor.Tests
             using (var omniSim = new WebClient())
             {
                 if (!PressSide.s_omniSimConnected) PressSide.s_omniSimConnected = omniSim.DownloadString($"http://localhost:{port}/connect") != null;
-                for (int i = 0; i < 5; i++)
-                    omniSim.DownloadString($"http://localhost:{port}/send/m0?ref31=" + string.Join(",", Enumerable.Repeat("0.5", 31)));
+                foreach (string reflectance in new[] { "0.9", "0.05", "0.5", "0.4", "0.3" })
+                    omniSim.DownloadString($"http://localhost:{port}/send/m0?ref31=" + string.Join(",", Enumerable.Repeat(reflectance, 31)));
             }
             return OnUi(() =>
             {
                 var panel = Field<PressRunMeasurePanel>(run, "jobRunMeasurePanel1");
                 var view = Field<ScoreCardView>(panel, "scoreCardView1");
                 var grid = Field<DataGridView>(view, "scoresGridView");
-                string rows = string.Join(";", grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", new[] { 1, 2, 5, 6, 7 }.Select(c => r.Cells[c].FormattedValue))));
+                string rows = string.Join(";", grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", new[] { 1, 2, 4, 5, 6, 7 }.Select(c => r.Cells[c].FormattedValue))));
                 string columns = string.Join(",", grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible)
                     .Select(c => c.HeaderText + (c.Width < c.GetPreferredWidth(DataGridViewAutoSizeColumnMode.AllCells, true) ? " (cut)" : "")));
                 Label overall = Field<Label>(view, "overallScore"), passing = Field<Label>(view, "passingScore");
@@ -223,14 +216,16 @@ namespace telraLor.Tests
             try
             {
                 // 60 + 30 leaves Save disabled; 60/40 and a passing score of 70 are stored.
-                Assert.Equal("Job Info,Color Bar,Print Standard/Tolerances,Score Card|Substrate,dE,0,Solids (Process),dE,0|90% False|"
+                // The tolerances page lists each solid's ΔE and ΔD from Admin's tolerances.
+                Assert.Equal("Black 2.00,Black 0.05,Cyan 2.00,Cyan 0.05,Magenta 2.00,Magenta 0.05,Yellow 2.00,Yellow 0.05|"
+                    + "Job Info,Color Bar,Print Standard/Tolerances,Score Card|Substrate,dE,0,Solids (Process),dE,0|90% False|"
                     + "Substrate,dE,60,Solids (Process),dE,40|100% True|True||60 40 70",
                     _p.Call<ScoreCardSide>("MakeTemplate", "Scored run", 60.0, 40.0, 70.0, false));
-                // 50 % everywhere: the solids' mean ΔE*76 is 74.95 (score 25.05, shown 25.0), the
-                // paper's is within 40 (score 100): 60.0 + 10.0 = 70.0 reaches the passing score.
+                // The paper's ΔE*76 to the standard's PC1 paper (95, 1, -4) is 4.24 (within 40:
+                // score 100), the solids' mean 62.86 (score 37.1): 60.0 + 14.9 = 74.9 passes 70.
                 Assert.Equal("True|Patch,Metric,Value,Score,Weight,Weighted Score|"
-                    + "Substrate dE 100.0 60% 60.0;Solids (Process) dE 25.0 40% 10.0|70.0|70.0 True|70 True|",
-                    _p.Call<ScoreCardSide>("RunWithTemplatesWeights", "Scored run", StartSide.ClosedPort()));
+                    + "Substrate dE 4.24 100.0 60% 60.0;Solids (Process) dE 62.86 37.1 40% 14.9|74.9|74.9 True|70 True|",
+                    _p.Call<ScoreCardSide>("RunTemplate", "Scored run", StartSide.ClosedPort()));
             }
             finally
             {
@@ -246,7 +241,7 @@ namespace telraLor.Tests
             string cards = _p.Call<ScoreCardSide>("ScoreCards", new object[] { null });
             try
             {
-                Assert.Equal("Job Info,Color Bar,Print Standard/Tolerances,Score Card|Substrate,dE,0,Solids (Process),dE,0|90% False|"
+                Assert.EndsWith("|Job Info,Color Bar,Print Standard/Tolerances,Score Card|Substrate,dE,0,Solids (Process),dE,0|90% False|"
                     + "Solids (Process),dE,100|100% True|True||0 100 70",
                     _p.Call<ScoreCardSide>("MakeTemplate", "Scored sheet", 60.0, 40.0, 70.0, true));
             }
