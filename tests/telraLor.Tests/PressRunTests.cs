@@ -153,6 +153,10 @@ namespace telraLor.Tests
                 + "|" + string.Join(",", job.ColorBar.Patches.Select(p => p.PatchType).Distinct());
         });
 
+        /// <summary>The headings of the ColorDrive tab's views (scores, info, registration, visual, opacity, gloss).</summary>
+        public string ColorDriveHeadings() => OnUi(() => string.Join(",", new[] { "Scores", "Info", "Reg", "Visual", "Opacity", "Gloss" }
+            .Select(v => Field<Label>(Field<Control>(Field<Control>(Panel, "colorDriveTabControl1"), "colorDrive" + v + "View1"), "titleLabel").Text)));
+
         /// <summary>Clicks the ColorDrive summary's button: "final score|Submit enabled|message boxes".</summary>
         public string ColorDrive(string button) => OnUi(() =>
         {
@@ -233,6 +237,8 @@ namespace telraLor.Tests
                     _p.Call<OpenColorWindowSide>("ValidateInAdmin", "http://127.0.0.1:" + port, "Brand=Acme;Printer=Press 4;Location=Plant 1"));
                 run("Run ColorDrive", colorDrive: true);
                 _p.Call<PressRunSide>("SelectTab", "colorDrivePage");
+                // Each view is headed by its name in the tab's list.
+                Assert.Equal("Scores,Info,Reg,Visual,Opacity,Gloss", _p.Call<PressRunSide>("ColorDriveHeadings"));
                 // The mean of the families' mean ΔE (solids 62.86, overprints 76.64, gray 29.99, paper 4.24).
                 Assert.Equal("FINAL 43.43|True|", _p.Call<PressRunSide>("ColorDrive", "calculateButton"));
                 Assert.Equal("FINAL 43.43|True|", _p.Call<PressRunSide>("ColorDrive", "submitButton"));
