@@ -540,12 +540,13 @@ namespace Zalterix.Object
         }
 
         /// <summary>
-        /// dL, da, db of the Delta Lab difference; null when there is none.
+        /// dL, da, db of the Delta Lab difference; 0, 0, 0 when there is none (HasDeltaLab tells
+        /// which). The substrate's Delta Lab trend is set up from it for a Delta E tolerance too.
         /// </summary>
         public double[] GetDeltaLab()
         {
             ColorDifferenceValue diff = GetColorDifferenceValueByType(ColorDifferenceValueType.DeltaLab);
-            return diff == null ? null : diff.DeltaValues.ToArray();
+            return diff == null ? new double[3] : diff.DeltaValues.ToArray();
         }
 
         /// <summary>

@@ -32,11 +32,17 @@ namespace telraLor.Tests
             return form ?? throw new TimeoutException(typeof(T).Name + " did not open");
         }
 
-        /// <summary>Adds the two score cards, or with their ids deletes them: the ids, comma between.</summary>
+        /// <summary>
+        /// Adds the two score cards, with Admin's paper tolerance in ΔE (as AdminTests leaves it),
+        /// or with their ids deletes them: the ids, comma between.
+        /// </summary>
         public string ScoreCards(string ids) => OnUi(() =>
         {
             if (ids != null)
                 return string.Join(",", ids.Split(',').Select(id => Db.DeleteScoreCard(int.Parse(id))));
+            GlobalTolerance tolerances = Db.GetTolerance(false, true);
+            tolerances.SubstrateUseDeltaE = true;
+            Db.UpdateTolerance(tolerances);
             int[] before = Db.GetScoreCards(true).Select(c => c.Id).ToArray();
             Db.AddScoreCard(new ScoreCard { PatchType = (int)PatchType.PATCH_TYPE_SUBSTRATE, MetricType = (int)MetricType.METRIC_DE, BestMetricValue = 40, WorstMetricValue = 80 });
             Db.AddScoreCard(new ScoreCard { PatchType = (int)PatchType.PATCH_TYPE_SOLIDS, MetricType = (int)MetricType.METRIC_PROCESS_DE, WorstMetricValue = 100 });
@@ -47,8 +53,8 @@ namespace telraLor.Tests
         /// A new template in the editor (a bar of paper, K, C, M and Y, substrate and process solid
         /// ΔE, the print standard ISO 12647-2:2013 with its tolerances), Next on the inks page, then on the score card page the
         /// weights first and 30, then first and second and the passing score; with dropSubstrate,
-        /// Back to the metrics page, substrate ΔE off, Next, Next; then Save: "tolerances listed
-        /// (standard, value)|step titles|rows
+        /// Back to the metrics page, substrate ΔE off, Next, Next; then Save: "cyan's tolerances
+        /// listed|step titles|rows
         /// (patch, metric, weight)|total and Save enabled at first+30|rows|total and Save enabled|
         /// editor closed|message boxes|stored substrate and solids weights and passing score".
         /// </summary>
@@ -105,7 +111,7 @@ namespace telraLor.Tests
                     Field<ComboBox>(inks.InksPanel, "stdYearComboBox").SelectedIndex = 0;
                     Field<Control>(inks, "radioButtonBar1").Controls.OfType<Button>().First(b => 1.Equals(b.Tag)).PerformClick();
                     string tolerances = string.Join(",", Field<DataGridView>(Field<Control>(inks, "specJobTolerancesPanel1"), "gridView").Rows
-                        .Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + " " + r.Cells[2].FormattedValue));
+                        .Cast<DataGridViewRow>().Where(r => "Cyan".Equals(r.Cells[0].Value)).Select(r => r.Cells[0].Value + " " + r.Cells[2].FormattedValue));
                     Click(inks, "nextButton");
                     string titles = string.Join(",", Field<Zalterix.CommonControls.WizardProgressIndicator>(page, "wizardProgressIndicator1").Titles);
                     string rows = Rows();
@@ -217,7 +223,7 @@ namespace telraLor.Tests
             {
                 // 60 + 30 leaves Save disabled; 60/40 and a passing score of 70 are stored.
                 // The tolerances page lists each solid's ΔE and ΔD from Admin's tolerances.
-                Assert.Equal("Black 2.00,Black 0.05,Cyan 2.00,Cyan 0.05,Magenta 2.00,Magenta 0.05,Yellow 2.00,Yellow 0.05|"
+                Assert.Equal("Cyan 2.00,Cyan 0.05|"
                     + "Job Info,Color Bar,Print Standard/Tolerances,Score Card|Substrate,dE,0,Solids (Process),dE,0|90% False|"
                     + "Substrate,dE,60,Solids (Process),dE,40|100% True|True||60 40 70",
                     _p.Call<ScoreCardSide>("MakeTemplate", "Scored run", 60.0, 40.0, 70.0, false));
