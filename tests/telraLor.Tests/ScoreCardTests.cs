@@ -222,13 +222,14 @@ namespace telraLor.Tests
             try
             {
                 // 60 + 30 leaves Save disabled; 60/40 and a passing score of 70 are stored.
-                // The tolerances page lists each solid's ΔE and ΔD from Admin's tolerances.
+                // The tolerances page lists the cyan's ΔE and ΔD from Admin's tolerances.
                 Assert.Equal("Cyan 2.00,Cyan 0.05|"
                     + "Job Info,Color Bar,Print Standard/Tolerances,Score Card|Substrate,dE,0,Solids (Process),dE,0|90% False|"
                     + "Substrate,dE,60,Solids (Process),dE,40|100% True|True||60 40 70",
                     _p.Call<ScoreCardSide>("MakeTemplate", "Scored run", 60.0, 40.0, 70.0, false));
-                // The paper's ΔE*76 to the standard's PC1 paper (95, 1, -4) is 4.24 (within 40:
-                // score 100), the solids' mean 62.86 (score 37.1): 60.0 + 14.9 = 74.9 passes 70.
+                // The run opens (the paper's tolerance is a ΔE). The paper's ΔE*76 to the PC1 paper
+                // (95, 1, -4) is 4.24 (within 40: score 100), the solids' mean 62.86 (score
+                // 37.1): 60.0 + 14.9 = 74.9 passes 70.
                 Assert.Equal("True|Patch,Metric,Value,Score,Weight,Weighted Score|"
                     + "Substrate dE 4.24 100.0 60% 60.0;Solids (Process) dE 62.86 37.1 40% 14.9|74.9|74.9 True|70 True|",
                     _p.Call<ScoreCardSide>("RunTemplate", "Scored run", StartSide.ClosedPort()));
