@@ -121,11 +121,13 @@ namespace Zalterix.Object
         }
 
         /// <summary>
-        /// A colour given by its Lab value under the illuminant, observer and measurement condition.
+        /// A standard given by its Lab value under the illuminant, observer and measurement
+        /// condition (a caller that makes a substrate of it sets that type afterwards).
         /// </summary>
         public ColorObject(string name, double L, double a, double b, IlluminantType illum, ObserverType obs, MeasurementConditionType mc)
         {
             init();
+            ObjectType = ColorObjectType.Standard;
             Name = name;
             AddColorValue(new ColorValue(new ColorSpecification(illum, obs, mc), new ColorCIELab(L, a, b)));
         }
