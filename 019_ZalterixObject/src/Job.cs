@@ -317,12 +317,13 @@ namespace Zalterix.Object
         }
 
         /// <summary>
-        /// The average measured colour of the standard's patches in one scan; patchIndexList, when
-        /// given, limits the patches. Null when nothing was measured.
+        /// The average measured colour of the standard's patches in one scan (for the substrate
+        /// also the paper reading ahead of the patches); patchIndexList, when given, limits the
+        /// patches. Null when nothing was measured.
         /// </summary>
         public ColorObject FindMeasuredColorForStandard(ColorObject standard, int scanIndex, List<int> patchIndexList = null)
         {
-            return AverageMeasuredColors(new[] { scanIndex }, PatchIndexesForStandard(standard), patchIndexList, standard);
+            return AverageMeasuredColors(new[] { scanIndex }, PatchIndexesForStandard(standard), patchIndexList, standard, standard != null && standard.IsSubstrate);
         }
 
         /// <summary>
@@ -330,7 +331,7 @@ namespace Zalterix.Object
         /// </summary>
         public ColorObject FindAvgMeasuredColorForStandard(ColorObject standard, int[] scanIndexes, List<int> patchIndexList = null)
         {
-            return AverageMeasuredColors(scanIndexes, PatchIndexesForStandard(standard), patchIndexList, standard);
+            return AverageMeasuredColors(scanIndexes, PatchIndexesForStandard(standard), patchIndexList, standard, standard != null && standard.IsSubstrate);
         }
 
         public ColorObject FindMeasuredColorForSubstrate(int scanIndex, FilterType filter, List<int> validPatchList = null)
@@ -574,16 +575,28 @@ namespace Zalterix.Object
 
         /// <summary>
         /// The measured colour of one patch in one scan, holding only the values read under cs (and
-        /// those with no specification). Null when the scan or patch is out of range.
+        /// those with no specification). A scan that starts with the paper reading holds patch i
+        /// at value i + 1. Null when the scan or patch is out of range.
         /// </summary>
         public ColorObject FindMeasuredColorForPatch(int scanIndex, int patchIndex, ColorSpecification cs)
+        {
+            if (patchIndex < 0)
+                return null;
+            return measuredValue(scanIndex, patchIndex + (FirstScannedValueIsPrependedPaper(scanIndex) ? 1 : 0), cs);
+        }
+
+        /// <summary>
+        /// A copy of the scan's value at valueIndex, holding only the values read under cs (and
+        /// those with no specification). Null when the scan or value is out of range.
+        /// </summary>
+        private ColorObject measuredValue(int scanIndex, int valueIndex, ColorSpecification cs)
         {
             if (scanIndex < 0 || scanIndex >= ScanCount)
                 return null;
             Scan scan = Scans[scanIndex];
-            if (scan.Values == null || patchIndex < 0 || patchIndex >= scan.Values.Length || scan.Values[patchIndex] == null)
+            if (scan.Values == null || valueIndex < 0 || valueIndex >= scan.Values.Length || scan.Values[valueIndex] == null)
                 return null;
-            ColorObject measured = new ColorObject(scan.Values[patchIndex]);
+            ColorObject measured = new ColorObject(scan.Values[valueIndex]);
             if (cs != null)
             {
                 measured.ColorValues = measured.ColorValues
@@ -611,9 +624,10 @@ namespace Zalterix.Object
         }
 
         /// <summary>
-        /// The average of the measured substrate patches over the given scans. The density filter
-        /// names the filter the caller reads the result with; the densities are read from the
-        /// averaged spectrum.
+        /// The average of the measured paper over the given scans: the substrate patches of the
+        /// bar, and the paper reading that a scan holds ahead of the patches (where the run stores
+        /// it when the bar has no substrate patch). The density filter names the filter the
+        /// caller reads the result with; the densities are read from the averaged spectrum.
         /// </summary>
         public ColorObject FindAvgMeasuredColorForSubstrate(int[] scanIndexes, FilterType filter, List<int> validPatchList = null)
         {
@@ -625,8 +639,9 @@ namespace Zalterix.Object
                 if (ColorBar.Patches[i].ColorObject.IsSubstrate)
                     patchIndexes.Add(i);
             }
-            ColorObject template = patchIndexes.Count > 0 ? ColorBar.Patches[patchIndexes[0]].ColorObject : null;
-            ColorObject avg = AverageMeasuredColors(scanIndexes, patchIndexes.ToArray(), validPatchList, template);
+            int paperScan = scanIndexes.Where(FirstScannedValueIsPrependedPaper).DefaultIfEmpty(-1).First();
+            ColorObject template = patchIndexes.Count > 0 ? ColorBar.Patches[patchIndexes[0]].ColorObject : paperScan >= 0 ? Scans[paperScan].Values[0] : null;
+            ColorObject avg = AverageMeasuredColors(scanIndexes, patchIndexes.ToArray(), validPatchList, template, true);
             if (avg != null)
             {
                 double[] ref31 = avg.GetRef31();
@@ -637,10 +652,11 @@ namespace Zalterix.Object
         }
 
         /// <summary>
-        /// Averages the spectra and Lab values measured on the given patches of the given scans. The
-        /// result takes name, type and CMYK+N value from template.
+        /// Averages the spectra and Lab values measured on the given patches of the given scans, and
+        /// with withPaper the paper reading a scan holds ahead of its patches. The result takes
+        /// name, type and CMYK+N value from template.
         /// </summary>
-        private ColorObject AverageMeasuredColors(IEnumerable<int> scanIndexes, int[] patchIndexes, List<int> validPatchList, ColorObject template)
+        private ColorObject AverageMeasuredColors(IEnumerable<int> scanIndexes, int[] patchIndexes, List<int> validPatchList, ColorObject template, bool withPaper = false)
         {
             ColorSpecification cs = GetColorSpecification();
             ReflectanceSpectrum sumRef31 = null;
@@ -650,11 +666,12 @@ namespace Zalterix.Object
 
             foreach (int scanIndex in scanIndexes)
             {
-                foreach (int patchIndex in patchIndexes)
+                List<ColorObject> values = patchIndexes.Where(p => validPatchList == null || validPatchList.Contains(p))
+                    .Select(p => FindMeasuredColorForPatch(scanIndex, p, cs)).ToList();
+                if (withPaper && FirstScannedValueIsPrependedPaper(scanIndex))
+                    values.Add(measuredValue(scanIndex, 0, cs));
+                foreach (ColorObject measured in values)
                 {
-                    if (validPatchList != null && !validPatchList.Contains(patchIndex))
-                        continue;
-                    ColorObject measured = FindMeasuredColorForPatch(scanIndex, patchIndex, cs);
                     if (measured == null)
                         continue;
                     double[] ref31 = measured.GetRef31();
@@ -885,13 +902,16 @@ namespace Zalterix.Object
 
         /// <summary>
         /// True when the scan starts with a substrate reading taken ahead of the colour bar: it
-        /// holds one value more than the bar has patches.
+        /// holds one value more than the bar has patches, or (a scan still being measured) its
+        /// first value is a substrate while the bar has no substrate patch.
         /// </summary>
         public bool FirstScannedValueIsPrependedPaper(int scanIndex)
         {
             if (scanIndex < 0 || scanIndex >= ScanCount || Scans[scanIndex]?.Values == null || ColorBar?.Patches == null)
                 return false;
-            return Scans[scanIndex].Values.Length == ColorBar.Patches.Length + 1;
+            ColorObject[] values = Scans[scanIndex].Values;
+            return values.Length == ColorBar.Patches.Length + 1
+                || (values.Length > 0 && values[0] != null && values[0].IsSubstrate && !ColorBar.Patches.Any(p => p.ColorObject != null && p.ColorObject.IsSubstrate));
         }
 
         /// <summary>
