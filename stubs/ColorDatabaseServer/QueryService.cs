@@ -10,6 +10,9 @@ namespace ColorDatabaseServer
     using System.Globalization;
     using System.IO;
     using System.Linq;
+    using Match = System.Text.RegularExpressions.Match;
+    using Regex = System.Text.RegularExpressions.Regex;
+    using RegexOptions = System.Text.RegularExpressions.RegexOptions;
     using Zalterix.Object;
     using Zalterix.Proxy.QueryService;
     using Utility = Zalterix.Utility.Utility;
@@ -20,13 +23,20 @@ namespace ColorDatabaseServer
         {
         }
 
+        /// <summary>
+        /// Keeps the job's patch references: each save sends them all anew (before it drops the
+        /// old scan patches), so a reference replaces the one of its job and patch.
+        /// </summary>
         public void AddJobPatchRefs(ChromaQA myChromaQa, JobPatchRef[] jprs)
         {
             lock (Db.Sync)
             {
                 Caller(myChromaQa);
                 foreach (JobPatchRef row in jprs ?? new JobPatchRef[0])
+                {
+                    Db.PatchRefs.DeleteWhere(r => r.JobId == row.JobId && r.PatchIndex == row.PatchIndex);
                     Db.PatchRefs.Add(row);
+                }
             }
         }
 
@@ -36,7 +46,10 @@ namespace ColorDatabaseServer
             {
                 Caller(myChromaQa);
                 foreach (JobSpotReference row in spotRefs ?? new JobSpotReference[0])
+                {
+                    Db.SpotRefs.DeleteWhere(r => r.JobId == row.JobId && r.StandardIndex == row.StandardIndex);
                     Db.SpotRefs.Add(row);
+                }
             }
         }
 
@@ -61,7 +74,7 @@ namespace ColorDatabaseServer
         }
 
         /// <summary>
-        /// Drops the job's patch references and scan patches (the program sends them anew).
+        /// Drops the job's scan patches (the program sends them anew, after the references).
         /// </summary>
         public void DeleteAllScanPatches(ChromaQA myChromaQa, int jobId)
         {
@@ -69,7 +82,6 @@ namespace ColorDatabaseServer
             {
                 Caller(myChromaQa);
                 Db.ScanPatches.DeleteWhere(r => r.JobId == jobId);
-                Db.PatchRefs.DeleteWhere(r => r.JobId == jobId);
             }
         }
 
@@ -79,7 +91,6 @@ namespace ColorDatabaseServer
             {
                 Caller(myChromaQa);
                 Db.SpotSamples.DeleteWhere(r => r.JobId == jobId);
-                Db.SpotRefs.DeleteWhere(r => r.JobId == jobId);
             }
         }
 
@@ -124,17 +135,22 @@ namespace ColorDatabaseServer
         }
 
         /// <summary>
-        /// One page of the saved queries, by name (PageIndex starts at 1; Filters, when given,
-        /// is text the names hold).
+        /// One page of the saved queries (PageIndex starts at 1). Filters and OrderBy are the SQL
+        /// fragments that the query window sends: "and QueryName like ('%text%')" (quotes
+        /// doubled) and "ORDER BY QueryName|UtcClientLastModified asc|desc" (by name when none).
         /// </summary>
         public QueryBatchResults SelectQueryBatches(ChromaQA myChromaQa, QueryBatchParams qbp)
         {
             lock (Db.Sync)
             {
                 Caller(myChromaQa);
-                Query[] all = Db.Queries.All
-                    .Where(q => string.IsNullOrEmpty(qbp.Filters) || (q.QueryName ?? string.Empty).IndexOf(qbp.Filters, StringComparison.OrdinalIgnoreCase) >= 0)
-                    .OrderBy(q => q.QueryName).ToArray();
+                Match like = Regex.Match(qbp.Filters ?? string.Empty, @"QueryName\s+like\s*\(\s*'%((?:[^']|'')*)%'\s*\)", RegexOptions.IgnoreCase);
+                string text = like.Groups[1].Value.Replace("''", "'");
+                Match order = Regex.Match(qbp.OrderBy ?? string.Empty, @"ORDER\s+BY\s+(\w+)\s*(desc)?", RegexOptions.IgnoreCase);
+                IEnumerable<Query> queries = Db.Queries.All.Where(q => (q.QueryName ?? string.Empty).IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0);
+                Func<Query, object> key = order.Groups[1].Value.Equals("UtcClientLastModified", StringComparison.OrdinalIgnoreCase)
+                    ? q => q.ClientLastModified ?? q.CreateDate : (Func<Query, object>)(q => q.QueryName);
+                Query[] all = (order.Groups[2].Success ? queries.OrderByDescending(key) : queries.OrderBy(key)).ToArray();
                 int pageSize = qbp.PageSize > 0 ? qbp.PageSize : Math.Max(all.Length, 1);
                 int pageIndex = Math.Max(qbp.PageIndex, 1);
                 return new QueryBatchResults
@@ -175,8 +191,9 @@ namespace ColorDatabaseServer
 
         /// <summary>
         /// Runs the query over the stored rows. The data comes back as the compressed XML of a
-        /// DataTable whose columns are the return fields in their order (the proxy reads it so),
-        /// then the helper fields they need, with the field descriptions of those fields.
+        /// DataTable whose columns are the job's id, the return fields in their order (the proxy
+        /// reads it so), then the helper fields they need, with the field descriptions of those
+        /// fields. A value that a row lacks is left empty, as a database's NULL.
         /// </summary>
         public CompressedQueryOutput RunQueryXml(ChromaQA myChromaQa, Query query)
         {
@@ -202,6 +219,11 @@ namespace ColorDatabaseServer
                 returnList.AddRange(HelperFields.Where(h => h[0] == null || returnList.Any(f => f.FieldName == h[0]))
                     .Select(h => fields.FirstOrDefault(f => f.FieldName == h[1] && returnList.All(r => r.FieldName != h[1])))
                     .Where(f => f != null).ToList().Select(f => { f.OnlyForOtherField = true; return f; }));
+                // The job's id comes first, hidden: the program reads column 0 as the row's job
+                // (View Report, the average job score).
+                QueryFieldInfo jobId = fields.First(f => f.FieldName == QueryFieldNames.JobId);
+                jobId.OnlyForOtherField = true;
+                returnList.Insert(0, jobId);
                 IEnumerable<Dictionary<string, object>> rows = isSpot ? SpotRows() : PatchRows();
                 rows = rows.Where(row => (query.QueryCriteriaList ?? new QueryCriteria[0]).All(c => Meets(row, c)));
 
@@ -209,7 +231,7 @@ namespace ColorDatabaseServer
                 for (int i = 0; i < returnList.Count; i++)
                     table.Columns.Add("Column" + i, typeof(string));
                 foreach (var row in rows)
-                    table.Rows.Add(returnList.Select(f => (object)Text(Value(row, f))).ToArray());
+                    table.Rows.Add(returnList.Select(f => Value(row, f)).Select(v => v == null ? DBNull.Value : (object)Text(v)).ToArray());
 
                 string xml;
                 using (var writer = new StringWriter())
@@ -285,8 +307,6 @@ namespace ColorDatabaseServer
 
         private static string Text(object value)
         {
-            if (value == null)
-                return "N/A";
             if (value is IFormattable formattable)
                 return formattable.ToString(null, CultureInfo.InvariantCulture);
             return value.ToString();

@@ -36,7 +36,7 @@ namespace ColorDatabaseServer.Tests
         public void AQueryReturnsTheHelperFieldsItsFieldsNeed()
         {
             Assert.Equal("OK", _s.Client.SignIn(_s.Url, ServerAndClient.AdminName, ServerAndClient.AdminPassword));
-            Assert.Equal("Job Score,(IsPantoneLive Ref),(Production Score Passed Value)|80,1,1;80,0,1", _s.Client.QueryJobScores(7));
+            Assert.Equal("(Job Id Ref),Job Score,(IsPantoneLive Ref),(Production Score Passed Value)|7,80,1,1;7,80,0,1", _s.Client.QueryJobScores(7));
         }
 
         [Fact]
