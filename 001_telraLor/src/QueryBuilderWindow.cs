@@ -381,6 +381,27 @@ namespace telraLor
         }
 
         /// <summary>
+        /// Run Report (the query window's menu on the results grid): keeps the selected row's job
+        /// and scan in JobId and ScanIndex, which the query window opens in Reports once this
+        /// window has closed.
+        /// </summary>
+        public void RunReportOfSelectedRow()
+        {
+            try
+            {
+                int rowIndex = this.resultsGridView.SelectedRows[0].Index;
+                int iMatchIndex = FindCol();
+                this.ScanIndex = (iMatchIndex > -1) ? Int32.Parse(this.resultsGridView[iMatchIndex, rowIndex].Value.ToString()) : -1;
+                this.JobId = Int32.Parse(this.resultsGridView[0, rowIndex].Value.ToString());
+                this.Close();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(Strings.MasterLocalizationList.ErrorViewingReport + "\n" + ex.Message);
+            }
+        }
+
+        /// <summary>
         /// Returns the index of the first column named "Scan Index", or -1. Names are set from
         /// display names in FillReturnGrid.
         /// </summary>
@@ -450,7 +471,9 @@ namespace telraLor
             if (sender is ReportWizard)
             {
                 ReportWizard rptWiz = (ReportWizard)sender;
-                rptWiz.Hide();
+                // Closed rather than hidden: under Mono a modal form that is hidden ends its
+                // ShowDialog but leaves this window disabled.
+                rptWiz.Close();
                 this.Show();
             }
             this.Cursor = Cursors.Default;

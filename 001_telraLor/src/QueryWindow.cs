@@ -56,6 +56,7 @@ namespace telraLor
 
             // Ignore the header cell to be painted
             queryGridView.CellPainting += QueryGridView_CellPainting;
+            runReportToolStripMenuItem.Click += runReportToolStripMenuItem_Click;
             
             querySearchBox.Select();
         }
@@ -233,11 +234,13 @@ namespace telraLor
             {
                 qbWindow.Height = Height;
                 qbWindow.StartPosition = FormStartPosition.CenterParent;
+                qbWindow.Controls.Find("resultsGridView", true)[0].ContextMenuStrip = contextMenuStrip1;
                 Cursor = Cursors.Default;
                 if (qbWindow.ShowDialog(this) == DialogResult.OK)
                 {
                     refreshButton_Click(null, null);
                 }
+                if (qbWindow.JobId > 0) GoToJob(qbWindow.JobId, qbWindow.ScanIndex);
             }
         }
 
@@ -273,11 +276,13 @@ namespace telraLor
                     {
                         qbWindow.Height = Height;
                         qbWindow.StartPosition = FormStartPosition.CenterParent;
+                        qbWindow.Controls.Find("resultsGridView", true)[0].ContextMenuStrip = contextMenuStrip1;
                         Cursor = Cursors.Default;
                         if (qbWindow.ShowDialog(this) == DialogResult.OK)
                         {
                             refreshButton_Click(null, null);
                         }
+                        if (qbWindow.JobId > 0) GoToJob(qbWindow.JobId, qbWindow.ScanIndex);
                     }
                 }
             }
@@ -451,7 +456,16 @@ namespace telraLor
         {
             JobId = jobId;
             ScanIndex = scanIndex; // zero for job report
-            Close(); // Return to the Job window to recieve the above data
+            HomeWin.GotoReportBranch(this, true, new HomeWin.GoToJobInfo { JobId = jobId, ScanIndex = scanIndex });
+        }
+
+        /// <summary>
+        /// Run Report on the results grid of the query builder open over this window: the builder
+        /// keeps the selected row's job and scan and closes, and the job's report opens in Reports.
+        /// </summary>
+        private void runReportToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            ((QueryBuilderWindow)Program.FindForm("QueryBuilderWindow")).RunReportOfSelectedRow();
         }
 
         #endregion
