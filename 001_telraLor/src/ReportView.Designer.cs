@@ -262,6 +262,9 @@ namespace telraLor
                 column.HeaderText = headers[i];
                 column.SortMode = DataGridViewColumnSortMode.NotSortable;
                 column.Width = i == 0 ? width / 2 : 60;
+                // The value column of a name and value table takes the rest of its width.
+                if (i == 1 && headers.Length == 2 && !imageColumns[1])
+                    column.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
                 table.Columns.Add(column);
             }
             if (headers.Length == 2 && !imageColumns[1])
