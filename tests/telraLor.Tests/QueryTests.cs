@@ -66,6 +66,7 @@ namespace telraLor.Tests
         /// </summary>
         public string NewQuery()
         {
+            ClearMessageBoxes();
             OnUi(StoreJobs);
             OpenModule("Query");
             Shown(f => f is QueryBuilderWindow, () => Field<Button>(QueryWindow.GlobalQueryWindow, "AddQueryButton").PerformClick());
@@ -77,9 +78,16 @@ namespace telraLor.Tests
             });
         }
 
+        /// <summary>Clicks Basic (0) or Advanced (1) in the builder's mode bar.</summary>
+        public string Mode(int index) => OnUi(() =>
+        {
+            Field<RadioButtonBar>(Builder, "basicAdvancedButton").Controls.OfType<Button>().First(b => (int)b.Tag == index).PerformClick();
+            return MessageBoxes;
+        });
+
         /// <summary>
-        /// Chooses the first criterion's field and operator and types its values: the operators
-        /// that the field offers.
+        /// Chooses the first criterion's field and operator and types its values into the value
+        /// boxes shown, left to right: the operators that the field offers.
         /// </summary>
         public string Criterion(string field, string op, string values) => OnUi(() =>
         {
@@ -88,10 +96,23 @@ namespace telraLor.Tests
             fieldBox.SelectedItem = fieldBox.Items.OfType<QueryFieldInfo>().First(f => f.FieldName == field);
             var operators = Field<ComboBox>(panel, "operatorComboBox");
             operators.SelectedItem = op;
+            var boxes = new[] { "textBox1", "textBox2" }.Select(n => Field<TextBox>(panel, n)).Where(b => b.Visible).OrderBy(b => b.Left).ToArray();
             string[] typed = values.Split(',');
             for (int i = 0; i < typed.Length; i++)
-                Field<TextBox>(panel, "textBox" + (i + 1)).Text = typed[i];
+                boxes[i].Text = typed[i];
             return string.Join(",", operators.Items.Cast<string>());
+        });
+
+        /// <summary>
+        /// The first criterion's controls (field, operator, value boxes, And, Delete) that are
+        /// not wholly shown inside the builder's criteria column.
+        /// </summary>
+        public string CriterionHidden() => OnUi(() =>
+        {
+            Control column = Builder.Controls.Find("queryFlowPanel", true)[0], panel = column.Controls[0];
+            var column_ = column.RectangleToScreen(column.ClientRectangle);
+            return string.Join(",", new[] { "fieldComboBox", "operatorComboBox", "textBox1", "textBox2", "andButton", "deleteButton" }
+                .Where(n => { Control c = Field<Control>(panel, n); return !c.Visible || !column_.Contains(c.RectangleToScreen(c.ClientRectangle)); }));
         });
 
         /// <summary>Ticks the output fields (names, "|" between them) in the field window and closes it.</summary>
@@ -111,18 +132,83 @@ namespace telraLor.Tests
 
         /// <summary>
         /// Clicks Run: "found|visible columns|rows of the visible cells (first item of a special
-        /// cell)|Export enabled".
+        /// cell)|Export enabled|message boxes".
         /// </summary>
         public string Run() => OnUi(() =>
         {
             Field<Button>(Builder, "runButton").PerformClick();
             var grid = Field<DataGridView>(Builder, "resultsGridView");
+            // Painted now: a cell that cannot be painted shows a message box.
+            grid.DrawToBitmap(new System.Drawing.Bitmap(grid.Width, grid.Height), grid.ClientRectangle);
             var visible = grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).ToList();
             Func<object, object> text = v => v?.GetType().GetProperty("Item1")?.GetValue(v) ?? v;
             return string.Join("|", Field<Label>(Builder, "numFoundLabel").Text, string.Join(",", visible.Select(c => c.Name)),
                 string.Join(";", grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(",", visible.Select(c => text(r.Cells[c.Index].Value))))),
-                Field<Button>(Builder, "exportButton").Enabled);
+                Field<Button>(Builder, "exportButton").Enabled, MessageBoxes);
         });
+
+        /// <summary>
+        /// Selects the result row and clicks View Report: the report's title (the report stays
+        /// open over the builder until its Back is clicked).
+        /// </summary>
+        public string ViewReport(int row)
+        {
+            Shown(f => f is ReportWizard, () =>
+            {
+                Field<DataGridView>(Builder, "resultsGridView").Rows[row].Selected = true;
+                Field<Button>(Builder, "viewReportButton").PerformClick();
+            });
+            return OnUi(() => Application.OpenForms.OfType<ReportWizard>().Last(f => f.Visible).Text) + "|" + MessageBoxes;
+        }
+
+        /// <summary>Clicks the report's Back: whether the builder under it takes input again.</summary>
+        public string BackFromReport()
+        {
+            OnUi(() => Field<Button>(Application.OpenForms.OfType<ReportWizard>().Last(f => f.Visible), "backButton").PerformClick());
+            Thread.Sleep(500);
+            return OnUi(() => Builder.Enabled + "|" + Application.OpenForms.OfType<ReportWizard>().Count());
+        }
+
+        /// <summary>
+        /// Selects the result row and clicks Run Report in the results grid's context menu: the
+        /// report opened in Reports (its title) once the builder has closed.
+        /// </summary>
+        public string RunReport(int row)
+        {
+            Form report = Shown(f => f is ReportWizard, () =>
+            {
+                var grid = Field<DataGridView>(Builder, "resultsGridView");
+                grid.Rows[row].Selected = true;
+                grid.ContextMenuStrip.Show(grid, new System.Drawing.Point(20, 40));
+                grid.ContextMenuStrip.Items[0].PerformClick();
+            });
+            return OnUi(() => report.Text + "|" + Application.OpenForms.OfType<QueryBuilderWindow>().Any()) + "|" + MessageBoxes;
+        }
+
+        /// <summary>
+        /// Stores the queries (names, "|" between them), opens the Query module, searches for the
+        /// text and chooses the sort (0 name A-Z, 1 Z-A, 2 oldest first, 3 newest first): the
+        /// queries listed.
+        /// </summary>
+        public string QueryList(string names, string search, int sort)
+        {
+            OnUi(() =>
+            {
+                foreach (string name in names.Split('|').Where(n => n.Length > 0))
+                    ChromaDatabase.GlobalChromaDatabase.AddQuery(new Query { QueryName = name });
+            });
+            Form window = OpenModule("Query");
+            return OnUi(() =>
+            {
+                Field<TextBox>(window, "querySearchBox").Text = search;
+                Field<Button>(window, "searchButton").PerformClick();
+                Field<ComboBox>(window, "sortComboBox").SelectedIndex = sort;
+                string listed = string.Join(",", Field<DataGridView>(window, "queryGridView").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
+                Field<Button>(window, "undoSearchButton").PerformClick();
+                HomeWin.GotoHome(window);
+                return listed;
+            });
+        }
 
         /// <summary>Export, separator ",", saved as the file given: the file's text.</summary>
         public string ExportCsv(string path)
@@ -157,13 +243,25 @@ namespace telraLor.Tests
             return OnUi(() => Application.OpenForms.OfType<QueryBuilderWindow>().Any()) + "|" + MessageBoxes;
         }
 
-        /// <summary>Cancels the builder and goes home as the query window's navigation bar does.</summary>
+        /// <summary>
+        /// Goes back from a report opened over the builder, cancels the builder (if open) and goes
+        /// home as the query window's navigation bar does.
+        /// </summary>
         public string Close()
         {
             OnUi(() =>
             {
-                Field<Button>(Builder, "cancelButton").PerformClick();
-                HomeWin.GotoHome(QueryWindow.GlobalQueryWindow);
+                foreach (ReportWizard report in Application.OpenForms.OfType<ReportWizard>().Where(f => f.Visible).ToArray())
+                    Field<Button>(report, "backButton").PerformClick();
+            });
+
+            OnUi(() =>
+            {
+                QueryBuilderWindow builder = Application.OpenForms.OfType<QueryBuilderWindow>().LastOrDefault();
+                if (builder != null)
+                    Field<Button>(builder, "cancelButton").PerformClick();
+                if (QueryWindow.GlobalQueryWindow.Visible)
+                    HomeWin.GotoHome(QueryWindow.GlobalQueryWindow);
             });
             return MessageBoxes;
         }
@@ -190,7 +288,7 @@ namespace telraLor.Tests
                 _p.Call<QuerySide>("Outputs", "Job Name|Job User Name|Measured - Average Delta E|Measured - Max Delta E");
 
                 Assert.Equal("4 results found|Job Name,Job User Name,Measured - Average Delta E,Measured - Max Delta E|"
-                    + "Brochure A5,admin,1.5,2.5;Brochure A5,admin,1.5,2.5;Carton with brochure,admin,3.5,6;Carton with brochure,admin,3.5,6|True",
+                    + "Brochure A5,admin,1.5,2.5;Brochure A5,admin,1.5,2.5;Carton with brochure,admin,3.5,6;Carton with brochure,admin,3.5,6|True|",
                     _p.Call<QuerySide>("Run"));
                 string csv = Path.Combine(Path.GetTempPath(), "query-" + Guid.NewGuid().ToString("N") + ".csv");
                 Assert.Equal("Job Name,Job User Name,Measured - Average Delta E,Measured - Max Delta E\nBrochure A5,admin,1.50,2.5\n"
@@ -201,6 +299,122 @@ namespace telraLor.Tests
             {
                 _p.Call<QuerySide>("Close");
             }
+        }
+
+        private static bool s_pressJobs;
+
+        /// <summary>
+        /// Two jobs run in Press with OmniSim readings (PressSide), their ΔE checks on: C, M, Y
+        /// and K 65.57, 78.11, 97.02 and 10.73 ΔE*76 off against 5. A's scan is marked
+        /// production; B's stays make-ready, so B has no average or max ΔE (they count
+        /// production scans only).
+        /// </summary>
+        private void PressJobs()
+        {
+            if (s_pressJobs) return;
+            foreach (string name in new[] { "Press query A", "Press query B" })
+            {
+                _p.Call<PressSide>("RunPressJob", name, StartSide.ClosedPort());
+                _p.Call<ReportSide>("Checks", name, name.EndsWith("A"));
+            }
+            s_pressJobs = true;
+        }
+
+        /// <summary>The rows (";" or new line between them) of the two Press jobs.</summary>
+        private static string PressRows(string rows) => string.Join(";", rows.Split(';', '\n').Where(r => r.StartsWith("Press query")));
+
+        [Fact]
+        public void ABasicAverageDeltaEQueryFindsTheProductionPressJobAndExportsItsMeasuredValues()
+        {
+            PressJobs();
+            _p.Call<QuerySide>("NewQuery");
+            try
+            {
+                _p.Call<QuerySide>("Criterion", "Measured - Average Delta E", "Greater Than", "15");
+                _p.Call<QuerySide>("Outputs", "Job Name|Measured - Average Delta E|Measured - Max Delta E");
+                string[] run = _p.Call<QuerySide>("Run").Split('|');
+                Assert.Equal("Job Name,Measured - Average Delta E,Measured - Max Delta E", run[1]);
+                Assert.Equal(string.Join(";", Enumerable.Repeat("Press query A,62.8575,97.02", 4)), PressRows(run[2]));
+                Assert.DoesNotContain("Broch", run[2]);
+                Assert.Equal("True|", run[3] + "|" + run[4]);
+                string csv = Path.Combine(Path.GetTempPath(), "query-" + Guid.NewGuid().ToString("N") + ".csv");
+                Assert.Equal(string.Join(";", Enumerable.Repeat("Press query A,62.86,97.02", 4)), PressRows(_p.Call<QuerySide>("ExportCsv", csv)));
+                File.Delete(csv);
+            }
+            finally
+            {
+                _p.Call<QuerySide>("Close");
+            }
+        }
+
+        [Fact]
+        public void AnAdvancedDeltaERangeFindsThePatchesInsideItAsTypedLeftToRight()
+        {
+            PressJobs();
+            _p.Call<QuerySide>("NewQuery");
+            try
+            {
+                _p.Call<QuerySide>("Mode", 1);
+                _p.Call<QuerySide>("Criterion", "Measured - Delta E", "Range", "60,80");
+                Assert.Equal("", _p.Call<QuerySide>("CriterionHidden"));
+                _p.Call<QuerySide>("Outputs", "Job Name|Color Name|Measured - Delta E|Measured - Max Delta E");
+                string[] run = _p.Call<QuerySide>("Run").Split('|');
+                Assert.Equal("Press query A,Cyan,65.57,97.02;Press query A,Magenta,78.11,97.02;Press query B,Cyan,65.57,N/A;Press query B,Magenta,78.11,N/A", PressRows(run[2]));
+                Assert.Equal("", run[4]);
+            }
+            finally
+            {
+                _p.Call<QuerySide>("Close");
+            }
+        }
+
+        [Fact]
+        public void ViewReportOpensTheReportOfTheRowsJob()
+        {
+            PressJobs();
+            _p.Call<QuerySide>("NewQuery");
+            try
+            {
+                _p.Call<QuerySide>("Criterion", "Job Name", "Equals", "Press query B");
+                _p.Call<QuerySide>("Run");
+                Assert.Equal("Job - Press query B|", _p.Call<QuerySide>("ViewReport", 0));
+                Assert.StartsWith("Cyan:Fail,Magenta:Fail,Yellow:Fail,Black:Fail|solids|", _p.Call<ReportSide>("Report"));
+                Assert.Equal("True|0", _p.Call<QuerySide>("BackFromReport"));
+            }
+            finally
+            {
+                _p.Call<QuerySide>("Close");
+            }
+        }
+
+        [Fact]
+        public void RunReportInTheResultsMenuOpensTheRowsJobAndScanInReports()
+        {
+            PressJobs();
+            _p.Call<QuerySide>("NewQuery");
+            try
+            {
+                _p.Call<QuerySide>("Mode", 1);
+                _p.Call<QuerySide>("Criterion", "Job Name", "Equals", "Press query A");
+                _p.Call<QuerySide>("Outputs", "Job Name|Scan Index");
+                _p.Call<QuerySide>("Run");
+                Assert.Equal("Job - Press query A|False|", _p.Call<QuerySide>("RunReport", 0));
+                Assert.Equal("Press query A|0|", _p.Call<ReportSide>("JobAndInfo"));
+            }
+            finally
+            {
+                _p.Call<ReportSide>("Leave");
+                _p.Call<QuerySide>("Close");
+            }
+        }
+
+        [Fact]
+        public void TheQueryListFindsTheNamesHoldingTheTextInTheOrderChosen()
+        {
+            // Stored in this order: oldest first is neither A-Z nor Z-A.
+            Assert.Equal("Bob's E jobs,Average E jobs,Cyan E jobs", _p.Call<QuerySide>("QueryList", "Bob's E jobs|Average E jobs|Cyan E jobs|Scan list", "e j", 2));
+            Assert.Equal("Cyan E jobs,Bob's E jobs,Average E jobs", _p.Call<QuerySide>("QueryList", "", "e j", 1));
+            Assert.Equal("Bob's E jobs", _p.Call<QuerySide>("QueryList", "", "'s", 0));
         }
 
         [Fact]

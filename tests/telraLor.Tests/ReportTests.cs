@@ -63,6 +63,22 @@ namespace telraLor.Tests
         }
 
         /// <summary>
+        /// Turns the job's solid and paper ΔE checks on, as Spec's tolerances do, marks its scans
+        /// production or not (the Press run's first scan is make-ready), as the run's production
+        /// button does, and saves it: its id.
+        /// </summary>
+        public string Checks(string name, bool production) => OnUi(() =>
+        {
+            ChromaDatabase db = ChromaDatabase.GlobalChromaDatabase;
+            int id = db.SelectAllJobIdNameList().Rows.Cast<System.Data.DataRow>().Where(r => (string)r["Name"] == name).Select(r => Convert.ToInt32(r["Id"])).Max();
+            Job job = db.GetJob(null, id, showWait: false);
+            job.AllowProcessSolidsDE = job.AllowSubstrateDE = true;
+            foreach (Scan scan in job.Scans)
+                scan.IsMakeReady = !production;
+            return db.UpdateJob(job)?.Id.ToString() ?? db.LastError;
+        });
+
+        /// <summary>
         /// A report left open goes back to the job list (Back), set to one scan first: the next
         /// report opens with the options the last one was left with.
         /// </summary>
@@ -75,17 +91,21 @@ namespace telraLor.Tests
             }
         });
 
-        /// <summary>Back to the job list, then home (the navigation bar's Home), as a test leaves the module.</summary>
+        /// <summary>
+        /// Back to the job list, then home (the navigation bar's Home), as a test leaves the
+        /// module; the next test's report starts without the options this one was left with.
+        /// </summary>
         public string Leave()
         {
             Back();
             OnUi(() => HomeWin.GotoHome(ReportWindow.GlobalReportWindow));
+            typeof(ReportWizard).GetField("s_lastSettings", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
             ClearMessageBoxes();
             return "";
         }
 
-        /// <summary>Opens the Reports module, selects the job in its list and clicks Run: the report.</summary>
-        public string RunFromList(string jobId)
+        /// <summary>Opens the Reports module, selects the job (id or name) in its list and clicks Run: the report.</summary>
+        public string RunFromList(string job)
         {
             Back();
             Form reports = OpenModule("Reports");
@@ -93,7 +113,7 @@ namespace telraLor.Tests
             {
                 DataGridView grid = Field<DataGridView>(Field<JobListGrid>(reports, "jobListGrid1"), "jobGridView");
                 grid.ClearSelection();
-                grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == jobId).Selected = true;
+                grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == job || (string)r.Cells[1].Value == job).Selected = true;
                 Field<Button>(reports, "rptRunButton").PerformClick();
             });
             return Report();
@@ -119,6 +139,30 @@ namespace telraLor.Tests
             Control solidsTable = Field<Control>(view, "m_solidsTableTitle");
             return string.Join(",", rows) + "|" + string.Join(",", tables) + "|" + (solidsTable != null && view.Controls.Contains(solidsTable))
                 + "|" + Screen.PrimaryScreen.Bounds.Contains(Wizard.Bounds);
+        });
+
+        /// <summary>
+        /// The open report's job and scan, then each job information value that its column is
+        /// too narrow for: "job name|scan|values cut off".
+        /// </summary>
+        public string JobAndInfo() => OnUi(() =>
+        {
+            ReportView view = Field<ReportView>(Wizard, "reportView1");
+            var cut = new[] { "genInfoTable", "moreInfoTable", "measInfoTable" }.Select(t => Field<DataGridView>(view, t))
+                .SelectMany(t => t.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1]))
+                .Where(c => TextRenderer.MeasureText((string)c.Value ?? "", c.InheritedStyle.Font).Width > c.OwningColumn.Width);
+            return Field<Job>(Wizard, "m_job").Name + "|" + Field<ComboBox>(Options, "scanComboBox").SelectedIndex + "|" + string.Join(",", cut.Select(c => c.Value));
+        });
+
+        /// <summary>The marks of the summary's result cells, row by row: "name:ΔE mark" (green, red or grey).</summary>
+        public string Marks() => OnUi(() =>
+        {
+            ReportView view = Field<ReportView>(Wizard, "reportView1");
+            return string.Join(",", new[] { "solids", "substrate" }.Select(t => Field<DataGridView>(view, t + "SummaryTable")).SelectMany(t => t.Rows.Cast<DataGridViewRow>()).Select(r =>
+            {
+                System.Drawing.Color c = ((System.Drawing.Bitmap)r.Cells[2].Value).GetPixel(12, 12);
+                return r.Cells[0].Value + ":" + (c.A == 0 ? "none" : c.G > c.R + 50 ? "green" : c.R > c.G + 50 ? "red" : "grey");
+            }));
         });
 
         /// <summary>Chooses the report type in the options (0 one scan, 3 average of the production scans): the report.</summary>
@@ -225,6 +269,24 @@ namespace telraLor.Tests
         {
             string job = _p.Call<ReportSide>("StoreJob", "Job info run");
             Assert.StartsWith("Cyan:Pass,Paper:Pass|solids,substrate|", _p.Call<ReportSide>("RunWithJobInfo", job, 1));
+        }
+
+        [Fact]
+        public void EachResultShowsItsOwnMarkAndTheJobInfoValuesFit()
+        {
+            Run("Marks and info run with a long job name");
+            Assert.Equal("Cyan:red,Paper:green", _p.Call<ReportSide>("Marks"));
+            Assert.Equal("Marks and info run with a long job name|1|", _p.Call<ReportSide>("JobAndInfo"));
+        }
+
+        [Fact]
+        public void AJobMeasuredInPressReportsItsComputedSections()
+        {
+            // Press readings (PressSide): C, M, Y and K are 65.6, 78.1, 97.0 and 10.7 ΔE*76 off
+            // against a 5.0 tolerance (the colour bar holds no paper patch).
+            _p.Call<PressSide>("RunPressJob", "Press report", StartSide.ClosedPort());
+            Assert.Equal("Cyan:Fail,Magenta:Fail,Yellow:Fail,Black:Fail|solids|True|True",
+                _p.Call<ReportSide>("RunFromList", _p.Call<ReportSide>("Checks", "Press report", true)));
         }
 
         [Fact]
