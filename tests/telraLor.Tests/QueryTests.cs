@@ -312,6 +312,7 @@ namespace telraLor.Tests
         private void PressJobs()
         {
             if (s_pressJobs) return;
+            _p.Call<ReportSide>("DropHiddenMatchWindow");
             foreach (string name in new[] { "Press query A", "Press query B" })
             {
                 _p.Call<PressSide>("RunPressJob", name, StartSide.ClosedPort());

@@ -63,6 +63,18 @@ namespace telraLor.Tests
         }
 
         /// <summary>
+        /// Disposes a Match measure window left hidden (PressSide's Match run hides it; a user
+        /// closes it): it stays the last focused window, so a Press run shown after it would not
+        /// get the device's readings.
+        /// </summary>
+        public string DropHiddenMatchWindow() => OnUi(() =>
+        {
+            foreach (SpotMeasureDlg dlg in Application.OpenForms.OfType<SpotMeasureDlg>().Where(f => !f.Visible).ToArray())
+                dlg.Dispose();
+            return "";
+        });
+
+        /// <summary>
         /// Turns the job's solid and paper ΔE checks on, as Spec's tolerances do, marks its scans
         /// production or not (the Press run's first scan is make-ready), as the run's production
         /// button does, and saves it: its id.
@@ -284,6 +296,7 @@ namespace telraLor.Tests
         {
             // Press readings (PressSide): C, M, Y and K are 65.6, 78.1, 97.0 and 10.7 ΔE*76 off
             // against a 5.0 tolerance (the colour bar holds no paper patch).
+            _p.Call<ReportSide>("DropHiddenMatchWindow");
             _p.Call<PressSide>("RunPressJob", "Press report", StartSide.ClosedPort());
             Assert.Equal("Cyan:Fail,Magenta:Fail,Yellow:Fail,Black:Fail|solids|True|True",
                 _p.Call<ReportSide>("RunFromList", _p.Call<ReportSide>("Checks", "Press report", true)));
