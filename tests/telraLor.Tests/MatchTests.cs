@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Globalization;
 using System.Linq;
 using System.Net;
@@ -307,6 +308,85 @@ namespace telraLor.Tests
             });
         }
 
+        /// <summary>Shown and whole: not cut by any container up to the given one.</summary>
+        private static bool Whole(Control c, Control upTo)
+        {
+            if (!c.Visible || c.Width == 0 || c.Height == 0) return false;
+            var r = c.Bounds;
+            for (Control p = c.Parent; p != upTo.Parent; p = p.Parent)
+            {
+                if (!p.ClientRectangle.Contains(r)) return false;
+                r.Offset(p.Location);
+            }
+            return true;
+        }
+
+        /// <summary>Both whole in the window, the first on the second's row and left of it.</summary>
+        private static bool Beside(Control label, Control field, Control window) =>
+            Whole(label, window) && Whole(field, window) && label.Right <= field.Left && label.Top < field.Bottom && label.Bottom > field.Top;
+
+        /// <summary>
+        /// The job wizard's pages as Edit opens them: "each setting's caption beside its field, the
+        /// group list and the step titles whole|each colour row's copy, clear and Delta E controls
+        /// whole and clear of its colour".
+        /// </summary>
+        public string WizardLayout(string name)
+        {
+            OnUi(() => StoredJob(name));
+            Form match = OpenModule("Match");
+            OnUi(() => SelectRow(match, name));
+            Home.BeginInvoke(new Action(() => Field<Button>(match, "jobEditButton").PerformClick()));
+            var wizard = WaitFor(() => Application.OpenForms.OfType<SpotTemplateWizard>().FirstOrDefault(f => f.Visible));
+            return OnUi(() =>
+            {
+                Control info = Field<Control>(wizard, "spotInfoPanel1");
+                bool infoPage = new[] { "templateNameLabel jobNameBox", "label1 spotDensityFilterComboBox", "label6 illumComboBox", "label2 obsComboBox" }
+                    .Select(pair => pair.Split(' ')).All(pair => Beside(Field<Control>(info, pair[0]), Field<Control>(info, pair[1]), wizard))
+                    && Whole(Field<Control>(info, "groupGridView"), wizard) && Whole(Field<Control>(Field<Control>(info, "wizardProgressIndicator1"), "title2"), wizard);
+                Field<Button>(info, "nextButton").PerformClick();
+                Control rows = Field<Control>(Field<Control>(wizard, "spotQAColorsPanel1"), "destContainer");
+                var colours = rows.Controls.Cast<Control>().Where(c => c.Name.StartsWith("destPanel")).ToArray();
+                bool colorsPage = new[] { "destPanel1", "destPanel2", "destCopyButton1", "destCopyButton2", "destClearButton2", "dETolDial2" }.All(n => Whole(rows.Controls[n], wizard))
+                    && rows.Controls.Cast<Control>().Where(c => c.Visible && (c is Button || c is NumericUpDown)).All(c => colours.All(colour => !c.Bounds.IntersectsWith(colour.Bounds)));
+                Field<Button>(Field<Control>(wizard, "spotQAColorsPanel1"), "cancelButton").PerformClick();
+                HomeWin.GotoHome(match);
+                return infoPage + "|" + colorsPage;
+            });
+        }
+
+        /// <summary>
+        /// A measured set in the run window: "the Summary's colour names shown, its four panels
+        /// whole, each above the next and all above the status strip|each CIELab panel's Details
+        /// button and last reading whole".
+        /// </summary>
+        public string RunLayout(string name, int port)
+        {
+            ClearMessageBoxes();
+            OnUi(() => StoredJob(name));
+            string url = OnUi(() => OmniSim(port));
+            Form match = OpenModule("Match");
+            SpotMeasureDlg measure = Run(match, name);
+            var main = OnUi(() => Field<Control>(measure, "spotMeasureMainPanel1"));
+            AddSet(main, url);
+            Measure(main, url, 0.7);
+            return OnUi(() =>
+            {
+                ClickTab(Field<Control>(main, "tabBar1"), 1);
+                Control summary = Field<Control>(main, "spotSummaryPanel1");
+                // The values above the ink check graph, the Lab/LCh table above the Delta Lab graph.
+                var panels = new[] { "adjustmentPanelBorder", "inkCheckBorder", "labchPanelBorder", "spotDeltaLabGraphBorder" }.Select(n => Field<Control>(summary, n)).ToArray();
+                bool summaryTab = Field<DataGridView>(summary, "dataGridView1").Columns[0].Displayed && panels.All(c => Whole(c, summary))
+                    && panels[0].Bottom <= panels[1].Top && panels[2].Bottom <= panels[3].Top
+                    && summary.RectangleToScreen(summary.ClientRectangle).Bottom <= Field<Control>(measure, "statusStrip1").RectangleToScreen(Rectangle.Empty).Top;
+                ClickTab(Field<Control>(main, "tabBar1"), 2);
+                bool labTab = Field<Control>(main, "graphsPanel").Controls.OfType<SpotDeltaLabPanel>()
+                    .All(p => Whole(Field<Control>(p, "magGlassButton"), p) && Whole(Field<Control>(p, "lastL"), p) && Whole(Field<Control>(p, "lastDE"), p));
+                measure.Hide();
+                HomeWin.GotoHome(match);
+                return summaryTab + "|" + labTab + "|" + MessageBoxes;
+            });
+        }
+
         private sealed class Recorder : ProgramSide
         {
         }
@@ -368,6 +448,18 @@ namespace telraLor.Tests
         public void TheJobWizardListsTheGroupsByName()
         {
             Assert.Equal("True Default", _p.Call<MatchSide>("WizardGroups", "Match groups"));
+        }
+
+        [Fact]
+        public void TheJobWizardShowsEachFieldWholeBesideItsCaption()
+        {
+            Assert.Equal("True|True", _p.Call<MatchSide>("WizardLayout", "Match wizard layout"));
+        }
+
+        [Fact]
+        public void TheRunWindowShowsTheSummaryAndLabPanelsWhole()
+        {
+            Assert.Equal("True|True|", _p.Call<MatchSide>("RunLayout", "Match run layout", StartSide.ClosedPort()));
         }
     }
 }
