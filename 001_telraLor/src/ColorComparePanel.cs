@@ -84,7 +84,7 @@ namespace telraLor
             compareBar.Controls.Add(refLabel, 0, 1);
             compareBar.Controls.Add(sampleLabel, 1, 1);
 
-            measurementsListBox = new CheckedListBox { Dock = DockStyle.Left, Width = 180, CheckOnClick = true };
+            measurementsListBox = new CheckedListBox { Dock = DockStyle.Left, Width = 150, CheckOnClick = true };
             measurementsListBox.ItemCheck += (s, e) => BeginInvoke((Action)updateCompare);
             noteTextBox = new TextBox { Dock = DockStyle.Bottom, Height = 48, Multiline = true };
             noteTextBox.TextChanged += (s, e) => { if (!m_loading && m_sample != null) m_sample.Note = noteTextBox.Text; };
