@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
+using Zalterix.Object;
 
 namespace telraLor.Tests
 {
@@ -52,6 +53,177 @@ namespace telraLor.Tests
             });
         }
 
+        /// <summary>
+        /// The shown controls of these containers that overlap a shown sibling or are not whole
+        /// in their container (its scrolled area where it scrolls): "container:a/b" or
+        /// "container:a out", comma between.
+        /// </summary>
+        private static string Faults(params Control[] containers) => string.Join(",", containers.SelectMany(box =>
+        {
+            Control[] shown = box.Controls.Cast<Control>().Where(c => c.Visible && c.Width > 0 && c.Height > 0).ToArray();
+            Rectangle room = box is ScrollableControl s && s.AutoScroll ? s.DisplayRectangle : box.ClientRectangle;
+            return shown.Where(c => !room.Contains(c.Bounds)).Select(c => box.Name + ":" + c.Name + " out")
+                .Concat(shown.SelectMany((c, i) => shown.Skip(i + 1).Where(d => c.Bounds.IntersectsWith(d.Bounds)).Select(d => box.Name + ":" + c.Name + "/" + d.Name)));
+        }));
+
+        /// <summary>The texts of the shown labels whose names match, top to bottom.</summary>
+        private static string Labels(Control box, string names) =>
+            string.Join(",", box.Controls.OfType<Label>().Where(l => l.Visible && System.Text.RegularExpressions.Regex.IsMatch(l.Name, names)).OrderBy(l => l.Top).Select(l => l.Text));
+
+        /// <summary>
+        /// A new template in the Spec editor up to its inks step: Add, a name, Next, on the colour
+        /// bar step New on the bar list (the colour bar editor, whose work is done and which is
+        /// cancelled), then a stored bar of paper, the process solids, their overprints, the gray
+        /// balance patches and two tints, Next, every metric of those patches ticked, Next; work
+        /// is done on the inks step's panel; the editor is then left.
+        /// </summary>
+        private static string ToInksStep(Func<SpecJobColorBarDlg, string> inBarEditor, Func<SpecJobInksPanel, string> atInks)
+        {
+            ChromaDatabase db = ChromaDatabase.GlobalChromaDatabase;
+            string name = "Layout " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            try
+            {
+                SpecJobWindow editor = SpecSide.Open<SpecJobWindow>(OpenModule("Spec"), "jobAddButton");
+                object regions = OnUi(() =>
+                {
+                    var info = Field<SpecJobInfoPanel>(editor, "specJobInfoPanel1");
+                    Field<TextBox>(info, "jobNameBox").Text = name;
+                    SpecSide.Click(info, "nextButton");
+                    ColorBar bar = db.CreateDefaultColorBar();
+                    bar.Name = name;
+                    var spec = new ColorSpecification();
+                    Patch P(ColorCMYKPlusN.ColorType type, double percent)
+                    {
+                        ColorObject co = ChromaDatabase.CreateColorObject(type, Color.Gray, spec);
+                        co.ColorValues[1] = new ColorValue(spec, new ColorCMYKPlusN(type, percent));
+                        return new Patch(co);
+                    }
+                    bar.Patches = bar.Patches.Concat(new[] { new Patch(new ColorObject { Name = "Paper", ObjectType = ColorObjectType.Substrate }) })
+                        .Concat(new[] { ColorCMYKPlusN.ColorType.MY, ColorCMYKPlusN.ColorType.CY, ColorCMYKPlusN.ColorType.CM, ColorCMYKPlusN.ColorType.CMY25,
+                            ColorCMYKPlusN.ColorType.CMY50, ColorCMYKPlusN.ColorType.CMY75, ColorCMYKPlusN.ColorType.CMY }.Select(t => P(t, 100)))
+                        .Concat(new[] { P(ColorCMYKPlusN.ColorType.C, 50), P(ColorCMYKPlusN.ColorType.M, 50) }).ToArray();
+                    bar.NumPatchesAcross = bar.Patches.Length;
+                    bar.NumRowPatches = new[] { bar.Patches.Length };
+                    db.AddColorBar(bar);
+                    return Field<object>(editor, "specJobRegionsPanel1");
+                });
+                SelectColorBarDlg bars = SpecSide.Open<SelectColorBarDlg>(regions, "addBarButton");
+                SpecColorBarDlg(bars, inBarEditor);
+                OnUi(() =>
+                {
+                    Field<DataGridView>(bars, "gridView").Rows.Cast<DataGridViewRow>().First(r => r.Cells.Cast<DataGridViewCell>().Any(c => name.Equals(c.Value))).Selected = true;
+                    Field<RadioButton>(bars, "gearRadioButton").Checked = true;
+                    SpecSide.Click(bars, "nextButton");
+                    SpecSide.Click(bars, "selectButton");
+                });
+                SpecSide.Closed(bars);
+                return OnUi(() =>
+                {
+                    Field<NumericUpDown>(regions, "stockWidthDial").Value = 500;
+                    SpecSide.Click(regions, "nextButton");
+                    object metrics = Field<object>(editor, "specJobMetricsPanel1");
+                    foreach (string box in new[] { "substrateDECheckBox", "processSolidsDECheckBox", "processSolidsDDCheckBox", "overprintsDECheckBox", "overprintsTrapCheckBox", "grayBalanceDECheckBox", "tintsTVICheckBox" })
+                        Field<CheckBox>(metrics, box).Checked = true;
+                    SpecSide.Click(metrics, "nextButton");
+                    return atInks(Field<telraLor.ChromaSpec.SpecJobInksTolerancesPanel>(editor, "specJobInksTolerancesPanel1").InksPanel);
+                });
+            }
+            finally
+            {
+                SpecSide.Leave();
+            }
+        }
+
+        private static void SpecColorBarDlg(SelectColorBarDlg bars, Func<SpecJobColorBarDlg, string> inBarEditor)
+        {
+            if (inBarEditor == null) return;
+            SpecJobColorBarDlg barEditor = SpecSide.Open<SpecJobColorBarDlg>(bars, "addButton");
+            s_seen = OnUi(() => inBarEditor(barEditor));
+            OnUi(() => SpecSide.Click(barEditor, "cancelButton"));
+            SpecSide.Closed(barEditor);
+        }
+
+        private static string s_seen;
+
+        /// <summary>
+        /// The inks step of a template of paper, process solids, overprints, gray balance and
+        /// tints: "solid rows|overprint rows|gray rows|tint rows|faults" (see Faults) of the top
+        /// box, the scrolling part and each section.
+        /// </summary>
+        public string InksStep() => ToInksStep(null, inks =>
+        {
+            Control F(string name) => Field<Control>(inks, name);
+            return string.Join("|", Labels(F("solidsPanel"), "^solidLabel"), Labels(F("overprintsPanel"), "^(my|cy|cm)Label$"), Labels(F("grayBalancePanel"), "^grayBal.*Label$"), Labels(F("tintsPanel"), "^tintLabel"),
+                Faults(F("topBox"), F("scrollPanel"), F("substratePanel"), F("solidsPanel"), F("overprintsPanel"), F("grayBalancePanel"), F("tintsPanel")));
+        });
+
+        /// <summary>
+        /// The colour bar editor as New on the colour bar step opens it: "its tool and closing
+        /// buttons whose text reads on their face|faults" (see Faults) of the form, its boxes and
+        /// its metrics.
+        /// </summary>
+        public string BarEditor()
+        {
+            ToInksStep(dlg =>
+            {
+                bool reads(Button b) => Math.Abs(b.ForeColor.GetBrightness() - (b.FlatStyle == FlatStyle.Flat ? b.BackColor : SystemColors.Control).GetBrightness()) > 0.3;
+                Control F(string name) => Field<Control>(dlg, name);
+                return string.Join(",", dlg.Controls.OfType<Button>().Where(reads).OrderBy(b => b.Top).ThenBy(b => b.Left).Select(b => b.Text)) + "|"
+                    + Faults(dlg, F("layoutBox"), F("patchSizePanel"), F("processBox"), F("spotBox"), F("otherBox"), F("metricsGroupBox"), F("metricsPanel"), F("solidsRow"));
+            }, inks => "");
+            return s_seen;
+        }
+
+        /// <summary>
+        /// Compare (SAMPLES, Add Sample) on a new standard, measured through the OmniSim listener
+        /// on port: before the paper reading "the paper panel's directions|its shown buttons
+        /// below its grey band", then after the paper and a sample reading "the SmartInk part
+        /// whole in its room|faults" (see Faults) of the compare panel's SmartInk part.
+        /// </summary>
+        public string Compare(int port)
+        {
+            StandardsSide.OpenNewBook();
+            var list = OnUi(() =>
+            {
+                StandardsSide.AddColor("Layout Half", null, Enumerable.Repeat(0.5, 31).ToArray());
+                StandardsSide.Click("saveAsButton");
+                StandardsSide.Grid.Rows[0].Selected = true;
+                Field<Zalterix.CommonControls.TabBar>(W, "tabBar3").SelectedIndex = 3;
+                port = PressSide.OmniSimPort(port);
+                return Field<ColorCompareList>(W, "colorCompareList1");
+            });
+            string Send(double r) => "http://localhost:" + port + "/send/m1?ref31=" + string.Join(",", Enumerable.Repeat(r.ToString(System.Globalization.CultureInfo.InvariantCulture), 31));
+            using (var omniSim = new System.Net.WebClient())
+            {
+                if (!PressSide.s_omniSimConnected) PressSide.s_omniSimConnected = omniSim.DownloadString($"http://localhost:{port}/connect") != null;
+                Home.BeginInvoke(new Action(() => Field<Button>(list, "addSampleButton").PerformClick()));
+                ColorCompareDlg dlg = StandardsSide.WaitFor(() => Application.OpenForms.OfType<ColorCompareDlg>().FirstOrDefault(f => f.Visible));
+                string paper = OnUi(() =>
+                {
+                    var pw = Field<PaperWhitePanel>(dlg, "paperWhitePanel1");
+                    Control band = Field<Control>(pw, "borderPanel1");
+                    return Field<Label>(pw, "directionsLabel").Text + "|" + pw.Controls.OfType<Button>().Where(b => b.Visible).All(b => b.Top > band.Bottom && pw.ClientRectangle.Contains(b.Bounds));
+                });
+                var panel = OnUi(() => Field<ColorComparePanel>(dlg, "colorComparePanel1"));
+                omniSim.DownloadString(Send(0.9));
+                StandardsSide.WaitFor(() => panel.Visible ? panel : null);
+                omniSim.DownloadString(Send(0.4));
+                string seen = paper + "|" + OnUi(() =>
+                {
+                    var smartInk = Field<Common.SmartInk.SmartInkPanel>(panel, "smartInkPanel1");
+                    return smartInk.Parent.ClientRectangle.Contains(smartInk.Bounds) + "|" + Faults(smartInk);
+                });
+                // Save asks for the sample names in a modal dialog.
+                Home.BeginInvoke(new Action(() => Field<Button>(panel, "saveButton").PerformClick()));
+                Form names = StandardsSide.WaitFor(() => Application.OpenForms.OfType<SaveAllSamplesDlg>().FirstOrDefault(f => f.Visible));
+                OnUi(() => Field<Button>(names, "okButton").PerformClick());
+                StandardsSide.WaitFor(() => dlg.Visible ? null : dlg);
+                OnUi(() => StandardsSide.Click("saveAsButton"));
+                OnUi(() => HomeWin.GotoHome(W));
+                return seen;
+            }
+        }
+
         /// <summary>Answers the Add Color dialog with a name and L* 50 once it is shown.</summary>
         private sealed class AddColor : IMessageFilter
         {
@@ -85,6 +257,26 @@ namespace telraLor.Tests
         public void StandardsShowsTheBooksColourGridAndTheColoursDetailsInsideItsWindow()
         {
             Assert.Equal("1 True True", _p.Call<LayoutSide>("StandardsGridAndDetails"));
+        }
+
+        [Fact]
+        public void TheInksStepShowsEachRowOnItsLineInsideItsBox()
+        {
+            // Each row's label, colour menu and L, a, b and density (trap) dials lie on one line
+            // of their section, the sections and tints column beside each other, nothing cut.
+            Assert.Equal("K,C,M,Y|MY,CY,CM|25%CMY,50%CMY,75%CMY,100%CMY|C,M|", _p.Call<LayoutSide>("InksStep"));
+        }
+
+        [Fact]
+        public void TheColourBarEditorShowsItsButtonsTextsAndItsBoxesWhole()
+        {
+            Assert.Equal("Repeat Down,Repeat Across,Reverse,Clear All,Save,Cancel|", _p.Call<LayoutSide>("BarEditor"));
+        }
+
+        [Fact]
+        public void TheCompareDialogShowsThePaperStepsDirectionsAndItsSmartInkPartWhole()
+        {
+            Assert.Equal("Measure the paper.|True|True|", _p.Call<LayoutSide>("Compare", StartSide.ClosedPort()));
         }
     }
 }

@@ -17,12 +17,12 @@ namespace telraLor.Tests
     {
         private static ChromaDatabase Db => ChromaDatabase.GlobalChromaDatabase;
 
-        private static void Click(object owner, string button) => Field<Button>(owner, button).PerformClick();
+        internal static void Click(object owner, string button) => Field<Button>(owner, button).PerformClick();
 
         /// <summary>Clicks a button that opens a modal dialog, and returns the dialog once shown.</summary>
         private static readonly System.Collections.Generic.Dictionary<Form, IAsyncResult> s_clicks = new System.Collections.Generic.Dictionary<Form, IAsyncResult>();
 
-        private static T Open<T>(object owner, string button) where T : Form
+        internal static T Open<T>(object owner, string button) where T : Form
         {
             IAsyncResult click = Home.BeginInvoke((Action)(() => Click(owner, button)));
             DateTime until = DateTime.Now.AddSeconds(60);
@@ -38,7 +38,7 @@ namespace telraLor.Tests
         }
 
         /// <summary>Waits until the dialog is closed and the click that opened it has returned.</summary>
-        private static bool Closed(Form form)
+        internal static bool Closed(Form form)
         {
             bool closed = s_clicks[form].AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(30));
             s_clicks.Remove(form);
@@ -46,7 +46,7 @@ namespace telraLor.Tests
         }
 
         /// <summary>Closes what a step left open and goes back to the home window.</summary>
-        private static void Leave()
+        internal static void Leave()
         {
             OnUi(() =>
             {
@@ -98,7 +98,7 @@ namespace telraLor.Tests
         public string MakeTemplateWithout(string name, string channels) => makeTemplate(name, null, storedBar(name + " bar", channels), toInksAndSave(fillAtRunTime));
 
         /// <summary>Chooses a stored bar of paper and the process solids, these channels unticked.</summary>
-        private static Action<object> storedBar(string barName, string channels) => regions =>
+        internal static Action<object> storedBar(string barName, string channels) => regions =>
         {
             OnUi(() => Db.AddColorBar(PaperAndSolids(barName)));
             SelectColorBarDlg bars = Open<SelectColorBarDlg>(regions, "addBarButton");

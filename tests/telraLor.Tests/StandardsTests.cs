@@ -21,8 +21,8 @@ namespace telraLor.Tests
     {
         private static StandardsWindow W => StandardsWindow.GlobalStandardsWindow;
         private static TreeView Tree => Field<TreeView>(W, "colorTreeView");
-        private static DataGridView Grid => Field<DataGridView>(W, "inkGridView");
-        private static void Click(string button) => Field<Button>(W, button).PerformClick();
+        internal static DataGridView Grid => Field<DataGridView>(W, "inkGridView");
+        internal static void Click(string button) => Field<Button>(W, button).PerformClick();
 
         private static object Call(object owner, string method, params object[] args) =>
             owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args);
@@ -50,7 +50,7 @@ namespace telraLor.Tests
         }
 
         /// <summary>Opens the Standards window on a new library's new book.</summary>
-        private static void OpenNewBook()
+        internal static void OpenNewBook()
         {
             if (!OnUi(() => Application.OpenForms.OfType<StandardsWindow>().Any(f => f.Visible)))
                 OpenModule("Standards");
@@ -65,7 +65,7 @@ namespace telraLor.Tests
         }
 
         /// <summary>Waits (30 s at most) until the program's UI thread finds a value.</summary>
-        private static T WaitFor<T>(Func<T> find) where T : class
+        internal static T WaitFor<T>(Func<T> find) where T : class
         {
             for (DateTime until = DateTime.Now.AddSeconds(30); DateTime.Now < until; Thread.Sleep(100))
             {
@@ -117,7 +117,7 @@ namespace telraLor.Tests
         /// Add Color with a name and either L*a*b* dial values or a device spectrum; a refused name
         /// is replaced by retryName (when given) and saved again, else the dialog is cancelled.
         /// </summary>
-        private static void AddColor(string name, decimal[] lab, double[] spectrum = null, string retryName = null)
+        internal static void AddColor(string name, decimal[] lab, double[] spectrum = null, string retryName = null)
         {
             Answer(() => Click("addColorButton"), ("StandardsAverageDlg", f =>
             {
