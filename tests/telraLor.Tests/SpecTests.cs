@@ -98,7 +98,7 @@ namespace telraLor.Tests
         public string MakeTemplateWithout(string name, string channels) => makeTemplate(name, null, storedBar(name + " bar", channels), toInksAndSave(fillAtRunTime));
 
         /// <summary>Chooses a stored bar of paper and the process solids, these channels unticked.</summary>
-        internal static Action<object> storedBar(string barName, string channels) => regions =>
+        private static Action<object> storedBar(string barName, string channels) => regions =>
         {
             OnUi(() => Db.AddColorBar(PaperAndSolids(barName)));
             SelectColorBarDlg bars = Open<SelectColorBarDlg>(regions, "addBarButton");
