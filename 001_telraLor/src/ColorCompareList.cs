@@ -126,6 +126,9 @@ namespace telraLor
                     }
                 }
 
+                // Add Sample follows the standard now shown (emptying the list above disabled it
+                // while none was, and a standard without samples selects no row to enable it).
+                updateControls();
             }
         }
 
