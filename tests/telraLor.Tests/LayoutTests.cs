@@ -178,7 +178,8 @@ namespace telraLor.Tests
         /// Compare (SAMPLES, Add Sample) on a new standard, measured through the OmniSim listener
         /// on port: before the paper reading "the paper panel's directions|its shown buttons
         /// below its grey band", then after the paper and a sample reading "the SmartInk part
-        /// whole in its room|faults" (see Faults) of the compare panel's SmartInk part.
+        /// whole in its room|faults" (see Faults) of the compare panel's SmartInk part, then
+        /// after Save "Add Sample enabled for a standard without samples chosen next".
         /// </summary>
         public string Compare(int port)
         {
@@ -218,9 +219,18 @@ namespace telraLor.Tests
                 Form names = StandardsSide.WaitFor(() => Application.OpenForms.OfType<SaveAllSamplesDlg>().FirstOrDefault(f => f.Visible));
                 OnUi(() => Field<Button>(names, "okButton").PerformClick());
                 StandardsSide.WaitFor(() => dlg.Visible ? null : dlg);
-                OnUi(() => StandardsSide.Click("saveAsButton"));
-                OnUi(() => HomeWin.GotoHome(W));
-                return seen;
+                // A standard without samples chosen after it (none chosen between) can take one.
+                return seen + "|" + OnUi(() =>
+                {
+                    StandardsSide.Click("saveAsButton");
+                    StandardsSide.AddColor("Layout Plain", new[] { 50m, 0m, 0m });
+                    StandardsSide.Grid.ClearSelection();
+                    StandardsSide.Grid.Rows[1].Selected = true;
+                    bool canAdd = Field<Button>(list, "addSampleButton").Enabled;
+                    StandardsSide.Click("saveAsButton");
+                    HomeWin.GotoHome(W);
+                    return canAdd;
+                });
             }
         }
 
@@ -274,9 +284,11 @@ namespace telraLor.Tests
         }
 
         [Fact]
-        public void TheCompareDialogShowsThePaperStepsDirectionsAndItsSmartInkPartWhole()
+        public void TheCompareDialogShowsItsPaperStepAndSmartInkPartWholeAndTheNextStandardCanTakeASample()
         {
-            Assert.Equal("Measure the paper.|True|True|", _p.Call<LayoutSide>("Compare", StartSide.ClosedPort()));
+            // Before the mend, Add Sample stayed disabled for a standard without samples chosen
+            // after one with samples.
+            Assert.Equal("Measure the paper.|True|True||True", _p.Call<LayoutSide>("Compare", StartSide.ClosedPort()));
         }
     }
 }
