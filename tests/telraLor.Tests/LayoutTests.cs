@@ -71,44 +71,60 @@ namespace telraLor.Tests
             string.Join(",", box.Controls.OfType<Label>().Where(l => l.Visible && System.Text.RegularExpressions.Regex.IsMatch(l.Name, names)).OrderBy(l => l.Top).Select(l => l.Text));
 
         /// <summary>
-        /// A new template in the Spec editor up to its inks step: Add, a name, Next, on the colour
-        /// bar step New on the bar list (the colour bar editor, whose work is done and which is
-        /// cancelled), then a stored bar of paper, the process solids, their overprints, the gray
-        /// balance patches and two tints, Next, every metric of those patches ticked, Next; work
-        /// is done on the inks step's panel; the editor is then left.
+        /// Add in Spec, a name and Next on the info step, then (after before's work) the bar list
+        /// that the colour bar step's Add opens; the work is done there and the editor is then left.
         /// </summary>
-        private static string ToInksStep(Func<SpecJobColorBarDlg, string> inBarEditor, Func<SpecJobInksPanel, string> atInks)
+        private static string AtBarList(Action before, Func<SpecJobWindow, object, SelectColorBarDlg, string> work)
         {
-            ChromaDatabase db = ChromaDatabase.GlobalChromaDatabase;
-            string name = "Layout " + Guid.NewGuid().ToString("N").Substring(0, 8);
             try
             {
                 SpecJobWindow editor = SpecSide.Open<SpecJobWindow>(OpenModule("Spec"), "jobAddButton");
                 object regions = OnUi(() =>
                 {
                     var info = Field<SpecJobInfoPanel>(editor, "specJobInfoPanel1");
-                    Field<TextBox>(info, "jobNameBox").Text = name;
+                    Field<TextBox>(info, "jobNameBox").Text = "Layout";
                     SpecSide.Click(info, "nextButton");
-                    ColorBar bar = db.CreateDefaultColorBar();
-                    bar.Name = name;
-                    var spec = new ColorSpecification();
-                    Patch P(ColorCMYKPlusN.ColorType type, double percent)
-                    {
-                        ColorObject co = ChromaDatabase.CreateColorObject(type, Color.Gray, spec);
-                        co.ColorValues[1] = new ColorValue(spec, new ColorCMYKPlusN(type, percent));
-                        return new Patch(co);
-                    }
-                    bar.Patches = bar.Patches.Concat(new[] { new Patch(new ColorObject { Name = "Paper", ObjectType = ColorObjectType.Substrate }) })
-                        .Concat(new[] { ColorCMYKPlusN.ColorType.MY, ColorCMYKPlusN.ColorType.CY, ColorCMYKPlusN.ColorType.CM, ColorCMYKPlusN.ColorType.CMY25,
-                            ColorCMYKPlusN.ColorType.CMY50, ColorCMYKPlusN.ColorType.CMY75, ColorCMYKPlusN.ColorType.CMY }.Select(t => P(t, 100)))
-                        .Concat(new[] { P(ColorCMYKPlusN.ColorType.C, 50), P(ColorCMYKPlusN.ColorType.M, 50) }).ToArray();
-                    bar.NumPatchesAcross = bar.Patches.Length;
-                    bar.NumRowPatches = new[] { bar.Patches.Length };
-                    db.AddColorBar(bar);
                     return Field<object>(editor, "specJobRegionsPanel1");
                 });
-                SelectColorBarDlg bars = SpecSide.Open<SelectColorBarDlg>(regions, "addBarButton");
-                SpecColorBarDlg(bars, inBarEditor);
+                OnUi(before);
+                return work(editor, regions, SpecSide.Open<SelectColorBarDlg>(regions, "addBarButton"));
+            }
+            finally
+            {
+                SpecSide.Leave();
+            }
+        }
+
+        /// <summary>
+        /// The inks step of a new template whose stored bar holds paper, the process solids, their
+        /// overprints, the gray balance patches and two tints, every metric of those patches ticked
+        /// on the metrics step: "solid rows|overprint rows|gray rows|tint rows|faults" (see
+        /// Faults) of the top box, the scrolling part and each section.
+        /// </summary>
+        public string InksStep()
+        {
+            string name = "Layout " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            return AtBarList(() =>
+            {
+                ChromaDatabase db = ChromaDatabase.GlobalChromaDatabase;
+                ColorBar bar = db.CreateDefaultColorBar();
+                bar.Name = name;
+                var spec = new ColorSpecification();
+                Patch P(ColorCMYKPlusN.ColorType type, double percent)
+                {
+                    ColorObject co = ChromaDatabase.CreateColorObject(type, Color.Gray, spec);
+                    co.ColorValues[1] = new ColorValue(spec, new ColorCMYKPlusN(type, percent));
+                    return new Patch(co);
+                }
+                bar.Patches = bar.Patches.Concat(new[] { new Patch(new ColorObject { Name = "Paper", ObjectType = ColorObjectType.Substrate }) })
+                    .Concat(new[] { ColorCMYKPlusN.ColorType.MY, ColorCMYKPlusN.ColorType.CY, ColorCMYKPlusN.ColorType.CM, ColorCMYKPlusN.ColorType.CMY25,
+                        ColorCMYKPlusN.ColorType.CMY50, ColorCMYKPlusN.ColorType.CMY75, ColorCMYKPlusN.ColorType.CMY }.Select(t => P(t, 100)))
+                    .Concat(new[] { P(ColorCMYKPlusN.ColorType.C, 50), P(ColorCMYKPlusN.ColorType.M, 50) }).ToArray();
+                bar.NumPatchesAcross = bar.Patches.Length;
+                bar.NumRowPatches = new[] { bar.Patches.Length };
+                db.AddColorBar(bar);
+            }, (editor, regions, bars) =>
+            {
                 OnUi(() =>
                 {
                     Field<DataGridView>(bars, "gridView").Rows.Cast<DataGridViewRow>().First(r => r.Cells.Cast<DataGridViewCell>().Any(c => name.Equals(c.Value))).Selected = true;
@@ -125,54 +141,36 @@ namespace telraLor.Tests
                     foreach (string box in new[] { "substrateDECheckBox", "processSolidsDECheckBox", "processSolidsDDCheckBox", "overprintsDECheckBox", "overprintsTrapCheckBox", "grayBalanceDECheckBox", "tintsTVICheckBox" })
                         Field<CheckBox>(metrics, box).Checked = true;
                     SpecSide.Click(metrics, "nextButton");
-                    return atInks(Field<telraLor.ChromaSpec.SpecJobInksTolerancesPanel>(editor, "specJobInksTolerancesPanel1").InksPanel);
+                    SpecJobInksPanel inks = Field<telraLor.ChromaSpec.SpecJobInksTolerancesPanel>(editor, "specJobInksTolerancesPanel1").InksPanel;
+                    Control F(string part) => Field<Control>(inks, part);
+                    return string.Join("|", Labels(F("solidsPanel"), "^solidLabel"), Labels(F("overprintsPanel"), "^(my|cy|cm)Label$"), Labels(F("grayBalancePanel"), "^grayBal.*Label$"), Labels(F("tintsPanel"), "^tintLabel"),
+                        Faults(F("topBox"), F("scrollPanel"), F("substratePanel"), F("solidsPanel"), F("overprintsPanel"), F("grayBalancePanel"), F("tintsPanel")));
                 });
-            }
-            finally
-            {
-                SpecSide.Leave();
-            }
+            });
         }
 
-        private static void SpecColorBarDlg(SelectColorBarDlg bars, Func<SpecJobColorBarDlg, string> inBarEditor)
-        {
-            if (inBarEditor == null) return;
-            SpecJobColorBarDlg barEditor = SpecSide.Open<SpecJobColorBarDlg>(bars, "addButton");
-            s_seen = OnUi(() => inBarEditor(barEditor));
-            OnUi(() => SpecSide.Click(barEditor, "cancelButton"));
-            SpecSide.Closed(barEditor);
-        }
-
-        private static string s_seen;
-
         /// <summary>
-        /// The inks step of a template of paper, process solids, overprints, gray balance and
-        /// tints: "solid rows|overprint rows|gray rows|tint rows|faults" (see Faults) of the top
-        /// box, the scrolling part and each section.
+        /// The colour bar editor as New on a new template's bar list opens it: "its tool and
+        /// closing buttons whose text reads on their face|faults" (see Faults) of the form, its
+        /// boxes and its metrics.
         /// </summary>
-        public string InksStep() => ToInksStep(null, inks =>
+        public string BarEditor() => AtBarList(() => { }, (editor, regions, bars) =>
         {
-            Control F(string name) => Field<Control>(inks, name);
-            return string.Join("|", Labels(F("solidsPanel"), "^solidLabel"), Labels(F("overprintsPanel"), "^(my|cy|cm)Label$"), Labels(F("grayBalancePanel"), "^grayBal.*Label$"), Labels(F("tintsPanel"), "^tintLabel"),
-                Faults(F("topBox"), F("scrollPanel"), F("substratePanel"), F("solidsPanel"), F("overprintsPanel"), F("grayBalancePanel"), F("tintsPanel")));
-        });
-
-        /// <summary>
-        /// The colour bar editor as New on the colour bar step opens it: "its tool and closing
-        /// buttons whose text reads on their face|faults" (see Faults) of the form, its boxes and
-        /// its metrics.
-        /// </summary>
-        public string BarEditor()
-        {
-            ToInksStep(dlg =>
+            SpecJobColorBarDlg dlg = SpecSide.Open<SpecJobColorBarDlg>(bars, "addButton");
+            string seen = OnUi(() =>
             {
                 bool reads(Button b) => Math.Abs(b.ForeColor.GetBrightness() - (b.FlatStyle == FlatStyle.Flat ? b.BackColor : SystemColors.Control).GetBrightness()) > 0.3;
-                Control F(string name) => Field<Control>(dlg, name);
+                Control F(string part) => Field<Control>(dlg, part);
                 return string.Join(",", dlg.Controls.OfType<Button>().Where(reads).OrderBy(b => b.Top).ThenBy(b => b.Left).Select(b => b.Text)) + "|"
                     + Faults(dlg, F("layoutBox"), F("patchSizePanel"), F("processBox"), F("spotBox"), F("otherBox"), F("metricsGroupBox"), F("metricsPanel"), F("solidsRow"));
-            }, inks => "");
-            return s_seen;
-        }
+            });
+            foreach (Form form in new Form[] { dlg, bars })
+            {
+                OnUi(() => SpecSide.Click(form, "cancelButton"));
+                SpecSide.Closed(form);
+            }
+            return seen;
+        });
 
         /// <summary>
         /// Compare (SAMPLES, Add Sample) on a new standard, measured through the OmniSim listener
