@@ -1,6 +1,9 @@
+using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -33,6 +36,36 @@ namespace telraLor.Tests
                 return title + "|" + string.Join(",", found);
             });
         }
+
+        /// <summary>
+        /// The Query list's Edit and Delete, then (Add) the query builder's Edit Output Fields, an
+        /// icon button whose text is painted in its back colour: "name:its image shows a mark:the
+        /// text lies whole beside the image" each.
+        /// </summary>
+        public string IconButtons()
+        {
+            OpenModule("Query");
+            Home.BeginInvoke((Action)(() => Field<Button>(QueryWindow.GlobalQueryWindow, "AddQueryButton").PerformClick()));
+            QueryBuilderWindow builder = null;
+            for (DateTime until = DateTime.Now.AddSeconds(30); builder == null && DateTime.Now < until; Thread.Sleep(100))
+                builder = OnUi(() => Application.OpenForms.OfType<QueryBuilderWindow>().LastOrDefault(f => f.Visible));
+            return OnUi(() =>
+            {
+                var buttons = new[] { Field<Button>(QueryWindow.GlobalQueryWindow, "EditQueryButton"), Field<Button>(QueryWindow.GlobalQueryWindow, "DelQueryButton"), Field<Button>(builder, "editOutputFieldsButton") };
+                string seen = string.Join(",", buttons.Select(b =>
+                {
+                    using (var image = new Bitmap(b.Image))
+                    {
+                        bool mark = Enumerable.Range(0, image.Width * image.Height).Any(i => image.GetPixel(i % image.Width, i / image.Width).A > 0);
+                        bool beside = b.TextImageRelation == TextImageRelation.ImageBeforeText && TextRenderer.MeasureText(b.Text, b.Font).Width + image.Width + 10 <= b.Width;
+                        return b.Name + ":" + mark + ":" + beside;
+                    }
+                }));
+                Field<Button>(builder, "cancelButton").PerformClick();
+                HomeWin.GotoHome(QueryWindow.GlobalQueryWindow);
+                return seen;
+            });
+        }
     }
 
     [Collection("RunningProgram")]
@@ -50,6 +83,13 @@ namespace telraLor.Tests
         {
             _p.SignIn();
             Assert.Equal("Query|", _p.Call<ScreenTextSide>("Placeholders", "Query"));
+        }
+
+        [Fact]
+        public void QueryIconButtonsShowTheirMarkBesideTheirText()
+        {
+            _p.SignIn();
+            Assert.Equal("EditQueryButton:True:True,DelQueryButton:True:True,editOutputFieldsButton:True:True", _p.Call<ScreenTextSide>("IconButtons"));
         }
     }
 }
