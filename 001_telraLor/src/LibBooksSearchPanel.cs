@@ -403,6 +403,10 @@ namespace telraLor
             // The first add reuses the hidden designer row instead of creating a panel.
             if (!libPanel1.Visible)
             {
+                // Mono: the hidden row is not re-anchored when this panel is docked narrower than
+                // its designer width, and the panel's handle creation then keeps the row's old width
+                // as its anchored width; it takes the panel's width before it shows.
+                libPanel1.Width = ClientSize.Width - libPanel1.Left;
                 libPanel1.Show();
                 loadRowOne(m_colorLibList);
                 bookNamesComboBox1.AddToTopLevelWindow();
