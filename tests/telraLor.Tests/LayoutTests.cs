@@ -96,6 +96,44 @@ namespace telraLor.Tests
         }
 
         /// <summary>
+        /// Stores a colour bar of paper, the process solids, their overprints, the gray balance
+        /// patches and two tints.
+        /// </summary>
+        private static void StoreBar(string name)
+        {
+            ChromaDatabase db = ChromaDatabase.GlobalChromaDatabase;
+            ColorBar bar = db.CreateDefaultColorBar();
+            bar.Name = name;
+            var spec = new ColorSpecification();
+            Patch P(ColorCMYKPlusN.ColorType type, double percent)
+            {
+                ColorObject co = ChromaDatabase.CreateColorObject(type, Color.Gray, spec);
+                co.ColorValues[1] = new ColorValue(spec, new ColorCMYKPlusN(type, percent));
+                return new Patch(co);
+            }
+            bar.Patches = bar.Patches.Concat(new[] { new Patch(new ColorObject { Name = "Paper", ObjectType = ColorObjectType.Substrate }) })
+                .Concat(new[] { ColorCMYKPlusN.ColorType.MY, ColorCMYKPlusN.ColorType.CY, ColorCMYKPlusN.ColorType.CM, ColorCMYKPlusN.ColorType.CMY25,
+                    ColorCMYKPlusN.ColorType.CMY50, ColorCMYKPlusN.ColorType.CMY75, ColorCMYKPlusN.ColorType.CMY }.Select(t => P(t, 100)))
+                .Concat(new[] { P(ColorCMYKPlusN.ColorType.C, 50), P(ColorCMYKPlusN.ColorType.M, 50) }).ToArray();
+            bar.NumPatchesAcross = bar.Patches.Length;
+            bar.NumRowPatches = new[] { bar.Patches.Length };
+            db.AddColorBar(bar);
+        }
+
+        /// <summary>Chooses the stored bar of this name (gear side) in the bar list and selects it.</summary>
+        private static void PickBar(SelectColorBarDlg bars, string name)
+        {
+            OnUi(() =>
+            {
+                Field<DataGridView>(bars, "gridView").Rows.Cast<DataGridViewRow>().First(r => r.Cells.Cast<DataGridViewCell>().Any(c => name.Equals(c.Value))).Selected = true;
+                Field<RadioButton>(bars, "gearRadioButton").Checked = true;
+                SpecSide.Click(bars, "nextButton");
+                SpecSide.Click(bars, "selectButton");
+            });
+            SpecSide.Closed(bars);
+        }
+
+        /// <summary>
         /// The inks step of a new template whose stored bar holds paper, the process solids, their
         /// overprints, the gray balance patches and two tints, every metric of those patches ticked
         /// on the metrics step: "solid rows|overprint rows|gray rows|tint rows|faults" (see
@@ -104,35 +142,9 @@ namespace telraLor.Tests
         public string InksStep()
         {
             string name = "Layout " + Guid.NewGuid().ToString("N").Substring(0, 8);
-            return AtBarList(() =>
+            return AtBarList(() => StoreBar(name), (editor, regions, bars) =>
             {
-                ChromaDatabase db = ChromaDatabase.GlobalChromaDatabase;
-                ColorBar bar = db.CreateDefaultColorBar();
-                bar.Name = name;
-                var spec = new ColorSpecification();
-                Patch P(ColorCMYKPlusN.ColorType type, double percent)
-                {
-                    ColorObject co = ChromaDatabase.CreateColorObject(type, Color.Gray, spec);
-                    co.ColorValues[1] = new ColorValue(spec, new ColorCMYKPlusN(type, percent));
-                    return new Patch(co);
-                }
-                bar.Patches = bar.Patches.Concat(new[] { new Patch(new ColorObject { Name = "Paper", ObjectType = ColorObjectType.Substrate }) })
-                    .Concat(new[] { ColorCMYKPlusN.ColorType.MY, ColorCMYKPlusN.ColorType.CY, ColorCMYKPlusN.ColorType.CM, ColorCMYKPlusN.ColorType.CMY25,
-                        ColorCMYKPlusN.ColorType.CMY50, ColorCMYKPlusN.ColorType.CMY75, ColorCMYKPlusN.ColorType.CMY }.Select(t => P(t, 100)))
-                    .Concat(new[] { P(ColorCMYKPlusN.ColorType.C, 50), P(ColorCMYKPlusN.ColorType.M, 50) }).ToArray();
-                bar.NumPatchesAcross = bar.Patches.Length;
-                bar.NumRowPatches = new[] { bar.Patches.Length };
-                db.AddColorBar(bar);
-            }, (editor, regions, bars) =>
-            {
-                OnUi(() =>
-                {
-                    Field<DataGridView>(bars, "gridView").Rows.Cast<DataGridViewRow>().First(r => r.Cells.Cast<DataGridViewCell>().Any(c => name.Equals(c.Value))).Selected = true;
-                    Field<RadioButton>(bars, "gearRadioButton").Checked = true;
-                    SpecSide.Click(bars, "nextButton");
-                    SpecSide.Click(bars, "selectButton");
-                });
-                SpecSide.Closed(bars);
+                PickBar(bars, name);
                 return OnUi(() =>
                 {
                     Field<NumericUpDown>(regions, "stockWidthDial").Value = 500;
@@ -171,6 +183,92 @@ namespace telraLor.Tests
             }
             return seen;
         });
+
+        /// <summary>
+        /// The colour bar step of a new template with a stored bar (see StoreBar) and a bar code:
+        /// "faults (see Faults) of the step, its list with its tool buttons and each metric row|the
+        /// shown rows inside the metrics" (the code stacks the rows 1 px over each other).
+        /// </summary>
+        public string BarStep()
+        {
+            string name = "Layout " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            return AtBarList(() => StoreBar(name), (editor, regions, bars) =>
+            {
+                PickBar(bars, name);
+                BarCodeInfoDlg barCode = SpecSide.Open<BarCodeInfoDlg>(regions, "addBarCodeButton");
+                OnUi(() => SpecSide.Click(barCode, "okButton"));
+                SpecSide.Closed(barCode);
+                return OnUi(() =>
+                {
+                    Control F(string part) => Field<Control>(regions, part);
+                    Control[] rows = { F("substrateRow"), F("solidsRow"), F("tintsRow"), F("overprintsRow"), F("grayBalanceRow") };
+                    return Faults(new[] { (Control)regions, F("regionGridViewBorder"), F("toolPanel"), F("buttonsTable") }.Concat(rows).ToArray()) + "|"
+                        + rows.All(r => !r.Visible || F("reportMetricsPanel").ClientRectangle.Contains(r.Bounds) && r.Top >= F("metricsTitle").Bottom);
+                });
+            });
+        }
+
+        /// <summary>
+        /// Standards' search panel: Lib Book ticked and a library row added, "its delete button
+        /// whole in the window"; Fields ticked, "its field row's delete button whole"; then DE
+        /// ticked: faults (see Faults) of the three sections and their parts, and the sections
+        /// the code stacks (name, libraries, fields, DE, results header) apart.
+        /// </summary>
+        public string SearchSections()
+        {
+            StandardsSide.OpenNewBook();
+            return OnUi(() =>
+            {
+                Label tab(string title) => Field<Control>(W, "tabBar2").Controls.OfType<Label>().Single(l => l.Text == title);
+                AdminSide.Click(tab("Search"));
+                var panel = Field<StandardsSearchPanel>(W, "standardsSearchPanel1");
+                Control F(string part) => Field<Control>(panel, part);
+                try
+                {
+                    Field<CheckBox>(panel, "libBookCheckBox").Checked = true;
+                    var libs = F("librariesSearchPanel").Controls.OfType<LibBooksSearchPanel>().Single();
+                    Field<Button>(libs, "addButton").PerformClick();
+                    string seen = Inside(Field<Button>(libs, "deleteButton1")) + "|";
+                    Field<CheckBox>(panel, "fieldsCheckBox").Checked = true;
+                    var fields = F("searchFieldPanel").Controls.OfType<ColorFieldSearchPanel>().Single();
+                    seen += Inside(Field<Button>(fields, "deleteFieldButton1")) + "|";
+                    Field<CheckBox>(panel, "deCheckBox").Checked = true;
+                    Control[] stacked = { F("namePanel"), F("libsBooksPanel"), F("fieldsPanel"), F("dePanel"), F("resultsHeader") };
+                    return seen + Faults(F("libsBooksPanel"), libs, Field<Control>(libs, "libPanel1"), F("fieldsPanel"), fields, Field<Control>(fields, "fieldPanel1"),
+                        F("dePanel"), F("colorPanel"), F("searchTolerancePanel")) + "|"
+                        + string.Join(",", stacked.SelectMany((c, i) => stacked.Skip(i + 1).Where(d => c.Bounds.IntersectsWith(d.Bounds)).Select(d => c.Name + "/" + d.Name)));
+                }
+                finally
+                {
+                    foreach (string box in new[] { "libBookCheckBox", "fieldsCheckBox", "deCheckBox" })
+                        Field<CheckBox>(panel, box).Checked = false;
+                    AdminSide.Click(tab("Explore"));
+                    StandardsSide.Click("saveAsButton");
+                    HomeWin.GotoHome(W);
+                }
+            });
+        }
+
+        /// <summary>
+        /// Admin's ColorDrive tab switched on, its Advanced page: faults (see Faults) of the page;
+        /// ColorDrive is switched off again.
+        /// </summary>
+        public string ColorDriveAdvanced() => AdminSide.InAdmin(() => OnUi(() =>
+        {
+            var panel = AdminSide.SelectTab<AdminColorDrivePanel>("ColorDrive");
+            var enable = Field<CheckBox>(panel, "enableCheckBox");
+            enable.Checked = true;
+            try
+            {
+                var page = Field<TabPage>(panel, "advancedPage");
+                Field<TabControl>(panel, "tabControl1").SelectedTab = page;
+                return Faults(page);
+            }
+            finally
+            {
+                enable.Checked = false;
+            }
+        }));
 
         /// <summary>
         /// Compare (SAMPLES, Add Sample) on a new standard, measured through the OmniSim listener
@@ -279,6 +377,26 @@ namespace telraLor.Tests
         public void TheColourBarEditorShowsItsButtonsTextsAndItsBoxesWhole()
         {
             Assert.Equal("Repeat Down,Repeat Across,Reverse,Clear All,Save,Cancel|", _p.Call<LayoutSide>("BarEditor"));
+        }
+
+        [Fact]
+        public void TheColourBarStepShowsItsListToolsAndMetricsWholeAndApart()
+        {
+            // The tool buttons were 196 px tall and the step's parts lay over each other.
+            Assert.Equal("|True", _p.Call<LayoutSide>("BarStep"));
+        }
+
+        [Fact]
+        public void StandardsSearchSectionsAndTheirRowsLieWholeAndApart()
+        {
+            // The library row's delete button lay at x 266, past the panel.
+            Assert.Equal("True|True||", _p.Call<LayoutSide>("SearchSections"));
+        }
+
+        [Fact]
+        public void ColorDrivesAdvancedPageShowsEachCaptionApartFromItsValue()
+        {
+            Assert.Equal("", _p.Call<LayoutSide>("ColorDriveAdvanced"));
         }
 
         [Fact]
