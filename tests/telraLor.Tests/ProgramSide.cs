@@ -19,7 +19,17 @@ namespace telraLor.Tests
         private static readonly List<string> s_messageBoxes = new List<string>();
         private static readonly System.Threading.Timer s_closer = new System.Threading.Timer(_ =>
         {
-            foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().FullName.Contains("MessageBox")).ToArray())
+            Form[] open;
+            try
+            {
+                open = Application.OpenForms.Cast<Form>().ToArray();
+            }
+            catch (InvalidOperationException)
+            {
+                // The UI thread opened or closed a form while this thread read the list: next tick.
+                return;
+            }
+            foreach (Form box in open.Where(f => f.GetType().FullName.Contains("MessageBox")))
             {
                 box.BeginInvoke((Action)(() =>
                 {
