@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Windows.Forms;
 using Zalterix.Object;
 using telraLor.Strings;
 
@@ -114,6 +115,9 @@ namespace telraLor
         private readonly G7_SCView g7SCView1;
         private readonly G7_CMY100View g7CMY100View1;
 
+        private Zalterix.Object.Job m_job;
+        private int m_scanIndex;
+
         public G7TabControl()
         {
             g7TablePanel1 = new G7TablePanel();
@@ -126,6 +130,24 @@ namespace telraLor
             registerView(HR_STRING, g7HRView1);
             registerView(SC_STRING, g7SCView1);
             registerView(CMY100_STRING, g7CMY100View1);
+            foreach (Control view in new Control[] { g7HCView1, g7HRView1, g7SCView1, g7CMY100View1 })
+            {
+                view.VisibleChanged += graphView_Refit;
+                view.SizeChanged += graphView_Refit;
+            }
+        }
+
+        /// <summary>
+        /// A G7 graph view fits its boxes to its own size when it loads a scan; a view that is not
+        /// shown keeps an old size, so the scan is loaded into it again once it is shown or resized.
+        /// </summary>
+        private void graphView_Refit(object sender, EventArgs e)
+        {
+            if (m_job == null || !((Control)sender).Visible) return;
+            if (sender == g7HCView1) g7HCView1.LoadFromJob(m_job, m_scanIndex);
+            else if (sender == g7HRView1) g7HRView1.LoadFromJob(m_job, m_scanIndex);
+            else if (sender == g7SCView1) g7SCView1.LoadFromJob(m_job, m_scanIndex);
+            else g7CMY100View1.LoadFromJob(m_job, m_scanIndex);
         }
 
         public int SelectedPatch
@@ -137,6 +159,7 @@ namespace telraLor
         public void InitFromJob(Zalterix.Object.Job job)
         {
             clearTabs();
+            m_job = null;
             if (job == null) return;
             addTab(Properties.Resources.table, TABLE_STRING);
             addTab(Properties.Resources.curve_graph, HC_STRING);
@@ -154,6 +177,8 @@ namespace telraLor
         public void LoadFromScan(Zalterix.Object.Job job, int scanIndex)
         {
             if (job == null) return;
+            m_job = job;
+            m_scanIndex = scanIndex;
             g7TablePanel1.LoadFromScan(job, scanIndex);
             g7HCView1.LoadFromJob(job, scanIndex);
             g7HRView1.LoadFromJob(job, scanIndex);
