@@ -64,6 +64,10 @@ namespace telraLor
             this.overprintsChromaHueView1.Hide();
             this.overprintsDeltaETrendView1.Hide();
             #endregion
+            // Mono leaves a hidden anchored view at its old size while the tab is resized (and
+            // takes that as its anchoring), so each view is fitted beside the list when shown.
+            foreach (System.Windows.Forms.Control view in new System.Windows.Forms.Control[] { overprintsTablePanel1, overprintsChromaHueView1, overprintsDeltaETrendView1 })
+                view.VisibleChanged += (s, e) => { if (view.Visible) view.SetBounds(view.Left, view.Top, ClientSize.Width - view.Left, ClientSize.Height - view.Top); };
         }
 
         private void pressSide_SelectionChanged(object sender, EventArgs e)

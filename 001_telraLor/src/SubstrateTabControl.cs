@@ -40,6 +40,10 @@ namespace telraLor
             deltaLabGraphView1.Hide();
             spectroEdgeSubstrateDeltaETrendView1.Hide();
             substrateDeltaLabTrendView1.Hide();  
+            // Mono leaves a hidden anchored view at its old size while the tab is resized (and
+            // takes that as its anchoring), so each view is fitted beside the list when shown.
+            foreach (Control view in new Control[] { substrateTablePanel1, deltaLabGraphView1, spectroEdgeSubstrateDeltaETrendView1, substrateDeltaLabTrendView1 })
+                view.VisibleChanged += (s, e) => { if (view.Visible) view.SetBounds(view.Left, view.Top, ClientSize.Width - view.Left, ClientSize.Height - view.Top); };
         }
 
         protected override void OnPaint(PaintEventArgs e)
