@@ -13,15 +13,16 @@ namespace telraLor.Tests
     /// <summary>
     /// The Press run window on a template made as Spec makes one (CreateDefaultJob with its
     /// metrics on, the ISO 12647-2:2013 PC1 paper and colours as standards) whose bar holds C, M,
-    /// Y, K, two overprints (M+Y, C+Y) and a gray, stored and run from the Press list and measured
-    /// through the program's OmniSim listener, paper first.
+    /// Y, K, two overprints (M+Y, C+Y) and a gray (with g7 also a 50 % cyan tint, G7, TVI and a
+    /// score card), stored and run from the Press list and measured through the program's OmniSim
+    /// listener, paper first.
     /// </summary>
     public sealed class PressRunSide : ProgramSide
     {
         private static ChromaDatabase Db => ChromaDatabase.GlobalChromaDatabase;
 
-        /// <summary>Paper, then flat reflectances for C, M, Y, K, M+Y, C+Y and the gray.</summary>
-        private static readonly double[] s_readings = { 0.9, 0.5, 0.4, 0.3, 0.05, 0.2, 0.15, 0.25 };
+        /// <summary>Paper, then flat reflectances for C, M, Y, K, M+Y, C+Y, the gray and the tint.</summary>
+        private static readonly double[] s_readings = { 0.9, 0.5, 0.4, 0.3, 0.05, 0.2, 0.15, 0.25, 0.7 };
 
         private static PressRunWindow Run => Application.OpenForms.OfType<PressRunWindow>().First();
 
@@ -38,7 +39,7 @@ namespace telraLor.Tests
         /// Stores the template (with ColorDrive on and the brand, printer and location that Admin
         /// offers when colorDrive is set), runs it from the Press list and opens the Measure tab.
         /// </summary>
-        public string Start(string name, int port, bool colorDrive)
+        public string Start(string name, int port, bool colorDrive, bool g7)
         {
             ClearMessageBoxes();
             OnUi(() =>
@@ -55,7 +56,16 @@ namespace telraLor.Tests
                 job.Standards = new[] { iso.First(c => c.ObjectType == ColorObjectType.Substrate) }.Concat(colors).ToArray();
                 job.Tolerances = colors.Select(s => new Tolerance(s.GetColorType(), s.Name, 5, DeltaEFormulaType.CIE1976, 0.15)).ToArray();
                 job.ColorBar.Patches = colors.Select(s => new Patch(s)).ToArray();
-                job.ColorBar.NumRowPatches = new[] { job.ColorBar.NumPatchesAcross = colors.Length };
+                if (g7)
+                {
+                    job.AllowG7DLCh = job.AllowTintsTVI = true;
+                    var tint = new Patch(new ColorObject(colors[0]));
+                    tint.AdjustDotPercent(0, 160, 220, 50);
+                    job.ColorBar.Patches = job.ColorBar.Patches.Concat(new[] { tint }).ToArray();
+                    job.ScoreCardType = ScoreCardType.Zalterix.ToString();
+                    job.ScoreWeights = new ScoreWeight { DeltaE_Substrates = 40, Process_DeltaE_Solids = 60 };
+                }
+                job.ColorBar.NumRowPatches = new[] { job.ColorBar.NumPatchesAcross = job.ColorBar.Patches.Length };
                 Db.AddJob(job, true);
                 PressSide.OmniSimPort(port);
             });
@@ -74,11 +84,11 @@ namespace telraLor.Tests
         /// <summary>Measures a scan, the paper first when asked, each reading scaled by factor: the message boxes.</summary>
         public string Measure(double factor, bool paper)
         {
-            int port = PressSide.OmniSimPort(0);
+            int port = PressSide.OmniSimPort(0), patches = OnUi(() => Panel.Job.ColorBar.Patches.Length);
             using (var omniSim = new WebClient())
             {
                 if (!PressSide.s_omniSimConnected) PressSide.s_omniSimConnected = omniSim.DownloadString($"http://localhost:{port}/connect") != null;
-                foreach (double reflectance in s_readings.Skip(paper ? 0 : 1))
+                foreach (double reflectance in s_readings.Take(1 + patches).Skip(paper ? 0 : 1))
                     omniSim.DownloadString($"http://localhost:{port}/send/m0?ref31=" + string.Join(",", Enumerable.Repeat((reflectance * factor).ToString(CultureInfo.InvariantCulture), 31)));
             }
             return MessageBoxes;
@@ -153,6 +163,46 @@ namespace telraLor.Tests
                 + "|" + string.Join(",", job.ColorBar.Patches.Select(p => p.PatchType).Distinct());
         });
 
+        /// <summary>The run window's controls and grid columns that show a placeholder text.</summary>
+        public string Placeholders() => OnUi(() => ScreenTextSide.FindPlaceholders(Run));
+
+        /// <summary>Shows the view listed under caption in a tab's view list.</summary>
+        private static Control view(string page, string tabs, string caption, string view)
+        {
+            var tabControl = Field<TabControl>(Panel, "tabControl2");
+            tabControl.SelectedTab = tabControl.TabPages[page];
+            var owner = Field<Control>(Panel, tabs);
+            Field<DataGridView>(owner, "tabGridView").Rows.Cast<DataGridViewRow>().First(r => caption.Equals(r.Cells[1].Value)).Selected = true;
+            return Field<Control>(owner, view);
+        }
+
+        /// <summary>
+        /// At the window's size: "the score's passing row is out of view, then scrolled into it|the
+        /// G7 HR view's graphs are drawn at their own size and its boxes fit the view|the TVI
+        /// curves lie beside the ink list|the overprints' ∆E trend, shown after the window took its
+        /// size, fits its tab".
+        /// </summary>
+        public string Fit() => OnUi(() =>
+        {
+            var tabControl = Field<TabControl>(Panel, "tabControl2");
+            tabControl.SelectedTab = tabControl.TabPages["scorePage"];
+            var scores = Field<ScrollableControl>(Field<Control>(Panel, "scoreCardView1"), "borderPanel1");
+            Label passing = Field<Label>(Field<Control>(Panel, "scoreCardView1"), "passingScoreLabel");
+            bool hidden = passing.Bottom > scores.ClientSize.Height;
+            scores.ScrollControlIntoView(passing);
+            string score = hidden + " " + (passing.Top >= 0 && passing.Bottom <= scores.ClientSize.Height);
+
+            Control hr = view("g7Page", "g7TabControl1", "HR", "g7HRView1");
+            bool drawn = new[] { "cmyCheckGraph1", "deltaDGraph", "deltaLGraph" }.Select(g => Field<Control>(hr, g)).All(g => g.BackgroundImage != null && g.BackgroundImage.Size == g.Size);
+            bool fit = Field<Control>(hr, "abBox").Bottom <= hr.ClientSize.Height && Field<Control>(hr, "abBox").Right <= hr.ClientSize.Width;
+
+            Control tvi = view("tintsPage", "tintsTabControl1", "TVI", "dotGainCurvesView1");
+            Control curves = Field<Control>(tvi, "lineGraph1"), inks = Field<Control>(tvi, "dataGridView1");
+            Control trend = view("overprintsPage", "overprintsTabControl1", "∆E Trend", "overprintsDeltaETrendView1"), overprints = trend.Parent;
+            return score + "|" + drawn + " " + fit + "|" + (curves.Width > inks.Width && curves.Right <= inks.Left)
+                + "|" + (trend.Right <= overprints.ClientSize.Width && trend.Bottom <= overprints.ClientSize.Height);
+        });
+
         /// <summary>The headings of the ColorDrive tab's views (scores, info, registration, visual, opacity, gloss).</summary>
         public string ColorDriveHeadings() => OnUi(() => string.Join(",", new[] { "Scores", "Info", "Reg", "Visual", "Opacity", "Gloss" }
             .Select(v => Field<Label>(Field<Control>(Field<Control>(Panel, "colorDriveTabControl1"), "colorDrive" + v + "View1"), "titleLabel").Text)));
@@ -176,9 +226,9 @@ namespace telraLor.Tests
             _p.SignIn();
         }
 
-        private void run(string name, bool colorDrive = false)
+        private void run(string name, bool colorDrive = false, bool g7 = false)
         {
-            Assert.Equal("", _p.Call<PressRunSide>("Start", name, StartSide.ClosedPort(), colorDrive));
+            Assert.Equal("", _p.Call<PressRunSide>("Start", name, StartSide.ClosedPort(), colorDrive, g7));
             Assert.Equal("", _p.Call<PressRunSide>("Measure", 1.0, true));
         }
 
@@ -190,6 +240,35 @@ namespace telraLor.Tests
             _p.Call<PressRunSide>("SaveAndClose");
             // SmartInk's graph takes its standard size beside its controls (412 x 580 less 2).
             Assert.Equal("True|True|410x578|", layout);
+        }
+
+        [Fact]
+        public void TheRunWindowShowsNoPlaceholderText()
+        {
+            // With G7 on, the G7 tab (HC, HR, SC, 100 % CMY) stands beside the solids' graphs
+            // (InkCheck, Spider Gamut, Curves) and the overprints' ∆Lab.
+            run("Run texts", g7: true);
+            string found = _p.Call<PressRunSide>("Placeholders");
+            _p.Call<PressRunSide>("SaveAndClose");
+            Assert.Equal("", found);
+        }
+
+        [Fact]
+        public void TheRunWindowsViewsFitTheirTabsAtItsNormalSize()
+        {
+            // Admin's score cards for paper and process solids ΔE give the score two rows.
+            string cards = _p.Call<ScoreCardSide>("ScoreCards", (string)null);
+            try
+            {
+                run("Run fit", g7: true);
+                string fit = _p.Call<PressRunSide>("Fit");
+                _p.Call<PressRunSide>("SaveAndClose");
+                Assert.Equal("True True|True True|True|True", fit);
+            }
+            finally
+            {
+                _p.Call<ScoreCardSide>("ScoreCards", cards);
+            }
         }
 
         [Fact]

@@ -17,21 +17,28 @@ namespace telraLor.Tests
             Form window = OpenModule(module);
             return OnUi(() =>
             {
-                var found = new List<string>();
-                var controls = new Stack<Control>(new[] { window });
-                while (controls.Count > 0)
-                {
-                    Control c = controls.Pop();
-                    if (s_placeholder.IsMatch(c.Text ?? "")) found.Add(c.Name + "=" + c.Text);
-                    if (c is DataGridView grid)
-                        found.AddRange(grid.Columns.Cast<DataGridViewColumn>().Where(col => s_placeholder.IsMatch(col.HeaderText ?? "")).Select(col => col.Name + "=" + col.HeaderText));
-                    foreach (Control child in c.Controls) controls.Push(child);
-                }
+                string found = FindPlaceholders(window);
                 string title = Field<Label>(window, "moduleTitle").Text;
                 // Back home as the window's navigation bar goes, for the next test.
                 HomeWin.GotoHome(window);
-                return title + "|" + string.Join(",", found);
+                return title + "|" + found;
             });
+        }
+
+        /// <summary>Every control or grid column in root, shown or not, that still shows a placeholder text (name=text, comma between).</summary>
+        internal static string FindPlaceholders(Control root)
+        {
+            var found = new List<string>();
+            var controls = new Stack<Control>(new[] { root });
+            while (controls.Count > 0)
+            {
+                Control c = controls.Pop();
+                if (s_placeholder.IsMatch(c.Text ?? "")) found.Add(c.Name + "=" + c.Text);
+                if (c is DataGridView grid)
+                    found.AddRange(grid.Columns.Cast<DataGridViewColumn>().Where(col => s_placeholder.IsMatch(col.HeaderText ?? "")).Select(col => col.Name + "=" + col.HeaderText));
+                foreach (Control child in c.Controls) controls.Push(child);
+            }
+            return string.Join(",", found);
         }
     }
 
