@@ -84,7 +84,7 @@ namespace Zalterix.ZalterixDeviceService
                 writer_ = new StreamWriter(stream, new UTF8Encoding(false)) { AutoFlush = true, NewLine = "\n" };
                 StreamReader reader = new StreamReader(stream, Encoding.UTF8);
                 BlockingCollection<ZalterixMessage> messages = new BlockingCollection<ZalterixMessage>();
-                readerThread_ = new Thread(() => ReadLoop(reader, messages)) { IsBackground = true, Name = "TDServiceConnection" };
+                readerThread_ = new Thread(() => ReadLoop(client, reader, messages)) { IsBackground = true, Name = "TDServiceConnection" };
                 readerThread_.Start();
                 // Messages are raised on their own thread, so a handler may make requests.
                 new Thread(() => DispatchLoop(messages)) { IsBackground = true, Name = "TDServiceConnection messages" }.Start();
@@ -199,7 +199,7 @@ namespace Zalterix.ZalterixDeviceService
             }
         }
 
-        private void ReadLoop(StreamReader reader, BlockingCollection<ZalterixMessage> messages)
+        private void ReadLoop(TcpClient client, StreamReader reader, BlockingCollection<ZalterixMessage> messages)
         {
             try
             {
@@ -225,6 +225,9 @@ namespace Zalterix.ZalterixDeviceService
             {
             }
             messages.CompleteAdding();
+            // The service closed the link (or it was closed here).
+            if (client_ == client)
+                CloseTCPIPConnection();
             lock (lock_)
             {
                 Monitor.PulseAll(lock_);
