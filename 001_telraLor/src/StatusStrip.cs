@@ -7,15 +7,16 @@ namespace telraLor
 {
     /// <summary>
     /// The status bar at the foot of every module window. It shows the logged-in user (with a
-    /// drop-down to log out), the database connection, whether a measuring device is connected,
-    /// and the open job with its type and measurement condition.
+    /// drop-down to log out), the database connection, whether a measuring device is connected
+    /// (with a drop-down to the SpectroDens's SpectroCheck and Wi-Fi set-up), and the open job
+    /// with its type and measurement condition.
     /// </summary>
     public class StatusStrip : System.Windows.Forms.StatusStrip
     {
         private readonly ToolStripDropDownButton userDropDown;
         private readonly ToolStripMenuItem logOutMenuItem;
         private readonly ToolStripStatusLabel databaseLabel;
-        private readonly ToolStripStatusLabel deviceLabel;
+        private readonly ToolStripDropDownButton deviceLabel;
         private readonly ToolStripStatusLabel jobLabel;
         private readonly ToolStripStatusLabel jobTypeLabel;
         private readonly ToolStripStatusLabel measCondLabel;
@@ -29,7 +30,14 @@ namespace telraLor
             logOutMenuItem.Click += (s, e) => LogOutCurrentUser();
             userDropDown.DropDownItems.Add(logOutMenuItem);
             databaseLabel = new ToolStripStatusLabel();
-            deviceLabel = new ToolStripStatusLabel();
+            deviceLabel = new ToolStripDropDownButton();
+            deviceLabel.DropDownItems.Add("SpectroCheck", null, (s, e) =>
+            {
+                var dlg = new SpectroCheckDlg();
+                dlg.LoadDeviceData();
+                dlg.ShowDialog(FindForm());
+            });
+            deviceLabel.DropDownItems.Add("SpectroDens Wi-Fi", null, (s, e) => new SpectroDensWiFiDlg().ShowDialog(FindForm()));
             jobLabel = new ToolStripStatusLabel { Spring = true, TextAlign = System.Drawing.ContentAlignment.MiddleLeft };
             jobTypeLabel = new ToolStripStatusLabel();
             measCondLabel = new ToolStripStatusLabel();
