@@ -155,6 +155,10 @@ namespace ColorDatabaseServer
             }
         }
 
+        /// <summary>
+        /// Keeps that the device was calibrated now (the program saves the record after each
+        /// calibration it asked for).
+        /// </summary>
         public void SaveDeviceCalibration(ChromaQA myChromaQa, DeviceCalibration deviceCalibration)
         {
             lock (Db.Sync)
@@ -162,6 +166,7 @@ namespace ColorDatabaseServer
                 Caller(myChromaQa);
                 DeviceCalibration stored = Db.DeviceCalibrations.All.FirstOrDefault(d => d.SerialNumber == deviceCalibration.SerialNumber);
                 deviceCalibration.Id = stored?.Id ?? 0;
+                deviceCalibration.LastCalibrationDate = DateTime.Now;
                 Db.DeviceCalibrations.Put(deviceCalibration);
             }
         }
