@@ -247,8 +247,9 @@ namespace telraLor
             addLabel(StringConstants.Groups);
             groupNameTextBox = addControl(new TextBox());
             historyListView = addControl(new ListView { View = View.Details, Height = 200, FullRowSelect = true });
-            historyListView.Columns.Add("Date", 160);
-            historyListView.Columns.Add("Serial", 160);
+            historyListView.Columns.Add("Date Checked", 140);
+            historyListView.Columns.Add("Result", 90);
+            historyListView.Columns.Add("User", 120);
             ClientSize = new Size(400, 360);
         }
 
@@ -256,7 +257,8 @@ namespace telraLor
         public string GroupName { get { return groupNameTextBox.Text.Trim(); } }
 
         /// <summary>
-        /// Lists the calibrations, newest first as given; the first one supplies the name and group.
+        /// Lists the checks (date, overall result, user), newest first as given; the first one
+        /// supplies the name and group.
         /// </summary>
         public void LoadDeviceData(DeviceCalibration[] calibrations)
         {
@@ -265,7 +267,8 @@ namespace telraLor
             deviceNameTextBox.Text = calibrations[0].DeviceName ?? string.Empty;
             groupNameTextBox.Text = calibrations[0].GroupName ?? string.Empty;
             foreach (DeviceCalibration cal in calibrations)
-                historyListView.Items.Add(new ListViewItem(new[] { cal.CreateDate.ToString("g"), cal.SerialNumber }));
+                historyListView.Items.Add(new ListViewItem(new[] { DeviceCalibration.IsDateTimeValid(cal.SpectroCheckDate) ? cal.SpectroCheckDate.ToString("g") : "Never",
+                    cal.GetSpectroCheckResult(DeviceCalibration.SC_COLORNAME_OVERALL).ToString(), cal.SpectroCheckUserName }));
         }
     }
 
