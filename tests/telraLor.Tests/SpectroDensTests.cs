@@ -1,0 +1,372 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using Zalterix.ColorLibrary;
+using Zalterix.Devices;
+using Zalterix.Object;
+using ZalterixDeviceServiceHost;
+
+namespace telraLor.Tests
+{
+    /// <summary>
+    /// The SpectroDens jobs, signed in behind the licence, with the device service stand-in's
+    /// simulated instrument on TDService's port: SpectroCheck and the Wi-Fi set-up from the status
+    /// strip's instrument drop-down, books sent to the instrument, a reading taken into a colour,
+    /// calibration when it is due.
+    /// </summary>
+    public sealed class SpectroDensSide : ProgramSide
+    {
+        private static TDService Service => TDService.GlobalTDService;
+        private static StandardsWindow W => StandardsWindow.GlobalStandardsWindow;
+
+        /// <summary>
+        /// Opens the device service as the program does after sign-in (searchDevices), unless a
+        /// SpectroDens is connected: "serial|device type" once the instrument is ready.
+        /// </summary>
+        public string Connect()
+        {
+            if (!Service.IsSpectroDensConnected)
+                Service.Initialize(Application.ProductName, "");
+            DateTime until = DateTime.Now.AddSeconds(30);
+            while (!Service.IsSpectroDensConnected && DateTime.Now < until)
+                Thread.Sleep(100);
+            return Service.SerialNumber + "|" + Service.DeviceType;
+        }
+
+        private static T Open<T>(Func<T, bool> ready = null) where T : Form
+        {
+            DateTime until = DateTime.Now.AddSeconds(30);
+            T form;
+            while ((form = OnUi(() => Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible && (ready == null || ready(f))))) == null && DateTime.Now < until)
+                Thread.Sleep(200);
+            return form ?? throw new TimeoutException(typeof(T).Name + " did not open; message boxes: " + new Recorder().MessageBoxes);
+        }
+
+        private sealed class Recorder : ProgramSide
+        {
+        }
+
+        /// <summary>Clicks a button as the user does, on a later turn of the program's loop (it may open a modal dialog).</summary>
+        private static void Click(Control form, string button) => OnUi(() => form.BeginInvoke((Action)(() => Field<Button>(form, button).PerformClick())));
+
+        private static void Close(Form form) => OnUi(() => form.Close());
+
+        [DllImport("libX11")] private static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11")] private static extern IntPtr XDefaultRootWindow(IntPtr display);
+        [DllImport("libX11")] private static extern IntPtr XInternAtom(IntPtr display, string name, bool onlyIfExists);
+        [DllImport("libX11")] private static extern int XChangeProperty(IntPtr display, IntPtr window, IntPtr property, IntPtr type, int format, int mode, ref IntPtr data, int count);
+        [DllImport("libX11")] private static extern int XCloseDisplay(IntPtr display);
+
+        /// <summary>
+        /// Makes the form the active window as a window manager does when the user clicks it (the
+        /// root window's _NET_ACTIVE_WINDOW, which Mono's Form.ActiveForm reads); Xvfb runs none.
+        /// </summary>
+        private static void Activate(Form form)
+        {
+            IntPtr window = OnUi(() => form.Handle), display = XOpenDisplay(IntPtr.Zero);
+            XChangeProperty(display, XDefaultRootWindow(display), XInternAtom(display, "_NET_ACTIVE_WINDOW", false), (IntPtr)33, 32, 0, ref window, 1);
+            XCloseDisplay(display);
+        }
+
+        /// <summary>The Standards window, opened from the home panel when it is not open.</summary>
+        private static Form Standards() =>
+            OnUi(() => Application.OpenForms.OfType<StandardsWindow>().FirstOrDefault(f => f.Visible)) ?? OpenModule("Standards");
+
+        /// <summary>Clicks an item of the Standards window's status strip instrument drop-down.</summary>
+        private static void FromStatusStrip(string item)
+        {
+            Form window = Standards();
+            OnUi(() =>
+            {
+                var instrument = Field<ToolStripDropDownButton>(Field<StatusStrip>(window, "statusStrip1"), "deviceLabel");
+                window.BeginInvoke((Action)(() => instrument.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == item).PerformClick()));
+            });
+        }
+
+        private static TreeView Tree => Field<TreeView>(W, "colorTreeView");
+
+        private static TreeNode s_library;
+
+        private static void SelectBook(string book) => OnUi(() => Tree.SelectedNode = s_library.Nodes.Cast<TreeNode>().Single(n => n.Text == book));
+
+        /// <summary>A new library with the number of new books given, in Standards: the books' names.</summary>
+        public string NewBooks(int count)
+        {
+            Standards();
+            return OnUi(() =>
+            {
+                Tree.SelectedNode = Tree.Nodes[0];
+                Field<Button>(W, "libAddButton").PerformClick();
+                Tree.SelectedNode.EndEdit(false);
+                TreeNode library = s_library = Tree.SelectedNode;
+                for (int i = 0; i < count; i++)
+                {
+                    Tree.SelectedNode = library;
+                    Field<ToolStripMenuItem>(W, "addBookToolStripMenuItem").PerformClick();
+                    Tree.SelectedNode.EndEdit(false);
+                }
+                return string.Join(",", library.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            });
+        }
+
+        /// <summary>The Add Color dialog as the user leaves it to measure: active, under the instrument's condition M0.</summary>
+        private static void Ready(StandardsAverageDlg dlg)
+        {
+            OnUi(() => Field<ComboBox>(dlg, "comboBoxMeasurementConditions").SelectedItem = "M0");
+            Activate(dlg);
+        }
+
+        /// <summary>Add Color on the book: the dialog that shows first.</summary>
+        public string OpenAddColor(string book)
+        {
+            SelectBook(book);
+            Click(W, "addColorButton");
+            Form shown = Open<Form>(f => f is ForceDeviceCalibrationDlg || f is StandardsAverageDlg);
+            if (shown is StandardsAverageDlg)
+                Ready((StandardsAverageDlg)shown);
+            return shown.GetType().Name;
+        }
+
+        /// <summary>Calibrate in the calibration dialog: the dialog that shows next.</summary>
+        public string Calibrate()
+        {
+            Click(Open<ForceDeviceCalibrationDlg>(), "okButton");
+            StandardsAverageDlg dlg = Open<StandardsAverageDlg>();
+            Ready(dlg);
+            return dlg.GetType().Name + "|" + MessageBoxes;
+        }
+
+        /// <summary>
+        /// The new colour's name and L*a*b* (none given: its reading), Save: the book's rows, and the
+        /// colour's L*a*b* as the dialog showed it.
+        /// </summary>
+        public string SaveColor(string name, string lab)
+        {
+            StandardsAverageDlg dlg = Open<StandardsAverageDlg>();
+            if (lab == "")
+                Open<StandardsAverageDlg>(d => Field<DataGridView>(d, "measList").RowCount > 0);
+            string seen = OnUi(() =>
+            {
+                Field<TextBox>(dlg, "nameTextBox").Text = name;
+                string[] dials = { "LDial", "aDial", "bDial" };
+                for (int i = 0; !string.IsNullOrEmpty(lab) && i < 3; i++)
+                    Field<NumericUpDown>(dlg, dials[i]).Value = decimal.Parse(lab.Split(' ')[i], System.Globalization.CultureInfo.InvariantCulture);
+                return string.Join(" ", dials.Select(d => Field<NumericUpDown>(dlg, d).Value.ToString(System.Globalization.CultureInfo.InvariantCulture)));
+            });
+            Click(dlg, lab == null ? "cancelButton" : "saveButton");
+            Open<StandardsWindow>(w => !Application.OpenForms.OfType<StandardsAverageDlg>().Any());
+            Activate(W);
+            if (lab != null)
+                OnUi(() => Field<Button>(W, "saveAsButton").PerformClick());
+            var grid = Field<DataGridView>(W, "inkGridView");
+            return OnUi(() => string.Join(",", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value))) + "|" + seen + "|" + MessageBoxes;
+        }
+
+        /// <summary>Export of the book to the SpectroDens, as the export dialog offers it: the message shown.</summary>
+        public string ExportToInstrument(string book)
+        {
+            SelectBook(book);
+            ClearMessageBoxes();
+            Click(W, "exportButton");
+            ExportColorBookDlg dlg = Open<ExportColorBookDlg>();
+            OnUi(() => Field<RadioButton>(dlg, "spectroRadioButton").Checked = true);
+            Click(dlg, "okButton");
+            DateTime until = DateTime.Now.AddSeconds(20);
+            while (MessageBoxes == "" && DateTime.Now < until)
+                Thread.Sleep(200);
+            return MessageBoxes;
+        }
+
+        /// <summary>
+        /// The global preference for calibration intervals, as Admin saves it; the open Standards
+        /// window takes it as when it is loaded.
+        /// </summary>
+        public void CalibrationInterval(bool on)
+        {
+            GlobalPreference prefs = ChromaDatabase.GlobalChromaDatabase.GetGlobalPreference();
+            prefs.AllowCalibrationInterval = on;
+            prefs.CalibrationInterval = 24;
+            ChromaDatabase.GlobalChromaDatabase.UpdateGlobalPreference(prefs);
+            Standards();
+            typeof(StandardsWindow).GetField("m_globalPrefs", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .SetValue(W, ChromaDatabase.GlobalChromaDatabase.GetGlobalPreference());
+        }
+
+        public void GoHome() => OnUi(() => { if (W != null && W.Visible) HomeWin.GotoHome(W); });
+
+        /// <summary>
+        /// SpectroCheck from the status strip, Check Now on the connected instrument's row, the
+        /// wizard's steps through its calibration: the wizard's step once it waits for the tiles.
+        /// </summary>
+        public string StartSpectroCheck()
+        {
+            FromStatusStrip("SpectroCheck");
+            Click(Open<SpectroCheckDlg>(), "checkNowButton");
+            SpectroCheckWizardDlg wizard = Open<SpectroCheckWizardDlg>();
+            for (int step = 0; step < 3; step++)
+                OnUi(() => Field<Button>(wizard, "nextButton").PerformClick());
+            DateTime until = DateTime.Now.AddSeconds(20);
+            while (OnUi(() => Field<int>(wizard, "m_panelIndex")) != 3 && DateTime.Now < until)
+                Thread.Sleep(200);
+            return OnUi(() => Field<int>(wizard, "m_panelIndex")) + "|" + MessageBoxes;
+        }
+
+        /// <summary>
+        /// Save in the wizard once the tiles are read: the results kept for the instrument's row,
+        /// and the overall results of the history that Details lists for it.
+        /// </summary>
+        public string SaveSpectroCheck()
+        {
+            Click(Open<SpectroCheckWizardDlg>(w => Field<Button>(w, "nextButton").Enabled), "nextButton");
+            SpectroCheckDlg dlg = Open<SpectroCheckDlg>(d => !Application.OpenForms.OfType<SpectroCheckWizardDlg>().Any());
+            Thread.Sleep(500);
+            string results = OnUi(() => ((DeviceCalibration)Field<DataGridView>(dlg, "deviceGridView").SelectedRows[0].Cells[9].Value).SpectroCheckResults);
+            Click(dlg, "detailsButton");
+            SpectroCheckDetailsDlg details = Open<SpectroCheckDetailsDlg>();
+            string history = OnUi(() => string.Join(",", Field<ListView>(details, "historyListView").Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text)));
+            Close(details);
+            Close(dlg);
+            return results + "|" + history + "|" + MessageBoxes;
+        }
+
+        /// <summary>
+        /// The Wi-Fi dialog from the status strip and its settings: what they show ("status|SSID|
+        /// password|networks"), then the network chosen (none: as it was) and OK.
+        /// </summary>
+        public string SetWiFi(string ssid, string password)
+        {
+            FromStatusStrip("SpectroDens Wi-Fi");
+            SpectroDensWiFiDlg dlg = Open<SpectroDensWiFiDlg>();
+            Click(dlg, "settingsButton");
+            Form settings = Open<SpectroDensWiFiSettingsDlg>();
+            string seen = OnUi(() =>
+            {
+                var ssids = Field<ComboBox>(settings, "ssidComboBox");
+                var shown = Field<Label>(dlg, "statusLabel").Text + "|" + ssids.Text + "|" + Field<TextBox>(settings, "passwordEditBox").Text + "|" +
+                    string.Join(",", ssids.Items.Cast<string>());
+                if (ssid.Length > 0)
+                {
+                    ssids.SelectedItem = ssid;
+                    Field<TextBox>(settings, "passwordEditBox").Text = password;
+                }
+                return shown;
+            });
+            Click(settings, "okButton");
+            Open<SpectroDensWiFiDlg>(d => !Application.OpenForms.OfType<SpectroDensWiFiSettingsDlg>().Any());
+            Close(dlg);
+            return seen + "|" + MessageBoxes;
+        }
+    }
+
+    [Collection("RunningProgram")]
+    public class SpectroDensTests : IDisposable
+    {
+        private readonly RunningProgram _p;
+        private readonly DeviceServiceHost _service = new DeviceServiceHost(true);
+
+        public SpectroDensTests(RunningProgram p)
+        {
+            _p = p;
+            _service.Start(20102);
+            _p.SignIn();
+            Assert.Equal("SD-204711|SPECTRODENS_ADVANCED", _p.Call<SpectroDensSide>("Connect"));
+            _p.Program.ClearMessageBoxes();
+        }
+
+        public void Dispose()
+        {
+            _p.Call<SpectroDensSide>("GoHome");
+            _service.Stop();
+        }
+
+        private static string Tile(string name) =>
+            Path.Combine(Path.GetDirectoryName(typeof(DeviceServiceHost).Assembly.Location), "SpectroCheck", name + ".txt");
+
+        [Fact]
+        public void ASpectroCheckGradesEachTileAndIsKeptInTheInstrumentsHistory()
+        {
+            _service.Command("spectrocheck on");
+            Assert.Equal("3|", _p.Call<SpectroDensSide>("StartSpectroCheck"));
+            // Every tile read as its reference, but the Cyan tile reads green.
+            foreach (string tile in SimulatedSpectroDens.Tiles)
+            {
+                _service.Command("measure " + Tile(tile == "Cyan" ? "Green" : tile));
+                Thread.Sleep(300);
+            }
+            Assert.Equal("White +,Pale_Gray +,Mid_Grey +,Dark_Gray +,Deep_Pink +,Green +,Cyan -,UV_White +,Overall -|Fail|", _p.Call<SpectroDensSide>("SaveSpectroCheck"));
+        }
+
+        [Fact]
+        public void TheWiFiNetworkIsKeptInTheInstrumentAndNoneChosenLeavesItAsItWas()
+        {
+            const string networks = "Print room,Press hall,Visitors,";
+            Assert.Equal("Connected via USB|||" + networks + "|", _p.Call<SpectroDensSide>("SetWiFi", "", ""));
+            Assert.Equal("", _service.Instrument.GetProperty("WiFiSSID"));
+            Assert.Equal("Connected via USB|||" + networks + "|", _p.Call<SpectroDensSide>("SetWiFi", "Print room", "secret"));
+            Assert.Equal("Connected via USB|Print room|secret|Print room,Press hall,Visitors|", _p.Call<SpectroDensSide>("SetWiFi", "", ""));
+            Assert.Equal("WPA2", _service.Instrument.GetProperty("DeviceWiFiSecurityMode"));
+        }
+
+        [Fact]
+        public void TwoBooksSentFromStandardsAreListedInThePantoneOnlyManager()
+        {
+            string[] books = _p.Call<SpectroDensSide>("NewBooks", 2).Split(',');
+            Assert.Equal(new[] { "New Color Book", "New Color Book(1)" }, books);
+            foreach (string book in books)
+            {
+                Assert.Equal("StandardsAverageDlg", _p.Call<SpectroDensSide>("OpenAddColor", book));
+                _p.Call<SpectroDensSide>("SaveColor", "Ink", "50 10 10");
+                Assert.Equal(book + " was saved to the instrument.", _p.Call<SpectroDensSide>("ExportToInstrument", book));
+            }
+            _p.Call<SpectroDensSide>("GoHome");
+            try
+            {
+                // The instrument keeps 15 characters of a book's name.
+                Assert.Equal("Spot colours coated|MasterResources,Spot colours uncoated|MasterResources,New Color Book|SpectroDens,New Color Book(|SpectroDens;Connected: SD-204711",
+                    _p.Call<PantoneSide>("OpenBookManager"));
+            }
+            finally
+            {
+                _p.Call<PantoneSide>("CloseBookManager");
+            }
+        }
+
+        [Fact]
+        public void AReadingOfTheSpectroDensIsTakenIntoANewColour()
+        {
+            string book = _p.Call<SpectroDensSide>("NewBooks", 1);
+            Assert.Equal("StandardsAverageDlg", _p.Call<SpectroDensSide>("OpenAddColor", book));
+            _service.Command("measure " + Tile("Green"));
+
+            string[] seen = _p.Call<SpectroDensSide>("SaveColor", "Measured green", "").Split('|');
+            Lab green = ColorTransform.RemissionToLab(new Remission { Values = SimulatedSpectroDens.ReadSpectrum(Tile("Green")) }, IlluminantType.D50, ObserverType.CIE_1931);
+            Assert.Equal("Measured green", seen[0]);
+            Assert.Equal(new[] { green.L, green.a, green.b }.Select(v => Math.Round(v, 2)), seen[1].Split(' ').Select(v => Math.Round(double.Parse(v, CultureInfo.InvariantCulture), 2)));
+            Assert.Equal("", seen[2]);
+        }
+
+        [Fact]
+        public void ADueCalibrationIsDoneOnTheInstrumentAndNotAskedAgainWithinItsInterval()
+        {
+            string book = _p.Call<SpectroDensSide>("NewBooks", 1);
+            _p.Call<SpectroDensSide>("CalibrationInterval", true);
+            try
+            {
+                Assert.Equal("ForceDeviceCalibrationDlg", _p.Call<SpectroDensSide>("OpenAddColor", book));
+                Assert.Equal("StandardsAverageDlg|", _p.Call<SpectroDensSide>("Calibrate"));
+                _p.Call<SpectroDensSide>("SaveColor", "", null);
+                Assert.Equal("StandardsAverageDlg", _p.Call<SpectroDensSide>("OpenAddColor", book));
+                _p.Call<SpectroDensSide>("SaveColor", "", null);
+            }
+            finally
+            {
+                _p.Call<SpectroDensSide>("CalibrationInterval", false);
+            }
+        }
+    }
+}
