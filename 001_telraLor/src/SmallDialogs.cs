@@ -21,8 +21,10 @@ namespace telraLor
         public SimpleDialog()
         {
             contentPanel = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoScroll = true, Padding = new Padding(10) };
-            okButton = new Button { Name = "okButton", Text = "OK", Width = 80, DialogResult = DialogResult.OK };
-            okButton.Click += (s, e) => { if (!validateInput()) DialogResult = DialogResult.None; };
+            // OK closes the dialog once its input is valid (Mono closes a dialog whose button has a
+            // DialogResult even when the handler sets None).
+            okButton = new Button { Name = "okButton", Text = "OK", Width = 80 };
+            okButton.Click += (s, e) => { if (validateInput()) DialogResult = DialogResult.OK; };
             cancelButton = new Button { Name = "cancelButton", Text = MasterLocalizationList.Cancel, Width = 80, DialogResult = DialogResult.Cancel };
             var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 40, FlowDirection = FlowDirection.RightToLeft, Padding = new Padding(6) };
             buttons.Controls.Add(cancelButton);
