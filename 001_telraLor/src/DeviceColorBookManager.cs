@@ -111,10 +111,11 @@ namespace telraLor
                 statusLabel.Text = string.Format(MessageBoxStrings.TDServiceNotRunning, AppInfo.Product);
                 return;
             }
-            // null when no SpectroDens is connected
+            // null when no SpectroDens is connected; an instrument with no books answers one empty name
             string[] books = service.GetColorBookNamesArray();
             foreach (string book in books ?? new string[0])
-                booksListView.Items.Add(new ListViewItem(new[] { book, TDService.SpectroDensName }));
+                if (book.Length > 0)
+                    booksListView.Items.Add(new ListViewItem(new[] { book, TDService.SpectroDensName }));
             statusLabel.Text = books != null
                 ? MasterLocalizationList.Connected + ": " + service.SerialNumber
                 : MasterLocalizationList.NotConnected;
