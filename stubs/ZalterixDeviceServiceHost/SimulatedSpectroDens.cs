@@ -64,9 +64,6 @@ namespace ZalterixDeviceServiceHost
         /// <summary>Messages the instrument sends on its own: type, name, data.</summary>
         public event Action<string, string, string> Push;
 
-        /// <summary>The time of the last calibration, MinValue before the first one.</summary>
-        public DateTime LastCalibration { get; private set; } = DateTime.MinValue;
-
         public static string Error(string code, string description) => "Error: 0x" + code + "\r\nDescription: " + description;
 
         public string GetProperty(string name)
@@ -144,7 +141,6 @@ namespace ZalterixDeviceServiceHost
                 new System.Threading.Thread(() =>
                 {
                     System.Threading.Thread.Sleep(300);
-                    LastCalibration = DateTime.Now;
                     Push?.Invoke("SendMessage", "CalibrationAbsolute", "OK");
                 }) { IsBackground = true }.Start();
                 return "OK";

@@ -94,23 +94,23 @@ namespace telraLor.Tests
 
         private static void SelectBook(string book) => OnUi(() => Tree.SelectedNode = s_library.Nodes.Cast<TreeNode>().Single(n => n.Text == book));
 
-        /// <summary>A new library with the number of new books given, in Standards: the books' names.</summary>
-        public string NewBooks(int count)
+        /// <summary>A new book, in a new library or the last one: its name (it is the book loaded).</summary>
+        public string NewBook(bool newLibrary)
         {
             Standards();
             return OnUi(() =>
             {
-                Tree.SelectedNode = Tree.Nodes[0];
-                Field<Button>(W, "libAddButton").PerformClick();
-                Tree.SelectedNode.EndEdit(false);
-                TreeNode library = s_library = Tree.SelectedNode;
-                for (int i = 0; i < count; i++)
+                if (newLibrary)
                 {
-                    Tree.SelectedNode = library;
-                    Field<ToolStripMenuItem>(W, "addBookToolStripMenuItem").PerformClick();
+                    Tree.SelectedNode = Tree.Nodes[0];
+                    Field<Button>(W, "libAddButton").PerformClick();
                     Tree.SelectedNode.EndEdit(false);
+                    s_library = Tree.SelectedNode;
                 }
-                return string.Join(",", library.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                Tree.SelectedNode = s_library;
+                Field<ToolStripMenuItem>(W, "addBookToolStripMenuItem").PerformClick();
+                Tree.SelectedNode.EndEdit(false);
+                return Tree.SelectedNode.Text;
             });
         }
 
@@ -132,13 +132,20 @@ namespace telraLor.Tests
             return shown.GetType().Name;
         }
 
-        /// <summary>Calibrate in the calibration dialog: the dialog that shows next.</summary>
+        /// <summary>
+        /// Calibrate in the calibration dialog: the dialog that shows next, or the calibration
+        /// dialog with the reason it stays ("dialog|status|message boxes"), then cancelled.
+        /// </summary>
         public string Calibrate()
         {
-            Click(Open<ForceDeviceCalibrationDlg>(), "okButton");
-            StandardsAverageDlg dlg = Open<StandardsAverageDlg>();
-            Ready(dlg);
-            return dlg.GetType().Name + "|" + MessageBoxes;
+            ForceDeviceCalibrationDlg calibration = Open<ForceDeviceCalibrationDlg>();
+            Click(calibration, "okButton");
+            Form next = Open<Form>(f => f is StandardsAverageDlg || f == calibration && Field<Label>(f, "statusLabel").Text == "Not connected");
+            if (next is StandardsAverageDlg)
+                Ready((StandardsAverageDlg)next);
+            else
+                Click(calibration, "cancelButton");
+            return next.GetType().Name + "|" + (next == calibration ? Field<Label>(next, "statusLabel").Text : "") + "|" + MessageBoxes;
         }
 
         /// <summary>
@@ -186,11 +193,11 @@ namespace telraLor.Tests
         /// The global preference for calibration intervals, as Admin saves it; the open Standards
         /// window takes it as when it is loaded.
         /// </summary>
-        public void CalibrationInterval(bool on)
+        public void CalibrationInterval(bool on, int hours)
         {
             GlobalPreference prefs = ChromaDatabase.GlobalChromaDatabase.GetGlobalPreference();
             prefs.AllowCalibrationInterval = on;
-            prefs.CalibrationInterval = 24;
+            prefs.CalibrationInterval = hours;
             ChromaDatabase.GlobalChromaDatabase.UpdateGlobalPreference(prefs);
             Standards();
             typeof(StandardsWindow).GetField("m_globalPrefs", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
@@ -312,23 +319,13 @@ namespace telraLor.Tests
             Assert.Equal("WPA2", _service.Instrument.GetProperty("DeviceWiFiSecurityMode"));
         }
 
-        [Fact]
-        public void TwoBooksSentFromStandardsAreListedInThePantoneOnlyManager()
+        /// <summary>The Pantone-only colour book manager's rows and status line, as it opens.</summary>
+        private string BookManager()
         {
-            string[] books = _p.Call<SpectroDensSide>("NewBooks", 2).Split(',');
-            Assert.Equal(new[] { "New Color Book", "New Color Book(1)" }, books);
-            foreach (string book in books)
-            {
-                Assert.Equal("StandardsAverageDlg", _p.Call<SpectroDensSide>("OpenAddColor", book));
-                _p.Call<SpectroDensSide>("SaveColor", "Ink", "50 10 10");
-                Assert.Equal(book + " was saved to the instrument.", _p.Call<SpectroDensSide>("ExportToInstrument", book));
-            }
             _p.Call<SpectroDensSide>("GoHome");
             try
             {
-                // The instrument keeps 15 characters of a book's name.
-                Assert.Equal("Spot colours coated|MasterResources,Spot colours uncoated|MasterResources,New Color Book|SpectroDens,New Color Book(|SpectroDens;Connected: SD-204711",
-                    _p.Call<PantoneSide>("OpenBookManager"));
+                return _p.Call<PantoneSide>("OpenBookManager");
             }
             finally
             {
@@ -337,9 +334,25 @@ namespace telraLor.Tests
         }
 
         [Fact]
+        public void TwoBooksSentFromStandardsAreListedInThePantoneOnlyManager()
+        {
+            const string shipped = "Spot colours coated|MasterResources,Spot colours uncoated|MasterResources";
+            Assert.Equal(shipped + ";Connected: SD-204711", BookManager());
+            foreach (string book in new[] { "New Color Book", "New Color Book(1)" })
+            {
+                Assert.Equal(book, _p.Call<SpectroDensSide>("NewBook", book == "New Color Book"));
+                Assert.Equal("StandardsAverageDlg", _p.Call<SpectroDensSide>("OpenAddColor", book));
+                _p.Call<SpectroDensSide>("SaveColor", "Ink", "50 10 10");
+                Assert.Equal(book + " was saved to the instrument.", _p.Call<SpectroDensSide>("ExportToInstrument", book));
+            }
+            // The instrument keeps 15 characters of a book's name.
+            Assert.Equal(shipped + ",New Color Book|SpectroDens,New Color Book(|SpectroDens;Connected: SD-204711", BookManager());
+        }
+
+        [Fact]
         public void AReadingOfTheSpectroDensIsTakenIntoANewColour()
         {
-            string book = _p.Call<SpectroDensSide>("NewBooks", 1);
+            string book = _p.Call<SpectroDensSide>("NewBook", true);
             Assert.Equal("StandardsAverageDlg", _p.Call<SpectroDensSide>("OpenAddColor", book));
             _service.Command("measure " + Tile("Green"));
 
@@ -353,19 +366,26 @@ namespace telraLor.Tests
         [Fact]
         public void ADueCalibrationIsDoneOnTheInstrumentAndNotAskedAgainWithinItsInterval()
         {
-            string book = _p.Call<SpectroDensSide>("NewBooks", 1);
-            _p.Call<SpectroDensSide>("CalibrationInterval", true);
+            string book = _p.Call<SpectroDensSide>("NewBook", true);
+            _p.Call<SpectroDensSide>("CalibrationInterval", true, 24);
             try
             {
                 Assert.Equal("ForceDeviceCalibrationDlg", _p.Call<SpectroDensSide>("OpenAddColor", book));
-                Assert.Equal("StandardsAverageDlg|", _p.Call<SpectroDensSide>("Calibrate"));
+                Assert.Equal("StandardsAverageDlg||", _p.Call<SpectroDensSide>("Calibrate"));
                 _p.Call<SpectroDensSide>("SaveColor", "", null);
                 Assert.Equal("StandardsAverageDlg", _p.Call<SpectroDensSide>("OpenAddColor", book));
+                _p.Call<SpectroDensSide>("SaveColor", "", null);
+
+                // Due at once, and the instrument unplugged before Calibrate: the dialog stays.
+                _p.Call<SpectroDensSide>("CalibrationInterval", true, 0);
+                Assert.Equal("ForceDeviceCalibrationDlg", _p.Call<SpectroDensSide>("OpenAddColor", book));
+                _service.Stop();
+                Assert.Equal("ForceDeviceCalibrationDlg|Not connected|", _p.Call<SpectroDensSide>("Calibrate"));
                 _p.Call<SpectroDensSide>("SaveColor", "", null);
             }
             finally
             {
-                _p.Call<SpectroDensSide>("CalibrationInterval", false);
+                _p.Call<SpectroDensSide>("CalibrationInterval", false, 24);
             }
         }
     }
