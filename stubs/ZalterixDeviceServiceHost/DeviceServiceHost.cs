@@ -7,6 +7,7 @@
 //   ZalterixDeviceServiceHost.exe [--port N] [--instrument]     runs the service
 //   ZalterixDeviceServiceHost.exe [--port N] measure FILE       the instrument takes a reading
 //   ZalterixDeviceServiceHost.exe [--port N] spectrocheck on|off  puts it on (off) its SpectroCheck
+//   ZalterixDeviceServiceHost.exe [--port N] unplug|plug         takes it off (puts it on) USB
 //
 // The last two ask the running service (request INSTRUMENT); while it runs, the same commands
 // may be typed on its standard input.
@@ -40,8 +41,13 @@ namespace ZalterixDeviceServiceHost
             }
         }
 
-        /// <summary>The attached instrument, or null.</summary>
+        /// <summary>The simulated instrument, or null.</summary>
         public SimulatedSpectroDens Instrument { get; }
+
+        private bool unplugged_;
+
+        /// <summary>True while the instrument is on USB.</summary>
+        private bool Attached => Instrument != null && !unplugged_;
 
         public void Start(int port)
         {
@@ -68,7 +74,7 @@ namespace ZalterixDeviceServiceHost
             }
         }
 
-        /// <summary>A command to the instrument ("measure FILE", "spectrocheck on|off"); its answer.</summary>
+        /// <summary>A command to the instrument ("measure FILE", "spectrocheck on|off", "unplug", "plug"); its answer.</summary>
         public string Command(string line)
         {
             string[] words = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
@@ -78,12 +84,26 @@ namespace ZalterixDeviceServiceHost
             {
                 switch (words.Length > 0 ? words[0] : "")
                 {
-                    case "measure" when words.Length == 2:
+                    case "measure" when words.Length == 2 && Attached:
                         return Instrument.Measure(words[1]);
-                    case "spectrocheck" when words.Length == 2 && (words[1] == "on" || words[1] == "off"):
+                    case "spectrocheck" when words.Length == 2 && Attached && (words[1] == "on" || words[1] == "off"):
                         return Instrument.PlaceOnSpectroCheck(words[1] == "on");
+                    case "unplug":
+                    case "plug":
+                        // The service reports the instrument removed; the program connects it again
+                        // on its own once it is back.
+                        bool removed = Attached && words[0] == "unplug";
+                        unplugged_ = words[0] == "unplug";
+                        if (removed)
+                            Send(ServiceProtocol.Join("MSG", "SendMessage", "PnPRemove", ""));
+                        return unplugged_ ? "Instrument unplugged." : "Instrument plugged in.";
+                    case "measure":
+                    case "spectrocheck":
+                        if (!Attached)
+                            return "The instrument is unplugged.";
+                        goto default;
                     default:
-                        return "Commands: measure FILE | spectrocheck on|off";
+                        return "Commands: measure FILE | spectrocheck on|off | unplug | plug";
                 }
             }
             catch (Exception e) when (e is IOException || e is FormatException || e is UnauthorizedAccessException)
@@ -179,11 +199,11 @@ namespace ZalterixDeviceServiceHost
                     return "true";
                 case "CONNECT":
                 case "GETUSBCONNECTED":
-                    return Instrument != null ? "true" : "false";
+                    return Attached ? "true" : "false";
                 case "INSTRUMENT":
                     return Command(name);
             }
-            if (Instrument == null)
+            if (!Attached)
                 return command == "GETVALUES" ? "" : NoInstrument;
             switch (command)
             {

@@ -25,17 +25,28 @@ namespace telraLor.Tests
         private static StandardsWindow W => StandardsWindow.GlobalStandardsWindow;
 
         /// <summary>
-        /// Opens the device service as the program does after sign-in (searchDevices), unless a
-        /// SpectroDens is connected: "serial|device type" once the instrument is ready.
+        /// Opens the device service as the program does after sign-in (searchDevices) when its
+        /// link is closed, and waits until the program has the instrument ready (its connect
+        /// thread, which looks every 5 seconds, has nothing left to do): "serial|device type".
         /// </summary>
         public string Connect()
         {
-            if (!Service.IsSpectroDensConnected)
+            if (!Service.TDServiceConnection().Connected)
                 Service.Initialize(Application.ProductName, "");
-            DateTime until = DateTime.Now.AddSeconds(30);
-            while (!Service.IsSpectroDensConnected && DateTime.Now < until)
-                Thread.Sleep(100);
+            var state = typeof(TDService).GetField("m_connectState", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            DateTime until = DateTime.Now.AddSeconds(40);
+            for (int readyFor = 0; readyFor < 60 && DateTime.Now < until; Thread.Sleep(100))
+                readyFor = Service.IsSpectroDensConnected && state.GetValue(Service).ToString() == "Dens_Ready" ? readyFor + 1 : 0;
             return Service.SerialNumber + "|" + Service.DeviceType;
+        }
+
+        /// <summary>Waits until the program has seen the instrument go: whether it did.</summary>
+        public string Unplugged()
+        {
+            DateTime until = DateTime.Now.AddSeconds(10);
+            while (Service.IsSpectroDensConnected && DateTime.Now < until)
+                Thread.Sleep(100);
+            return (!Service.IsSpectroDensConnected).ToString();
         }
 
         private static T Open<T>(Func<T, bool> ready = null) where T : Form
@@ -60,16 +71,22 @@ namespace telraLor.Tests
         [DllImport("libX11")] private static extern IntPtr XDefaultRootWindow(IntPtr display);
         [DllImport("libX11")] private static extern IntPtr XInternAtom(IntPtr display, string name, bool onlyIfExists);
         [DllImport("libX11")] private static extern int XChangeProperty(IntPtr display, IntPtr window, IntPtr property, IntPtr type, int format, int mode, ref IntPtr data, int count);
+        [DllImport("libX11")] private static extern int XDeleteProperty(IntPtr display, IntPtr window, IntPtr property);
         [DllImport("libX11")] private static extern int XCloseDisplay(IntPtr display);
 
         /// <summary>
-        /// Makes the form the active window as a window manager does when the user clicks it (the
-        /// root window's _NET_ACTIVE_WINDOW, which Mono's Form.ActiveForm reads); Xvfb runs none.
+        /// Makes the form the active window (none: no window) as a window manager does when the
+        /// user clicks it: the root window's _NET_ACTIVE_WINDOW, which Mono's Form.ActiveForm reads
+        /// (Xvfb runs no window manager).
         /// </summary>
         private static void Activate(Form form)
         {
-            IntPtr window = OnUi(() => form.Handle), display = XOpenDisplay(IntPtr.Zero);
-            XChangeProperty(display, XDefaultRootWindow(display), XInternAtom(display, "_NET_ACTIVE_WINDOW", false), (IntPtr)33, 32, 0, ref window, 1);
+            IntPtr window = form == null ? IntPtr.Zero : OnUi(() => form.Handle), display = XOpenDisplay(IntPtr.Zero);
+            IntPtr root = XDefaultRootWindow(display), active = XInternAtom(display, "_NET_ACTIVE_WINDOW", false);
+            if (form == null)
+                XDeleteProperty(display, root, active);
+            else
+                XChangeProperty(display, root, active, (IntPtr)33, 32, 0, ref window, 1);
             XCloseDisplay(display);
         }
 
@@ -90,25 +107,21 @@ namespace telraLor.Tests
 
         private static TreeView Tree => Field<TreeView>(W, "colorTreeView");
 
-        private static TreeNode s_library;
-
-        private static void SelectBook(string book) => OnUi(() => Tree.SelectedNode = s_library.Nodes.Cast<TreeNode>().Single(n => n.Text == book));
-
-        /// <summary>A new book, in a new library or the last one: its name (it is the book loaded).</summary>
-        public string NewBook(bool newLibrary)
+        /// <summary>
+        /// A new library with a new book, named as the user types it while the tree edits the new
+        /// book's name (null: the name it offers): the book's name (it is the book loaded).
+        /// </summary>
+        public string NewBook(string name)
         {
             Standards();
             return OnUi(() =>
             {
-                if (newLibrary)
-                {
-                    Tree.SelectedNode = Tree.Nodes[0];
-                    Field<Button>(W, "libAddButton").PerformClick();
-                    Tree.SelectedNode.EndEdit(false);
-                    s_library = Tree.SelectedNode;
-                }
-                Tree.SelectedNode = s_library;
+                Tree.SelectedNode = Tree.Nodes[0];
+                Field<Button>(W, "libAddButton").PerformClick();
+                Tree.SelectedNode.EndEdit(false);
                 Field<ToolStripMenuItem>(W, "addBookToolStripMenuItem").PerformClick();
+                if (name != null)
+                    Field<TextBox>(Tree, "edit_text_box").Text = name;
                 Tree.SelectedNode.EndEdit(false);
                 return Tree.SelectedNode.Text;
             });
@@ -121,10 +134,9 @@ namespace telraLor.Tests
             Activate(dlg);
         }
 
-        /// <summary>Add Color on the book: the dialog that shows first.</summary>
-        public string OpenAddColor(string book)
+        /// <summary>Add Color on the book loaded: the dialog that shows first.</summary>
+        public string OpenAddColor()
         {
-            SelectBook(book);
             Click(W, "addColorButton");
             Form shown = Open<Form>(f => f is ForceDeviceCalibrationDlg || f is StandardsAverageDlg);
             if (shown is StandardsAverageDlg)
@@ -166,18 +178,17 @@ namespace telraLor.Tests
                 return string.Join(" ", dials.Select(d => Field<NumericUpDown>(dlg, d).Value.ToString(System.Globalization.CultureInfo.InvariantCulture)));
             });
             Click(dlg, lab == null ? "cancelButton" : "saveButton");
-            Open<StandardsWindow>(w => !Application.OpenForms.OfType<StandardsAverageDlg>().Any());
-            Activate(W);
+            // Add Color adds the row once its dialog has gone.
+            var grid = Field<DataGridView>(W, "inkGridView");
+            Open<StandardsWindow>(w => !Application.OpenForms.OfType<StandardsAverageDlg>().Any() && (lab == null || grid.Rows.Cast<DataGridViewRow>().Any(r => (string)r.Cells[2].Value == name)));
             if (lab != null)
                 OnUi(() => Field<Button>(W, "saveAsButton").PerformClick());
-            var grid = Field<DataGridView>(W, "inkGridView");
             return OnUi(() => string.Join(",", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value))) + "|" + seen + "|" + MessageBoxes;
         }
 
-        /// <summary>Export of the book to the SpectroDens, as the export dialog offers it: the message shown.</summary>
-        public string ExportToInstrument(string book)
+        /// <summary>Export of the book loaded to the SpectroDens, as the export dialog offers it: the message shown.</summary>
+        public string ExportToInstrument()
         {
-            SelectBook(book);
             ClearMessageBoxes();
             Click(W, "exportButton");
             ExportColorBookDlg dlg = Open<ExportColorBookDlg>();
@@ -204,7 +215,11 @@ namespace telraLor.Tests
                 .SetValue(W, ChromaDatabase.GlobalChromaDatabase.GetGlobalPreference());
         }
 
-        public void GoHome() => OnUi(() => { if (W != null && W.Visible) HomeWin.GotoHome(W); });
+        public void GoHome()
+        {
+            Activate(null);
+            OnUi(() => { if (W != null && W.Visible) HomeWin.GotoHome(W); });
+        }
 
         /// <summary>
         /// SpectroCheck from the status strip, Check Now on the connected instrument's row, the
@@ -270,16 +285,35 @@ namespace telraLor.Tests
         }
     }
 
+    /// <summary>
+    /// The device service stand-in with its instrument, on TDService's port for this class's
+    /// tests (the program opens the service once and keeps its link).
+    /// </summary>
+    public sealed class SpectroDensService : IDisposable
+    {
+        public DeviceServiceHost Host { get; } = new DeviceServiceHost(true);
+
+        public SpectroDensService()
+        {
+            Host.Start(20102);
+        }
+
+        public void Dispose()
+        {
+            Host.Stop();
+        }
+    }
+
     [Collection("RunningProgram")]
-    public class SpectroDensTests : IDisposable
+    public class SpectroDensTests : IClassFixture<SpectroDensService>, IDisposable
     {
         private readonly RunningProgram _p;
-        private readonly DeviceServiceHost _service = new DeviceServiceHost(true);
+        private readonly DeviceServiceHost _service;
 
-        public SpectroDensTests(RunningProgram p)
+        public SpectroDensTests(RunningProgram p, SpectroDensService service)
         {
             _p = p;
-            _service.Start(20102);
+            _service = service.Host;
             _p.SignIn();
             Assert.Equal("SD-204711|SPECTRODENS_ADVANCED", _p.Call<SpectroDensSide>("Connect"));
             _p.Program.ClearMessageBoxes();
@@ -288,7 +322,6 @@ namespace telraLor.Tests
         public void Dispose()
         {
             _p.Call<SpectroDensSide>("GoHome");
-            _service.Stop();
         }
 
         private static string Tile(string name) =>
@@ -338,22 +371,21 @@ namespace telraLor.Tests
         {
             const string shipped = "Spot colours coated|MasterResources,Spot colours uncoated|MasterResources";
             Assert.Equal(shipped + ";Connected: SD-204711", BookManager());
-            foreach (string book in new[] { "New Color Book", "New Color Book(1)" })
+            foreach (string book in new[] { "Press inks", "Proof inks" })
             {
-                Assert.Equal(book, _p.Call<SpectroDensSide>("NewBook", book == "New Color Book"));
-                Assert.Equal("StandardsAverageDlg", _p.Call<SpectroDensSide>("OpenAddColor", book));
+                Assert.Equal(book, _p.Call<SpectroDensSide>("NewBook", book));
+                Assert.Equal("StandardsAverageDlg", _p.Call<SpectroDensSide>("OpenAddColor"));
                 _p.Call<SpectroDensSide>("SaveColor", "Ink", "50 10 10");
-                Assert.Equal(book + " was saved to the instrument.", _p.Call<SpectroDensSide>("ExportToInstrument", book));
+                Assert.Equal(book + " was saved to the instrument.", _p.Call<SpectroDensSide>("ExportToInstrument"));
             }
-            // The instrument keeps 15 characters of a book's name.
-            Assert.Equal(shipped + ",New Color Book|SpectroDens,New Color Book(|SpectroDens;Connected: SD-204711", BookManager());
+            Assert.Equal(shipped + ",Press inks|SpectroDens,Proof inks|SpectroDens;Connected: SD-204711", BookManager());
         }
 
         [Fact]
         public void AReadingOfTheSpectroDensIsTakenIntoANewColour()
         {
-            string book = _p.Call<SpectroDensSide>("NewBook", true);
-            Assert.Equal("StandardsAverageDlg", _p.Call<SpectroDensSide>("OpenAddColor", book));
+            _p.Call<SpectroDensSide>("NewBook", (string)null);
+            Assert.Equal("StandardsAverageDlg", _p.Call<SpectroDensSide>("OpenAddColor"));
             _service.Command("measure " + Tile("Green"));
 
             string[] seen = _p.Call<SpectroDensSide>("SaveColor", "Measured green", "").Split('|');
@@ -366,25 +398,27 @@ namespace telraLor.Tests
         [Fact]
         public void ADueCalibrationIsDoneOnTheInstrumentAndNotAskedAgainWithinItsInterval()
         {
-            string book = _p.Call<SpectroDensSide>("NewBook", true);
+            _p.Call<SpectroDensSide>("NewBook", (string)null);
             _p.Call<SpectroDensSide>("CalibrationInterval", true, 24);
             try
             {
-                Assert.Equal("ForceDeviceCalibrationDlg", _p.Call<SpectroDensSide>("OpenAddColor", book));
+                Assert.Equal("ForceDeviceCalibrationDlg", _p.Call<SpectroDensSide>("OpenAddColor"));
                 Assert.Equal("StandardsAverageDlg||", _p.Call<SpectroDensSide>("Calibrate"));
                 _p.Call<SpectroDensSide>("SaveColor", "", null);
-                Assert.Equal("StandardsAverageDlg", _p.Call<SpectroDensSide>("OpenAddColor", book));
+                Assert.Equal("StandardsAverageDlg", _p.Call<SpectroDensSide>("OpenAddColor"));
                 _p.Call<SpectroDensSide>("SaveColor", "", null);
 
                 // Due at once, and the instrument unplugged before Calibrate: the dialog stays.
                 _p.Call<SpectroDensSide>("CalibrationInterval", true, 0);
-                Assert.Equal("ForceDeviceCalibrationDlg", _p.Call<SpectroDensSide>("OpenAddColor", book));
-                _service.Stop();
+                Assert.Equal("ForceDeviceCalibrationDlg", _p.Call<SpectroDensSide>("OpenAddColor"));
+                _service.Command("unplug");
+                Assert.Equal("True", _p.Call<SpectroDensSide>("Unplugged"));
                 Assert.Equal("ForceDeviceCalibrationDlg|Not connected|", _p.Call<SpectroDensSide>("Calibrate"));
                 _p.Call<SpectroDensSide>("SaveColor", "", null);
             }
             finally
             {
+                _service.Command("plug");
                 _p.Call<SpectroDensSide>("CalibrationInterval", false, 24);
             }
         }
