@@ -29,12 +29,18 @@ namespace telraLor.Tests
         }
 
         /// <summary>
-        /// The Query list's Edit and Delete, then (Add) the query builder's Edit Output Fields, an
-        /// icon button whose text is painted in its back colour: "name:its image shows a mark:the
-        /// text lies whole beside the image" each.
+        /// Spec's Add, the Query list's Edit and Delete, then (Add) the query builder's Edit Output
+        /// Fields, an icon button whose text is painted in its back colour: "name:its image shows a
+        /// mark:the text lies whole beside the image" each.
         /// </summary>
         public string IconButtons()
         {
+            Form spec = OpenModule("Spec");
+            Button add = OnUi(() =>
+            {
+                HomeWin.GotoHome(spec);
+                return Field<Button>(spec, "jobAddButton");
+            });
             OpenModule("Query");
             Home.BeginInvoke((Action)(() => Field<Button>(QueryWindow.GlobalQueryWindow, "AddQueryButton").PerformClick()));
             QueryBuilderWindow builder = null;
@@ -42,7 +48,7 @@ namespace telraLor.Tests
                 builder = OnUi(() => Application.OpenForms.OfType<QueryBuilderWindow>().LastOrDefault(f => f.Visible));
             return OnUi(() =>
             {
-                var buttons = new[] { Field<Button>(QueryWindow.GlobalQueryWindow, "EditQueryButton"), Field<Button>(QueryWindow.GlobalQueryWindow, "DelQueryButton"), Field<Button>(builder, "editOutputFieldsButton") };
+                var buttons = new[] { add, Field<Button>(QueryWindow.GlobalQueryWindow, "EditQueryButton"), Field<Button>(QueryWindow.GlobalQueryWindow, "DelQueryButton"), Field<Button>(builder, "editOutputFieldsButton") };
                 string seen = string.Join(",", buttons.Select(b =>
                 {
                     using (var image = new Bitmap(b.Image))
@@ -93,10 +99,10 @@ namespace telraLor.Tests
         }
 
         [Fact]
-        public void QueryIconButtonsShowTheirMarkBesideTheirText()
+        public void IconButtonsShowTheirMarkBesideTheirText()
         {
             _p.SignIn();
-            Assert.Equal("EditQueryButton:True:True,DelQueryButton:True:True,editOutputFieldsButton:True:True", _p.Call<ScreenTextSide>("IconButtons"));
+            Assert.Equal("jobAddButton:True:True,EditQueryButton:True:True,DelQueryButton:True:True,editOutputFieldsButton:True:True", _p.Call<ScreenTextSide>("IconButtons"));
         }
     }
 }
