@@ -283,6 +283,41 @@ namespace telraLor.Tests
             Close(dlg);
             return seen + "|" + MessageBoxes;
         }
+
+        /// <summary>
+        /// The Wi-Fi settings with a secured network chosen, in automatic and then manual
+        /// addressing: each shown field that is cut by its group, touches another control or does
+        /// not stand on its label's line right of it (comma between; "|" between the modes).
+        /// </summary>
+        public string WiFiSettingsLayout()
+        {
+            FromStatusStrip("SpectroDens Wi-Fi");
+            SpectroDensWiFiDlg dlg = Open<SpectroDensWiFiDlg>();
+            Click(dlg, "settingsButton");
+            Form settings = Open<SpectroDensWiFiSettingsDlg>();
+            string[] pairs = { "label4 networkTypeComboBox", "label1 configIpComboBox", "m_lblIPAddress staticIPEditBox dynamicIPlabel",
+                "subnetLabel subnetEditBox dynamicSubnetLabel", "m_lblSSID ssidComboBox", "passwordLabel passwordEditBox" };
+            string seen = OnUi(() =>
+            {
+                Field<ComboBox>(settings, "ssidComboBox").SelectedItem = "Print room";
+                return string.Join("|", new[] { 0, 1 }.Select(mode =>
+                {
+                    Field<ComboBox>(settings, "configIpComboBox").SelectedIndex = mode;
+                    return string.Join(",", pairs.Select(p => p.Split(' ')).SelectMany(p => p.Skip(1).Select(n => Field<Control>(settings, n))
+                        .Where(f => f.Visible).Where(f =>
+                        {
+                            Control label = Field<Control>(settings, p[0]), box = f.Parent;
+                            bool apart = box.Controls.Cast<Control>().All(c => c == f || !c.Visible || !c.Bounds.IntersectsWith(f.Bounds));
+                            return !(label.Visible && label.Parent == box && box.ClientRectangle.Contains(f.Bounds) && apart &&
+                                f.Left > label.Right && Math.Abs(f.Top + f.Height / 2 - label.Top - label.Height / 2) <= 4);
+                        }).Select(f => f.Name)));
+                }));
+            });
+            Click(settings, "cancelButton");
+            Open<SpectroDensWiFiDlg>(d => !Application.OpenForms.OfType<SpectroDensWiFiSettingsDlg>().Any());
+            Close(dlg);
+            return seen;
+        }
     }
 
     /// <summary>
@@ -350,6 +385,14 @@ namespace telraLor.Tests
             Assert.Equal("Connected via USB|||" + networks + "|", _p.Call<SpectroDensSide>("SetWiFi", "Print room", "secret"));
             Assert.Equal("Connected via USB|Print room|secret|Print room,Press hall,Visitors|", _p.Call<SpectroDensSide>("SetWiFi", "", ""));
             Assert.Equal("WPA2", _service.Instrument.GetProperty("DeviceWiFiSecurityMode"));
+        }
+
+        [Fact]
+        public void TheWiFiSettingsShowEachFieldWholeBesideItsLabel()
+        {
+            // The subnet and IP values lay above their labels, the SSID label alone under its
+            // network menu, the static IP box beside the addressing menu.
+            Assert.Equal("|", _p.Call<SpectroDensSide>("WiFiSettingsLayout"));
         }
 
         /// <summary>The Pantone-only colour book manager's rows and status line, as it opens.</summary>
