@@ -163,6 +163,9 @@ namespace telraLor.Tests
                 + "|" + string.Join(",", job.ColorBar.Patches.Select(p => p.PatchType).Distinct());
         });
 
+        /// <summary>The solids table's L*a*b* of its first patch (C): "L a b|message boxes".</summary>
+        public string FirstPatch() => OnUi(() => Table("solidsTabControl1", "solidsTablePanel1").Rows[0].Cells[6].Value + "|" + MessageBoxes);
+
         /// <summary>The run window's controls and grid columns that show a placeholder text.</summary>
         public string Placeholders() => OnUi(() => ScreenTextSide.FindPlaceholders(Run));
 

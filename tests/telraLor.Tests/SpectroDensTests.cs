@@ -90,6 +90,9 @@ namespace telraLor.Tests
             XCloseDisplay(display);
         }
 
+        /// <summary>Makes the Press run window the active window, as the user's click does.</summary>
+        public void ActivatePressRun() => Activate(OnUi(() => Application.OpenForms.OfType<PressRunWindow>().First()));
+
         /// <summary>The Standards window, opened from the home panel when it is not open.</summary>
         private static Form Standards() =>
             OnUi(() => Application.OpenForms.OfType<StandardsWindow>().FirstOrDefault(f => f.Visible)) ?? OpenModule("Standards");
@@ -436,6 +439,22 @@ namespace telraLor.Tests
             Assert.Equal("Measured green", seen[0]);
             Assert.Equal(new[] { green.L, green.a, green.b }.Select(v => Math.Round(v, 2)), seen[1].Split(' ').Select(v => Math.Round(double.Parse(v, CultureInfo.InvariantCulture), 2)));
             Assert.Equal("", seen[2]);
+        }
+
+        [Fact]
+        public void AReadingOfTheSpectroDensLandsInThePressRun()
+        {
+            Assert.Equal("", _p.Call<PressRunSide>("Start", "SpectroDens run", StartSide.ClosedPort(), false, false));
+            _p.Call<SpectroDensSide>("ActivatePressRun");
+            // The paper first, then cyan's patch.
+            _service.Command("measure " + Tile("White"));
+            Thread.Sleep(500);
+            _service.Command("measure " + Tile("Cyan"));
+            Thread.Sleep(500);
+            string seen = _p.Call<PressRunSide>("FirstPatch");
+            _p.Call<PressRunSide>("SaveAndClose");
+            Lab cyan = ColorTransform.RemissionToLab(new Remission { Values = SimulatedSpectroDens.ReadSpectrum(Tile("Cyan")) }, IlluminantType.D50, ObserverType.CIE_1931);
+            Assert.Equal(string.Join(" ", new[] { cyan.L, cyan.a, cyan.b }.Select(v => v.ToString("F2", CultureInfo.InvariantCulture))) + "|", seen);
         }
 
         [Fact]
