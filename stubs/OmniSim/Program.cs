@@ -51,7 +51,7 @@ namespace OmniSim
                     return Send(baseUrl + "connected");
                 case "measure" when arguments.Count >= 2:
                     var condition = arguments.Count >= 3 ? arguments[2].ToLowerInvariant() : "m0";
-                    var ref31 = Ref31(ReadSample(arguments[1]));
+                    var ref31 = ReadRef31(arguments[1]);
                     var values = string.Join(",", ref31.Select(v => v.ToString("R", CultureInfo.InvariantCulture)));
                     return Send(baseUrl + "send/" + condition + "?ref31=" + values);
                 default:
@@ -59,6 +59,12 @@ namespace OmniSim
                     return 2;
             }
         }
+
+        /// <summary>
+        /// The reading a sample file gives: its reflectance at 400, 410 ... 700 nm (the device
+        /// service stand-in's SpectroDens reads its files so too).
+        /// </summary>
+        public static double[] ReadRef31(string path) => Ref31(ReadSample(path));
 
         /// <summary>
         /// Wavelength and reflectance pairs of the sample, sorted by wavelength.

@@ -29,8 +29,8 @@ namespace ZalterixDeviceServiceHost
         public const string NoInstrument = "Error: 0x00001011\r\nDescription: Device not connected.";
 
         private TcpListener listener_;
-        private readonly List<TcpClient> clients_ = new List<TcpClient>();
-        private readonly List<StreamWriter> writers_ = new List<StreamWriter>();
+        /// <summary>The linked clients, each with the writer of its link.</summary>
+        private readonly Dictionary<TcpClient, StreamWriter> clients_ = new Dictionary<TcpClient, StreamWriter>();
 
         public DeviceServiceHost(bool instrument = false)
         {
@@ -67,10 +67,9 @@ namespace ZalterixDeviceServiceHost
             listener_.Stop();
             lock (clients_)
             {
-                foreach (TcpClient client in clients_)
+                foreach (TcpClient client in clients_.Keys)
                     client.Close();
                 clients_.Clear();
-                writers_.Clear();
             }
         }
 
@@ -116,7 +115,7 @@ namespace ZalterixDeviceServiceHost
         {
             lock (clients_)
             {
-                foreach (StreamWriter writer in writers_)
+                foreach (StreamWriter writer in clients_.Values)
                 {
                     try
                     {
@@ -148,19 +147,15 @@ namespace ZalterixDeviceServiceHost
 
         private void Serve(TcpClient client)
         {
-            StreamWriter writer = null;
             try
             {
                 using (client)
                 {
                     NetworkStream stream = client.GetStream();
                     StreamReader reader = new StreamReader(stream, Encoding.UTF8);
-                    writer = new StreamWriter(stream, new UTF8Encoding(false)) { AutoFlush = true, NewLine = "\n" };
+                    var writer = new StreamWriter(stream, new UTF8Encoding(false)) { AutoFlush = true, NewLine = "\n" };
                     lock (clients_)
-                    {
-                        clients_.Add(client);
-                        writers_.Add(writer);
-                    }
+                        clients_[client] = writer;
                     string line;
                     while ((line = reader.ReadLine()) != null)
                     {
@@ -184,10 +179,7 @@ namespace ZalterixDeviceServiceHost
                 // client gone
             }
             lock (clients_)
-            {
                 clients_.Remove(client);
-                writers_.Remove(writer);
-            }
         }
 
         private string Answer(string command, string name, string value)

@@ -229,23 +229,9 @@ namespace ZalterixDeviceServiceHost
             ColorTransform.RemissionToLab(new Remission { Values = ref31 }, IlluminantType.D50, ObserverType.CIE_1931);
 
         /// <summary>
-        /// A spectrum in OmniSim's format: "wavelength value" a line ('#' starts a comment),
-        /// interpolated to 400..700 nm by 10 nm.
+        /// A spectrum in OmniSim's format ("wavelength value" a line), read as OmniSim reads it:
+        /// 400..700 nm by 10 nm.
         /// </summary>
-        public static double[] ReadSpectrum(string path)
-        {
-            var sample = new SortedList<double, double>();
-            foreach (string line in File.ReadAllLines(path))
-            {
-                string text = line.Trim();
-                if (text.Length == 0 || text.StartsWith("#"))
-                    continue;
-                string[] parts = text.Split(new[] { ' ', '\t', ',', ';' }, StringSplitOptions.RemoveEmptyEntries);
-                sample[double.Parse(parts[0], CultureInfo.InvariantCulture)] = double.Parse(parts[1], CultureInfo.InvariantCulture);
-            }
-            if (sample.Count == 0)
-                throw new InvalidDataException("The sample holds no spectrum: " + path);
-            return new Remission(sample.Values.ToArray(), sample.Keys.ToArray()).Values;
-        }
+        public static double[] ReadSpectrum(string path) => OmniSim.Program.ReadRef31(path);
     }
 }
