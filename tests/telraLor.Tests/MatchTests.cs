@@ -166,6 +166,24 @@ namespace telraLor.Tests
             return WaitFor(() => Application.OpenForms.OfType<SpotMeasureDlg>().FirstOrDefault(f => f.Visible));
         }
 
+        /// <summary>
+        /// Stores the job, runs it from the Match list and measures a first set (the paper, then a
+        /// red and a blue reading): the job's id, the Match window, the run window, its main panel
+        /// and the OmniSim address.
+        /// </summary>
+        private (int id, Form match, SpotMeasureDlg measure, Control main, string url) MeasuredRun(string name, int port)
+        {
+            ClearMessageBoxes();
+            int id = OnUi(() => StoredJob(name).Id);
+            string url = OnUi(() => OmniSim(port));
+            Form match = OpenModule("Match");
+            SpotMeasureDlg measure = Run(match, name);
+            var main = OnUi(() => Field<Control>(measure, "spotMeasureMainPanel1"));
+            AddSet(main, url);
+            Measure(main, url, 0.7);
+            return (id, match, measure, main, url);
+        }
+
         private static string Sets(Job job) => string.Join(";", job.Sets.Select(set => string.Join(" ", set.StandardSet
             .Select(std => (std.ObjectType == ColorObjectType.Substrate ? "paper" : std.Name) + ":" + string.Join(",", std.DrawDownValues.Select(d => ColorLib.Ref31ToLab(d.Ref31.Values, IlluminantType.D50, ObserverType.CIE_1931)[0].ToString("F1", CultureInfo.InvariantCulture)))))));
 
@@ -177,14 +195,7 @@ namespace telraLor.Tests
         /// </summary>
         public string RunTwoSets(string name, int port)
         {
-            ClearMessageBoxes();
-            int id = OnUi(() => StoredJob(name).Id);
-            string url = OnUi(() => OmniSim(port));
-            Form match = OpenModule("Match");
-            SpotMeasureDlg measure = Run(match, name);
-            var main = OnUi(() => Field<Control>(measure, "spotMeasureMainPanel1"));
-            AddSet(main, url);
-            Measure(main, url, 0.7);
+            var (id, match, measure, main, url) = MeasuredRun(name, port);
             AddSet(main, url);
             OnUi(() => Field<Button>(main, "addSampleSetButton").PerformClick());
             Measure(main, url, 0.5);
@@ -205,14 +216,7 @@ namespace telraLor.Tests
         /// </summary>
         public string Details(string name, int port)
         {
-            ClearMessageBoxes();
-            OnUi(() => StoredJob(name));
-            string url = OnUi(() => OmniSim(port));
-            Form match = OpenModule("Match");
-            SpotMeasureDlg measure = Run(match, name);
-            var main = OnUi(() => Field<Control>(measure, "spotMeasureMainPanel1"));
-            AddSet(main, url);
-            Measure(main, url, 0.7);
+            var (_, match, measure, main, _) = MeasuredRun(name, port);
             return OnUi(() =>
             {
                 ClickTab(Field<Control>(main, "tabBar1"), 2);
@@ -281,14 +285,7 @@ namespace telraLor.Tests
         /// </summary>
         public string Report(string name, int port)
         {
-            ClearMessageBoxes();
-            OnUi(() => StoredJob(name));
-            string url = OnUi(() => OmniSim(port));
-            Form match = OpenModule("Match");
-            SpotMeasureDlg measure = Run(match, name);
-            var main = OnUi(() => Field<Control>(measure, "spotMeasureMainPanel1"));
-            AddSet(main, url);
-            Measure(main, url, 0.7);
+            var (_, match, measure, main, url) = MeasuredRun(name, port);
             AddSet(main, url);
             Measure(main, url, 0.5);
             Home.BeginInvoke(new Action(() => Field<Button>(main, "printReportButton").PerformClick()));
@@ -361,14 +358,7 @@ namespace telraLor.Tests
         /// </summary>
         public string RunLayout(string name, int port)
         {
-            ClearMessageBoxes();
-            OnUi(() => StoredJob(name));
-            string url = OnUi(() => OmniSim(port));
-            Form match = OpenModule("Match");
-            SpotMeasureDlg measure = Run(match, name);
-            var main = OnUi(() => Field<Control>(measure, "spotMeasureMainPanel1"));
-            AddSet(main, url);
-            Measure(main, url, 0.7);
+            var (_, match, measure, main, _) = MeasuredRun(name, port);
             return OnUi(() =>
             {
                 ClickTab(Field<Control>(main, "tabBar1"), 1);

@@ -56,6 +56,42 @@ namespace telraLor.Tests
         }
     }
 
+    /// <summary>
+    /// A ColorDrive stand-in on a free port, which Admin's ColorDrive tab is pointed at and
+    /// validates with a brand, printer and location; the reports it stores go to Reports. Dispose
+    /// empties the printer and location again (AdminTests' Validate expects the printer list
+    /// empty), stops the server and deletes the reports.
+    /// </summary>
+    internal sealed class AdminColorDrive : IDisposable
+    {
+        private readonly RunningProgram _p;
+        private readonly global::ColorDriveServer.ColorDriveServer _server;
+        private readonly string _address;
+
+        public AdminColorDrive(RunningProgram p)
+        {
+            _p = p;
+            Directory.CreateDirectory(Reports);
+            _server = new global::ColorDriveServer.ColorDriveServer(Reports);
+            int port = StartSide.ClosedPort();
+            _server.Start(port);
+            _address = "http://127.0.0.1:" + port;
+            Validated = _p.Call<OpenColorWindowSide>("ValidateInAdmin", _address, "Brand=Acme;Printer=Press 4;Location=Plant 1");
+        }
+
+        public string Reports { get; } = Path.Combine(Path.GetTempPath(), "cd-" + Guid.NewGuid().ToString("N"));
+
+        /// <summary>Admin's Validate: its message boxes.</summary>
+        public string Validated { get; }
+
+        public void Dispose()
+        {
+            _p.Call<OpenColorWindowSide>("ValidateInAdmin", _address, "Printer=;Location=");
+            _server.Stop();
+            Directory.Delete(Reports, true);
+        }
+    }
+
     [Collection("RunningProgram")]
     public class OpenColorWindowTests
     {
@@ -70,23 +106,8 @@ namespace telraLor.Tests
         [Fact]
         public void AdminsValidateTellsThatColorDriveApprovedTheNames()
         {
-            string reports = Path.Combine(Path.GetTempPath(), "cd-admin-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(reports);
-            var server = new global::ColorDriveServer.ColorDriveServer(reports);
-            int port = StartSide.ClosedPort();
-            server.Start(port);
-            try
-            {
-                Assert.Equal("The values are approved by ColorDrive.",
-                    _p.Call<OpenColorWindowSide>("ValidateInAdmin", "http://127.0.0.1:" + port, "Brand=Acme;Printer=Press 4;Location=Plant 1"));
-            }
-            finally
-            {
-                // AdminTests' Validate expects the printer list empty.
-                _p.Call<OpenColorWindowSide>("ValidateInAdmin", "http://127.0.0.1:" + port, "Printer=;Location=");
-                server.Stop();
-                Directory.Delete(reports, true);
-            }
+            using (var colorDrive = new AdminColorDrive(_p))
+                Assert.Equal("The values are approved by ColorDrive.", colorDrive.Validated);
         }
     }
 }

@@ -308,15 +308,9 @@ namespace telraLor.Tests
         [Fact]
         public void ColorDriveCalculatesAFinalScoreAndSubmitsTheReport()
         {
-            string reports = Path.Combine(Path.GetTempPath(), "cd-run-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(reports);
-            var server = new global::ColorDriveServer.ColorDriveServer(reports);
-            int port = StartSide.ClosedPort();
-            server.Start(port);
-            try
+            using (var colorDrive = new AdminColorDrive(_p))
             {
-                Assert.Equal("The values are approved by ColorDrive.",
-                    _p.Call<OpenColorWindowSide>("ValidateInAdmin", "http://127.0.0.1:" + port, "Brand=Acme;Printer=Press 4;Location=Plant 1"));
+                Assert.Equal("The values are approved by ColorDrive.", colorDrive.Validated);
                 run("Run ColorDrive", colorDrive: true);
                 _p.Call<PressRunSide>("SelectTab", "colorDrivePage");
                 // Each view is headed by its name in the tab's list.
@@ -326,14 +320,7 @@ namespace telraLor.Tests
                 Assert.Equal("FINAL 43.43|True|", _p.Call<PressRunSide>("ColorDrive", "submitButton"));
                 _p.Call<PressRunSide>("SaveAndClose");
                 // The run's validation (T2a), Calculate's running and final scores (T2a, T2b), Submit (T2c).
-                Assert.Equal("T2a,T2a,T2b,T2c", string.Join(",", Directory.GetFiles(reports).Select(f => Path.GetFileName(f).Split('-')[3]).OrderBy(t => t)));
-            }
-            finally
-            {
-                // AdminTests' Validate expects the printer list empty.
-                _p.Call<OpenColorWindowSide>("ValidateInAdmin", "http://127.0.0.1:" + port, "Printer=;Location=");
-                server.Stop();
-                Directory.Delete(reports, true);
+                Assert.Equal("T2a,T2a,T2b,T2c", string.Join(",", Directory.GetFiles(colorDrive.Reports).Select(f => Path.GetFileName(f).Split('-')[3]).OrderBy(t => t)));
             }
         }
     }
