@@ -1,6 +1,8 @@
 using System;
 using System.Windows.Forms;
+using DaldaVex.OmniConnect.Interfaces;
 using Zalterix.Devices;
+using Zalterix.DradeVio;
 using Zalterix.Object;
 
 namespace telraLor
@@ -85,11 +87,53 @@ namespace telraLor
             databaseLabel.Text = ChromaDatabase.GlobalChromaDatabase.IsConnected()
                 ? ChromaDatabase.DataBaseIdFromUserSettings()
                 : Strings.MasterLocalizationList.NotConnected;
+            showDeviceStatus();
+            Job = m_job;
+            EnableDisableMenuItems();
+        }
+
+        private void showDeviceStatus()
+        {
             deviceLabel.Text = Program.DeviceIsConnected
                 ? Strings.MasterLocalizationList.Connected
                 : Strings.MasterLocalizationList.NotConnected;
-            Job = m_job;
-            EnableDisableMenuItems();
+        }
+
+        /// <summary>
+        /// The instrument item follows the SpectroDens (through the device service), the Konica
+        /// spectro and the OmniSim devices as they come and go, while the strip has a handle.
+        /// </summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            TDService.GlobalTDService.ConnectionChanged += deviceChanged;
+            KonicaSpectro.GlobalKonicaSpectro.OnConnect += konicaChanged;
+            KonicaSpectro.GlobalKonicaSpectro.OnDisConnect += konicaChanged;
+            Program.OmniRegistry.DeviceAdded += omniDeviceChanged;
+            Program.OmniRegistry.DeviceRemoved += omniDeviceChanged;
+            showDeviceStatus();
+        }
+
+        protected override void OnHandleDestroyed(EventArgs e)
+        {
+            TDService.GlobalTDService.ConnectionChanged -= deviceChanged;
+            KonicaSpectro.GlobalKonicaSpectro.OnConnect -= konicaChanged;
+            KonicaSpectro.GlobalKonicaSpectro.OnDisConnect -= konicaChanged;
+            Program.OmniRegistry.DeviceAdded -= omniDeviceChanged;
+            Program.OmniRegistry.DeviceRemoved -= omniDeviceChanged;
+            base.OnHandleDestroyed(e);
+        }
+
+        private void konicaChanged(KonicaSpectro sender) => deviceChanged(sender, EventArgs.Empty);
+
+        private void omniDeviceChanged(object sender, IDevice device) => deviceChanged(sender, EventArgs.Empty);
+
+        /// <summary>
+        /// The devices report from their own threads; the text is set on the UI thread.
+        /// </summary>
+        private void deviceChanged(object sender, EventArgs e)
+        {
+            BeginInvoke((MethodInvoker)showDeviceStatus);
         }
 
         /// <summary>

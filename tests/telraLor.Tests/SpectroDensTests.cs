@@ -108,6 +108,21 @@ namespace telraLor.Tests
             });
         }
 
+        /// <summary>
+        /// The instrument item of the home window's and the Standards window's status strips once
+        /// both show this text, or after 20 seconds: "home|Standards".
+        /// </summary>
+        public string InstrumentItems(string shown)
+        {
+            Form window = Standards();
+            Func<string> items = () => OnUi(() => string.Join("|", new Form[] { Home, window }
+                .Select(f => Field<ToolStripDropDownButton>(Field<StatusStrip>(f, "statusStrip1"), "deviceLabel").Text)));
+            DateTime until = DateTime.Now.AddSeconds(20);
+            while (items() != shown + "|" + shown && DateTime.Now < until)
+                Thread.Sleep(200);
+            return items();
+        }
+
         private static TreeView Tree => Field<TreeView>(W, "colorTreeView");
 
         /// <summary>
@@ -364,6 +379,22 @@ namespace telraLor.Tests
 
         private static string Tile(string name) =>
             Path.Combine(Path.GetDirectoryName(typeof(DeviceServiceHost).Assembly.Location), "SpectroCheck", name + ".txt");
+
+        [Fact]
+        public void TheStatusStripsFollowTheInstrumentRemovedAndAttached()
+        {
+            Assert.Equal("Connected|Connected", _p.Call<SpectroDensSide>("InstrumentItems", "Connected"));
+            try
+            {
+                _service.Command("unplug");
+                Assert.Equal("Not connected|Not connected", _p.Call<SpectroDensSide>("InstrumentItems", "Not connected"));
+            }
+            finally
+            {
+                _service.Command("plug");
+            }
+            Assert.Equal("Connected|Connected", _p.Call<SpectroDensSide>("InstrumentItems", "Connected"));
+        }
 
         [Fact]
         public void ASpectroCheckGradesEachTileAndIsKeptInTheInstrumentsHistory()
