@@ -30,21 +30,21 @@ namespace telraLor
         protected override bool addItem()
         {
             Group group = new Group();
-            if (new AdminObjectDlg(group, MasterLocalizationList.AdminGroups).ShowDialog(TopLevelControl) != DialogResult.OK)
+            if (new AdminObjectDlg(group, MasterLocalizationList.AdminGroups) { Check = () => checkName(group.Name, null) }.ShowDialog(TopLevelControl) != DialogResult.OK)
                 return false;
-            return checkName(group.Name, null) && store(() => ChromaDatabase.GlobalChromaDatabase.AddGroup(group));
+            return store(() => ChromaDatabase.GlobalChromaDatabase.AddGroup(group));
         }
 
         protected override bool editItem(object item)
         {
             Group group = (Group)item;
             string oldName = group.Name;
-            if (new AdminObjectDlg(group, MasterLocalizationList.AdminGroups).ShowDialog(TopLevelControl) != DialogResult.OK)
+            if (new AdminObjectDlg(group, MasterLocalizationList.AdminGroups) { Check = () => checkName(group.Name, oldName) }.ShowDialog(TopLevelControl) != DialogResult.OK)
             {
                 reloadFromDatabase();
                 return false;
             }
-            return checkName(group.Name, oldName) && store(() => ChromaDatabase.GlobalChromaDatabase.UpdateGroup(group));
+            return store(() => ChromaDatabase.GlobalChromaDatabase.UpdateGroup(group));
         }
 
         protected override bool deleteItem(object item)
@@ -53,17 +53,16 @@ namespace telraLor
         }
 
         /// <summary>
-        /// A group needs a name that no other listed group has.
+        /// A group needs a name that no other listed group has: why the group dialog's OK refuses
+        /// the name, or null.
         /// </summary>
-        private bool checkName(string name, string oldName)
+        private string checkName(string name, string oldName)
         {
             var names = ListedNames;
             if (oldName != null) names.Remove(oldName);
             if (!string.IsNullOrWhiteSpace(name) && !names.Contains(name))
-                return true;
-            MessageBox.Show(TopLevelControl, string.IsNullOrWhiteSpace(name) ? MasterLocalizationList.RequiredField : "This name is already used.");
-            reloadFromDatabase();
-            return false;
+                return null;
+            return string.IsNullOrWhiteSpace(name) ? MasterLocalizationList.RequiredField : "This name is already used.";
         }
     }
 

@@ -25,7 +25,10 @@ namespace telraLor
                 ToolbarVisible = false,
                 PropertySort = PropertySort.Alphabetical
             };
-            okButton = new Button { Text = "OK", Width = 75, DialogResult = DialogResult.OK };
+            // OK has no DialogResult of its own (Mono closes a modal form once a button's result
+            // reaches it): its handler sets OK once Check accepts the object.
+            okButton = new Button { Text = "OK", Width = 75 };
+            okButton.Click += okButton_Click;
             cancelButton = new Button { Text = MasterLocalizationList.Cancel, Width = 75, DialogResult = DialogResult.Cancel };
             var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
             buttons.Controls.Add(cancelButton);
@@ -41,6 +44,23 @@ namespace telraLor
             ShowIcon = false;
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;
+        }
+
+        /// <summary>
+        /// Why OK refuses the object as it stands (shown over the dialog, which stays open), or
+        /// null to accept it; none given accepts every object.
+        /// </summary>
+        public Func<string> Check { get; set; }
+
+        private void okButton_Click(object sender, EventArgs e)
+        {
+            string refusal = Check?.Invoke();
+            if (refusal != null)
+            {
+                MessageBox.Show(this, refusal);
+                return;
+            }
+            DialogResult = DialogResult.OK;
         }
     }
 }

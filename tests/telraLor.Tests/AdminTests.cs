@@ -271,8 +271,8 @@ namespace telraLor.Tests
         /// <summary>
         /// A value that each Admin dialog with a check refuses (a user without a role, a role name
         /// in use, a score card with both metric values 0, a job field without a name, ColorDrive
-        /// without a server address, an anilox table name in use): "dialog:open|typed value;...|
-        /// message boxes".
+        /// without a server address, an anilox table name in use, a group name in use):
+        /// "dialog:open|typed value;...|message boxes".
         /// </summary>
         public string RefusedValues()
         {
@@ -299,7 +299,9 @@ namespace telraLor.Tests
                         Field<TabControl>(panel, "tabControl1").SelectedTab = Field<TabPage>(panel, "advancedPage");
                         click("ColorDrive", "advancedEditButton")();
                     }, dlg => { dlg.ServerType = "Test"; dlg.ServerAddress = ""; }, dlg => dlg.ServerType),
-                    Refused<ChromaAdmin.AdminAniloxInfoDlg>(click("Anilox", "aniloxAddButton"), dlg => box(dlg, "nameBox").Text = "Flexo 1", dlg => box(dlg, "nameBox").Text))
+                    Refused<ChromaAdmin.AdminAniloxInfoDlg>(click("Anilox", "aniloxAddButton"), dlg => box(dlg, "nameBox").Text = "Flexo 1", dlg => box(dlg, "nameBox").Text),
+                    Refused<AdminObjectDlg>(click("Groups", "addButton"), dlg => GridProperty(dlg, "Name").SetValue(Field<PropertyGrid>(dlg, "propertyGrid").SelectedObject, "Default"),
+                        dlg => (string)GridProperty(dlg, "Name").GetValue(Field<PropertyGrid>(dlg, "propertyGrid").SelectedObject)))
                     + "|" + MessageBoxes;
             });
         }
@@ -362,8 +364,9 @@ namespace telraLor.Tests
         public void ARefusedValueKeepsItsDialogOpenWithWhatWasTyped()
         {
             Assert.Equal("AdminUserDlg:True|Ann;AdminRoleDlg:True|Administrator;AdminScoreCardDlg:True|90;AdminJobInfoDlg:True|Gloss,Matt;"
-                + "AdminColorDriveAdvancedDlg:True|Test;AdminAniloxInfoDlg:True|Flexo 1|Required field | Please enter a different name. | "
-                + "The best and worst metric values cannot both be 0. | Required field | Required field | An anilox table named \"Flexo 1\" already exists.",
+                + "AdminColorDriveAdvancedDlg:True|Test;AdminAniloxInfoDlg:True|Flexo 1;AdminObjectDlg:True|Default|Required field | Please enter a different name. | "
+                + "The best and worst metric values cannot both be 0. | Required field | Required field | An anilox table named \"Flexo 1\" already exists. | "
+                + "This name is already used.",
                 _p.Call<AdminSide>("RefusedValues"));
         }
 
