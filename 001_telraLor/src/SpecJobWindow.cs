@@ -35,14 +35,20 @@ namespace telraLor
             specJobInfoPanel1.NextClicked += (s, e) => showPage(specJobRegionsPanel1);
             specJobInfoPanel1.SaveClicked += (s, e) => save();
             specJobInfoPanel1.CancelClicked += (s, e) => cancel();
-            // The colour bar step writes its regions (and the colour bar made from them) into the
-            // job, so the metrics page loads the new bar's rows; the metrics step writes the
-            // metrics, so the inks page shows the rows of the metrics chosen.
+            // The colour bar step writes its regions (and the colour bar made from them) and its
+            // metric boxes into the job, so the metrics page loads the new bar's rows; the metrics
+            // step writes the metrics, so the inks page shows the rows of the metrics chosen, and
+            // on Back the colour bar step's metric boxes show them, so its Next keeps them.
             specJobRegionsPanel1.BackClicked += (s, e) => showPage(specJobInfoPanel1);
             specJobRegionsPanel1.NextClicked += (s, e) => { takeRegions(); showPage(specJobMetricsPanel1); };
             specJobRegionsPanel1.SaveClicked += (s, e) => { takeRegions(); save(); };
             specJobRegionsPanel1.CancelClicked += (s, e) => cancel();
-            specJobMetricsPanel1.BackClicked += (s, e) => showPage(specJobRegionsPanel1);
+            specJobMetricsPanel1.BackClicked += (s, e) =>
+            {
+                specJobMetricsPanel1.SaveToJob(ref m_job);
+                specJobRegionsPanel1.loadReportingMetricsFromJob(m_job);
+                showPage(specJobRegionsPanel1);
+            };
             specJobMetricsPanel1.NextClicked += (s, e) => { if (takeMetrics()) showPage(specJobInksTolerancesPanel1); };
             specJobMetricsPanel1.SaveClicked += (s, e) => save();
             specJobMetricsPanel1.CancelClicked += (s, e) => cancel();

@@ -187,6 +187,33 @@ namespace telraLor.Tests
             Closed(bars);
         }, toInksAndSave(fillAtRunTime));
 
+        /// <summary>
+        /// As MakeTemplate, but the name left empty: Save on the inks step (refused), Back to the
+        /// info step, the name typed, Next through the colour bar step: "substrate and process
+        /// solid Delta E ticked, metrics Next enabled", then Next and Save on the inks step.
+        /// </summary>
+        public string MakeTemplateAfterBackAndNext(string name) => makeTemplate(name, info => Field<TextBox>(info, "jobNameBox").Text = "",
+            storedBar(name + " bar", ""), (editor, regions) =>
+            {
+                toInksAndSave(fillAtRunTime)(editor, regions);
+                return OnUi(() =>
+                {
+                    var info = Field<SpecJobInfoPanel>(editor, "specJobInfoPanel1");
+                    object metrics = Field<object>(editor, "specJobMetricsPanel1");
+                    var inks = Field<SpecJobInksTolerancesPanel>(editor, "specJobInksTolerancesPanel1");
+                    Click(inks, "backButton");
+                    Click(metrics, "backButton");
+                    Click(regions, "backButton");
+                    Field<TextBox>(info, "jobNameBox").Text = name;
+                    Click(info, "nextButton");
+                    Click(regions, "nextButton");
+                    string seen = $"{Field<CheckBox>(metrics, "substrateDECheckBox").Checked} {Field<CheckBox>(metrics, "processSolidsDECheckBox").Checked} {Field<Button>(metrics, "nextButton").Enabled}";
+                    Click(metrics, "nextButton");
+                    Click(inks, "saveButton");
+                    return seen;
+                });
+            });
+
         private static void DoubleClick(object owner, string swatch) =>
             typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Field<Control>(owner, swatch), new object[] { EventArgs.Empty });
 
@@ -528,6 +555,15 @@ namespace telraLor.Tests
         {
             // The groups grid is filled, so the name is what Save stops at; the editor stays open.
             Assert.StartsWith("Default|substrateRow,solidsRow|False|Please enter a job name.|", _p.Call<SpecSide>("MakeTemplate", ""));
+        }
+
+        [Fact]
+        public void BackAndNextAfterARefusedSaveKeepTheMetricsChosen()
+        {
+            // Save without a name is refused; Back to the name and Next through the colour bar
+            // step show the metrics ticked, and the template is stored with them.
+            Assert.Equal("Default|True True True|True|Please enter a job name.|Kept metrics run;5|5|False|True|Default",
+                _p.Call<SpecSide>("MakeTemplateAfterBackAndNext", "Kept metrics run"));
         }
 
         [Fact]

@@ -1860,8 +1860,6 @@ namespace telraLor.ChromaSpec
                 //
                 if (job.AllowGrayBalanceDE == true)
                 {
-                    // If the job has neither gray flag set, the check boxes and the combo box keep
-                    // their current state.
                     grayBalanceDECheckBox.Checked = true;
                     g7LCHCheckBox.Checked = false;
                     grayComboBox.SelectedIndex = 0;
@@ -1871,6 +1869,13 @@ namespace telraLor.ChromaSpec
                     grayBalanceDECheckBox.Checked = false;
                     g7LCHCheckBox.Checked = true;
                     grayComboBox.SelectedIndex = 1;
+                }
+                else
+                {
+                    // Neither: the combo box keeps its choice and both boxes are cleared (the
+                    // metrics page's Back brings a gray metric cleared there).
+                    grayBalanceDECheckBox.Checked = false;
+                    g7LCHCheckBox.Checked = false;
                 }
 
                 grayBalanceRow.Location = pt;
