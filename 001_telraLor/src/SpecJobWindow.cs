@@ -11,7 +11,8 @@ namespace telraLor
     /// Editor of a spec job (template), as a wizard: the job's info, its colour bar (the regions
     /// to measure), its metrics, then its inks and tolerances, and where Admin has score cards
     /// the job's score weights and passing score. Save stores the job (a new one is
-    /// added, an existing one updated) after the ColorDrive check; the dialog then closes with OK.
+    /// added, an existing one updated) after the score weight and ColorDrive checks; the dialog
+    /// then closes with OK.
     /// </summary>
     public class SpecJobWindow : Form
     {
@@ -170,6 +171,15 @@ namespace telraLor
             if (!specJobInfoPanel1.SaveToJob(ref job)) return;
             specJobInksTolerancesPanel1.SaveToJob(ref job);
             specJobMetricsPanel1.SaveToJob(ref job);
+            // A template with a score card (one the Score Card page lists for its metrics) is
+            // saved only once its weights total 100, as the inks and Score Card pages enable their
+            // Save; from another page it is refused with the Score Card page shown, its total red.
+            specJobScoreCardPanel1.LoadFromJob(job);
+            if (specJobScoreCardPanel1.HasScoreCard && !job.HasValidScoreWeights())
+            {
+                showPage(specJobScoreCardPanel1);
+                return;
+            }
             job.IsTemplate = true;
             job.ClientLastModified = DateTime.SpecifyKind(DateTime.Now, DateTimeKind.Unspecified);
             if (!ValidateJobWithColorDrive(this, ref job)) return;

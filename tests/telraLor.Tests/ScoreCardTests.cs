@@ -53,12 +53,13 @@ namespace telraLor.Tests
         /// A new template in the editor (a bar of paper, K, C, M and Y, substrate and process solid
         /// ΔE, the print standard ISO 12647-2:2013 with its tolerances), Next on the inks page, then on the score card page the
         /// weights first and 30, then first and second and the passing score; with dropSubstrate,
-        /// Back to the metrics page, substrate ΔE off, Next, Next; then Save: "cyan's tolerances
-        /// listed|step titles|rows
+        /// Back to the metrics page, substrate ΔE off, Next, Next; then Save (with fromInfo, Back to
+        /// the info page and its Save): "cyan's tolerances listed|step titles|rows
         /// (patch, metric, weight)|total and Save enabled at first+30|rows|total and Save enabled|
-        /// editor closed|message boxes|stored substrate and solids weights and passing score".
+        /// editor closed|message boxes|stored substrate and solids weights and passing score", or
+        /// where the editor stays open "Score Card page shown, its total and Save enabled".
         /// </summary>
-        public string MakeTemplate(string name, double first, double second, double passing, bool dropSubstrate)
+        public string MakeTemplate(string name, double first, double second, double passing, bool dropSubstrate, bool fromInfo)
         {
             ClearMessageBoxes();
             Form spec = OpenModule("Spec");
@@ -66,6 +67,7 @@ namespace telraLor.Tests
             SpecJobWindow editor = Shown<SpecJobWindow>(add);
             try
             {
+                var info = OnUi(() => Field<Control>(editor, "specJobInfoPanel1"));
                 object regions = OnUi(() => Field<object>(editor, "specJobRegionsPanel1"));
                 object metrics = OnUi(() => Field<object>(editor, "specJobMetricsPanel1"));
                 var inks = OnUi(() => Field<telraLor.ChromaSpec.SpecJobInksTolerancesPanel>(editor, "specJobInksTolerancesPanel1"));
@@ -80,7 +82,6 @@ namespace telraLor.Tests
                 }
                 OnUi(() =>
                 {
-                    var info = Field<Control>(editor, "specJobInfoPanel1");
                     Field<TextBox>(info, "jobNameBox").Text = name;
                     Click(info, "nextButton");
                     ColorBar bar = Db.CreateDefaultColorBar();
@@ -127,11 +128,14 @@ namespace telraLor.Tests
                         Click(metrics, "nextButton");
                         Click(inks, "nextButton");
                     }
+                    if (fromInfo)
+                        foreach (object step in new[] { page, inks, metrics, regions })
+                            Click(step, "backButton");
                     return string.Join("|", tolerances, titles, rows, total, Rows(), Total());
                 });
-                OnUi(() => Click(page, "saveButton"));
-                bool closed = add.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(30)) && !OnUi(() => editor.Visible);
-                return string.Join("|", seen, closed, MessageBoxes, !closed ? "" : OnUi(() =>
+                OnUi(() => Click(fromInfo ? info : page, "saveButton"));
+                bool closed = add.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(fromInfo ? 5 : 30)) && !OnUi(() => editor.Visible);
+                return string.Join("|", seen, closed, MessageBoxes, !closed ? OnUi(() => page.Visible + " " + Total()) : OnUi(() =>
                 {
                     Zalterix.Object.Job stored = Template(name);
                     return $"{stored.ScoreWeights.DeltaE_Substrates:F0} {stored.ScoreWeights.Process_DeltaE_Solids:F0} {stored.MinPassingScore:F0}";
@@ -227,7 +231,7 @@ namespace telraLor.Tests
                 Assert.Equal("Cyan 2.00,Cyan 0.05|"
                     + "Job Info,Color Bar,Print Standard/Tolerances,Score Card|Substrate,dE,0,Solids (Process),dE,0|90% False|"
                     + "Substrate,dE,60,Solids (Process),dE,40|100% True|True||60 40 70",
-                    _p.Call<ScoreCardSide>("MakeTemplate", "Scored run", 60.0, 40.0, 70.0, false));
+                    _p.Call<ScoreCardSide>("MakeTemplate", "Scored run", 60.0, 40.0, 70.0, false, false));
                 // The run opens (the paper's tolerance is a ΔE). The paper's ΔE*76 to the PC1 paper
                 // (95, 1, -4) is 4.24 (within 40: score 100), the solids' mean 62.86 (score
                 // 37.1): 60.0 + 14.9 = 74.9 passes 70.
@@ -251,7 +255,24 @@ namespace telraLor.Tests
             {
                 Assert.EndsWith("|Job Info,Color Bar,Print Standard/Tolerances,Score Card|Substrate,dE,0,Solids (Process),dE,0|90% False|"
                     + "Solids (Process),dE,100|100% True|True||0 100 70",
-                    _p.Call<ScoreCardSide>("MakeTemplate", "Scored sheet", 60.0, 40.0, 70.0, true));
+                    _p.Call<ScoreCardSide>("MakeTemplate", "Scored sheet", 60.0, 40.0, 70.0, true, false));
+            }
+            finally
+            {
+                _p.Call<ScoreCardSide>("ScoreCards", cards);
+            }
+        }
+
+        [Fact]
+        public void SaveFromTheInfoPageRefusesWeightsOf70()
+        {
+            // 50 + 20: the info page's Save keeps the editor open and shows the Score Card page
+            // with the total, 70%, and its Save disabled.
+            string cards = _p.Call<ScoreCardSide>("ScoreCards", new object[] { null });
+            try
+            {
+                Assert.EndsWith("|Substrate,dE,50,Solids (Process),dE,20|70% False|False||True 70% False",
+                    _p.Call<ScoreCardSide>("MakeTemplate", "Scored label", 50.0, 20.0, 70.0, false, true));
             }
             finally
             {

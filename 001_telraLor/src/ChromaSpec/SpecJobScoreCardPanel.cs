@@ -101,6 +101,11 @@ namespace telraLor.ChromaSpec
         }
 
         /// <summary>
+        /// Whether the page lists a card for the job it last loaded.
+        /// </summary>
+        public bool HasScoreCard => m_weightDials.Count > 0;
+
+        /// <summary>
         /// The job's weight that ScoreCardView.FindScoreWeight reads for the card, or null where the
         /// job's metrics leave the card out: the weight that, set alone, FindScoreWeight returns.
         /// </summary>
