@@ -10,12 +10,12 @@ namespace telraLor
 {
     /// <summary>
     /// Tolerances page of a spec job: one row per tolerance value of the job (standard, what is
-    /// rated, and the allowed difference), editable in place. A standard of the job without a
-    /// tolerance (a new template, or one whose standard the inks page changed, which drops them)
-    /// gets one built from the standard's own limits where it carries them (a standard file's
-    /// tolerance rows give them) and else from Admin's tolerances. It works on copies, so the job is
-    /// changed only by SaveToJob. The values of a stored process colour profile are shown locked
-    /// until EnableProfileEdit unlocks them.
+    /// rated, and the allowed difference; an L*a*b* limit a row for each of ΔL, Δa and Δb),
+    /// editable in place. A standard of the job without a tolerance (a new template, or one whose
+    /// standard the inks page changed, which drops them) gets one built from the standard's own
+    /// limits where it carries them (a standard file's tolerance rows give them) and else from
+    /// Admin's tolerances. It works on copies, so the job is changed only by SaveToJob. The values
+    /// of a stored process colour profile are shown locked until EnableProfileEdit unlocks them.
     /// </summary>
     public class SpecJobTolerancesPanel : UserControl
     {
@@ -25,6 +25,7 @@ namespace telraLor
 
         private readonly DataGridView gridView;
         private Tolerance[] m_tolerances = new Tolerance[0];
+        private ColorObject[] m_standards = new ColorObject[0];
         private GlobalTolerance m_globalTolerance;
         private bool m_canEdit = true;
         private bool m_isProfile;
@@ -65,6 +66,7 @@ namespace telraLor
         public void LoadFromJob(Job job)
         {
             m_isProfile = false;
+            m_standards = job?.Standards ?? new ColorObject[0];
             load(job == null ? null : withStandardTolerances(job));
         }
 
@@ -72,6 +74,7 @@ namespace telraLor
         {
             m_isProfile = true;
             m_profileEditEnabled = false;
+            m_standards = new ColorObject[0];
             load(profile?.Tolerances);
         }
 
@@ -138,14 +141,34 @@ namespace telraLor
                 if (tol.ColorObject?.ColorDifferenceValues == null) continue;
                 foreach (ColorDifferenceValue value in tol.ColorObject.ColorDifferenceValues)
                 {
-                    // Only single-valued differences are edited here (ΔE, ΔD, trap, spread, TVI);
-                    // every difference has three slots, all used by L*a*b* limits only.
-                    if (value?.DeltaValues == null || value.ColorDifferenceValueType == ColorDifferenceValueType.DeltaLab) continue;
-                    int row = gridView.Rows.Add(tol.StandardName, metricName(value), value.DeltaValues[0]);
-                    gridView.Rows[row].Tag = value;
+                    // Every difference has three slots: ΔE, ΔD, trap, spread and TVI use the first,
+                    // an L*a*b* limit (the paper's, where Admin's is ΔLab) all three, a row each.
+                    if (value?.DeltaValues == null) continue;
+                    int slots = value.ColorDifferenceValueType == ColorDifferenceValueType.DeltaLab ? 3 : 1;
+                    for (int i = 0; i < slots; i++)
+                    {
+                        int row = gridView.Rows.Add(standardName(tol, value), slots == 1 ? metricName(value) : "∆" + "Lab"[i], value.DeltaValues[i]);
+                        gridView.Rows[row].Tag = new KeyValuePair<ColorDifferenceValue, int>(value, i);
+                    }
                 }
             }
             updateReadOnly();
+        }
+
+        /// <summary>
+        /// The tolerance's standard; a standard filled in at run time has no name yet, so its rows
+        /// are named as the inks page shows it: its colour (the paper: Substrate) and the menu's
+        /// "filled in at run time".
+        /// </summary>
+        private string standardName(Tolerance tol, ColorDifferenceValue value)
+        {
+            ColorCMYKPlusN.ColorType type = tol.StandardColorType;
+            bool paper = type == ColorCMYKPlusN.ColorType.Undefined &&
+                (value.ColorDifferenceValueType == ColorDifferenceValueType.DeltaE || value.ColorDifferenceValueType == ColorDifferenceValueType.DeltaLab);
+            if (!string.IsNullOrEmpty(tol.StandardName) ||
+                !m_standards.Any(s => s != null && string.IsNullOrEmpty(s.Name) && (paper ? s.IsSubstrate : !s.IsSubstrate && s.GetColorType() == type)))
+                return tol.StandardName;
+            return string.Format("{0} {1}", paper ? Strings.MasterLocalizationList.SpecJobInksSubstrate : type.ToString(), Strings.MasterLocalizationList.FilledInAtRunTime);
         }
 
         private static string metricName(ColorDifferenceValue value)
@@ -182,10 +205,9 @@ namespace telraLor
         private void gridView_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
             if (e.ColumnIndex != COLUMN_VALUE) return;
-            var value = gridView.Rows[e.RowIndex].Tag as ColorDifferenceValue;
             double v;
-            if (value != null && double.TryParse(Convert.ToString(gridView[e.ColumnIndex, e.RowIndex].Value), out v))
-                value.DeltaValues[0] = Math.Round(v, 2);
+            if (gridView.Rows[e.RowIndex].Tag is KeyValuePair<ColorDifferenceValue, int> slot && double.TryParse(Convert.ToString(gridView[e.ColumnIndex, e.RowIndex].Value), out v))
+                slot.Key.DeltaValues[slot.Value] = Math.Round(v, 2);
         }
     }
 }
