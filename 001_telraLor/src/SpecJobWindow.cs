@@ -11,7 +11,8 @@ namespace telraLor
     /// Editor of a spec job (template), as a wizard: the job's info, its colour bar (the regions
     /// to measure), its metrics, then its inks and tolerances, and where Admin has score cards
     /// the job's score weights and passing score. Save stores the job (a new one is
-    /// added, an existing one updated) after the ColorDrive check; the dialog then closes with OK.
+    /// added, an existing one updated) after the score weight and ColorDrive checks; the dialog
+    /// then closes with OK.
     /// </summary>
     public class SpecJobWindow : Form
     {
@@ -35,14 +36,20 @@ namespace telraLor
             specJobInfoPanel1.NextClicked += (s, e) => showPage(specJobRegionsPanel1);
             specJobInfoPanel1.SaveClicked += (s, e) => save();
             specJobInfoPanel1.CancelClicked += (s, e) => cancel();
-            // The colour bar step writes its regions (and the colour bar made from them) into the
-            // job, so the metrics page loads the new bar's rows; the metrics step writes the
-            // metrics, so the inks page shows the rows of the metrics chosen.
+            // The colour bar step writes its regions (and the colour bar made from them) and its
+            // metric boxes into the job, so the metrics page loads the new bar's rows; the metrics
+            // step writes the metrics, so the inks page shows the rows of the metrics chosen, and
+            // on Back the colour bar step's metric boxes show them, so its Next keeps them.
             specJobRegionsPanel1.BackClicked += (s, e) => showPage(specJobInfoPanel1);
             specJobRegionsPanel1.NextClicked += (s, e) => { takeRegions(); showPage(specJobMetricsPanel1); };
             specJobRegionsPanel1.SaveClicked += (s, e) => { takeRegions(); save(); };
             specJobRegionsPanel1.CancelClicked += (s, e) => cancel();
-            specJobMetricsPanel1.BackClicked += (s, e) => showPage(specJobRegionsPanel1);
+            specJobMetricsPanel1.BackClicked += (s, e) =>
+            {
+                specJobMetricsPanel1.SaveToJob(ref m_job);
+                specJobRegionsPanel1.loadReportingMetricsFromJob(m_job);
+                showPage(specJobRegionsPanel1);
+            };
             specJobMetricsPanel1.NextClicked += (s, e) => { if (takeMetrics()) showPage(specJobInksTolerancesPanel1); };
             specJobMetricsPanel1.SaveClicked += (s, e) => save();
             specJobMetricsPanel1.CancelClicked += (s, e) => cancel();
@@ -164,6 +171,15 @@ namespace telraLor
             if (!specJobInfoPanel1.SaveToJob(ref job)) return;
             specJobInksTolerancesPanel1.SaveToJob(ref job);
             specJobMetricsPanel1.SaveToJob(ref job);
+            // A template with a score card (one the Score Card page lists for its metrics) is
+            // saved only once its weights total 100, as the inks and Score Card pages enable their
+            // Save; from another page it is refused with the Score Card page shown, its total red.
+            specJobScoreCardPanel1.LoadFromJob(job);
+            if (specJobScoreCardPanel1.HasScoreCard && !job.HasValidScoreWeights())
+            {
+                showPage(specJobScoreCardPanel1);
+                return;
+            }
             job.IsTemplate = true;
             job.ClientLastModified = DateTime.SpecifyKind(DateTime.Now, DateTimeKind.Unspecified);
             if (!ValidateJobWithColorDrive(this, ref job)) return;
