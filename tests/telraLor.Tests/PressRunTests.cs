@@ -62,6 +62,8 @@ namespace telraLor.Tests
                     var tint = new Patch(new ColorObject(colors[0]));
                     tint.AdjustDotPercent(0, 160, 220, 50);
                     job.ColorBar.Patches = job.ColorBar.Patches.Concat(new[] { tint }).ToArray();
+                    // Spec keeps the tint beside its solid as a standard (its target is on the solid's curve).
+                    job.Standards = job.Standards.Concat(new[] { tint.ColorObject }).ToArray();
                     job.ScoreCardType = ScoreCardType.Zalterix.ToString();
                     job.ScoreWeights = new ScoreWeight { DeltaE_Substrates = 40, Process_DeltaE_Solids = 60 };
                 }
@@ -165,6 +167,23 @@ namespace telraLor.Tests
 
         /// <summary>The solids table's L*a*b* of its first patch (C): "L a b|message boxes".</summary>
         public string FirstPatch() => OnUi(() => Table("solidsTabControl1", "solidsTablePanel1").Rows[0].Cells[6].Value + "|" + MessageBoxes);
+
+        /// <summary>
+        /// More options → Export TVI Curves (the seventh item), the curves of kind (0 measured, 1
+        /// target, 2 plate-adjusted) exported as ISO to path: "scans checked of scans listed|message boxes".
+        /// </summary>
+        public string ExportTvi(int kind, string path) => OnUi(() =>
+        {
+            string scans = null;
+            StandardsSide.Answer(() => Field<ComboBox>(Panel, "moreOptionsComboBox").SelectedIndex = 6, ("ExportTviDlg", f =>
+            {
+                var list = Field<CheckedListBox>(f, "scansListBox");
+                scans = list.CheckedItems.Count + " of " + list.Items.Count;
+                Field<ComboBox>(f, "curvesComboBox").SelectedIndex = kind;
+                Field<Button>(f, "okButton").PerformClick();
+            }), StandardsSide.FileDialog(path));
+            return scans + "|" + MessageBoxes;
+        });
 
         /// <summary>The run window's controls and grid columns that show a placeholder text.</summary>
         public string Placeholders() => OnUi(() => ScreenTextSide.FindPlaceholders(Run));
@@ -284,6 +303,23 @@ namespace telraLor.Tests
             Assert.Equal("", _p.Call<PressRunSide>("Measure", 0.9, false));
             Assert.Equal("", _p.Call<PressRunSide>("SaveAndClose"));
             Assert.Equal("2|96.00 76.07;96.00 72.89|PATCH_TYPE_SOLIDS,PATCH_TYPE_OVERPRINTS,PATCH_TYPE_GRAYBAL", _p.Call<PressRunSide>("ReadBack"));
+        }
+
+        [Fact]
+        public void TheMeasuredTargetAndPlateAdjustedTviCurvesOfTwoScansAreExported()
+        {
+            run("Run TVI export", g7: true);
+            Assert.Equal("", _p.Call<PressRunSide>("Save"));
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 0.9, false));
+            string path = Path.Combine(Path.GetTempPath(), "telraLor.Tests-" + Guid.NewGuid().ToString("N"));
+            string[] exported = Enumerable.Range(0, 3).Select(kind => _p.Call<PressRunSide>("ExportTvi", kind, path + kind + ".ted")).ToArray();
+            _p.Call<PressRunSide>("SaveAndClose");
+            Assert.Equal(new[] { "2 of 2|", "2 of 2|", "2 of 2|" }, exported);
+            string[] curves = Enumerable.Range(0, 3).Select(kind => string.Join(";", System.Xml.Linq.XDocument.Load(path + kind + ".ted").Root.Elements()
+                .Where(e => e.Name.LocalName == "TransferCurve").Select(e => e.Attribute("Separation").Value + " " + e.Attribute("Curve").Value))).ToArray();
+            // Cyan's 50 % tint: measured 5 % (both scans averaged), target 16 % (ISO 2013 A), plate
+            // adjusted from the linear plate 0 − (5 − 16) = 11 %.
+            Assert.Equal(new[] { "C 0.000 0.000 0.500 0.050 1.000 0.000", "C 0.000 0.000 0.500 0.160 1.000 0.000", "C 0.000 0.000 0.500 0.110 1.000 0.000" }, curves);
         }
 
         [Fact]

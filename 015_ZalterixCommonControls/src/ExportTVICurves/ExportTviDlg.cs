@@ -49,7 +49,9 @@ namespace Zalterix.CommonControls.ExportTVICurves
             plateComboBox.SelectedIndex = 0;
 
             curvesComboBox.SelectedIndexChanged += (s, e) => updateControls();
-            scansListBox.ItemCheck += (s, e) => BeginInvoke(new Action(updateControls));
+            // Items LoadFromJob adds checked before the window exists raise ItemCheck too; it
+            // updates the controls itself.
+            scansListBox.ItemCheck += (s, e) => { if (IsHandleCreated) BeginInvoke(new Action(updateControls)); };
             selectAllButton.Click += (s, e) => setAllScansChecked(true);
             unselectAllButton.Click += (s, e) => setAllScansChecked(false);
             importButton.Click += importButton_Click;
