@@ -85,7 +85,9 @@ namespace telraLor
             compareBar.Controls.Add(sampleLabel, 1, 1);
 
             measurementsListBox = new CheckedListBox { Dock = DockStyle.Left, Width = 150, CheckOnClick = true };
-            measurementsListBox.ItemCheck += (s, e) => BeginInvoke((Action)updateCompare);
+            // Items added checked before the handle exists (Sample, as the dialog is filled) raise
+            // ItemCheck too; Sample updates the comparison itself.
+            measurementsListBox.ItemCheck += (s, e) => { if (IsHandleCreated) BeginInvoke((Action)updateCompare); };
             noteTextBox = new TextBox { Dock = DockStyle.Bottom, Height = 48, Multiline = true };
             noteTextBox.TextChanged += (s, e) => { if (!m_loading && m_sample != null) m_sample.Note = noteTextBox.Text; };
 

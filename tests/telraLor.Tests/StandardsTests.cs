@@ -79,7 +79,7 @@ namespace telraLor.Tests
         /// Runs trigger while the program's message loop answers each form whose type name holds
         /// a key, once, before it is closed by the message box recorder.
         /// </summary>
-        private static void Answer(Action trigger, params (string Type, Action<Form> Act)[] answers)
+        internal static void Answer(Action trigger, params (string Type, Action<Form> Act)[] answers)
         {
             var filter = new AnswerFilter { Answers = answers };
             Application.AddMessageFilter(filter);
@@ -105,7 +105,7 @@ namespace telraLor.Tests
         }
 
         /// <summary>Mono's file dialog: the path typed into its file name box, then Open or Save.</summary>
-        private static (string, Action<Form>) FileDialog(string path) => ("CommonDialog+DialogForm", f =>
+        internal static (string, Action<Form>) FileDialog(string path) => ("CommonDialog+DialogForm", f =>
         {
             All(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
             All(f).OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
@@ -310,6 +310,7 @@ namespace telraLor.Tests
             {
                 AddColor("Compared Half", null, Enumerable.Repeat(0.5, 31).ToArray());
                 Click("saveAsButton");
+                s_comparedBook = Tree.SelectedNode;
                 Grid.ClearSelection();
                 Grid.Rows[0].Selected = true;
                 Field<Zalterix.CommonControls.TabBar>(W, "tabBar3").SelectedIndex = 3;
@@ -356,6 +357,58 @@ namespace telraLor.Tests
                 seen.Add(W.IsDirty() + " " + MessageBoxes);
                 HomeWin.GotoHome(W);
                 return string.Join("|", seen);
+            });
+        }
+
+        private static TreeNode s_comparedBook;
+
+        /// <summary>
+        /// The book that CompareTwoSamples saved, selected again (read back from the database):
+        /// Edit Sample opens its colour's second sample: "dialog title, readings ticked of those
+        /// listed, ΔE"; a note is typed, Save (the names dialog's OK) keeps it, and the book is
+        /// saved and selected again: "the stored sample's name, readings and note|book unsaved,
+        /// message boxes".
+        /// </summary>
+        public string EditSample()
+        {
+            if (!OnUi(() => Application.OpenForms.OfType<StandardsWindow>().Any(f => f.Visible)))
+                OpenModule("Standards");
+            var list = OnUi(() =>
+            {
+                Tree.SelectedNode = s_comparedBook.Parent;
+                Tree.SelectedNode = s_comparedBook;
+                Grid.ClearSelection();
+                Grid.Rows[0].Selected = true;
+                Field<Zalterix.CommonControls.TabBar>(W, "tabBar3").SelectedIndex = 3;
+                var compareList = Field<ColorCompareList>(W, "colorCompareList1");
+                Field<DataGridView>(compareList, "sampleList").Rows[1].Selected = true;
+                return compareList;
+            });
+            // Edit Sample opens the dialog modally, so it is clicked without waiting.
+            Home.BeginInvoke(new Action(() => Field<Button>(list, "editSampleButton").PerformClick()));
+            ColorCompareDlg dlg = WaitFor(() => Application.OpenForms.OfType<ColorCompareDlg>().FirstOrDefault(f => f.Visible));
+            var panel = OnUi(() => Field<ColorComparePanel>(dlg, "colorComparePanel1"));
+            string opened = OnUi(() =>
+            {
+                var readings = Field<CheckedListBox>(panel, "measurementsListBox");
+                string seen = dlg.Text + ", " + readings.CheckedItems.Count + " of " + readings.Items.Count + ", " + Field<Label>(panel, "deltaELabel").Text;
+                Field<TextBox>(panel, "noteTextBox").Text = "Edited";
+                return seen;
+            });
+            // Save asks for the sample names in a modal dialog.
+            Home.BeginInvoke(new Action(() => Field<Button>(panel, "saveButton").PerformClick()));
+            Form names = WaitFor(() => Application.OpenForms.OfType<SaveAllSamplesDlg>().FirstOrDefault(f => f.Visible));
+            OnUi(() => Field<Button>(names, "okButton").PerformClick());
+            WaitFor(() => dlg.Visible ? null : dlg);
+            return OnUi(() =>
+            {
+                Click("saveAsButton");
+                string saved = W.IsDirty() + " " + MessageBoxes;
+                Tree.SelectedNode = s_comparedBook.Parent;
+                Tree.SelectedNode = s_comparedBook;
+                ColorDrawDown sample = ((ColorObject)Grid[10, 0].Value).DrawDownValues[1];
+                HomeWin.GotoHome(W);
+                return opened + "|" + sample.Name + " " + sample.Ref31History.Length + " " + sample.Note + "|" + saved;
             });
         }
 
@@ -490,11 +543,14 @@ namespace telraLor.Tests
         }
 
         [Fact]
-        public void CompareShowsTheDeltaEOfEachSampleReading()
+        public void CompareShowsTheDeltaEOfEachSampleReadingAndEditOpensAStoredSample()
         {
             // Flat 40 % against the flat 50 % standard (L* 76.07): ΔE*76 6.60 (L* 69.47); 30 %:
             // 14.41 (L* 61.65); 30 % and 50 % averaged: 40 %, 6.60; the 30 % reading alone: 14.41.
             Assert.Equal("∆E 6.60|∆E 14.41|∆E 6.60|∆E 14.41|paper 80 %|Sample 1,Sample (1) 2|False ", _p.Call<StandardsSide>("CompareTwoSamples", StartSide.ClosedPort()));
+            // The stored second sample opens with both its readings ticked (averaged, 6.60) and
+            // keeps the note it is saved with.
+            Assert.Equal("Sample: Sample (1), 2 of 2, ∆E 6.60|Sample (1) 2 Edited|False ", _p.Call<StandardsSide>("EditSample"));
         }
 
         [Fact]
