@@ -59,6 +59,11 @@ namespace telraLor
             this.reductionTextBox = new System.Windows.Forms.TextBox();
             this.label3 = new System.Windows.Forms.Label();
             this.labchLabel = new System.Windows.Forms.Label();
+            this.LLabel = new System.Windows.Forms.Label();
+            this.aLabel = new System.Windows.Forms.Label();
+            this.bLabel = new System.Windows.Forms.Label();
+            this.CLabel = new System.Windows.Forms.Label();
+            this.hLabel = new System.Windows.Forms.Label();
             this.densityLabel = new System.Windows.Forms.Label();
             this.panel1 = new System.Windows.Forms.Panel();
             this.colorantGroupBox = new System.Windows.Forms.GroupBox();
@@ -548,6 +553,31 @@ namespace telraLor
             this.labchLabel.ForeColor = System.Drawing.Color.Black;
             this.labchLabel.Name = "labchLabel";
             // 
+            // LLabel
+            // 
+            resources.ApplyResources(this.LLabel, "LLabel");
+            this.LLabel.Name = "LLabel";
+            // 
+            // aLabel
+            // 
+            resources.ApplyResources(this.aLabel, "aLabel");
+            this.aLabel.Name = "aLabel";
+            // 
+            // bLabel
+            // 
+            resources.ApplyResources(this.bLabel, "bLabel");
+            this.bLabel.Name = "bLabel";
+            // 
+            // CLabel
+            // 
+            resources.ApplyResources(this.CLabel, "CLabel");
+            this.CLabel.Name = "CLabel";
+            // 
+            // hLabel
+            // 
+            resources.ApplyResources(this.hLabel, "hLabel");
+            this.hLabel.Name = "hLabel";
+            // 
             // densityLabel
             // 
             resources.ApplyResources(this.densityLabel, "densityLabel");
@@ -627,6 +657,11 @@ namespace telraLor
             this.Controls.Add(this.densityDial);
             this.Controls.Add(this.densityLabel);
             this.Controls.Add(this.labchLabel);
+            this.Controls.Add(this.LLabel);
+            this.Controls.Add(this.aLabel);
+            this.Controls.Add(this.bLabel);
+            this.Controls.Add(this.CLabel);
+            this.Controls.Add(this.hLabel);
             this.Controls.Add(this.comboBoxMeasurementConditions);
             this.Controls.Add(this.label3);
             this.Controls.Add(this.LDial);
@@ -705,6 +740,11 @@ namespace telraLor
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.Label labchLabel;
+        private System.Windows.Forms.Label LLabel;
+        private System.Windows.Forms.Label aLabel;
+        private System.Windows.Forms.Label bLabel;
+        private System.Windows.Forms.Label CLabel;
+        private System.Windows.Forms.Label hLabel;
         private System.Windows.Forms.Label densityLabel;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.DataGridViewTextBoxColumn SampleNumber;

@@ -821,12 +821,23 @@ namespace telraLor
             colorObj.ColorantCupWeightGrams = CupWeight_grams;
         }
 
+        /// <summary>
+        /// Under Mono, Rows.Add(values) sizes the AllCells columns before the new row holds its
+        /// values (a reading's L*, a* and b* were cut): the row is built filled, then added.
+        /// </summary>
+        private void addMeasRow(object[] values)
+        {
+            var row = new DataGridViewRow();
+            row.CreateCells(measList, values);
+            measList.Rows.Add(row);
+        }
+
         private void loadMeasurementsFromColorObj(Zalterix.Object.ColorObject colorObj)
         {
             m_isLoading = true;
             measList.Rows.Clear();
-            // The same array is reused for every row, because Rows.Add copies the values into new
-            // cells.
+            // The same array is reused for every row, because CreateCells copies the values into
+            // new cells.
             object[] gridRow = new object[measList.Columns.Count];
             if (colorObj.Measurements.Length <= 0)
             {
@@ -845,7 +856,7 @@ namespace telraLor
                         gridRow[LabCh_Column] = labch;
                         gridRow[Ref31_Column] = colorObj.GetRef31();
                         gridRow[Density_Column] = colorObj.GetDensity(colorObj.GetDensityFilter());
-                        measList.Rows.Add(gridRow);
+                        addMeasRow(gridRow);
                     }
                 }
             }
@@ -867,7 +878,7 @@ namespace telraLor
                     gridRow[LabCh_Column] = labch;
                     gridRow[Ref31_Column] = colorObj.Measurements[i].Values;
                     gridRow[Density_Column] = dens;
-                    measList.Rows.Add(gridRow);
+                    addMeasRow(gridRow);
                 }
             }
             Reduction = colorObj.Reduction;
@@ -1166,7 +1177,7 @@ namespace telraLor
             // The density column is left empty; refreshAverageDensity computes the density from
             // this spectrum instead.
             gridRow[Ref31_Column] = ref31;
-            measList.Rows.Add(gridRow);
+            addMeasRow(gridRow);
             // Averages must be refreshed before refreshDeltaEs, which measures each row against
             // the values now in the dials.
             refreshAverageLabCh();
