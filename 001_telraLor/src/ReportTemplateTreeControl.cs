@@ -953,11 +953,11 @@ namespace telraLor
             labLchComboBox.SelectedIndex = template.ShowLCH ? LCH_INDEX : LAB_INDEX;
 
             // Row 2 - Report Type - Single/Trend
-            if ((int)template.Type < typeComboBox.Items.Count)
+            if (typeComboBox.Items.Contains(m_typeOptions[(int)template.Type]))
             {
-                // Reached only when the saved type's number is below the current option count;
-                // otherwise Single is used. For example, a Trend template on a one-scan job gets
-                // Single, since only Single remains.
+                // Reached only when the job is offered the saved type; otherwise Single is used.
+                // For example, a Trend template on a one-scan job gets Single, since only Single
+                // remains.
                 switch (template.Type)
                 {
                     case ReportTemplate.ReportType.Trend:

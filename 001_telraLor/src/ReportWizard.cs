@@ -99,6 +99,7 @@ namespace telraLor
             m_loading = true;
             reportTemplateTreeControl1.SetAdmin(dbase, job);
             reportTemplateTreeControl1.SetJob(job);
+            reportTemplateTreeControl1.UpdateTypeComboboxOptions(job);
             saveButton.Enabled = UserUtils.CanEditReportTemplates(dbase.User);
             fillTemplates(null);
             m_loading = false;

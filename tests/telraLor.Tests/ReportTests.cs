@@ -177,7 +177,13 @@ namespace telraLor.Tests
             }));
         });
 
-        /// <summary>Chooses the report type in the options (0 one scan, 3 average of the production scans): the report.</summary>
+        /// <summary>The report types the options offer.</summary>
+        public string Types() => OnUi(() => string.Join(",", Field<ComboBox>(Options, "typeComboBox").Items.Cast<string>()));
+
+        /// <summary>
+        /// Chooses the report type in the options (0 one scan; 2 average of the production scans
+        /// of a job with one, which offers no production trend): the report.
+        /// </summary>
         public string SetType(int index)
         {
             OnUi(() => Field<ComboBox>(Options, "typeComboBox").SelectedIndex = index);
@@ -259,14 +265,27 @@ namespace telraLor.Tests
         public void TheAverageProductionReportTakesOnlyTheProductionScans()
         {
             Run("Production run");
-            Assert.Equal("Cyan:Pass,Paper:Pass|solids,substrate|True|True", _p.Call<ReportSide>("SetType", 3));
+            Assert.Equal("Cyan:Pass,Paper:Pass|solids,substrate|True|True", _p.Call<ReportSide>("SetType", 2));
+        }
+
+        [Fact]
+        public void TheProductionTypesAreOfferedOnlyForTheProductionScansTheyNeed()
+        {
+            // The job's two scans: scan 1 production, then none, then both.
+            string job = _p.Call<ReportSide>("StoreJob", "Types run");
+            _p.Call<ReportSide>("RunFromList", job);
+            Assert.Equal("Single,Trend,Average (Production)", _p.Call<ReportSide>("Types"));
+            _p.Call<ReportSide>("RunFromList", _p.Call<ReportSide>("Checks", "Types run", false));
+            Assert.Equal("Single,Trend", _p.Call<ReportSide>("Types"));
+            _p.Call<ReportSide>("RunFromList", _p.Call<ReportSide>("Checks", "Types run", true));
+            Assert.Equal("Single,Trend,Trend (Production),Average (Production)", _p.Call<ReportSide>("Types"));
         }
 
         [Fact]
         public void ASavedTemplateIsListedAndSetsTheOptionsAndATakenNameIsRefused()
         {
             Run("Template run");
-            _p.Call<ReportSide>("SetType", 3);
+            _p.Call<ReportSide>("SetType", 2);
             Assert.Equal("Production average", _p.Call<ReportSide>("SaveTemplate", "Production average"));
             _p.Call<ReportSide>("ClearMessageBoxes");
             Assert.Equal("Production average|open", _p.Call<ReportSide>("SaveTemplate", "Production average"));
