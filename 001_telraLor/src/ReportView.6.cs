@@ -393,9 +393,8 @@ namespace telraLor
                 double w = scale * bmSrc.Width;
                 double h = scale * bmSrc.Height;
                 m_prnReportImage = new Bitmap(bmSrc, (int)Math.Round(w), (int)Math.Round(h));
-                // DrawImage(Image, Point) sizes the image by its resolution, so 2250 px at 300 dpi
-                // prints as 7.5 in, which is exactly the 750 hundredths of margin width it was
-                // fitted to.
+                // 2250 px at 300 dpi print as 7.5 in, the 750 hundredths of margin width they were
+                // fitted to: each page's slice is drawn at that size below.
                 m_prnReportImage.SetResolution(ppi, ppi);
                 bmSrc.Dispose();
 
@@ -419,7 +418,9 @@ namespace telraLor
             {
                 // Clone a portion of the Bitmap object.
                 Bitmap pSubImage = m_prnReportImage.Clone(m_prnPageRect, m_prnReportImage.PixelFormat);
-                e.Graphics.DrawImage(pSubImage, e.MarginBounds.Location);
+                // Drawn at the size it was fitted to, in the page's hundredths of an inch: Mono's
+                // DrawImage(Image, Point) ignores the resolution and draws a pixel per hundredth.
+                e.Graphics.DrawImage(pSubImage, new Rectangle(e.MarginBounds.Location, new Size(100 * pSubImage.Width / ppi, 100 * pSubImage.Height / ppi)));
                 pSubImage.Dispose();
             }
             // Each page removes the sections it printed, so printing ends once every section

@@ -217,14 +217,31 @@ namespace telraLor.Tests
             return Report();
         }
 
-        /// <summary>Clicks Print and OK on the print dialog: the PDF files in the folder once one more is written.</summary>
+        /// <summary>
+        /// Clicks Print and OK on the print dialog; once the PDF printer has written one more file
+        /// to the folder, each page's image in it (pdfimages) as "width x-ppi y-ppi", then the
+        /// message boxes.
+        /// </summary>
         public string Print(string folder, int before)
         {
             OnUi(() => Wizard.BeginInvoke((Action)(() => Field<Button>(Wizard, "printButton").PerformClick())));
             Form dlg = WaitFor(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().FullName.Contains("DialogForm")));
             OnUi(() => ((Button)dlg.AcceptButton).PerformClick());
             WaitFor(() => Directory.Exists(folder) && Directory.GetFiles(folder, "*.pdf").Length > before ? folder : null);
-            return Directory.GetFiles(folder, "*.pdf").Length + "|" + MessageBoxes;
+            string pdf = Directory.GetFiles(folder, "*.pdf").OrderBy(File.GetLastWriteTimeUtc).Last();
+            string[] list = null;
+            for (DateTime until = DateTime.Now.AddSeconds(60); list == null && DateTime.Now < until; Thread.Sleep(500))
+            {
+                // The file is read once the printer has finished it.
+                using (var pdfimages = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdfimages", "-list \"" + pdf + "\"") { UseShellExecute = false, RedirectStandardOutput = true }))
+                {
+                    string[] lines = pdfimages.StandardOutput.ReadToEnd().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+                    pdfimages.WaitForExit();
+                    if (pdfimages.ExitCode == 0) list = lines.Skip(2).ToArray();
+                }
+            }
+            var images = list.Select(l => l.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)).Select(c => c[3] + " " + c[12] + " " + c[13]);
+            return string.Join(",", images) + "|" + MessageBoxes;
         }
 
         private T WaitFor<T>(Func<T> found) where T : class
@@ -322,12 +339,14 @@ namespace telraLor.Tests
         }
 
         [Fact]
-        public void PrintWritesTheReportToThePdfPrinter()
+        public void PrintDrawsEachPageAtTheSizeItsSliceWasFittedTo()
         {
+            // The report, 1020 px wide, fits the margin width at 300 dpi unshrunk: each page's
+            // slice of it is drawn at 300 ppi (3.4 in wide), and the report's 4211 px take two pages.
             string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
             int before = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.pdf").Length : 0;
             Run("Print run");
-            Assert.Equal((before + 1) + "|", _p.Call<ReportSide>("Print", folder, before));
+            Assert.Equal("1020 300 300,1020 300 300|", _p.Call<ReportSide>("Print", folder, before));
         }
     }
 }
