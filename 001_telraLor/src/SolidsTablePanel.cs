@@ -194,7 +194,9 @@ namespace telraLor
         public static void DrawMultivalueCell(DataGridViewCellPaintingEventArgs e)
         {
             if (e.RowIndex < 0 || !(e.Value is string text)) return;
-            e.PaintBackground(e.ClipBounds, true);
+            // The parts PaintBackground(clip, true) paints: Mono's leaves out the selection
+            // background, so the selected row's values were drawn in SelectionForeColor on white.
+            e.Paint(e.ClipBounds, DataGridViewPaintParts.Background | DataGridViewPaintParts.Border | DataGridViewPaintParts.SelectionBackground);
             string[] values = text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             if (values.Length > 0)
             {
