@@ -337,12 +337,14 @@ namespace telraLor
         /// </summary>
         private void loadMeasInfo(Job job, ChromaDatabase dbase, Point loc)
         {
+            // The filters as the job editor (SpotInfoPanel) lists them: -1 is its Spectral entry.
+            Func<Zalterix.ColorLibrary.FilterType, string> filterName = f => (int)f == -1 ? GlobalPreference.SPECTRAL_FILTER_TYPE : f.ToString();
             var rows = new List<Tuple<string, string>>
             {
                 Tuple.Create(MasterLocalizationList.Measurement, job.GetMeasurementCondition().ToString()),
                 Tuple.Create("Illuminant / Observer", job.GetIlluminant() + " / " + job.GetObserver()),
-                Tuple.Create(MasterLocalizationList.Density, job.DensityFilter.ToString()),
-                Tuple.Create(MasterLocalizationList.Density + " (spot)", job.SpotDensityFilter.ToString())
+                Tuple.Create(MasterLocalizationList.Density, filterName(job.DensityFilter)),
+                Tuple.Create(MasterLocalizationList.Density + " (spot)", filterName(job.SpotDensityFilter))
             };
             loadInfoTable(measInfoTitle, measInfoTable, rows, loc);
         }
