@@ -177,7 +177,13 @@ namespace telraLor.Tests
             }));
         });
 
-        /// <summary>Chooses the report type in the options (0 one scan, 3 average of the production scans): the report.</summary>
+        /// <summary>The report types the options offer.</summary>
+        public string Types() => OnUi(() => string.Join(",", Field<ComboBox>(Options, "typeComboBox").Items.Cast<string>()));
+
+        /// <summary>
+        /// Chooses the report type in the options (0 one scan; 2 average of the production scans
+        /// of a job with one, which offers no production trend): the report.
+        /// </summary>
         public string SetType(int index)
         {
             OnUi(() => Field<ComboBox>(Options, "typeComboBox").SelectedIndex = index);
@@ -211,14 +217,31 @@ namespace telraLor.Tests
             return Report();
         }
 
-        /// <summary>Clicks Print and OK on the print dialog: the PDF files in the folder once one more is written.</summary>
+        /// <summary>
+        /// Clicks Print and OK on the print dialog; once the PDF printer has written one more file
+        /// to the folder, each page's image in it (pdfimages) as "width x-ppi y-ppi", then the
+        /// message boxes.
+        /// </summary>
         public string Print(string folder, int before)
         {
             OnUi(() => Wizard.BeginInvoke((Action)(() => Field<Button>(Wizard, "printButton").PerformClick())));
             Form dlg = WaitFor(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().FullName.Contains("DialogForm")));
             OnUi(() => ((Button)dlg.AcceptButton).PerformClick());
             WaitFor(() => Directory.Exists(folder) && Directory.GetFiles(folder, "*.pdf").Length > before ? folder : null);
-            return Directory.GetFiles(folder, "*.pdf").Length + "|" + MessageBoxes;
+            string pdf = Directory.GetFiles(folder, "*.pdf").OrderBy(File.GetLastWriteTimeUtc).Last();
+            string[] list = null;
+            for (DateTime until = DateTime.Now.AddSeconds(60); list == null && DateTime.Now < until; Thread.Sleep(500))
+            {
+                // The file is read once the printer has finished it.
+                using (var pdfimages = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdfimages", "-list \"" + pdf + "\"") { UseShellExecute = false, RedirectStandardOutput = true }))
+                {
+                    string[] lines = pdfimages.StandardOutput.ReadToEnd().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+                    pdfimages.WaitForExit();
+                    if (pdfimages.ExitCode == 0) list = lines.Skip(2).ToArray();
+                }
+            }
+            var images = list.Select(l => l.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)).Select(c => c[3] + " " + c[12] + " " + c[13]);
+            return string.Join(",", images) + "|" + MessageBoxes;
         }
 
         private T WaitFor<T>(Func<T> found) where T : class
@@ -259,14 +282,27 @@ namespace telraLor.Tests
         public void TheAverageProductionReportTakesOnlyTheProductionScans()
         {
             Run("Production run");
-            Assert.Equal("Cyan:Pass,Paper:Pass|solids,substrate|True|True", _p.Call<ReportSide>("SetType", 3));
+            Assert.Equal("Cyan:Pass,Paper:Pass|solids,substrate|True|True", _p.Call<ReportSide>("SetType", 2));
+        }
+
+        [Fact]
+        public void TheProductionTypesAreOfferedOnlyForTheProductionScansTheyNeed()
+        {
+            // The job's two scans: scan 1 production, then none, then both.
+            string job = _p.Call<ReportSide>("StoreJob", "Types run");
+            _p.Call<ReportSide>("RunFromList", job);
+            Assert.Equal("Single,Trend,Average (Production)", _p.Call<ReportSide>("Types"));
+            _p.Call<ReportSide>("RunFromList", _p.Call<ReportSide>("Checks", "Types run", false));
+            Assert.Equal("Single,Trend", _p.Call<ReportSide>("Types"));
+            _p.Call<ReportSide>("RunFromList", _p.Call<ReportSide>("Checks", "Types run", true));
+            Assert.Equal("Single,Trend,Trend (Production),Average (Production)", _p.Call<ReportSide>("Types"));
         }
 
         [Fact]
         public void ASavedTemplateIsListedAndSetsTheOptionsAndATakenNameIsRefused()
         {
             Run("Template run");
-            _p.Call<ReportSide>("SetType", 3);
+            _p.Call<ReportSide>("SetType", 2);
             Assert.Equal("Production average", _p.Call<ReportSide>("SaveTemplate", "Production average"));
             _p.Call<ReportSide>("ClearMessageBoxes");
             Assert.Equal("Production average|open", _p.Call<ReportSide>("SaveTemplate", "Production average"));
@@ -303,12 +339,14 @@ namespace telraLor.Tests
         }
 
         [Fact]
-        public void PrintWritesTheReportToThePdfPrinter()
+        public void PrintDrawsEachPageAtTheSizeItsSliceWasFittedTo()
         {
+            // The report, 1020 px wide, fits the margin width at 300 dpi unshrunk: each page's
+            // slice of it is drawn at 300 ppi (3.4 in wide), and the report's 4211 px take two pages.
             string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
             int before = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.pdf").Length : 0;
             Run("Print run");
-            Assert.Equal((before + 1) + "|", _p.Call<ReportSide>("Print", folder, before));
+            Assert.Equal("1020 300 300,1020 300 300|", _p.Call<ReportSide>("Print", folder, before));
         }
     }
 }
