@@ -115,6 +115,10 @@ namespace telraLor.Tests
         public string InstrumentItems(string shown)
         {
             Form window = Standards();
+            // An OmniSim device that an earlier test connected is an instrument too: it goes.
+            if (PressSide.s_omniSimConnected)
+                using (var omniSim = new System.Net.WebClient())
+                    PressSide.s_omniSimConnected = omniSim.DownloadString($"http://localhost:{PressSide.OmniSimPort(0)}/disconnect") == null;
             Func<string> items = () => OnUi(() => string.Join("|", new Form[] { Home, window }
                 .Select(f => Field<ToolStripDropDownButton>(Field<StatusStrip>(f, "statusStrip1"), "deviceLabel").Text)));
             DateTime until = DateTime.Now.AddSeconds(20);
