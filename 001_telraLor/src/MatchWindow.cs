@@ -497,6 +497,7 @@ namespace telraLor
                 this.m_spotMeasureWindow.Visible = false;
       
                 GUITools.CenterFormOnParent(this.m_spotMeasureWindow, this);
+                keepRunWindowOnScreen();
                 this.m_spotMeasureWindow.Show(this);
                 this.m_spotMeasureWindow.SetStandardSize();
                 Hide();
@@ -657,6 +658,7 @@ namespace telraLor
             {
                 // *** This is the key to the transition from match win to measure win. ***
                 GUITools.CenterFormOnParent(this.m_spotMeasureWindow, this);
+                keepRunWindowOnScreen();
                 // Hidden before Show(this) so the window appears only once it is positioned and
                 // owned.
                 this.m_spotMeasureWindow.Visible = false;
@@ -674,6 +676,24 @@ namespace telraLor
                 }
             }
 
+        }
+
+        /// <summary>
+        /// Moves the run window, centred on this window, inside the working area of this window's
+        /// screen. Mono: it opens maximized, but without a window manager it keeps its normal size
+        /// (768x865), which centred on this smaller window reached past the screen's top, and its
+        /// first Show put it at the default place instead of where it was set.
+        /// </summary>
+        private void keepRunWindowOnScreen()
+        {
+            Form form = this.m_spotMeasureWindow;
+            Rectangle area = Screen.FromControl(this).WorkingArea;
+            FormWindowState fws = form.WindowState;
+            form.WindowState = FormWindowState.Normal;
+            form.StartPosition = FormStartPosition.Manual;
+            form.Location = new Point(Math.Max(area.Left, Math.Min(form.Left, area.Right - form.Width)),
+                                      Math.Max(area.Top, Math.Min(form.Top, area.Bottom - form.Height)));
+            form.WindowState = fws;
         }
 
         /// <summary>

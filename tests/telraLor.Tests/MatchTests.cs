@@ -234,7 +234,8 @@ namespace telraLor.Tests
 
         /// <summary>
         /// Runs the stored job from the Match list, goes Back, and runs it again in the same
-        /// window: "summary rows of the second run|message boxes".
+        /// window: "each run's window inside the screen's working area|summary rows of the second
+        /// run|message boxes".
         /// </summary>
         public string RunTwice(string name)
         {
@@ -242,16 +243,19 @@ namespace telraLor.Tests
             OnUi(() => StoredJob(name));
             Form match = OpenModule("Match");
             SpotMeasureDlg measure = Run(match, name);
+            bool Inside() => OnUi(() => Screen.FromControl(measure).WorkingArea.Contains(measure.Bounds));
+            bool first = Inside();
             OnUi(() => Field<Button>(Field<Control>(measure, "spotMeasureMainPanel1"), "backButton").PerformClick());
             WaitFor(() => match.Visible ? match : null);
             measure = Run(match, name);
+            bool second = Inside();
             return OnUi(() =>
             {
                 string rows = string.Join(";", Field<DataGridView>(Field<Control>(Field<Control>(measure, "spotMeasureMainPanel1"), "spotSummaryPanel1"), "dataGridView1").Rows.Cast<DataGridViewRow>()
                     .Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Take(2).Select(c => c.FormattedValue))));
                 measure.Hide();
                 HomeWin.GotoHome(match);
-                return string.Join("|", rows, MessageBoxes);
+                return string.Join("|", first + " " + second, rows, MessageBoxes);
             });
         }
 
@@ -422,7 +426,8 @@ namespace telraLor.Tests
         [Fact]
         public void ASpotJobRunsASecondTimeInTheSameWindow()
         {
-            Assert.Equal("Warm Red 0;Cool Blue 0|", _p.Call<MatchSide>("RunTwice", "Match twice"));
+            // The run window opens whole on the screen both times.
+            Assert.Equal("True True|Warm Red 0;Cool Blue 0|", _p.Call<MatchSide>("RunTwice", "Match twice"));
         }
 
         [Fact]
