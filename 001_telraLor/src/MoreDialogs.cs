@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Printing;
 using System.Linq;
 using System.Windows.Forms;
 using Zalterix.ColorLibrary;
@@ -311,9 +312,11 @@ namespace telraLor
     /// information blocks (ReportView: logo, general and measurement information), the notes of
     /// the sample set, and the spot report (SpotDeltaLabReportsPanel) of the chosen sets: the
     /// ΔLab graphs of one set or of the production average, or the ΔE trend over a range.
+    /// Print prints the report page by page.
     /// </summary>
     public class MatchReportWizard : Form
     {
+        private readonly Button printButton;
         private readonly MatchReportFlatCheckBoxPanel optionsPanel;
         private readonly Panel reportPanel;
         private readonly ReportView reportView1;
@@ -324,6 +327,10 @@ namespace telraLor
 
         public MatchReportWizard()
         {
+            printButton = new Button { Text = "Print", AutoSize = true, FlatStyle = FlatStyle.Flat, Cursor = Cursors.Hand };
+            printButton.Click += printButton_Click;
+            var topBar = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 36 };
+            topBar.Controls.Add(printButton);
             optionsPanel = new MatchReportFlatCheckBoxPanel { Dock = DockStyle.Left };
             optionsPanel.TemplateChanged += (s, e) => reloadReport();
             optionsPanel.ScanSelectionChanged += (s, e) => reloadReport();
@@ -336,6 +343,7 @@ namespace telraLor
             reportPanel.Controls.AddRange(new Control[] { reportView1, notesLabel, spotReportsPanel1 });
             Controls.Add(reportPanel);
             Controls.Add(optionsPanel);
+            Controls.Add(topBar);
             Text = MasterLocalizationList.Results;
             ClientSize = new Size(1240, 900);
             StartPosition = FormStartPosition.CenterScreen;
@@ -401,6 +409,72 @@ namespace telraLor
                     spotReportsPanel1.SizeHeightToFitSpotDeltaLabGraphs();
                     break;
             }
+        }
+
+        /// <summary>
+        /// Prints the report as it is shown: the information blocks with the set's notes, then each
+        /// spot graph (the graphs lie outside the ReportView, whose own print covers only itself).
+        /// A page takes as many whole parts as it holds; each part is fitted to the page's width (or
+        /// its height, where taller).
+        /// </summary>
+        private void printButton_Click(object sender, EventArgs e)
+        {
+            using (var document = new PrintDocument())
+            using (var dlg = new PrintDialog { Document = document, UseEXDialog = true })
+            {
+                document.DocumentName = Text;
+                if (dlg.ShowDialog(this) != DialogResult.OK) return;
+
+                // The report's parts at their places in the scrolled panel, which begins at the
+                // ReportView; the notes end where the graphs begin.
+                Point origin = reportView1.Location;
+                var parts = new List<Rectangle> { new Rectangle(0, 0, reportView1.Width, spotReportsPanel1.Top - origin.Y) };
+                if (spotReportsPanel1.Visible)
+                {
+                    parts.AddRange(spotReportsPanel1.GetSpotDeltaLabGraphRectangles(spotReportsPanel1.Left - origin.X, spotReportsPanel1.Top - origin.Y));
+                    parts.AddRange(spotReportsPanel1.GetTrendGraphRectangles(spotReportsPanel1.Left - origin.X, spotReportsPanel1.Top - origin.Y));
+                }
+                using (var image = new Bitmap(parts.Max(r => r.Right), parts.Max(r => r.Bottom)))
+                {
+                    using (Graphics g = Graphics.FromImage(image))
+                        g.Clear(Color.White);
+                    foreach (Control part in new Control[] { reportView1, notesLabel, spotReportsPanel1 }.Where(c => c.Visible))
+                        drawToBitmap(part, image, new Rectangle(part.Left - origin.X, part.Top - origin.Y, part.Width, part.Height));
+                    int next = 0;
+                    document.PrintPage += (s, args) =>
+                    {
+                        // Page units are hundredths of an inch; each part is drawn at its
+                        // fitted size.
+                        Rectangle mb = args.MarginBounds;
+                        float y = mb.Top;
+                        args.Graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+                        for (; next < parts.Count; next++)
+                        {
+                            Rectangle r = parts[next];
+                            float scale = Math.Min((float)mb.Width / r.Width, (float)mb.Height / r.Height);
+                            if (y > mb.Top && y + scale * r.Height > mb.Bottom) break;
+                            // Mono draws an image's source rectangle at a size in points, not page
+                            // units: the part is cut out and drawn whole.
+                            using (Bitmap slice = image.Clone(r, image.PixelFormat))
+                                args.Graphics.DrawImage(slice, mb.Left, y, scale * r.Width, scale * r.Height);
+                            y += scale * r.Height;
+                        }
+                        args.HasMorePages = next < parts.Count;
+                    };
+                    document.Print();
+                }
+            }
+        }
+
+        /// <summary>
+        /// DrawToBitmap with the control's shown children drawn over it, each at its place: Mono's
+        /// DrawToBitmap draws the control alone. The first child is on top, so it is drawn last.
+        /// </summary>
+        private static void drawToBitmap(Control control, Bitmap bitmap, Rectangle bounds)
+        {
+            control.DrawToBitmap(bitmap, bounds);
+            foreach (Control child in control.Controls.Cast<Control>().Reverse().Where(c => c.Visible))
+                drawToBitmap(child, bitmap, new Rectangle(bounds.X + child.Left, bounds.Y + child.Top, child.Width, child.Height));
         }
     }
 

@@ -1,6 +1,8 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Reflection;
@@ -309,6 +311,48 @@ namespace telraLor.Tests
             });
         }
 
+        /// <summary>
+        /// Two sample sets of the stored job measured in its run, then Print Report, Print and OK
+        /// on the print dialog (the default queue, PDF, writes to folder): the pages of the PDF
+        /// that the print made, each as the colours whose graph it shows (the graph's swatch in
+        /// the colour's own RGB), "|" between them, then the message boxes.
+        /// </summary>
+        public string PrintReport(string name, int port, string folder)
+        {
+            var (_, match, measure, main, url) = MeasuredRun(name, port);
+            AddSet(main, url);
+            Measure(main, url, 0.5);
+            var swatches = OnUi(() => ((SpotMeasureMainPanel)main).Job.StandardsNoSubstrate.ToDictionary(s => s.Name, s => s.GetColor()));
+            string[] before = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.pdf") : new string[0];
+            Home.BeginInvoke(new Action(() => Field<Button>(main, "printReportButton").PerformClick()));
+            var report = WaitFor(() => Application.OpenForms.OfType<MatchReportWizard>().FirstOrDefault(f => f.Visible));
+            OnUi(() => report.BeginInvoke((Action)(() => Field<Button>(report, "printButton").PerformClick())));
+            Form dlg = WaitFor(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().FullName.Contains("DialogForm")));
+            OnUi(() => ((Button)dlg.AcceptButton).PerformClick());
+            string pdf = WaitFor(() => Directory.Exists(folder) ? Directory.GetFiles(folder, "*.pdf").Except(before).FirstOrDefault() : null);
+            // The printer writes the file for a while.
+            for (long size = -1; size != new System.IO.FileInfo(pdf).Length; Thread.Sleep(1000)) size = new System.IO.FileInfo(pdf).Length;
+            string pages = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(pages);
+            Process.Start(new ProcessStartInfo("pdftoppm", $"-png -r 40 \"{pdf}\" \"{pages}/page\"") { UseShellExecute = false }).WaitForExit();
+            string seen = string.Join("|", Directory.GetFiles(pages).OrderBy(f => f).Select(file =>
+            {
+                using (var page = new Bitmap(file))
+                {
+                    var pixels = Enumerable.Range(0, page.Width * page.Height).Select(i => page.GetPixel(i % page.Width, i / page.Width)).ToArray();
+                    return string.Join(",", swatches.Where(sw => pixels.Count(c => Math.Abs(c.R - sw.Value.R) + Math.Abs(c.G - sw.Value.G) + Math.Abs(c.B - sw.Value.B) < 20) > 9).Select(sw => sw.Key));
+                }
+            }));
+            Directory.Delete(pages, true);
+            return OnUi(() =>
+            {
+                report.Close();
+                measure.Hide();
+                HomeWin.GotoHome(match);
+                return string.Join("|", seen, MessageBoxes);
+            });
+        }
+
         /// <summary>Shown and whole: not cut by any container up to the given one.</summary>
         private static bool Whole(Control c, Control upTo)
         {
@@ -437,6 +481,15 @@ namespace telraLor.Tests
             // whole-section mark); the last set's Delta Lab graphs, then the trend over both sets.
             Assert.Equal("True|Job Name,Last Modified By,Date,Scans|Warm Red,Cool Blue|Warm Red,Cool Blue|",
                 _p.Call<MatchSide>("Report", "Match report", StartSide.ClosedPort()));
+        }
+
+        [Fact]
+        public void TheMatchReportPrintsItsGraphs()
+        {
+            // The PDF printer's pages: the information blocks with Warm Red's Delta Lab graph,
+            // then Cool Blue's.
+            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+            Assert.Equal("Warm Red|Cool Blue|", _p.Call<MatchSide>("PrintReport", "Match print", StartSide.ClosedPort(), folder));
         }
 
         [Fact]
