@@ -439,7 +439,7 @@ namespace telraLor
                     using (Graphics g = Graphics.FromImage(image))
                         g.Clear(Color.White);
                     foreach (Control part in new Control[] { reportView1, notesLabel, spotReportsPanel1 }.Where(c => c.Visible))
-                        drawToBitmap(part, image, new Rectangle(part.Left - origin.X, part.Top - origin.Y, part.Width, part.Height));
+                        ReportView.drawToBitmap(part, image, new Rectangle(part.Left - origin.X, part.Top - origin.Y, part.Width, part.Height));
                     int next = 0;
                     document.PrintPage += (s, args) =>
                     {
@@ -464,17 +464,6 @@ namespace telraLor
                     document.Print();
                 }
             }
-        }
-
-        /// <summary>
-        /// DrawToBitmap with the control's shown children drawn over it, each at its place: Mono's
-        /// DrawToBitmap draws the control alone. The first child is on top, so it is drawn last.
-        /// </summary>
-        private static void drawToBitmap(Control control, Bitmap bitmap, Rectangle bounds)
-        {
-            control.DrawToBitmap(bitmap, bounds);
-            foreach (Control child in control.Controls.Cast<Control>().Reverse().Where(c => c.Visible))
-                drawToBitmap(child, bitmap, new Rectangle(bounds.X + child.Left, bounds.Y + child.Top, child.Width, child.Height));
         }
     }
 

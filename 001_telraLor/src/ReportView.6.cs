@@ -439,8 +439,9 @@ namespace telraLor
         /// <summary>
         /// DrawToBitmap with the control's children drawn over it, each at its place: Mono's
         /// DrawToBitmap draws the control alone. The first child is on top, so it is drawn last.
+        /// The Match report's print draws its parts with it too.
         /// </summary>
-        private static void drawToBitmap(Control control, Bitmap bitmap, Rectangle bounds)
+        internal static void drawToBitmap(Control control, Bitmap bitmap, Rectangle bounds)
         {
             control.DrawToBitmap(bitmap, bounds);
             foreach (Control child in control.Controls.Cast<Control>().Reverse().Where(c => c.Visible))
