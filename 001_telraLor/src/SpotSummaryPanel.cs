@@ -338,6 +338,8 @@ namespace telraLor
         /// </summary>
         private void DataGridView1_SelectionChanged(object sender, EventArgs e)
         {
+            // Mono's DataGridView clears its selection as it is disposed, after the graphs.
+            if (Disposing) return;
             if (dataGridView1.SelectedRows.Count > 0)
                 m_standardIndex = dataGridView1.SelectedRows[0].Index;
             
