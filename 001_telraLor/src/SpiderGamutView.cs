@@ -1937,7 +1937,7 @@ namespace telraLor
             this.dataGridView1.MultiSelect = false;
             this.dataGridView1.Name = "dataGridView1";
             this.dataGridView1.RowHeadersVisible = false;
-            this.dataGridView1.RowTemplate.Height = 16;
+            this.dataGridView1.RowTemplate.Height = 20; // a line of the 10 pt cell font: Mono draws no text in a lower cell
             // 
             // keyPanel
             // 
