@@ -170,9 +170,10 @@ namespace telraLor.Tests
 
         /// <summary>
         /// More options → Export TVI Curves (the seventh item), the curves of kind (0 measured, 1
-        /// target, 2 plate-adjusted) exported as ISO to path: "scans checked of scans listed|message boxes".
+        /// target, 2 plate-adjusted) exported in format (0 ISO, 1 Agfa) to path: "scans checked of
+        /// scans listed|message boxes".
         /// </summary>
-        public string ExportTvi(int kind, string path) => OnUi(() =>
+        public string ExportTvi(int kind, int format, string path) => OnUi(() =>
         {
             string scans = null;
             StandardsSide.Answer(() => Field<ComboBox>(Panel, "moreOptionsComboBox").SelectedIndex = 6, ("ExportTviDlg", f =>
@@ -180,6 +181,7 @@ namespace telraLor.Tests
                 var list = Field<CheckedListBox>(f, "scansListBox");
                 scans = list.CheckedItems.Count + " of " + list.Items.Count;
                 Field<ComboBox>(f, "curvesComboBox").SelectedIndex = kind;
+                Field<ComboBox>(f, "exportAsComboBox").SelectedIndex = format;
                 Field<Button>(f, "okButton").PerformClick();
             }), StandardsSide.FileDialog(path));
             return scans + "|" + MessageBoxes;
@@ -312,7 +314,7 @@ namespace telraLor.Tests
             Assert.Equal("", _p.Call<PressRunSide>("Save"));
             Assert.Equal("", _p.Call<PressRunSide>("Measure", 0.9, false));
             string path = Path.Combine(Path.GetTempPath(), "telraLor.Tests-" + Guid.NewGuid().ToString("N"));
-            string[] exported = Enumerable.Range(0, 3).Select(kind => _p.Call<PressRunSide>("ExportTvi", kind, path + kind + ".ted")).ToArray();
+            string[] exported = Enumerable.Range(0, 3).Select(kind => _p.Call<PressRunSide>("ExportTvi", kind, 0, path + kind + ".ted")).ToArray();
             _p.Call<PressRunSide>("SaveAndClose");
             Assert.Equal(new[] { "2 of 2|", "2 of 2|", "2 of 2|" }, exported);
             string[] curves = Enumerable.Range(0, 3).Select(kind => string.Join(";", System.Xml.Linq.XDocument.Load(path + kind + ".ted").Root.Elements()
@@ -320,6 +322,23 @@ namespace telraLor.Tests
             // Cyan's 50 % tint: measured 5 % (both scans averaged), target 16 % (ISO 2013 A), plate
             // adjusted from the linear plate 0 − (5 − 16) = 11 %.
             Assert.Equal(new[] { "C 0.000 0.000 0.500 0.050 1.000 0.000", "C 0.000 0.000 0.500 0.160 1.000 0.000", "C 0.000 0.000 0.500 0.110 1.000 0.000" }, curves);
+        }
+
+        [Fact]
+        public void TheAgfaPlateAdjustedFileHoldsTheMeasuredCurve()
+        {
+            run("Run Agfa TVI", g7: true);
+            Assert.Equal("", _p.Call<PressRunSide>("Save"));
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 0.9, false));
+            string path = Path.Combine(Path.GetTempPath(), "telraLor.Tests-" + Guid.NewGuid().ToString("N"));
+            string[] exported = new[] { 0, 2 }.Select(kind => _p.Call<PressRunSide>("ExportTvi", kind, 1, path + kind + ".xml")).ToArray();
+            _p.Call<PressRunSide>("SaveAndClose");
+            Assert.Equal(new[] { "2 of 2|", "2 of 2|" }, exported);
+            // "Measured / TransferCurve" of each file: Cyan's 50 % tint measures 5 % (both scans
+            // averaged) in both files; the plate-adjusted curve is 0 − (5 − 16) = 11 %.
+            string[] curves = new[] { 0, 2 }.Select(kind => string.Join(";", System.Xml.Linq.XDocument.Load(path + kind + ".xml").Root.Elements()
+                .Select(e => e.Attribute("Measured").Value + " / " + e.Attribute("TransferCurve").Value))).ToArray();
+            Assert.Equal(new[] { "0.000 5.000 0.000 / 0.000 5.000 0.000", "0.000 5.000 0.000 / 0.000 11.000 0.000" }, curves);
         }
 
         [Fact]

@@ -244,7 +244,7 @@ namespace Zalterix.CommonControls.ExportTVICurves
                     new ISOCurvesFile(curveSet).Save(filePath);
                     break;
                 case FileFormat.Agfa:
-                    new AgfaCurvesFile(curveSet).Save(filePath, TviUtils.GetTargetTviCurvesFromJob(m_job), curveSet.Curves);
+                    new AgfaCurvesFile(curveSet).Save(filePath, TviUtils.GetTargetTviCurvesFromJob(m_job), curveSet.Curves.Select(c => measuredCurve(c) ?? c).ToArray());
                     break;
                 case FileFormat.Harmony:
                     new HarmonyCurvesFile(curveSet).Save(filePath);
