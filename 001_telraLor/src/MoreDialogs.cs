@@ -335,7 +335,8 @@ namespace telraLor
             optionsPanel.TemplateChanged += (s, e) => reloadReport();
             optionsPanel.ScanSelectionChanged += (s, e) => reloadReport();
             reportView1 = new ReportView { Location = new Point(0, 0), AutoScroll = false };
-            notesLabel = new Label { AutoSize = true, Left = 10, MaximumSize = new Size(reportView1.Width - 20, 0) };
+            // The notes in the report's type (ReportView's scan notes).
+            notesLabel = new Label { AutoSize = true, Left = 10, Font = new Font("Segoe UI", 28F), MaximumSize = new Size(reportView1.Width - 20, 0) };
             // The spot graphs have their print size (SpotDeltaLabReportsPanel centres the 1800 px
             // trend graphs in its width).
             spotReportsPanel1 = new SpotDeltaLabReportsPanel { Width = 1800, BackColor = Color.White };

@@ -23,6 +23,18 @@ namespace telraLor
         private const int V_SPACE = 12;
 
         /// <summary>
+        /// Width of the report's blocks. The report is laid out at three times screen scale, as
+        /// its tables and graphs are in Report view (28 pt type, triple widths), so that PrintPage
+        /// prints it at 300 dpi across the page's 7.5 in (2250 px).
+        /// </summary>
+        private const int REPORT_WIDTH = 2250;
+
+        /// <summary>
+        /// Type of the report's titles and information tables, as in the report's tables.
+        /// </summary>
+        private const float REPORT_FONT_SIZE = 28F;
+
+        /// <summary>
         /// Result texts of the summary; RESULT_NA marks a result that was not computed.
         /// </summary>
         private static string RESULT_PASS = StringConstants.Pass;
@@ -161,7 +173,7 @@ namespace telraLor
         private void InitializeComponent()
         {
             this.SuspendLayout();
-            int width = 1000;
+            int width = REPORT_WIDTH;
             this.logoLabel = new Label { AutoSize = false, Location = new Point(10, 10), Size = new Size(width, 60), Visible = false };
             this.genInfoTitle = createTitle("General");
             this.genInfoTable = createTable(width, new[] { "", "" }, new bool[2]);
@@ -172,9 +184,10 @@ namespace telraLor
             this.colorDriveInfoTitle = createTitle("ColorDrive");
             this.colorDriveInfoTable = createTable(width, new[] { "", "" }, new bool[2]);
             this.colorBarTitle = createTitle(MasterLocalizationList.OpenColorBar);
-            this.colorBarThumbnail1 = new ColorBarThumbnail { Width = width, Height = 40, BackColor = Color.White, Visible = false };
+            this.colorBarThumbnail1 = new ColorBarThumbnail { Width = width, Height = 120, BackColor = Color.White, Visible = false };
+            this.colorBarThumbnail1.SetMaxPatchSize(48, 48);
             this.scannotesheader = createTitle(MasterLocalizationList.NotesForScan);
-            this.scannoteslabel = new Label { AutoSize = false, Width = width, Height = 40, Left = 10, Visible = false };
+            this.scannoteslabel = new Label { AutoSize = false, Width = width, Height = 120, Left = 10, Font = new Font("Segoe UI", REPORT_FONT_SIZE), Visible = false };
 
             string name = MasterLocalizationList.ColorName;
             this.solidsSummaryTitle = createTitle(StringConstants.Solids);
@@ -197,7 +210,7 @@ namespace telraLor
             foreach (DataGridView table in new[] { solidsSummaryTable, tintsSummaryTable, overprintsSummaryTable, graysSummaryTable, substrateSummaryTable })
             {
                 // The second column is the colour swatch, painted through the cell's back colour.
-                table.Columns[1].Width = 40;
+                table.Columns[1].Width = 120;
             }
 
             this.Controls.AddRange(new Control[] {
@@ -220,11 +233,11 @@ namespace telraLor
             return new Label
             {
                 AutoSize = false,
-                Size = new Size(1000, 24),
+                Size = new Size(REPORT_WIDTH, 60),
                 Left = 10,
                 BackColor = Color.FromArgb(64, 64, 64),
                 ForeColor = Color.White,
-                Font = new Font("Segoe UI Semibold", 10F),
+                Font = new Font("Segoe UI Semibold", REPORT_FONT_SIZE),
                 Text = text,
                 TextAlign = ContentAlignment.MiddleLeft,
                 Visible = false
@@ -250,10 +263,12 @@ namespace telraLor
                 BackgroundColor = Color.White,
                 BorderStyle = BorderStyle.None,
                 ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing,
-                ColumnHeadersHeight = 24,
+                ColumnHeadersHeight = 54,
                 Visible = false
             };
-            table.RowTemplate.Height = 24;
+            table.RowTemplate.Height = 54;
+            // The cells' own font: Mono's cell styles keep the font the table was made with.
+            table.DefaultCellStyle.Font = table.ColumnHeadersDefaultCellStyle.Font = new Font("Segoe UI", REPORT_FONT_SIZE);
             table.DefaultCellStyle.SelectionBackColor = table.DefaultCellStyle.BackColor;
             table.DefaultCellStyle.SelectionForeColor = table.DefaultCellStyle.ForeColor;
             for (int i = 0; i < headers.Length; i++)
@@ -261,7 +276,7 @@ namespace telraLor
                 DataGridViewColumn column = imageColumns[i] ? (DataGridViewColumn)new DataGridViewImageColumn { ImageLayout = DataGridViewImageCellLayout.Zoom } : new DataGridViewTextBoxColumn();
                 column.HeaderText = headers[i];
                 column.SortMode = DataGridViewColumnSortMode.NotSortable;
-                column.Width = i == 0 ? width / 2 : 60;
+                column.Width = i == 0 ? width / 2 : 180;
                 // The value column of a name and value table takes the rest of its width.
                 if (i == 1 && headers.Length == 2 && !imageColumns[1])
                     column.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;

@@ -166,6 +166,20 @@ namespace telraLor.Tests
             return Field<Job>(Wizard, "m_job").Name + "|" + Field<ComboBox>(Options, "scanComboBox").SelectedIndex + "|" + string.Join(",", cut.Select(c => c.Value));
         });
 
+        /// <summary>
+        /// The Solids Table's ΔE column: its header, and whether the table shows it whole inside
+        /// the report's width.
+        /// </summary>
+        public string SolidsDeltaE() => OnUi(() =>
+        {
+            ReportView view = Field<ReportView>(Wizard, "reportView1");
+            Control table = Field<Control>(view, "m_solidsTablePanel");
+            DataGridView grid = Field<DataGridView>(table, "dataGridView1");
+            DataGridViewColumn column = grid.Columns.Cast<DataGridViewColumn>().Single(c => c.Visible && c.HeaderText == "∆E");
+            System.Drawing.Rectangle shown = grid.GetColumnDisplayRectangle(column.Index, true);
+            return column.HeaderText + "|" + (shown.Width == column.Width && table.Left + grid.Left + shown.Right <= view.Width);
+        });
+
         /// <summary>The marks of the summary's result cells, row by row: "name:ΔE mark" (green, red or grey).</summary>
         public string Marks() => OnUi(() =>
         {
@@ -328,6 +342,13 @@ namespace telraLor.Tests
         }
 
         [Fact]
+        public void TheSolidsTableShowsItsDeltaEColumnInsideTheReport()
+        {
+            Run("Solids table run");
+            Assert.Equal("∆E|True", _p.Call<ReportSide>("SolidsDeltaE"));
+        }
+
+        [Fact]
         public void AJobMeasuredInPressReportsItsComputedSections()
         {
             // Press readings (PressSide): C, M, Y and K are 65.6, 78.1, 97.0 and 10.7 ΔE*76 off
@@ -341,12 +362,12 @@ namespace telraLor.Tests
         [Fact]
         public void PrintDrawsEachPageAtTheSizeItsSliceWasFittedTo()
         {
-            // The report, 1020 px wide, fits the margin width at 300 dpi unshrunk: each page's
-            // slice of it is drawn at 300 ppi (3.4 in wide), and the report's 4211 px take two pages.
+            // The report, 2270 px wide, is fitted to the A4 page's margin width at 300 dpi (6.27 in,
+            // 1881 px): each page's slice of it is drawn at 300 ppi, and the report takes three pages.
             string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
             int before = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.pdf").Length : 0;
             Run("Print run");
-            Assert.Equal("1020 300 300,1020 300 300|", _p.Call<ReportSide>("Print", folder, before));
+            Assert.Equal("1881 300 300,1881 300 300,1881 300 300|", _p.Call<ReportSide>("Print", folder, before));
         }
     }
 }
