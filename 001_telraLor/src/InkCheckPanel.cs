@@ -34,7 +34,7 @@ namespace telraLor
         public InkCheckPanel(ViewType viewType)
         {
             m_viewType = viewType;
-            Font = new Font("Segoe UI", viewType == ViewType.Report ? 7.5f : 8.25f);
+            Font = new Font("Segoe UI", viewType == ViewType.Report ? 22.5f : 8.25f);
             arrowPanel = new Panel { Location = new Point(2, 2), Size = new Size(20, 28) };
             arrowPanel.Paint += arrowPanel_Paint;
             deltaDLabel = createLabel(new Point(24, 8));
@@ -44,6 +44,9 @@ namespace telraLor
             Controls.AddRange(new Control[] { arrowPanel, deltaDLabel, curDeltaELabel, bestDeltaELabel, targetDeltaELabel });
             Size = new Size(viewType == ViewType.Report ? 90 : 110, 82);
             MinimumSize = new Size(80, 82);
+            // The report's parts are laid out at three times screen scale.
+            if (viewType == ViewType.Report)
+                Scale(new SizeF(3, 3));
             HideContent();
         }
 
