@@ -350,7 +350,11 @@ namespace telraLor
                     // The row position differs from the ink index once inks are skipped. The
                     // hidden index column is the only link from a row back to job.Inks.
                     row[COLUMN_INKINDX] = inkIndex;
-                    dataGridView.Rows.Add(row);
+                    // The row gets its values before it is added: under Mono, Rows.Add(values) adds the
+                    // row before it sets them, and the check box's value raises CellValueChanged.
+                    DataGridViewRow newRow = new DataGridViewRow();
+                    newRow.CreateCells(dataGridView, row);
+                    dataGridView.Rows.Add(newRow);
 
                     Color color = job.Inks[inkIndex].calcScreenColor();
                     dataGridView[COLUMN_PATCH, dataGridView.RowCount - 1].Style.BackColor = color;
