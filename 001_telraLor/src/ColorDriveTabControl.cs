@@ -546,7 +546,11 @@ namespace telraLor
             this.tabGridView.RowCount = 0;
             // The Scores tab is always listed first. The other tabs appear only when the job has
             // the matching family or info fields.
-            this.tabGridView.Rows.Add(new object[] { telraLor.Properties.Resources.measured, TAB_SCORES });
+            // The row gets its values before it is added: under Mono, Rows.Add(values) adds the row
+            // (raising SelectionChanged on the first one) before it sets them, and no view would show.
+            DataGridViewRow firstRow = new DataGridViewRow();
+            firstRow.CreateCells(this.tabGridView, telraLor.Properties.Resources.measured, TAB_SCORES);
+            this.tabGridView.Rows.Add(firstRow);
 
             if (m_hasInfo)
                 this.tabGridView.Rows.Add(new object[] { telraLor.Properties.Resources.info, TAB_INFO });

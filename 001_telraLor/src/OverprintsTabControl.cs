@@ -170,11 +170,11 @@ namespace telraLor
             // Rows are rebuilt for each job, so they pick up a touch-screen row height set since
             // construction. Row 0 is always the table (OVERPRINTS_TABLE).
             this.tabGridView.RowCount = 0;
-            this.tabGridView.Rows.Add(
-                new object[] {
-                    telraLor.Properties.Resources.table, OVERPRINTS_TABLE_STRING
-                }
-            );
+            // The row gets its values before it is added: under Mono, Rows.Add(values) adds the row
+            // (raising SelectionChanged on the first one) before it sets them, and no view would show.
+            System.Windows.Forms.DataGridViewRow firstRow = new System.Windows.Forms.DataGridViewRow();
+            firstRow.CreateCells(this.tabGridView, telraLor.Properties.Resources.table, OVERPRINTS_TABLE_STRING);
+            this.tabGridView.Rows.Add(firstRow);
             // The ΔE plot and trend rows exist only when the job allows overprint ΔE.
             // GetSelectedIndexFromName then falls back to the table row for them.
             if (job.AllowOverprintsDE)

@@ -227,7 +227,11 @@ namespace telraLor
             tabGridView.RowCount = 0;
 
             // the order here specifies what order the icons will be displayed
-            tabGridView.Rows.Add(new object[] { telraLor.Properties.Resources.table, SOLIDS_TABLE });
+            // The row gets its values before it is added: under Mono, Rows.Add(values) adds the row
+            // (raising SelectionChanged on the first one) before it sets them, and no view would show.
+            DataGridViewRow firstRow = new DataGridViewRow();
+            firstRow.CreateCells(tabGridView, telraLor.Properties.Resources.table, SOLIDS_TABLE);
+            tabGridView.Rows.Add(firstRow);
             // Delta E and Delta D rows appear only when the job allows that measure for process or
             // spot solids. The order of Add calls fixes row indexes.
             if (job.AllowProcessSolidsDE || job.AllowSpotSolidsDE) tabGridView.Rows.Add(new object[] { telraLor.Properties.Resources.delta_E, SOLIDS_DELTA_E });

@@ -64,7 +64,11 @@ namespace telraLor
             // empty and the child views holding their old data.
             tabGridView.RowCount = 0;
             if (!job.ColorBar.HasPatchType(PatchType.PAP)) return;
-            tabGridView.Rows.Add( Properties.Resources.table, SUBSTRATE_TABLE_STRING);
+            // The row gets its values before it is added: under Mono, Rows.Add(values) adds the row
+            // (raising SelectionChanged on the first one) before it sets them, and no view would show.
+            DataGridViewRow firstRow = new DataGridViewRow();
+            firstRow.CreateCells(tabGridView, Properties.Resources.table, SUBSTRATE_TABLE_STRING);
+            tabGridView.Rows.Add(firstRow);
             // Only one trend row is added: the ΔE trend when the tolerance lacks delta Lab, the
             // ΔLab trend when it has one. Without AllowSubstrateDE, there is no Delta L*a*b* row
             // and only the ΔLab trend can appear.

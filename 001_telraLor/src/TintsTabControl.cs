@@ -186,7 +186,11 @@ namespace telraLor
             // Rows are rebuilt on every load, and row 0 is always the table. Selecting it runs
             // tabGridView_SelectionChanged, which shows the table and its saved side.
             tabGridView.RowCount = 0;
-            tabGridView.Rows.Add(new object[] { Properties.Resources.table, TINTS_TABLE });
+            // The row gets its values before it is added: under Mono, Rows.Add(values) adds the row
+            // (raising SelectionChanged on the first one) before it sets them, and no view would show.
+            DataGridViewRow firstRow = new DataGridViewRow();
+            firstRow.CreateCells(tabGridView, Properties.Resources.table, TINTS_TABLE);
+            tabGridView.Rows.Add(firstRow);
             if (job.AllowTintsTVI)
                 tabGridView.Rows.Add(new object[] { Properties.Resources.curve_graph, m_showDotArea ? TINTS_TV_CURVES : TINTS_TVI_CURVES });
             if (job.AllowTintsTVI)
