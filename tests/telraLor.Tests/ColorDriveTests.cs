@@ -3,23 +3,65 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 using Zalterix.ColorLibrary;
 using Zalterix.Object;
 
 namespace telraLor.Tests
 {
+    public sealed class ColorDriveSide : ProgramSide
+    {
+        /// <summary>
+        /// Runs the job saved last, at the top of the Press window's Jobs list (newest first), then
+        /// goes back and home: "scans in the run window's menu|its first solid's L*a*b*|the
+        /// ColorDrive tab shows its scores|the wait box still shown|the job locked once
+        /// loaded|message boxes".
+        /// </summary>
+        public string Reopen()
+        {
+            ClearMessageBoxes();
+            Form press = OpenModule("Press");
+            return OnUi(() =>
+            {
+                var list = Field<JobListGrid>(press, "jobListGrid1");
+                list.TemplatesJobsButton.SelectedIndex = 1;
+                list.jobGridView.ClearSelection();
+                list.jobGridView.Rows[0].Selected = true;
+                Field<Button>(press, "jobRunButton").PerformClick();
+                var run = Application.OpenForms.OfType<PressRunWindow>().First();
+                var panel = Field<PressRunMeasurePanel>(run, "jobRunMeasurePanel1");
+                Label measure = Field<Label>(run, "measureTab");
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(measure, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(measure, new object[] { EventArgs.Empty });
+                var tabs = Field<TabControl>(panel, "tabControl2");
+                tabs.SelectedTab = tabs.TabPages["colorDrivePage"];
+                var solids = Field<DataGridView>(Field<Control>(Field<Control>(panel, "solidsTabControl1"), "solidsTablePanel1"), "dataGridView1");
+                string seen = string.Join("|", Field<ComboBox>(panel, "scansComboBox").Items.Count, solids.Rows[0].Cells[6].Value,
+                    Field<Control>(Field<Control>(panel, "colorDriveTabControl1"), "colorDriveScoresView1").Visible,
+                    Application.OpenForms.OfType<WaitDlg>().Any(f => f.Visible), ChromaDatabase.GlobalChromaDatabase.GetJobLocked(panel.Job.ID), MessageBoxes);
+                Field<Button>(run, "backButton").PerformClick();
+                HomeWin.GotoHome(press);
+                return seen;
+            });
+        }
+    }
+
     /// <summary>
     /// ColorDrive validation and reports as the program builds and sends them, against the
-    /// ColorDrive service stand-in.
+    /// ColorDrive service stand-in; a ColorDrive run of the program reopened.
     /// </summary>
+    [Collection("RunningProgram")]
     public class ColorDriveTests : IDisposable
     {
+        private readonly RunningProgram _p;
         private readonly string m_reports = Path.Combine(Path.GetTempPath(), "cd-reports-" + Guid.NewGuid().ToString("N"));
         private readonly global::ColorDriveServer.ColorDriveServer m_server;
 
-        public ColorDriveTests()
+        public ColorDriveTests(RunningProgram p)
         {
+            _p = p;
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -82,6 +124,23 @@ namespace telraLor.Tests
             Assert.Contains("UniqueSessionNumber=\"" + session + "\"", stored);
             Assert.Contains("Name=\"Cyan\"", stored);
             Assert.Equal(new[] { "Solid" }, ColorDriveUtils.FamiliesFromXmlT1Response(report.ColorDriveXmlT1Response).Select(f => f.patchType));
+        }
+
+        [Fact]
+        public void ASavedSubmittedRunReopensFromTheJobsListWithItsScans()
+        {
+            _p.SignIn();
+            using (new AdminColorDrive(_p))
+            {
+                // With a tint (g7 on), whose ink the reopened window lists beside the TVI curves.
+                Assert.Equal("", _p.Call<PressRunSide>("Start", "Reopen ColorDrive", StartSide.ClosedPort(), true, true));
+                Assert.Equal("", _p.Call<PressRunSide>("Measure", 1.0, true));
+                _p.Call<PressRunSide>("SelectTab", "colorDrivePage");
+                _p.Call<PressRunSide>("ColorDrive", "calculateButton");
+                Assert.Equal("FINAL 43.43|True|", _p.Call<PressRunSide>("ColorDrive", "submitButton"));
+                _p.Call<PressRunSide>("SaveAndClose");
+                Assert.Equal("1|76.07 0.00 0.00|True|False|False|", _p.Call<ColorDriveSide>("Reopen"));
+            }
         }
     }
 }
