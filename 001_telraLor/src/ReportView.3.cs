@@ -866,7 +866,7 @@ namespace telraLor
             {
                 // The view has to be loaded before this point, because the bitmap is a snapshot of
                 // its current state.
-                this.m_solidsSpiderGraph.DrawToBitmap(image, new Rectangle(0, 0, image.Width, image.Height));
+                drawToBitmap(this.m_solidsSpiderGraph, image, new Rectangle(0, 0, image.Width, image.Height));
                 this.m_solidsSpiderGraphPanel.BackgroundImage = image;
             }
             this.m_solidsSpiderGraphPanel.Location = loc;
@@ -979,7 +979,7 @@ namespace telraLor
                     view.ClearData();
                     view.LoadFromJob(job, this.LastScanIndex, index, PressSideType.Both);
                     Rectangle rect = new Rectangle(0, num3, view.Width, view.Height);
-                    view.DrawToBitmap(image, rect);
+                    drawToBitmap(view, image, rect);
                     num3 += view.Height + num;
                     this.m_solidsCurvesPrintRects.Add(rect);
                     index++;

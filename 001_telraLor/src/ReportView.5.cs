@@ -147,7 +147,7 @@ public partial class ReportView : System.Windows.Forms.UserControl
         // The view is rendered at its own native size and never added to Controls. Only the bitmap
         // is shown, and the panel scales it.
         System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(g7_HCView.Width, g7_HCView.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-        g7_HCView.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height));
+        drawToBitmap(g7_HCView, bitmap, new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height));
         m_g7HCPanel.BackgroundImage = bitmap;
         m_g7HCPanel.Location = loc;
         Controls.Add(m_g7HCPanel);
@@ -181,7 +181,7 @@ public partial class ReportView : System.Windows.Forms.UserControl
         }
         if (m_g7HRPanel.BackgroundImage != null) m_g7HRPanel.BackgroundImage.Dispose();
         System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(g7_HRView.Width, g7_HRView.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-        g7_HRView.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height));
+        drawToBitmap(g7_HRView, bitmap, new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height));
         m_g7HRPanel.BackgroundImage = bitmap;
         m_g7HRPanel.Location = loc;
         Controls.Add(m_g7HRPanel);
@@ -215,7 +215,7 @@ public partial class ReportView : System.Windows.Forms.UserControl
         }
         if (m_g7SCPanel.BackgroundImage != null) m_g7SCPanel.BackgroundImage.Dispose();
         System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(g7_SCView.Width, g7_SCView.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-        g7_SCView.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height));
+        drawToBitmap(g7_SCView, bitmap, new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height));
         m_g7SCPanel.BackgroundImage = bitmap;
         m_g7SCPanel.Location = loc;
         Controls.Add(m_g7SCPanel);
@@ -249,7 +249,7 @@ public partial class ReportView : System.Windows.Forms.UserControl
         }
         if (m_g7CMY100Panel.BackgroundImage != null) m_g7CMY100Panel.BackgroundImage.Dispose();
         System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(g7_CMY100View.Width, g7_CMY100View.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-        g7_CMY100View.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height));
+        drawToBitmap(g7_CMY100View, bitmap, new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height));
         m_g7CMY100Panel.BackgroundImage = bitmap;
         m_g7CMY100Panel.Location = loc;
         Controls.Add(m_g7CMY100Panel);

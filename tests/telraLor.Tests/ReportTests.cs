@@ -180,6 +180,23 @@ namespace telraLor.Tests
             return column.HeaderText + "|" + (shown.Width == column.Width && table.Left + grid.Left + shown.Right <= view.Width);
         });
 
+        /// <summary>
+        /// Ticks the G7 graphs, the Spider Gamut and the Solids Curves: those of their pictures in
+        /// the report that hold more than white.
+        /// </summary>
+        public string DrawnGraphs() => OnUi(() =>
+        {
+            foreach (CheckBox box in Options.Controls.OfType<CheckBox>().Where(c => c.Tag is ReportTemplate.G7ElementType
+                || c.Tag is ReportTemplate.SolidElementType t && (t == ReportTemplate.SolidElementType.Spider || t == ReportTemplate.SolidElementType.DensityCurve)))
+                box.Checked = true;
+            ReportView view = Field<ReportView>(Wizard, "reportView1");
+            return string.Join(",", new[] { "g7HC", "g7HR", "g7SC", "g7CMY100", "solidsSpiderGraph", "solidsCurves" }.Where(p =>
+            {
+                var image = (System.Drawing.Bitmap)Field<Control>(view, "m_" + p + "Panel").BackgroundImage;
+                return Enumerable.Range(0, image.Height / 4).Any(y => Enumerable.Range(0, image.Width / 4).Any(x => image.GetPixel(4 * x, 4 * y).GetBrightness() < 0.9));
+            }));
+        });
+
         /// <summary>The marks of the summary's result cells, row by row: "name:ΔE mark" (green, red or grey).</summary>
         public string Marks() => OnUi(() =>
         {
@@ -357,6 +374,17 @@ namespace telraLor.Tests
             _p.Call<PressSide>("RunPressJob", "Press report", StartSide.ClosedPort());
             Assert.Equal("Cyan:Fail,Magenta:Fail,Yellow:Fail,Black:Fail|solids|True|True",
                 _p.Call<ReportSide>("RunFromList", _p.Call<ReportSide>("Checks", "Press report", true)));
+        }
+
+        [Fact]
+        public void TheG7AndSolidsGraphsOfAPressRunAreDrawnInTheReport()
+        {
+            // A G7 Press run (PressRunSide) is saved under the run window's new job name.
+            Assert.Equal("", _p.Call<PressRunSide>("Start", "G7 report", StartSide.ClosedPort(), false, true));
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 1.0, true));
+            Assert.Equal("", _p.Call<PressRunSide>("SaveAndClose"));
+            _p.Call<ReportSide>("RunFromList", _p.Call<ReportSide>("Checks", "Please Enter a Job Name", true));
+            Assert.Equal("g7HC,g7HR,g7SC,g7CMY100,solidsSpiderGraph,solidsCurves", _p.Call<ReportSide>("DrawnGraphs"));
         }
 
         [Fact]
