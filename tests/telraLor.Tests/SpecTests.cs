@@ -131,17 +131,18 @@ namespace telraLor.Tests
         }
 
         /// <summary>
-        /// Stock width, Next, substrate and process solid Delta E on the metrics step, Next, the
-        /// inks step's work, then its Save: the metric rows offered, then what the inks step saw.
+        /// Stock width, Next, substrate and process solid Delta E on the metrics step (and its
+        /// further work), Next, the inks step's work, then its Save: the metric rows offered (and
+        /// what the metrics step's work saw), then what the inks step saw.
         /// </summary>
-        private static Func<SpecJobWindow, object, string> toInksAndSave(Func<SpecJobInksTolerancesPanel, string> atInks) => (editor, regions) => OnUi(() =>
+        private static Func<SpecJobWindow, object, string> toInksAndSave(Func<SpecJobInksTolerancesPanel, string> atInks, Func<object, string> atMetrics = null) => (editor, regions) => OnUi(() =>
         {
             Field<NumericUpDown>(regions, "stockWidthDial").Value = 500;
             Click(regions, "nextButton");
             object metrics = Field<object>(editor, "specJobMetricsPanel1");
             Field<CheckBox>(metrics, "substrateDECheckBox").Checked = true;
             Field<CheckBox>(metrics, "processSolidsDECheckBox").Checked = true;
-            string rows = string.Join(",", new[] { "substrateRow", "solidsRow", "tintsRow", "overprintsRow", "grayBalanceRow" }.Where(r => Field<Control>(metrics, r).Visible));
+            string rows = string.Join(",", new[] { "substrateRow", "solidsRow", "tintsRow", "overprintsRow", "grayBalanceRow" }.Where(r => Field<Control>(metrics, r).Visible)) + atMetrics?.Invoke(metrics);
             Click(metrics, "nextButton");
             var inks = Field<SpecJobInksTolerancesPanel>(editor, "specJobInksTolerancesPanel1");
             string seen = atInks(inks);
@@ -155,7 +156,25 @@ namespace telraLor.Tests
         /// added by double-clicking their swatches into a row of 6, saved under the template's
         /// name + " bar"; with mistake, Save is pressed once with an empty second row added.
         /// </summary>
-        public string MakeTemplateWithNewBar(string name, bool mistake) => makeTemplate(name, null, regions =>
+        public string MakeTemplateWithNewBar(string name, bool mistake) => makeTemplate(name, null, newBar(name, mistake), toInksAndSave(fillAtRunTime));
+
+        /// <summary>
+        /// As MakeTemplateWithNewBar (process solids and S1), with Spot Solids Delta E ticked on
+        /// the metrics step: the metric rows offered end with "spot check box inside its row";
+        /// where it closed, the stored template's spot solid Delta E follows.
+        /// </summary>
+        public string MakeSpotTemplate(string name)
+        {
+            string made = makeTemplate(name, null, newBar(name, false), toInksAndSave(fillAtRunTime, metrics =>
+            {
+                CheckBox spot = Field<CheckBox>(metrics, "spotSolidsDECheckBox");
+                spot.Checked = true;
+                return " " + (spot.Visible && Field<Control>(metrics, "solidsRow").ClientRectangle.Contains(spot.Bounds));
+            }));
+            return made.Contains(";") ? made + ";" + OnUi(() => stored(name).AllowSpotSolidsDE) : made;
+        }
+
+        private static Action<object> newBar(string name, bool mistake) => regions =>
         {
             SelectColorBarDlg bars = Open<SelectColorBarDlg>(regions, "addBarButton");
             SpecJobColorBarDlg barEditor = Open<SpecJobColorBarDlg>(bars, "addButton");
@@ -185,7 +204,7 @@ namespace telraLor.Tests
                 Click(bars, "selectButton");
             });
             Closed(bars);
-        }, toInksAndSave(fillAtRunTime));
+        };
 
         /// <summary>
         /// As MakeTemplate, but the name left empty: Save on the inks step (refused), Back to the
@@ -548,6 +567,13 @@ namespace telraLor.Tests
             // Save with an empty patch left shows the editor's message and keeps it open.
             Assert.Equal("Default|substrateRow,solidsRow|True|The color bar is not valid: it has an empty patch.|Carton run;6|6|False|True|Default",
                 _p.Call<SpecSide>("MakeTemplateWithNewBar", "Carton run", true));
+        }
+
+        [Fact]
+        public void TheMetricsPageShowsTheSpotSolidsRowOfABarWithSpots()
+        {
+            // The spot controls lie on the solids row's second line, inside the row; Spot Delta E is stored.
+            Assert.Equal("Default|substrateRow,solidsRow True|True||Spot run;6|6|False|True|Default;True", _p.Call<SpecSide>("MakeSpotTemplate", "Spot run"));
         }
 
         [Fact]
