@@ -310,7 +310,7 @@ namespace telraLor
                 Tuple.Create(MasterLocalizationList.JobName, job.Name),
                 Tuple.Create(MasterLocalizationList.LastModifiedBy, job.UserName),
                 Tuple.Create("Date", job.ClientLastModified.HasValue ? job.ClientLastModified.Value.ToString("g") : job.CreateDate.ToString("g")),
-                Tuple.Create(MasterLocalizationList.Scans, job.ScanCount.ToString())
+                Tuple.Create(MasterLocalizationList.Scans, (job.IsSpotJob ? job.SetCount : job.ScanCount).ToString())
             };
             foreach (string item in m_reportTemplate.InfoItems ?? new string[0])
             {
