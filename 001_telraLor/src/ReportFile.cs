@@ -175,7 +175,7 @@ namespace telraLor
 					buf = String.Format(MessageBoxStrings.MakeReadyIndex2, (m_firstScanIndex + 1).ToString(), (m_lastScanIndex + 1).ToString(), m_job.Filter.ToString());
 				wr.WriteLine(buf);
 
-				buf = String.Format(MessageBoxStrings.SpotDensityFilter, m_job.SpotDensityFilter != FilterType.NONE_FILTER ? m_job.SpotDensityFilter.ToString() : GlobalPreference.SPECTRAL_FILTER_TYPE);
+				buf = String.Format(MessageBoxStrings.SpotDensityFilter, m_job.SpotDensityFilter != FilterType.Unknown ? m_job.SpotDensityFilter.ToString() : GlobalPreference.SPECTRAL_FILTER_TYPE);
 				wr.WriteLine(buf);
 
 				buf = telraLor.Strings.StringConstants.SpotColorToneValue + ": " + GlobalPreference.SpotColorToneValueTypeToDisplayString((Zalterix.Object.SpotColorToneValueType)m_job.SpotColorToneValue);

@@ -931,10 +931,11 @@ namespace telraLor
 
         private void refreshDensityFilter(Zalterix.Object.ColorObject colorObj)
         {
-            // A filter value of -1 is shown as the Spectral item.
+            // A filter value of -1 is shown as the Spectral item. A filter the menu lacks keeps the
+            // selection (Admin's), as the framework's SelectedItem does (Mono's would clear it).
             if ((int)colorObj.GetDensityFilter() == -1)
                 densityFilterComboBox.SelectedItem = MasterLocalizationList.Spectral;
-            else
+            else if (densityFilterComboBox.Items.Contains(colorObj.GetDensityFilter().ToString()))
                 densityFilterComboBox.SelectedItem = colorObj.GetDensityFilter().ToString();
         }
 
@@ -1289,8 +1290,8 @@ namespace telraLor
                 string str = densityFilterComboBox.Items[i] as string;
                 if (str.Contains(filter.ToString()))
                     return i;
-                // The localized Spectral item stands for BlackSpectral.
-                if (str.Equals(MasterLocalizationList.Spectral) && filter == FilterType.BlackSpectral)
+                // The localized Spectral item stands for BlackSpectral, and for Admin's Spectral (-1).
+                if (str.Equals(MasterLocalizationList.Spectral) && (filter == FilterType.BlackSpectral || filter == FilterType.Unknown))
                     return i;
             }
             return -1;

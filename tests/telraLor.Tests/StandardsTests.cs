@@ -180,6 +180,21 @@ namespace telraLor.Tests
             });
         }
 
+        /// <summary>Add Color with Admin's preferences, then Cancel: "Admin's spot density filter|the dialog's density filter".</summary>
+        public string AddColorDensityFilter()
+        {
+            return InNewBook(() =>
+            {
+                string shown = null;
+                Answer(() => Click("addColorButton"), ("StandardsAverageDlg", f =>
+                {
+                    shown = (string)Field<ComboBox>(f, "densityFilterComboBox").SelectedItem;
+                    Field<Button>(f, "cancelButton").PerformClick();
+                }));
+                return ChromaDatabase.GlobalChromaDatabase.GetGlobalPreference(false, false).SpotDensityFilter + "|" + shown;
+            });
+        }
+
         public string SaveAndSelectAgain()
         {
             return InNewBook(() =>
@@ -467,6 +482,12 @@ namespace telraLor.Tests
             Assert.Equal("Lab Dark 1.00 2.00 3.00", string.Join(" ", seen[4].Split(' ').Take(5)));
             // The details view lets a user who may edit standards (admin) edit the colour.
             Assert.Equal("True", seen[5]);
+        }
+
+        [Fact]
+        public void AddColorTakesAdminsSpectralSpotDensityFilter()
+        {
+            Assert.Equal("Spectral|Spectral", _p.Call<StandardsSide>("AddColorDensityFilter"));
         }
 
         [Fact]
