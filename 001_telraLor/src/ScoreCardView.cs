@@ -51,6 +51,9 @@ namespace telraLor
             }
             else if (viewType == ViewType.Report)
             {
+                // The report does not scroll (the layout's scrolling panel would widen the grid
+                // anchored in it to the scrolled width once scaled).
+                this.borderPanel1.AutoScroll = false;
                 this.totalScoreLabel.Hide();
                 this.totalScore.Hide();
                 this.scoresGridView.Location = new Point(0, 0);
@@ -73,6 +76,9 @@ namespace telraLor
                 GUITools.ApplyScaleToControl(scale, this.borderPanel1);
                 foreach (Control c in this.borderPanel1.Controls)
                     GUITools.ApplyScaleToControl(scale, c);
+                // The cells take the grid's scaled type, as the framework's grid does when its font
+                // changes (Mono's keeps its cell styles' own font).
+                this.scoresGridView.DefaultCellStyle.Font = this.scoresGridView.ColumnHeadersDefaultCellStyle.Font = this.scoresGridView.Font;
 
                 // After scaling, the grid spans the full control width and stretches with it.
                 this.scoresGridView.Width = this.Width;
@@ -299,7 +305,9 @@ namespace telraLor
                 ScoreResults[] scoreResults = scoreCalc.CalcTotalScore(scanIndexes, out score);
                 loadScoresGridView(scoreResults);
 
-                int height0 = m_viewType == ViewType.Report ? 42 : this.scoresGridView.ColumnHeadersHeight;//second place to set height of grid
+                // The header's own height (in Report view the framework's grid sizes it to its type, 42 px;
+                // Mono's keeps the tripled height set there).
+                int height0 = this.scoresGridView.ColumnHeadersHeight;
 
                 // The grid height is fitted to its rows so that the labels placed below follow it.
                 // Example: a 40-pixel header and three 32-pixel rows give 40 + 96 + 2 = 138.
