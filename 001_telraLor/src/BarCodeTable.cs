@@ -41,6 +41,9 @@ namespace telraLor
 				var font = new System.Drawing.Font(dataGridView1.Font.FontFamily, 28.0f);
 
 				this.Font = font;
+				// The cells take the panel's type, as the framework's grid does when its font changes
+				// (Mono's keeps its cell styles' own font).
+				dataGridView1.DefaultCellStyle.Font = dataGridView1.ColumnHeadersDefaultCellStyle.Font = font;
 				gradeLabel.Font = new Font(gradeLabel.Font.FontFamily, 2.0f * gradeLabel.Font.Size, gradeLabel.Font.Style);
 				gradeTitle.Font = new Font(gradeTitle.Font.FontFamily, 2.0f * gradeTitle.Font.Size, gradeTitle.Font.Style);
 

@@ -126,6 +126,10 @@ namespace telraLor {
 				g7GridView.ScrollBars = ScrollBars.None;
 				Font f = new Font(g7GridView.Font.FontFamily, 28f);
 				this.Font = f;
+				// The cells take the panel's type, as the framework's grid does when its font changes
+				// (Mono's keeps its cell styles' own font).
+				foreach (DataGridView grid in new[] { g7GridView, grayBalGridView, npdcGridView })
+					grid.DefaultCellStyle.Font = grid.ColumnHeadersDefaultCellStyle.Font = f;
 
 				// resize header labels
 				refHeaderLabel.Height = 60;

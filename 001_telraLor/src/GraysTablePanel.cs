@@ -64,8 +64,13 @@ namespace telraLor
                 // The report view is laid out in large type: taller rows and headers, and
                 // fixed-width columns three times as wide.
                 this.Font = new Font(dataGridView1.Font.FontFamily, 28);
+                // The cells take the panel's type, as the framework's grid does when its font changes
+                // (Mono's keeps its cell styles' own font).
+                dataGridView1.DefaultCellStyle.Font = dataGridView1.ColumnHeadersDefaultCellStyle.Font = this.Font;
                 patchHeaderLabel.Height = refHeaderLabel.Height = meaHeaderLabel.Height = deltaHeaderLabel.Height = 60;
                 dataGridView1.Top = patchHeaderLabel.Bottom;
+                // The layout docks the grid below the panel's top padding: the padding follows the labels.
+                Padding = new Padding(0, patchHeaderLabel.Bottom, 0, 0);
                 dataGridView1.Height = Bottom - dataGridView1.Top;
                 dataGridView1.RowTemplate.Height = dataGridView1.ColumnHeadersHeight = 54;
                 dataGridView1.Columns[8].Width = 80;

@@ -94,12 +94,17 @@ namespace telraLor
                 
                 var newFont = new Font(dataGridView1.Font.FontFamily, 28f);
                 this.Font = newFont;
+                // The cells take the panel's type, as the framework's grid does when its font changes
+                // (Mono's keeps its cell styles' own font).
+                dataGridView1.DefaultCellStyle.Font = dataGridView1.ColumnHeadersDefaultCellStyle.Font = newFont;
                 patchHeaderLabel.Height = 60;
                 refHeaderLabel.Height = 60;
                 meaHeaderLabel.Height = 60;
                 deltaHeaderLabel.Height = 60; 
 
                 dataGridView1.Top = patchHeaderLabel.Bottom;
+                // The layout docks the grid below the panel's top padding: the padding follows the labels.
+                Padding = new Padding(0, patchHeaderLabel.Bottom, 0, 0);
                 dataGridView1.Height = Bottom - dataGridView1.Top;
                 dataGridView1.RowTemplate.Height = 54;
                 dataGridView1.ColumnHeadersHeight = 54;

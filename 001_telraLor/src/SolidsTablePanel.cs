@@ -101,11 +101,15 @@ namespace telraLor
             if (viewType == ViewType.Report)
             {
                 AutoScroll = false;
-                Font = new Font(dataGridView1.Font.FontFamily, 28f);
+                // The cells' type too: Mono's grid keeps the font its cell styles were made with.
+                Font = dataGridView1.DefaultCellStyle.Font = dataGridView1.ColumnHeadersDefaultCellStyle.Font = new Font(dataGridView1.Font.FontFamily, 28f);
                 dataGridView1.RowTemplate.Height = 54;
                 dataGridView1.ColumnHeadersHeight = 54;
                 foreach (DataGridViewColumn c in dataGridView1.Columns)
                     c.Width = c.Width * 3;
+                // Three values of the report's type in each, as in the Overprints Table's Lab columns.
+                foreach (int i in new[] { REF_LAB_COLUMN, REF_LCH_COLUMN, MEA_LAB_COLUMN, MEA_LCH_COLUMN })
+                    dataGridView1.Columns[i].Width = 450;
             }
             BackColorChanged += (s, e) => dataGridView1.BackgroundColor = Color.FromArgb(255, BackColor);
             updateColumnVisibility();

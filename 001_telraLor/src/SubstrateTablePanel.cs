@@ -73,6 +73,9 @@ namespace telraLor
                 // set up fonts
                 Font newFont = new Font(this.dataGridView1.Font.FontFamily, 28.0f);
                 this.Font = newFont;
+                // The cells take the panel's type, as the framework's grid does when its font changes
+                // (Mono's keeps its cell styles' own font).
+                dataGridView1.DefaultCellStyle.Font = dataGridView1.ColumnHeadersDefaultCellStyle.Font = newFont;
 
                 // size the columns from thier contained data
                 foreach (DataGridViewColumn column in dataGridView1.Columns)
@@ -94,6 +97,8 @@ namespace telraLor
 
                 // size & position the datagridview                
                 dataGridView1.Top = patchHeaderLabel.Bottom;
+                // The layout docks the grid below the panel's top padding: the padding follows the labels.
+                Padding = new Padding(0, patchHeaderLabel.Bottom, 0, 0);
                 dataGridView1.Height = this.Bottom - dataGridView1.Top;
                 dataGridView1.RowTemplate.Height = 54;
                 dataGridView1.ColumnHeadersHeight = 54;

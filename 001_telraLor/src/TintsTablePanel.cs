@@ -122,6 +122,9 @@ namespace telraLor
 
                 var font = new Font(dataGridView1.Font.FontFamily, 28);
                 this.Font = font;
+                // The cells take the panel's type, as the framework's grid does when its font changes
+                // (Mono's keeps its cell styles' own font).
+                dataGridView1.DefaultCellStyle.Font = dataGridView1.ColumnHeadersDefaultCellStyle.Font = font;
 
                 patchHeaderLabel.Height = 60;
                 refHeaderLabel.Height = 60;

@@ -180,6 +180,14 @@ namespace telraLor.Tests
             return column.HeaderText + "|" + (shown.Width == column.Width && table.Left + grid.Left + shown.Right <= view.Width);
         });
 
+        /// <summary>The type (points) of the Solids and Substrate Tables' cells and headers in the report.</summary>
+        public string TableFonts() => OnUi(() =>
+        {
+            ReportView view = Field<ReportView>(Wizard, "reportView1");
+            var grids = new[] { "m_solidsTablePanel", "m_substrateTablePanel" }.Select(t => Field<DataGridView>(Field<Control>(view, t), "dataGridView1"));
+            return string.Join(",", grids.Select(g => g.Rows[0].Cells[g.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index].InheritedStyle.Font.SizeInPoints + " " + g.ColumnHeadersDefaultCellStyle.Font.SizeInPoints));
+        });
+
         /// <summary>The marks of the summary's result cells, row by row: "name:ΔE mark" (green, red or grey).</summary>
         public string Marks() => OnUi(() =>
         {
@@ -346,6 +354,13 @@ namespace telraLor.Tests
         {
             Run("Solids table run");
             Assert.Equal("∆E|True", _p.Call<ReportSide>("SolidsDeltaE"));
+        }
+
+        [Fact]
+        public void TheTablesShowTheirCellsInTheReportsType()
+        {
+            Run("Table type run");
+            Assert.Equal("28 28,28 28", _p.Call<ReportSide>("TableFonts"));
         }
 
         [Fact]
