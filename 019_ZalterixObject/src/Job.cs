@@ -549,12 +549,17 @@ namespace Zalterix.Object
         }
 
         /// <summary>
-        /// The tint standards of the solid's colour type, lightest dot first.
+        /// The tint standards of the solid's colour type, lightest dot first; without any (a saved
+        /// run's standards are made from its tolerances, which keep no tints) the colour bar's
+        /// tints of that type, one for each dot percentage.
         /// </summary>
         public ColorObject[] FindTintColors(ColorObject solid)
         {
             ColorCMYKPlusN.ColorType ctype = solid.GetColorType();
-            return GetStandards().Where(s => s.IsTint && s.GetColorType() == ctype).OrderBy(s => s.GetDotPercent()).ToArray();
+            ColorObject[] tints = GetStandards().Where(s => s.IsTint && s.GetColorType() == ctype).ToArray();
+            if (tints.Length == 0 && ColorBar?.Patches != null)
+                tints = ColorBar.Patches.Select(p => p?.ColorObject).Where(c => c != null && c.IsTint && c.GetColorType() == ctype).GroupBy(c => c.GetDotPercent()).Select(g => g.First()).ToArray();
+            return tints.OrderBy(s => s.GetDotPercent()).ToArray();
         }
 
         public ColorObject FindStandardByColorType(ColorCMYKPlusN.ColorType ctype)

@@ -132,12 +132,12 @@ namespace telraLor.Tests
             _p.SignIn();
             using (new AdminColorDrive(_p))
             {
-                // With a tint (g7 on), whose ink the reopened window lists beside the TVI curves.
+                // With a tint (g7 on), scored with the solids, whose ink the reopened window lists beside the TVI curves.
                 Assert.Equal("", _p.Call<PressRunSide>("Start", "Reopen ColorDrive", StartSide.ClosedPort(), true, true));
                 Assert.Equal("", _p.Call<PressRunSide>("Measure", 1.0, true));
                 _p.Call<PressRunSide>("SelectTab", "colorDrivePage");
                 _p.Call<PressRunSide>("ColorDrive", "calculateButton");
-                Assert.Equal("FINAL 43.43|True|", _p.Call<PressRunSide>("ColorDrive", "submitButton"));
+                Assert.Equal("FINAL 34.75|True|", _p.Call<PressRunSide>("ColorDrive", "submitButton"));
                 _p.Call<PressRunSide>("SaveAndClose");
                 Assert.Equal("1|76.07 0.00 0.00|True|False|False|", _p.Call<ColorDriveSide>("Reopen"));
             }

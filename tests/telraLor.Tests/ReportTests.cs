@@ -197,6 +197,16 @@ namespace telraLor.Tests
             }));
         });
 
+        /// <summary>Ticks the Tints TVI curves: whether the report's graph draws a curve in the cyan ink's blue.</summary>
+        public string TviCurveDrawn() => OnUi(() =>
+        {
+            Options.Controls.OfType<CheckBox>().Single(c => c.Tag is ReportTemplate.TintElementType t && t == ReportTemplate.TintElementType.TVICurve).Checked = true;
+            Control graph = Field<Control>(Field<Control>(Field<ReportView>(Wizard, "reportView1"), "m_tintsTVICurvesGraph"), "lineGraph1");
+            var image = new System.Drawing.Bitmap(graph.Width, graph.Height);
+            graph.DrawToBitmap(image, new System.Drawing.Rectangle(0, 0, image.Width, image.Height));
+            return Enumerable.Range(0, image.Height / 2).Any(y => Enumerable.Range(0, image.Width / 2).Select(x => image.GetPixel(2 * x, 2 * y)).Any(c => c.B > c.R + 100)).ToString();
+        });
+
         /// <summary>The marks of the summary's result cells, row by row: "name:ΔE mark" (green, red or grey).</summary>
         public string Marks() => OnUi(() =>
         {
@@ -385,6 +395,19 @@ namespace telraLor.Tests
             Assert.Equal("", _p.Call<PressRunSide>("SaveAndClose"));
             _p.Call<ReportSide>("RunFromList", _p.Call<ReportSide>("Checks", "Please Enter a Job Name", true));
             Assert.Equal("g7HC,g7HR,g7SC,g7CMY100,solidsSpiderGraph,solidsCurves", _p.Call<ReportSide>("DrawnGraphs"));
+        }
+
+        [Fact]
+        public void TheTintsTviCurvesOfASavedTwoScanPressRunAreDrawnInTheReport()
+        {
+            // The saved run's standards hold no tint: its 50 % cyan tint (PressRunSide's G7 run) is its colour bar's.
+            Assert.Equal("", _p.Call<PressRunSide>("Start", "TVI report", StartSide.ClosedPort(), false, true));
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 1.0, true));
+            Assert.Equal("", _p.Call<PressRunSide>("Save"));
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 0.9, false));
+            Assert.Equal("", _p.Call<PressRunSide>("SaveAndClose"));
+            _p.Call<ReportSide>("RunFromList", _p.Call<ReportSide>("Checks", "Please Enter a Job Name", true));
+            Assert.Equal("True", _p.Call<ReportSide>("TviCurveDrawn"));
         }
 
         [Fact]
