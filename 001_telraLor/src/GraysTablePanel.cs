@@ -83,6 +83,10 @@ namespace telraLor
 					}	
                 }
 
+                // Mono fits a header-sized column to its empty heading as the grid widens, fills the
+                // Name column with the rest and keeps that fill once the column is set back: the
+                // report keeps the patch column's width.
+                dataGridView1.Columns[PATCH_COLUMN].AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
                 // In the report view this scale only shrinks the header labels below.
                 // updateColumnVisibility does not rescale the columns here, because it sets the
                 // grid to the panel width.

@@ -103,6 +103,9 @@ namespace telraLor
                 AutoScroll = false;
                 // The cells' type too: Mono's grid keeps the font its cell styles were made with.
                 Font = dataGridView1.DefaultCellStyle.Font = dataGridView1.ColumnHeadersDefaultCellStyle.Font = new Font(dataGridView1.Font.FontFamily, 28f);
+                // The report shows no selected row: the selection takes the cells' colours, as in the other tables.
+                dataGridView1.DefaultCellStyle.SelectionBackColor = Color.White;
+                dataGridView1.DefaultCellStyle.SelectionForeColor = dataGridView1.DefaultCellStyle.ForeColor;
                 dataGridView1.RowTemplate.Height = 54;
                 dataGridView1.ColumnHeadersHeight = 54;
                 foreach (DataGridViewColumn c in dataGridView1.Columns)
@@ -207,6 +210,12 @@ namespace telraLor
                 bool selected = (e.State & DataGridViewElementStates.Selected) != 0;
                 Color color = selected ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor;
                 int w = e.CellBounds.Width / values.Length;
+                // A cell sized to its text (the Substrate Table's in the report) has no room for equal columns: the text is drawn whole.
+                if (values.Any(v => e.Graphics.MeasureString(v, e.CellStyle.Font).Width > w - 4))
+                {
+                    values = new[] { text };
+                    w = e.CellBounds.Width;
+                }
                 using (var format = new StringFormat { Alignment = StringAlignment.Far, LineAlignment = StringAlignment.Center })
                 using (Brush brush = new SolidBrush(color))
                 {

@@ -82,8 +82,9 @@ namespace telraLor
                 {
                     // In the report, every column sizes to its content except the split column.
                     // That is then the only column left with AutoSizeMode None, so only it is
-                    // scaled below.
-                    column.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
+                    // scaled below. Mono sizes a column to its cells as soon as it is set so, and the
+                    // split column would keep that width: it is left out.
+                    if (column.Index != 3) column.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
                 }
 
                 // then fix the width of the split column
@@ -324,7 +325,10 @@ namespace telraLor
                 h += 360.0;
             rowValues[REF_LCH_COLUMN] = string.Format("{0:F2} {1:F2} {2:F2}", System.Math.Round(L, 2), System.Math.Round(C, 2), System.Math.Round(h, 2));
 
-            dataGridView1.Rows.Add(rowValues);
+            // Added filled: Mono's Rows.Add(values) sizes the AllCells columns before the row holds its values.
+            DataGridViewRow row = (DataGridViewRow)dataGridView1.RowTemplate.Clone();
+            row.CreateCells(dataGridView1, rowValues);
+            dataGridView1.Rows.Add(row);
             // Grows the grid to fit all rows, matching FilledHeight.
             dataGridView1.Height = dataGridView1.ColumnHeadersHeight + dataGridView1.RowCount * dataGridView1.RowTemplate.Height + 2;
         }
@@ -569,6 +573,9 @@ namespace telraLor
                 if(averageProdScans)
                     this.loadRowFromProdScans(job, rowIndex);
             }
+            // Mono fits AllCells columns only as rows are added, not as their values are set.
+            foreach (DataGridViewColumn column in dataGridView1.Columns)
+                if (column.InheritedAutoSizeMode == DataGridViewAutoSizeColumnMode.AllCells) dataGridView1.AutoResizeColumn(column.Index);
             this.Refresh();
         }
 

@@ -294,6 +294,15 @@ namespace telraLor.Tests
             }
             return result ?? throw new TimeoutException("nothing came; message boxes: " + MessageBoxes);
         }
+
+        /// <summary>The Substrate Table's rows, then its text values that their columns are too narrow for: "rows|values".</summary>
+        public string SubstrateCut() => OnUi(() =>
+        {
+            DataGridView grid = Field<DataGridView>(Field<Control>(Field<ReportView>(Wizard, "reportView1"), "m_substrateTablePanel"), "dataGridView1");
+            var cut = grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>())
+                .Where(c => c.Visible && c.Value is string text && TextRenderer.MeasureText(text, c.InheritedStyle.Font).Width > c.OwningColumn.Width);
+            return grid.RowCount + "|" + string.Join(",", cut.Select(c => c.Value));
+        });
     }
 
     [Collection("RunningProgram")]
@@ -411,6 +420,13 @@ namespace telraLor.Tests
             int before = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.pdf").Length : 0;
             Run("Print run");
             Assert.Equal("1881 300 300,1881 300 300,1881 300 300|", _p.Call<ReportSide>("Print", folder, before));
+        }
+
+        [Fact]
+        public void TheSubstrateTableIsWideEnoughForItsValues()
+        {
+            Run("Substrate table run");
+            Assert.Equal("1|", _p.Call<ReportSide>("SubstrateCut"));
         }
     }
 }
