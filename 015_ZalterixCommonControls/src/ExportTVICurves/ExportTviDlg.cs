@@ -244,7 +244,10 @@ namespace Zalterix.CommonControls.ExportTVICurves
                     new ISOCurvesFile(curveSet).Save(filePath);
                     break;
                 case FileFormat.Agfa:
-                    new AgfaCurvesFile(curveSet).Save(filePath, TviUtils.GetTargetTviCurvesFromJob(m_job), curveSet.Curves.Select(c => measuredCurve(c) ?? c).ToArray());
+                    // The file pairs each curve with the target and measured curve at its index, and the set
+                    // leaves out the inks without a measurement: each target is taken by its curve's name.
+                    ColorTVI[] targets = TviUtils.GetTargetTviCurvesFromJob(m_job);
+                    new AgfaCurvesFile(curveSet).Save(filePath, curveSet.Curves.Select(c => targets.First(t => t.Name == c.Name)).ToArray(), curveSet.Curves.Select(c => measuredCurve(c) ?? c).ToArray());
                     break;
                 case FileFormat.Harmony:
                     new HarmonyCurvesFile(curveSet).Save(filePath);
