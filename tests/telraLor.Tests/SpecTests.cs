@@ -174,6 +174,13 @@ namespace telraLor.Tests
             return made.Contains(";") ? made + ";" + OnUi(() => stored(name).AllowSpotSolidsDE) : made;
         }
 
+        /// <summary>As MakeTemplate; the metric rows offered end with "the step titles lie whole in the metrics step's step list".</summary>
+        public string MakeTemplateLookingAtSteps(string name) => makeTemplate(name, null, storedBar(name + " bar", ""), toInksAndSave(fillAtRunTime, metrics =>
+        {
+            Control steps = Field<Control>(metrics, "wizardProgressIndicator1");
+            return " " + steps.Controls.OfType<Label>().Where(l => l.Name.StartsWith("title")).All(l => steps.ClientRectangle.Contains(l.Bounds));
+        }));
+
         private static Action<object> newBar(string name, bool mistake) => regions =>
         {
             SelectColorBarDlg bars = Open<SelectColorBarDlg>(regions, "addBarButton");
@@ -574,6 +581,12 @@ namespace telraLor.Tests
         {
             // The spot controls lie on the solids row's second line, inside the row; Spot Delta E is stored.
             Assert.Equal("Default|substrateRow,solidsRow True|True||Spot run;6|6|False|True|Default;True", _p.Call<SpecSide>("MakeSpotTemplate", "Spot run"));
+        }
+
+        [Fact]
+        public void TheMetricsStepShowsItsStepTitlesWhole()
+        {
+            Assert.StartsWith("Default|substrateRow,solidsRow True|True||", _p.Call<SpecSide>("MakeTemplateLookingAtSteps", "Step run"));
         }
 
         [Fact]
