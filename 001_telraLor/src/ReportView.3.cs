@@ -716,8 +716,8 @@ namespace telraLor
                     both = (PressSideType)Enum.Parse(typeof(PressSideType), telraLor.Properties.Settings.UserSettings.SolidsTable_Sides);
                 }
                 bool showStableColumn = false;
-                // Colour proof reports show the extra stable column. The graphs below follow the
-                // same rule.
+                // The Average (Production) report (ColorProof) averages the production scans. The
+                // graphs below follow the same rule.
                 if (this.m_reportTemplate.Type == ReportTemplate.ReportType.ColorProof)
                 {
                     showStableColumn = true;

@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
+using System.Text.RegularExpressions;
 
 namespace Zalterix.Object
 {
@@ -27,7 +29,7 @@ namespace Zalterix.Object
             PRODUCTION = AverageProduction,
             ProductionReport = AverageProduction,
             G7AveragePrinting = AverageProduction,
-            ColorProof,
+            ColorProof = AverageProduction,
             Compare,
             Batch,
             OneItem
@@ -251,14 +253,27 @@ namespace Zalterix.Object
         }
 
         /// <summary>
-        /// The report text for a value: the ReportStrings entry of its first declared name, else
-        /// that name (a value may have more than one name, and ToString may give any of them).
+        /// Labels of the names whose ReportStrings entry is a sentence or value the report prints,
+        /// as the report's rows name them, and of the product names, kept whole.
+        /// </summary>
+        private static readonly Dictionary<string, string> s_labels = new Dictionary<string, string>
+        {
+            { "LastModified", "Date" }, { "LastModifiedBy", "Last Modified By" }, { "GeneralMeasurementSettings", "Measurement" },
+            { "DeltaEFormula", "ΔE Formula" }, { "WhiteReference", "Illuminant / Observer" }, { "MediaSynx", "MediaSynx" }, { "ColorDrive", "ColorDrive" }
+        };
+
+        /// <summary>
+        /// The option's label for a value, by its first declared name (a value may have more than
+        /// one name, and ToString may give any of them): its label above, else its ReportStrings
+        /// entry, else the name's words ("TACValue" reads "TAC Value").
         /// </summary>
         private static string Display(Enum value)
         {
             string name = value.GetType().GetFields(BindingFlags.Public | BindingFlags.Static).FirstOrDefault(f => value.Equals(f.GetValue(null)))?.Name ?? value.ToString();
-            string text = ReportStrings.ResourceManager.GetString(name, ReportStrings.Culture);
-            return string.IsNullOrEmpty(text) ? name : text;
+            string text;
+            if (s_labels.TryGetValue(name, out text)) return text;
+            text = ReportStrings.ResourceManager.GetString(name, ReportStrings.Culture);
+            return string.IsNullOrEmpty(text) ? Regex.Replace(name, "(?<=[a-z0-9])(?=[A-Z])|(?<=[A-Z])(?=[A-Z][a-z])", " ") : text;
         }
 
         public static string MoreInfoTypeToString(MoreInfoType type) { return Display(type); }

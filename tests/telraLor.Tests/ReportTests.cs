@@ -313,6 +313,20 @@ namespace telraLor.Tests
                 .Where(c => c.Visible && c.Value is string text && TextRenderer.MeasureText(text, c.InheritedStyle.Font).Width > c.OwningColumn.Width);
             return grid.RowCount + "|" + string.Join(",", cut.Select(c => c.Value));
         });
+
+        /// <summary>The L*a*b* of the job's first patch (its cyan) in each production scan, as the job holds it: "L a b;L a b".</summary>
+        public string ProductionCyan(string id) => OnUi(() =>
+        {
+            Job job = ChromaDatabase.GlobalChromaDatabase.GetJob(null, int.Parse(id), showWait: false);
+            return string.Join(";", job.GetProductionScanIndexes().Select(s => string.Join(" ", job.FindMeasuredColorForPatch(s, 0, job.GetColorSpecification()).GetLab().Take(3).Select(v => v.ToString("F2")))));
+        });
+
+        /// <summary>The Solids Table's measured L*a*b* of its first patch (the cyan).</summary>
+        public string SolidsCyan() => OnUi(() =>
+        {
+            DataGridView grid = Field<DataGridView>(Field<Control>(Field<ReportView>(Wizard, "reportView1"), "m_solidsTablePanel"), "dataGridView1");
+            return (string)grid.Rows[0].Cells[6].Value;
+        });
     }
 
     [Collection("RunningProgram")]
@@ -450,6 +464,23 @@ namespace telraLor.Tests
         {
             Run("Substrate table run");
             Assert.Equal("1|", _p.Call<ReportSide>("SubstrateCut"));
+        }
+
+        [Fact]
+        public void AnAverageProductionReportsSolidsTableHoldsTheMeanOfTheJobsProductionScans()
+        {
+            // A Press run of two scans, the second's readings 0.9 times the first's, both production.
+            Assert.Equal("", _p.Call<PressRunSide>("Start", "Average report", StartSide.ClosedPort(), false, false));
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 1.0, true));
+            Assert.Equal("", _p.Call<PressRunSide>("Save"));
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 0.9, false));
+            Assert.Equal("", _p.Call<PressRunSide>("SaveAndClose"));
+            string job = _p.Call<ReportSide>("Checks", "Please Enter a Job Name", true);
+            _p.Call<ReportSide>("RunFromList", job);
+            double[][] scans = _p.Call<ReportSide>("ProductionCyan", job).Split(';').Select(s => s.Split(' ').Select(double.Parse).ToArray()).ToArray();
+            Assert.True(scans.Length == 2 && scans[0][0] != scans[1][0]);
+            _p.Call<ReportSide>("SetType", 3);
+            Assert.Equal(string.Join(" ", Enumerable.Range(0, 3).Select(i => scans.Average(s => s[i]).ToString("F2"))), _p.Call<ReportSide>("SolidsCyan"));
         }
     }
 }
