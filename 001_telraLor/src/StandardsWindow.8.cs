@@ -117,9 +117,11 @@ namespace telraLor
 
             rootTreeNode.Expand();
             colorTreeView.EndUpdate();
-            if (colorTreeView.SelectedNode == null)
+            // Mono's Nodes.Clear() leaves SelectedNode on a removed node below a removed one.
+            if (colorTreeView.SelectedNode?.TreeView == null)
                 colorTreeView.SelectedNode = rootTreeNode;
             updateControls(false, false);
+            statusStrip1.RefreshAll();
             return true;
         }
 
@@ -243,8 +245,8 @@ namespace telraLor
             if (id == -1) return;
             book.Id = id;
 
+            // AddColorBook has put the book into the cached library (lib).
             ColorLibrary lib = libItem.Clib;
-            lib.ColorBooks = (lib.ColorBooks ?? new ColorBook[0]).Concat(new[] { book }).ToArray();
             loadColorBookFromDb(libNode, book);
             TreeNode bookNode = libNode.Nodes[libNode.Nodes.Count - 1];
             ((ColorBranchTreeNode)bookNode.Tag).Clib = lib;

@@ -447,6 +447,41 @@ namespace telraLor.Tests
                 return seen + "|" + library.Nodes.Count + "|" + ChromaDatabase.GlobalChromaDatabase.ColorLibraryList.Single(l => l.Id == libraryId).ColorBooks.Length;
             });
         }
+
+        /// <summary>
+        /// A new library's two new books, each with a colour and saved; Home, Standards again twice,
+        /// Refresh with nothing clicked: "books (colours) after opening again|after Refresh|wait boxes
+        /// left, message boxes".
+        /// </summary>
+        public string OpenAgainAndRefresh()
+        {
+            OpenNewBook();
+            int libId = OnUi(() =>
+            {
+                AddColor("Warm Red", new[] { 50m, 60m, 30m });
+                Click("saveAsButton");
+                Tree.SelectedNode = Tree.SelectedNode.Parent;
+                Field<ToolStripMenuItem>(W, "addBookToolStripMenuItem").PerformClick();
+                Tree.SelectedNode.EndEdit(false);
+                AddColor("Proof Green", new[] { 60m, -50m, 20m });
+                Click("saveAsButton");
+                HomeWin.GotoHome(W);
+                return ((ColorBranchTreeNode)Tree.SelectedNode.Parent.Tag).Clib.Id;
+            });
+            OpenModule("Standards");
+            OnUi(() => HomeWin.GotoHome(W));
+            OpenModule("Standards");
+            string Books() => string.Join(",", Tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => ((ColorBranchTreeNode)n.Tag).Clib.Id == libId)
+                .Nodes.Cast<TreeNode>().Select(b => b.Text + " (" + Tags(b) + ")"));
+            return OnUi(() =>
+            {
+                string seen = Books();
+                Click("refreshButton");
+                seen += "|" + Books() + "|" + Application.OpenForms.OfType<WaitDlg>().Count() + " " + MessageBoxes;
+                HomeWin.GotoHome(W);
+                return seen;
+            });
+        }
     }
 
     [Collection("RunningProgram")]
@@ -578,6 +613,13 @@ namespace telraLor.Tests
         public void ADeletedColourAndADeletedBookAreGone()
         {
             Assert.Equal("1:Kept|Kept||0|0", _p.Call<StandardsSide>("DeleteColorAndBook"));
+        }
+
+        [Fact]
+        public void StandardsOpenedAgainListsEachNewBookOnceAndItsRefreshThrowsNothing()
+        {
+            Assert.Equal("New Color Book (Warm Red),New Color Book(1) (Proof Green)|New Color Book (Warm Red),New Color Book(1) (Proof Green)|0 ",
+                _p.Call<StandardsSide>("OpenAgainAndRefresh"));
         }
     }
 }
