@@ -332,11 +332,11 @@ namespace telraLor
 
         public QueryExportResultsDlg()
         {
+            ClientSize = new Size(260, 120);
             addLabel("Separator");
             separatorComboBox = addControl(new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList });
             separatorComboBox.Items.AddRange(new object[] { ",", ";", "Tab" });
             separatorComboBox.SelectedIndex = 0;
-            ClientSize = new Size(260, 120);
         }
 
         public char SeparatorChar
