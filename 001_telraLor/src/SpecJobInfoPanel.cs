@@ -9,6 +9,12 @@ namespace telraLor
     /// </summary>
     public class SpecJobInfoPanel : SpotInfoPanel
     {
+        /// <summary>The step list shows the spec editor's steps, as its later steps do.</summary>
+        public SpecJobInfoPanel()
+        {
+            ((Zalterix.CommonControls.WizardProgressIndicator)Controls.Find("wizardProgressIndicator1", true)[0]).Titles = SpecWindow.MakeProgressTitles();
+        }
+
         /// <summary>
         /// A vision markup with the user's stock width and gear side, for a job that has none yet.
         /// </summary>

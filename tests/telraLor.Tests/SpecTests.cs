@@ -547,6 +547,14 @@ namespace telraLor.Tests
                 Leave();
             }
         }
+
+        /// <summary>As MakeTemplate; the metric rows offered end with "the info step's step titles are the metrics step's".</summary>
+        public string MakeTemplateComparingStepTitles(string name)
+        {
+            string[] info = null;
+            return makeTemplate(name, panel => info = Field<Zalterix.CommonControls.WizardProgressIndicator>(panel, "wizardProgressIndicator1").Titles, storedBar(name + " bar", ""),
+                toInksAndSave(fillAtRunTime, metrics => " " + info.SequenceEqual(Field<Zalterix.CommonControls.WizardProgressIndicator>(metrics, "wizardProgressIndicator1").Titles)));
+        }
     }
 
     [Collection("RunningProgram")]
@@ -682,6 +690,12 @@ namespace telraLor.Tests
         {
             // Cyan's patch becomes a blank; the paper stays, so its metric is offered.
             Assert.Equal("Default|substrateRow,solidsRow|True||No cyan run;5|4|False|True|Default", _p.Call<SpecSide>("MakeTemplateWithout", "No cyan run", "C"));
+        }
+
+        [Fact]
+        public void TheTemplateInfoStepShowsTheEditorsStepTitles()
+        {
+            Assert.StartsWith("Default|substrateRow,solidsRow True|True||", _p.Call<SpecSide>("MakeTemplateComparingStepTitles", "Titled run"));
         }
     }
 }
