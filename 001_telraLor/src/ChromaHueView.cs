@@ -114,7 +114,8 @@ namespace telraLor
         }
 
         /// <summary>
-        /// One print rectangle per graph, each with its label above it, in this control's coordinates.
+        /// One print rectangle per row of graphs, with their labels above them, in this control's
+        /// coordinates: the report stacks them, so graphs side by side share one.
         /// </summary>
         public List<Rectangle> CalcPrintRects()
         {
@@ -127,7 +128,10 @@ namespace telraLor
                 Rectangle r = graph.Bounds;
                 if (label != null && label.Visible)
                     r = Rectangle.Union(r, label.Bounds);
-                rects.Add(r);
+                if (rects.Count > 0 && rects[rects.Count - 1].Top == r.Top)
+                    rects[rects.Count - 1] = Rectangle.Union(rects[rects.Count - 1], r);
+                else
+                    rects.Add(r);
             }
             return rects;
         }

@@ -313,6 +313,21 @@ namespace telraLor.Tests
                 .Where(c => c.Visible && c.Value is string text && TextRenderer.MeasureText(text, c.InheritedStyle.Font).Width > c.OwningColumn.Width);
             return grid.RowCount + "|" + string.Join(",", cut.Select(c => c.Value));
         });
+
+        /// <summary>
+        /// Ticks the Solids Chroma/Hue off and on (laid out in the shown report): whether the print
+        /// section that begins at its title holds its first row of graphs.
+        /// </summary>
+        public string ChromaHueTitleSection() => OnUi(() =>
+        {
+            CheckBox box = Options.Controls.OfType<CheckBox>().Single(c => c.Tag is ReportTemplate.SolidElementType t && t == ReportTemplate.SolidElementType.ColorMap);
+            box.Checked = false;
+            box.Checked = true;
+            ReportView view = Field<ReportView>(Wizard, "reportView1");
+            Control title = Field<Control>(view, "m_solidsChromaHueTitle"), graph = Field<Control>(view, "m_solidsChromaHueGraph");
+            var section = Field<System.Collections.Generic.List<System.Drawing.Rectangle>>(view, "m_prnGraphRectangles").Single(r => r.Top == title.Top);
+            return (section.Bottom >= graph.Top + graph.Controls.OfType<SpotDeltaLabGraph>().First().Bottom).ToString();
+        });
     }
 
     [Collection("RunningProgram")]
@@ -450,6 +465,17 @@ namespace telraLor.Tests
         {
             Run("Substrate table run");
             Assert.Equal("1|", _p.Call<ReportSide>("SubstrateCut"));
+        }
+
+        [Fact]
+        public void APartsTitlePrintsInOneSectionWithItsGraphsSideBySide()
+        {
+            // The G7 Press run's four solids' Chroma/Hue graphs stand side by side.
+            Assert.Equal("", _p.Call<PressRunSide>("Start", "Chroma/Hue print", StartSide.ClosedPort(), false, true));
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 1.0, true));
+            Assert.Equal("", _p.Call<PressRunSide>("SaveAndClose"));
+            _p.Call<ReportSide>("RunFromList", _p.Call<ReportSide>("Checks", "Please Enter a Job Name", true));
+            Assert.Equal("True", _p.Call<ReportSide>("ChromaHueTitleSection"));
         }
     }
 }
