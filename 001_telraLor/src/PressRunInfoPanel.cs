@@ -98,13 +98,18 @@ namespace telraLor
         /// </summary>
         public bool LoadFromJob(Job job, bool fromXMLImport)
         {
+            bool newRun = job != m_job;
             m_job = job;
             fieldsGridView.Rows.Clear();
             if (job == null) return false;
 
             // A template's name is replaced by the run's own; an imported job keeps its name.
+            // Each new run from a template starts from the placeholder (the window is reused; the
+            // change is reported, so its title follows); reloading the same job keeps what was typed.
             if (!job.IsTemplate || fromXMLImport)
                 newJobNameTextFromTemplate = job.Name;
+            else if (newRun)
+                jobNameTextBox.Text = "Please Enter a Job Name";
 
             JobCustomFieldData data = job.JobCustomFieldData;
             if (data?.FieldTypes != null)
@@ -156,10 +161,12 @@ namespace telraLor
         }
 
         /// <summary>
-        /// Writes the values entered for the run-time fields into the job.
+        /// Writes the job name and the values entered for the run-time fields into the job.
         /// </summary>
         public void SaveNewPressFillValues(Job job)
         {
+            if (job != null && newJobNameTextFromTemplate.Length > 0)
+                job.Name = newJobNameTextFromTemplate;
             if (job?.JobCustomFieldData == null) return;
             fieldsGridView.EndEdit();
             foreach (DataGridViewRow row in fieldsGridView.Rows)

@@ -428,6 +428,31 @@ namespace telraLor.Tests
         private sealed class Recorder : ProgramSide
         {
         }
+
+        /// <summary>
+        /// Stores the job as a template, runs it from the Match list, types newName into the Info
+        /// tab's Job Name box, measures a set and saves: "the saved job's name|message boxes".
+        /// </summary>
+        public string RunTemplate(string name, string newName, int port)
+        {
+            ClearMessageBoxes();
+            OnUi(() => { Job template = StoredJob(name); template.IsTemplate = true; Db.UpdateJob(template, false, true); });
+            string url = OnUi(() => OmniSim(port));
+            Form match = OpenModule("Match");
+            SpotMeasureDlg measure = Run(match, name);
+            var main = OnUi(() => Field<Control>(measure, "spotMeasureMainPanel1"));
+            OnUi(() => Field<TextBox>(Field<Control>(main, "infoPanel1"), "jobNameTextBox").Text = newName);
+            AddSet(main, url);
+            Measure(main, url, 0.7);
+            OnUi(() => Field<Button>(main, "saveButton").PerformClick());
+            return OnUi(() =>
+            {
+                string saved = Db.GetJob(null, ((SpotMeasureMainPanel)main).Job.Id, showWait: false).Name;
+                measure.Hide();
+                HomeWin.GotoHome(match);
+                return saved + "|" + MessageBoxes;
+            });
+        }
     }
 
     [Collection("RunningProgram")]
@@ -508,6 +533,13 @@ namespace telraLor.Tests
         public void TheRunWindowShowsTheSummaryAndLabPanelsWhole()
         {
             Assert.Equal("True|True|", _p.Call<MatchSide>("RunLayout", "Match run layout", StartSide.ClosedPort()));
+        }
+
+        [Fact]
+        public void AMatchRunSavedFromATemplateTakesTheNameTypedOnItsInfoTab()
+        {
+            Assert.Equal("Match renamed run|The latest changes have been saved.",
+                _p.Call<MatchSide>("RunTemplate", "Match template", "Match renamed run", StartSide.ClosedPort()));
         }
     }
 }

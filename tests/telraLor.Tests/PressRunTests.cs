@@ -237,6 +237,14 @@ namespace telraLor.Tests
             Field<Button>(Summary, button).PerformClick();
             return Field<Label>(Summary, "finalName").Text + " " + Field<Label>(Summary, "finalScore").Text + "|" + Field<Button>(Summary, "submitButton").Enabled + "|" + MessageBoxes;
         });
+
+        /// <summary>Types typed (when given) into the Info tab's Job Name box: "the box|the window's title".</summary>
+        public string JobName(string typed) => OnUi(() =>
+        {
+            TextBox box = Field<TextBox>(Field<Control>(Run, "jobRunInfoPanel1"), "jobNameTextBox");
+            if (typed != null) box.Text = typed;
+            return box.Text + "|" + Run.Text;
+        });
     }
 
     [Collection("RunningProgram")]
@@ -377,6 +385,19 @@ namespace telraLor.Tests
                 // The run's validation (T2a), Calculate's running and final scores (T2a, T2b), Submit (T2c).
                 Assert.Equal("T2a,T2a,T2b,T2c", string.Join(",", Directory.GetFiles(colorDrive.Reports).Select(f => Path.GetFileName(f).Split('-')[3]).OrderBy(t => t)));
             }
+        }
+
+        [Fact]
+        public void ASecondPressRunFromATemplateStartsWithThePlaceholderName()
+        {
+            // The run window of the first run is used again for the second.
+            run("Run name first");
+            Assert.Equal("First run|Job - First run", _p.Call<PressRunSide>("JobName", "First run"));
+            _p.Call<PressRunSide>("SaveAndClose");
+            run("Run name second");
+            string second = _p.Call<PressRunSide>("JobName", (string)null);
+            _p.Call<PressRunSide>("SaveAndClose");
+            Assert.Equal("Please Enter a Job Name|Job - Please Enter a Job Name", second);
         }
     }
 }
