@@ -259,8 +259,8 @@ namespace telraLor
         {
             Text = "%";
             StartPosition = FormStartPosition.Manual;
-            dotPercentUpDown = addControl(new NumericUpDown { Minimum = 1, Maximum = 100, Value = Math.Max(1, Math.Min(100, dotPercent)) });
             ClientSize = new Size(200, 100);
+            dotPercentUpDown = addControl(new NumericUpDown { Minimum = 1, Maximum = 100, Value = Math.Max(1, Math.Min(100, dotPercent)) });
         }
 
         public int DotPercent { get { return (int)dotPercentUpDown.Value; } }
@@ -277,11 +277,11 @@ namespace telraLor
 
         public RollDlg()
         {
+            ClientSize = new Size(320, 170);
             addLabel("Roll");
             rollNumberUpDown = addControl(new NumericUpDown { Minimum = 0, Maximum = 100000 });
             addLabel("Description");
             descriptionTextBox = addControl(new TextBox());
-            ClientSize = new Size(320, 170);
         }
 
         public int RollNumber
