@@ -465,5 +465,25 @@ namespace telraLor.Tests
                 _p.Call<QuerySide>("Close");
             }
         }
+
+        [Fact]
+        public void TheBuilderOpensWholeOnTheScreen()
+        {
+            _p.Call<QuerySide>("NewQuery");
+            try
+            {
+                Assert.Equal("True", _p.Call<BuilderSide>("OnScreen"));
+            }
+            finally
+            {
+                _p.Call<QuerySide>("Close");
+            }
+        }
+    }
+
+    /// <summary>Whether the query builder lies whole within the screen's working area.</summary>
+    public sealed class BuilderSide : ProgramSide
+    {
+        public string OnScreen() => OnUi(() => Screen.PrimaryScreen.WorkingArea.Contains(Application.OpenForms.OfType<QueryBuilderWindow>().Last().Bounds).ToString());
     }
 }
