@@ -336,14 +336,19 @@ namespace telraLor
         }
 
         /// <summary>
-        /// The further job fields (the ones the template does not list in the general block).
+        /// The More Info items the template ticks, with the job's values: its date, user and scans,
+        /// its make-ready scans' count, its OK sheet's scan number and its Press job field.
         /// </summary>
         private void loadMoreInfo(Job job, ChromaDatabase dbase, Point loc)
         {
-            var listed = new HashSet<string>(m_reportTemplate.InfoItems ?? new string[0]);
-            var rows = (job.JobCustomFieldData?.GetAllFields() ?? new Field[0])
-                .Where(f => f.FieldType != null && !listed.Contains(f.FieldType.Name))
-                .Select(f => Tuple.Create(f.FieldType.Name, f.Value ?? string.Empty));
+            Scan[] scans = job.Scans ?? new Scan[0];
+            var values = new[]
+            {
+                job.ClientLastModified.HasValue ? job.ClientLastModified.Value.ToString("g") : job.CreateDate.ToString("g"), job.UserName,
+                (job.IsSpotJob ? job.SetCount : job.ScanCount).ToString(), scans.Count(s => s.IsMakeReady).ToString(),
+                string.Join(", ", Enumerable.Range(0, scans.Length).Where(i => scans[i].IsOkSheet).Select(i => (i + 1).ToString())), job.FindFieldValueByName("Press")
+            };
+            var rows = m_reportTemplate.MoreInfoItems.Select(t => Tuple.Create(ReportTemplate.MoreInfoTypeToString(t), values[(int)t]));
             loadInfoTable(moreInfoTitle, moreInfoTable, rows, loc);
         }
 

@@ -342,6 +342,14 @@ namespace telraLor.Tests
             var section = Field<System.Collections.Generic.List<System.Drawing.Rectangle>>(view, "m_prnGraphRectangles").Single(r => r.Top == title.Top);
             return (section.Bottom >= graph.Top + graph.Controls.OfType<SpotDeltaLabGraph>().First().Bottom).ToString();
         });
+
+        /// <summary>Ticks only the More Info options Last Modified By and Make-ready Sheets: the report's More rows, "name=value;...".</summary>
+        public string MoreInfo() => OnUi(() =>
+        {
+            foreach (CheckBox box in Options.Controls.OfType<CheckBox>().Where(c => c.Tag is ReportTemplate.MoreInfoType))
+                box.Checked = box.Tag.Equals(ReportTemplate.MoreInfoType.LastModifiedBy) || box.Tag.Equals(ReportTemplate.MoreInfoType.MakeReadySheets);
+            return string.Join(";", Field<DataGridView>(Field<ReportView>(Wizard, "reportView1"), "moreInfoTable").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + "=" + r.Cells[1].Value));
+        });
     }
 
     [Collection("RunningProgram")]
@@ -507,6 +515,14 @@ namespace telraLor.Tests
             Assert.Equal("", _p.Call<PressRunSide>("SaveAndClose"));
             _p.Call<ReportSide>("RunFromList", _p.Call<ReportSide>("Checks", "Please Enter a Job Name", true));
             Assert.Equal("True", _p.Call<ReportSide>("ChromaHueTitleSection"));
+        }
+
+        [Fact]
+        public void TheMoreTableListsTheTickedMoreInfoOptions()
+        {
+            // The stored job has no job fields; its scan 2 is make-ready.
+            Run("More info run");
+            Assert.Equal("Last Modified By=admin;MAKE READYS SHEETS=1", _p.Call<ReportSide>("MoreInfo"));
         }
     }
 }
