@@ -26,7 +26,7 @@ namespace telraLor.Tests
             return OnUi(() =>
             {
                 var list = Field<JobListGrid>(press, "jobListGrid1");
-                list.TemplatesJobsButton.SelectedIndex = 1;
+                list.TemplatesJobsButton.Controls.OfType<Button>().First(b => b.Text == "Jobs").PerformClick();
                 list.jobGridView.ClearSelection();
                 list.jobGridView.Rows[0].Selected = true;
                 Field<Button>(press, "jobRunButton").PerformClick();

@@ -152,6 +152,15 @@ namespace telraLor.Tests
                 return seen;
             });
         }
+
+        /// <summary>The Press list as Back left it: "the count's noun|template listed|rows with scans".</summary>
+        public string ListedAfterBack(string template) => OnUi(() =>
+        {
+            var list = Field<JobListGrid>(Application.OpenForms.Cast<Form>().First(f => f.GetType().Name == "PressWindow"), "jobListGrid1");
+            var rows = list.jobGridView.Rows.Cast<DataGridViewRow>().ToArray();
+            return Field<Label>(list, "totalJobs").Text.Split(' ').Last() + "|" + rows.Any(r => (string)r.Cells[1].Value == template) + "|"
+                + string.Join(",", rows.Where(r => (string)r.Cells[5].Value != "0").Select(r => r.Cells[1].Value));
+        });
     }
 
     [Collection("RunningProgram")]
@@ -182,6 +191,16 @@ namespace telraLor.Tests
             // The 50 % reading gives L* 76.07, a* b* 0: density 0.30, ΔE*76 to the cyan 65.57.
             Assert.Equal("Match run,SpectroDens,Job,1,0,|True|Use the green button to measure.|Cyan 1 0.30 65.57",
                 _p.Call<PressSide>("RunMatchJob", "Match run", StartSide.ClosedPort()));
+        }
+
+        [Fact]
+        public void BackFromARunSavedFromATemplateListsNoRunJobOnTheTemplatesTab()
+        {
+            // Back reloads the Templates tab's query, which leaves out the jobs with scans.
+            Assert.Equal("", _p.Call<PressRunSide>("Start", "Back template", StartSide.ClosedPort(), false, false));
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 1.0, true));
+            _p.Call<PressRunSide>("SaveAndClose");
+            Assert.Equal("Templates|True|", _p.Call<PressSide>("ListedAfterBack", "Back template"));
         }
     }
 }
