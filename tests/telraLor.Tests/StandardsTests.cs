@@ -477,7 +477,7 @@ namespace telraLor.Tests
             {
                 string seen = Books();
                 Click("refreshButton");
-                seen += "|" + Books() + "|" + Application.OpenForms.OfType<WaitDlg>().Count() + " " + MessageBoxes;
+                seen += "|" + Books() + "|" + Application.OpenForms.OfType<WaitDlg>().Count(f => f.Visible) + " " + MessageBoxes;
                 HomeWin.GotoHome(W);
                 return seen;
             });
