@@ -122,11 +122,11 @@ namespace telraLor
             var rects = new List<Rectangle>();
             foreach (SpotDeltaLabGraph graph in m_graphList)
             {
-                if (graph == null || !graph.Visible)
+                if (graph == null)
                     continue;
                 Label label = Controls.OfType<Label>().FirstOrDefault(l => l.Text == graph.Tag as string);
                 Rectangle r = graph.Bounds;
-                if (label != null && label.Visible)
+                if (label != null)
                     r = Rectangle.Union(r, label.Bounds);
                 if (rects.Count > 0 && rects[rects.Count - 1].Top == r.Top)
                     rects[rects.Count - 1] = Rectangle.Union(rects[rects.Count - 1], r);

@@ -342,6 +342,14 @@ namespace telraLor.Tests
             var section = Field<System.Collections.Generic.List<System.Drawing.Rectangle>>(view, "m_prnGraphRectangles").Single(r => r.Top == title.Top);
             return (section.Bottom >= graph.Top + graph.Controls.OfType<SpotDeltaLabGraph>().First().Bottom).ToString();
         });
+
+        /// <summary>The report as opened (laid out before it is shown): whether a print section begins at the Solids Chroma/Hue title.</summary>
+        public string ChromaHueSectionAsOpened() => OnUi(() =>
+        {
+            ReportView view = Field<ReportView>(Wizard, "reportView1");
+            int top = Field<Control>(view, "m_solidsChromaHueTitle").Top;
+            return Field<System.Collections.Generic.List<System.Drawing.Rectangle>>(view, "m_prnGraphRectangles").Any(r => r.Top == top).ToString();
+        });
     }
 
     [Collection("RunningProgram")]
@@ -507,6 +515,16 @@ namespace telraLor.Tests
             Assert.Equal("", _p.Call<PressRunSide>("SaveAndClose"));
             _p.Call<ReportSide>("RunFromList", _p.Call<ReportSide>("Checks", "Please Enter a Job Name", true));
             Assert.Equal("True", _p.Call<ReportSide>("ChromaHueTitleSection"));
+        }
+
+        [Fact]
+        public void TheChromaHueGraphsOfAReportAsOpenedPrintInTheirOwnSection()
+        {
+            Assert.Equal("", _p.Call<PressRunSide>("Start", "Chroma/Hue opened", StartSide.ClosedPort(), false, true));
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 1.0, true));
+            Assert.Equal("", _p.Call<PressRunSide>("SaveAndClose"));
+            _p.Call<ReportSide>("RunFromList", _p.Call<ReportSide>("Checks", "Please Enter a Job Name", true));
+            Assert.Equal("True", _p.Call<ReportSide>("ChromaHueSectionAsOpened"));
         }
     }
 }
