@@ -329,14 +329,11 @@ namespace telraLor.Tests
         });
 
         /// <summary>
-        /// Ticks the Solids Chroma/Hue off and on (laid out in the shown report): whether the print
-        /// section that begins at its title holds its first row of graphs.
+        /// The report as opened (laid out before it is shown): whether the print section that
+        /// begins at the Solids Chroma/Hue title holds its first row of graphs.
         /// </summary>
         public string ChromaHueTitleSection() => OnUi(() =>
         {
-            CheckBox box = Options.Controls.OfType<CheckBox>().Single(c => c.Tag is ReportTemplate.SolidElementType t && t == ReportTemplate.SolidElementType.ColorMap);
-            box.Checked = false;
-            box.Checked = true;
             ReportView view = Field<ReportView>(Wizard, "reportView1");
             Control title = Field<Control>(view, "m_solidsChromaHueTitle"), graph = Field<Control>(view, "m_solidsChromaHueGraph");
             var section = Field<System.Collections.Generic.List<System.Drawing.Rectangle>>(view, "m_prnGraphRectangles").Single(r => r.Top == title.Top);
