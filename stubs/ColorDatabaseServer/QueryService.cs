@@ -314,8 +314,8 @@ namespace ColorDatabaseServer
 
         /// <summary>
         /// Whether a row meets a criterion: its field's value against the criterion's values
-        /// (each value's Name, or its Id for choices), as numbers when both are numbers, else as
-        /// text ignoring case.
+        /// (each value's Name, or its Id for choices), as dates when the field's value is a date,
+        /// as numbers when both are numbers, else as text ignoring case.
         /// </summary>
         private static bool Meets(Dictionary<string, object> row, QueryCriteria criterion)
         {
@@ -333,6 +333,9 @@ namespace ColorDatabaseServer
             Func<string, int> compare = w =>
             {
                 double a, b;
+                DateTime date;
+                if (value is DateTime && DateTime.TryParse(w, CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
+                    return ((DateTime)value).CompareTo(date);
                 if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out a) &&
                     double.TryParse(w, NumberStyles.Float, CultureInfo.InvariantCulture, out b))
                     return a.CompareTo(b);

@@ -270,6 +270,22 @@ namespace telraLor.Tests
             });
             return MessageBoxes;
         }
+
+        /// <summary>
+        /// Chooses Date Last Modified and the operator for the first criterion and picks its dates
+        /// (days from today, "," between them) left to right.
+        /// </summary>
+        public string DateCriterion(string op, string days) => OnUi(() =>
+        {
+            Control panel = Builder.Controls.Find("queryFlowPanel", true)[0].Controls[0];
+            var fieldBox = Field<ComboBox>(panel, "fieldComboBox");
+            fieldBox.SelectedItem = fieldBox.Items.OfType<QueryFieldInfo>().First(f => f.FieldName == "Date Last Modified");
+            Field<ComboBox>(panel, "operatorComboBox").SelectedItem = op;
+            string[] picked = days.Split(',');
+            for (int i = 0; i < picked.Length; i++)
+                Field<DateTimePicker>(panel, "dateTimePicker" + (i + 1)).Value = DateTime.Today.AddDays(int.Parse(picked[i]));
+            return MessageBoxes;
+        });
     }
 
     [Collection("RunningProgram")]
@@ -473,6 +489,26 @@ namespace telraLor.Tests
             try
             {
                 Assert.Equal("True", _p.Call<BuilderSide>("OnScreen"));
+            }
+            finally
+            {
+                _p.Call<QuerySide>("Close");
+            }
+        }
+
+        [Fact]
+        public void ADateLastModifiedCriterionFindsTheJobsSavedTodayAndNoneBeforeAYearAgo()
+        {
+            PressJobs();
+            _p.Call<QuerySide>("NewQuery");
+            try
+            {
+                _p.Call<QuerySide>("DateCriterion", "Range", "-1,1");
+                _p.Call<QuerySide>("Outputs", "Job Name");
+                Assert.Equal("Press query A;Press query A;Press query A;Press query A;Press query B;Press query B;Press query B;Press query B",
+                    PressRows(_p.Call<QuerySide>("Run").Split('|')[2]));
+                _p.Call<QuerySide>("DateCriterion", "Less Than", "-365");
+                Assert.StartsWith("No results found|", _p.Call<QuerySide>("Run"));
             }
             finally
             {
