@@ -12,7 +12,9 @@ namespace telraLor
         /// <summary>The step list shows the spec editor's steps, as its later steps do.</summary>
         public SpecJobInfoPanel()
         {
-            ((Zalterix.CommonControls.WizardProgressIndicator)Controls.Find("wizardProgressIndicator1", true)[0]).Titles = SpecWindow.MakeProgressTitles();
+            var steps = (Zalterix.CommonControls.WizardProgressIndicator)Controls.Find("wizardProgressIndicator1", true)[0];
+            steps.Titles = SpecWindow.MakeProgressTitles();
+            steps.SelectedIndex = 0;
         }
 
         /// <summary>

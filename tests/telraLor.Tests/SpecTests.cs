@@ -555,6 +555,14 @@ namespace telraLor.Tests
             return makeTemplate(name, panel => info = Field<Zalterix.CommonControls.WizardProgressIndicator>(panel, "wizardProgressIndicator1").Titles, storedBar(name + " bar", ""),
                 toInksAndSave(fillAtRunTime, metrics => " " + info.SequenceEqual(Field<Zalterix.CommonControls.WizardProgressIndicator>(metrics, "wizardProgressIndicator1").Titles)));
         }
+
+        /// <summary>As MakeTemplate; the metric rows offered end with "the info step's dot colours, the metrics step's step label".</summary>
+        public string MakeTemplateReadingSteps(string name)
+        {
+            string dots = null;
+            return makeTemplate(name, panel => dots = string.Join(",", Field<Control>(panel, "wizardProgressIndicator1").Controls.OfType<Label>().Where(l => l.Name.StartsWith("dot")).OrderBy(l => l.Name).Select(l => l.ForeColor.Name)),
+                storedBar(name + " bar", ""), toInksAndSave(fillAtRunTime, metrics => " " + dots + " " + Field<Label>(metrics, "stepLabel").Text));
+        }
     }
 
     [Collection("RunningProgram")]
@@ -696,6 +704,20 @@ namespace telraLor.Tests
         public void TheTemplateInfoStepShowsTheEditorsStepTitles()
         {
             Assert.StartsWith("Default|substrateRow,solidsRow True|True||", _p.Call<SpecSide>("MakeTemplateComparingStepTitles", "Titled run"));
+        }
+
+        [Fact]
+        public void WithScoreCardsTheInfoStepIsTheOnlyStepReachedAndTheMetricsStepIsStep3Of4()
+        {
+            string cards = _p.Call<ScoreCardSide>("ScoreCards", new object[] { null });
+            try
+            {
+                Assert.StartsWith("Default|substrateRow,solidsRow White,Gray,Gray,Gray Step 3 of 4|", _p.Call<SpecSide>("MakeTemplateReadingSteps", "Four step run"));
+            }
+            finally
+            {
+                _p.Call<ScoreCardSide>("ScoreCards", cards);
+            }
         }
     }
 }
