@@ -28,9 +28,11 @@ namespace telraLor
         /// <summary>
         /// Loads one graph per solid standard that has a measurement on the given press side of the
         /// scan; standards limits the graphs to those standards (all solids when null). Standards
-        /// without a measurement get no graph; with none at all the no-data text stays.
+        /// without a measurement get no graph; with none at all the no-data text stays. With
+        /// averageProdScans (the Average (Production) report) each graph shows the standard's mean
+        /// Lab over the production scans.
         /// </summary>
-        public void LoadFromJob(Job job, int scanIndex, PressSideType pressSide, ColorObject[] standards, bool showStableColumn)
+        public void LoadFromJob(Job job, int scanIndex, PressSideType pressSide, ColorObject[] standards, bool averageProdScans)
         {
             ClearData();
             m_job = job;
@@ -54,6 +56,13 @@ namespace telraLor
                 var measure = job.FindMeasuredColorForStandard(standard, scanIndex, validScans);
                 if (measure == null)
                     continue;
+                double[] measLabch = measure.GetLabch();
+                if (averageProdScans)
+                {
+                    // The mean as SpiderGamutView.loadSpiderGraphFromAvgProdScans works it out.
+                    double[][] labs = job.GetProductionScanIndexes().Select(s => job.FindMeasuredColorForStandard(standard, s, validScans)).Where(c => c != null).Select(c => c.GetLab()).ToArray();
+                    measLabch = ColorLib.LabToLabCh(labs.Average(l => l[0]), labs.Average(l => l[1]), labs.Average(l => l[2]));
+                }
 
                 // The label carries the standard's name, which is how ShowSolid pairs it with its graph.
                 Label label = new Label();
@@ -68,7 +77,7 @@ namespace telraLor
                 dlgraph.BackColor = Color.White;
                 dlgraph.GraphBackColor = m_graphBackColor ?? Color.White;
                 dlgraph.EllipseDoubleClick += Graph_DoubleClick;
-                dlgraph.LoadData(standard.GetLabch(), measure.GetLabch(), standard.GetDeltaE(), deFormula, cmc, false);
+                dlgraph.LoadData(standard.GetLabch(), measLabch, standard.GetDeltaE(), deFormula, cmc, false);
 
                 Controls.Add(label);
                 Controls.Add(dlgraph);

@@ -230,8 +230,8 @@ namespace telraLor
 
             //create list for comparing all scanned standards
             List<ColorObject> measuredStandards = new List<ColorObject>();
-            double sumOfAllMeasurements = 0;
-            int sumOfAllMeasurementsCount = 0;
+            double[] sumOfAllMeasurements = new double[validStandards.Count];
+            int[] sumOfAllMeasurementsCount = new int[validStandards.Count];
             FilterType thisFilterType = FilterType.Unknown;
             //for each prod scan
             foreach (int scanIndex in scanIndexes)
@@ -243,14 +243,14 @@ namespace telraLor
                 {
                     ColorObject measured = job.FindMeasuredColorForStandard(standard, scanIndex, validPatchIndexList);
                     // An empty placeholder keeps measuredStandards index-aligned with
-                    // validStandards, so index i refers to the same standard in both lists.
+                    // validStandards, so index i refers to standard i % validStandards.Count.
                     if (measured != null)
                         measuredStandards.Add(measured);
                     else
                         measuredStandards.Add(new ColorObject());
                 }
                 //track all measurements
-                for (int i = 0; i < measuredStandards.Count; i++)
+                for (int i = measuredStandards.Count - validStandards.Count; i < measuredStandards.Count; i++)
                 {
                     if (measuredStandards.Count > 0)
                     {
@@ -258,8 +258,8 @@ namespace telraLor
                         if (measuredStandards[i].ObjectType != ColorObjectType.Undefined)
                         {
                             var measuredDensity = Math.Round(measuredStandards[i].GetDensity(thisFilterType), 2);
-                            sumOfAllMeasurements += measuredDensity;
-                            sumOfAllMeasurementsCount++;
+                            sumOfAllMeasurements[i % validStandards.Count] += measuredDensity;
+                            sumOfAllMeasurementsCount[i % validStandards.Count]++;
                         }
                     }
                 }
@@ -285,9 +285,9 @@ namespace telraLor
                 {
                     // Standards without a measurement get no setBar call and do not raise
                     // ddMaxOfStandard, so they do not widen the scale.
-                    if (measuredStandards[i].ObjectType != ColorObjectType.Undefined)
+                    if (sumOfAllMeasurementsCount[i] > 0)
                     {
-                        var measuredDensity = Math.Round(measuredStandards[i].GetDensity(thisFilterType), 2);
+                        var measuredDensity = Math.Round(sumOfAllMeasurements[i] / sumOfAllMeasurementsCount[i], 2);
                         difference = Math.Round(measuredDensity - standardDensity, 2);
                         toolTip = string.Format(Strings.MessageBoxStrings.ReferenceDMeasuredD, standardDensity, measuredDensity, measuredDensity - standardDensity);
                         var type = validStandards[i].GetColorType().ToString();

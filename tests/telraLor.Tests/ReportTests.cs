@@ -347,6 +347,30 @@ namespace telraLor.Tests
                 box.Checked = box.Tag.Equals(ReportTemplate.MoreInfoType.LastModifiedBy) || box.Tag.Equals(ReportTemplate.MoreInfoType.MakeReadySheets);
             return string.Join(";", Field<DataGridView>(Field<ReportView>(Wizard, "reportView1"), "moreInfoTable").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + "=" + r.Cells[1].Value));
         });
+
+        /// <summary>Turns the job's process solids ΔD check on, as Spec's metrics do, and saves it: its id.</summary>
+        public string DeltaDCheck(string id) => OnUi(() =>
+        {
+            ChromaDatabase db = ChromaDatabase.GlobalChromaDatabase;
+            Job job = db.GetJob(null, int.Parse(id), showWait: false);
+            job.AllowProcessSolidsDD = true;
+            return db.UpdateJob(job)?.Id.ToString() ?? db.LastError;
+        });
+
+        /// <summary>
+        /// The Solids ΔD bars, then the L*a*b* measured in each Solids Chroma/Hue graph, standard
+        /// by standard, at the scan chosen (one-based; 0 leaves it), the ΔD graph ticked: "ΔD ...|L a b ...".
+        /// </summary>
+        public string DeltaDAndChromaHue(int scan) => OnUi(() =>
+        {
+            Options.Controls.OfType<CheckBox>().Single(c => c.Tag is ReportTemplate.SolidElementType t && t == ReportTemplate.SolidElementType.DensityGraph).Checked = true;
+            if (scan > 0) Field<ComboBox>(Options, "scanComboBox").SelectedIndex = scan - 1;
+            ReportView view = Field<ReportView>(Wizard, "reportView1");
+            var bars = Field<System.Collections.IList>(Field<Control>(Field<Control>(view, "m_solidsDensityGraph"), "barGraph1"), "m_bars").Cast<object>();
+            var graphs = Field<Control>(view, "m_solidsChromaHueGraph").Controls.OfType<SpotDeltaLabGraph>();
+            return string.Join(" ", bars.Select(b => ((double)b.GetType().GetProperty("Value").GetValue(b)).ToString("F2"))) + "|"
+                + string.Join(" ", graphs.SelectMany(g => Field<double[]>(Field<Control>(g, "spotEllipseGraph1"), "m_meaLABCH").Take(3)).Select(v => v.ToString("F2")));
+        });
     }
 
     [Collection("RunningProgram")]
@@ -520,6 +544,23 @@ namespace telraLor.Tests
             // The stored job has no job fields; its scan 2 is make-ready.
             Run("More info run");
             Assert.Equal("Last Modified By=admin;MAKE READYS SHEETS=1", _p.Call<ReportSide>("MoreInfo"));
+        }
+
+        [Fact]
+        public void AnAverageProductionReportsDeltaDBarsAndChromaHueGraphsHoldTheMeansOfTheProductionScans()
+        {
+            // The Press run of two production scans of the Solids table average test, its ΔD on; each mean worked out from the two Single reports.
+            Assert.Equal("", _p.Call<PressRunSide>("Start", "Average graphs", StartSide.ClosedPort(), false, false));
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 1.0, true));
+            Assert.Equal("", _p.Call<PressRunSide>("Save"));
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 0.9, false));
+            Assert.Equal("", _p.Call<PressRunSide>("SaveAndClose"));
+            _p.Call<ReportSide>("RunFromList", _p.Call<ReportSide>("DeltaDCheck", _p.Call<ReportSide>("Checks", "Please Enter a Job Name", true)));
+            double[][] single = new[] { 1, 2 }.Select(scan => _p.Call<ReportSide>("DeltaDAndChromaHue", scan).Split(' ', '|').Select(double.Parse).ToArray()).ToArray();
+            _p.Call<ReportSide>("SetType", 3);
+            double[] average = _p.Call<ReportSide>("DeltaDAndChromaHue", 0).Split(' ', '|').Select(double.Parse).ToArray();
+            Assert.Equal(4 + 4 * 3, average.Length);
+            Assert.All(Enumerable.Range(0, average.Length), i => Assert.InRange(average[i], (single[0][i] + single[1][i]) / 2 - 0.011, (single[0][i] + single[1][i]) / 2 + 0.011));
         }
     }
 }
