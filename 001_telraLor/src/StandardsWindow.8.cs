@@ -145,12 +145,13 @@ namespace telraLor
         }
 
         /// <summary>
-        /// Reads the libraries again and rebuilds the tree, keeping the selected node (by path)
-        /// when it still exists; the workbench view of that node is reloaded when asked.
+        /// Reads the libraries again and rebuilds the tree, selecting again the selected node (by
+        /// path; a colour's book) when it still exists, which loads its view as a click does.
         /// </summary>
         private void refreshTreeViewfromDb(bool loadSelectedWorkbench)
         {
-            string selectedPath = colorTreeView.SelectedNode?.FullPath;
+            TreeNode selected = colorTreeView.SelectedNode;
+            string selectedPath = (selected?.Level == 3 ? selected.Parent : selected)?.FullPath;
             ChromaDatabase.GlobalChromaDatabase.ClearColorLibrariesList();
             if (!InitializeColorTree(false))
                 return;
@@ -158,9 +159,7 @@ namespace telraLor
             TreeNode sel = selectedPath != null ? findTreeViewNodeByFullPath(selectedPath) : null;
             if (sel != null)
             {
-                m_isLoading = true;
                 colorTreeView.SelectedNode = sel;
-                m_isLoading = false;
                 if (loadSelectedWorkbench)
                     loadSelectedWorkbenchView(sel);
             }

@@ -482,6 +482,25 @@ namespace telraLor.Tests
                 return seen;
             });
         }
+
+        /// <summary>
+        /// A new book with two colours, saved and clicked, then Refresh: "grid shown|its rows|the
+        /// properties' name|message boxes".
+        /// </summary>
+        public string RefreshWithABookClicked()
+        {
+            return InNewBook(() =>
+            {
+                AddColor("Kept Red", new[] { 50m, 60m, 30m });
+                AddColor("Kept Blue", new[] { 40m, 10m, -50m });
+                Click("saveAsButton");
+                TreeNode book = Tree.SelectedNode;
+                Tree.SelectedNode = book.Parent;
+                Tree.SelectedNode = book;
+                Click("refreshButton");
+                return Grid.Visible + "|" + Rows() + "|" + Field<Label>(W, "nameTextBox").Text + "|" + MessageBoxes;
+            });
+        }
     }
 
     [Collection("RunningProgram")]
@@ -620,6 +639,12 @@ namespace telraLor.Tests
         {
             Assert.Equal("New Color Book (Warm Red),New Color Book(1) (Proof Green)|New Color Book (Warm Red),New Color Book(1) (Proof Green)|0 ",
                 _p.Call<StandardsSide>("OpenAgainAndRefresh"));
+        }
+
+        [Fact]
+        public void RefreshWithABookClickedShowsItsColours()
+        {
+            Assert.Equal("True|1:Kept Red,2:Kept Blue|New Color Book|", _p.Call<StandardsSide>("RefreshWithABookClicked"));
         }
     }
 }
