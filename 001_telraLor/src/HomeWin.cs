@@ -748,7 +748,7 @@ namespace telraLor
         /// Leaving the standards window requires prepareClose to succeed. A false result cancels
         /// the navigation.
         /// </summary>
-        private static bool checkBeforeGoto(Control parent)
+        internal static bool checkBeforeGoto(Control parent)
         {
             if (parent is StandardsWindow)
             {

@@ -166,12 +166,12 @@ namespace telraLor
         /// <summary>
         /// Logs the current user out on the server and ends the connection (no user is signed in
         /// afterwards), closes the window the strip sits in and brings back the home window on its
-        /// login panel.
+        /// login panel; first, as going Home does, Standards asks about unsaved changes (Cancel stays).
         /// </summary>
         public void LogOutCurrentUser()
         {
             User user = ChromaDatabase.GlobalChromaDatabase.User;
-            if (user == null)
+            if (user == null || !HomeWin.checkBeforeGoto(FindForm()))
                 return;
 
             if (!ChromaDatabase.GlobalChromaDatabase.Disconnect())

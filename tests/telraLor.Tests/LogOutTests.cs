@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -52,6 +53,30 @@ namespace telraLor.Tests
             Form admin = OpenModule("Admin");
             return loggedOut + "|" + home + "|" + OnUi(() => { string seen = Status(admin); HomeWin.GotoHome(admin); return seen; }) + "|" + MessageBoxes;
         }
+
+        /// <summary>
+        /// Standards on a new book with a colour added and not saved, Log out in its strip answered
+        /// Cancel: "the question|Standards shown,signed-in user,login panel shown"; then Home, No.
+        /// </summary>
+        public string LogOutFromStandardsWithAnUnsavedChange()
+        {
+            StandardsSide.OpenNewBook();
+            return OnUi(() =>
+            {
+                StandardsWindow w = StandardsWindow.GlobalStandardsWindow;
+                StandardsSide.AddColor("Unsaved", new[] { 50m, 0m, 0m });
+                string asked = null;
+                Action<Form> press(string button) => f =>
+                {
+                    asked = (string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+                    f.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
+                };
+                StandardsSide.Answer(() => Field<ToolStripMenuItem>(Field<StatusStrip>(w, "statusStrip1"), "logOutMenuItem").PerformClick(), ("MessageBox", press("Cancel")));
+                string seen = asked + "|" + w.Visible + "," + ChromaDatabase.GlobalChromaDatabase.User?.Name + "," + Home.LoginPanel.Visible;
+                StandardsSide.Answer(() => HomeWin.GotoHome(w), ("MessageBox", press("No")));
+                return seen;
+            });
+        }
     }
 
     [Collection("RunningProgram")]
@@ -78,6 +103,13 @@ namespace telraLor.Tests
                 // The sign-in tells only that the instrument service is not running.
                 Assert.DoesNotContain("signed in", shown[4]);
             }
+        }
+
+        [Fact]
+        public void LogOutFromStandardsAsksAboutAnUnsavedChangeAndCancelKeepsTheUserSignedIn()
+        {
+            Assert.Equal("The color book New Color Book has been modified. Do you want to save the changes?|True,admin,False",
+                _p.Call<LogOutSide>("LogOutFromStandardsWithAnUnsavedChange"));
         }
     }
 }
