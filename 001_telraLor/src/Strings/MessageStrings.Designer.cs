@@ -66,7 +66,7 @@ namespace telraLor.Strings {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Names cannot contain any of these characters: \ / : * ? " &lt; &gt; |.
+        ///   Looks up a localized string similar to Names cannot contain any of these characters: @ . , !.
         /// </summary>
         internal static string InvalidCharacters {
             get {
