@@ -183,6 +183,7 @@ namespace telraLor
         public SelectIlluminantObserverAndMeasurementConditionFromTextDialog()
         {
             Text = MasterLocalizationList.Measurement;
+            ClientSize = new Size(520, 460);
             contentTextBox = addControl(new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, Height = 220, WordWrap = false, Font = new Font(FontFamily.GenericMonospace, 8.25f) });
             addLabel("Illuminant");
             illuminantComboBox = addControl(enumComboBox(typeof(IlluminantType)));
@@ -190,7 +191,6 @@ namespace telraLor
             observerComboBox = addControl(enumComboBox(typeof(ObserverType)));
             addLabel(MasterLocalizationList.Measurement);
             conditionComboBox = addControl(enumComboBox(typeof(MeasurementConditionType)));
-            ClientSize = new Size(520, 460);
         }
 
         private static ComboBox enumComboBox(Type enumType)
