@@ -124,12 +124,12 @@ namespace telraLor
         {
             Text = title;
             m_choices = (choices ?? new T[0]).ToList();
+            ClientSize = new Size(320, 220);
             choicesListBox = addControl(new ListBox { Height = 140 });
             foreach (T choice in m_choices)
                 choicesListBox.Items.Add(choice.ToString());
             if (m_choices.Count > 0) choicesListBox.SelectedIndex = 0;
             choicesListBox.DoubleClick += (s, e) => { if (validateInput()) { DialogResult = DialogResult.OK; Close(); } };
-            ClientSize = new Size(320, 220);
         }
 
         protected T Choice
@@ -243,6 +243,7 @@ namespace telraLor
         public SpectroCheckDetailsDlg()
         {
             Text = "SpectroCheck";
+            ClientSize = new Size(400, 360);
             addLabel("Name");
             deviceNameTextBox = addControl(new TextBox());
             addLabel(StringConstants.Groups);
@@ -251,7 +252,6 @@ namespace telraLor
             historyListView.Columns.Add("Date Checked", 140);
             historyListView.Columns.Add("Result", 90);
             historyListView.Columns.Add("User", 120);
-            ClientSize = new Size(400, 360);
         }
 
         public string DeviceName { get { return deviceNameTextBox.Text.Trim(); } }
@@ -480,9 +480,9 @@ namespace telraLor
         public QuerySelectFieldsWin()
         {
             Text = MasterLocalizationList.SelectAField;
-            fieldsListBox = addControl(new CheckedListBox { Height = 420, CheckOnClick = true });
             FormBorderStyle = FormBorderStyle.SizableToolWindow;
             ClientSize = new Size(360, 520);
+            fieldsListBox = addControl(new CheckedListBox { Height = 420, CheckOnClick = true });
         }
 
         public QueryMode QueryMode { get; set; }
@@ -523,6 +523,7 @@ namespace telraLor
         public PatchAlertsDlg(bool m_forceMask, Job job)
         {
             Text = "Alerts";
+            ClientSize = new Size(460, 440);
             patchesGridView = addControl(new DataGridView
             {
                 Height = 360,
@@ -542,7 +543,6 @@ namespace telraLor
                 int row = patchesGridView.Rows.Add((i + 1).ToString(), patches[i].Label);
                 patchesGridView.Rows[row].Tag = i;
             }
-            ClientSize = new Size(460, 440);
         }
 
         /// <summary>
