@@ -309,7 +309,7 @@ namespace telraLor
             // When the gear side is on the right, the left column shows the operator side. This
             // keeps the columns matching the press layout. Left graphs are made first so
             // m_leftGraphCount marks where the right ones begin in m_graphList.
-            if (pressSide == PressSideType.Both) // split view in 2 graphs for each solid, with Gear on left and operator on right
+            if (pressSide == PressSideType.Split) // split view in 2 graphs for each solid, with Gear on left and operator on right
             {
                 createGraphs(GraphType.LeftSide, job, m_gearOnRight ? PressSideType.Operator : PressSideType.Gear, m_gearOnRight, dotPercent);
                 m_leftGraphCount = m_graphList.Count;
@@ -480,7 +480,7 @@ namespace telraLor
             TriStatus tsLeft = addLatestScanToGraphs(job, GraphType.LeftSide, m_gearOnRight ? PressSideType.Operator : PressSideType.Gear, false);
             TriStatus tsRight = addLatestScanToGraphs(job, GraphType.RightSide, m_gearOnRight ? PressSideType.Gear : PressSideType.Operator, false);
             TriStatus tsFull = addLatestScanToGraphs(job, GraphType.FullWidth, m_pressSide, true);
-            if (m_pressSide == PressSideType.Both)
+            if (m_pressSide == PressSideType.Split)
             {
                 // Only the first scan sets the status outright. Later scans can only lower it to
                 // fail, so a fail stays until LoadFromScans recomputes it.
@@ -519,7 +519,7 @@ namespace telraLor
             TriStatus tsLeft = loadGraphsFromScans(job, selectedScanIndex, GraphType.LeftSide, m_gearOnRight ? PressSideType.Operator : PressSideType.Gear, false);
             TriStatus tsRight = loadGraphsFromScans(job, selectedScanIndex, GraphType.RightSide, m_gearOnRight ? PressSideType.Gear : PressSideType.Operator, false);
             TriStatus tsFull = loadGraphsFromScans(job, selectedScanIndex, GraphType.FullWidth, m_pressSide, true);
-            if (m_pressSide == PressSideType.Both)
+            if (m_pressSide == PressSideType.Split)
             {
                 if (tsLeft == TriStatus.fail || tsRight == TriStatus.fail) m_triStatus = TriStatus.fail;
                 else if (tsLeft == TriStatus.warning || tsRight == TriStatus.warning) m_triStatus = TriStatus.warning;

@@ -161,6 +161,21 @@ namespace telraLor.Tests
             return Field<Label>(list, "totalJobs").Text.Split(' ').Last() + "|" + rows.Any(r => (string)r.Cells[1].Value == template) + "|"
                 + string.Join(",", rows.Where(r => (string)r.Cells[5].Value != "0").Select(r => r.Cells[1].Value));
         });
+
+        /// <summary>
+        /// Shows the run window's Tints tab at its TVI Trend: per graph shown, "title: its bars' values".
+        /// </summary>
+        public string TviTrend() => OnUi(() =>
+        {
+            var panel = Field<PressRunMeasurePanel>(Application.OpenForms.OfType<PressRunWindow>().First(), "jobRunMeasurePanel1");
+            var tabs = Field<TabControl>(panel, "tabControl2");
+            tabs.SelectedTab = tabs.TabPages["tintsPage"];
+            var tints = Field<Control>(panel, "tintsTabControl1");
+            Field<DataGridView>(tints, "tabGridView").Rows.Cast<DataGridViewRow>().First(r => "TVI Trend".Equals(r.Cells[1].Value)).Selected = true;
+            return string.Join(";", Field<System.Collections.Generic.List<BarGraph>>(Field<Control>(tints, "dotGainTrendView1"), "m_graphList").Where(g => g.Visible)
+                .Select(g => Field<string>(g, "m_title") + ": " + string.Join(" ", Field<System.Collections.IList>(g, "m_bars").Cast<object>()
+                    .Select(b => ((double)b.GetType().GetProperty("Value").GetValue(b)).ToString("F2", CultureInfo.InvariantCulture)))));
+        });
     }
 
     [Collection("RunningProgram")]
@@ -201,6 +216,20 @@ namespace telraLor.Tests
             Assert.Equal("", _p.Call<PressRunSide>("Measure", 1.0, true));
             _p.Call<PressRunSide>("SaveAndClose");
             Assert.Equal("Templates|True|", _p.Call<PressSide>("ListedAfterBack", "Back template"));
+        }
+
+        [Fact]
+        public void TheTintsTviTrendOfATwoScanRunDrawsItsGraph()
+        {
+            // PressRunSide's G7 run: its 50 % cyan tint reads 70 % against the 90 % paper and the
+            // 50 % solid, a TVI of 0; the second scan (0.9 times, the first scan's paper) 10.
+            Assert.Equal("", _p.Call<PressRunSide>("Start", "Run TVI trend", StartSide.ClosedPort(), false, true));
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 1.0, true));
+            Assert.Equal("", _p.Call<PressRunSide>("Save"));
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 0.9, false));
+            string trend = _p.Call<PressSide>("TviTrend");
+            _p.Call<PressRunSide>("SaveAndClose");
+            Assert.Equal("50% Cyan: 0.00 10.00", trend);
         }
     }
 }
