@@ -69,7 +69,7 @@ namespace telraLor
             topBar.Controls.Add(templateComboBox);
             topBar.Controls.Add(saveButton);
 
-            reportTemplateTreeControl1 = new ReportTemplateTreeControl { Dock = DockStyle.Left, Width = 320 };
+            reportTemplateTreeControl1 = new ReportTemplateTreeControl { Dock = DockStyle.Left, Width = 320, AutoScroll = true };
             reportTemplateTreeControl1.TemplateChanged += (s, e) => reloadReport();
             reportTemplateTreeControl1.ScanSelectionChanged += (s, e) => reloadReport();
             reportView1 = new ReportView();
