@@ -80,7 +80,7 @@ namespace telraLor
                 ColumnHeadersHeight = 32
             };
             dataGridView1.RowTemplate.Height = 32;
-            string[] headers = { "", "#", "", "", "Lab", "LCh", "Lab", "LCh", "Max ∆E", "∆E", "∆L", "∆a", "∆b", "∆C", "∆h", "∆H", "D", "D", "Max ∆D", "∆D", "" };
+            string[] headers = { "", "#", "", "", "Ref L*a*b*", "Ref L*C*h°", "Mea L*a*b*", "Mea L*C*h°", "Max ∆E", "∆E", "∆L", "∆a", "∆b", "∆C", "∆h", "∆H", "Ref D", "Mea D", "Max ∆D", "∆D", "" };
             for (int i = 0; i < headers.Length; i++)
             {
                 DataGridViewColumn column = i == SIDE_COLUMN ? (DataGridViewColumn)new DataGridViewImageColumn() : new DataGridViewTextBoxColumn();
