@@ -65,6 +65,17 @@ namespace telraLor
         }
 
         /// <summary>
+        /// Mono: a CenterParent dialog is not kept inside the screen's working area as Windows
+        /// keeps it, so the builder, centred on a Query window near the screen's edge, is moved in.
+        /// </summary>
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            Rectangle area = Screen.FromControl(this).WorkingArea;
+            Location = new Point(Math.Max(area.Left, Math.Min(Left, area.Right - Width)), Math.Max(area.Top, Math.Min(Top, area.Bottom - Height)));
+        }
+
+        /// <summary>
         /// Query builder loads the query
         /// </summary>
         /// <param name="query"></param>

@@ -485,6 +485,8 @@ namespace telraLor.Tests
         [Fact]
         public void TheBuilderOpensWholeOnTheScreen()
         {
+            // The Query window opens centred on the home window, moved towards the screen's right edge.
+            _p.Call<BuilderSide>("MoveHome", 700);
             _p.Call<QuerySide>("NewQuery");
             try
             {
@@ -520,6 +522,9 @@ namespace telraLor.Tests
     /// <summary>Whether the query builder lies whole within the screen's working area.</summary>
     public sealed class BuilderSide : ProgramSide
     {
+        /// <summary>Moves the home window; the Query window opens centred on it (Manual: Mono's first Show would use the default place).</summary>
+        public void MoveHome(int left) => OnUi(() => { Home.Left = left; QueryWindow.GlobalQueryWindow.StartPosition = FormStartPosition.Manual; });
+
         public string OnScreen() => OnUi(() => Screen.PrimaryScreen.WorkingArea.Contains(Application.OpenForms.OfType<QueryBuilderWindow>().Last().Bounds).ToString());
     }
 }
