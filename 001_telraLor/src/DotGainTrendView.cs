@@ -64,7 +64,8 @@ namespace telraLor
             options.m_ShowTints = true;
             options.m_scanIndexes = m_scanIndexes;
 
-            // One line per tint (ink and dot percent) found on the colour bar.
+            // One line per tint (ink and dot percent) found on the colour bar, in its ink's colour:
+            // a tint patch keeps no colour of its own once a Press run has saved the job (white).
             var tints = new List<GraphColorInfo>();
             foreach (PelvaNix.Patch patch in m_job.ColorBar.Patches)
             {
@@ -72,7 +73,7 @@ namespace telraLor
                 if (dp <= 0 || dp >= 100) continue;
                 if (tints.Any(t => t.m_InkIndex == patch.InkIndex && t.m_DotPercent == dp)) continue;
                 GraphColorInfo info = new GraphColorInfo();
-                info.m_Color = Color.FromArgb(patch.RGB[0], patch.RGB[1], patch.RGB[2]);
+                info.m_Color = m_job.Inks[patch.InkIndex].calcScreenColor();
                 info.m_DotPercent = dp;
                 info.m_InkIndex = patch.InkIndex;
                 info.m_PatchType = patch.PatchType;

@@ -371,6 +371,50 @@ namespace telraLor.Tests
             return string.Join(" ", bars.Select(b => ((double)b.GetType().GetProperty("Value").GetValue(b)).ToString("F2"))) + "|"
                 + string.Join(" ", graphs.SelectMany(g => Field<double[]>(Field<Control>(g, "spotEllipseGraph1"), "m_meaLABCH").Take(3)).Select(v => v.ToString("F2")));
         });
+
+        /// <summary>
+        /// Stores as StoreJob a job with Tints TVI on, on ISO 12647-2:2013 PC1's cyan and paper
+        /// (as PressRunSide), whose bar also holds a 50 % cyan tint as a Press run saves it (a
+        /// CMYK value only, no colour of its own), with Admin's ΔTVI for it as Spec gives it; its
+        /// two scans read paper 90 %, solid 50 % and tint 70 %, then solid and tint 0.9 times:
+        /// TVI 0, then 10, against the standard's 16. Its id.
+        /// </summary>
+        public string StoreTintJob(string name)
+        {
+            ColorObject[] iso = OnUi(() => { ISOColors.GlobalIsoColors.LoadFiles(); return ISOColors.GlobalIsoColors.FindColorsForStandard("ISO 12647-2:2013 PC1"); });
+            ColorObject cyan = iso.First(c => c.Name == "Cyan"), paper = iso.First(c => c.ObjectType == ColorObjectType.Substrate);
+            var tint = new ColorObject { Name = "50% C", ObjectType = ColorObjectType.ProcessColor };
+            tint.AddColorValue(new ColorValue(Spec, new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.C, 50)));
+            Func<double, Scan> scan = f => new Scan { Values = new[] { 0.5 * f, 0.7 * f, 0.9 }.Select((r, i) => Color(new[] { "Cyan", "50% C", "Paper" }[i], i == 2 ? ColorObjectType.Substrate : ColorObjectType.Trial, 55, -37, -50, Enumerable.Repeat(r, 31).ToArray())).ToArray() };
+            return OnUi(() =>
+            {
+                ChromaDatabase db = ChromaDatabase.GlobalChromaDatabase;
+                var job = new Job
+                {
+                    Name = name, JobType = JobType.Basic, Illuminant = IlluminantType.D50, Observer = ObserverType.CIE_1931, AllowTintsTVI = true,
+                    ColorBar = new ColorBar { Name = "CTP", Patches = new[] { new Patch(new ColorObject(cyan)), new Patch(tint), new Patch(new ColorObject(paper)) } },
+                    Standards = new[] { cyan, paper },
+                    Tolerances = new[] { new Tolerance(ColorCMYKPlusN.ColorType.C, "Cyan", 4.0, DeltaEFormulaType.CIE1976), new Tolerance(ColorCMYKPlusN.ColorType.C, "Cyan", 50, db.GetTolerance(false, true).DeltaTVIForDotPercent(50)) },
+                    Scans = new[] { scan(1.0), scan(0.9) },
+                    ScanCount = 2,
+                };
+                return db.AddJob(job)?.Id.ToString() ?? db.LastError;
+            });
+        }
+
+        /// <summary>
+        /// The Trend report with Tints ΔTVI Trend ticked: its graph's axis "min..max", then whether
+        /// it draws a line in the cyan ink's blue.
+        /// </summary>
+        public string TviTrend() => OnUi(() =>
+        {
+            Field<ComboBox>(Options, "typeComboBox").SelectedIndex = 1;
+            Options.Controls.OfType<CheckBox>().Single(c => c.Tag is ReportTemplate.TintElementType t && t == ReportTemplate.TintElementType.TVITrend).Checked = true;
+            LineGraph graph = Field<LineGraph>(Field<Control>(Field<Control>(Field<ReportView>(Wizard, "reportView1"), "m_tintsTVITrendGraph"), "trendGraphView1"), "lineGraph1");
+            var image = new System.Drawing.Bitmap(graph.Width, graph.Height);
+            graph.DrawToBitmap(image, new System.Drawing.Rectangle(0, 0, image.Width, image.Height));
+            return graph.MinY + ".." + graph.MaxY + "|" + Enumerable.Range(0, image.Height / 2).Any(y => Enumerable.Range(0, image.Width / 2).Select(x => image.GetPixel(2 * x, 2 * y)).Any(c => c.B > c.R + 100));
+        });
     }
 
     [Collection("RunningProgram")]
@@ -561,6 +605,14 @@ namespace telraLor.Tests
             double[] average = _p.Call<ReportSide>("DeltaDAndChromaHue", 0).Split(' ', '|').Select(double.Parse).ToArray();
             Assert.Equal(4 + 4 * 3, average.Length);
             Assert.All(Enumerable.Range(0, average.Length), i => Assert.InRange(average[i], (single[0][i] + single[1][i]) / 2 - 0.011, (single[0][i] + single[1][i]) / 2 + 0.011));
+        }
+
+        [Fact]
+        public void TheTrendReportsTintsDeltaTviTrendDrawsItsTintsLineOnItsToleranceAxis()
+        {
+            // ΔTVI -16 and -6 against Admin's 8 (a band of ±16, an axis of ±32), drawn in the cyan ink's colour.
+            _p.Call<ReportSide>("RunFromList", _p.Call<ReportSide>("StoreTintJob", "Tint trend run"));
+            Assert.Equal("-32..32|True", _p.Call<ReportSide>("TviTrend"));
         }
     }
 }
