@@ -709,7 +709,8 @@ namespace telraLor
         public void ScrollToRight()
         {
             // Scrolling to the maximum brings the newest scans into view.
-            HorizontalScroll.Value = HorizontalScroll.Maximum;    // Scrolls to the right
+            // Mono does not stop at the last full page as Windows does: Maximum scrolls the graphs out of sight.
+            HorizontalScroll.Value = HorizontalScroll.Maximum - HorizontalScroll.LargeChange + 1;    // Scrolls to the right
             PerformLayout();
         }
 

@@ -176,6 +176,23 @@ namespace telraLor.Tests
                 .Select(g => Field<string>(g, "m_title") + ": " + string.Join(" ", Field<System.Collections.IList>(g, "m_bars").Cast<object>()
                     .Select(b => ((double)b.GetType().GetProperty("Value").GetValue(b)).ToString("F2", CultureInfo.InvariantCulture)))));
         });
+
+        /// <summary>
+        /// Sets the Dash tab's first cell to Tints TVI Trend: "graphs shown within the cell's view|the
+        /// control at the centre of the cell's view box".
+        /// </summary>
+        public string DashTviTrend() => OnUi(() =>
+        {
+            var panel = Field<PressRunMeasurePanel>(Application.OpenForms.OfType<PressRunWindow>().First(), "jobRunMeasurePanel1");
+            var tabs = Field<TabControl>(panel, "tabControl2");
+            tabs.SelectedTab = tabs.TabPages["dashPage"];
+            DashboardCell cell = Field<DashboardCell[]>(Field<Control>(panel, "dashboardPanel1"), "m_cells")[0];
+            cell.SelectGraphControl(DashboardCell.TINTS, DashboardCell.TVI_TREND);
+            Control view = Field<Control>(cell, "m_graphControl"), box = Field<Control>(cell, "comboBoxPanel1");
+            int seen = Field<System.Collections.Generic.List<BarGraph>>(view, "m_graphList")
+                .Count(g => g.Visible && view.ClientRectangle.IntersectsWith(view.RectangleToClient(g.RectangleToScreen(g.ClientRectangle))));
+            return seen + "|" + cell.GetChildAtPoint(new System.Drawing.Point(box.Left + box.Width / 2, box.Top + box.Height / 2))?.Name;
+        });
     }
 
     [Collection("RunningProgram")]
@@ -230,6 +247,20 @@ namespace telraLor.Tests
             string trend = _p.Call<PressSide>("TviTrend");
             _p.Call<PressRunSide>("SaveAndClose");
             Assert.Equal("50% Cyan: 0.00 10.00", trend);
+        }
+
+        [Fact]
+        public void ADashboardTintsTviTrendCellShowsItsGraphsInsideTheCell()
+        {
+            // The run of TheTintsTviTrendOfATwoScanRunDrawsItsGraph, its Dash tab's first cell set to
+            // Tints TVI Trend: its 50 % cyan graph is seen, and the dot % box leaves the view box free.
+            Assert.Equal("", _p.Call<PressRunSide>("Start", "Dash TVI trend", StartSide.ClosedPort(), false, true));
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 1.0, true));
+            Assert.Equal("", _p.Call<PressRunSide>("Save"));
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 0.9, false));
+            string cell = _p.Call<PressSide>("DashTviTrend");
+            _p.Call<PressRunSide>("SaveAndClose");
+            Assert.Equal("1|comboBoxPanel1", cell);
         }
     }
 }
