@@ -314,8 +314,10 @@ namespace ColorDatabaseServer
 
         /// <summary>
         /// Whether a row meets a criterion: its field's value against the criterion's values
-        /// (each value's Name, or its Id for choices), as dates when the field's value is a date,
-        /// as numbers when both are numbers, else as text ignoring case.
+        /// (each value's Name, or its Id for choices), as dates when the field's value is a date
+        /// (a date field's text is read as a date, stored as UTC; an empty one meets no criterion),
+        /// as numbers when both are numbers, else as text ignoring case. A row meets any of the
+        /// values, or of the ranges (two values each) of Between; a date with Equals means its day.
         /// </summary>
         private static bool Meets(Dictionary<string, object> row, QueryCriteria criterion)
         {
@@ -324,11 +326,17 @@ namespace ColorDatabaseServer
             object value = Value(row, criterion.Field);
             if (value != null && value.GetType().IsEnum)
                 value = Convert.ToInt32(value);
+            DateTime day;
+            bool dateText = criterion.Field.QueryDataType == QueryFieldDataType.DateTimeString;
+            if (dateText)
+                value = DateTime.TryParse(value as string, CultureInfo.CurrentCulture, DateTimeStyles.AssumeUniversal, out day) ? (object)day : null;
             string text = value == null ? string.Empty : Text(value);
             string[] wanted = (criterion.Values ?? new QueryFieldId[0])
                 .Select(v => string.IsNullOrEmpty(v.Name) ? v.Id.ToString(CultureInfo.InvariantCulture) : v.Name).ToArray();
             if (wanted.Length == 0)
                 return true;
+            if (dateText && value == null)
+                return false;
 
             Func<string, int> compare = w =>
             {
@@ -345,7 +353,8 @@ namespace ColorDatabaseServer
             switch (criterion.Operator)
             {
                 case QueryOperatorType.Equals:
-                    return wanted.Any(w => compare(w) == 0 || (value is int && criterion.Values.Any(v => v.Id == (int)value)));
+                    return wanted.Any(w => compare(w) == 0 || (value is int && criterion.Values.Any(v => v.Id == (int)value))
+                        || (value is DateTime && DateTime.TryParse(w, CultureInfo.InvariantCulture, DateTimeStyles.None, out day) && ((DateTime)value).Date == day.Date));
                 case QueryOperatorType.NotEquals:
                     return wanted.All(w => compare(w) != 0);
                 case QueryOperatorType.Contains:
@@ -353,11 +362,11 @@ namespace ColorDatabaseServer
                 case QueryOperatorType.NotContains:
                     return wanted.All(w => text.IndexOf(w, StringComparison.OrdinalIgnoreCase) < 0);
                 case QueryOperatorType.GreaterThan:
-                    return value != null && compare(wanted[0]) > 0;
+                    return value != null && wanted.Any(w => compare(w) > 0);
                 case QueryOperatorType.LessThan:
-                    return value != null && compare(wanted[0]) < 0;
+                    return value != null && wanted.Any(w => compare(w) < 0);
                 case QueryOperatorType.Between:
-                    return value != null && wanted.Length > 1 && compare(wanted[0]) >= 0 && compare(wanted[1]) <= 0;
+                    return value != null && Enumerable.Range(0, wanted.Length / 2).Any(i => compare(wanted[2 * i]) >= 0 && compare(wanted[2 * i + 1]) <= 0);
                 case QueryOperatorType.StartsWith:
                     return wanted.Any(w => text.StartsWith(w, StringComparison.OrdinalIgnoreCase));
                 default:

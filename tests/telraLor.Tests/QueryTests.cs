@@ -286,6 +286,31 @@ namespace telraLor.Tests
                 Field<DateTimePicker>(panel, "dateTimePicker" + (i + 1)).Value = DateTime.Today.AddDays(int.Parse(picked[i]));
             return MessageBoxes;
         });
+
+        /// <summary>Clicks the first criterion's Or and types the values into the new row's boxes, left to right.</summary>
+        public string Or(string values) => OnUi(() =>
+        {
+            Control panel = Builder.Controls.Find("queryFlowPanel", true)[0].Controls[0];
+            Field<Button>(panel, "orButton").PerformClick();
+            object row = Field<System.Collections.IList>(panel, "m_orRowList").Cast<object>().Last();
+            string[] typed = values.Split(',');
+            for (int i = 0; i < typed.Length; i++)
+                Field<TextBox>(row, "TextBox" + (i + 1)).Text = typed[i];
+            return MessageBoxes;
+        });
+
+        /// <summary>As DateCriterion, for the date field named.</summary>
+        public string DatesOf(string field, string op, string days) => OnUi(() =>
+        {
+            Control panel = Builder.Controls.Find("queryFlowPanel", true)[0].Controls[0];
+            var fieldBox = Field<ComboBox>(panel, "fieldComboBox");
+            fieldBox.SelectedItem = fieldBox.Items.OfType<QueryFieldInfo>().First(f => f.FieldName == field);
+            Field<ComboBox>(panel, "operatorComboBox").SelectedItem = op;
+            string[] picked = days.Split(',');
+            for (int i = 0; i < picked.Length; i++)
+                Field<DateTimePicker>(panel, "dateTimePicker" + (i + 1)).Value = DateTime.Today.AddDays(int.Parse(picked[i]));
+            return MessageBoxes;
+        });
     }
 
     [Collection("RunningProgram")]
@@ -511,6 +536,57 @@ namespace telraLor.Tests
                     PressRows(_p.Call<QuerySide>("Run").Split('|')[2]));
                 _p.Call<QuerySide>("DateCriterion", "Less Than", "-365");
                 Assert.StartsWith("No results found|", _p.Call<QuerySide>("Run"));
+            }
+            finally
+            {
+                _p.Call<QuerySide>("Close");
+            }
+        }
+
+        [Fact]
+        public void ADeltaERangeWithAnOrRowFindsThePatchesOfBothRanges()
+        {
+            PressJobs();
+            _p.Call<QuerySide>("NewQuery");
+            try
+            {
+                _p.Call<QuerySide>("Mode", 1);
+                _p.Call<QuerySide>("Criterion", "Measured - Delta E", "Range", "5,20");
+                _p.Call<QuerySide>("Or", "90,100");
+                _p.Call<QuerySide>("Outputs", "Job Name|Color Name|Measured - Delta E");
+                Assert.Equal("Press query A,Yellow,97.02;Press query A,Black,10.73;Press query B,Yellow,97.02;Press query B,Black,10.73",
+                    PressRows(_p.Call<QuerySide>("Run").Split('|')[2]));
+            }
+            finally
+            {
+                _p.Call<QuerySide>("Close");
+            }
+        }
+
+        [Fact]
+        public void AColorDriveSubmitDateRangeAroundTodayFindsOnlyTheSubmittedScansRows()
+        {
+            // A ColorDrive run of 8 patches: scan 1 submitted, scan 2 saved without submitting.
+            using (new AdminColorDrive(_p))
+            {
+                _p.Call<PressRunSide>("Start", "Query ColorDrive", StartSide.ClosedPort(), true, true);
+                _p.Call<PressRunSide>("Measure", 1.0, true);
+                _p.Call<PressRunSide>("SelectTab", "colorDrivePage");
+                _p.Call<PressRunSide>("ColorDrive", "calculateButton");
+                _p.Call<PressRunSide>("ColorDrive", "submitButton");
+                _p.Call<PressRunSide>("JobName", "Query ColorDrive");
+                _p.Call<PressRunSide>("Save");
+                _p.Call<PressRunSide>("Measure", 0.9, false);
+                _p.Call<PressRunSide>("SaveAndClose");
+            }
+            _p.Call<QuerySide>("NewQuery");
+            try
+            {
+                _p.Call<QuerySide>("Mode", 1);
+                _p.Call<QuerySide>("DatesOf", "ColorDrive Submit Date", "Range", "-1,1");
+                _p.Call<QuerySide>("Outputs", "Job Name|Scan Index");
+                Assert.Equal(string.Join(";", Enumerable.Repeat("Query ColorDrive,1", 8)),
+                    string.Join(";", _p.Call<QuerySide>("Run").Split('|')[2].Split(';').Where(r => r.StartsWith("Query ColorDrive"))));
             }
             finally
             {
