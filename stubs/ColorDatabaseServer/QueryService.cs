@@ -317,7 +317,7 @@ namespace ColorDatabaseServer
         /// (each value's Name, or its Id for choices), as dates when the field's value is a date
         /// (a date field's text is read as a date, stored as UTC; an empty one meets no criterion),
         /// as numbers when both are numbers, else as text ignoring case. A row meets any of the
-        /// values, or of the ranges (two values each) of Between; a date with Equals means its day.
+        /// values, or of the ranges (two values each) of Between; a date with (Not) Equals means its day.
         /// </summary>
         private static bool Meets(Dictionary<string, object> row, QueryCriteria criterion)
         {
@@ -350,13 +350,14 @@ namespace ColorDatabaseServer
                 return string.Compare(text, w, StringComparison.OrdinalIgnoreCase);
             };
 
+            Func<string, bool> equals = w => compare(w) == 0 || (value is int && criterion.Values.Any(v => v.Id == (int)value))
+                || (value is DateTime && DateTime.TryParse(w, CultureInfo.InvariantCulture, DateTimeStyles.None, out day) && ((DateTime)value).Date == day.Date);
             switch (criterion.Operator)
             {
                 case QueryOperatorType.Equals:
-                    return wanted.Any(w => compare(w) == 0 || (value is int && criterion.Values.Any(v => v.Id == (int)value))
-                        || (value is DateTime && DateTime.TryParse(w, CultureInfo.InvariantCulture, DateTimeStyles.None, out day) && ((DateTime)value).Date == day.Date));
+                    return wanted.Any(equals);
                 case QueryOperatorType.NotEquals:
-                    return wanted.All(w => compare(w) != 0);
+                    return !wanted.Any(equals);
                 case QueryOperatorType.Contains:
                     return wanted.Any(w => text.IndexOf(w, StringComparison.OrdinalIgnoreCase) >= 0);
                 case QueryOperatorType.NotContains:
