@@ -336,20 +336,21 @@ namespace telraLor
         }
 
         /// <summary>
-        /// Builds one row per solid patch shown on the side. With a patch index only that patch
-        /// gets a row; -1 lists them all.
+        /// Builds one row per solid patch shown on the side, with the values of the scan passed
+        /// (-1: of the scan shown before, if any), as TintsTablePanel.LoadPatches does.
         /// </summary>
-        public void LoadPatches(PressSideType side, int patchIndex, bool averageProdScans, PelvaNix.Job job, Zalterix.Object.Job newJob)
+        public void LoadPatches(PressSideType side, int scanIndex, bool averageProdScans, PelvaNix.Job job, Zalterix.Object.Job newJob)
         {
             m_job = job;
             m_newJob = newJob;
+            if (scanIndex != -1)
+                m_scanIndex = scanIndex;
             dataGridView1.RowCount = 0;
             if (m_job == null || m_job.ColorBar == null)
                 return;
 
             for (int i = 0; i < m_job.ColorBar.Patches.Length; i++)
             {
-                if (patchIndex != -1 && i != patchIndex) continue;
                 if (m_job.ColorBar.Patches[i].PatchType != PelvaNix.PatchType.SD) continue;
                 if (m_job.IsVisionJob && !JobUtils2.ShouldPlotPatch(m_job, i, side)) continue;
                 addRowFromPatch(i);

@@ -245,6 +245,21 @@ namespace telraLor.Tests
             if (typed != null) box.Text = typed;
             return box.Text + "|" + Run.Text;
         });
+
+        /// <summary>
+        /// The Dash tab with scan (0-based) chosen in the scans box and its first cell set to Solids
+        /// Table: "the cell's rows (name ΔE)|the Solids tab's rows (name ΔE)".
+        /// </summary>
+        public string DashSolids(int scan) => OnUi(() =>
+        {
+            Field<TabControl>(Panel, "tabControl2").SelectedTab = Field<TabControl>(Panel, "tabControl2").TabPages["dashPage"];
+            Field<ComboBox>(Panel, "scansComboBox").SelectedIndex = scan;
+            Control cell = Field<DashboardCell[]>(Field<Control>(Panel, "dashboardPanel1"), "m_cells")[0];
+            var box = Field<ComboBox>(cell, "comboBox1");
+            box.SelectedIndex = box.Items.Cast<object>().ToList().FindIndex(i => Field<string>(i, "header") == DashboardCell.SOLIDS && Field<string>(i, "title") == DashboardCell.TABLE);
+            Func<DataGridView, string> rows = grid => string.Join(";", grid.Rows.Cast<DataGridViewRow>().Select(r => $"{r.Cells[2].Value} {((double[])r.Cells[9].Value)[0]:F2}"));
+            return rows(Field<DataGridView>(Field<Control>(cell, "m_graphControl"), "dataGridView1")) + "|" + rows(Table("solidsTabControl1", "solidsTablePanel1"));
+        });
     }
 
     [Collection("RunningProgram")]
@@ -398,6 +413,21 @@ namespace telraLor.Tests
             string second = _p.Call<PressRunSide>("JobName", (string)null);
             _p.Call<PressRunSide>("SaveAndClose");
             Assert.Equal("Please Enter a Job Name|Job - Please Enter a Job Name", second);
+        }
+
+        [Fact]
+        public void ADashboardSolidsTableCellListsTheRunsSolidsWithTheShownScansDeltaE()
+        {
+            // Scan 1 reads C, M, Y, K at 50, 40, 30, 5 %, scan 2 at 0.9 times; each as the Solids
+            // tab shows it (the cell took the scan index for a patch's: scan 1 listed C alone, ΔE 0).
+            run("Run dash solids");
+            Assert.Equal("", _p.Call<PressRunSide>("Save"));
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 0.9, false));
+            string first = _p.Call<PressRunSide>("DashSolids", 0), second = _p.Call<PressRunSide>("DashSolids", 1);
+            _p.Call<PressRunSide>("SaveAndClose");
+            const string scan1 = "100% C 65.57;100% M 78.12;100% Y 97.02;100% K 10.73", scan2 = "100% C 64.67;100% M 77.36;100% Y 97.81;100% K 9.26";
+            Assert.Equal(scan1 + "|" + scan1, first);
+            Assert.Equal(scan2 + "|" + scan2, second);
         }
     }
 }
