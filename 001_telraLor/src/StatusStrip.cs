@@ -164,8 +164,9 @@ namespace telraLor
         }
 
         /// <summary>
-        /// Logs the current user out on the server and ends the connection (no user is signed in
-        /// afterwards), closes the window the strip sits in and brings back the home window on its
+        /// Ends the alert check as DeactivateMachine does, logs the current user out on the server
+        /// and ends the connection (no user is signed in afterwards), empties the login panel's
+        /// password box, closes the window the strip sits in and brings back the home window on its
         /// login panel; first, as going Home does, Standards asks about unsaved changes (Cancel stays).
         /// </summary>
         public void LogOutCurrentUser()
@@ -174,6 +175,7 @@ namespace telraLor
             if (user == null || !HomeWin.checkBeforeGoto(FindForm()))
                 return;
 
+            AlertPoll.Stop();
             if (!ChromaDatabase.GlobalChromaDatabase.Disconnect())
                 MessageBox.Show(ChromaDatabase.GlobalChromaDatabase.LastError);
 
@@ -181,6 +183,7 @@ namespace telraLor
             HomeWin home = Program.HomeWindow;
             if (form != null && form != home)
                 form.Hide();
+            home.LoginPanel.Controls.Find("passwordBox", true)[0].Text = string.Empty;
             home.SelectPanel(PanelType.Login);
             home.Show();
         }

@@ -77,6 +77,21 @@ namespace telraLor.Tests
                 return seen;
             });
         }
+
+        /// <summary>
+        /// Clicks Log out in Press's strip: "the alert check's token cancelled,the login panel's
+        /// password box" (a cancelled token ends AlertPoll's loop: no further check runs).
+        /// </summary>
+        public string LogOutFromPress()
+        {
+            Form press = OpenModule("Press");
+            return OnUi(() =>
+            {
+                Field<ToolStripMenuItem>(Field<StatusStrip>(press, "statusStrip1"), "logOutMenuItem").PerformClick();
+                var check = (CancellationTokenSource)typeof(AlertPoll).GetField("_cancellationTokenSource", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                return check.IsCancellationRequested + "," + Field<TextBox>(Field<Control>(Home.LoginPanel, "logInPanel1"), "passwordBox").Text;
+            });
+        }
     }
 
     [Collection("RunningProgram")]
@@ -110,6 +125,22 @@ namespace telraLor.Tests
         {
             Assert.Equal("The color book New Color Book has been modified. Do you want to save the changes?|True,admin,False",
                 _p.Call<LogOutSide>("LogOutFromStandardsWithAnUnsavedChange"));
+        }
+
+        [Fact]
+        public void LogOutEndsTheAlertCheck()
+        {
+            string seen = _p.Call<LogOutSide>("LogOutFromPress");
+            _p.SignIn();
+            Assert.StartsWith("True,", seen);
+        }
+
+        [Fact]
+        public void LogOutLeavesThePasswordBoxEmpty()
+        {
+            string seen = _p.Call<LogOutSide>("LogOutFromPress");
+            _p.SignIn();
+            Assert.EndsWith(",", seen);
         }
     }
 }
