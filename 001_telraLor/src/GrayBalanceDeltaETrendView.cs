@@ -124,7 +124,8 @@ namespace telraLor
                 graph.Refresh();
             }
             m_triStatus = status;
-            HorizontalScroll.Value = HorizontalScroll.Maximum;
+            // Mono does not stop at the last full page as Windows does: Maximum scrolls the graphs out of sight.
+            HorizontalScroll.Value = HorizontalScroll.Maximum - HorizontalScroll.LargeChange + 1;
             PerformLayout();
         }
     }

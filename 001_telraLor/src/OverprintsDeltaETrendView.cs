@@ -356,7 +356,8 @@ namespace telraLor
 
         public void ScrollToRight()
         {
-            this.HorizontalScroll.Value = this.HorizontalScroll.Maximum;
+            // Mono does not stop at the last full page as Windows does: Maximum scrolls the graphs out of sight.
+            this.HorizontalScroll.Value = this.HorizontalScroll.Maximum - this.HorizontalScroll.LargeChange + 1;
             this.PerformLayout();
         }
 

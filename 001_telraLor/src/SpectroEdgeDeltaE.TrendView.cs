@@ -625,7 +625,8 @@ public class SpectroEdgeDeltaETrendView : UserControl
     public void ScrollToRight()
     {
         // Scrolls to the far right so the newest bars are in view.
-        HorizontalScroll.Value = HorizontalScroll.Maximum;
+        // Mono does not stop at the last full page as Windows does: Maximum scrolls the graphs out of sight.
+        HorizontalScroll.Value = HorizontalScroll.Maximum - HorizontalScroll.LargeChange + 1;
         PerformLayout();
     }
 

@@ -193,6 +193,21 @@ namespace telraLor.Tests
                 .Count(g => g.Visible && view.ClientRectangle.IntersectsWith(view.RectangleToClient(g.RectangleToScreen(g.ClientRectangle))));
             return seen + "|" + cell.GetChildAtPoint(new System.Drawing.Point(box.Left + box.Width / 2, box.Top + box.Height / 2))?.Name;
         });
+
+        /// <summary>
+        /// Shows the Overprints tab at its ΔE Trend: "graphs reaching into the view's width/graphs".
+        /// </summary>
+        public string OverprintsDeltaETrend() => OnUi(() =>
+        {
+            var panel = Field<PressRunMeasurePanel>(Application.OpenForms.OfType<PressRunWindow>().First(), "jobRunMeasurePanel1");
+            var tabs = Field<TabControl>(panel, "tabControl2");
+            tabs.SelectedTab = tabs.TabPages["overprintsPage"];
+            var overprints = Field<Control>(panel, "overprintsTabControl1");
+            Field<DataGridView>(overprints, "tabGridView").Rows.Cast<DataGridViewRow>().First(r => DashboardCell.OVERPRINTS_DE_TREND.Equals(r.Cells[1].Value)).Selected = true;
+            Control view = Field<Control>(overprints, "overprintsDeltaETrendView1");
+            var graphs = Field<System.Collections.Generic.List<BarGraph>>(view, "m_graphList");
+            return graphs.Count(g => view.RectangleToClient(g.RectangleToScreen(g.ClientRectangle)) is var r && r.Right > 0 && r.Left < view.ClientSize.Width) + "/" + graphs.Count;
+        });
     }
 
     [Collection("RunningProgram")]
@@ -261,6 +276,21 @@ namespace telraLor.Tests
             string cell = _p.Call<PressSide>("DashTviTrend");
             _p.Call<PressRunSide>("SaveAndClose");
             Assert.Equal("1|comboBoxPanel1", cell);
+        }
+
+        [Fact]
+        public void TheOverprintsDeltaETrendKeepsItsGraphsInSightWhenAScanComesIn()
+        {
+            // A scan measured while the Overprints tab shows its ΔE Trend scrolls the view to its
+            // newest scans: both graphs (M+Y, C+Y) stay within the view.
+            Assert.Equal("", _p.Call<PressRunSide>("Start", "Overprints trend", StartSide.ClosedPort(), false, false));
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 1.0, true));
+            Assert.Equal("", _p.Call<PressRunSide>("Save"));
+            _p.Call<PressSide>("OverprintsDeltaETrend");
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 0.9, false));
+            string seen = _p.Call<PressSide>("OverprintsDeltaETrend");
+            _p.Call<PressRunSide>("SaveAndClose");
+            Assert.Equal("2/2", seen);
         }
     }
 }
