@@ -124,16 +124,17 @@ namespace telraLor
         }
 
         /// <summary>
-        /// Asks about an unsaved palette before the window closes; true keeps the window open.
+        /// Asks about an unsaved palette before the window closes; true lets the window close
+        /// (StandardsWindow.prepareClose returns it as its own answer).
         /// </summary>
         public bool prepareClose()
         {
-            if (!IsDirtyBook) return false;
+            if (!IsDirtyBook) return true;
             DialogResult result = MessageBox.Show(string.Format(MessageStrings.SaveBeforeExit, SelectedColorBookName), MessageStrings.MessageBoxWarningTag, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning);
-            if (result == DialogResult.Cancel) return true;
+            if (result == DialogResult.Cancel) return false;
             if (result == DialogResult.Yes) SaveSelectedColorBook();
             MakeNotDirty();
-            return false;
+            return true;
         }
 
         public void updateControls()

@@ -501,6 +501,48 @@ namespace telraLor.Tests
                 return Grid.Visible + "|" + Rows() + "|" + Field<Label>(W, "nameTextBox").Text + "|" + MessageBoxes;
             });
         }
+
+        /// <summary>
+        /// Import Colors of a file into a new book (no duplicates to check), seen while the dialog
+        /// shows, then Cancel: "at least its minimum width (set), Import button inside it, grid
+        /// columns inside the grid".
+        /// </summary>
+        public string ImportDialogWithoutDuplicates(string path)
+        {
+            string seen = null;
+            return InNewBook(() =>
+            {
+                Answer(() => Field<ToolStripMenuItem>(W, "importFromFileMenuItem").PerformClick(), FileDialog(path), Ok("SelectIlluminantObserver"),
+                    ("ImportColorLibraryDlg", f => f.BeginInvoke(new Action(() =>
+                    {
+                        var grid = Field<DataGridView>(f, "gridView");
+                        seen = (f.MinimumSize.Width > 0 && f.Width >= f.MinimumSize.Width) + " " + (Field<Button>(f, "importButton").Right <= f.ClientSize.Width)
+                            + " " + (grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Sum(c => c.Width) <= grid.ClientSize.Width);
+                        Field<Button>(f, "cancelButton").PerformClick();
+                    }))));
+                return seen;
+            });
+        }
+
+        /// <summary>
+        /// Home from the PantoneLIVE tab with nothing changed: "Standards still shown". The tab is
+        /// selected as a sign-in to PantoneLIVE leaves it (the stand-in refuses every sign-in).
+        /// </summary>
+        public string HomeFromPantoneLiveTab()
+        {
+            if (!OnUi(() => Application.OpenForms.OfType<StandardsWindow>().Any(f => f.Visible)))
+                OpenModule("Standards");
+            return OnUi(() =>
+            {
+                var tabs = Field<Zalterix.CommonControls.TabBar>(W, "tabBar1");
+                tabs.SelectedIndex = 1;
+                HomeWin.GotoHome(W);
+                string shown = W.Visible.ToString();
+                tabs.SelectedIndex = 0;
+                if (W.Visible) HomeWin.GotoHome(W);
+                return shown;
+            });
+        }
     }
 
     [Collection("RunningProgram")]
@@ -645,6 +687,21 @@ namespace telraLor.Tests
         public void RefreshWithABookClickedShowsItsColours()
         {
             Assert.Equal("True|1:Kept Red,2:Kept Blue|New Color Book|", _p.Call<StandardsSide>("RefreshWithABookClicked"));
+        }
+
+        [Fact]
+        public void ImportColorsWithoutDuplicatesShowsTheImportButtonAndTheGridsColumns()
+        {
+            string path = Temp("two.txt", "CGATS.17\nBEGIN_DATA_FORMAT\nSAMPLE_ID\tSAMPLE_NAME\tLAB_L\tLAB_A\tLAB_B\nEND_DATA_FORMAT\nBEGIN_DATA\n" +
+                "1\tBrick\t50\t60\t30\n2\tOcean\t40\t10\t-50\nEND_DATA\n");
+
+            Assert.Equal("True True True", _p.Call<StandardsSide>("ImportDialogWithoutDuplicates", path));
+        }
+
+        [Fact]
+        public void HomeFromThePantoneLiveTabLeavesStandards()
+        {
+            Assert.Equal("False", _p.Call<StandardsSide>("HomeFromPantoneLiveTab"));
         }
     }
 }
