@@ -503,23 +503,28 @@ namespace telraLor.Tests
         }
 
         /// <summary>
-        /// Import Colors of a file into a new book (no duplicates to check), seen while the dialog
-        /// shows, then Cancel: "at least its minimum width (set), Import button inside it, grid
-        /// columns inside the grid".
+        /// Import Colors of a file into a new book (no duplicates to check), or a second time into
+        /// that book (duplicates), seen while the dialog shows, then Cancel: "at least its minimum
+        /// width (set), Import button inside it, grid columns inside the grid, Select All link (the
+        /// duplicates panel) below the grid inside the dialog".
         /// </summary>
-        public string ImportDialogWithoutDuplicates(string path)
+        public string ImportColorsDialog(string path, bool again)
         {
             string seen = null;
             return InNewBook(() =>
             {
+                if (again) Import(path);
                 Answer(() => Field<ToolStripMenuItem>(W, "importFromFileMenuItem").PerformClick(), FileDialog(path), Ok("SelectIlluminantObserver"),
                     ("ImportColorLibraryDlg", f => f.BeginInvoke(new Action(() =>
                     {
                         var grid = Field<DataGridView>(f, "gridView");
                         seen = (f.MinimumSize.Width > 0 && f.Width >= f.MinimumSize.Width) + " " + (Field<Button>(f, "importButton").Right <= f.ClientSize.Width)
                             + " " + (grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Sum(c => c.Width) <= grid.ClientSize.Width);
+                        Control below = Field<Control>(f, again ? "dupDEPanel" : "selectAllLink");
+                        seen += " " + (below.Visible && below.Top >= grid.Bottom && below.Bottom <= f.ClientSize.Height && below.Right <= f.ClientSize.Width);
                         Field<Button>(f, "cancelButton").PerformClick();
                     }))));
+                if (again) Click("saveAsButton");
                 return seen;
             });
         }
@@ -695,13 +700,22 @@ namespace telraLor.Tests
             string path = Temp("two.txt", "CGATS.17\nBEGIN_DATA_FORMAT\nSAMPLE_ID\tSAMPLE_NAME\tLAB_L\tLAB_A\tLAB_B\nEND_DATA_FORMAT\nBEGIN_DATA\n" +
                 "1\tBrick\t50\t60\t30\n2\tOcean\t40\t10\t-50\nEND_DATA\n");
 
-            Assert.Equal("True True True", _p.Call<StandardsSide>("ImportDialogWithoutDuplicates", path));
+            Assert.Equal("True True True True", _p.Call<StandardsSide>("ImportColorsDialog", path, false));
         }
 
         [Fact]
         public void HomeFromThePantoneLiveTabLeavesStandards()
         {
             Assert.Equal("False", _p.Call<StandardsSide>("HomeFromPantoneLiveTab"));
+        }
+
+        [Fact]
+        public void ImportColorsWithDuplicatesShowsTheGridsColumnsAboveTheDuplicatesPanel()
+        {
+            string path = Temp("two.txt", "CGATS.17\nBEGIN_DATA_FORMAT\nSAMPLE_ID\tSAMPLE_NAME\tLAB_L\tLAB_A\tLAB_B\nEND_DATA_FORMAT\nBEGIN_DATA\n" +
+                "1\tBrick\t50\t60\t30\n2\tOcean\t40\t10\t-50\nEND_DATA\n");
+
+            Assert.Equal("True True True True", _p.Call<StandardsSide>("ImportColorsDialog", path, true));
         }
     }
 }
