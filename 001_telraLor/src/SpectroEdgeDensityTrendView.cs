@@ -514,7 +514,8 @@ namespace telraLor
         /// </summary>
         public void ScrollToRight()
         {
-            this.HorizontalScroll.Value = this.HorizontalScroll.Maximum;
+            // Mono does not stop at the last full page as Windows does: Maximum scrolls the graphs out of sight.
+            this.HorizontalScroll.Value = this.HorizontalScroll.Maximum - this.HorizontalScroll.LargeChange + 1;
             this.PerformLayout();
         }
 

@@ -208,6 +208,31 @@ namespace telraLor.Tests
             var graphs = Field<System.Collections.Generic.List<BarGraph>>(view, "m_graphList");
             return graphs.Count(g => view.RectangleToClient(g.RectangleToScreen(g.ClientRectangle)) is var r && r.Right > 0 && r.Left < view.ClientSize.Width) + "/" + graphs.Count;
         });
+
+        /// <summary>Sets the preferences' ΔD metric, which new templates take (CreateDefaultJob): its former setting.</summary>
+        public string DeltaDMetric(bool on) => OnUi(() =>
+        {
+            GlobalPreference prefs = Db.GetGlobalPreference(false, false);
+            bool was = prefs.AllowProcessSolidsDD;
+            prefs.AllowProcessSolidsDD = on;
+            Db.UpdateGlobalPreference(prefs);
+            return was.ToString();
+        });
+
+        /// <summary>
+        /// Shows the Solids tab at its ΔD Trend: "graphs reaching into the view's width/graphs|the view scrolls sideways".
+        /// </summary>
+        public string DeltaDTrend() => OnUi(() =>
+        {
+            var panel = Field<PressRunMeasurePanel>(Application.OpenForms.OfType<PressRunWindow>().First(), "jobRunMeasurePanel1");
+            var tabs = Field<TabControl>(panel, "tabControl2");
+            tabs.SelectedTab = tabs.TabPages["solidsPage"];
+            var solids = Field<Control>(panel, "solidsTabControl1");
+            Field<DataGridView>(solids, "tabGridView").Rows.Cast<DataGridViewRow>().First(r => SolidsTabControl.SOLIDS_DD_TREND.Equals(r.Cells[1].Value)).Selected = true;
+            var view = Field<ScrollableControl>(solids, "deltaDTrendView");
+            var graphs = Field<System.Collections.Generic.List<BarGraph>>(view, "m_graphList");
+            return graphs.Count(g => view.RectangleToClient(g.RectangleToScreen(g.ClientRectangle)) is var r && r.Right > 0 && r.Left < view.ClientSize.Width) + "/" + graphs.Count + "|" + view.HorizontalScroll.Visible;
+        });
     }
 
     [Collection("RunningProgram")]
@@ -291,6 +316,24 @@ namespace telraLor.Tests
             string seen = _p.Call<PressSide>("OverprintsDeltaETrend");
             _p.Call<PressRunSide>("SaveAndClose");
             Assert.Equal("2/2", seen);
+        }
+
+        [Fact]
+        public void TheSolidsDeltaDTrendKeepsItsGraphsInSightAndScrollsSideways()
+        {
+            // A template with the ΔD metric: in the run window's default size the ΔD Trend's graphs
+            // (C, M, Y, K) are wider than the view; a scan measured while it is shown scrolls to the
+            // newest scans with all four graphs within the view, which scrolls sideways.
+            bool was = bool.Parse(_p.Call<PressSide>("DeltaDMetric", true));
+            Assert.Equal("", _p.Call<PressRunSide>("Start", "Solids DD trend", StartSide.ClosedPort(), false, false));
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 1.0, true));
+            Assert.Equal("", _p.Call<PressRunSide>("Save"));
+            _p.Call<PressSide>("DeltaDTrend");
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 0.9, false));
+            string seen = _p.Call<PressSide>("DeltaDTrend");
+            _p.Call<PressRunSide>("SaveAndClose");
+            _p.Call<PressSide>("DeltaDMetric", was);
+            Assert.Equal("4/4|True", seen);
         }
     }
 }
