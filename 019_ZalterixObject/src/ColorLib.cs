@@ -938,9 +938,8 @@ namespace Zalterix.Object
             // The hue difference wraps around 0/360, so 350 and 10 degrees give 20.
             double DEH = Math.Min((360 - Math.Abs(sampleH - refeH)), Math.Abs(sampleH - refeH));
 
-            // If the chroma change outweighs the a/b change because of rounding, the radicand goes
-            // negative and the result is NaN.
-            double DH = Math.Round(Math.Sqrt(Math.Pow((sampleA - refeA), 2) + Math.Pow((sampleB - refeB), 2) - Math.Pow((sampleC - refeC), 2)), 2);
+            // Where rounding makes the chroma change outweigh the a/b change, the radicand is taken as 0.
+            double DH = Math.Round(Math.Sqrt(Math.Max(0, Math.Pow((sampleA - refeA), 2) + Math.Pow((sampleB - refeB), 2) - Math.Pow((sampleC - refeC), 2))), 2);
 
             return new double[] { DL, Da, Db, DC, DEH, DH };
         }

@@ -241,5 +241,15 @@ namespace Zalterix.Object.Tests
             job.ScanCount = 5;
             Assert.Equal(5, job.ScanCount);
         }
+
+        [Fact]
+        public void HueDifferenceOfANeutralSampleToAChromaticReferenceIsZeroWhereRoundingTipsItNegative()
+        {
+            // Reference cyan L* 56, a* -36, b* -51 (C* 62.43 rounded up); a neutral sample: the
+            // rounded a/b change squared (3897) falls short of the chroma change squared (3897.5).
+            double[] delta = ColorLib.CalcDeltaLabChH(new[] { 56, -36, -51, 62.426, 234.78 }, new[] { 76.07, 0, 0, 0, 0.0 });
+            Assert.Equal(62.43, delta[3]);
+            Assert.Equal(0, delta[5]);
+        }
     }
 }
