@@ -222,8 +222,9 @@ namespace ColorDatabaseServer
         /// <summary>
         /// One page of the job list. JobTemplateReturnType 0 lists templates, 1 jobs, anything
         /// else both; the filter keeps the jobs within its selected ids, colour and scan counts (no
-        /// scans unless it includes run jobs) and last-modified span, of its job type and groups
-        /// (where it does not show all of them),
+        /// scans unless it includes run jobs in a jobs list: a template list, as Spec's, holds no
+        /// runs) and last-modified span, of its job type and groups (where it does not show all
+        /// of them),
         /// whose name holds SearchText and compares with JobNameQuery as JobNameCompare says, in
         /// its order (newest first without one). Table holds the jobs, Table1 the page and record
         /// counts, Table2 the groups.
@@ -246,7 +247,7 @@ namespace ColorDatabaseServer
                 {
                     jobs = jobs.Where(j => j.Id >= f.IdSelected[0] && j.Id <= f.IdSelected[1]
                         && j.ColorCount >= f.ColorSelected[0] && j.ColorCount <= f.ColorSelected[1]
-                        && j.ScanCount >= f.ScanSelected[0] && j.ScanCount <= f.ScanSelected[1] && (f.IncludeRunJobs || j.ScanCount == 0));
+                        && j.ScanCount >= f.ScanSelected[0] && j.ScanCount <= f.ScanSelected[1] && ((f.IncludeRunJobs && jbp.JobTemplateReturnType == JobBatchParams.NEW_JOB) || j.ScanCount == 0));
                     if (!f.ShowingAllJobTypes())
                         jobs = jobs.Where(j => j.JobType == f.JobTypeSelected);
                     if (!f.ShowingAllGroups())

@@ -563,6 +563,18 @@ namespace telraLor.Tests
             return makeTemplate(name, panel => dots = string.Join(",", Field<Control>(panel, "wizardProgressIndicator1").Controls.OfType<Label>().Where(l => l.Name.StartsWith("dot")).OrderBy(l => l.Name).Select(l => l.ForeColor.Name)),
                 storedBar(name + " bar", ""), toInksAndSave(fillAtRunTime, metrics => " " + dots + " " + Field<Label>(metrics, "stepLabel").Text));
         }
+
+        /// <summary>The Spec list as the module opens it: "template listed|names of the rows with scans".</summary>
+        public string ListedWithScans(string template)
+        {
+            var spec = (SpecWindow)OpenModule("Spec");
+            return OnUi(() =>
+            {
+                var rows = List(spec).Rows.Cast<DataGridViewRow>().ToArray();
+                HomeWin.GotoHome(spec);
+                return rows.Any(r => (string)r.Cells[1].Value == template) + "|" + string.Join(",", rows.Where(r => (string)r.Cells[5].Value != "0").Select(r => r.Cells[1].Value));
+            });
+        }
     }
 
     [Collection("RunningProgram")]
@@ -718,6 +730,16 @@ namespace telraLor.Tests
             {
                 _p.Call<ScoreCardSide>("ScoreCards", cards);
             }
+        }
+
+        [Fact]
+        public void TheTemplateListLeavesOutARunSavedInPress()
+        {
+            // Spec lists templates; the run saved from the template (a job with a scan) is not one.
+            Assert.Equal("", _p.Call<PressRunSide>("Start", "Spec run template", StartSide.ClosedPort(), false, false));
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 1.0, true));
+            _p.Call<PressRunSide>("SaveAndClose");
+            Assert.Equal("True|", _p.Call<SpecSide>("ListedWithScans", "Spec run template"));
         }
     }
 }
