@@ -361,7 +361,7 @@ namespace telraLor.Tests
 
         /// <summary>
         /// The job list of a module window ("Spec", "Press", "Reports") as it opens: "name column
-        /// header|its width|the grid's width in the list".
+        /// header|its width|the grid's width in the list|the Templates/Jobs bar shown".
         /// </summary>
         public string ListLayout(string module)
         {
@@ -370,7 +370,7 @@ namespace telraLor.Tests
             {
                 JobListGrid list = Field<JobListGrid>(window, "jobListGrid1");
                 DataGridViewColumn name = list.jobGridView.Columns[(int)JobListGrid.JobColumn.name];
-                string seen = name.HeaderText + "|" + (name.Width >= 150) + "|" + (list.jobGridView.Width >= list.Width - 20);
+                string seen = name.HeaderText + "|" + (name.Width >= 150) + "|" + (list.jobGridView.Width >= list.Width - 20) + "|" + list.TemplatesJobsButton.Visible;
                 HomeWin.GotoHome(window);
                 return seen;
             });
@@ -657,9 +657,9 @@ namespace telraLor.Tests
         [Fact]
         public void TheJobListShowsTheNamesInSpecPressAndReports()
         {
-            Assert.Equal("Template Name|True|True", _p.Call<SpecSide>("ListLayout", "Spec"));
-            Assert.Equal("Name|True|True", _p.Call<SpecSide>("ListLayout", "Press"));
-            Assert.Equal("Job Name|True|True", _p.Call<SpecSide>("ListLayout", "Reports"));
+            Assert.Equal("Template Name|True|True|False", _p.Call<SpecSide>("ListLayout", "Spec"));
+            Assert.Equal("Name|True|True|True", _p.Call<SpecSide>("ListLayout", "Press"));
+            Assert.Equal("Job Name|True|True|False", _p.Call<SpecSide>("ListLayout", "Reports"));
         }
 
         [Fact]
