@@ -57,6 +57,8 @@ namespace telraLor
             // Ignore the header cell to be painted
             queryGridView.CellPainting += QueryGridView_CellPainting;
             runReportToolStripMenuItem.Click += runReportToolStripMenuItem_Click;
+            // Edit, Duplicate and Delete follow the list's selection, which comes once the window is shown
+            queryGridView.SelectionChanged += (s, e) => UpdateControls();
             
             querySearchBox.Select();
         }

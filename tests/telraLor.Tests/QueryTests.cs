@@ -311,6 +311,33 @@ namespace telraLor.Tests
                 Field<DateTimePicker>(panel, "dateTimePicker" + (i + 1)).Value = DateTime.Today.AddDays(int.Parse(picked[i]));
             return MessageBoxes;
         });
+
+        /// <summary>
+        /// Stores the queries (names, "|" between them) and opens the Query module from Home; then
+        /// no row selected, then the second row alone: whether Edit, Duplicate and Delete are
+        /// enabled at each, "|" between them.
+        /// </summary>
+        public string ListButtons(string names)
+        {
+            OnUi(() =>
+            {
+                foreach (string name in names.Split('|'))
+                    ChromaDatabase.GlobalChromaDatabase.AddQuery(new Query { QueryName = name });
+            });
+            Form window = OpenModule("Query");
+            return OnUi(() =>
+            {
+                var grid = Field<DataGridView>(window, "queryGridView");
+                Func<string> buttons = () => string.Join(",", new[] { "EditQueryButton", "DupQueryButton", "DelQueryButton" }.Select(n => Field<Button>(window, n).Enabled));
+                string seen = buttons();
+                grid.ClearSelection();
+                seen += "|" + buttons();
+                grid.Rows[1].Selected = true;
+                seen += "|" + buttons();
+                HomeWin.GotoHome(window);
+                return seen;
+            });
+        }
     }
 
     [Collection("RunningProgram")]
@@ -592,6 +619,12 @@ namespace telraLor.Tests
             {
                 _p.Call<QuerySide>("Close");
             }
+        }
+
+        [Fact]
+        public void TheQueryListOpenedFromHomeEnablesEditForItsSelectedQuery()
+        {
+            Assert.Equal("True,True,True|False,False,False|True,True,True", _p.Call<QuerySide>("ListButtons", "Listed first|Listed second"));
         }
     }
 
