@@ -792,7 +792,11 @@ namespace telraLor
                 // Selecting a row raises SelectionChanged, which loads the panels. If the row is
                 // already selected, no event fires, so the panels are loaded directly.
                 if (!dataGridView1.Rows[standardIndex].Selected)
+                {
+                    // Mono's DataGridView keeps the other rows selected although MultiSelect is off.
+                    dataGridView1.ClearSelection();
                     dataGridView1.Rows[standardIndex].Selected = true;
+                }
                 else
                     loadPanelsForSelectedStandard();
             }

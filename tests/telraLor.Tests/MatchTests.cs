@@ -453,6 +453,35 @@ namespace telraLor.Tests
                 return saved + "|" + MessageBoxes;
             });
         }
+
+        /// <summary>
+        /// Measures the stored job's first set (red, then blue), then a second set one reading at
+        /// a time: after the first set and after each reading of the second, the summary's
+        /// selected rows and the Delta E of its details below, "rows:ΔE" with ";" between them,
+        /// then "|" and the message boxes.
+        /// </summary>
+        public string DetailsAfterEachReading(string name, int port)
+        {
+            var (_, match, measure, main, url) = MeasuredRun(name, port);
+            Control summary = OnUi(() => Field<Control>(main, "spotSummaryPanel1"));
+            string Seen() => OnUi(() => string.Join(",", Field<DataGridView>(summary, "dataGridView1").SelectedRows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value))
+                + ":" + Field<Label>(summary, "currentDEValue").Text);
+            string seen = Seen();
+            AddSet(main, url);
+            foreach (double[] reading in new[] { Enumerable.Range(0, 31).Select(i => i < 18 ? 0.05 : 0.5).ToArray(), Blue })
+            {
+                int readings = OnUi(() => ((SpotMeasureMainPanel)main).Job.Sets.Last().StandardSet.Sum(s => s.DrawDownValues.Length));
+                Send(url, reading);
+                while (OnUi(() => ((SpotMeasureMainPanel)main).Job.Sets.Last().StandardSet.Sum(s => s.DrawDownValues.Length) == readings)) Thread.Sleep(100);
+                seen += ";" + Seen();
+            }
+            return OnUi(() =>
+            {
+                measure.Hide();
+                HomeWin.GotoHome(match);
+                return seen + "|" + MessageBoxes;
+            });
+        }
     }
 
     [Collection("RunningProgram")]
@@ -540,6 +569,16 @@ namespace telraLor.Tests
         {
             Assert.Equal("Match renamed run|The latest changes have been saved.",
                 _p.Call<MatchSide>("RunTemplate", "Match template", "Match renamed run", StartSide.ClosedPort()));
+        }
+
+        [Fact]
+        public void AfterEachReadingTheDetailsShowTheColourJustMeasured()
+        {
+            // One summary row stays selected, the one just measured, and the details below show
+            // its Delta E*76 (as its row does): Cool Blue's blue reading 44.77, Warm Red's red at
+            // 50 % from 580 nm 11.10.
+            Assert.Equal("Cool Blue:44.77;Warm Red:11.10;Cool Blue:44.77|",
+                _p.Call<MatchSide>("DetailsAfterEachReading", "Match details follow", StartSide.ClosedPort()));
         }
     }
 }
