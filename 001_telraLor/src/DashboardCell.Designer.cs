@@ -1192,7 +1192,7 @@ namespace telraLor
 
 			}
 
-            if (job.ColorBar.HasPatchType(PatchType.Undefined))
+            if (job.ColorBar.HasPatchType(PatchType.PATCH_TYPE_GRAYBAL))
             {
                 // can be these are grays only
                 if (G7Colors.CalcGrayTypeFromJob(job) == G7Colors.GrayType.G7 && job.AllowG7DLCh)

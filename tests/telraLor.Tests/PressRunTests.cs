@@ -260,6 +260,42 @@ namespace telraLor.Tests
             Func<DataGridView, string> rows = grid => string.Join(";", grid.Rows.Cast<DataGridViewRow>().Select(r => $"{r.Cells[2].Value} {((double[])r.Cells[9].Value)[0]:F2}"));
             return rows(Field<DataGridView>(Field<Control>(cell, "m_graphControl"), "dataGridView1")) + "|" + rows(Table("solidsTabControl1", "solidsTablePanel1"));
         });
+
+        /// <summary>
+        /// A gray view of the run window: a table's rows (name ΔE), a ∆Lab graph's patch and ΔL
+        /// scale, a ∆E trend's graphs (title: ΔE per scan).
+        /// </summary>
+        private static string grayView(Control view)
+        {
+            if (view is GraysTablePanel)
+                return string.Join(";", Field<DataGridView>(view, "dataGridView1").Rows.Cast<DataGridViewRow>().Select(r => $"{r.Cells[1].Value} {((double[])r.Cells[8].Value)[0]:F2}"));
+            if (view is DeltaLabGraphView)
+                return string.Join(" ", new[] { "header1", "maxL1", "minL1" }.Select(l => Field<Label>(view, l).Text));
+            return string.Join(";", Field<Panel>(view, "panel1").Controls.OfType<BarGraph>().Select(g => Field<string>(g, "m_title") + ": "
+                + string.Join(" ", Field<System.Collections.IList>(g, "m_bars").Cast<object>().Select(b => $"{b.GetType().GetProperty("Value").GetValue(b):F2}"))));
+        }
+
+        /// <summary>
+        /// The Dash tab with scan (0-based) chosen in the scans box and its first cell set to each
+        /// entry of its view box's Gray Balance section in turn: "the entries|each entry's view"
+        /// and, after "#", the Grays tab's Table, ∆Lab and ∆E Trend.
+        /// </summary>
+        public string DashGrays(int scan) => OnUi(() =>
+        {
+            Field<TabControl>(Panel, "tabControl2").SelectedTab = Field<TabControl>(Panel, "tabControl2").TabPages["dashPage"];
+            Field<ComboBox>(Panel, "scansComboBox").SelectedIndex = scan;
+            Control cell = Field<DashboardCell[]>(Field<Control>(Panel, "dashboardPanel1"), "m_cells")[0];
+            var box = Field<ComboBox>(cell, "comboBox1");
+            var items = box.Items.Cast<object>().ToList();
+            int[] grays = Enumerable.Range(0, items.Count).Where(i => Field<string>(items[i], "header") == DashboardCell.GRAYS && Field<string>(items[i], "title") != "").ToArray();
+            string cellViews = string.Join("|", new[] { string.Join(",", grays.Select(i => Field<string>(items[i], "title"))) }.Concat(grays.Select(i =>
+            {
+                box.SelectedIndex = i;
+                return grayView(Field<Control>(cell, "m_graphControl"));
+            })));
+            return cellViews + "#" + string.Join("|", new[] { ("Table", "graysTablePanel1"), ("∆Lab", "deltaLabGraphView1"), ("∆E Trend", "grayBalanceDeltaETrendView1") }
+                .Select(v => grayView(view("graysPage", "graysTabControl1", v.Item1, v.Item2))));
+        });
     }
 
     [Collection("RunningProgram")]
@@ -428,6 +464,22 @@ namespace telraLor.Tests
             const string scan1 = "100% C 65.57;100% M 78.12;100% Y 97.02;100% K 10.73", scan2 = "100% C 64.67;100% M 77.36;100% Y 97.81;100% K 9.26";
             Assert.Equal(scan1 + "|" + scan1, first);
             Assert.Equal(scan2 + "|" + scan2, second);
+        }
+
+        [Fact]
+        public void ADashboardCellOffersTheGrayBalanceViewsAndEachShowsTheShownScansGrays()
+        {
+            // The bar's gray (C+M+Y) reads 25 %, then 0.9 times (ΔL 34.07, 31.55); each entry of
+            // the Gray Balance section shows the shown scan as the Grays tab does (the box offered
+            // the section only for a patch without a colour object, never for a gray).
+            run("Run dash grays");
+            Assert.Equal("", _p.Call<PressRunSide>("Save"));
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 0.9, false));
+            string first = _p.Call<PressRunSide>("DashGrays", 0), second = _p.Call<PressRunSide>("DashGrays", 1);
+            _p.Call<PressRunSide>("SaveAndClose");
+            const string trend = "|∆E: C+M+Y: 34.07 31.55", scan1 = "100%CMY 29.98|100%CMY +40 -40" + trend, scan2 = "100%CMY 27.28|100%CMY +37 -37" + trend;
+            Assert.Equal("Table,∆Lab,∆E Trend|" + scan1 + "#" + scan1, first);
+            Assert.Equal("Table,∆Lab,∆E Trend|" + scan2 + "#" + scan2, second);
         }
     }
 }
