@@ -92,7 +92,11 @@ namespace telraLor
         void loadDatabaseID()
         {
             // Old bindings are cleared first because this also runs again after editing, and
-            // WinForms rejects a second binding to the same SelectedValue property.
+            // WinForms rejects a second binding to the same SelectedValue property. Mono: a cleared
+            // binding still writes the box's new first item into its source when DataSource is
+            // replaced below, so the old bindings first stop writing to it.
+            foreach (Binding binding in databaseComboBox.DataBindings)
+                binding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
             databaseComboBox.DataBindings.Clear();
             databaseComboBox.DisplayMember = nameof(ComboBoxItem<DatabaseConfig>.Label);
             databaseComboBox.ValueMember = nameof(ComboBoxItem<DatabaseConfig>.Value);

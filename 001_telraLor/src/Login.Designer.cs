@@ -226,6 +226,10 @@ namespace telraLor
             this.databaseComboBoxBorder.Visible = telraLor.Properties.Settings.UserSettings.ShowDatabaseIDAtLogin;
             this.databaseLabel.Visible = telraLor.Properties.Settings.UserSettings.ShowDatabaseIDAtLogin;
 
+            // Mono: a cleared binding still writes the box's new first item into the settings when
+            // DataSource is replaced, so the previous bindings first stop writing to them.
+            foreach (Binding binding in this.databaseComboBox.DataBindings)
+                binding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
             this.databaseComboBox.DataBindings.Clear(); // Remove previous bindings -
             this.databaseComboBox.DisplayMember = "Label";
             this.databaseComboBox.ValueMember = "Value";

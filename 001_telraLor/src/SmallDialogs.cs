@@ -132,7 +132,8 @@ namespace telraLor
 
     /// <summary>
     /// The databases (database id and product key) this computer has used; one can be chosen,
-    /// added, renamed or removed. The list handed to LoadData is changed in place.
+    /// added, renamed or removed. The list handed to LoadData is changed on OK only: the dialog
+    /// works on copies of its entries, so Cancel leaves it as it was.
     /// </summary>
     public class DatabaseManagerDlg : SimpleDialog
     {
@@ -141,6 +142,7 @@ namespace telraLor
         private readonly TextBox guidTextBox;
         private readonly TextBox keyTextBox;
         private List<DatabaseConfig> m_databases = new List<DatabaseConfig>();
+        private List<DatabaseConfig> m_handed = new List<DatabaseConfig>();
         private bool m_loading;
 
         public DatabaseManagerDlg()
@@ -170,13 +172,25 @@ namespace telraLor
         }
 
         /// <summary>
+        /// Mono: a CenterParent dialog is not kept inside the screen's working area as Windows
+        /// keeps it, so the list, centred on database settings near the screen's top, is moved in.
+        /// </summary>
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            Rectangle area = Screen.FromControl(this).WorkingArea;
+            Location = new Point(Math.Max(area.Left, Math.Min(Left, area.Right - Width)), Math.Max(area.Top, Math.Min(Top, area.Bottom - Height)));
+        }
+
+        /// <summary>
         /// The chosen database; set it before LoadData to preselect it.
         /// </summary>
         public DatabaseConfig SelectedDatabaseConfig { get; set; }
 
         public void LoadData(List<DatabaseConfig> databases)
         {
-            m_databases = databases ?? new List<DatabaseConfig>();
+            m_handed = databases ?? new List<DatabaseConfig>();
+            m_databases = m_handed.Select(db => new DatabaseConfig(db.CommonName, db.DatabaseGuid, db.ProductKey)).ToList();
             databasesListBox.Items.Clear();
             foreach (DatabaseConfig db in m_databases)
                 databasesListBox.Items.Add(caption(db));
@@ -233,11 +247,14 @@ namespace telraLor
         }
 
         /// <summary>
-        /// OK takes the database chosen in the list; entries without a database id are dropped.
+        /// OK takes the database chosen in the list; entries without a database id are dropped,
+        /// and the list handed to LoadData gets the entries as edited.
         /// </summary>
         protected override bool validateInput()
         {
             m_databases.RemoveAll(db => string.IsNullOrWhiteSpace(db.DatabaseGuid) && !ReferenceEquals(db, selected()));
+            m_handed.Clear();
+            m_handed.AddRange(m_databases);
             SelectedDatabaseConfig = selected();
             return true;
         }

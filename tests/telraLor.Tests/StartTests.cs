@@ -271,6 +271,152 @@ namespace telraLor.Tests
             ChromaDatabase.GetLicenseInfo(out _, out string error);
             return error;
         }
+
+        private static System.Configuration.ApplicationSettingsBase UserSettings => (System.Configuration.ApplicationSettingsBase)typeof(HomeWin).Assembly
+            .GetType("telraLor.Properties.Settings").GetProperty("UserSettings").GetValue(null);
+
+        private static string Names(IEnumerable<DatabaseConfig> databases) => string.Join(",", databases.Select(db => db.CommonName));
+
+        /// <summary>
+        /// The login panel as showLogin shows it, with the saved databases given ("name,name"),
+        /// then its cloud button: the database settings (DatabaseDlg), where Edit opens the
+        /// Databases list (DatabaseManagerDlg). Once shown, list answers the Databases list and
+        /// settings the database settings; after reads the program once both are closed. Then the
+        /// settings that the dialogs change, the panel and the login button (which a refused
+        /// licence disables) are put back as they were.
+        /// </summary>
+        private static string DatabaseSettings(string saved, Action<Form> list, Action<Form> settings, Func<string> after = null)
+        {
+            System.Configuration.ApplicationSettingsBase s = UserSettings;
+            var before = new Dictionary<string, object>();
+            foreach (string name in new[] { "RecentDatabases", "SelectedDatabase", "ServerAddress", "ShowDatabaseIDAtLogin" })
+                before[name] = s[name];
+            bool signedIn = OnUi(() => ChromaDatabase.GlobalChromaDatabase.User != null);
+            bool loginEnabled = OnUi(() => Home.LoginPanel.LoginButton.Enabled);
+            OnUi(() =>
+            {
+                s["RecentDatabases"] = saved.Split(',').Where(n => n != "").Select(n => new DatabaseConfig(n, Guid.NewGuid().ToString(), "KEY-" + n)).ToList();
+                s["ShowDatabaseIDAtLogin"] = true;
+                Program.GetMethod("showLogin", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+            });
+            DateTime until = DateTime.Now.AddSeconds(30);
+            while (!OnUi(() => Home.LoginPanel.Visible) && DateTime.Now < until)
+                Thread.Sleep(200);
+            try
+            {
+                OnUi(() => StandardsSide.Answer(() => Field<Button>(Home, "cloudButton").PerformClick(),
+                    ("DatabaseManagerDlg", f => f.BeginInvoke((Action)(() => list(f)))),
+                    ("DatabaseDlg", f => f.BeginInvoke((Action)(() => settings(f))))));
+                return after == null ? null : OnUi(after);
+            }
+            finally
+            {
+                OnUi(() =>
+                {
+                    foreach (var setting in before)
+                        s[setting.Key] = setting.Value;
+                    ChromaDatabase.GlobalChromaDatabase.setChromaQALocation((string)s["ServerAddress"]);
+                    ChromaDatabase.GlobalChromaDatabase.setAccountGuid(((DatabaseConfig)s["SelectedDatabase"])?.DatabaseGuid);
+                    Home.LoginPanel.LoginButton.Enabled = loginEnabled;
+                    Home.SelectPanel(signedIn ? PanelType.Home : PanelType.Login);
+                });
+            }
+        }
+
+        /// <summary>The Databases list's list box.</summary>
+        private static ListBox DatabaseList(Form list) => Field<ListBox>(list, "databasesListBox");
+
+        private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        private static void ClickIn(Form form, string text) => All(form).OfType<Button>().First(b => b.Text == text).PerformClick();
+
+        /// <summary>
+        /// The database settings moved to the screen's top, its Edit, the Databases list's place
+        /// once shown, Cancel in both: "the list's bounds|inside the screen's working area".
+        /// </summary>
+        public string DatabasesListPlace()
+        {
+            string seen = null;
+            DatabaseSettings("Plant A,Plant B",
+                list => { seen = list.Bounds + "|" + Screen.FromControl(list).WorkingArea.Contains(list.Bounds); ClickIn(list, "Cancel"); },
+                settings =>
+                {
+                    settings.Top = Screen.FromControl(settings).WorkingArea.Top;
+                    Field<Button>(settings, "editButton").PerformClick();
+                    ClickIn(settings, "Cancel");
+                });
+            return seen;
+        }
+
+        /// <summary>
+        /// Saved Plant A and Plant B; in the Databases list Plant A renamed Plant C and Plant B
+        /// deleted, then Cancel there and in the settings: the saved databases' names afterwards.
+        /// </summary>
+        public string CancelInTheDatabasesList()
+        {
+            string seen = null;
+            DatabaseSettings("Plant A,Plant B",
+                list =>
+                {
+                    DatabaseList(list).SelectedIndex = 0;
+                    Field<TextBox>(list, "nameTextBox").Text = "Plant C";
+                    DatabaseList(list).SelectedIndex = 1;
+                    ClickIn(list, "Delete");
+                    ClickIn(list, "Cancel");
+                },
+                settings =>
+                {
+                    Field<Button>(settings, "editButton").PerformClick();
+                    ClickIn(settings, "Cancel");
+                    seen = Names((List<DatabaseConfig>)UserSettings["RecentDatabases"]);
+                });
+            return seen;
+        }
+
+        /// <summary>
+        /// No saved databases; in the Databases list New twice (Plant A, Plant B, each with an id
+        /// and key), Plant B chosen, OK; then OK in the settings (the licence answer follows): "the
+        /// settings' database box|the saved databases|the selected database|the login panel's box".
+        /// </summary>
+        public string ChooseInTheDatabasesList()
+        {
+            string box = null;
+            string seen = DatabaseSettings("",
+                list =>
+                {
+                    foreach (string name in new[] { "Plant A", "Plant B" })
+                    {
+                        ClickIn(list, "New");
+                        Field<TextBox>(list, "nameTextBox").Text = name;
+                        Field<TextBox>(list, "guidTextBox").Text = Guid.NewGuid().ToString();
+                        Field<TextBox>(list, "keyTextBox").Text = "KEY-" + name;
+                    }
+                    DatabaseList(list).SelectedIndex = 1;
+                    ClickIn(list, "OK");
+                },
+                settings =>
+                {
+                    Field<Button>(settings, "editButton").PerformClick();
+                    box = Field<ComboBox>(settings, "databaseComboBox").Text;
+                    ClickIn(settings, "OK");
+                },
+                () => Names((List<DatabaseConfig>)UserSettings["RecentDatabases"]) + "|" + ((DatabaseConfig)UserSettings["SelectedDatabase"])?.CommonName
+                    + "|" + Field<ComboBox>(Field<Control>(Home.LoginPanel, "logInPanel1"), "databaseComboBox").Text);
+            return box + "|" + seen;
+        }
+
+        /// <summary>The database settings' server address caption: "text|whole within its panel, clear of the box".</summary>
+        public string ServerAddressCaption()
+        {
+            string seen = null;
+            DatabaseSettings("Plant A", list => { }, settings =>
+            {
+                Label caption = Field<Label>(settings, "label1");
+                seen = caption.Text + "|" + (caption.Parent.ClientRectangle.Contains(caption.Bounds) && !caption.Bounds.IntersectsWith(Field<ComboBox>(settings, "serverComboBox").Bounds));
+                ClickIn(settings, "Cancel");
+            });
+            return seen;
+        }
     }
 
     [CollectionDefinition("RunningProgram")]
@@ -317,6 +463,34 @@ namespace telraLor.Tests
         public void AFormReadsItsImagesFromItsResx()
         {
             Assert.Equal("True|{Width=16, Height=16}|book 16x16.png,empty.png|{Width=16, Height=16}", _p.Program.OpenFormWithResxImages());
+        }
+
+        [Fact]
+        public void TheDatabasesListOpensWholeOnTheScreen()
+        {
+            _p.SignIn();
+            Assert.EndsWith("|True", _p.Program.DatabasesListPlace());
+        }
+
+        [Fact]
+        public void CancelInTheDatabasesListLeavesTheSavedDatabasesUnchanged()
+        {
+            _p.SignIn();
+            Assert.Equal("Plant A,Plant B", _p.Program.CancelInTheDatabasesList());
+        }
+
+        [Fact]
+        public void ADatabaseChosenInTheDatabasesListIsTheSettingsDatabaseAfterOk()
+        {
+            _p.SignIn();
+            Assert.Equal("Plant B|Plant A,Plant B|Plant B|Plant B", _p.Program.ChooseInTheDatabasesList());
+        }
+
+        [Fact]
+        public void TheServerAddressBoxHasItsCaption()
+        {
+            _p.SignIn();
+            Assert.Equal("Server Address|True", _p.Program.ServerAddressCaption());
         }
     }
 }
