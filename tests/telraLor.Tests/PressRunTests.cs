@@ -296,6 +296,37 @@ namespace telraLor.Tests
             return cellViews + "#" + string.Join("|", new[] { ("Table", "graysTablePanel1"), ("∆Lab", "deltaLabGraphView1"), ("∆E Trend", "grayBalanceDeltaETrendView1") }
                 .Select(v => grayView(view("graysPage", "graysTabControl1", v.Item1, v.Item2))));
         });
+
+        /// <summary>
+        /// The Dash tab's first cell set to each view of its view box in turn: the views whose
+        /// caption (header:title) takes more than one line of the box's text area as the box's
+        /// DrawItem lays it out (from 10 px in, past the icon and 2 px, to the edit area's right
+        /// edge), "views|message boxes".
+        /// </summary>
+        public string DashCaptionsCut() => OnUi(() =>
+        {
+            Field<TabControl>(Panel, "tabControl2").SelectedTab = Field<TabControl>(Panel, "tabControl2").TabPages["dashPage"];
+            Control cell = Field<DashboardCell[]>(Field<Control>(Panel, "dashboardPanel1"), "m_cells")[0];
+            var box = Field<ComboBox>(cell, "comboBox1");
+            var edit = System.Drawing.Rectangle.Empty;
+            System.Drawing.Font font = null;
+            DrawItemEventHandler drawn = (s, e) => { if ((e.State & DrawItemState.ComboBoxEdit) != 0) { edit = e.Bounds; font = e.Font; } };
+            box.DrawItem += drawn;
+            var cut = new System.Collections.Generic.List<string>();
+            using (var g = box.CreateGraphics())
+                foreach (object item in box.Items.Cast<object>().Where(i => Field<string>(i, "title") != "").ToList())
+                {
+                    box.SelectedItem = item;
+                    box.Refresh();
+                    var image = Field<System.Drawing.Image>(item, "image");
+                    int left = edit.X + 10 + (image == null ? 0 : image.Width + 2);
+                    string text = Field<string>(item, "header") + ":" + Field<string>(item, "title");
+                    g.MeasureString(text, new System.Drawing.Font(font, System.Drawing.FontStyle.Regular), new System.Drawing.SizeF(edit.Right - left, 1000), new System.Drawing.StringFormat(), out _, out int lines);
+                    if (lines != 1) cut.Add(text);
+                }
+            box.DrawItem -= drawn;
+            return string.Join(",", cut) + "|" + MessageBoxes;
+        });
     }
 
     [Collection("RunningProgram")]
@@ -480,6 +511,18 @@ namespace telraLor.Tests
             const string trend = "|∆E: C+M+Y: 34.07 31.55", scan1 = "100%CMY 29.98|100%CMY +40 -40" + trend, scan2 = "100%CMY 27.28|100%CMY +37 -37" + trend;
             Assert.Equal("Table,∆Lab,∆E Trend|" + scan1 + "#" + scan1, first);
             Assert.Equal("Table,∆Lab,∆E Trend|" + scan2 + "#" + scan2, second);
+        }
+
+        [Fact]
+        public void EveryViewOfADashboardCellsBoxShowsItsCaptionOnOneLine()
+        {
+            // The box's longer captions wrapped in its 150 px: it showed "Overprints:Chro",
+            // "Gray Balance:∆E" for Gray Balance:∆E Trend, "Solids:Spider" and, for Gray
+            // Balance:Table, just "Gray".
+            run("Run dash captions");
+            string cut = _p.Call<PressRunSide>("DashCaptionsCut");
+            _p.Call<PressRunSide>("SaveAndClose");
+            Assert.Equal("|", cut);
         }
     }
 }
