@@ -338,6 +338,39 @@ namespace telraLor.Tests
                 return seen;
             });
         }
+
+        /// <summary>
+        /// Stores the queries (names, "|" between them), opens the Query module from Home and types
+        /// a search: whether the search field's reset shows before typing | after typing, whether
+        /// the text box and the reset lie whole and apart in the field, whether the search button
+        /// shows a mark (it has no text) beside the field.
+        /// </summary>
+        public string SearchField(string names)
+        {
+            OnUi(() =>
+            {
+                foreach (string name in names.Split('|'))
+                    ChromaDatabase.GlobalChromaDatabase.AddQuery(new Query { QueryName = name });
+            });
+            Form window = OpenModule("Query");
+            return OnUi(() =>
+            {
+                var box = Field<TextBox>(window, "querySearchBox");
+                var reset = Field<Button>(window, "undoSearchButton");
+                var search = Field<Button>(window, "searchButton");
+                var field = Field<Panel>(window, "searchBorder");
+                string seen = reset.Visible + "|";
+                box.Text = "Listed";
+                bool apart = new Control[] { box, reset }.All(c => c.Parent.ClientRectangle.Contains(c.Bounds)) && !box.Bounds.IntersectsWith(reset.Bounds);
+                bool mark;
+                using (var image = new System.Drawing.Bitmap(search.Image))
+                    mark = Enumerable.Range(0, image.Width * image.Height).Any(i => image.GetPixel(i % image.Width, i / image.Width).A > 0);
+                seen += reset.Visible + "," + apart + "," + (mark && search.Text.Length == 0 && search.Left >= field.Right && search.Top < field.Bottom && field.Top < search.Bottom);
+                reset.PerformClick();
+                HomeWin.GotoHome(window);
+                return seen;
+            });
+        }
     }
 
     [Collection("RunningProgram")]
@@ -625,6 +658,12 @@ namespace telraLor.Tests
         public void TheQueryListOpenedFromHomeEnablesEditForItsSelectedQuery()
         {
             Assert.Equal("True,True,True|False,False,False|True,True,True", _p.Call<QuerySide>("ListButtons", "Listed first|Listed second"));
+        }
+
+        [Fact]
+        public void TheQueryListsSearchFieldShowsItsResetOnceTypedAndItsSearchButtonBesideIt()
+        {
+            Assert.Equal("False|True,True,True", _p.Call<QuerySide>("SearchField", "Searched first|Searched second"));
         }
     }
 
