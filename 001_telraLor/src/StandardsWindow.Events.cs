@@ -62,6 +62,7 @@ namespace telraLor
                         //newcolor receives the same fieldsets as the original color
                         newColor.ColorFieldSetArray = oldColor?.ColorFieldSetArray?.ToArray() ?? Array.Empty<ColorFieldSet>();
                     }
+                    if (newColor.ObjectType == ColorObjectType.Undefined) newColor.ObjectType = ColorObjectType.Standard;   // a colour read from a file replaces as the standard it is stored as
                     inkGridView[2, oldRow].Value = newColor.Name ?? string.Empty;                           // change name
                     inkGridView[10, oldRow].Value = newColor;                                               // change colorObject
                     inkGridView[1, oldRow].Style.BackColor = newColor.GetColor();                           // change the color

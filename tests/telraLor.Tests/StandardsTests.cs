@@ -548,6 +548,41 @@ namespace telraLor.Tests
                 return shown;
             });
         }
+
+        /// <summary>
+        /// A file of two colours imported into a new book, then again: its Import Option set (by a
+        /// right-click on the cell) to Replace on the first colour, Import on the second; Save,
+        /// then Home: "rows|book changed after Save|message boxes".
+        /// </summary>
+        public string ReplaceOneImportTheOtherAndSave(string path)
+        {
+            OpenNewBook();
+            return OnUi(() =>
+            {
+                Import(path);
+                Answer(() => Field<ToolStripMenuItem>(W, "importFromFileMenuItem").PerformClick(), FileDialog(path), Ok("SelectIlluminantObserver"),
+                    ("ImportColorLibraryDlg", f =>
+                    {
+                        var grid = Field<DataGridView>(f, "gridView");
+                        // The menu lists Import, Do Not Import, Replace, Replace Keep Existing Tags.
+                        foreach (var (row, option) in new[] { (0, 2), (1, 0) })
+                        {
+                            Call(f, "GridView_CellMouseDown", grid, new DataGridViewCellMouseEventArgs(6, row, 0, 0, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0)));
+                            // Mono's PerformClick of a menu item raises no ItemClicked: the menu raises it as a click does.
+                            var menu = Field<ContextMenuStrip>(f, "importOptionMenu");
+                            typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(menu, new object[] { new ToolStripItemClickedEventArgs(menu.Items[option]) });
+                            menu.Close();
+                        }
+                        Call(f, "selectAllRows");
+                        Field<Button>(f, "importButton").PerformClick();
+                    }));
+                Click("saveAsButton");
+                string seen = Rows() + "|" + W.IsDirty();
+                HomeWin.GotoHome(W);
+                if (W.Visible) HomeWin.GotoHome(W);
+                return seen + "|" + MessageBoxes;
+            });
+        }
     }
 
     [Collection("RunningProgram")]
@@ -716,6 +751,15 @@ namespace telraLor.Tests
                 "1\tBrick\t50\t60\t30\n2\tOcean\t40\t10\t-50\nEND_DATA\n");
 
             Assert.Equal("True True True True", _p.Call<StandardsSide>("ImportColorsDialog", path, true));
+        }
+
+        [Fact]
+        public void ABookSavedAfterAReplaceImportIsNotChanged()
+        {
+            string path = Temp("two.txt", "CGATS.17\nBEGIN_DATA_FORMAT\nSAMPLE_ID\tSAMPLE_NAME\tLAB_L\tLAB_A\tLAB_B\nEND_DATA_FORMAT\nBEGIN_DATA\n" +
+                "1\tBrick\t50\t60\t30\n2\tOcean\t40\t10\t-50\nEND_DATA\n");
+
+            Assert.Equal("1:Brick,2:Ocean,3:Ocean (1)|False|", _p.Call<StandardsSide>("ReplaceOneImportTheOtherAndSave", path));
         }
     }
 }
