@@ -417,6 +417,38 @@ namespace telraLor.Tests
             });
             return seen;
         }
+
+        /// <summary>
+        /// Saved Plant A and Plant B; Plant B chosen in the database settings' box, OK (the licence
+        /// answer follows). Then the program starts again: its settings are read back from the
+        /// saved file (Reload, as the first read at a start does), and the login panel is shown as
+        /// showLogin shows it; then the database settings again, OK: "the login panel's box|the
+        /// settings' box|the selected database|the saved one".
+        /// </summary>
+        public string ChosenDatabaseAfterARestart()
+        {
+            var seen = new List<string>();
+            DatabaseSettings("Plant A,Plant B", list => { }, settings =>
+            {
+                Field<ComboBox>(settings, "databaseComboBox").SelectedIndex = 1;
+                ClickIn(settings, "OK");
+            }, () =>
+            {
+                UserSettings.Reload();
+                Home.SelectPanel(PanelType.Login);
+                seen.Add(Field<ComboBox>(Field<Control>(Home.LoginPanel, "logInPanel1"), "databaseComboBox").Text);
+                StandardsSide.Answer(() => Field<Button>(Home, "cloudButton").PerformClick(), ("DatabaseDlg", f => f.BeginInvoke((Action)(() =>
+                {
+                    seen.Add(Field<ComboBox>(f, "databaseComboBox").Text);
+                    ClickIn(f, "OK");
+                }))));
+                seen.Add(((DatabaseConfig)UserSettings["SelectedDatabase"])?.CommonName);
+                UserSettings.Reload();
+                seen.Add(((DatabaseConfig)UserSettings["SelectedDatabase"])?.CommonName);
+                return null;
+            });
+            return string.Join("|", seen);
+        }
     }
 
     [CollectionDefinition("RunningProgram")]
@@ -491,6 +523,13 @@ namespace telraLor.Tests
         {
             _p.SignIn();
             Assert.Equal("Server Address|True", _p.Program.ServerAddressCaption());
+        }
+
+        [Fact]
+        public void TheChosenDatabaseIsShownChosenAfterARestart()
+        {
+            _p.SignIn();
+            Assert.Equal("Plant B|Plant B|Plant B|Plant B", _p.Program.ChosenDatabaseAfterARestart());
         }
     }
 }

@@ -13,5 +13,16 @@ namespace telraLor.Properties {
             }
             base.Save();
         }
+
+        /// <summary>
+        /// The saved SelectedDatabase is read back as an object of its own, apart from its entry in
+        /// RecentDatabases, and the database boxes (login panel, database settings) find the item
+        /// to show by reference: after a start they showed none. The loaded value is that entry.
+        /// </summary>
+        protected override void OnSettingsLoaded(object sender, global::System.Configuration.SettingsLoadedEventArgs e) {
+            base.OnSettingsLoaded(sender, e);
+            global::telraLor.DatabaseConfig chosen = this.SelectedDatabase;
+            this.PropertyValues["SelectedDatabase"].PropertyValue = this.RecentDatabases?.Find(db => chosen != null && db.DatabaseGuid == chosen.DatabaseGuid && db.ProductKey == chosen.ProductKey) ?? chosen;
+        }
     }
 }
