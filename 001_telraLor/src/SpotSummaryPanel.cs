@@ -531,7 +531,9 @@ namespace telraLor
             {
                 // Since MultiSelect is off, SelectedRows[0] is the only selected row.
                 bool selected = dataGridView1.SelectedRows.Count > 0 && (e.RowIndex == dataGridView1.SelectedRows[0].Index);
-                e.PaintBackground(e.ClipBounds, selected);
+                // The parts PaintBackground(clip, selected) paints, as SolidsTablePanel.DrawMultivalueCell
+                // does: Mono's leaves out the selection background, so this and the Delta E cell stayed white.
+                e.Paint(e.ClipBounds, DataGridViewPaintParts.Background | DataGridViewPaintParts.Border | (selected ? DataGridViewPaintParts.SelectionBackground : DataGridViewPaintParts.None));
                 string s = e.Value as string;
                 // Rows without samples hold "" here, so they get only a background and no icon.
                 if (s.Length > 0)
@@ -557,7 +559,7 @@ namespace telraLor
             else if (e.ColumnIndex == SpotSummaryPanel.COLUMN_DELTAE && e.RowIndex >= 0)
             {
                 bool selected = dataGridView1.SelectedRows.Count > 0 && (e.RowIndex == dataGridView1.SelectedRows[0].Index);
-                e.PaintBackground(e.ClipBounds, selected);
+                e.Paint(e.ClipBounds, DataGridViewPaintParts.Background | DataGridViewPaintParts.Border | (selected ? DataGridViewPaintParts.SelectionBackground : DataGridViewPaintParts.None));
                 string s = e.Value as string;
                 if (s.Length > 0)
                 {

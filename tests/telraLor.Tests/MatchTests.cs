@@ -482,6 +482,35 @@ namespace telraLor.Tests
                 return seen + "|" + MessageBoxes;
             });
         }
+
+        /// <summary>
+        /// Measures the stored job's first set (red, then blue) and draws the Summary tab's grid as
+        /// it paints itself: the selected row's name, then the background (a corner pixel, RGB hex)
+        /// of each of its Name, Measurements, Density and Delta E cells, then "|" and the message boxes.
+        /// </summary>
+        public string SelectedSummaryRowPainted(string name, int port)
+        {
+            var (_, match, measure, main, _) = MeasuredRun(name, port);
+            OnUi(() => ClickTab(Field<Control>(main, "tabBar1"), 1));
+            return OnUi(() =>
+            {
+                var grid = Field<DataGridView>(Field<Control>(main, "spotSummaryPanel1"), "dataGridView1");
+                DataGridViewRow row = grid.SelectedRows.Cast<DataGridViewRow>().Single();
+                string seen;
+                using (var image = new Bitmap(grid.Width, grid.Height))
+                {
+                    grid.DrawToBitmap(image, new Rectangle(0, 0, grid.Width, grid.Height));
+                    seen = row.Cells[0].Value + ":" + string.Join(",", Enumerable.Range(0, 4).Select(c =>
+                    {
+                        Rectangle cell = grid.GetCellDisplayRectangle(c, row.Index, false);
+                        return (image.GetPixel(cell.X + 3, cell.Y + 3).ToArgb() & 0xFFFFFF).ToString("X6");
+                    }));
+                }
+                measure.Hide();
+                HomeWin.GotoHome(match);
+                return seen + "|" + MessageBoxes;
+            });
+        }
     }
 
     [Collection("RunningProgram")]
@@ -579,6 +608,15 @@ namespace telraLor.Tests
             // 50 % from 580 nm 11.10.
             Assert.Equal("Cool Blue:44.77;Warm Red:11.10;Cool Blue:44.77|",
                 _p.Call<MatchSide>("DetailsAfterEachReading", "Match details follow", StartSide.ClosedPort()));
+        }
+
+        [Fact]
+        public void TheSelectedSummaryRowIsHighlightedInEveryCell()
+        {
+            // Cool Blue, just measured, is selected: its Density and Delta E cells show the
+            // grid's selection colour (204, 232, 255) as its Name and Measurements cells do.
+            Assert.Equal("Cool Blue:CCE8FF,CCE8FF,CCE8FF,CCE8FF|",
+                _p.Call<MatchSide>("SelectedSummaryRowPainted", "Match selected row painted", StartSide.ClosedPort()));
         }
     }
 }
