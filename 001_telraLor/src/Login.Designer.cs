@@ -210,9 +210,11 @@ namespace telraLor
 
                     // Update new info
                     telraLor.ChromaDatabase.GlobalChromaDatabase.SetInfo(info);
-                    Properties.Settings.UserSettings.IsDemoKey = telraLor.ChromaDatabase.IsDemoKey(info.ProductAccount.ProductAccountFeatures);
+                    // As in DatabaseDlg.processLicenseData, an answer without a product account (no key to
+                    // ask about) gives 0; it threw here, before dlg.Hide(), and the wait window stayed up.
+                    Properties.Settings.UserSettings.IsDemoKey = telraLor.ChromaDatabase.IsDemoKey(info.ProductAccount?.ProductAccountFeatures);
                     if (!telraLor.Properties.Settings.UserSettings.IsDemoKey)
-                        telraLor.Properties.Settings.UserSettings.ChromaProductType = (int)Zalterix.Object.ProductAccountFeatureExtensions.ToChromaProductType(info.ProductAccount.ProductAccountFeatures);
+                        telraLor.Properties.Settings.UserSettings.ChromaProductType = (int?)info.ProductAccount?.ProductAccountFeatures.ToChromaProductType() ?? 0;
 
                     this.Cursor = Cursors.Default;
                     dlg.Hide();

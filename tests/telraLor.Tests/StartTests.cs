@@ -449,6 +449,36 @@ namespace telraLor.Tests
             });
             return string.Join("|", seen);
         }
+
+        /// <summary>
+        /// No saved databases; in the Databases list New twice, Plant A with an id and key and
+        /// Plant B with an id but its key left out, Plant B chosen, OK; then OK in the settings. Their
+        /// licence check and the login panel's that follow have no key to ask about: "the login
+        /// panel's box|the bounds of each wait window left on screen".
+        /// </summary>
+        public string WaitWindowsAfterADatabaseWithoutItsKey()
+        {
+            return DatabaseSettings("",
+                list =>
+                {
+                    foreach (string name in new[] { "Plant A", "Plant B" })
+                    {
+                        ClickIn(list, "New");
+                        Field<TextBox>(list, "nameTextBox").Text = name;
+                        Field<TextBox>(list, "guidTextBox").Text = Guid.NewGuid().ToString();
+                        Field<TextBox>(list, "keyTextBox").Text = name == "Plant A" ? "KEY-" + name : "";
+                    }
+                    DatabaseList(list).SelectedIndex = 1;
+                    ClickIn(list, "OK");
+                },
+                settings =>
+                {
+                    Field<Button>(settings, "editButton").PerformClick();
+                    ClickIn(settings, "OK");
+                },
+                () => Field<ComboBox>(Field<Control>(Home.LoginPanel, "logInPanel1"), "databaseComboBox").Text + "|"
+                    + string.Join(",", Application.OpenForms.OfType<WaitDlg>().Where(f => f.Visible).Select(f => f.Bounds)));
+        }
     }
 
     [CollectionDefinition("RunningProgram")]
@@ -530,6 +560,13 @@ namespace telraLor.Tests
         {
             _p.SignIn();
             Assert.Equal("Plant B|Plant B|Plant B|Plant B", _p.Program.ChosenDatabaseAfterARestart());
+        }
+
+        [Fact]
+        public void NoWaitWindowIsLeftOnScreenAfterADatabaseWithoutItsKeyIsChosen()
+        {
+            _p.SignIn();
+            Assert.Equal("Plant B|", _p.Program.WaitWindowsAfterADatabaseWithoutItsKey());
         }
     }
 }
