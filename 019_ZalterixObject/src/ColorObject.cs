@@ -134,14 +134,17 @@ namespace Zalterix.Object
 
         /// <summary>
         /// A colour from an instrument measurement: its name, and the spectrum, Lab and density
-        /// values the measurement holds, under the measurement's conditions.
+        /// values the measurement holds, under the measurement's conditions. A measurement of no
+        /// illuminant or observer (a CGATS file without WEIGHTING_FUNCTION, a CSV file) is taken
+        /// under D50 and 2 degrees, as ColorLib.MeasToLab reads it.
         /// </summary>
         public ColorObject(Zalterix.ZalterixDevices.SDMeasurement meas, string notes)
         {
             init();
             Name = meas.Name ?? string.Empty;
             Notes = notes ?? string.Empty;
-            ColorSpecification cs = new ColorSpecification(meas.Illuminant, meas.Observer, meas.MeasurementCondition);
+            ColorSpecification cs = new ColorSpecification(meas.Illuminant != IlluminantType.Unknown ? meas.Illuminant : IlluminantType.D50,
+                meas.Observer != ObserverType.Unknown ? meas.Observer : ObserverType.CIE_1931, meas.MeasurementCondition);
             if (meas.RemissionValue != null && ColorLib.hasValidRemissionValue(meas))
                 AddColorValue(new ColorValue(cs, new ReflectanceSpectrum(meas.RemissionValue.Values)));
             if (meas.LabValue != null && ColorLib.hasValidLabValue(meas))

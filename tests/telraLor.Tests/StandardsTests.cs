@@ -583,6 +583,45 @@ namespace telraLor.Tests
                 return seen + "|" + MessageBoxes;
             });
         }
+
+        /// <summary>
+        /// A CGATS file of two Lab colours imported into a new book, its dialog answered with the
+        /// search panel's measurement condition and the illuminant and observer left as shown, then
+        /// saved; the first colour's details, then a ΔE search from it under D50/2: "conditions
+        /// shown (illuminant/observer condition)|details (name L a b C h density)|ΔE of the second
+        /// colour|message boxes".
+        /// </summary>
+        public string ImportLabColoursAndCompare(string path, string first, string second)
+        {
+            return InNewBook(() =>
+            {
+                var panel = Field<StandardsSearchPanel>(W, "standardsSearchPanel1");
+                var condition = (Zalterix.ColorLibrary.MeasurementConditionType)Call(panel, "selectedMeasurementCondition");
+                Answer(() => Field<ToolStripMenuItem>(W, "importFromFileMenuItem").PerformClick(), FileDialog(path),
+                    ("SelectIlluminantObserver", f =>
+                    {
+                        ((SelectIlluminantObserverAndMeasurementConditionFromTextDialog)f).MeasurementCondition = condition;
+                        All(f).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                    }),
+                    ("ImportColorLibraryDlg", f => { Call(f, "selectAllRows"); Field<Button>(f, "importButton").PerformClick(); }));
+                Click("saveAsButton");
+                var view = Field<ColorDetailsView>(W, "colorDetailsView2");
+                string details = Details(0);
+                string seen = Field<Label>(view, "illumObs").Text + " " + Field<Label>(view, "measCond").Text + "|" + details;
+                Field<Zalterix.CommonControls.TabBar>(W, "tabBar2").SelectedIndex = 1;
+                var results = Field<DataGridView>(panel, "searchResultsGridView");
+                Field<CheckBox>(panel, "deCheckBox").Checked = false;
+                Field<CheckBox>(panel, "nameCheckBox").Checked = true;
+                Field<TextBox>(panel, "nameTextBox").Text = first;
+                Call(panel, "searchButton_Click", panel, EventArgs.Empty);
+                Field<ComboBox>(panel, "illumObsComboBox").SelectedItem = "D50/CIE_1931";
+                Field<NumericUpDown>(panel, "dETolDial").Value = 200;
+                Field<ToolStripMenuItem>(panel, "deltaESearchToolStripMenuItem").PerformClick();
+                seen += "|" + results.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => (string)r.Cells[1].Value == second)?.Cells[4].Value;
+                Field<Zalterix.CommonControls.TabBar>(W, "tabBar2").SelectedIndex = 0;
+                return seen + "|" + MessageBoxes;
+            });
+        }
     }
 
     [Collection("RunningProgram")]
@@ -760,6 +799,22 @@ namespace telraLor.Tests
                 "1\tBrick\t50\t60\t30\n2\tOcean\t40\t10\t-50\nEND_DATA\n");
 
             Assert.Equal("1:Brick,2:Ocean,3:Ocean (1)|False|", _p.Call<StandardsSide>("ReplaceOneImportTheOtherAndSave", path));
+        }
+
+        [Fact]
+        public void ColoursOfACgatsFileWithoutWeightingFunctionAreTakenUnderD50And2Degrees()
+        {
+            // No WEIGHTING_FUNCTION: graphic arts colorimetry (ISO 13655), D50 and the 2 degree observer.
+            string path = Temp("unweighted.txt", "CGATS.17\nBEGIN_DATA_FORMAT\nSAMPLE_ID\tSAMPLE_NAME\tLAB_L\tLAB_A\tLAB_B\nEND_DATA_FORMAT\nBEGIN_DATA\n" +
+                "1\t\"Unweighted Brick\"\t50\t60\t30\n2\t\"Unweighted Ocean\"\t40\t10\t-50\nEND_DATA\n");
+
+            string[] seen = _p.Call<StandardsSide>("ImportLabColoursAndCompare", path, "Unweighted Brick", "Unweighted Ocean").Split('|');
+
+            Assert.Equal("D50/2", seen[0].Split(' ')[0]);
+            Assert.Equal("Unweighted Brick 50.00 60.00 30.00 67.08 26.57", string.Join(" ", seen[1].Split(' ').Take(7)));
+            // Found by a ΔE search under D50/2 (CIE 1976: sqrt(10² + 50² + 80²) = 94.87).
+            Assert.Equal("94.87", seen[2]);
+            Assert.Equal("", seen[3]);
         }
     }
 }
