@@ -622,6 +622,81 @@ namespace telraLor.Tests
                 return seen + "|" + MessageBoxes;
             });
         }
+
+        /// <summary>
+        /// The Color Details tab of a book's first colour at the window's normal size, then at the
+        /// screen's working area (the window opens maximized; Xvfb has no window manager to do it),
+        /// per size: "whether the a*b* wheel's graph leaves its numeric labels, 32 of its 256 units
+        /// apart, the width of the widest, whether the wheel lies whole in the view scrolled to its
+        /// end|", a space between.
+        /// </summary>
+        public string DetailsWheelRoom()
+        {
+            return InNewBook(() =>
+            {
+                AddColor("Wheel Red", new[] { 50m, 60m, 30m });
+                AddColor("Wheel Blue", new[] { 40m, 10m, -50m });
+                Details(0);
+                var view = Field<ColorDetailsView>(W, "colorDetailsView2");
+                var wheel = Field<Zalterix.GUI.ColorWheel>(view, "colorWheel");
+                var normal = W.Bounds;
+                string seen = "";
+                foreach (var bounds in new[] { normal, Screen.PrimaryScreen.WorkingArea })
+                {
+                    W.Bounds = bounds;
+                    Application.DoEvents();
+                    Padding margin = Field<Padding>(wheel, "m_margin");
+                    int graph = Math.Min(wheel.Width - margin.Horizontal, wheel.Height - margin.Vertical);
+                    float widest;
+                    using (var g = wheel.CreateGraphics())
+                        widest = new[] { 32, 64, 96 }.SelectMany(v => new[] { "+" + v, "-" + v }).Max(t => g.MeasureString(t, wheel.Font).Width);
+                    view.AutoScrollPosition = new System.Drawing.Point(0, view.VerticalScroll.Maximum);
+                    Application.DoEvents();
+                    var shown = view.RectangleToClient(wheel.RectangleToScreen(wheel.ClientRectangle));
+                    seen += (graph / 8f >= widest) + " " + view.ClientRectangle.Contains(shown) + "|";
+                    view.AutoScrollPosition = System.Drawing.Point.Empty;
+                }
+                W.Bounds = normal;
+                Click("saveAsButton");
+                return seen;
+            });
+        }
+
+        /// <summary>
+        /// The colour search field above the book's grid at the window's normal size, then at the
+        /// screen's working area, per size: "placeholder over the text box's left end, reset shown
+        /// before a search, reset shown after Enter inside the box over the text box's right end,
+        /// reset shown once the box is emptied|", a space between.
+        /// </summary>
+        public string ColourSearchField()
+        {
+            return InNewBook(() =>
+            {
+                AddColor("Field Red", new[] { 50m, 60m, 30m });
+                AddColor("Field Blue", new[] { 40m, 10m, -50m });
+                var box = Field<Panel>(W, "panel2");
+                var text = Field<TextBox>(W, "searchTextBox");
+                var placeholder = Field<Label>(W, "searchColorsLabel");
+                var reset = Field<Button>(W, "resetSearchButton");
+                var normal = W.Bounds;
+                string seen = "";
+                foreach (var bounds in new[] { normal, Screen.PrimaryScreen.WorkingArea })
+                {
+                    W.Bounds = bounds;
+                    Application.DoEvents();
+                    seen += (placeholder.Visible && placeholder.Left == text.Left && placeholder.Bounds.IntersectsWith(text.Bounds)) + " " + reset.Visible;
+                    text.Text = "Red";
+                    Call(W, "searchBox_KeyDown", text, new KeyEventArgs(Keys.Return));
+                    Application.DoEvents();
+                    seen += " " + (reset.Visible && box.ClientRectangle.Contains(reset.Bounds) && reset.Right == text.Right && reset.Bounds.IntersectsWith(text.Bounds));
+                    text.Text = "";
+                    seen += " " + reset.Visible + "|";
+                }
+                W.Bounds = normal;
+                Click("saveAsButton");
+                return seen;
+            });
+        }
     }
 
     [Collection("RunningProgram")]
@@ -815,6 +890,19 @@ namespace telraLor.Tests
             // Found by a ΔE search under D50/2 (CIE 1976: sqrt(10² + 50² + 80²) = 94.87).
             Assert.Equal("94.87", seen[2]);
             Assert.Equal("", seen[3]);
+        }
+
+        [Fact]
+        public void TheColourDetailsWheelHasRoomForItsLabelsAtBothWindowSizes()
+        {
+            // Normal size, then the screen's: the labels apart by at least their width, the wheel reachable.
+            Assert.Equal("True True|True True|", _p.Call<StandardsSide>("DetailsWheelRoom"));
+        }
+
+        [Fact]
+        public void TheColourSearchFieldIsOneBoxWithItsResetShownOnlyAfterASearch()
+        {
+            Assert.Equal("True False True False|True False True False|", _p.Call<StandardsSide>("ColourSearchField"));
         }
     }
 }
