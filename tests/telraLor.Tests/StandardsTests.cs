@@ -697,6 +697,32 @@ namespace telraLor.Tests
                 return seen;
             });
         }
+
+        /// <summary>
+        /// The book's name header and its buttons area above the colour grid at the window's
+        /// normal size, then at the screen's working area, per size: "header as wide as its
+        /// column, buttons area as wide as its column|".
+        /// </summary>
+        public string BookButtonsArea()
+        {
+            return InNewBook(() =>
+            {
+                AddColor("Area Red", new[] { 50m, 60m, 30m });
+                AddColor("Area Blue", new[] { 40m, 10m, -50m });
+                var column = Field<SplitContainer>(W, "splitContainer1").Panel1;
+                var normal = W.Bounds;
+                string seen = "";
+                foreach (var bounds in new[] { normal, Screen.PrimaryScreen.WorkingArea })
+                {
+                    W.Bounds = bounds;
+                    Application.DoEvents();
+                    seen += (Field<Panel>(W, "panel12").Width == column.ClientSize.Width) + " " + (Field<Panel>(W, "buttonBar2").Width == column.ClientSize.Width) + "|";
+                }
+                W.Bounds = normal;
+                Click("saveAsButton");
+                return seen;
+            });
+        }
     }
 
     [Collection("RunningProgram")]
@@ -903,6 +929,12 @@ namespace telraLor.Tests
         public void TheColourSearchFieldIsOneBoxWithItsResetShownOnlyAfterASearch()
         {
             Assert.Equal("True False True False|True False True False|", _p.Call<StandardsSide>("ColourSearchField"));
+        }
+
+        [Fact]
+        public void TheBooksHeaderAndButtonsAreaSpanTheirColumnAtBothWindowSizes()
+        {
+            Assert.Equal("True True|True True|", _p.Call<StandardsSide>("BookButtonsArea"));
         }
     }
 }
