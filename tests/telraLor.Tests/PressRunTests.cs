@@ -327,6 +327,53 @@ namespace telraLor.Tests
             box.DrawItem -= drawn;
             return string.Join(",", cut) + "|" + MessageBoxes;
         });
+
+        /// <summary>
+        /// The Spider Gamut view's ∆ grid in the Solids tab with Lab, then LCh chosen on the bar,
+        /// and in the Dash tab's first cell set to Solids:Spider Gamut, each at the window's normal
+        /// size and at the screen's: the values cut as the grid draws them (in the cell less its 2 px
+        /// content margin and the 1 px text offset, an ellipsis for what does not fit), "header
+        /// value" with commas between|message boxes.
+        /// </summary>
+        public string SpiderGamutCuts() => OnUi(() =>
+        {
+            var bar = Field<Control>(Panel, "labRadioButtonBar");
+            Action<int> choose = index => bar.Controls.OfType<Button>().First(b => (int)b.Tag == index).PerformClick();
+            int chosen = (int)bar.GetType().GetProperty("SelectedIndex").GetValue(bar);
+            var tabControl = Field<TabControl>(Panel, "tabControl2");
+            Control cell = Field<DashboardCell[]>(Field<Control>(Panel, "dashboardPanel1"), "m_cells")[0];
+            var box = Field<ComboBox>(cell, "comboBox1");
+            var cut = new System.Collections.Generic.List<string>();
+            var normal = Run.Bounds;
+            foreach (int lab in new[] { 0, 1 })
+            {
+                choose(lab);
+                foreach (var bounds in new[] { normal, Screen.PrimaryScreen.WorkingArea })
+                {
+                    Run.Bounds = bounds;
+                    foreach (bool dash in new[] { false, true })
+                    {
+                        Control shown = view("solidsPage", "solidsTabControl1", "Spider Gamut", "spiderGamutView1");
+                        if (dash)
+                        {
+                            tabControl.SelectedTab = tabControl.TabPages["dashPage"];
+                            box.SelectedIndex = box.Items.Cast<object>().ToList().FindIndex(i => Field<string>(i, "header") == DashboardCell.SOLIDS && Field<string>(i, "title") == DashboardCell.SPIDER);
+                            shown = Field<Control>(cell, "m_graphControl");
+                        }
+                        // The grid gives its filling column the width left when it paints.
+                        var grid = Field<DataGridView>(shown, "dataGridView1");
+                        grid.Refresh();
+                        using (var g = grid.CreateGraphics())
+                            foreach (DataGridViewCell value in grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Where(c => c.OwningColumn.Visible))
+                                if (g.MeasureString((string)value.FormattedValue, value.InheritedStyle.Font).Width > value.OwningColumn.Width - 3)
+                                    cut.Add(value.OwningColumn.HeaderText + " " + value.FormattedValue);
+                    }
+                }
+            }
+            Run.Bounds = normal;
+            choose(chosen);
+            return string.Join(",", cut.Distinct()) + "|" + MessageBoxes;
+        });
     }
 
     [Collection("RunningProgram")]
@@ -521,6 +568,20 @@ namespace telraLor.Tests
             // Balance:Table, just "Gray".
             run("Run dash captions");
             string cut = _p.Call<PressRunSide>("DashCaptionsCut");
+            _p.Call<PressRunSide>("SaveAndClose");
+            Assert.Equal("|", cut);
+        }
+
+        [Fact]
+        public void EveryValueOfTheSpiderGamutDeltaGridReadsWholeInLabAndLChAtBothWindowSizes()
+        {
+            // After two scans, in the Solids tab and a Dash cell: the 50 px ∆h column cut the
+            // three-digit hues of C and C+Y ("-125.…", "-157.…") and, in LCh, the Δ columns left
+            // the filling ∆E column 5 px of the grid's 224.
+            run("Run spider gamut");
+            Assert.Equal("", _p.Call<PressRunSide>("Save"));
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 0.9, false));
+            string cut = _p.Call<PressRunSide>("SpiderGamutCuts");
             _p.Call<PressRunSide>("SaveAndClose");
             Assert.Equal("|", cut);
         }
