@@ -723,6 +723,36 @@ namespace telraLor.Tests
                 return seen;
             });
         }
+
+        /// <summary>
+        /// Import Colors of a file into a new book (no duplicates), all imported, then of the same
+        /// file again (duplicates), then Cancel; per dialog at its default size: "headers of the
+        /// visible grid columns whose header or a value is wider than the column, as the grid
+        /// measures them to size its AllCells columns (header content, cell preferred size)|".
+        /// </summary>
+        public string ImportColorsColumnsCut(string path)
+        {
+            string seen = "";
+            void Look(Form f)
+            {
+                var grid = Field<DataGridView>(f, "gridView");
+                seen += string.Join(",", grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible && (c.HeaderCell.ContentBounds.Width > c.Width
+                    || grid.Rows.Cast<DataGridViewRow>().Any(r => r.Cells[c.Index].PreferredSize.Width > c.Width))).Select(c => c.HeaderText)) + "|";
+            }
+            return InNewBook(() =>
+            {
+                foreach (bool again in new[] { false, true })
+                    Answer(() => Field<ToolStripMenuItem>(W, "importFromFileMenuItem").PerformClick(), FileDialog(path), Ok("SelectIlluminantObserver"),
+                        ("ImportColorLibraryDlg", f => f.BeginInvoke(new Action(() =>
+                        {
+                            Look(f);
+                            Call(f, "selectAllRows");
+                            Field<Button>(f, again ? "cancelButton" : "importButton").PerformClick();
+                        }))));
+                Click("saveAsButton");
+                return seen;
+            });
+        }
     }
 
     [Collection("RunningProgram")]
@@ -935,6 +965,17 @@ namespace telraLor.Tests
         public void TheBooksHeaderAndButtonsAreaSpanTheirColumnAtBothWindowSizes()
         {
             Assert.Equal("True True|True True|", _p.Call<StandardsSide>("BookButtonsArea"));
+        }
+
+        [Fact]
+        public void ImportColorsShowsEachColumnsHeaderAndValuesWholeWithAndWithoutDuplicates()
+        {
+            string path = Temp("two.txt", "CGATS.17\nBEGIN_DATA_FORMAT\nSAMPLE_ID\tSAMPLE_NAME\tLAB_L\tLAB_A\tLAB_B\nEND_DATA_FORMAT\nBEGIN_DATA\n" +
+                "1\t\"Brick Red\"\t50\t60\t30\n2\t\"Ocean Blue\"\t40\t10\t-50\nEND_DATA\n");
+
+            // Without duplicates (a new book), then with (the file again): no column cut, neither the
+            // Duplicate Names header nor the filling Import column's 'Do not import "Ocean Blue"'.
+            Assert.Equal("||", _p.Call<StandardsSide>("ImportColorsColumnsCut", path));
         }
     }
 }
