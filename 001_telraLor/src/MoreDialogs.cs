@@ -171,7 +171,8 @@ namespace telraLor
 
     /// <summary>
     /// Shows the text of a file whose measurements carry no illuminant, observer or measurement
-    /// condition, and asks for them.
+    /// condition, and asks for them. A box left empty (the file's Unknown or Undefined, which
+    /// the boxes do not offer) comes back null, so the callers keep each measurement's own value.
     /// </summary>
     public class SelectIlluminantObserverAndMeasurementConditionFromTextDialog : SimpleDialog
     {
@@ -197,7 +198,8 @@ namespace telraLor
         {
             var box = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
             foreach (object value in Enum.GetValues(enumType))
-                box.Items.Add(value);
+                if (!new[] { "Undefined", "Unknown", "Max" }.Contains(value.ToString()))
+                    box.Items.Add(value);
             return box;
         }
 
@@ -223,11 +225,6 @@ namespace telraLor
         {
             get { return conditionComboBox.SelectedItem as MeasurementConditionType?; }
             set { conditionComboBox.SelectedItem = value.HasValue ? (object)value.Value : null; }
-        }
-
-        protected override bool validateInput()
-        {
-            return Illuminant.HasValue && Observer.HasValue && MeasurementCondition.HasValue;
         }
     }
 

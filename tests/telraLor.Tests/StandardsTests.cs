@@ -622,6 +622,39 @@ namespace telraLor.Tests
                 return seen + "|" + MessageBoxes;
             });
         }
+
+        /// <summary>
+        /// Import Colors of a CGATS file, its dialog's boxes left as shown and OK, then the last
+        /// data section's colours: "the boxes as shown (illuminant, observer, condition)|the first
+        /// colour's conditions (illuminant/observer condition)|its details (name L a b C h
+        /// density)|message boxes". A dialog that refuses OK is cancelled.
+        /// </summary>
+        public string ImportLastSectionAsShown(string path)
+        {
+            return InNewBook(() =>
+            {
+                string boxes = "";
+                Answer(() => Field<ToolStripMenuItem>(W, "importFromFileMenuItem").PerformClick(), FileDialog(path),
+                    ("SelectIlluminantObserver", f =>
+                    {
+                        boxes = string.Join(",", All(f).OfType<ComboBox>().Select(c => c.Text));
+                        All(f).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                        if (f.DialogResult != DialogResult.OK) Field<Button>(f, "cancelButton").PerformClick();
+                    }),
+                    ("ImportColorLibraryDlg", f =>
+                    {
+                        var sets = Field<ComboBox>(f, "sampleSetPopup");
+                        sets.SelectedIndex = sets.Items.Count - 1;
+                        Call(f, "selectAllRows");
+                        Field<Button>(f, "importButton").PerformClick();
+                    }));
+                if (Grid.Rows.Count == 0) return boxes + "|||" + MessageBoxes;
+                var view = Field<ColorDetailsView>(W, "colorDetailsView2");
+                string seen = boxes + "|" + Field<Label>(view, "illumObs").Text + " " + Field<Label>(view, "measCond").Text + "|" + Details(0) + "|" + MessageBoxes;
+                Click("saveAsButton");
+                return seen;
+            });
+        }
     }
 
     [Collection("RunningProgram")]
@@ -814,6 +847,24 @@ namespace telraLor.Tests
             Assert.Equal("Unweighted Brick 50.00 60.00 30.00 67.08 26.57", string.Join(" ", seen[1].Split(' ').Take(7)));
             // Found by a ΔE search under D50/2 (CIE 1976: sqrt(10² + 50² + 80²) = 94.87).
             Assert.Equal("94.87", seen[2]);
+            Assert.Equal("", seen[3]);
+        }
+
+        [Fact]
+        public void ImportColorsKeepsTheConditionsOfEachSectionWhoseDialogBoxesAreLeftAsShown()
+        {
+            // Two data sections: the first without WEIGHTING_FUNCTION, the second under D65 and 10 degrees.
+            string format = "BEGIN_DATA_FORMAT\nSAMPLE_ID\tSAMPLE_NAME\tLAB_L\tLAB_A\tLAB_B\nEND_DATA_FORMAT\n";
+            string path = Temp("sections.txt", "CGATS.17\nFILE_DESCRIPTOR\t\"Sections\"\nNUMBER_OF_FIELDS\t5\n" + format + "BEGIN_DATA\n1\t\"Sections Brick\"\t45\t55\t25\nEND_DATA\n" +
+                "NUMBER_OF_FIELDS\t5\nWEIGHTING_FUNCTION\t\"ILLUMINANT,\tD65\"\nWEIGHTING_FUNCTION\t\"OBSERVER,\t10 degree\"\n" + format + "BEGIN_DATA\n1\t\"Sections Ocean\"\t35\t-20\t-40\nEND_DATA\n");
+
+            string[] seen = _p.Call<StandardsSide>("ImportLastSectionAsShown", path).Split('|');
+
+            // The second section's colour keeps its file's D65/10: the first section's unset
+            // illuminant, observer and condition leave the boxes empty, and nothing is overwritten.
+            Assert.Equal("Sections Ocean 35.00 -20.00 -40.00", string.Join(" ", seen[2].Split(' ').Take(5)));
+            Assert.Equal("D65/10", seen[1].Split(' ')[0]);
+            Assert.Equal(",,", seen[0]);
             Assert.Equal("", seen[3]);
         }
     }
