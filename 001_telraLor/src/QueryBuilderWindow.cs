@@ -1437,7 +1437,7 @@ namespace telraLor
 
                     System.Tuple<String, String, Image> val = (System.Tuple<String, String, Image>)e.Value;
 
-                    e.PaintBackground(e.ClipBounds, true);
+                    e.Paint(e.ClipBounds, DataGridViewPaintParts.Background | DataGridViewPaintParts.Border | DataGridViewPaintParts.SelectionBackground);
                     SolidBrush brush = new SolidBrush(e.CellStyle.ForeColor);
 
                     StringFormat fmt = new StringFormat();
@@ -1478,7 +1478,7 @@ namespace telraLor
                         return;
 
                     System.Tuple<String, int[]> val = (System.Tuple<String, int[]>)e.Value;
-                    e.PaintBackground(e.ClipBounds, true);
+                    e.Paint(e.ClipBounds, DataGridViewPaintParts.Background | DataGridViewPaintParts.Border | DataGridViewPaintParts.SelectionBackground);
                     Rectangle rawCellBounds = e.CellBounds;
                     rawCellBounds.Width = COLOR_BOX_WIDTH;
                     rawCellBounds.Width -= 2;
@@ -1517,7 +1517,7 @@ namespace telraLor
                     if (l1 == -1 || l2 == -1)
                     {
 
-                        e.PaintBackground(e.ClipBounds, true);
+                        e.Paint(e.ClipBounds, DataGridViewPaintParts.Background | DataGridViewPaintParts.Border | DataGridViewPaintParts.SelectionBackground);
                         System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(e.CellStyle.ForeColor);
                         Rectangle rawCellBounds = e.CellBounds;
                         rawCellBounds.Height = Math.Min(rawCellBounds.Height, e.CellStyle.Font.Height);
@@ -1532,7 +1532,7 @@ namespace telraLor
                     else
                     {
 
-                        e.PaintBackground(e.ClipBounds, true);
+                        e.Paint(e.ClipBounds, DataGridViewPaintParts.Background | DataGridViewPaintParts.Border | DataGridViewPaintParts.SelectionBackground);
                         double d1 = Math.Round(l1, 2);
                         double d2 = Math.Round(l2, 2);
                         // Values are compared after rounding to two decimals. Red means measured
@@ -1582,7 +1582,7 @@ namespace telraLor
                     if (e.RowIndex < 0)
                         return;
                     System.Tuple<String, String, String, int[]> val = (System.Tuple<String, String, String, int[]>)e.Value;
-                    e.PaintBackground(e.ClipBounds, true);
+                    e.Paint(e.ClipBounds, DataGridViewPaintParts.Background | DataGridViewPaintParts.Border | DataGridViewPaintParts.SelectionBackground);
 
                     double l1 = (e.Value != null && Zalterix.Utility.Utility.IsNumeric(val.Item1)) ? double.Parse(val.Item1) : -1;
                     double l2 = (e.Value != null && Zalterix.Utility.Utility.IsNumeric(val.Item2)) ? double.Parse(val.Item2) : -1;
@@ -1682,7 +1682,7 @@ namespace telraLor
                     {
                         string data = string.Format("{0,5:#0.00}", d);
 
-                        e.PaintBackground(e.ClipBounds, true);
+                        e.Paint(e.ClipBounds, DataGridViewPaintParts.Background | DataGridViewPaintParts.Border | DataGridViewPaintParts.SelectionBackground);
                         System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(e.CellStyle.ForeColor);
 
                         Rectangle rawCellBounds = e.CellBounds;

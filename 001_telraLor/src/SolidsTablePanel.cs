@@ -179,7 +179,7 @@ namespace telraLor
         public static void DrawSplitPatchCell(DataGridViewCellPaintingEventArgs e)
         {
             if (e.RowIndex < 0 || !(e.Value is Color[] colors) || colors.Length < 2) return;
-            e.PaintBackground(e.ClipBounds, true);
+            e.Paint(e.ClipBounds, DataGridViewPaintParts.Background | DataGridViewPaintParts.Border | DataGridViewPaintParts.SelectionBackground);
             Rectangle r = e.CellBounds;
             r.Inflate(-4, -4);
             Rectangle left = new Rectangle(r.X, r.Y, r.Width / 2, r.Height);
@@ -236,7 +236,7 @@ namespace telraLor
         public static void DrawDeltaEGraphCell(ViewType viewType, DataGridViewCellPaintingEventArgs e)
         {
             if (e.RowIndex < 0 || !(e.Value is double[] val) || val.Length < 2) return;
-            e.PaintBackground(e.ClipBounds, true);
+            e.Paint(e.ClipBounds, DataGridViewPaintParts.Background | DataGridViewPaintParts.Border | DataGridViewPaintParts.SelectionBackground);
             double value = Math.Round(val[0], 2);
             double max = Math.Round(val[1], 2);
             Color col = value > max ? Color.Red : Color.Green;
@@ -280,7 +280,7 @@ namespace telraLor
                 // Hidden Pantone references are painted as background only.
                 if (PantoneColorsHidden && (string)dataGridView1[IS_PANTONE_COLUMN, e.RowIndex].Value == "true")
                 {
-                    e.PaintBackground(e.ClipBounds, true);
+                    e.Paint(e.ClipBounds, DataGridViewPaintParts.Background | DataGridViewPaintParts.Border | DataGridViewPaintParts.SelectionBackground);
                     e.Handled = true;
                 }
                 else

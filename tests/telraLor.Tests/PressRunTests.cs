@@ -374,6 +374,26 @@ namespace telraLor.Tests
             choose(chosen);
             return string.Join(",", cut.Distinct()) + "|" + MessageBoxes;
         });
+
+        /// <summary>
+        /// The Solids tab's Table drawn as the grid paints itself: the selected row's name, then the
+        /// background (a corner pixel, RGB hex) of its Name, split patch, Ref L*a*b* and ∆E cells,
+        /// then "|" and the message boxes.
+        /// </summary>
+        public string SelectedSolidsRowPainted() => OnUi(() =>
+        {
+            var grid = Field<DataGridView>(view("solidsPage", "solidsTabControl1", "Table", "solidsTablePanel1"), "dataGridView1");
+            DataGridViewRow row = grid.SelectedRows.Cast<DataGridViewRow>().Single();
+            using (var image = new System.Drawing.Bitmap(grid.Width, grid.Height))
+            {
+                grid.DrawToBitmap(image, new System.Drawing.Rectangle(0, 0, grid.Width, grid.Height));
+                return row.Cells[2].Value + ":" + string.Join(",", new[] { 2, 3, 4, 9 }.Select(c =>
+                {
+                    var cell = grid.GetCellDisplayRectangle(c, row.Index, false);
+                    return (image.GetPixel(cell.X + 2, cell.Y + 2).ToArgb() & 0xFFFFFF).ToString("X6");
+                })) + "|" + MessageBoxes;
+            }
+        });
     }
 
     [Collection("RunningProgram")]
@@ -584,6 +604,19 @@ namespace telraLor.Tests
             string cut = _p.Call<PressRunSide>("SpiderGamutCuts");
             _p.Call<PressRunSide>("SaveAndClose");
             Assert.Equal("|", cut);
+        }
+
+        [Fact]
+        public void TheSelectedSolidsTableRowIsHighlightedInEveryCell()
+        {
+            // After two scans the selected C row's split patch and ∆E cells show the grid's
+            // selection colour (Mono's Highlight, 49, 106, 197) as its Name and Ref L*a*b* cells do.
+            run("Run solids selected");
+            Assert.Equal("", _p.Call<PressRunSide>("Save"));
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 0.9, false));
+            string painted = _p.Call<PressRunSide>("SelectedSolidsRowPainted");
+            _p.Call<PressRunSide>("SaveAndClose");
+            Assert.Equal("100% C:316AC5,316AC5,316AC5,316AC5|", painted);
         }
     }
 }
