@@ -172,8 +172,10 @@ namespace telraLor
                 return;
             }
             reloadFromDatabase();
-            // The selection stays at the same place, or on the new last row.
+            // The selection stays at the same place, or on the new last row. Mono keeps the
+            // reloaded first row selected beside it (MultiSelect off or not), so it is cleared.
             select = Math.Min(select, gridView.RowCount - 1);
+            gridView.ClearSelection();
             if (select >= 0)
                 gridView.Rows[select].Selected = true;
         }

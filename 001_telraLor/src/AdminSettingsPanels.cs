@@ -23,7 +23,9 @@ namespace telraLor
             m_canEdit = UserUtils.CanEditAdminScoreCards(ChromaDatabase.GlobalChromaDatabase.User);
             loadRows(scoreCards, c => new object[]
             {
-                ScoreCardView.PatchTypeToString((PatchType)c.PatchType),
+                // Solids named as the score card dialog names them: spot for the spot metrics,
+                // process for any other (the process flag wins when both are set).
+                ScoreCardView.PatchTypeToString((PatchType)c.PatchType, c.MetricType != (int)MetricType.METRIC_SPOT_DE && c.MetricType != (int)MetricType.METRIC_SPOT_DD, true),
                 ScoreCardView.MetricTypeToString((MetricType)c.MetricType),
                 c.BestMetricValue + " → " + c.BestScoreValue,
                 c.WorstMetricValue + " → " + c.WorstScoreValue

@@ -328,6 +328,84 @@ namespace telraLor.Tests
                 return offered + "|" + OnUi(() => Rows(Field<DataGridView>(ShownPanel, "gridView"), 0) + "/" + Rows(Field<DataGridView>(ShownPanel, "gridView"), 1));
             });
         }
+
+        /// <summary>Clicks the grid's row with the mouse, in its first cell, as a user does.</summary>
+        private static void ClickRow(DataGridView grid, DataGridViewRow row)
+        {
+            System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(0, row.Index, false);
+            var at = new MouseEventArgs(MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0);
+            foreach (string handler in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { at });
+        }
+
+        /// <summary>
+        /// Three score cards (tints ΔTVI 50%, best 11, 12 and 13) or three users (Ann 1, 2 and 3)
+        /// stored, then on their Admin tab the second clicked and Delete answered OK; Edit then
+        /// opens a dialog, which is cancelled: "rows shown selected (Best or Name)|the Best or user
+        /// name in the dialog|message boxes" (the question is answered, not recorded). What is
+        /// left is deleted.
+        /// </summary>
+        public string EditAfterDeletingTheSecondOfThree(string tab)
+        {
+            ChromaDatabase db = ChromaDatabase.GlobalChromaDatabase;
+            bool users = tab == "Users";
+            string[] names = { "Ann 1", "Ann 2", "Ann 3" };
+            int[] ids = OnUi(() =>
+            {
+                int[] before = users ? db.GetUserList().Select(u => u.Id).ToArray() : db.GetScoreCards(true).Select(c => c.Id).ToArray();
+                for (int i = 0; i < 3; i++)
+                    if (users) db.AddUser(new User { Name = names[i], Password = "ann" });
+                    else db.AddScoreCard(new ScoreCard { PatchType = (int)PatchType.PATCH_TYPE_TINTS, MetricType = (int)MetricType.METRIC_DTVI50, BestMetricValue = 11 + i, WorstMetricValue = 50 });
+                return (users ? db.GetUserList().Select(u => u.Id) : db.GetScoreCards(true).Select(c => c.Id)).Except(before).OrderBy(id => id).ToArray();
+            });
+            ClearMessageBoxes();
+            return InAdmin(() =>
+            {
+                Control panel = OnUi(() => SelectTab<Control>(tab));
+                DataGridView grid = Field<DataGridView>(panel, "gridView");
+                Func<object, int> id = item => users ? ((User)item).Id : ((ScoreCard)item).Id;
+                string selected = OnUi(() =>
+                {
+                    ClickRow(grid, grid.Rows.Cast<DataGridViewRow>().Single(r => id(r.Tag) == ids[1]));
+                    StandardsSide.Answer(() => Field<Button>(panel, "delButton").PerformClick(), ("MessageBox", f => f.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick()));
+                    return string.Join(",", grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Cells[users ? 0 : 2].Value));
+                });
+                string opened = users
+                    ? InDialog<AdminUserDlg>(() => Field<Button>(panel, "editButton").PerformClick(), dlg => Cancel(dlg, Field<TextBox>(dlg, "nameTextBox").Text))
+                    : InDialog<AdminScoreCardDlg>(() => Field<Button>(panel, "editButton").PerformClick(), dlg => Cancel(dlg, Field<NumericUpDown>(dlg, "bestMetricDial").Value.ToString("0")));
+                OnUi(() =>
+                {
+                    foreach (int left in new[] { ids[0], ids[2] })
+                        if (users) db.DeleteUser(left); else db.DeleteScoreCard(left);
+                });
+                return selected + "|" + opened + "|" + MessageBoxes;
+            });
+        }
+
+        /// <summary>
+        /// A process solids ΔE card and a spot solids ΔE card, with the same values, stored and
+        /// listed on Admin's Score Cards tab: "their rows' Patch and Metric", then deleted.
+        /// </summary>
+        public string SolidsCardsListed()
+        {
+            ChromaDatabase db = ChromaDatabase.GlobalChromaDatabase;
+            int[] ids = OnUi(() =>
+            {
+                int[] before = db.GetScoreCards(true).Select(c => c.Id).ToArray();
+                foreach (MetricType metric in new[] { MetricType.METRIC_PROCESS_DE, MetricType.METRIC_SPOT_DE })
+                    db.AddScoreCard(new ScoreCard { PatchType = (int)PatchType.PATCH_TYPE_SOLIDS, MetricType = (int)metric, BestMetricValue = 1, WorstMetricValue = 5, BestScoreValue = 100, WorstScoreValue = 10 });
+                return db.GetScoreCards(true).Select(c => c.Id).Except(before).OrderBy(id => id).ToArray();
+            });
+            return InAdmin(() => OnUi(() =>
+            {
+                DataGridView grid = Field<DataGridView>(SelectTab<Control>("Score Cards"), "gridView");
+                string listed = string.Join(";", grid.Rows.Cast<DataGridViewRow>().Where(r => ids.Contains(((ScoreCard)r.Tag).Id)).OrderBy(r => ((ScoreCard)r.Tag).Id)
+                    .Select(r => r.Cells[0].Value + " " + r.Cells[1].Value));
+                foreach (int id in ids)
+                    db.DeleteScoreCard(id);
+                return listed;
+            }));
+        }
     }
 
     [Collection("RunningProgram")]
@@ -399,6 +477,19 @@ namespace telraLor.Tests
         {
             Assert.Equal("fl oz,mL|True|8/fl oz", _p.Call<AdminSide>("AddCup", 8.0, "fl oz"));
             Assert.Equal("fl oz,mL|True|8;250/fl oz;mL", _p.Call<AdminSide>("AddCup", 250.0, "mL"));
+        }
+
+        [Fact]
+        public void AfterADeleteOneRowIsSelectedAndEditOpensIt()
+        {
+            Assert.Equal("13 → 100|13|", _p.Call<AdminSide>("EditAfterDeletingTheSecondOfThree", "Score Cards"));
+            Assert.Equal("Ann 3|Ann 3|", _p.Call<AdminSide>("EditAfterDeletingTheSecondOfThree", "Users"));
+        }
+
+        [Fact]
+        public void TheScoreCardListNamesSpotSolidsApartFromProcessSolids()
+        {
+            Assert.Equal("Solids (Process) dE;Solids (Spots) dE", _p.Call<AdminSide>("SolidsCardsListed"));
         }
     }
 }
