@@ -662,6 +662,7 @@ namespace telraLor
             else if (typeIndex == AVERAGE_PRODUCTION_TYPE_INDEX)
             {
                 scanComboBox.Hide();
+                scanComboBox.SelectedIndex = scanComboBox.Items.Count - 1;
             }
             else
             {

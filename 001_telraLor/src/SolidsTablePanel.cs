@@ -246,7 +246,7 @@ namespace telraLor
             using (var format = new StringFormat { Alignment = StringAlignment.Far, LineAlignment = StringAlignment.Center })
             {
                 if (viewType == ViewType.Report)
-                    e.Graphics.DrawString(string.Format("{0:F2}/{1:F2}", value, max), e.CellStyle.Font, brush, e.CellBounds, format);
+                    e.Graphics.DrawString(string.Format("{0:F2}/{1:F2}", value, max), e.CellStyle.Font, brush, new RectangleF(e.CellBounds.X, e.CellBounds.Y, e.CellBounds.Width - 4, e.CellBounds.Height), format);
                 else
                 {
                     e.Graphics.DrawString(value.ToString("F2"), e.CellStyle.Font, brush, textRect, format);

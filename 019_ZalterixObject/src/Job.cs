@@ -550,15 +550,16 @@ namespace Zalterix.Object
 
         /// <summary>
         /// The tint standards of the solid's colour type, lightest dot first; without any (a saved
-        /// run's standards are made from its tolerances, which keep no tints) the colour bar's
-        /// tints of that type, one for each dot percentage.
+        /// run's standards are made from its tolerances, which keep no tints) copies of the colour
+        /// bar's tints of that type, one for each dot percentage, named by the type alone ("C"), as
+        /// the report's summary puts the percentage before a tint's name.
         /// </summary>
         public ColorObject[] FindTintColors(ColorObject solid)
         {
             ColorCMYKPlusN.ColorType ctype = solid.GetColorType();
             ColorObject[] tints = GetStandards().Where(s => s.IsTint && s.GetColorType() == ctype).ToArray();
             if (tints.Length == 0 && ColorBar?.Patches != null)
-                tints = ColorBar.Patches.Select(p => p?.ColorObject).Where(c => c != null && c.IsTint && c.GetColorType() == ctype).GroupBy(c => c.GetDotPercent()).Select(g => g.First()).ToArray();
+                tints = ColorBar.Patches.Select(p => p?.ColorObject).Where(c => c != null && c.IsTint && c.GetColorType() == ctype).GroupBy(c => c.GetDotPercent()).Select(g => new ColorObject(g.First()) { Name = ctype.ToString() }).ToArray();
             return tints.OrderBy(s => s.GetDotPercent()).ToArray();
         }
 

@@ -415,6 +415,19 @@ namespace telraLor.Tests
             graph.DrawToBitmap(image, new System.Drawing.Rectangle(0, 0, image.Width, image.Height));
             return graph.MinY + ".." + graph.MaxY + "|" + Enumerable.Range(0, image.Height / 2).Any(y => Enumerable.Range(0, image.Width / 2).Select(x => image.GetPixel(2 * x, 2 * y)).Any(c => c.B > c.R + 100));
         });
+
+        /// <summary>
+        /// Chooses the scan (one-based; 0 leaves it), then the report type (0 one scan, 3 average
+        /// of the production scans), the Tints Table ticked: the table's text cells, row by row.
+        /// </summary>
+        public string Tints(int scan, int type) => OnUi(() =>
+        {
+            Options.Controls.OfType<CheckBox>().Single(c => c.Tag is ReportTemplate.TintElementType t && t == ReportTemplate.TintElementType.Table).Checked = true;
+            if (scan > 0) Field<ComboBox>(Options, "scanComboBox").SelectedIndex = scan - 1;
+            Field<ComboBox>(Options, "typeComboBox").SelectedIndex = type;
+            DataGridView grid = Field<DataGridView>(Field<Control>(Field<ReportView>(Wizard, "reportView1"), "m_tintsTablePanel"), "dataGridView1");
+            return string.Join(";", grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value).OfType<string>())));
+        });
     }
 
     [Collection("RunningProgram")]
@@ -613,6 +626,31 @@ namespace telraLor.Tests
             // ΔTVI -16 and -6 against Admin's 8 (a band of ±16, an axis of ±32), drawn in the cyan ink's colour.
             _p.Call<ReportSide>("RunFromList", _p.Call<ReportSide>("StoreTintJob", "Tint trend run"));
             Assert.Equal("-32..32|True", _p.Call<ReportSide>("TviTrend"));
+        }
+
+        [Fact]
+        public void AnAverageProductionReportAfterOneOnTheFirstScanShowsTheLastScansTints()
+        {
+            // The G7 Press run's two scans, both production, the second's readings 0.9 times the first's.
+            Assert.Equal("", _p.Call<PressRunSide>("Start", "Average tints", StartSide.ClosedPort(), false, true));
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 1.0, true));
+            Assert.Equal("", _p.Call<PressRunSide>("Save"));
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 0.9, false));
+            Assert.Equal("", _p.Call<PressRunSide>("SaveAndClose"));
+            _p.Call<ReportSide>("RunFromList", _p.Call<ReportSide>("Checks", "Please Enter a Job Name", true));
+            string last = _p.Call<ReportSide>("Tints", 2, 0);
+            Assert.NotEqual(last, _p.Call<ReportSide>("Tints", 1, 0));
+            Assert.Equal(last, _p.Call<ReportSide>("Tints", 0, 3));
+        }
+
+        [Fact]
+        public void ATintSummaryRowNamesItsPercentageOnce()
+        {
+            // The saved run's 50 % cyan tint is its colour bar's, named "50% C".
+            Assert.Equal("", _p.Call<PressRunSide>("Start", "Tint name", StartSide.ClosedPort(), false, true));
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 1.0, true));
+            Assert.Equal("", _p.Call<PressRunSide>("SaveAndClose"));
+            Assert.Contains(",50% C:", _p.Call<ReportSide>("RunFromList", _p.Call<ReportSide>("Checks", "Please Enter a Job Name", true)));
         }
     }
 }
