@@ -475,7 +475,10 @@ namespace telraLor
                     else if (card.MetricType == (int)MetricType.METRIC_DTRAP && job.AllowOverprintsTrap) weight = job.ScoreWeights.TrapPercent_Overprints;
                     break;
                 case PatchType.PATCH_TYPE_GRAYBAL:
-                    if (card.MetricType == (int)MetricType.METRIC_DE && job.AllowGrayBalanceDE) weight = job.ScoreWeights.DeltaE_GrayBals;
+                    if (card.MetricType == (int)MetricType.METRIC_GB_DE_25CMY && job.AllowGrayBalanceDE) weight = job.ScoreWeights.GB_DE_25CMY;
+                    else if (card.MetricType == (int)MetricType.METRIC_GB_DE_50CMY && job.AllowGrayBalanceDE) weight = job.ScoreWeights.GB_DE_50CMY;
+                    else if (card.MetricType == (int)MetricType.METRIC_GB_DE_75CMY && job.AllowGrayBalanceDE) weight = job.ScoreWeights.GB_DE_75CMY;
+                    else if (card.MetricType == (int)MetricType.METRIC_GB_DE_100CMY && job.AllowGrayBalanceDE) weight = job.ScoreWeights.GB_DE_100CMY;
                     break;
                 case PatchType.PATCH_TYPE_G7:
                     // All six G7 weights depend on this one flag.

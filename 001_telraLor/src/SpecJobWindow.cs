@@ -75,6 +75,19 @@ namespace telraLor
             if (parent != null) Icon = parent.Icon;
         }
 
+        /// <summary>
+        /// Mono: SpecWindow shows the editor with itself as owner (Mono places an ownerless dialog
+        /// by its cascade, 22 px further each time), and a CenterParent dialog is not kept inside
+        /// the screen's working area as Windows keeps it, so the editor, centred on a Spec window
+        /// smaller than itself, is moved in.
+        /// </summary>
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            Rectangle area = Screen.FromControl(this).WorkingArea;
+            Location = new Point(Math.Max(area.Left, Math.Min(Left, area.Right - Width)), Math.Max(area.Top, Math.Min(Top, area.Bottom - Height)));
+        }
+
         public void LoadFromAdmin(ChromaDatabase dbase)
         {
             specJobInfoPanel1.LoadFromAdmin(dbase);

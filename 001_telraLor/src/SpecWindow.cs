@@ -202,7 +202,7 @@ namespace telraLor
 
             this.Cursor = Cursors.Default;
 
-            if (job.ShowDialog() == DialogResult.OK)
+            if (job.ShowDialog(this) == DialogResult.OK)
             {
                 jobListGrid1.ResetFilter();
                 jobListGrid1.RefreshJobList(
@@ -400,7 +400,7 @@ namespace telraLor
                     if (specJob.DialogResult == DialogResult.Cancel)
                         return;
 
-                    if (specJob.ShowDialog() == DialogResult.OK)
+                    if (specJob.ShowDialog(this) == DialogResult.OK)
                     {
                         //refresh the job list, don't search for a job id and don't reset the filter
                         jobListGrid1.RefreshJobList(

@@ -206,6 +206,90 @@ namespace telraLor.Tests
                 return seen;
             });
         }
+
+        /// <summary>Adds Admin's Gray Balance ΔE 100% CMY score card (0 scores 100, 20 scores 0): its id.</summary>
+        public string GrayScoreCard() => OnUi(() =>
+        {
+            int[] before = Db.GetScoreCards(true).Select(c => c.Id).ToArray();
+            Db.AddScoreCard(new ScoreCard { PatchType = (int)PatchType.PATCH_TYPE_GRAYBAL, MetricType = (int)MetricType.METRIC_GB_DE_100CMY, WorstMetricValue = 20 });
+            return string.Join(",", Db.GetScoreCards(true).Select(c => c.Id).Except(before));
+        });
+
+        /// <summary>
+        /// A new template whose bar holds paper, K, C, M and the ISO 12647-2:2013 C+M+Y gray, with
+        /// substrate, process solid and gray balance ΔE on the metrics page and that print
+        /// standard; on the score card page the weights 30, 30 and 40, then Save: "rows (patch,
+        /// metric, weight)|total and Save enabled|editor closed|message boxes|stored substrate,
+        /// solids and 100% CMY gray weights".
+        /// </summary>
+        public string MakeGrayTemplate(string name)
+        {
+            ClearMessageBoxes();
+            Form spec = OpenModule("Spec");
+            IAsyncResult add = Home.BeginInvoke((Action)(() => Click(spec, "jobAddButton")));
+            SpecJobWindow editor = Shown<SpecJobWindow>(add);
+            try
+            {
+                var info = OnUi(() => Field<Control>(editor, "specJobInfoPanel1"));
+                object regions = OnUi(() => Field<object>(editor, "specJobRegionsPanel1"));
+                object metrics = OnUi(() => Field<object>(editor, "specJobMetricsPanel1"));
+                var inks = OnUi(() => Field<telraLor.ChromaSpec.SpecJobInksTolerancesPanel>(editor, "specJobInksTolerancesPanel1"));
+                var page = OnUi(() => Field<Control>(editor, "specJobScoreCardPanel1"));
+                OnUi(() =>
+                {
+                    Field<TextBox>(info, "jobNameBox").Text = name;
+                    Click(info, "nextButton");
+                    ISOColors.GlobalIsoColors.LoadFiles();
+                    ColorBar bar = Db.CreateDefaultColorBar();
+                    bar.Name = name + " bar";
+                    bar.Patches[3] = new Patch(ISOColors.GlobalIsoColors.FindColorsForStandard("ISO 12647-2:2013 PC1").First(c => c.Name == "C+M+Y"));
+                    bar.Patches = new[] { new Patch(new ColorObject { Name = "Paper", ObjectType = ColorObjectType.Substrate }) }.Concat(bar.Patches).ToArray();
+                    bar.NumRowPatches = new[] { bar.NumPatchesAcross = bar.Patches.Length };
+                    Db.AddColorBar(bar);
+                });
+                IAsyncResult choose = Home.BeginInvoke((Action)(() => Click(regions, "addBarButton")));
+                SelectColorBarDlg bars = Shown<SelectColorBarDlg>(choose);
+                OnUi(() =>
+                {
+                    Field<DataGridView>(bars, "gridView").Rows.Cast<DataGridViewRow>().First(r => r.Cells.Cast<DataGridViewCell>().Any(c => (name + " bar").Equals(c.Value))).Selected = true;
+                    Field<RadioButton>(bars, "gearRadioButton").Checked = true;
+                    Click(bars, "nextButton");
+                    Click(bars, "selectButton");
+                });
+                choose.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(30));
+                string seen = OnUi(() =>
+                {
+                    Field<NumericUpDown>(regions, "stockWidthDial").Value = 500;
+                    Click(regions, "nextButton");
+                    foreach (string box in new[] { "substrateDECheckBox", "processSolidsDECheckBox", "grayBalanceDECheckBox" })
+                        Field<CheckBox>(metrics, box).Checked = true;
+                    Click(metrics, "nextButton");
+                    Field<ComboBox>(inks.InksPanel, "stdYearComboBox").SelectedIndex = 0;
+                    Click(inks, "nextButton");
+                    NumericUpDown[] dials = Field<Panel>(page, "scoresPanel").Controls.OfType<NumericUpDown>().ToArray();
+                    for (int i = 0; i < dials.Length; i++)
+                        dials[i].Value = i < 2 ? 30 : 40;
+                    return string.Join(",", Field<Panel>(page, "scoresPanel").Controls.Cast<Control>().Select(c => c is NumericUpDown d ? d.Value.ToString("F0") : c.Text))
+                        + "|" + Field<Label>(page, "totalValue").Text + " " + Field<Button>(page, "saveButton").Enabled;
+                });
+                OnUi(() => Click(page, "saveButton"));
+                bool closed = add.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(30)) && !OnUi(() => editor.Visible);
+                return string.Join("|", seen, closed, MessageBoxes, !closed ? "" : OnUi(() =>
+                {
+                    ScoreWeight weights = Template(name).ScoreWeights;
+                    return $"{weights.DeltaE_Substrates:F0} {weights.Process_DeltaE_Solids:F0} {weights.GB_DE_100CMY:F0}";
+                }));
+            }
+            finally
+            {
+                OnUi(() =>
+                {
+                    if (editor.Visible) editor.DialogResult = DialogResult.Cancel;
+                });
+                add.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(30));
+                OnUi(() => HomeWin.GotoHome(spec));
+            }
+        }
     }
 
     [Collection("RunningProgram")]
@@ -273,6 +357,26 @@ namespace telraLor.Tests
             {
                 Assert.EndsWith("|Substrate,dE,50,Solids (Process),dE,20|70% False|False||True 70% False",
                     _p.Call<ScoreCardSide>("MakeTemplate", "Scored label", 50.0, 20.0, 70.0, false, true));
+            }
+            finally
+            {
+                _p.Call<ScoreCardSide>("ScoreCards", cards);
+            }
+        }
+
+        [Fact]
+        public void TheScoreCardStepWeighsAdminsGrayBalanceCardAndTheRunScoresIt()
+        {
+            string cards = _p.Call<ScoreCardSide>("ScoreCards", new object[] { null }) + "," + _p.Call<ScoreCardSide>("GrayScoreCard");
+            try
+            {
+                // The step lists the gray card with the Substrate and Solids cards; 30/30/40 is stored.
+                Assert.Equal("Substrate,dE,30,Solids (Process),dE,30,Gray Balance,Gray Balance ∆E 100% CMY,40|100% True|True||30 30 40",
+                    _p.Call<ScoreCardSide>("MakeGrayTemplate", "Gray run"));
+                // The run's score card scores the gray (flat 30 % against ISO's C+M+Y: ΔE 35.16, past 20: score 0).
+                Assert.Equal("True|Patch,Metric,Value,Score,Weight,Weighted Score|Substrate dE 4.24 100.0 30% 30.0;Solids (Process) dE 51.47 48.5 30% 14.6;"
+                    + "Gray Balance Gray Balance ∆E 100% CMY 35.16 0.0 40% 0.0|44.6|44.6 True|0 True|",
+                    _p.Call<ScoreCardSide>("RunTemplate", "Gray run", StartSide.ClosedPort()));
             }
             finally
             {

@@ -575,6 +575,41 @@ namespace telraLor.Tests
                 return rows.Any(r => (string)r.Cells[1].Value == template) + "|" + string.Join(",", rows.Where(r => (string)r.Cells[5].Value != "0").Select(r => r.Cells[1].Value));
             });
         }
+
+        /// <summary>
+        /// The editor opened by Add and cancelled, then by Edit of the template and cancelled:
+        /// "Add opened it centred over Spec, moved inside the screen's working area|Edit opened it
+        /// at the same place|it lay whole on the screen".
+        /// </summary>
+        public string EditorPlaces(string template)
+        {
+            try
+            {
+                var spec = (SpecWindow)OpenModule("Spec");
+                System.Drawing.Rectangle Opened(string button)
+                {
+                    SpecJobWindow editor = Open<SpecJobWindow>(spec, button);
+                    System.Drawing.Rectangle bounds = OnUi(() => editor.Bounds);
+                    OnUi(() => editor.DialogResult = DialogResult.Cancel);
+                    Closed(editor);
+                    return bounds;
+                }
+                System.Drawing.Rectangle added = Opened("jobAddButton");
+                OnUi(() => List(spec).Rows.Cast<DataGridViewRow>().First(r => template.Equals(r.Cells[(int)JobListGrid.JobColumn.name].Value)).Selected = true);
+                System.Drawing.Rectangle edited = Opened("jobEditButton");
+                return OnUi(() =>
+                {
+                    System.Drawing.Rectangle area = Screen.FromControl(spec).WorkingArea;
+                    int x = spec.Left + (spec.Width - added.Width) / 2, y = spec.Top + (spec.Height - added.Height) / 2;
+                    var centred = new System.Drawing.Point(Math.Max(area.Left, Math.Min(x, area.Right - added.Width)), Math.Max(area.Top, Math.Min(y, area.Bottom - added.Height)));
+                    return $"{added.Location == centred}|{edited == added}|{area.Contains(added)}";
+                });
+            }
+            finally
+            {
+                Leave();
+            }
+        }
     }
 
     [Collection("RunningProgram")]
@@ -740,6 +775,14 @@ namespace telraLor.Tests
             Assert.Equal("", _p.Call<PressRunSide>("Measure", 1.0, true));
             _p.Call<PressRunSide>("SaveAndClose");
             Assert.Equal("True|", _p.Call<SpecSide>("ListedWithScans", "Spec run template"));
+        }
+
+        [Fact]
+        public void TheEditorOpensCentredOverSpecEachTime()
+        {
+            // Spec is smaller than the editor, so centred over it the editor is moved inside the screen.
+            _p.Call<SpecSide>("StoreTemplates", "Placed run");
+            Assert.Equal("True|True|True", _p.Call<SpecSide>("EditorPlaces", "Placed run"));
         }
     }
 }
