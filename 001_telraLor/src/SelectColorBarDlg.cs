@@ -346,6 +346,7 @@ namespace telraLor
             colorBarEditor.Left = this.Left;
             colorBarEditor.Top = this.Top;
             colorBarEditor.ColorBar = ChromaDatabase.GlobalChromaDatabase.CreateDefaultColorBar();
+            colorBarEditor.LoadReportingMetricsFromAdmin(ChromaDatabase.GlobalChromaDatabase);
 
             Hide();
             // The list is reloaded before selecting the new bar by Id. If the new bar fails the

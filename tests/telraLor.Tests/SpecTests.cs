@@ -575,6 +575,90 @@ namespace telraLor.Tests
                 return rows.Any(r => (string)r.Cells[1].Value == template) + "|" + string.Join(",", rows.Where(r => (string)r.Cells[5].Value != "0").Select(r => r.Cells[1].Value));
             });
         }
+
+        /// <summary>
+        /// As MakeTemplateWithout, where only the channel boxes that Select Color Bar's channels
+        /// page shows whole are unticked, as a user can: "channels shown~" then MakeTemplate's answer.
+        /// </summary>
+        public string MakeTemplateUntickingShown(string name, string channels)
+        {
+            string shown = null;
+            string made = makeTemplate(name, null, regions =>
+            {
+                OnUi(() => Db.AddColorBar(PaperAndSolids(name + " bar")));
+                SelectColorBarDlg bars = Open<SelectColorBarDlg>(regions, "addBarButton");
+                OnUi(() =>
+                {
+                    Field<DataGridView>(bars, "gridView").Rows.Cast<DataGridViewRow>().First(r => r.Cells.Cast<DataGridViewCell>().Any(c => (name + " bar").Equals(c.Value))).Selected = true;
+                    Click(bars, "nextButton");
+                    CheckBox[] seen = Field<Panel>(bars, "colorsPanel").Controls.OfType<CheckBox>().Where(shownWhole).ToArray();
+                    shown = string.Join(",", seen.Select(c => c.Text));
+                    foreach (CheckBox channel in seen.Where(c => channels.Split(',').Contains(c.Text)))
+                        channel.Checked = false;
+                    Click(bars, "selectButton");
+                });
+                Closed(bars);
+            }, toInksAndSave(fillAtRunTime));
+            return shown + "~" + made;
+        }
+
+        /// <summary>Visible, and lying whole inside its parent's client area, and its parent so up to the form.</summary>
+        private static bool shownWhole(Control c) => c.Parent == null || c.Visible && c.Parent.ClientRectangle.Contains(c.Bounds) && shownWhole(c.Parent);
+
+        /// <summary>
+        /// With Admin's preferences preferring gray balance ΔE, and locking it (else preferring
+        /// neither gray metric), the colour bar editor opened with Add on a new template's bar
+        /// list, the CMY gray swatch added: "gray choice|gray balance ΔE ticked|G7 ticked|gray
+        /// choice enabled".
+        /// </summary>
+        public string NewBarGrayMetric(bool grayBalance)
+        {
+            GlobalPreference prefs = OnUi(() => Db.GetGlobalPreference(false, false));
+            bool[] was = { prefs.AllowGrayBalanceDE, prefs.AllowG7DLCh, prefs.AllowGrayBalanceLocked };
+            try
+            {
+                OnUi(() =>
+                {
+                    prefs.AllowGrayBalanceDE = prefs.AllowGrayBalanceLocked = grayBalance;
+                    prefs.AllowG7DLCh = false;
+                    Db.UpdateGlobalPreference(prefs);
+                });
+                var spec = (SpecWindow)OpenModule("Spec");
+                SpecJobWindow editor = Open<SpecJobWindow>(spec, "jobAddButton");
+                object regions = OnUi(() =>
+                {
+                    var info = Field<SpecJobInfoPanel>(editor, "specJobInfoPanel1");
+                    Field<TextBox>(info, "jobNameBox").Text = "Gray";
+                    Click(info, "nextButton");
+                    return Field<object>(editor, "specJobRegionsPanel1");
+                });
+                SelectColorBarDlg bars = Open<SelectColorBarDlg>(regions, "addBarButton");
+                SpecJobColorBarDlg barEditor = Open<SpecJobColorBarDlg>(bars, "addButton");
+                string gray = OnUi(() =>
+                {
+                    DoubleClick(barEditor, "CMY_swatch");
+                    return string.Join("|", Field<ComboBox>(barEditor, "grayComboBox").Text, Field<CheckBox>(barEditor, "grayBalanceDECheckBox").Checked,
+                        Field<CheckBox>(barEditor, "g7LCHCheckBox").Checked, Field<ComboBox>(barEditor, "grayComboBox").Enabled);
+                });
+                OnUi(() => Click(barEditor, "cancelButton"));
+                Closed(barEditor);
+                OnUi(() => Click(bars, "cancelButton"));
+                Closed(bars);
+                return gray;
+            }
+            finally
+            {
+                Leave();
+                OnUi(() =>
+                {
+                    GlobalPreference now = Db.GetGlobalPreference(false, false);
+                    now.AllowGrayBalanceDE = was[0];
+                    now.AllowG7DLCh = was[1];
+                    now.AllowGrayBalanceLocked = was[2];
+                    Db.UpdateGlobalPreference(now);
+                });
+            }
+        }
     }
 
     [Collection("RunningProgram")]
@@ -740,6 +824,22 @@ namespace telraLor.Tests
             Assert.Equal("", _p.Call<PressRunSide>("Measure", 1.0, true));
             _p.Call<PressRunSide>("SaveAndClose");
             Assert.Equal("True|", _p.Call<SpecSide>("ListedWithScans", "Spec run template"));
+        }
+
+        [Fact]
+        public void TheChannelsPageShowsEachChannelOfAFourChannelBar()
+        {
+            // Cyan's and yellow's patches become blanks; black, magenta and the paper stay.
+            Assert.Equal("K,C,M,Y~Default|substrateRow,solidsRow|True||No cyan yellow run;5|3|False|True|Default",
+                _p.Call<SpecSide>("MakeTemplateUntickingShown", "No cyan yellow run", "C,Y"));
+        }
+
+        [Fact]
+        public void ANewBarsGrayMetricFollowsAdminsPreference()
+        {
+            // Gray balance ΔE preferred and locked: chosen, and its choice cannot be changed; else G7.
+            Assert.Equal("∆E Gray Balance|True|False|False", _p.Call<SpecSide>("NewBarGrayMetric", true));
+            Assert.Equal("∆Ch Gray Balance|False|True|True", _p.Call<SpecSide>("NewBarGrayMetric", false));
         }
     }
 }
