@@ -438,7 +438,7 @@ namespace telraLor {
 		/// </summary>
 		private bool patchHasDensity(Patch patch) {
 			// Only G7 patches of colour type CMY lack density; every other patch has one.
-			if (patch.PatchType == PatchType.PATCH_TYPE_G7) {
+			if (patch.PatchType == PatchType.PATCH_TYPE_GRAYBAL) {
 				if (patch.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.CMY) return false;
 			}
 			return true;
@@ -458,7 +458,7 @@ namespace telraLor {
 			if (patch.PatchType == PatchType.PATCH_TYPE_TINTS) {
 				// The dot percent is truncated, not rounded. For example, 49.6 shows as "49% K".
 				return string.Format("{0:D}% K", (int)(patch.ColorObject.GetDotPercent()));
-			} else if (patch.PatchType == PatchType.PATCH_TYPE_G7) {
+			} else if (patch.PatchType == PatchType.PATCH_TYPE_GRAYBAL) {
 				if (patch.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.CMY25) {
 					return "25% CMY (HC)";
 				} else if (patch.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.CMY50) {
@@ -466,7 +466,7 @@ namespace telraLor {
 				} else if (patch.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.CMY75) {
 					return "75% CMY (SC)";
 				} else {
-					// Any spot type other than CMY25 to CMY75 is labeled 100% CMY.
+					// Any gray balance type other than CMY25 to CMY75 is labeled 100% CMY.
 					return "100% CMY";
 				}
 			}
@@ -555,11 +555,11 @@ namespace telraLor {
         }
 
 		/// <summary>
-		/// Selects every spot-color patch, plus gray-type K tints at exactly 25, 50 or 75 percent.
+		/// Selects every gray balance (CMY) patch, plus gray-type K tints at exactly 25, 50 or 75 percent.
 		/// The exact comparison means a tint reported as 49.9 is left out.
 		/// </summary>
 		private bool isPatchForG7(Patch patch) {
-			if (patch.PatchType == PatchType.PATCH_TYPE_G7) return true;
+			if (patch.PatchType == PatchType.PATCH_TYPE_GRAYBAL) return true;
 			else if (patch.PatchType == PatchType.PATCH_TYPE_TINTS &&
 					patch.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.K) {
 				double percent = patch.ColorObject.GetDotPercent();
@@ -963,7 +963,7 @@ namespace telraLor {
         }
 
         /// <summary>
-        /// Same averaging as the K loader, over all spot-color patches with the CMY tolerance. It
+        /// Same averaging as the K loader, over all gray balance patches with the CMY tolerance. It
         /// returns null when there is no CMY tolerance, where the K and gray balance loaders return
         /// an AvgMax with null values.
         /// </summary>
@@ -988,7 +988,7 @@ namespace telraLor {
                     if (matchPatch > job.ColorBar.Patches.Length - 1) {
                         break;
                     }
-                    if (job.ColorBar.Patches[matchPatch].PatchType != PatchType.PATCH_TYPE_G7)
+                    if (job.ColorBar.Patches[matchPatch].PatchType != PatchType.PATCH_TYPE_GRAYBAL)
                         continue;
                     ColorObject standard = job.FindStandardForPatch(job.ColorBar.Patches[matchPatch]);
                     if (standard == null) continue;
@@ -1055,7 +1055,7 @@ namespace telraLor {
         }
 
         /// <summary>
-        /// Gray balance counterpart of the NPDC loaders: weighted a*b* distance of the spot-color
+        /// Gray balance counterpart of the NPDC loaders: weighted a*b* distance of the gray balance
         /// patches, averaged over production scans.
         /// </summary>
         private static AvgMax loadGrayBalAverageTableFromProdScans(Job job, DataGridView grayBalGridView) {
@@ -1078,7 +1078,7 @@ namespace telraLor {
                     if (matchPatch > job.ColorBar.Patches.Length - 1) {
                         break;
                     }
-                    if (job.ColorBar.Patches[matchPatch].PatchType != PatchType.PATCH_TYPE_G7)
+                    if (job.ColorBar.Patches[matchPatch].PatchType != PatchType.PATCH_TYPE_GRAYBAL)
                         continue;
                     ColorObject standard = job.FindStandardForPatch(job.ColorBar.Patches[matchPatch]);
                     if (standard == null) continue;
@@ -1283,7 +1283,7 @@ namespace telraLor {
 		}
 
 		/// <summary>
-		/// Gray balance summary for one scan: weighted a*b* distance over spot-color patches,
+		/// Gray balance summary for one scan: weighted a*b* distance over gray balance patches,
 		/// compared with the CMY tolerances. Static so it can fill another panel's grid, or none
 		/// when the grid is null.
 		/// </summary>
@@ -1303,7 +1303,7 @@ namespace telraLor {
 				if (matchPatch > job.ColorBar.Patches.Length - 1) {
 					break;
 				}
-				if (job.ColorBar.Patches[matchPatch].PatchType != PatchType.PATCH_TYPE_G7)
+				if (job.ColorBar.Patches[matchPatch].PatchType != PatchType.PATCH_TYPE_GRAYBAL)
 					continue;
 				ColorObject standard = job.FindStandardForPatch(job.ColorBar.Patches[matchPatch]);
 				if (standard == null) continue;
@@ -1363,7 +1363,7 @@ namespace telraLor {
 		}
 
 		/// <summary>
-		/// CMY rows of the NPDC table for one scan, using weighted L* differences of the spot-color
+		/// CMY rows of the NPDC table for one scan, using weighted L* differences of the gray balance
 		/// patches. Returns null when there is no CMY tolerance.
 		/// </summary>
 		public static AvgMax loadCMYRowsOfNPDCTableFromScan(Job job, int scanIndex, DataGridView npdcGridView = null) {
@@ -1382,7 +1382,7 @@ namespace telraLor {
 				if (matchPatch > job.ColorBar.Patches.Length - 1) {
 					break;
 				}
-				if (job.ColorBar.Patches[matchPatch].PatchType != PatchType.PATCH_TYPE_G7)
+				if (job.ColorBar.Patches[matchPatch].PatchType != PatchType.PATCH_TYPE_GRAYBAL)
 					continue;
 				ColorObject standard = job.FindStandardForPatch(job.ColorBar.Patches[matchPatch]);
 				if (standard == null) continue;

@@ -116,7 +116,9 @@ namespace telraLor
                     var measure = job.FindMeasuredColorForStandard(standard, scanIndex, validPatches);
                     if (measure == null) continue;
                     double[] lab2 = measure.GetLab().Select(v => System.Math.Round(v, 2)).ToArray();
-                    double deltaE = System.Math.Round(Zalterix.Object.ColorLib.DeltaE(lab1, lab2, job.GetProcessDeltaEFormula(), job.GetProcessDeltaEFormulaLCHFactors(job.GetProcessDeltaEFormula())), 2);
+                    // A gray balance standard takes the job's G7 formula, as the Grays table does.
+                    double deltaE = System.Math.Round(standard.IsGrayBalance ? Zalterix.Object.ColorLib.DeltaE(lab1, lab2, job.G7DeltaEFormula, job.GetG7DeltaEFormulaLCHFactors())
+                        : Zalterix.Object.ColorLib.DeltaE(lab1, lab2, job.GetProcessDeltaEFormula(), job.GetProcessDeltaEFormulaLCHFactors(job.GetProcessDeltaEFormula())), 2);
                     graph.setBar(scanIndex, deltaE, standard.GetColor(), (scanIndex + 1).ToString(), string.Format("∆E: {0:F2}\nScan: {1:D}", deltaE, scanIndex + 1));
                     if (deltaE > maxDeltaE)
                         status = TriStatus.fail;

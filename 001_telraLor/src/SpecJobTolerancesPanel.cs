@@ -98,7 +98,9 @@ namespace telraLor
         /// The job's tolerances, then one for each standard that has none: its Delta E with the
         /// job's formula for the standard (spot, G7 for gray balance, else process), and beside it
         /// the density of a solid, the trap of an overprint, or a solid's TVI at each tint of it
-        /// on the colour bar. A substrate takes Admin's Delta E or its L*, a*, b* limits.
+        /// on the colour bar. A substrate takes Admin's Delta E or its L*, a*, b* limits. A G7
+        /// template (G7 ΔL/ΔCh) without them takes Admin's G7 CMY and K limits, as ObjectConverter
+        /// builds them from a job's G7_CMY and G7_K tolerances.
         /// </summary>
         private Tolerance[] withStandardTolerances(Job job)
         {
@@ -129,6 +131,11 @@ namespace telraLor
                         tolerances.Add(new Tolerance(type, std.Name, dot, std.GetDeltaTVI(dot) > 0 ? std.GetDeltaTVI(dot) : admin.DeltaTVIForDotPercent((int)dot)));
                 }
             }
+            Func<double[], ColorDifferenceValueType[], Tolerance> g7 = (limits, kinds) => new Tolerance { ColorObject = { ColorDifferenceValues = kinds.Select((k, i) => new ColorDifferenceValue(ColorCMYKPlusN.ColorType.Undefined, "", k, limits[i])).ToArray() } };
+            if (job.AllowG7DLCh && job.FindToleranceForG7CMY() == null)
+                tolerances.Add(g7(new[] { admin.G7_CMYAvgDCH, admin.G7_CMYMaxDCH, admin.G7_CMYAvgDL, admin.G7_CMYMaxDL }, new[] { ColorDifferenceValueType.AvgDeltaCH, ColorDifferenceValueType.MaxDeltaCH, ColorDifferenceValueType.AvgDeltaL, ColorDifferenceValueType.MaxDeltaL }));
+            if (job.AllowG7DLCh && job.FindToleranceForG7K() == null)
+                tolerances.Add(g7(new[] { admin.G7_KAvgDL, admin.G7_KMaxDL }, new[] { ColorDifferenceValueType.AvgDeltaL, ColorDifferenceValueType.MaxDeltaL }));
             return tolerances.ToArray();
         }
 

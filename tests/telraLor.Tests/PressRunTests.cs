@@ -394,6 +394,61 @@ namespace telraLor.Tests
                 })) + "|" + MessageBoxes;
             }
         });
+
+        /// <summary>Runs the stored template from the Press list and opens the Measure tab: the message boxes.</summary>
+        public string StartTemplate(string name, int port)
+        {
+            ClearMessageBoxes();
+            OnUi(() => PressSide.OmniSimPort(port));
+            Form press = OpenModule("Press");
+            OnUi(() =>
+            {
+                PressSide.RunFromList(press, name);
+                Label tab = Field<Label>(Run, "measureTab");
+                typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(tab, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+                typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(tab, new object[] { EventArgs.Empty });
+            });
+            return MessageBoxes;
+        }
+
+        /// <summary>
+        /// Measures a scan of a bar that holds its paper (a G7 bar): flat reflectances for its
+        /// patches in the bar's order (comma between), each scaled by factor: the message boxes.
+        /// </summary>
+        public string MeasureBar(string reflectances, double factor)
+        {
+            int port = PressSide.OmniSimPort(0);
+            using (var omniSim = new WebClient())
+            {
+                if (!PressSide.s_omniSimConnected) PressSide.s_omniSimConnected = omniSim.DownloadString($"http://localhost:{port}/connect") != null;
+                foreach (double reflectance in reflectances.Split(',').Select(r => double.Parse(r, CultureInfo.InvariantCulture)))
+                    omniSim.DownloadString($"http://localhost:{port}/send/m0?ref31=" + string.Join(",", Enumerable.Repeat((reflectance * factor).ToString(CultureInfo.InvariantCulture), 31)));
+            }
+            return MessageBoxes;
+        }
+
+        /// <summary>
+        /// Scan (0-based) chosen in the scans box: the G7 tab's Table, its patch rows (name, Ref
+        /// L*a*b*, Mea L*a*b*, ΔL, ΔCh; ";" between), "|", its gray balance rows and "|" its
+        /// NPDC rows (title Ref Mea); after "#" those summary rows of the Dash tab's first cell
+        /// set to G7 Table (it hides the patch rows).
+        /// </summary>
+        public string G7Table(int scan) => OnUi(() =>
+        {
+            var tabControl = Field<TabControl>(Panel, "tabControl2");
+            tabControl.SelectedTab = tabControl.TabPages["dashPage"];
+            Field<ComboBox>(Panel, "scansComboBox").SelectedIndex = scan;
+            Control cell = Field<DashboardCell[]>(Field<Control>(Panel, "dashboardPanel1"), "m_cells")[0];
+            var box = Field<ComboBox>(cell, "comboBox1");
+            box.SelectedIndex = box.Items.Cast<object>().ToList().FindIndex(i => Field<string>(i, "header") == DashboardCell.G7 && Field<string>(i, "title") == DashboardCell.TABLE);
+            Func<Control, string, int[], string> rows = (table, grid, columns) => string.Join(";", Field<DataGridView>(table, grid).Rows.Cast<DataGridViewRow>().Where(r => r.Visible)
+                .Select(r => string.Join(" ", columns.Select(c => r.Cells[c].Value is double[] v ? v[0].ToString("F2") : r.Cells[c].Value))));
+            Func<Control, string> summary = table => rows(table, "grayBalGridView", new[] { 0, 1, 2 }) + "|" + rows(table, "npdcGridView", new[] { 0, 1, 2 });
+            string dash = summary(Field<Control>(cell, "m_graphControl"));
+            Control tab = view("g7Page", "g7TabControl1", "Table", "g7TablePanel1");
+            return rows(tab, "g7GridView", new[] { 1, 3, 5, 7, 8 }) + "|" + summary(tab) + "#" + dash;
+        });
     }
 
     [Collection("RunningProgram")]
@@ -567,7 +622,7 @@ namespace telraLor.Tests
         [Fact]
         public void ADashboardCellOffersTheGrayBalanceViewsAndEachShowsTheShownScansGrays()
         {
-            // The bar's gray (C+M+Y) reads 25 %, then 0.9 times (ΔL 34.07, 31.55); each entry of
+            // The bar's gray (C+M+Y) reads 25 %, then 0.9 times (ΔE 29.98, 27.28); each entry of
             // the Gray Balance section shows the shown scan as the Grays tab does (the box offered
             // the section only for a patch without a colour object, never for a gray).
             run("Run dash grays");
@@ -575,7 +630,7 @@ namespace telraLor.Tests
             Assert.Equal("", _p.Call<PressRunSide>("Measure", 0.9, false));
             string first = _p.Call<PressRunSide>("DashGrays", 0), second = _p.Call<PressRunSide>("DashGrays", 1);
             _p.Call<PressRunSide>("SaveAndClose");
-            const string trend = "|∆E: C+M+Y: 34.07 31.55", scan1 = "100%CMY 29.98|100%CMY +40 -40" + trend, scan2 = "100%CMY 27.28|100%CMY +37 -37" + trend;
+            const string trend = "|∆E: C+M+Y: 29.98 27.28", scan1 = "100%CMY 29.98|100%CMY +40 -40" + trend, scan2 = "100%CMY 27.28|100%CMY +37 -37" + trend;
             Assert.Equal("Table,∆Lab,∆E Trend|" + scan1 + "#" + scan1, first);
             Assert.Equal("Table,∆Lab,∆E Trend|" + scan2 + "#" + scan2, second);
         }
@@ -617,6 +672,45 @@ namespace telraLor.Tests
             string painted = _p.Call<PressRunSide>("SelectedSolidsRowPainted");
             _p.Call<PressRunSide>("SaveAndClose");
             Assert.Equal("100% C:316AC5,316AC5,316AC5,316AC5|", painted);
+        }
+
+        [Fact]
+        public void AG7RunsTableListsItsG7PatchesWithTheShownScansMeasuredValues()
+        {
+            // A G7 template made in Spec (paper, HC, HR, SC and CMY added to the process solids,
+            // G7 ∆L/∆Ch, GRACoL2006 Coated1) takes Admin's G7 limits (avg 1.50, max 3.00); the
+            // grays read 50, 25, 9 and 4 %, then 0.9 times. The Table listed no patch and left the
+            // summary's Ref and Mea empty, on the G7 tab and in a Dash cell. (ColorDrive, which
+            // checks a template as it is saved, stays off.)
+            _p.Call<SpecSide>("ColorDriveOff");
+            Assert.Equal("Default|substrateRow,solidsRow,grayBalanceRow|True||G7 table run;9|9|False|True|Default", _p.Call<SpecSide>("MakeG7Template", "G7 table run"));
+            Assert.Equal("", _p.Call<PressRunSide>("StartTemplate", "G7 table run", StartSide.ClosedPort()));
+            const string bar = "0.05,0.5,0.4,0.3,0.9,0.5,0.25,0.09,0.04";
+            Assert.Equal("", _p.Call<PressRunSide>("MeasureBar", bar, 1.0));
+            Assert.Equal("", _p.Call<PressRunSide>("Save"));
+            Assert.Equal("", _p.Call<PressRunSide>("MeasureBar", bar, 0.9));
+            string first = _p.Call<PressRunSide>("G7Table", 0), second = _p.Call<PressRunSide>("G7Table", 1);
+            _p.Call<PressRunSide>("SaveAndClose");
+            const string dCh = "Avg Weighted dCh 1.50 0.65;Max Weighted dCh 3.00 1.50|";
+            string summary1 = dCh + "CMY Avg Weighted dL 1.50 0.45;CMY Max Weighted dL 3.00 0.93", summary2 = dCh + "CMY Avg Weighted dL 1.50 1.81;CMY Max Weighted dL 3.00 4.11";
+            Assert.Equal("25% CMY (HC) 77.00 0.00 -1.50 76.07 0.00 0.00 0.93 1.50;50% CMY (HR) 57.00 0.00 -0.90 57.07 0.00 0.00 0.07 0.90;" +
+                "75% CMY (SC) 35.00 0.00 -0.30 35.98 0.00 0.00 0.98 0.30;100% CMY 23.00 0.00 0.00 23.67 0.00 0.00 0.67 0.00|" + summary1 + "#" + summary1, first);
+            Assert.Equal("25% CMY (HC) 77.00 0.00 -1.50 72.89 0.00 0.00 4.11 1.50;50% CMY (HR) 57.00 0.00 -0.90 54.55 0.00 0.00 2.45 0.90;" +
+                "75% CMY (SC) 35.00 0.00 -0.30 34.19 0.00 0.00 0.81 0.30;100% CMY 23.00 0.00 0.00 22.30 0.00 0.00 0.70 0.00|" + summary2 + "#" + summary2, second);
+        }
+
+        [Fact]
+        public void TheGraysDeltaETrendShowsTheGraysTablesDeltaEOfEachScan()
+        {
+            // The gray (C+M+Y) reads 25 %, then 0.9 times; the Table rates it with the job's G7
+            // formula, the trend took the process formula (34.07, 31.55).
+            run("Run grays trend");
+            Assert.Equal("", _p.Call<PressRunSide>("Save"));
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 0.9, false));
+            string[] first = _p.Call<PressRunSide>("DashGrays", 0).Split('#')[1].Split('|'), second = _p.Call<PressRunSide>("DashGrays", 1).Split('#')[1].Split('|');
+            _p.Call<PressRunSide>("SaveAndClose");
+            Assert.Equal("100%CMY 29.98|∆E: C+M+Y: 29.98 27.28", first[0] + "|" + first[2]);
+            Assert.Equal("100%CMY 27.28|∆E: C+M+Y: 29.98 27.28", second[0] + "|" + second[2]);
         }
     }
 }

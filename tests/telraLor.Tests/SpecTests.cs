@@ -575,6 +575,47 @@ namespace telraLor.Tests
                 return rows.Any(r => (string)r.Cells[1].Value == template) + "|" + string.Join(",", rows.Where(r => (string)r.Cells[5].Value != "0").Select(r => r.Cells[1].Value));
             });
         }
+
+        /// <summary>
+        /// A G7 template: a new bar (the colour bar editor's stock process solids with paper, HC,
+        /// HR, SC and CMY double-clicked into a row of 9), G7 ΔL/ΔCh ticked on the metrics step,
+        /// the inks step's standard Idealliance G7 / GRACoL2006 Coated1: MakeTemplate's answer.
+        /// </summary>
+        public string MakeG7Template(string name) => makeTemplate(name, null, regions =>
+        {
+            SelectColorBarDlg bars = Open<SelectColorBarDlg>(regions, "addBarButton");
+            SpecJobColorBarDlg barEditor = Open<SpecJobColorBarDlg>(bars, "addButton");
+            OnUi(() =>
+            {
+                Field<NumericUpDown>(barEditor, "patchesPerRowDial").Value = 9;
+                foreach (string swatch in new[] { "PAP_swatch", "HC_swatch", "HR_swatch", "SC_swatch", "CMY_swatch" })
+                    DoubleClick(barEditor, swatch);
+            });
+            SaveColorBarDlg save = Open<SaveColorBarDlg>(barEditor, "saveButton");
+            OnUi(() =>
+            {
+                save.SelectedName = name + " bar";
+                Click(save, "okButton");
+            });
+            Closed(save);
+            Closed(barEditor);
+            OnUi(() =>
+            {
+                Field<RadioButton>(bars, "gearRadioButton").Checked = true;
+                Click(bars, "nextButton");
+                Click(bars, "selectButton");
+            });
+            Closed(bars);
+        }, toInksAndSave(inks =>
+        {
+            Field<ComboBox>(inks.InksPanel, "stdYearComboBox").SelectedItem = "Idealliance G7";
+            Field<ComboBox>(inks.InksPanel, "stdBackerComboBox").SelectedItem = "GRACoL2006 Coated1";
+            return "";
+        }, metrics =>
+        {
+            Field<CheckBox>(metrics, "g7LCHCheckBox").Checked = true;
+            return "";
+        }));
     }
 
     [Collection("RunningProgram")]
