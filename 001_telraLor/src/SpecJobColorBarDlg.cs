@@ -714,7 +714,7 @@ namespace telraLor {
             }
             else {
                 colorBar.ReportMetrics.AllowGrayBalanceDE = false;
-                colorBar.ReportMetrics.AllowG7DLCh = colorBar.HasPatchType( PatchType.PATCH_TYPE_G7 ) && g7LCHCheckBox.Checked;
+                colorBar.ReportMetrics.AllowG7DLCh = colorBar.HasPatchType( PatchType.PATCH_TYPE_GRAYBAL ) && g7LCHCheckBox.Checked;
             }
         }
         /// <summary>

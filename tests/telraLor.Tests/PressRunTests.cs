@@ -684,6 +684,8 @@ namespace telraLor.Tests
             // checks a template as it is saved, stays off.)
             _p.Call<SpecSide>("ColorDriveOff");
             Assert.Equal("Default|substrateRow,solidsRow,grayBalanceRow|True||G7 table run;9|9|False|True|Default", _p.Call<SpecSide>("MakeG7Template", "G7 table run"));
+            // The bar saved with its gray choice on G7 keeps G7 ∆L/∆Ch.
+            Assert.Equal("True", _p.Call<SpecSide>("StoredBarAllowsG7", "G7 table run bar"));
             Assert.Equal("", _p.Call<PressRunSide>("StartTemplate", "G7 table run", StartSide.ClosedPort()));
             const string bar = "0.05,0.5,0.4,0.3,0.9,0.5,0.25,0.09,0.04";
             Assert.Equal("", _p.Call<PressRunSide>("MeasureBar", bar, 1.0));

@@ -735,6 +735,9 @@ namespace telraLor.Tests
             Field<CheckBox>(metrics, "g7LCHCheckBox").Checked = true;
             return "";
         }));
+
+        /// <summary>Whether the stored colour bar of that name allows G7 ∆L/∆Ch.</summary>
+        public string StoredBarAllowsG7(string bar) => OnUi(() => { Db.LoadColorBarList(); return Db.FindColorBarByNameInLocalList(bar).ReportMetrics.AllowG7DLCh.ToString(); });
     }
 
     [Collection("RunningProgram")]
