@@ -351,7 +351,7 @@ namespace telraLor
             Hide();
             // The list is reloaded before selecting the new bar by Id. If the new bar fails the
             // patch-size filter, no row is selected.
-            if (colorBarEditor.ShowDialog() == DialogResult.OK)
+            if (colorBarEditor.ShowDialog(this) == DialogResult.OK)
             {
                 LoadFromAdmin(ChromaDatabase.GlobalChromaDatabase);
                 ColorBar = colorBarEditor.ColorBar;
@@ -458,7 +458,7 @@ namespace telraLor
                 Cursor = Cursors.Default;
                 waitDlg.Close();
                 Hide();
-                if (colorBarEditor.ShowDialog() == DialogResult.OK)
+                if (colorBarEditor.ShowDialog(this) == DialogResult.OK)
                 {
                     LoadFromAdmin(ChromaDatabase.GlobalChromaDatabase);
 

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace telraLor
@@ -60,6 +61,19 @@ namespace telraLor
             if (isNewBar)
                 Text = "New Color Bar";
             updateControls();
+        }
+
+        /// <summary>
+        /// Mono: Select Color Bar shows the editor with itself as owner (Mono places an ownerless
+        /// dialog by its cascade, 22 px further each time), and a CenterParent dialog is not kept
+        /// inside the screen's working area as Windows keeps it, so the editor, centred on the
+        /// smaller Select Color Bar, is moved in.
+        /// </summary>
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            Rectangle area = Screen.FromControl(this).WorkingArea;
+            Location = new Point(Math.Max(area.Left, Math.Min(Left, area.Right - Width)), Math.Max(area.Top, Math.Min(Top, area.Bottom - Height)));
         }
 
         /// <summary>The reporting-metric check boxes refresh the patch panel's report marks.</summary>

@@ -694,6 +694,61 @@ namespace telraLor.Tests
                 });
             }
         }
+
+        /// <summary>
+        /// On a new template's colour bar step, each cancelled: Bar Code Info opened twice, Select
+        /// Color Bar opened twice, and from its bar list the colour bar editor opened with Add three
+        /// times and with Edit of that bar: "each dialog opened at its first opening's place|each
+        /// whole on the screen|the first text the bar's row shows".
+        /// </summary>
+        public string DialogPlaces(string bar)
+        {
+            try
+            {
+                OnUi(() => Db.AddColorBar(PaperAndSolids(bar)));
+                var spec = (SpecWindow)OpenModule("Spec");
+                SpecJobWindow editor = Open<SpecJobWindow>(spec, "jobAddButton");
+                object regions = OnUi(() =>
+                {
+                    var info = Field<SpecJobInfoPanel>(editor, "specJobInfoPanel1");
+                    Field<TextBox>(info, "jobNameBox").Text = "Placed bars";
+                    Click(info, "nextButton");
+                    return Field<object>(editor, "specJobRegionsPanel1");
+                });
+                var places = new System.Collections.Generic.List<System.Drawing.Rectangle>();
+                T Opened<T>(object owner, string button) where T : Form
+                {
+                    T dialog = Open<T>(owner, button);
+                    places.Add(OnUi(() => dialog.Bounds));
+                    return dialog;
+                }
+                void Cancel(Form dialog)
+                {
+                    OnUi(() => dialog.DialogResult = DialogResult.Cancel);
+                    Closed(dialog);
+                }
+                Cancel(Opened<BarCodeInfoDlg>(regions, "addBarCodeButton"));
+                Cancel(Opened<BarCodeInfoDlg>(regions, "addBarCodeButton"));
+                Cancel(Opened<SelectColorBarDlg>(regions, "addBarButton"));
+                SelectColorBarDlg bars = Opened<SelectColorBarDlg>(regions, "addBarButton");
+                DataGridViewRow Row() => Field<DataGridView>(bars, "gridView").Rows.Cast<DataGridViewRow>().First(r => r.Cells.Cast<DataGridViewCell>().Any(c => bar.Equals(c.Value)));
+                foreach (string button in new[] { "addButton", "addButton", "addButton", "editButton" })
+                {
+                    OnUi(() => Row().Selected = true);
+                    Cancel(Opened<SpecJobColorBarDlg>(bars, button));
+                }
+                return OnUi(() =>
+                {
+                    System.Drawing.Rectangle area = Screen.FromControl(bars).WorkingArea;
+                    object shown = Row().Cells.Cast<DataGridViewCell>().First(c => c.Visible && c.FormattedValue is string).FormattedValue;
+                    return $"{places.GroupBy(p => p.Size).All(g => g.Distinct().Count() == 1)}|{places.All(area.Contains)}|{shown}";
+                });
+            }
+            finally
+            {
+                Leave();
+            }
+        }
     }
 
     [Collection("RunningProgram")]
@@ -883,6 +938,12 @@ namespace telraLor.Tests
             // Gray balance ΔE preferred and locked: chosen, and its choice cannot be changed; else G7.
             Assert.Equal("∆E Gray Balance|True|False|False", _p.Call<SpecSide>("NewBarGrayMetric", true));
             Assert.Equal("∆Ch Gray Balance|False|True|True", _p.Call<SpecSide>("NewBarGrayMetric", false));
+        }
+
+        [Fact]
+        public void TheBarDialogsOpenWholeOnTheScreenAtOnePlaceAndTheBarListNamesTheBar()
+        {
+            Assert.Equal("True|True|Placed bar", _p.Call<SpecSide>("DialogPlaces", "Placed bar"));
         }
     }
 }

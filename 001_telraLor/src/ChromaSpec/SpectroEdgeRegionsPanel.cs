@@ -249,7 +249,7 @@ namespace telraLor.ChromaSpec
             dlg.LoadFromAdmin(ChromaDatabase.GlobalChromaDatabase);
             this.Cursor = Cursors.Default;
 
-            if (dlg.ShowDialog() == DialogResult.OK)
+            if (dlg.ShowDialog(TopLevelControl) == DialogResult.OK)
             {
                 ColorBar colorBar = dlg.ColorBar;
 
@@ -944,7 +944,7 @@ namespace telraLor.ChromaSpec
             dlg.SelectColorBar(colorBar.Id);
             dlg.Side = barRgn.Side;
             this.Cursor = System.Windows.Forms.Cursors.Default;
-            if (dlg.ShowDialog() == DialogResult.OK)
+            if (dlg.ShowDialog(TopLevelControl) == DialogResult.OK)
             {
                 colorBar = dlg.ColorBar;
 
