@@ -1130,6 +1130,17 @@ namespace telraLor
             }
         }
 
+        /// <summary>
+        /// Moves the form inside its screen's working area. Mono does not keep a CenterParent
+        /// dialog there as Windows does, so the dialogs that can be centred past the screen's edge
+        /// call this once shown.
+        /// </summary>
+        public static void KeepInsideWorkingArea(Form form)
+        {
+            Rectangle area = Screen.FromControl(form).WorkingArea;
+            form.Location = new Point(Math.Max(area.Left, Math.Min(form.Left, area.Right - form.Width)), Math.Max(area.Top, Math.Min(form.Top, area.Bottom - form.Height)));
+        }
+
         public static void AdjustFormSizeToFillParentScreen(
             Form parent,
             Form form)

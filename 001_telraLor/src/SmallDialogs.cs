@@ -178,8 +178,7 @@ namespace telraLor
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);
-            Rectangle area = Screen.FromControl(this).WorkingArea;
-            Location = new Point(Math.Max(area.Left, Math.Min(Left, area.Right - Width)), Math.Max(area.Top, Math.Min(Top, area.Bottom - Height)));
+            GUITools.KeepInsideWorkingArea(this);
         }
 
         /// <summary>

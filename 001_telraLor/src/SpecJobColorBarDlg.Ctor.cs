@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace telraLor
@@ -72,8 +71,7 @@ namespace telraLor
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);
-            Rectangle area = Screen.FromControl(this).WorkingArea;
-            Location = new Point(Math.Max(area.Left, Math.Min(Left, area.Right - Width)), Math.Max(area.Top, Math.Min(Top, area.Bottom - Height)));
+            GUITools.KeepInsideWorkingArea(this);
         }
 
         /// <summary>The reporting-metric check boxes refresh the patch panel's report marks.</summary>
