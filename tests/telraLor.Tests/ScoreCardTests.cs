@@ -90,16 +90,7 @@ namespace telraLor.Tests
                     bar.NumRowPatches = new[] { bar.NumPatchesAcross = bar.Patches.Length };
                     Db.AddColorBar(bar);
                 });
-                IAsyncResult choose = Home.BeginInvoke((Action)(() => Click(regions, "addBarButton")));
-                SelectColorBarDlg bars = Shown<SelectColorBarDlg>(choose);
-                OnUi(() =>
-                {
-                    Field<DataGridView>(bars, "gridView").Rows.Cast<DataGridViewRow>().First(r => r.Cells.Cast<DataGridViewCell>().Any(c => (name + " bar").Equals(c.Value))).Selected = true;
-                    Field<RadioButton>(bars, "gearRadioButton").Checked = true;
-                    Click(bars, "nextButton");
-                    Click(bars, "selectButton");
-                });
-                choose.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(30));
+                chooseBar(regions, name + " bar");
                 string seen = OnUi(() =>
                 {
                     Field<NumericUpDown>(regions, "stockWidthDial").Value = 500;
@@ -207,6 +198,21 @@ namespace telraLor.Tests
             });
         }
 
+        /// <summary>Chooses the stored bar of that name with Add Bar in Select Color Bar, gear side.</summary>
+        private static void chooseBar(object regions, string bar)
+        {
+            IAsyncResult choose = Home.BeginInvoke((Action)(() => Click(regions, "addBarButton")));
+            SelectColorBarDlg bars = Shown<SelectColorBarDlg>(choose);
+            OnUi(() =>
+            {
+                Field<DataGridView>(bars, "gridView").Rows.Cast<DataGridViewRow>().First(r => r.Cells.Cast<DataGridViewCell>().Any(c => bar.Equals(c.Value))).Selected = true;
+                Field<RadioButton>(bars, "gearRadioButton").Checked = true;
+                Click(bars, "nextButton");
+                Click(bars, "selectButton");
+            });
+            choose.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(30));
+        }
+
         /// <summary>Adds Admin's Gray Balance ΔE 100% CMY score card (0 scores 100, 20 scores 0): its id.</summary>
         public string GrayScoreCard() => OnUi(() =>
         {
@@ -247,16 +253,7 @@ namespace telraLor.Tests
                     bar.NumRowPatches = new[] { bar.NumPatchesAcross = bar.Patches.Length };
                     Db.AddColorBar(bar);
                 });
-                IAsyncResult choose = Home.BeginInvoke((Action)(() => Click(regions, "addBarButton")));
-                SelectColorBarDlg bars = Shown<SelectColorBarDlg>(choose);
-                OnUi(() =>
-                {
-                    Field<DataGridView>(bars, "gridView").Rows.Cast<DataGridViewRow>().First(r => r.Cells.Cast<DataGridViewCell>().Any(c => (name + " bar").Equals(c.Value))).Selected = true;
-                    Field<RadioButton>(bars, "gearRadioButton").Checked = true;
-                    Click(bars, "nextButton");
-                    Click(bars, "selectButton");
-                });
-                choose.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(30));
+                chooseBar(regions, name + " bar");
                 string seen = OnUi(() =>
                 {
                     Field<NumericUpDown>(regions, "stockWidthDial").Value = 500;

@@ -181,15 +181,19 @@ namespace telraLor.Tests
             return " " + steps.Controls.OfType<Label>().Where(l => l.Name.StartsWith("title")).All(l => steps.ClientRectangle.Contains(l.Bounds));
         }));
 
-        private static Action<object> newBar(string name, bool mistake) => regions =>
+        /// <summary>
+        /// A new bar made in the colour bar editor: the swatches (else paper and a spot) double-clicked
+        /// into a row of that many patches, saved under the template's name, then chosen gear side.
+        /// </summary>
+        private static Action<object> newBar(string name, bool mistake, int perRow = 6, string[] swatches = null) => regions =>
         {
             SelectColorBarDlg bars = Open<SelectColorBarDlg>(regions, "addBarButton");
             SpecJobColorBarDlg barEditor = Open<SpecJobColorBarDlg>(bars, "addButton");
             OnUi(() =>
             {
-                Field<NumericUpDown>(barEditor, "patchesPerRowDial").Value = 6;
-                DoubleClick(barEditor, "PAP_swatch");
-                DoubleClick(barEditor, "spotSolid_swatch1");
+                Field<NumericUpDown>(barEditor, "patchesPerRowDial").Value = perRow;
+                foreach (string swatch in swatches ?? new[] { "PAP_swatch", "spotSolid_swatch1" })
+                    DoubleClick(barEditor, swatch);
                 if (!mistake)
                     return;
                 Field<NumericUpDown>(barEditor, "numRowsDial").Value = 2;
@@ -700,32 +704,7 @@ namespace telraLor.Tests
         /// HR, SC and CMY double-clicked into a row of 9), G7 ΔL/ΔCh ticked on the metrics step,
         /// the inks step's standard Idealliance G7 / GRACoL2006 Coated1: MakeTemplate's answer.
         /// </summary>
-        public string MakeG7Template(string name) => makeTemplate(name, null, regions =>
-        {
-            SelectColorBarDlg bars = Open<SelectColorBarDlg>(regions, "addBarButton");
-            SpecJobColorBarDlg barEditor = Open<SpecJobColorBarDlg>(bars, "addButton");
-            OnUi(() =>
-            {
-                Field<NumericUpDown>(barEditor, "patchesPerRowDial").Value = 9;
-                foreach (string swatch in new[] { "PAP_swatch", "HC_swatch", "HR_swatch", "SC_swatch", "CMY_swatch" })
-                    DoubleClick(barEditor, swatch);
-            });
-            SaveColorBarDlg save = Open<SaveColorBarDlg>(barEditor, "saveButton");
-            OnUi(() =>
-            {
-                save.SelectedName = name + " bar";
-                Click(save, "okButton");
-            });
-            Closed(save);
-            Closed(barEditor);
-            OnUi(() =>
-            {
-                Field<RadioButton>(bars, "gearRadioButton").Checked = true;
-                Click(bars, "nextButton");
-                Click(bars, "selectButton");
-            });
-            Closed(bars);
-        }, toInksAndSave(inks =>
+        public string MakeG7Template(string name) => makeTemplate(name, null, newBar(name, false, 9, new[] { "PAP_swatch", "HC_swatch", "HR_swatch", "SC_swatch", "CMY_swatch" }), toInksAndSave(inks =>
         {
             Field<ComboBox>(inks.InksPanel, "stdYearComboBox").SelectedItem = "Idealliance G7";
             Field<ComboBox>(inks.InksPanel, "stdBackerComboBox").SelectedItem = "GRACoL2006 Coated1";
