@@ -383,6 +383,32 @@ namespace telraLor.Tests
         }
 
         /// <summary>
+        /// Three anilox tables (Anilox 1, 2 and 3) stored, then on Admin's Anilox tab the second
+        /// clicked and Delete answered OK; Edit then opens the dialog, which is cancelled: "rows
+        /// shown selected|the name in the dialog|message boxes". What is left is deleted.
+        /// </summary>
+        public string EditAfterDeletingTheSecondAnilox()
+        {
+            ChromaDatabase db = ChromaDatabase.GlobalChromaDatabase;
+            int[] ids = OnUi(() => Enumerable.Range(1, 3).Select(i => db.AddAniloxLookupTable(new AniloxLookupTable { Name = "Anilox " + i })).ToArray());
+            ClearMessageBoxes();
+            return InAdmin(() =>
+            {
+                Control panel = OnUi(() => SelectTab<Control>("Anilox"));
+                DataGridView grid = Field<DataGridView>(panel, "aniloxGridView");
+                string selected = OnUi(() =>
+                {
+                    ClickRow(grid, grid.Rows.Cast<DataGridViewRow>().Single(r => ((AniloxLookupTable)r.Cells[4].Value).Id == ids[1]));
+                    StandardsSide.Answer(() => Field<Button>(panel, "aniloxDelButton").PerformClick(), ("MessageBox", f => f.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick()));
+                    return string.Join(",", grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
+                });
+                string opened = InDialog<ChromaAdmin.AdminAniloxInfoDlg>(() => Field<Button>(panel, "aniloxEditButton").PerformClick(), dlg => Cancel(dlg, Field<TextBox>(dlg, "nameBox").Text));
+                OnUi(() => Array.ForEach(new[] { ids[0], ids[2] }, left => db.DeleteAniloxLookupTable(new AniloxLookupTable { Id = left })));
+                return selected + "|" + opened + "|" + MessageBoxes;
+            });
+        }
+
+        /// <summary>
         /// A process solids ΔE card and a spot solids ΔE card, with the same values, stored and
         /// listed on Admin's Score Cards tab: "their rows' Patch and Metric", then deleted.
         /// </summary>
@@ -484,6 +510,12 @@ namespace telraLor.Tests
         {
             Assert.Equal("13 → 100|13|", _p.Call<AdminSide>("EditAfterDeletingTheSecondOfThree", "Score Cards"));
             Assert.Equal("Ann 3|Ann 3|", _p.Call<AdminSide>("EditAfterDeletingTheSecondOfThree", "Users"));
+        }
+
+        [Fact]
+        public void AfterADeleteInTheAniloxListOneRowIsSelectedAndEditOpensIt()
+        {
+            Assert.Equal("Anilox 3|Anilox 3|", _p.Call<AdminSide>("EditAfterDeletingTheSecondAnilox"));
         }
 
         [Fact]

@@ -160,10 +160,12 @@ namespace telraLor.ChromaAdmin
 				{
 					LoadFromDatabase(ChromaDatabase.GlobalChromaDatabase);
 					// The reload rebuilds every row, so the new table is found again by Id and not
-					// by its old position.
+					// by its old position. Mono keeps the reloaded first row selected beside it, so
+					// the selection is cleared first (as after Edit and Delete).
 					int scrollToRow = rowIndexFromLUTId(newId);
 					if (scrollToRow != -1)
 					{
+						aniloxGridView.ClearSelection();
 						aniloxGridView.Rows[scrollToRow].Selected = true;
 						aniloxGridView.FirstDisplayedScrollingRowIndex = scrollToRow;
 					}
@@ -208,6 +210,7 @@ namespace telraLor.ChromaAdmin
 					select = Math.Min(select, aniloxGridView.RowCount - 1);
 					if (select >= 0)
 					{
+						aniloxGridView.ClearSelection();
 						aniloxGridView.Rows[select].Selected = true;
 						aniloxGridView.FirstDisplayedScrollingRowIndex = select;
 					}
@@ -247,6 +250,7 @@ namespace telraLor.ChromaAdmin
 					int scrollToRow = rowIndexFromLUTId(dlg.LUT.Id);
 					if (scrollToRow != -1)
 					{
+						aniloxGridView.ClearSelection();
 						aniloxGridView.Rows[scrollToRow].Selected = true;
 						aniloxGridView.FirstDisplayedScrollingRowIndex = scrollToRow;
 					}
