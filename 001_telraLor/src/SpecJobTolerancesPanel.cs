@@ -154,7 +154,7 @@ namespace telraLor
                     int slots = value.ColorDifferenceValueType == ColorDifferenceValueType.DeltaLab ? 3 : 1;
                     for (int i = 0; i < slots; i++)
                     {
-                        int row = gridView.Rows.Add(standardName(tol, value), slots == 1 ? metricName(value) : "∆" + "Lab"[i], value.DeltaValues[i]);
+                        int row = gridView.Rows.Add(standardName(tol, value), slots == 1 ? metricName(tol, value) : "∆" + "Lab"[i], value.DeltaValues[i]);
                         gridView.Rows[row].Tag = new KeyValuePair<ColorDifferenceValue, int>(value, i);
                     }
                 }
@@ -165,10 +165,12 @@ namespace telraLor
         /// <summary>
         /// The tolerance's standard; a standard filled in at run time has no name yet, so its rows
         /// are named as the inks page shows it: its colour (the paper: Substrate) and the menu's
-        /// "filled in at run time".
+        /// "filled in at run time". G7's limits are headed as Admin's Tolerances dialog heads them.
         /// </summary>
         private string standardName(Tolerance tol, ColorDifferenceValue value)
         {
+            if (value.ColorDifferenceValueType >= ColorDifferenceValueType.AvgDeltaL && value.ColorDifferenceValueType <= ColorDifferenceValueType.MaxDeltaCH)
+                return new System.ComponentModel.ComponentResourceManager(typeof(AdminTolerancesDlg)).GetString("label33.Text");
             ColorCMYKPlusN.ColorType type = tol.StandardColorType;
             bool paper = type == ColorCMYKPlusN.ColorType.Undefined &&
                 (value.ColorDifferenceValueType == ColorDifferenceValueType.DeltaE || value.ColorDifferenceValueType == ColorDifferenceValueType.DeltaLab);
@@ -178,7 +180,12 @@ namespace telraLor
             return string.Format("{0} {1}", paper ? Strings.MasterLocalizationList.SpecJobInksSubstrate : type.ToString(), Strings.MasterLocalizationList.FilledInAtRunTime);
         }
 
-        private static string metricName(ColorDifferenceValue value)
+        /// <summary>
+        /// The limit; G7's are named with Admin's Tolerances dialog's labels: Avg or Max, then CMY ∆Ch,
+        /// CMY ∆L (the CMY tolerance holds ∆Ch, as Job.FindToleranceForG7CMY tells it) or K ∆L
+        /// (its label30, label26, label27, label10 and label12).
+        /// </summary>
+        private static string metricName(Tolerance tol, ColorDifferenceValue value)
         {
             switch (value.ColorDifferenceValueType)
             {
@@ -187,6 +194,14 @@ namespace telraLor
                 case ColorDifferenceValueType.DeltaTrap: return "Trap";
                 case ColorDifferenceValueType.DeltaTVI: return "∆TVI " + value.TVIToneRange.Start + "%";
                 case ColorDifferenceValueType.MidToneSpread: return "MTS";
+                case ColorDifferenceValueType.AvgDeltaL:
+                case ColorDifferenceValueType.MaxDeltaL:
+                case ColorDifferenceValueType.AvgDeltaCH:
+                case ColorDifferenceValueType.MaxDeltaCH:
+                    var admin = new System.ComponentModel.ComponentResourceManager(typeof(AdminTolerancesDlg));
+                    bool avg = value.ColorDifferenceValueType == ColorDifferenceValueType.AvgDeltaL || value.ColorDifferenceValueType == ColorDifferenceValueType.AvgDeltaCH;
+                    string limit = value.ColorDifferenceValueType >= ColorDifferenceValueType.AvgDeltaCH ? "label27" : tol.ColorObject.HasColorDifferenceValueType(ColorDifferenceValueType.AvgDeltaCH) ? "label10" : "label12";
+                    return admin.GetString(avg ? "label30.Text" : "label26.Text") + " " + admin.GetString(limit + ".Text");
                 default: return value.ColorDifferenceValueType.ToString();
             }
         }

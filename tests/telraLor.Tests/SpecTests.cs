@@ -421,15 +421,21 @@ namespace telraLor.Tests
                 return makeTemplate(name, null, storedBar(name + " bar", ""), toInksAndSave(inks =>
                 {
                     isoStandard(inks);
-                    Field<RadioButtonBar>(inks, "radioButtonBar1").Controls.OfType<Button>().Single(b => (int)b.Tag == 1).PerformClick();
-                    DataGridView grid = Field<DataGridView>(Field<Control>(inks, "specJobTolerancesPanel1"), "gridView");
-                    return "=" + string.Join(";", grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue))));
+                    return "=" + toleranceRows(inks);
                 })) + "=" + OnUi(() => stored(name).Tolerances.Length);
             }
             finally
             {
                 set((bool)was[0], (double)was[1], (double)was[2], (double)was[3]);
             }
+        }
+
+        /// <summary>The inks step's Tolerances tab, shown: its rows (standard, metric and value; ";" between).</summary>
+        private static string toleranceRows(SpecJobInksTolerancesPanel inks)
+        {
+            Field<RadioButtonBar>(inks, "radioButtonBar1").Controls.OfType<Button>().Single(b => (int)b.Tag == 1).PerformClick();
+            DataGridView grid = Field<DataGridView>(Field<Control>(inks, "specJobTolerancesPanel1"), "gridView");
+            return string.Join(";", grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue))));
         }
 
         private static void isoStandard(SpecJobInksTolerancesPanel inks) => Field<ComboBox>(inks.InksPanel, "stdYearComboBox").SelectedItem = "ISO 12647-2:2013";
@@ -704,11 +710,16 @@ namespace telraLor.Tests
         /// HR, SC and CMY double-clicked into a row of 9), G7 ΔL/ΔCh ticked on the metrics step,
         /// the inks step's standard Idealliance G7 / GRACoL2006 Coated1: MakeTemplate's answer.
         /// </summary>
-        public string MakeG7Template(string name) => makeTemplate(name, null, newBar(name, false, 9, new[] { "PAP_swatch", "HC_swatch", "HR_swatch", "SC_swatch", "CMY_swatch" }), toInksAndSave(inks =>
+        public string MakeG7Template(string name) => makeG7Template(name, inks => "");
+
+        /// <summary>As MakeG7Template, the metric rows offered followed by "=" and the Tolerances tab's G7 rows shown before Save.</summary>
+        public string MakeG7TemplateShowingTolerances(string name) => makeG7Template(name, inks => "=" + string.Join(";", toleranceRows(inks).Split(';').Where(r => r.StartsWith("G7 "))));
+
+        private string makeG7Template(string name, Func<SpecJobInksTolerancesPanel, string> seen) => makeTemplate(name, null, newBar(name, false, 9, new[] { "PAP_swatch", "HC_swatch", "HR_swatch", "SC_swatch", "CMY_swatch" }), toInksAndSave(inks =>
         {
             Field<ComboBox>(inks.InksPanel, "stdYearComboBox").SelectedItem = "Idealliance G7";
             Field<ComboBox>(inks.InksPanel, "stdBackerComboBox").SelectedItem = "GRACoL2006 Coated1";
-            return "";
+            return seen(inks);
         }, metrics =>
         {
             Field<CheckBox>(metrics, "g7LCHCheckBox").Checked = true;
@@ -961,6 +972,14 @@ namespace telraLor.Tests
             // Gray balance ΔE preferred and locked: chosen, and its choice cannot be changed; else G7.
             Assert.Equal("∆E Gray Balance|True|False|False", _p.Call<SpecSide>("NewBarGrayMetric", true));
             Assert.Equal("∆Ch Gray Balance|False|True|True", _p.Call<SpecSide>("NewBarGrayMetric", false));
+        }
+
+        [Fact]
+        public void TheTolerancesTabOfAG7TemplateNamesItsCmyAndKRowsApart()
+        {
+            // Named as Admin's Tolerances dialog names them; the limits are Admin's G7 ones.
+            Assert.StartsWith("Default|substrateRow,solidsRow,grayBalanceRow=G7 Avg CMY ∆Ch 1.50;G7 Max CMY ∆Ch 3.00;G7 Avg CMY ∆L 1.50;G7 Max CMY ∆L 3.00;G7 Avg K ∆L 1.50;G7 Max K ∆L 3.00|True|",
+                _p.Call<SpecSide>("MakeG7TemplateShowingTolerances", "G7 named run"));
         }
 
         [Fact]
