@@ -37,10 +37,11 @@ namespace telraLor
 
 		private void LogInPanel1OnLoginDone(object sender, EventArgs e)
 		{
-			// Polling is stopped and restarted on each login, so it uses the ChromaQA of the
-			// database just logged into.
+			// Polling is stopped on each LoginDone and restarted on each sign-in (OK; Exit raises
+			// Cancel), so it uses the ChromaQA of the database just logged into.
 			AlertPoll.Stop();
-			AlertPoll.Start(ChromaDatabase.GlobalChromaDatabase.GetChromaQA(), ParentForm, message => ChromaDatabase.GlobalChromaDatabase.ShowAlertMessage(message));
+			if ((e as LoginDoneEventArgs).LoginResult == DialogResult.OK)
+				AlertPoll.Start(ChromaDatabase.GlobalChromaDatabase.GetChromaQA(), ParentForm, message => ChromaDatabase.GlobalChromaDatabase.ShowAlertMessage(message));
 			LoginDone?.Invoke(this, e);
 		}
 

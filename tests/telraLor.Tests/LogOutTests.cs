@@ -11,6 +11,8 @@ namespace telraLor.Tests
     /// <summary>Log out through a status strip and sign in again, in the running program.</summary>
     public sealed class LogOutSide : ProgramSide
     {
+        private static CancellationTokenSource AlertCheck => (CancellationTokenSource)typeof(AlertPoll).GetField("_cancellationTokenSource", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+
         private static string Status(Form window)
         {
             var strip = Field<StatusStrip>(window, "statusStrip1");
@@ -88,8 +90,30 @@ namespace telraLor.Tests
             return OnUi(() =>
             {
                 Field<ToolStripMenuItem>(Field<StatusStrip>(press, "statusStrip1"), "logOutMenuItem").PerformClick();
-                var check = (CancellationTokenSource)typeof(AlertPoll).GetField("_cancellationTokenSource", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-                return check.IsCancellationRequested + "," + Field<TextBox>(Field<Control>(Home.LoginPanel, "logInPanel1"), "passwordBox").Text;
+                return AlertCheck.IsCancellationRequested + "," + Field<TextBox>(Field<Control>(Home.LoginPanel, "logInPanel1"), "passwordBox").Text;
+            });
+        }
+
+        /// <summary>
+        /// Clicks Log out in the home window's strip, then Exit on the login panel, with Program's
+        /// handler of the panel's LoginDone (which ends the program) held back for that click:
+        /// "the result LoginDone gave,the alert check's token cancelled" (a new Start puts in a
+        /// new token); the login panel is shown again.
+        /// </summary>
+        public string ExitAfterLogOut()
+        {
+            return OnUi(() =>
+            {
+                Field<ToolStripMenuItem>(Field<StatusStrip>(Home, "statusStrip1"), "logOutMenuItem").PerformClick();
+                FieldInfo done = typeof(HomeLoginPanel).GetField("LoginDone", BindingFlags.Instance | BindingFlags.NonPublic);
+                object program = done.GetValue(Home.LoginPanel);
+                string result = null;
+                done.SetValue(Home.LoginPanel, (EventHandler)((s, e) => result = ((LoginDoneEventArgs)e).LoginResult.ToString()));
+                Control login = Field<Control>(Home.LoginPanel, "logInPanel1");
+                Field<Button>(login, "exitButton").PerformClick();
+                done.SetValue(Home.LoginPanel, program);
+                login.Show();
+                return result + "," + AlertCheck.IsCancellationRequested;
             });
         }
     }
@@ -133,6 +157,14 @@ namespace telraLor.Tests
             string seen = _p.Call<LogOutSide>("LogOutFromPress");
             _p.SignIn();
             Assert.StartsWith("True,", seen);
+        }
+
+        [Fact]
+        public void ExitOnTheLoginPanelAfterALogOutStartsNoAlertCheck()
+        {
+            string seen = _p.Call<LogOutSide>("ExitAfterLogOut");
+            _p.SignIn();
+            Assert.Equal("Cancel,True", seen);
         }
 
         [Fact]
