@@ -1387,6 +1387,7 @@ namespace telraLor
                 m_query.Groups = groupIdList.ToArray();
 
                 m_query.QueryName = saveAsdlg.SelectedName;
+                m_query.Id = saveAsdlg.SelectedID;    // -1 when "Save as new" is ticked
                 // An Id below 1 means the query is not stored yet. AddQuery returns -1 on failure.
                 if (m_query.Id < 1)
                 {

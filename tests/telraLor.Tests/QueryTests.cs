@@ -249,6 +249,58 @@ namespace telraLor.Tests
         }
 
         /// <summary>
+        /// Save, then OK in the save dialog with the name given ("Save as new" as the dialog sets
+        /// it) and the first group ticked if none is: "id that the builder then holds|message boxes".
+        /// </summary>
+        public string Save(string name)
+        {
+            ClearMessageBoxes();
+            QueryBuilderWindow builder = OnUi(() => Builder);
+            Form save = Shown(f => f is QuerySaveDlg, () => Field<Button>(builder, "saveButton").PerformClick());
+            Home.BeginInvoke((Action)(() =>
+            {
+                ((QuerySaveDlg)save).SelectedName = name;
+                var groups = Field<CheckedListBox>(save, "groupsListBox");
+                if (groups.CheckedItems.Count == 0)
+                    groups.SetItemChecked(0, true);
+                Field<Button>(save, "okButton").PerformClick();
+            }));
+            DateTime until = DateTime.Now.AddSeconds(30);
+            while (OnUi(() => builder.Visible) && DateTime.Now < until)
+                Thread.Sleep(100);
+            return OnUi(() => Field<Query>(builder, "m_query").Id) + "|" + MessageBoxes;
+        }
+
+        /// <summary>Searches the Query window's list for the name and clicks Edit on the query of that name.</summary>
+        public void Edit(string name)
+        {
+            Form window = QueryWindow.GlobalQueryWindow;
+            Shown(f => f is QueryBuilderWindow, () =>
+            {
+                Field<TextBox>(window, "querySearchBox").Text = name;
+                Field<Button>(window, "searchButton").PerformClick();
+                var grid = Field<DataGridView>(window, "queryGridView");
+                grid.ClearSelection();
+                grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == name).Selected = true;
+                Field<Button>(window, "EditQueryButton").PerformClick();
+            });
+        }
+
+        /// <summary>
+        /// The Query window's list as last searched, "name:id:stored criteria values" a query, ","
+        /// between them; then the search undone and Home.
+        /// </summary>
+        public string Listed() => OnUi(() =>
+        {
+            Form window = QueryWindow.GlobalQueryWindow;
+            string listed = string.Join(",", Field<DataGridView>(window, "queryGridView").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + ":" + r.Cells[1].Value + ":"
+                + string.Join(";", ChromaDatabase.GlobalChromaDatabase.SelectQuery((int)r.Cells[1].Value, true).QueryCriteriaList.Select(c => c.GetValuesList()))));
+            Field<Button>(window, "undoSearchButton").PerformClick();
+            HomeWin.GotoHome(window);
+            return listed;
+        });
+
+        /// <summary>
         /// Goes back from a report opened over the builder, cancels the builder (if open) and goes
         /// home as the query window's navigation bar does.
         /// </summary>
@@ -647,6 +699,26 @@ namespace telraLor.Tests
                 _p.Call<QuerySide>("Outputs", "Job Name|Scan Index");
                 Assert.Equal(string.Join(";", Enumerable.Repeat("Query ColorDrive,1", 8)),
                     string.Join(";", _p.Call<QuerySide>("Run").Split('|')[2].Split(';').Where(r => r.StartsWith("Query ColorDrive"))));
+            }
+            finally
+            {
+                _p.Call<QuerySide>("Close");
+            }
+        }
+
+        [Fact]
+        public void AnEditedQuerySavedUnderANewNameIsAddedAndTheOriginalKeepsItsNameAndCriteria()
+        {
+            _p.Call<QuerySide>("NewQuery");
+            try
+            {
+                _p.Call<QuerySide>("Criterion", "Job Name", "Contains", "Broch");
+                string kept = _p.Call<QuerySide>("Save", "Kept query").Split('|')[0];
+                _p.Call<QuerySide>("Edit", "Kept query");
+                _p.Call<QuerySide>("Criterion", "Job Name", "Contains", "Carton");
+                string added = _p.Call<QuerySide>("Save", "Kept query, Carton").Split('|')[0];
+                Assert.NotEqual(kept, added);
+                Assert.Equal($"Kept query, Carton:{added}:Carton,Kept query:{kept}:Broch", _p.Call<QuerySide>("Listed"));
             }
             finally
             {
