@@ -339,6 +339,17 @@ namespace telraLor.Tests
         }
 
         /// <summary>
+        /// Clicks the row, then the panel's Delete button answered OK: the rows then shown selected
+        /// (the column given), "," between them.
+        /// </summary>
+        private static string DeleteRow(Control panel, string delButton, DataGridView grid, DataGridViewRow row, int column)
+        {
+            ClickRow(grid, row);
+            StandardsSide.Answer(() => Field<Button>(panel, delButton).PerformClick(), ("MessageBox", f => f.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick()));
+            return string.Join(",", grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Cells[column].Value));
+        }
+
+        /// <summary>
         /// Three score cards (tints ΔTVI 50%, best 11, 12 and 13) or three users (Ann 1, 2 and 3)
         /// stored, then on their Admin tab the second clicked and Delete answered OK; Edit then
         /// opens a dialog, which is cancelled: "rows shown selected (Best or Name)|the Best or user
@@ -364,12 +375,7 @@ namespace telraLor.Tests
                 Control panel = OnUi(() => SelectTab<Control>(tab));
                 DataGridView grid = Field<DataGridView>(panel, "gridView");
                 Func<object, int> id = item => users ? ((User)item).Id : ((ScoreCard)item).Id;
-                string selected = OnUi(() =>
-                {
-                    ClickRow(grid, grid.Rows.Cast<DataGridViewRow>().Single(r => id(r.Tag) == ids[1]));
-                    StandardsSide.Answer(() => Field<Button>(panel, "delButton").PerformClick(), ("MessageBox", f => f.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick()));
-                    return string.Join(",", grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Cells[users ? 0 : 2].Value));
-                });
+                string selected = OnUi(() => DeleteRow(panel, "delButton", grid, grid.Rows.Cast<DataGridViewRow>().Single(r => id(r.Tag) == ids[1]), users ? 0 : 2));
                 string opened = users
                     ? InDialog<AdminUserDlg>(() => Field<Button>(panel, "editButton").PerformClick(), dlg => Cancel(dlg, Field<TextBox>(dlg, "nameTextBox").Text))
                     : InDialog<AdminScoreCardDlg>(() => Field<Button>(panel, "editButton").PerformClick(), dlg => Cancel(dlg, Field<NumericUpDown>(dlg, "bestMetricDial").Value.ToString("0")));
@@ -396,12 +402,7 @@ namespace telraLor.Tests
             {
                 Control panel = OnUi(() => SelectTab<Control>("Anilox"));
                 DataGridView grid = Field<DataGridView>(panel, "aniloxGridView");
-                string selected = OnUi(() =>
-                {
-                    ClickRow(grid, grid.Rows.Cast<DataGridViewRow>().Single(r => ((AniloxLookupTable)r.Cells[4].Value).Id == ids[1]));
-                    StandardsSide.Answer(() => Field<Button>(panel, "aniloxDelButton").PerformClick(), ("MessageBox", f => f.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick()));
-                    return string.Join(",", grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
-                });
+                string selected = OnUi(() => DeleteRow(panel, "aniloxDelButton", grid, grid.Rows.Cast<DataGridViewRow>().Single(r => ((AniloxLookupTable)r.Cells[4].Value).Id == ids[1]), 0));
                 string opened = InDialog<ChromaAdmin.AdminAniloxInfoDlg>(() => Field<Button>(panel, "aniloxEditButton").PerformClick(), dlg => Cancel(dlg, Field<TextBox>(dlg, "nameBox").Text));
                 OnUi(() => Array.ForEach(new[] { ids[0], ids[2] }, left => db.DeleteAniloxLookupTable(new AniloxLookupTable { Id = left })));
                 return selected + "|" + opened + "|" + MessageBoxes;
