@@ -22,6 +22,8 @@ namespace telraLor
         private const int COLUMN_STANDARD = 0;
         private const int COLUMN_METRIC = 1;
         private const int COLUMN_VALUE = 2;
+        /// <summary>Admin's Tolerances dialog's labels, which name the G7 rows.</summary>
+        private static readonly System.ComponentModel.ComponentResourceManager s_adminTolerancesLabels = new System.ComponentModel.ComponentResourceManager(typeof(AdminTolerancesDlg));
 
         private readonly DataGridView gridView;
         private Tolerance[] m_tolerances = new Tolerance[0];
@@ -170,7 +172,7 @@ namespace telraLor
         private string standardName(Tolerance tol, ColorDifferenceValue value)
         {
             if (value.ColorDifferenceValueType >= ColorDifferenceValueType.AvgDeltaL && value.ColorDifferenceValueType <= ColorDifferenceValueType.MaxDeltaCH)
-                return new System.ComponentModel.ComponentResourceManager(typeof(AdminTolerancesDlg)).GetString("label33.Text");
+                return s_adminTolerancesLabels.GetString("label33.Text");
             ColorCMYKPlusN.ColorType type = tol.StandardColorType;
             bool paper = type == ColorCMYKPlusN.ColorType.Undefined &&
                 (value.ColorDifferenceValueType == ColorDifferenceValueType.DeltaE || value.ColorDifferenceValueType == ColorDifferenceValueType.DeltaLab);
@@ -198,10 +200,9 @@ namespace telraLor
                 case ColorDifferenceValueType.MaxDeltaL:
                 case ColorDifferenceValueType.AvgDeltaCH:
                 case ColorDifferenceValueType.MaxDeltaCH:
-                    var admin = new System.ComponentModel.ComponentResourceManager(typeof(AdminTolerancesDlg));
                     bool avg = value.ColorDifferenceValueType == ColorDifferenceValueType.AvgDeltaL || value.ColorDifferenceValueType == ColorDifferenceValueType.AvgDeltaCH;
                     string limit = value.ColorDifferenceValueType >= ColorDifferenceValueType.AvgDeltaCH ? "label27" : tol.ColorObject.HasColorDifferenceValueType(ColorDifferenceValueType.AvgDeltaCH) ? "label10" : "label12";
-                    return admin.GetString(avg ? "label30.Text" : "label26.Text") + " " + admin.GetString(limit + ".Text");
+                    return s_adminTolerancesLabels.GetString(avg ? "label30.Text" : "label26.Text") + " " + s_adminTolerancesLabels.GetString(limit + ".Text");
                 default: return value.ColorDifferenceValueType.ToString();
             }
         }
