@@ -41,7 +41,6 @@ namespace telraLor.Tests
         /// </summary>
         public string Start(string name, int port, bool colorDrive, bool g7)
         {
-            ClearMessageBoxes();
             OnUi(() =>
             {
                 ISOColors.GlobalIsoColors.LoadFiles();
@@ -69,18 +68,8 @@ namespace telraLor.Tests
                 }
                 job.ColorBar.NumRowPatches = new[] { job.ColorBar.NumPatchesAcross = job.ColorBar.Patches.Length };
                 Db.AddJob(job, true);
-                PressSide.OmniSimPort(port);
             });
-            Form press = OpenModule("Press");
-            OnUi(() =>
-            {
-                PressSide.RunFromList(press, name);
-                Label tab = Field<Label>(Run, "measureTab");
-                typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .Invoke(tab, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
-                typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(tab, new object[] { EventArgs.Empty });
-            });
-            return MessageBoxes;
+            return StartTemplate(name, port);
         }
 
         /// <summary>Measures a scan, the paper first when asked, each reading scaled by factor: the message boxes.</summary>
