@@ -524,10 +524,8 @@ namespace telraLor
 					allGood = true;
 				}
 			}
-			// allGood starts true, but the guard above ensures at least one not-ready scan exists.
-			// So at this point it is true only when the last run was already closed. Here the
-			// extra " to N" is appended after that closed run.
-			if (allGood)
+			// A run still open at the last scan is closed with the scan count.
+			if (!allGood)
 			{
 				makereadybuilder.Append(" to " + (m_job.Scans.Length).ToString());
 			}

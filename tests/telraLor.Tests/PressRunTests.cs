@@ -176,6 +176,21 @@ namespace telraLor.Tests
             return scans + "|" + MessageBoxes;
         });
 
+        /// <summary>The production button on the last scan, its question answered OK: the message boxes.</summary>
+        public string Production() => OnUi(() =>
+        {
+            StandardsSide.Answer(() => Field<Button>(Panel, "productionButton").PerformClick(), ("MessageBox", f => f.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick()));
+            return MessageBoxes;
+        });
+
+        /// <summary>More options → Export Job to CSV (the fifth item), the filters as offered, to path: the message boxes.</summary>
+        public string ExportCsv(string path) => OnUi(() =>
+        {
+            StandardsSide.Answer(() => Field<ComboBox>(Panel, "moreOptionsComboBox").SelectedIndex = 4,
+                ("ReportFilterDlg", f => Field<Button>(f, "okButton").PerformClick()), StandardsSide.FileDialog(path));
+            return MessageBoxes;
+        });
+
         /// <summary>The run window's controls and grid columns that show a placeholder text.</summary>
         public string Placeholders() => OnUi(() => ScreenTextSide.FindPlaceholders(Run));
 
@@ -523,6 +538,21 @@ namespace telraLor.Tests
             // Cyan's 50 % tint: measured 5 % (both scans averaged), target 16 % (ISO 2013 A), plate
             // adjusted from the linear plate 0 − (5 − 16) = 11 %.
             Assert.Equal(new[] { "C 0.000 0.000 0.500 0.050 1.000 0.000", "C 0.000 0.000 0.500 0.160 1.000 0.000", "C 0.000 0.000 0.500 0.110 1.000 0.000" }, curves);
+        }
+
+        [Fact]
+        public void TheExportedCsvHeadsTheProductionScansOfAJobAfterItsMakeReadyScan()
+        {
+            // Scan 1 is make-ready; scan 2 is flagged production and scan 3 takes its flag.
+            run("Run CSV export");
+            Assert.Equal("", _p.Call<PressRunSide>("Save"));
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 0.9, false));
+            _p.Call<PressRunSide>("Production");
+            Assert.Equal("", _p.Call<PressRunSide>("Measure", 0.8, false));
+            string path = Path.Combine(Path.GetTempPath(), "telraLor.Tests-" + Guid.NewGuid().ToString("N") + ".csv");
+            _p.Call<PressRunSide>("ExportCsv", path);
+            _p.Call<PressRunSide>("SaveAndClose");
+            Assert.StartsWith("Scans,1 - 3,Make Ready, 2 to 3,Filter,", File.ReadLines(path).First(l => l.StartsWith("Scans,")));
         }
 
         [Fact]
