@@ -348,6 +348,7 @@ namespace telraLor
                     int rowIndex = this.rowIndexFromFieldName(this.jobInfoGridView, dlg.JobField.Name);
                     if (rowIndex != -1)
                     {
+                        this.jobInfoGridView.ClearSelection();
                         this.jobInfoGridView.Rows[rowIndex].Selected = true;
                         this.jobInfoGridView.FirstDisplayedScrollingRowIndex = rowIndex;
                     }
@@ -391,6 +392,7 @@ namespace telraLor
                     int rowIndex = this.rowIndexFromFieldName(this.productInfoGridView, dlg.JobField.Name);
                     if (rowIndex != -1)
                     {
+                        this.productInfoGridView.ClearSelection();
                         this.productInfoGridView.Rows[rowIndex].Selected = true;
                         this.productInfoGridView.FirstDisplayedScrollingRowIndex = rowIndex;
                     }
@@ -430,6 +432,7 @@ namespace telraLor
                     int rowIndex = this.rowIndexFromFieldName(this.measInfoGridView, dlg.JobField.Name);
                     if (rowIndex != -1)
                     {
+                        this.measInfoGridView.ClearSelection();
                         this.measInfoGridView.Rows[rowIndex].Selected = true;
                         this.measInfoGridView.FirstDisplayedScrollingRowIndex = rowIndex;
                     }
@@ -609,7 +612,9 @@ namespace telraLor
                 }
             }
 
-            //  Select the first row in each
+            //  Select the first row in each. Mono keeps this row selected beside another row
+            //  selected later (MultiSelect off), so the handlers that reselect after a reload
+            //  clear the selection first.
             if (jobInfoGridView.RowCount > 0) jobInfoGridView.Rows[0].Selected = true;
             if (productInfoGridView.RowCount > 0) productInfoGridView.Rows[0].Selected = true;
             if (measInfoGridView.RowCount > 0) measInfoGridView.Rows[0].Selected = true;
@@ -739,6 +744,7 @@ namespace telraLor
                     int rowIndex = this.rowIndexFromCustomFieldName(dlg.JobField.Name);
                     if (rowIndex != -1)
                     {
+                        this.customInfoGridView.ClearSelection();
                         this.customInfoGridView.Rows[rowIndex].Selected = true;
                         this.customInfoGridView.FirstDisplayedScrollingRowIndex = rowIndex;
                     }
@@ -784,6 +790,7 @@ namespace telraLor
                     // reselect wherever the objects was removed from
                     if (selectedRowIndex >= 0)
                     {
+                        this.customInfoGridView.ClearSelection();
                         this.customInfoGridView.Rows[selectedRowIndex].Selected = true;
                         this.customInfoGridView.FirstDisplayedScrollingRowIndex = selectedRowIndex;
                     }
@@ -826,6 +833,7 @@ namespace telraLor
                     int rowIndex = this.rowIndexFromFieldName(this.customInfoGridView, dlg.JobField.Name);
                     if (rowIndex != -1)
                     {
+                        this.customInfoGridView.ClearSelection();
                         this.customInfoGridView.Rows[rowIndex].Selected = true;
                         this.customInfoGridView.FirstDisplayedScrollingRowIndex = rowIndex;
                     }

@@ -329,10 +329,10 @@ namespace telraLor.Tests
             });
         }
 
-        /// <summary>Clicks the grid's row with the mouse, in its first cell, as a user does.</summary>
+        /// <summary>Clicks the grid's row with the mouse, in its first shown cell, as a user does.</summary>
         private static void ClickRow(DataGridView grid, DataGridViewRow row)
         {
-            System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(0, row.Index, false);
+            System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(grid.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index, row.Index, false);
             var at = new MouseEventArgs(MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0);
             foreach (string handler in new[] { "OnMouseDown", "OnMouseUp" })
                 typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { at });
@@ -405,6 +405,29 @@ namespace telraLor.Tests
                 string selected = OnUi(() => DeleteRow(panel, "aniloxDelButton", grid, grid.Rows.Cast<DataGridViewRow>().Single(r => ((AniloxLookupTable)r.Cells[4].Value).Id == ids[1]), 0));
                 string opened = InDialog<ChromaAdmin.AdminAniloxInfoDlg>(() => Field<Button>(panel, "aniloxEditButton").PerformClick(), dlg => Cancel(dlg, Field<TextBox>(dlg, "nameBox").Text));
                 OnUi(() => Array.ForEach(new[] { ids[0], ids[2] }, left => db.DeleteAniloxLookupTable(new AniloxLookupTable { Id = left })));
+                return selected + "|" + opened + "|" + MessageBoxes;
+            });
+        }
+
+        /// <summary>
+        /// Three ColorDrive custom fields (Custom 1, 2 and 3) stored, then on Admin's ColorDrive tab
+        /// the second clicked and Delete answered OK; Edit then opens the dialog, which is
+        /// cancelled: "rows shown selected|the name in the dialog|message boxes". What is left is
+        /// deleted.
+        /// </summary>
+        public string EditAfterDeletingTheSecondCustomField()
+        {
+            ChromaDatabase db = ChromaDatabase.GlobalChromaDatabase;
+            OnUi(() => Array.ForEach(new[] { 1, 2, 3 }, i => db.AddCustomJobField(new FieldType { Name = "Custom " + i, SendToColorDrive = true })));
+            ClearMessageBoxes();
+            return InAdmin(() =>
+            {
+                Control panel = OnUi(() => SelectTab<Control>("ColorDrive"));
+                DataGridView grid = Field<DataGridView>(panel, "customInfoGridView");
+                OnUi(() => { Field<CheckBox>(panel, "enableCheckBox").Checked = true; Field<TabControl>(panel, "tabControl1").SelectedTab = Field<TabPage>(panel, "customPage"); });
+                string selected = OnUi(() => DeleteRow(panel, "customDeleteButton", grid, grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[2].Value == "Custom 2"), 2));
+                string opened = InDialog<AdminJobInfoDlg>(() => Field<Button>(panel, "customEditButton").PerformClick(), dlg => Cancel(dlg, Field<TextBox>(dlg, "nameTextBox").Text));
+                OnUi(() => Array.ForEach(db.SelectJobCustomFieldData(false, 0).FieldTypes.Where(f => f.Name.StartsWith("Custom ")).ToArray(), f => db.DeleteCustomJobField(f.Id)));
                 return selected + "|" + opened + "|" + MessageBoxes;
             });
         }
@@ -517,6 +540,12 @@ namespace telraLor.Tests
         public void AfterADeleteInTheAniloxListOneRowIsSelectedAndEditOpensIt()
         {
             Assert.Equal("Anilox 3|Anilox 3|", _p.Call<AdminSide>("EditAfterDeletingTheSecondAnilox"));
+        }
+
+        [Fact]
+        public void AfterADeleteInTheColorDriveCustomListOneRowIsSelectedAndEditOpensIt()
+        {
+            Assert.Equal("Custom 3|Custom 3|", _p.Call<AdminSide>("EditAfterDeletingTheSecondCustomField"));
         }
 
         [Fact]
