@@ -49,6 +49,26 @@ namespace telraLor.Tests
             return string.Join(",", Db.GetScoreCards(true).Select(c => c.Id).Except(before));
         });
 
+        /// <summary>Add in Spec, the message boxes cleared: the template editor, shown while Add's handle waits for it to close.</summary>
+        private SpecJobWindow NewTemplate(out Form spec, out IAsyncResult add)
+        {
+            ClearMessageBoxes();
+            Form module = spec = OpenModule("Spec");
+            add = Home.BeginInvoke((Action)(() => Click(module, "jobAddButton")));
+            return Shown<SpecJobWindow>(add);
+        }
+
+        /// <summary>The editor cancelled where it stays open and waited for; then home from Spec.</summary>
+        private static void CloseTemplate(Form spec, SpecJobWindow editor, IAsyncResult add)
+        {
+            OnUi(() =>
+            {
+                if (editor.Visible) editor.DialogResult = DialogResult.Cancel;
+            });
+            add.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(30));
+            OnUi(() => HomeWin.GotoHome(spec));
+        }
+
         /// <summary>
         /// A new template in the editor (a bar of paper, K, C, M and Y, substrate and process solid
         /// ΔE, the print standard ISO 12647-2:2013 with its tolerances), Next on the inks page, then on the score card page the
@@ -61,10 +81,7 @@ namespace telraLor.Tests
         /// </summary>
         public string MakeTemplate(string name, double first, double second, double passing, bool dropSubstrate, bool fromInfo)
         {
-            ClearMessageBoxes();
-            Form spec = OpenModule("Spec");
-            IAsyncResult add = Home.BeginInvoke((Action)(() => Click(spec, "jobAddButton")));
-            SpecJobWindow editor = Shown<SpecJobWindow>(add);
+            SpecJobWindow editor = NewTemplate(out Form spec, out IAsyncResult add);
             try
             {
                 var info = OnUi(() => Field<Control>(editor, "specJobInfoPanel1"));
@@ -134,12 +151,7 @@ namespace telraLor.Tests
             }
             finally
             {
-                OnUi(() =>
-                {
-                    if (editor.Visible) editor.DialogResult = DialogResult.Cancel;
-                });
-                add.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(30));
-                OnUi(() => HomeWin.GotoHome(spec));
+                CloseTemplate(spec, editor, add);
             }
         }
 
@@ -230,10 +242,7 @@ namespace telraLor.Tests
         /// </summary>
         public string MakeGrayTemplate(string name)
         {
-            ClearMessageBoxes();
-            Form spec = OpenModule("Spec");
-            IAsyncResult add = Home.BeginInvoke((Action)(() => Click(spec, "jobAddButton")));
-            SpecJobWindow editor = Shown<SpecJobWindow>(add);
+            SpecJobWindow editor = NewTemplate(out Form spec, out IAsyncResult add);
             try
             {
                 var info = OnUi(() => Field<Control>(editor, "specJobInfoPanel1"));
@@ -279,12 +288,7 @@ namespace telraLor.Tests
             }
             finally
             {
-                OnUi(() =>
-                {
-                    if (editor.Visible) editor.DialogResult = DialogResult.Cancel;
-                });
-                add.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(30));
-                OnUi(() => HomeWin.GotoHome(spec));
+                CloseTemplate(spec, editor, add);
             }
         }
     }

@@ -512,15 +512,7 @@ namespace telraLor.Tests
         {
             try
             {
-                var spec = (SpecWindow)OpenModule("Spec");
-                SpecJobWindow editor = Open<SpecJobWindow>(spec, "jobAddButton");
-                object regions = OnUi(() =>
-                {
-                    var info = Field<SpecJobInfoPanel>(editor, "specJobInfoPanel1");
-                    Field<TextBox>(info, "jobNameBox").Text = "Units";
-                    Click(info, "nextButton");
-                    return Field<object>(editor, "specJobRegionsPanel1");
-                });
+                object regions = NewTemplateBarStep("Units");
                 SelectColorBarDlg bars = Open<SelectColorBarDlg>(regions, "addBarButton");
                 SpecJobColorBarDlg barEditor = Open<SpecJobColorBarDlg>(bars, "addButton");
                 string units = OnUi(() => string.Join(",", new[] { "patchWidthUnits", "patchHeightUnits", "spacerUnits" }.Select(l => Field<Label>(barEditor, l).Text)));
@@ -534,6 +526,19 @@ namespace telraLor.Tests
             {
                 Leave();
             }
+        }
+
+        /// <summary>Add in Spec, the name and Next on the new template's info step: its colour bar step.</summary>
+        private static object NewTemplateBarStep(string name)
+        {
+            SpecJobWindow editor = Open<SpecJobWindow>(OpenModule("Spec"), "jobAddButton");
+            return OnUi(() =>
+            {
+                var info = Field<SpecJobInfoPanel>(editor, "specJobInfoPanel1");
+                Field<TextBox>(info, "jobNameBox").Text = name;
+                Click(info, "nextButton");
+                return Field<object>(editor, "specJobRegionsPanel1");
+            });
         }
 
         /// <summary>The template list after a search for that text: the names listed.</summary>
@@ -668,15 +673,7 @@ namespace telraLor.Tests
                     prefs.AllowG7DLCh = false;
                     Db.UpdateGlobalPreference(prefs);
                 });
-                var spec = (SpecWindow)OpenModule("Spec");
-                SpecJobWindow editor = Open<SpecJobWindow>(spec, "jobAddButton");
-                object regions = OnUi(() =>
-                {
-                    var info = Field<SpecJobInfoPanel>(editor, "specJobInfoPanel1");
-                    Field<TextBox>(info, "jobNameBox").Text = "Gray";
-                    Click(info, "nextButton");
-                    return Field<object>(editor, "specJobRegionsPanel1");
-                });
+                object regions = NewTemplateBarStep("Gray");
                 SelectColorBarDlg bars = Open<SelectColorBarDlg>(regions, "addBarButton");
                 SpecJobColorBarDlg barEditor = Open<SpecJobColorBarDlg>(bars, "addButton");
                 string gray = OnUi(() =>
@@ -740,15 +737,7 @@ namespace telraLor.Tests
             try
             {
                 OnUi(() => Db.AddColorBar(PaperAndSolids(bar)));
-                var spec = (SpecWindow)OpenModule("Spec");
-                SpecJobWindow editor = Open<SpecJobWindow>(spec, "jobAddButton");
-                object regions = OnUi(() =>
-                {
-                    var info = Field<SpecJobInfoPanel>(editor, "specJobInfoPanel1");
-                    Field<TextBox>(info, "jobNameBox").Text = "Placed bars";
-                    Click(info, "nextButton");
-                    return Field<object>(editor, "specJobRegionsPanel1");
-                });
+                object regions = NewTemplateBarStep("Placed bars");
                 var places = new System.Collections.Generic.List<System.Drawing.Rectangle>();
                 T Opened<T>(object owner, string button) where T : Form
                 {
