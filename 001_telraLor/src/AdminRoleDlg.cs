@@ -127,6 +127,11 @@ namespace telraLor
 				queriesLabel.Hide();
 				matchLabel.Hide();
 				matchComboBox.Hide();
+				specComboBox.SelectedItem = Strings.AccessStrings.none;
+				pressComboBox.SelectedItem = Strings.AccessStrings.none;
+				reportsComboBox.SelectedItem = Strings.AccessStrings.none;
+				queriesComboBox.SelectedItem = Strings.AccessStrings.none;
+				matchComboBox.SelectedItem = Strings.AccessStrings.none;
 			}
 			else if (!isLite && !m_isInk && !isDemoKey)
 			{
@@ -789,8 +794,8 @@ namespace telraLor
 				if (Properties.Settings.UserSettings.IsDemoKey)
 					return role;
 
-				// ChromaMatch clears Spec, Press, Reports and Queries. ChromaInk keeps everything
-				// as already set. Every other edition clears Match.
+				// ChromaMatch clears Spec, Press, Reports and Queries. ChromaInk clears those and
+				// Match. Every other edition clears Match.
 				if (Properties.Settings.UserSettings.ChromaProductType == (int)EProductType.ChromaMatch)
 				{
 					role.SpecAccess = (int)Role.AccessType.none;
@@ -800,6 +805,11 @@ namespace telraLor
 				}
 				else if (Properties.Settings.UserSettings.ChromaProductType == (int)EProductType.ChromaInk)
 				{
+					role.SpecAccess = (int)Role.AccessType.none;
+					role.PressAccess = (int)Role.AccessType.none;
+					role.ReportsAccess = (int)Role.AccessType.none;
+					role.QueriesAccess = (int)Role.AccessType.none;
+					role.MatchAccess = (int)Role.AccessType.none;
 				}
 				else
 				{
