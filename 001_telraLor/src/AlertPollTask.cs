@@ -45,6 +45,8 @@ namespace telraLor
                     // in progress finishes first.
                     cancellationToken.ThrowIfCancellationRequested();
 
+                    try
+                    {
                     var alerts = NotificationProxy.GetAlerts(myChromaQa);
                     foreach (var alert in alerts)
                     {
@@ -55,6 +57,11 @@ namespace telraLor
                             callback?.Invoke(alert); // Queue the alert in the main thread to prevent cross-thread access issues.
                         });
                         NotificationProxy.ReceivedAlert(myChromaQa, alert.DeliveryTargetId); // stamp received on server (is already queued in receiver of this class)
+                    }
+                    }
+                    catch (Exception ex)
+                    {
+                        Console.WriteLine($"[{nameof(AlertPoll)} {Thread.CurrentThread.ManagedThreadId}] Alert fetch failed, retrying next cycle: {ex.Message}");
                     }
 
                     try
@@ -91,7 +98,7 @@ namespace telraLor
 
             try
             {
-                // Awaiting here returns control to the caller; an exception from the fetch loop
+                // Awaiting here returns control to the caller; an exception escaping the loop
                 // ends polling and is only logged below.
                 await task; // Keep the main thread open as long as the poll thread is alive
                 Console.WriteLine($"[{nameof(AlertPoll)} {Thread.CurrentThread.ManagedThreadId}] Background task completed or was cancelled.");
