@@ -668,7 +668,7 @@ namespace telraLor
                         barRect.Height = 0;
                     }
                     else
-                    if (bar.Value < MinY)
+                    if (bar.Value < MinY || double.IsInfinity(bar.Value) || double.IsNaN(bar.Value))
                     {
                         //this will leave height zero for this bar and drawing code will skip drawing this bar
                         barRect.Height = 0;
