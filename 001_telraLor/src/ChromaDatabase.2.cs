@@ -395,6 +395,7 @@ namespace telraLor
             else
                 dlg.Message = telraLor.Strings.WaitMessageStrings.UpdatingJob;
             Job result = null;
+            ColorBar barOnlyIfVision = null;
             try
             {
                 // If permission is granted, do the operation.
@@ -415,7 +416,7 @@ namespace telraLor
                     ValiidateFields(job.JobCustomFieldData.GetAllFields());
                 dlg.IncrementProgress(1);
 
-                ColorBar barOnlyIfVision = null;
+                barOnlyIfVision = null;
 
                 if (job.IsVisionJob)
                 {
@@ -423,8 +424,7 @@ namespace telraLor
                     markup.Name = job.Name;
 
                     // The bar is detached only for vision jobs and put back after the update. It
-                    // is not restored in the catch blocks, so if Update throws, a vision job is
-                    // left with a null ColorBar.
+                    // is also restored in the catch blocks if the update throws.
                     barOnlyIfVision = job.ColorBar;
                     job.ColorBar = null;
 
@@ -454,10 +454,14 @@ namespace telraLor
             catch (System.TimeoutException)
             {
                 LastError = TIMEOUT_MESSAGE;
+                if (barOnlyIfVision != null && job.ColorBar == null)
+                    job.ColorBar = barOnlyIfVision;
             }
             catch (Exception exception)
             {
                 LastError = ERROR_MESSAGE + exception.Message;
+                if (barOnlyIfVision != null && job.ColorBar == null)
+                    job.ColorBar = barOnlyIfVision;
             }
             System.Console.WriteLine(String.Format("ChromaDatabase.UpdateJob took {0:D} secs", (int)sw2.Elapsed.TotalSeconds));
             dlg.Close();
