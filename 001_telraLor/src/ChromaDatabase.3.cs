@@ -974,8 +974,8 @@ namespace telraLor
         public bool LogIn(string userName, string password)
         {
             bool result = false;
-            // User is reset before authenticating. If the call throws, User stays a non-null
-            // object in Failure state, so IsConnected still returns true.
+            // User is reset before authenticating. If the call throws before a successful
+            // login, User is set back to null, so IsConnected returns false.
             User = new User();
             User.AuthorizationStatus = AuthorizationResult.Failed;
             var MacAddr = GetMacAddress();
@@ -1021,10 +1021,14 @@ namespace telraLor
             catch (TimeoutException te)
             {
                 LastError = TIMEOUT_MESSAGE;
+                if (User != null && User.AuthorizationStatus != AuthorizationResult.OK)
+                    User = null;
             }
             catch (Exception e)
             {
                 LastError = ERROR_MESSAGE + e.Message;
+                if (User != null && User.AuthorizationStatus != AuthorizationResult.OK)
+                    User = null;
             }
             return result;
         }
