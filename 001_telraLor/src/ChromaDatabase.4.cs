@@ -338,7 +338,7 @@ namespace telraLor
                 clib = ColorLibraryProxy.Select(m_chromaQA, id);
 
                 // Required because the DE viewers crash our app when given a null value.
-                if (clib.ClientLastModified.Value.Year < 2010) clib.ClientLastModified = new DateTime(clib.CreateDate.Ticks);
+                if (!clib.ClientLastModified.HasValue || clib.ClientLastModified.Value.Year < 2010) clib.ClientLastModified = new DateTime(clib.CreateDate.Ticks);
             }
             catch (System.TimeoutException) { LastError = TIMEOUT_MESSAGE; }
             catch (Exception ex) { LastError = ERROR_MESSAGE + ex.Message; }
@@ -519,8 +519,8 @@ namespace telraLor
                 List<ColorObject> colors = new List<ColorObject>();
                 for (int i = 0; i < cbook.Colors.Length; i++)
                 {
-                    // plBook is never reset once a color with a PantoneColorID is found. Colors
-                    // are collected into the list only from that point onward.
+                    // plBook is never reset once a color with a PantoneColorID is found. Every
+                    // color that is kept is collected into the list.
                     if (!string.IsNullOrEmpty(cbook.Colors[i].PantoneColorID))
                     {
                         plBook = true;
@@ -532,7 +532,7 @@ namespace telraLor
                     // RGB is refreshed from GetColor before saving so the stored RGB matches the
                     // color's current values.
                     cbook.Colors[i].RGB = new RGB(clr.R, clr.G, clr.B);
-                    if (plBook) colors.Add(cbook.Colors[i]);
+                    colors.Add(cbook.Colors[i]);
                 }
                 // if it was a pantone live pull that then found none on the updated list, it means
                 // all colors have been deleted, so we can just delete the library
