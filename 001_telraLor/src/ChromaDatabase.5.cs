@@ -770,21 +770,22 @@ namespace telraLor
         }
 
         /// <summary>
-        /// An existing record is deleted and saved again, so it gets a new id; dc.Id is updated to
-        /// it.
+        /// An existing record is saved again and, if the save returns a new id, the old one is
+        /// then deleted; dc.Id is updated to the returned id.
         /// </summary>
         public int SaveSpectroCheck(DeviceCalibration dc)
         {
             int id = -1;
             try
             {
-                if (dc.Id > 0)
-                {
-                    AccountProxy.DeleteDeviceCalibrationById(m_chromaQA, dc.Id);
-                }
+                int oldId = dc.Id;
                 id = AccountProxy.SaveSpectroCheck(m_chromaQA, dc);
                 dc.Id = id;
                 m_deviceCalibration = dc;
+                if (oldId > 0 && id > 0 && oldId != id)
+                {
+                    AccountProxy.DeleteDeviceCalibrationById(m_chromaQA, oldId);
+                }
             }
             catch (System.TimeoutException)
             {
@@ -795,8 +796,7 @@ namespace telraLor
                 LastError = ERROR_MESSAGE + e.Message;
             }
 
-            // -1 means the save failed; if the delete ran first, the old record may already be
-            // gone.
+            // -1 means the save failed; the old record is then left in place.
             return id;
         }
         #endregion Device Cal
