@@ -156,8 +156,9 @@ namespace telraLor
                 var groupIds = new HashSet<int>(User.Groups.Select(g => g.Id));
                 m_colorantSets = ColorLibraryList
                     .Where(colorLibrary => colorLibrary.Groups.Any(group => groupIds.Contains(group.Id)))
-                    .SelectMany(colorLibrary => colorLibrary.ColorBooks.Where(colorBook => colorBook.IsValidColorantSet() && colorBook.Colors.Length >= 2 && colorBook.Name != omitColorantSetName))
+                    .SelectMany(colorLibrary => colorLibrary.ColorBooks.Where(colorBook => colorBook.IsValidColorantSet() && colorBook.Colors.Length >= 2))
                     .ToArray();
+                return m_colorantSets.Where(colorBook => colorBook.Name != omitColorantSetName).ToArray();
             }
             else if (m_colorantSets == null)
             {
@@ -165,7 +166,7 @@ namespace telraLor
             }
 
             // Callers always get an array, empty when loading failed.
-            if (m_colorantSets == null) m_colorantSets = new ColorBook[] { };
+            if (m_colorantSets == null) return new ColorBook[] { };
             return m_colorantSets;
         }
 
@@ -312,7 +313,10 @@ namespace telraLor
             // Loading colorant sets here can reach the server through SelectColorantSets when no
             // colour library list is present.
             if (m_colorantSets == null)
-                m_colorantSets = GetColorantSets();
+                GetColorantSets();
+            // When loading failed, nothing can be checked and the corrections are kept.
+            if (m_colorantSets == null)
+                return inkCorrs;
             // Walks backwards so that RemoveAt does not shift the entries still to be checked;
             // with three entries where index 1 is dropped, index 0 is still visited next.
             for (int x = inkCorrs.Count - 1; x >= 0; x--)
