@@ -1,6 +1,7 @@
 using telraLor.Properties;
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace telraLor.ChromaPress
@@ -55,6 +56,7 @@ namespace telraLor.ChromaPress
         private void TextBox1_TextChanged(object sender, EventArgs e) {
             if (m_isLoading) return;
 
+            downButton.Enabled = Value > 0;
             ValueChanged?.Invoke(this, new EventArgs());
         }
 
@@ -64,7 +66,7 @@ namespace telraLor.ChromaPress
 
             // Reformats typed text without raising ValueChanged, so "2.5" with 2 decimal places
             // becomes "2.50".
-            textBox1.Text = Value.ToString("F" + DecimalPlaces.ToString());
+            textBox1.Text = Value.ToString("F" + DecimalPlaces.ToString(), CultureInfo.InvariantCulture);
 
             m_isLoading = false;
         }
@@ -88,7 +90,7 @@ namespace telraLor.ChromaPress
                 // Empty, blank or unparseable text such as "1.2.3" reads as 0.
                 if (!string.IsNullOrWhiteSpace(textBox1.Text)) {
                     float v = 0;
-                    if (float.TryParse(textBox1.Text, out v)) return v;
+                    if (float.TryParse(textBox1.Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out v)) return v;
                 }
                 return 0;
             }
@@ -100,7 +102,7 @@ namespace telraLor.ChromaPress
                     bool raiseEvent = Value != value;
 
                     m_isLoading = true;
-                    textBox1.Text = value.ToString("F" + DecimalPlaces.ToString());
+                    textBox1.Text = value.ToString("F" + DecimalPlaces.ToString(), CultureInfo.InvariantCulture);
                     m_isLoading = false;
 
                     // Reads the formatted text, so 0.004 with 2 decimal places shows "0.00" and
