@@ -113,7 +113,7 @@ namespace telraLor
                     // The cached list is patched only after the service call returns, so a failed
                     // update leaves the cache unchanged. A profile missing from the cache is not
                     // added here.
-                    int index = LocalProfileList.FindIndex(p => p.Id == profile.Id);
+                    int index = LocalProfileList?.FindIndex(p => p.Id == profile.Id) ?? -1;
                     if (index != -1)
                         LocalProfileList[index] = profile;
                     return true;
@@ -127,7 +127,7 @@ namespace telraLor
                     // The Id assigned by the service is written back before caching, so a later
                     // save of the same object takes the update branch.
                     profile.Id = id;
-                    LocalProfileList.Add(profile);
+                    LocalProfileList?.Add(profile);
                     return true;
                 }, false, false, "SaveProcessColorProfile");
             }
@@ -167,7 +167,7 @@ namespace telraLor
                 ProcessColorProfileServiceProxy.Delete(m_chromaQA, profile.Id);
                 // Remove matches by reference or the profile's own Equals, not by Id, so a
                 // different object with the same Id may stay in the cache.
-                LocalProfileList.Remove(profile);
+                LocalProfileList?.Remove(profile);
             }, false, "DeleteProcessColorProfile");
         }
 
