@@ -702,9 +702,10 @@ namespace telraLor.ChromaSpec
             // The number comes from m_spotCount, not from counting grid rows as findNextSpotLabel
             // does. Both agree while the counter matches the grid.
             int idx = m_spotCount + 1;
-            // m_markupData is assigned only in loadFromSpectroXML, so a job with markup must have
-            // been loaded before a point is added.
-            Region regionToReturn = CreateSpotRegion(prototype, SPOT_LABEL_PREFIX + idx.ToString(), m_markupData.MaxPressSpeed_mmPerSec);
+            // m_markupData is assigned only in loadFromSpectroXML. A job without markup uses the
+            // press speed of a default markup file.
+            MarkupFile markup = (m_markupData != null) ? m_markupData : SpecJobInfoPanel.CreateDefaultMarkupFile(false);
+            Region regionToReturn = CreateSpotRegion(prototype, SPOT_LABEL_PREFIX + idx.ToString(), markup.MaxPressSpeed_mmPerSec);
 
             // A null region means the minimum patch size at the markup's press speed came out as
             // zero. The user is told to check the press size and nothing is added.
@@ -1571,7 +1572,8 @@ namespace telraLor.ChromaSpec
                     }
                 }
                 // MinPassingGrade requires a selected grade item.
-                markupFile.BarCodePassingScore = MinPassingGrade;
+                if (barCodeGradeComboBox.SelectedItem != null)
+                    markupFile.BarCodePassingScore = MinPassingGrade;
                 markupFile.RgnList = rgnList;
 
                 // Save a back-up of the files in the Spectro directory
@@ -1580,8 +1582,10 @@ namespace telraLor.ChromaSpec
                 markupFile.WriteToFile(xmlPath);
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(this.TopLevelControl, ex.Message, MasterLocalizationList.Error,
+                    MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
