@@ -493,7 +493,7 @@ namespace telraLor.ChromaStandards
             Settings.UserSettings.DensityFilter = densityFilterComboBox.SelectedItem as string;
             Settings.UserSettings.Save();
 
-            LoadInkCheckGraph(Sample, m_paper, m_refColor, m_deTolerance, m_deForm, m_deFormLCH);
+            LoadInkCheckGraph(m_sample == null ? null : Sample, m_paper, m_refColor, m_deTolerance, m_deForm, m_deFormLCH);
         }
     }
 }
