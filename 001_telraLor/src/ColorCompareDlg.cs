@@ -213,7 +213,7 @@ namespace telraLor
 
                 // Only the book this dialog holds is updated in memory. Other books appear only in
                 // NewStdAddedBookIdList.
-                if (dlg.SelectedColorBook.Id == RefBook.Id)
+                if (RefBook != null && dlg.SelectedColorBook.Id == RefBook.Id)
                 {
                     RefBook.AddColorObject(dlg.NewStandard);
                 }
