@@ -468,8 +468,8 @@ namespace telraLor
 
         private void processModifiedSamplesFromColorCompareDlg(ColorCompareDlg dlg)
         {
-            // Samples are compared by index, so the grid, m_selectedRef.DrawDownValues and
-            // dlg.Samples must have the same length and order.
+            // Samples are compared by index, so the grid and m_selectedRef.DrawDownValues must
+            // match the first rows of dlg.Samples in length and order.
             for (int i = 0; i < sampleList.RowCount; i++)
             {
                 ColorDrawDown origDrawDown = m_selectedRef.DrawDownValues[i];
@@ -496,6 +496,23 @@ namespace telraLor
                     sampleList[LAST_MODIFIED_COLUMN, i].Value = newDrawDown.ClientLastModified;
                     m_editedSampleNames.Add(newDrawDown.Name);
                 }
+            }
+            // Samples added in the dialog (New Sample) get rows of their own and are recorded as
+            // added.
+            for (int i = sampleList.RowCount; i < dlg.Samples.Length; i++)
+            {
+                Object[] itemValues = new object[sampleList.ColumnCount];
+                ColorDrawDown drawDown = dlg.Samples[i];
+
+                itemValues[COLOR_DRAWDOWN_COLUMN] = drawDown;
+                itemValues[INK_CORRECTIONS_COLUMN] = dlg.InkCorrectionsForSample(i).ToArray();
+                itemValues[SAMPLE_NAME_COLUMN] = drawDown.Name;
+                itemValues[USER_COLUMN] = drawDown.UserName;
+                itemValues[NOTE_COLUMN] = !string.IsNullOrWhiteSpace(drawDown.Note) ? Properties.Resources.Note_18x18 : Properties.Resources.empty;
+                itemValues[LAST_MODIFIED_COLUMN] = drawDown.ClientLastModified;
+
+                sampleList.Rows.Add(itemValues);
+                m_addedSampleNames.Add(drawDown.Name);
             }
         }
 
@@ -580,9 +597,9 @@ namespace telraLor
             if (dlgResult == DialogResult.OK)
             {
                 if (ccd.Paper != null) Paper = ccd.Paper;
-                // This mirrors the add path. Unlike that path, it also stamps the standard's
-                // LastModified with the current local time.
-                updateSamplesFromColorCompareDlg(ccd);
+                // Only changed rows are updated and recorded as edited. Unlike the add path, it
+                // also stamps the standard's LastModified with the current local time.
+                processModifiedSamplesFromColorCompareDlg(ccd);
                 // we need to save the changes to the value of the existing standard
                 m_selectedRef = ccd.Ref;
                 // the readings might have changed as a result of the filter change
