@@ -103,6 +103,7 @@ namespace telraLor
             // Existing rows are removed first so that calling this again rebuilds the panel
             // instead of stacking a second set of rows.
             removedAllFields();
+            m_defFields.Clear();
             Zalterix.Object.FieldType[] fields = dbase.GetCustomJobFields(false);
             // Only fields marked for Color Drive and of the measurements type get a row. Their
             // order in the array sets the row order and the numbering.
@@ -447,10 +448,10 @@ namespace telraLor
                     if (control is DateTimePicker)
                     {
                         var datePicker = control as DateTimePicker;
-                        // An empty value shows today. When TryParse fails it writes
-                        // DateTime.MinValue into date, replacing the today default.
+                        // An empty value shows today, and so does a value that does not parse
+                        // as a date.
                         DateTime date = DateTime.Now;
-                        if (value.Length > 0) DateTime.TryParse(value, out date);
+                        if (value.Length > 0 && !DateTime.TryParse(value, out date)) date = DateTime.Now;
                         datePicker.Value = date;
                     }
                     else if (control is ComboBox)
