@@ -274,7 +274,10 @@ namespace telraLor
 
         public void ClearData()
         {
+            bool wasLoading = m_isLoading;
+            m_isLoading = true;
             scoreComboBox1.SelectedIndex = -1;
+            m_isLoading = wasLoading;
 
             // Walk backwards, because RemoveAt shifts the controls after the removed index.
             for (int i = this.Controls.Count - 1; i >= 0;  i--)
