@@ -125,6 +125,9 @@ namespace telraLor
                 if (m_hasVisual)
                     this.colorDriveVisualView1.SaveToScan(m_job, m_scanIndex);
 
+                if (m_hasOpacity)
+                    this.colorDriveOpacityView1.SaveToScan(m_job, m_scanIndex);
+
                 // The inputs have changed, so any final state held in the scan no longer matches
                 // them.
                 ColorDriveUtils.ClearFinalStateInScan(m_job.Scans[m_scanIndex]);
