@@ -373,7 +373,7 @@ namespace telraLor
 						panelIdx++;
 					}
 
-					AutoCompleteComboBox lastField = findFieldValueComboBoxByIndex(panelIndex);
+					AutoCompleteComboBox lastField = findFieldValueComboBoxByIndex(selectionLength - 1);
 					if (lastField != null)
 						lastField.RemoveFromTopLevelWindow();
 					this.Controls.Remove(lastPanel);
@@ -678,9 +678,9 @@ namespace telraLor
 						{
 							foreach (string item in valuesComboBox.Items)
 							{
-								//The first found text equal to valuesCombo.SelectedText is a match, and should be selected.
+								//The first found text equal to valuesCombo.Text is a match, and should be selected.
 								//This is an approximation for the desired behavior that only exact matches are selected.
-								if (item == valuesComboBox.SelectedText)
+								if (item == valuesComboBox.Text)
 								{
 									m_isLoading = true;
 									valuesComboBox.SelectedItem = item;
