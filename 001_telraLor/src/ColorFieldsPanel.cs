@@ -123,9 +123,7 @@ namespace telraLor
       // and the label is found by its text starting with the set-number caption plus that suffix.
       var headerLabelNameBase = headerLabel.Replace("colorFieldsSetPanel", "");
       string headerBaseName = Strings.MasterLocalizationList.SetNumber + headerLabelNameBase;
-      var labelControl = scrollPanel
-          .Controls
-          .OfType<Label>()
+      var labelControl = m_labelList
           .FirstOrDefault(label => label.Text.StartsWith(headerBaseName));
 
       // The header keeps its plain caption unless both who and when are known.
@@ -366,7 +364,7 @@ namespace telraLor
           continue;
         // Keeps 25 pixels above the matching panel; a negative result is clamped to 0 when
         // scrolling.
-        m_firstHilitePanelVerticalOffset = panel.Top - 25;
+        m_firstHilitePanelVerticalOffset = panel.Top - scrollPanel.AutoScrollPosition.Y - 25;
         ScrollFirstHilitedPanelIntoView();
         foundFirstMatch = false;
       }
@@ -428,6 +426,10 @@ namespace telraLor
       m_labelList.RemoveAt(deleteIndex);
       m_setPanelList.RemoveAt(deleteIndex);
       m_deleteButtonList.RemoveAt(deleteIndex);
+      m_userAddedPanelIndexes.RemoveAll(idx => idx == deleteIndex);
+      for (int i = 0; i < m_userAddedPanelIndexes.Count; ++i)
+        if (m_userAddedPanelIndexes[i] > deleteIndex)
+          m_userAddedPanelIndexes[i]--;
 
       // shift lower one higher in both layout and tag
       for (int i = deleteIndex; i < m_deleteButtonList.Count; ++i)
@@ -443,6 +445,7 @@ namespace telraLor
         m_labelList[i].Text = Strings.MasterLocalizationList.SetNumber + (i + 1).ToString();
 
         m_setPanelList[i].Tag = i;
+        m_setPanelList[i].Name = "colorFieldsSetPanel" + (i + 1).ToString();
 
         m_deleteButtonList[i].Tag = i;
       }
