@@ -191,6 +191,11 @@ namespace telraLor.Common.SmartInk
 
             m_isLoading = false;
             updateControls();
+
+            if (MeasurementsChanged != null)
+            {
+                MeasurementsChanged(this, new EventArgs());
+            }
         }
 
         void DeltaLabGraph1_DeleteItemFromRightClick(object sender, EventArgs e)
