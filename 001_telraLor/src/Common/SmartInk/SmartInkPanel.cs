@@ -528,6 +528,7 @@ namespace telraLor.Common.SmartInk
             maxAmountDial.ValueChanged += MaxAmountDial_ValueChanged;
             autoManualButtons.SelectedIndexChanged += AutoManualButtons_SelectedIndexChanged;
             Settings.UserSettings.PropertyChanged += UserSettingsOnPropertyChanged;
+            Disposed += (sender, e) => Settings.UserSettings.PropertyChanged -= UserSettingsOnPropertyChanged;
             // Assigned after the handler is attached, so the row ticks follow the saved mode.
             autoManualButtons.SelectedIndex = Settings.UserSettings.InkCorrection_IsAuto ? AUTO_MODE : MANUAL_MODE;
             UpdateColorantsForAutoManualSelection();
@@ -613,6 +614,7 @@ namespace telraLor.Common.SmartInk
             // Amounts are cleared even when the job then proves unusable.
             ViewModel.StartingAmount = null;
             ViewModel.AniloxVolume = null;
+            m_job = null;
             if (job == null) return;
             if (JobUtils2.ScanIsUnfinished(job, scanIndex, true)) return;
             showStandardsComboBox();
@@ -628,7 +630,7 @@ namespace telraLor.Common.SmartInk
 			ColorObject sample = job.FindMeasuredColorForStandard(ViewModel.SelectedStandard, scanIndex, validPatches);
             var tolerance = job.FindToleranceForSolid(ViewModel.SelectedStandard.Name);
 			// Job fields are stored only when paper, sample and tolerance were all found, so
-			// loadForNewStandard works from the last complete load.
+			// loadForNewStandard works only after a complete load.
 			if (paper != null && sample != null && tolerance != null) {
 				LoadData(ViewModel.SelectedStandard, paper.GetRef31(), sample.GetRef31(), job.GetIlluminant(), job.GetObserver(), formulaType, formulaFactors, tolerance.ColorObject.GetDeltaE());
                 ClearHistory();
@@ -678,6 +680,7 @@ namespace telraLor.Common.SmartInk
             DeltaEFormulaType deFormula = job.GetSpotDeltaEFormula();
             double[] deFormulaFactors = job.GetSpotDeltaEFormulaLCHFactors(deFormula);
             Tolerance tolerance = job.FindToleranceByColorType(job.StandardsNoSubstrate[standardIndex].GetColorType());
+            if (tolerance == null) return;
             var maxTolerance = tolerance.ColorObject.GetDeltaE();
             // A tolerance of 0 becomes 5, so the graph and the Passed test still have a limit.
             if (maxTolerance == 0) maxTolerance = 5;
@@ -1052,6 +1055,7 @@ namespace telraLor.Common.SmartInk
 				beforeStd_a.Text = stdLabCh[1].ToString("F2");
 				beforeStd_b.Text = stdLabCh[2].ToString("F2");
 			}
+			if (m_beforeRef31 == null) return;
 			double[] sampleLabCh = ColorLib.Ref31ToLabCh(m_beforeRef31, m_illuminant, m_observer);
 			for (int i = 0; i < sampleLabCh.Length; i++) sampleLabCh[i] = Math.Round(sampleLabCh[i], 2);
 			beforeSample_L.Text = sampleLabCh[0].ToString("F2");
@@ -1641,7 +1645,7 @@ namespace telraLor.Common.SmartInk
 		/// </summary>
 		private void loadForNewStandard(ColorObject std)
 		{
-			if (std == null) return;
+			if (std == null || m_job == null) return;
 			List<int> validPatches = JobUtils2.FindValidPatchesForSides(m_job, m_jobPressSide);
 			ColorObject color = m_job.FindMeasuredColorForStandard(std, m_jobScanIndex, validPatches);
 			if (color == null) return;
