@@ -94,7 +94,7 @@ namespace telraLor
 
                                 line = (i + 1).ToString();
 
-                                line += "," + origin.Name;
+                                line += "," + (origin.Name != null && origin.Name.IndexOfAny("\",\n\r".ToCharArray()) > -1 ? "\"" + origin.Name.Replace("\"", "\"\"") + "\"" : origin.Name);
                                 line += "," + (k + 1).ToString();
                                 line += "," + drw.ClientLastModified.ToString();
 
