@@ -997,7 +997,7 @@ namespace telraLor
 		private void loadComboBoxMenu(Job job)
 		{
             MenuItem currentSelectedItem = new MenuItem();
-			if (comboBox1.SelectedItem != null) currentSelectedItem = (MenuItem)comboBox1.SelectedItem;
+			if (comboBox1.SelectedItem is MenuItem) currentSelectedItem = (MenuItem)comboBox1.SelectedItem;
             comboBox1.Items.Clear();
 
 			// none option
@@ -1444,6 +1444,7 @@ namespace telraLor
 		private void comboBox_SelectedIndexChanged(object sender,EventArgs e)
 		{
             ComboBox combo = (ComboBox)sender;
+			if (!(combo.SelectedItem is MenuItem)) return;
 			MenuItem item = (MenuItem)combo.SelectedItem;
 
 			if (!item.selectable)
