@@ -577,7 +577,10 @@ namespace telraLor
 			ClearData();
 
 			if (job == null)
+			{
+				this.Show();
 				return;
+			}
 
 			List < ColorCMYKPlusN.ColorType> CMYColorTypes = GetCMYColorTypes(job);
 
@@ -585,7 +588,10 @@ namespace telraLor
 			setGraphSize(graphSize);
 
 			if (scanIndex < 0 || scanIndex >= job.Scans.Length)
+			{
+				this.Show();
 				return;
+			}
 
 			//load the labels that relate to the colors measured and the standards that they compare to
 			Label[] LabelArray = new Label[] { header1,header2,header3,header4 };
@@ -993,10 +999,13 @@ namespace telraLor
 						b_total += labMeas[2];
 						c_total += labMeas[3];
 						h_total += labMeas[4];
+						count++;
 					}
 				}
-				count++;
 			}
+
+			if (count == 0)
+				return;
 
 			double labMeas_avg;
 			double a_avgTemp;
@@ -1074,7 +1083,10 @@ namespace telraLor
 			ClearData();
 
 			if (job == null)
+			{
+				this.Show();
 				return;
+			}
 
 			List<ColorCMYKPlusN.ColorType> CMYColorTypes = GetCMYColorTypes(job);
 
@@ -1084,7 +1096,10 @@ namespace telraLor
 			int[] scanIndexes = job.GetProductionScanIndexes();
 
 			if (scanIndexes.Length == 0)
+			{
+				this.Show();
 				return;
+			}
 
 			//load the labels that relate to the colors measured and the standards that they compare to
 			Label[] LabelArray = new Label[] { header1, header2, header3, header4 };
@@ -1107,6 +1122,8 @@ namespace telraLor
 			{
 				double L_Total = 0, a_total = 0, b_total = 0, c_total = 0, h_total = 0;
 				ColorObject stdColorObject = job.FindStandardByColorType(type);
+				if (stdColorObject == null)
+					continue;
 				stdLab = stdColorObject.GetLabch();
 				int count = 0;
 				
@@ -1125,6 +1142,9 @@ namespace telraLor
 						count++;
 					}
 				}
+
+				if (count == 0)
+					continue;
 
 				double labMeas_avg = L_Total / count;
 				double a_avg = a_total / count;
