@@ -513,7 +513,12 @@ namespace telraLor
                 Remission Y = ColorLib.CreateRemission31(avgRef31_Y, ColorLib.Ref31WaveLengths);
                 Remission paper = ColorLib.CreateRemission31(avgRef31_P, ColorLib.Ref31WaveLengths);
 
-                List<double> outVals = ColorCheck.calcG7DensCorrections(smpLab, stdLab, job.DensityFilter, io, G7, C, M, Y, paper);
+                Zalterix.ColorLibrary.FilterType dType = job.DensityFilter;
+                if ((int)dType == -1)
+                    dType = ChromaDatabase.GlobalChromaDatabase.GetGlobalPreference().DensityFilterType;
+                if ((int)dType == -1)
+                    dType = Zalterix.ColorLibrary.FilterType.DIN16536;
+                List<double> outVals = ColorCheck.calcG7DensCorrections(smpLab, stdLab, dType, io, G7, C, M, Y, paper);
                 double C1 = Math.Round(outVals[0], 2);
                 double C2 = Math.Round(outVals[1], 2);
                 double B = Math.Round(outVals[2], 2);
