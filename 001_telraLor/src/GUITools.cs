@@ -235,9 +235,9 @@ namespace telraLor
             // The expected ink count travels to colorBar_FileOk in Tag.
             fileDlg.Tag = numInks;
             fileDlg.FileOk += new System.ComponentModel.CancelEventHandler(colorBar_FileOk);
-            // The pattern ".stp" has no asterisk, so it matches only a file named exactly .stp.
+            // The pattern "*.stp" lists colour bar files.
             // Names the user types are still checked by colorBar_FileOk.
-            fileDlg.Filter = "(*.stp)|.stp";
+            fileDlg.Filter = "(*.stp)|*.stp";
             fileDlg.FilterIndex = 0;
             fileDlg.Title = Strings.MasterLocalizationList.OpenColorBar;
             fileDlg.RestoreDirectory = true;
