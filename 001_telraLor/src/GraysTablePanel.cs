@@ -697,10 +697,9 @@ namespace telraLor
                 dataGridView1[DH_COLUMN, rowIndex].Value = deltaLabChH[5].ToString("F2");
             }
 
-            // This runs after the average is written. If even one production scan lacks the patch,
-            // the row goes back to blank measured cells, a white measured half and a ∆E of 0, even
-            // when other scans gave values.
-            if (bFoundInvalidPatch)
+            // If no production scan has the patch, the row goes back to blank measured cells, a
+            // white measured half and a ∆E of 0.
+            if (bFoundInvalidPatch && iPatchCount == 0)
             {
                 //update split color
                 Color[] patchSplitColor = (Color[])dataGridView1[SPLIT_COLUMN, rowIndex].Value;
