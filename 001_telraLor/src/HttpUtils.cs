@@ -54,9 +54,8 @@ namespace telraLor
             try
             {
                 HttpWebResponse webresponse = (HttpWebResponse)webreq.GetResponse();
-                // The success reply is read as ASCII, so any non-ASCII bytes come back as '?',
-                // while error bodies are read as UTF-8.
-                using (StreamReader rd = new StreamReader(webresponse.GetResponseStream(), Encoding.ASCII))
+                // The success reply is read as UTF-8, the same as error bodies.
+                using (StreamReader rd = new StreamReader(webresponse.GetResponseStream(), Encoding.UTF8))
                 {
                     responseFromGateway = rd.ReadToEnd();
                 }
@@ -68,8 +67,10 @@ namespace telraLor
                 // message.
                 if (we.Response != null)
                 {
-                    StreamReader rd = new StreamReader(we.Response.GetResponseStream(), Encoding.UTF8);
-                    responseFromGateway = rd.ReadToEnd();
+                    using (StreamReader rd = new StreamReader(we.Response.GetResponseStream(), Encoding.UTF8))
+                    {
+                        responseFromGateway = rd.ReadToEnd();
+                    }
                 }
                 else
                 {
