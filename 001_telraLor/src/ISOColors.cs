@@ -357,12 +357,16 @@ namespace telraLor
 
                 for (int i = 0; i < isos.Length; i++)
                 {
-                    isos[i] = ISO_CSVFile.FromFile(csvFiles.ElementAt(i));
+                    try
+                    {
+                        isos[i] = ISO_CSVFile.FromFile(csvFiles.ElementAt(i));
+                    }
+                    catch (Exception) { }
                 }
             }
             catch (Exception) { }
 
-            return isos;
+            return isos.Where(f => f != null).ToArray();
         }
         
         public static void LoadCurvesAndFiles()
