@@ -267,6 +267,11 @@ namespace telraLor
                         m_clickedImportOptionsRowIndex = e.RowIndex;
                         showImportOptionsMenu(new int[] { e.RowIndex });
                     }
+                    else
+                    {
+                        m_clickedImportOptionsRowIndex = -1;
+                        importOptionMenu.Items.Clear();
+                    }
                 }
             }
         }
@@ -740,18 +745,34 @@ namespace telraLor
         /// </summary>
         private void ReloadButton_Click(object sender, EventArgs e)
         {
+            // Every row is put back first so that rows removed by a search or the duplicates
+            // filter are recomputed too.
+            gridView.Rows.Clear();
+            for (int i = 0; i < m_allColorRows.Count; i++)
+                gridView.Rows.Add(m_allColorRows[i]);
+
             loadDuplicateColors();
             deselectAllRows();
 
             //if showing only selected rows, update rows visibility
             if (dupsOnlyLink.Text == MasterLocalizationList.ImportDlg_ShowAll)
             {
-                // In duplicates-only mode, rows that no longer have duplicates are hidden rather
-                // than removed.
-                for (int i = 0; i < gridView.RowCount; i++)
+                // In duplicates-only mode, only rows that still have duplicates are added back.
+                gridView.Rows.Clear();
+                for (int i = 0; i < m_allColorRows.Count; i++)
                 {
-                    gridView.Rows[i].Visible = (gridView[(Int32)Column.DupNames, i].Value as string) != string.Empty;
+                    if (m_allColorRows[i].Cells[(Int32)Column.DupNames].Value as string != string.Empty)
+                        gridView.Rows.Add(m_allColorRows[i]);
                 }
+            }
+
+            //apply previous sorting
+            if (gridView.SortedColumn != null)
+            {
+                if (gridView.SortOrder == SortOrder.Ascending)
+                    gridView.Sort(gridView.SortedColumn, ListSortDirection.Ascending);
+                else if (gridView.SortOrder == SortOrder.Descending)
+                    gridView.Sort(gridView.SortedColumn, ListSortDirection.Descending);
             }
 
             updateColorSelectability();
@@ -1553,7 +1574,8 @@ namespace telraLor
         }
 
         /// <summary>
-        /// Fills the sample-set popup with named libraries only, and hides it when there are none.
+        /// Fills the sample-set popup with one entry per library when any library is named, and
+        /// hides it when none is.
         /// m_isLoading keeps the selection change from reloading the grid.
         /// </summary>
         private void loadColorSetMenu(ColorLibraryCollection inkLib)
@@ -1561,12 +1583,11 @@ namespace telraLor
             bool loading = m_isLoading;
             m_isLoading = true;
             sampleSetPopup.Items.Clear();
-            if (inkLib != null)
+            if (inkLib != null && Enumerable.Range(0, inkLib.Count).Any(i => !String.IsNullOrEmpty(inkLib[i].Name)))
             {
                 for (int i = 0; i < inkLib.Count; i++)
                 {
-                    if (!String.IsNullOrEmpty(inkLib[i].Name))
-                        sampleSetPopup.Items.Add(inkLib[i].Name);
+                    sampleSetPopup.Items.Add(inkLib[i].Name ?? string.Empty);
                 }
             }
 
@@ -1696,6 +1717,8 @@ namespace telraLor
         {
             if (mustCheckForDuplicates == false)
                 return;
+
+            m_replacedDuplicateList.Clear();
 
             //change cursor
             Cursor tmp = Cursor;
