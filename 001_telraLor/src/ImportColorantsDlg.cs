@@ -176,6 +176,9 @@ namespace telraLor
             {
                m_cupSizes = ChromaDatabase.GlobalChromaDatabase.SelectSmartInkCupSizes();
 
+               if (m_cupSizes == null)
+                  m_cupSizes = new InkCupSize[0];
+
                if (m_cupSizes.Length > 0)
                {
                   descriptionLabel.Text += " " + Strings.MasterLocalizationList.ImportColorantsOptionEnterWeightAndCupSize;
@@ -443,7 +446,7 @@ namespace telraLor
             if (!percent.HasValue)
                textBox.Text = String.Empty;
             else
-               textBox.Text = Math.Max(0, Math.Min((decimal)100 * percent.Value, 100)).ToString();
+               textBox.Text = Math.Max(0, Math.Min((decimal)100 * percent.Value, 100)).ToString("0");
          }
       }
 
