@@ -238,9 +238,10 @@ namespace telraLor
                     else
                         TDService.GlobalTDService.SetMeasurementMode("Lab");
                     System.Threading.Thread.Sleep(250);       // give the instrument a chance to "catch up" to us.
-                    // Condition and filter are read again after the mode change and the pause, so
+                    // Condition (version 3 or later) and filter are read again after the mode change and the pause, so
                     // the following comparisons use the instrument's state after the switch.
-                    otherDevicesMeasurementCondition = TDService.GlobalTDService.GetMeasurementCondition();
+                    if (hardwareVersion >= 3)
+                        otherDevicesMeasurementCondition = TDService.GlobalTDService.GetMeasurementCondition();
                     otherDevicesPolarizationFilter = TDService.GlobalTDService.GetPolarizationFilter();
 
                     if (isDelta) TDService.GlobalTDService.SetDeltaMode(false);
