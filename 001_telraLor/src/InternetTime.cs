@@ -34,7 +34,8 @@ public class InternetTime
             request.ContentType = "application/x-www-form-urlencoded";
             request.CachePolicy = new RequestCachePolicy(RequestCacheLevel.NoCacheNoStore);
 
-            var response = (HttpWebResponse)request.GetResponse();
+            using (var response = (HttpWebResponse)request.GetResponse())
+            {
             if (response.StatusCode == HttpStatusCode.OK)
             {
                 var stream = new StreamReader(response.GetResponseStream());
@@ -54,6 +55,7 @@ public class InternetTime
             else
             {
                 Console.Out.WriteLine(response.ResponseUri);
+            }
             }
 
             Console.WriteLine("Get Nist DateTime successful...");
@@ -82,6 +84,7 @@ public class InternetTime
             var request = (HttpWebRequest)WebRequest.Create("http://www.google.com");
             var response = request.GetResponse();
             var todaysDates = response.Headers["date"];
+            response.Close();
             // The Date header uses the RFC 1123 form. AssumeUniversal reads it as UTC, and Parse
             // then returns local time.
             return DateTime.ParseExact(todaysDates,
