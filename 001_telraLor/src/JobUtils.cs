@@ -680,7 +680,7 @@ namespace telraLor
             }
             else
             {
-                fX1 = 116.0 * (solidXn * (841.0 / 108.0) + 4.0 / 29.0 - 16.0);
+                fX1 = 116.0 * (solidXn * (841.0 / 108.0) + 4.0 / 29.0) - 16.0;
             }
             if (solidYn > Math.Pow(6.0 / 29.0, 3.0))
             {
@@ -688,7 +688,7 @@ namespace telraLor
             }
             else
             {
-                fY1 = 116.0 * (solidYn * (841.0 / 108.0) + 4.0 / 29.0 - 16.0);
+                fY1 = 116.0 * (solidYn * (841.0 / 108.0) + 4.0 / 29.0) - 16.0;
             }
             if (solidZn > Math.Pow(6.0 / 29.0, 3.0))
             {
@@ -696,7 +696,7 @@ namespace telraLor
             }
             else
             {
-                fZ1 = 116.0 * (solidZn * (841.0 / 108.0) + 4.0 / 29.0 - 16.0);
+                fZ1 = 116.0 * (solidZn * (841.0 / 108.0) + 4.0 / 29.0) - 16.0;
             }
 
             double fX2;
@@ -708,7 +708,7 @@ namespace telraLor
             }
             else
             {
-                fX2 = 116.0 * (paperXn * (841.0 / 108.0) + 4.0 / 29.0 - 16.0);
+                fX2 = 116.0 * (paperXn * (841.0 / 108.0) + 4.0 / 29.0) - 16.0;
             }
             if (paperYn > Math.Pow(6.0 / 29.0, 3.0))
             {
@@ -716,7 +716,7 @@ namespace telraLor
             }
             else
             {
-                fY2 = 116.0 * (paperYn * (841.0 / 108.0) + 4.0 / 29.0 - 16.0);
+                fY2 = 116.0 * (paperYn * (841.0 / 108.0) + 4.0 / 29.0) - 16.0;
             }
             if (paperZn > Math.Pow(6.0 / 29.0, 3.0))
             {
@@ -724,7 +724,7 @@ namespace telraLor
             }
             else
             {
-                fZ2 = 116.0 * (paperZn * (841.0 / 108.0) + 4.0 / 29.0 - 16.0);
+                fZ2 = 116.0 * (paperZn * (841.0 / 108.0) + 4.0 / 29.0) - 16.0;
             }
 
             double fX3;
@@ -736,7 +736,7 @@ namespace telraLor
             }
             else
             {
-                fX3 = 116.0 * (tintXn * (841.0 / 108.0) + 4.0 / 29.0 - 16.0);
+                fX3 = 116.0 * (tintXn * (841.0 / 108.0) + 4.0 / 29.0) - 16.0;
             }
             if (tintYn > Math.Pow(6.0 / 29.0, 3.0))
             {
@@ -744,7 +744,7 @@ namespace telraLor
             }
             else
             {
-                fY3 = 116.0 * (tintYn * (841.0 / 108.0) + 4.0 / 29.0 - 16.0);
+                fY3 = 116.0 * (tintYn * (841.0 / 108.0) + 4.0 / 29.0) - 16.0;
             }
             if (tintZn > Math.Pow(6.0 / 29.0, 3.0))
             {
@@ -752,7 +752,7 @@ namespace telraLor
             }
             else
             {
-                fZ3 = 116.0 * (tintZn * (841.0 / 108.0) + 4.0 / 29.0 - 16.0);
+                fZ3 = 116.0 * (tintZn * (841.0 / 108.0) + 4.0 / 29.0) - 16.0;
             }
 
             // Squared component distances from paper to solid form the denominator of the ratio.
@@ -1315,9 +1315,14 @@ namespace telraLor
             {
                 if (job.ColorBar.Patches[patchIndex].PatchType == type)
                 {
-                    trap += findPatchTrapPercent(job, scanIndex, patchIndex);
+                    double patchTrap = findPatchTrapPercent(job, scanIndex, patchIndex);
 
-                    found++;
+                    if (patchTrap > -1)
+                    {
+                        trap += patchTrap;
+
+                        found++;
+                    }
                 }
             }
 
