@@ -235,7 +235,7 @@ namespace telraLor
                     {
                         foreach(string item in bookNamesComboBox.Items)
                         {
-                            if(item == bookNamesComboBox.SelectedText)
+                            if(item == bookNamesComboBox.Text)
                             {
                                 // The match is selected under m_isLoading so that
                                 // SelectedValueChanged does not raise SelectionChanged as well,
