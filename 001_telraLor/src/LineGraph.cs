@@ -1612,7 +1612,8 @@ namespace telraLor
             else
             {
                 path.AddLine(new Point(GraphRect.Left, GraphRect.Top), new Point(GraphRect.Right, GraphRect.Top));
-                path.AddCurve(inkCheckPoints);
+                if (inkCheckPoints != null && inkCheckPoints.Length > 1)
+                    path.AddCurve(inkCheckPoints);
             }
 
             Color redColor = Color.LightPink;
@@ -2200,6 +2201,7 @@ namespace telraLor
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackColor = System.Drawing.Color.Transparent;
+            this.ContextMenuStrip = this.contextMenuStrip1;
             this.Name = "LineGraph";
             this.Size = new System.Drawing.Size(431, 246);
             this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.LineGraph_MouseDown);
