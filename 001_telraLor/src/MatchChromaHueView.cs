@@ -160,7 +160,7 @@ namespace telraLor
             m_job = null;
             m_scanIndex = -1;
             // Walk backwards because RemoveAt shifts the later controls down. Every label other
-            // than noDataLabel is removed and disposed. noDataLabel is shown again until a load
+            // than noDataLabel and titleLabel1 is removed and disposed. noDataLabel is shown again until a load
             // hides it.
             for (int i = Controls.Count - 1; i >= 0; i--)
             {
@@ -172,7 +172,7 @@ namespace telraLor
                 }
                 else if (Controls[i] is Label)
                 {
-                    if (Controls[i] != noDataLabel)
+                    if (Controls[i] != noDataLabel && Controls[i] != titleLabel1)
                     {
                         Label lLabel = (Label)Controls[i];
                         this.Controls.RemoveAt(i);
@@ -293,6 +293,7 @@ namespace telraLor
             {
                 Label label = new Label();
                 label.AutoSize = false;
+                label.Text = row.Name;
                 label.Width = 1;
                 label.Height = 1;
                 label.Font = new Font("Segoe UI Semibold", 9.75f, FontStyle.Bold);
@@ -442,7 +443,7 @@ namespace telraLor
             }
 
             Label label = new Label();
-            label.Text = "";
+            label.Text = std.Name;
             label.Location = graphLoc;
             label.Width = 1;
             label.Font = new Font("Segoe UI Semibold", 9.75f, FontStyle.Bold);
@@ -708,6 +709,7 @@ namespace telraLor
             label.Font = new Font("Segoe UI Semibold", 9.75f, FontStyle.Bold);
             label.ForeColor = Color.FromArgb(64, 64, 64);
             label.Visible = false;
+            label.Text = std.Name;
 
             SpotDeltaLabGraph dlgraph = new SpotDeltaLabGraph();
             if (spotDetailsView || standardsDetailsView)
