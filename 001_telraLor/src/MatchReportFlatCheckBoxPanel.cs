@@ -198,6 +198,10 @@ namespace telraLor
             if (menuItem == null)
                 return -1;
 
+            var scanMenu = menuItem as ScanMenuItem;
+            if (scanMenu != null)
+                return scanMenu.Index;
+
             var str = (menuItem as string);
             int startIndex = str.IndexOf('#') + 1;
             int length = str.Substring(startIndex).IndexOf(' ');
@@ -233,9 +237,10 @@ namespace telraLor
                 {
                     int startIndex = scanIndexFromMenuItem(fromComboBox2.SelectedItem);
                     int endIndex = scanIndexFromMenuItem(toComboBox2.SelectedItem);
+                    var productionIndexes = (m_job != null && m_job.IsSpotJob) ? m_productionSampleSetIndexes : m_productionScanIndexes;
                     for (int i = startIndex; i <= endIndex; i++)
                     {
-                        if (m_productionSampleSetIndexes.Contains(i))
+                        if (productionIndexes.Contains(i))
                             indexes.Add(i);
                     }    
                 }
@@ -440,9 +445,9 @@ namespace telraLor
                 typeComboBox.SelectedIndex = SINGLE_TYPE_INDEX;
             else
             {
-                // A type value at or past the number of listed options falls back to the single
-                // type.
-                if ((int)template.Type < typeComboBox.Items.Count)
+                // A type value at or past the number of designer options, or one whose option is
+                // no longer listed, falls back to the single type.
+                if ((int)template.Type < m_typeOptions.Length)
                 {
                     switch (template.Type)
                     {
@@ -455,6 +460,8 @@ namespace telraLor
                         default:
                             typeComboBox.SelectedIndex = SINGLE_TYPE_INDEX; break;
                     }
+                    if (typeComboBox.SelectedIndex < 0)
+                        typeComboBox.SelectedIndex = SINGLE_TYPE_INDEX;
                 }
                 else
                 {
