@@ -109,10 +109,10 @@ namespace telraLor
                 {
                     // Uses whichever of the color's or book's tag set arrays is longer, so every
                     // tag set from either gets a row.
-                    numTagSets = colorObj.ColorFieldSetArray.Length;
+                    numTagSets = colorObj.ColorFieldSetArray != null ? colorObj.ColorFieldSetArray.Length : 0;
 
                     if (bookObj.ColorFieldSetArray != null &&
-                        (bookObj.ColorFieldSetArray.Length > colorObj.ColorFieldSetArray.Length))
+                        (bookObj.ColorFieldSetArray.Length > numTagSets))
                     {
                         numTagSets = bookObj.ColorFieldSetArray.Length;
                     }
@@ -209,11 +209,11 @@ namespace telraLor
 
         private string makeTagValues(string tagHeadersCsv, ColorObject colorObj, int tagSetIndex, ColorBook bookObj)
         {
-            // Gives an empty string when neither the color nor its book has a tag set at this
-            // index, so that row carries no tag columns.
+            // Gives empty tag columns when neither the color nor its book has a tag set at this
+            // index, so that row stays aligned with the header.
             if ((bookObj.ColorFieldSetArray == null || bookObj.ColorFieldSetArray.Length <= tagSetIndex)
                 && (colorObj.ColorFieldSetArray == null || colorObj.ColorFieldSetArray.Length <= tagSetIndex))
-                return string.Empty;
+                return new string(',', tagHeadersCsv.Split(',').Length - 1);
 
             ColorFieldSet tagSet = new ColorFieldSet();
             bool isBookSet = false;
@@ -269,7 +269,7 @@ namespace telraLor
 
             // Drops the trailing comma left by the value loop, so the tag columns end cleanly
             // before any Notes column.
-            return csvLine.TrimEnd(',');
+            return csvLine.Substring(0, csvLine.Length - 1);
         }
 
         private string findTagValue(ColorFieldSet tagSet, string tagName)
