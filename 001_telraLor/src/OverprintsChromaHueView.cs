@@ -70,13 +70,19 @@ namespace telraLor
             {
                 if (Controls[i] is DeltaLabGraph)
                 {
+                    var graph = (DeltaLabGraph)Controls[i];
                     Controls.RemoveAt(i);
+                    var titleFont = graph.TitleFont;
+                    graph.Dispose();
+                    if (titleFont != null) titleFont.Dispose();
                 }
                 else if (Controls[i] is System.Windows.Forms.Label)
                 {
                     if (Controls[i] != noDataLabel && Controls[i] != titleLabel)
                     {
+                        var label = Controls[i];
                         Controls.RemoveAt(i);
+                        label.Dispose();
                     }
                 }
             }
