@@ -291,12 +291,11 @@ namespace telraLor
                         pal.depStdCode = DSConditionCodeNode.InnerText;
                     }
 
-                    // Palettes go into m_paletteList rather than ret, so each load appends to the
-                    // entries already held and the returned list is that same field object.
-                    m_paletteList.Add(pal);
+                    // Palettes go into a new list for each load, which replaces the entries
+                    // already held.
+                    ret.Add(pal);
                 }
             }
-            ret = m_paletteList;
             return ret;
         }
 
