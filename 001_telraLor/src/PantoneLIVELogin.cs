@@ -669,6 +669,12 @@ namespace telraLor
 				if (!createPantoneLiveHandle(out handle, false, true))
 					return false;
 
+				// connect to the server
+				if (!connectToServer(Pantone_Live.CurrentPantoneHandleSpectroDens))
+				{
+					return false;
+				}
+
 				// Login by restoring session
 				if (!Pantone_Live.LoginPL(Pantone_Live.CurrentPantoneHandleSpectroDens, username, password, actCode, Pantone_Live.AppIDSpectroDens, serialNum))
 				{
