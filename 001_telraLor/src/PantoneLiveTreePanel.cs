@@ -591,8 +591,10 @@ namespace telraLor
                 // At the last sibling, the selection wraps to the first child of the same parent.
                 if (this.colorTreeView.SelectedNode.NextNode != null)
                     this.colorTreeView.SelectedNode = this.colorTreeView.SelectedNode.NextNode;
-                else
+                else if (this.colorTreeView.SelectedNode.Parent != null)
                     this.colorTreeView.SelectedNode = this.colorTreeView.SelectedNode.Parent.Nodes[0];
+                else
+                    this.colorTreeView.SelectedNode = this.colorTreeView.Nodes[0];
             }
         }
     }
