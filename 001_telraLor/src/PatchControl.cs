@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using System.Runtime.InteropServices;
 
 using Zalterix.Object;
 
@@ -20,6 +21,8 @@ namespace telraLor
 
         private Cursor m_dragCursor = Cursors.Default;
         private Cursor m_addCursor = Cursors.Default;
+        private IntPtr m_dragCursorHandle = IntPtr.Zero;
+        private IntPtr m_addCursorHandle = IntPtr.Zero;
 
         private ToolTip toolTip1;
         private ContextMenuStrip contextMenuStrip1;
@@ -420,9 +423,25 @@ namespace telraLor
             // The cursors are rebuilt on every press from the current BackColor, so they carry the
             // patch colour. AddCursor and DragCursor stay at the default cursor until the first
             // press.
+            IntPtr oldAddHandle = m_addCursorHandle;
+            IntPtr oldDragHandle = m_dragCursorHandle;
             m_addCursor = createAddCursor();
             m_dragCursor = createDragCursor();
+            m_addCursorHandle = m_addCursor.Handle;
+            m_dragCursorHandle = m_dragCursor.Handle;
+            destroyCursorHandle(oldAddHandle);
+            destroyCursorHandle(oldDragHandle);
             Pressed = true;
+        }
+
+        [DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
+
+        private static void destroyCursorHandle(IntPtr handle)
+        {
+            // user32 is there on Windows only; Mono has no DestroyIcon.
+            if (handle != IntPtr.Zero && Environment.OSVersion.Platform == PlatformID.Win32NT)
+                DestroyIcon(handle);
         }
 
         void refreshBackColor()
@@ -467,6 +486,8 @@ namespace telraLor
             g.Flush();
             IntPtr ptr = bmp.GetHicon();
             Cursor newCursor = new Cursor(ptr);
+            g.Dispose();
+            bmp.Dispose();
             return newCursor;
         }
 
@@ -489,6 +510,8 @@ namespace telraLor
             g.Flush();
             IntPtr ptr = bmp.GetHicon();
             Cursor newCursor = new Cursor(ptr);
+            g.Dispose();
+            bmp.Dispose();
             return newCursor;
         }
         #endregion
@@ -500,6 +523,10 @@ namespace telraLor
             {
                 components.Dispose();
             }
+            destroyCursorHandle(m_addCursorHandle);
+            m_addCursorHandle = IntPtr.Zero;
+            destroyCursorHandle(m_dragCursorHandle);
+            m_dragCursorHandle = IntPtr.Zero;
             base.Dispose(disposing);
         }
 
