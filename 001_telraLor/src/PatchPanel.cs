@@ -1250,9 +1250,9 @@ namespace telraLor
 
 			for (var i = 0; i < m_gridCells.Count; i++)
 			{
-				// Entry i goes to m_gridCells[i], so list order decides where each reversed patch
-				// lands.
-				m_gridCells[i].patch.Patch = reversedPatches[i];
+				// Entry i goes to the cell at row i / m_columns, column i % m_columns, matching the
+				// row-major order of getReversedPatches.
+				setPatchAtRowColumn(i / m_columns, i % m_columns, reversedPatches[i]);
 			}
 
 			updatePatchSizes();
