@@ -202,7 +202,13 @@ namespace telraLor
                         }
                         else if (value == string.Empty)
                         {
-                            cb.SelectedIndex = 0;
+                            if (cb.DropDownStyle == ComboBoxStyle.DropDownList)
+                                cb.SelectedIndex = 0;
+                            else
+                            {
+                                cb.SelectedIndex = -1;
+                                cb.Text = string.Empty;
+                            }
                         }
                         else
                         {
@@ -311,6 +317,14 @@ namespace telraLor
         {
             // Emptying the list restarts row indices at 0, matching the Tags of rows added
             // afterwards.
+            foreach (RowControls row in m_rowList)
+            {
+                Font comboFont = row.value is ComboBox ? row.value.Font : null;
+                row.name.Dispose();
+                row.value.Dispose();
+                if (comboFont != null)
+                    comboFont.Dispose();
+            }
             m_rowList.Clear();
 
             // Removes from the end so the remaining indices stay valid. This takes every child
