@@ -3131,6 +3131,7 @@ namespace telraLor {
             
             MoreOptionsMenuItem reportItem = ((MoreOptionsMenuItem)moreOptionsComboBox.Items[MoreOptions_OpenReport]);
             reportItem.enabled = m_canReport && scansComboBox.Items.Count > 0 && !svfIsActive;
+            moreOptionsComboBox.Items[MoreOptions_OpenReport] = reportItem;
 
             // The TVI controls and TVI curve export need tint patches.
             tviRadioButtonBar.Enabled = m_job != null && m_job.ColorBar.HasPatchType(PatchType.DP);
