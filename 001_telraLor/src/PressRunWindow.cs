@@ -371,6 +371,7 @@ namespace telraLor
                     return;
                 }
             }
+            TeardownAutoSaveTimer();
             closeVisionDevices();
             jobRunMeasurePanel1.CloseSVFController();
         }
@@ -546,6 +547,12 @@ namespace telraLor
             if (success)
             {
                 ChromaDatabase.GlobalChromaDatabase.AddUserInteraction(Zalterix.Object.UserInteraction.Types.PRESS_CREATE_SCAN);
+                // A stored Pantone-friendly copy is a new object that lacks the unfinished scan;
+                // otherwise newJob is job, which already has it back.
+                if (partialScan && isAutoSave && lastScan != null && !ReferenceEquals(newJob, job))
+                {
+                    newJob.Scans = (newJob.Scans ?? new Scan[0]).Concat(new[] { lastScan }).ToArray();
+                }
                 job = newJob;
                 m_job = job;
 
