@@ -93,8 +93,8 @@ namespace telraLor
                 // A QueryMode with bit value 2 set selects index 1 (Advanced); otherwise Basic is
                 // selected. m_isLoading is true here, so the mode handler does not prompt or
                 // rebuild.
-                this.basicAdvancedButton.SelectedIndex = ((int)query.QueryMode & 2) > 0 ? 1 : 0;
-                this.basicAdvancedButton.Enabled = query.QueriesAccess == 2;
+                this.basicAdvancedButton.SelectedIndex = ((int)m_query.QueryMode & 2) > 0 ? 1 : 0;
+                this.basicAdvancedButton.Enabled = m_query.QueriesAccess == 2;
                 btnPLLogin.Enabled = !Pantone_Live.PantoneLiveUserLoggedIn;
                 // A saved query is run right away so its results show on opening. A new one waits
                 // for the user.
@@ -2003,7 +2003,7 @@ namespace telraLor
 
                 for (int index = 0; index < criteriaList.Count; index++)
                 {
-                    if ((criteriaList[index].Field.CriteriaQueryMode & m_query.QueryMode) > 0)
+                    if (criteriaList[index] != null && (criteriaList[index].Field.CriteriaQueryMode & m_query.QueryMode) > 0)
                     {
                         newCriteriaList.Add(criteriaList[index]);
                     }
