@@ -1188,7 +1188,7 @@ namespace telraLor
                 {
                     case QueryFieldDataType.String:
                         if (m_selectedFieldInfo?.Options != null && m_selectedFieldInfo.Options.Count > 0)
-                            retVal.Add(new QueryFieldId { Name = comboBox.SelectedItem as string });
+                            retVal.Add(new QueryFieldId { Name = comboBox.Text });
                         else
                         {
                             string textVal = textBox1.Text.Trim();
@@ -1224,8 +1224,9 @@ namespace telraLor
             {
                 if (orRow.ComboBox != null)
                 {
-                    // Name is null when no list item is selected.
-                    retVal.Add(new QueryFieldId { Name = orRow.ComboBox.SelectedItem as string });
+                    // A string row sends its text, which an editable list lets the user type. Other
+                    // rows send a null Name when no list item is selected.
+                    retVal.Add(new QueryFieldId { Name = dataType == QueryFieldDataType.Bool ? (orRow.ComboBox.SelectedIndex == 0 ? "true" : "false") : dataType == QueryFieldDataType.String ? orRow.ComboBox.Text : orRow.ComboBox.SelectedItem as string });
                 }
 
                 if (orRow.TextBox1 != null)
