@@ -109,16 +109,18 @@ namespace telraLor
         {
             WaitDlg.StartWait(parent, Strings.MasterLocalizationList.GettingQueries);
             // =============================================
-            m_queryBatchResults = ChromaDatabase.GlobalChromaDatabase.SelectQueryBatches(m_queryBatchResults.QueryBatchParams);
+            QueryBatchResults results = ChromaDatabase.GlobalChromaDatabase.SelectQueryBatches(m_queryBatchResults.QueryBatchParams);
             // =============================================
             WaitDlg.EndWait();
-            if (m_queryBatchResults != null)
+            if (results != null)
             {
+                m_queryBatchResults = results;
                 Query[] queries = m_queryBatchResults.Queries;
                 queryGridView.Rows.Clear();
-                if (queries == null || queries.Length < 1)
-                    return true;
-                queryGridView.Rows.Add(queries.Length);
+                if (queries == null)
+                    queries = new Query[0];
+                if (queries.Length > 0)
+                    queryGridView.Rows.Add(queries.Length);
                 for (int i = 0; i < queries.Length; i++)
                 {
                     queryGridView[0, i].Value = queries[i].QueryName;
