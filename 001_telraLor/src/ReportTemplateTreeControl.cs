@@ -1356,9 +1356,10 @@ namespace telraLor
         {
             if (job.ScanCount <= 1)
             {
-                typeComboBox.Items.Remove(m_typeOptions[TREND_PRODUCTION_TYPE_INDEX]);
-                typeComboBox.Items.Remove(m_typeOptions[TREND_TYPE_INDEX]);
-                typeComboBox.Items.Remove(m_typeOptions[AVERAGE_PRODUCTION_TYPE_INDEX]);
+                for (int i = 0; i < m_typeOptions.Length; ++i)
+                {
+                    if (i != SINGLE_TYPE_INDEX) typeComboBox.Items.Remove(m_typeOptions[i]);
+                }
                 TREND_TYPE_INDEX = TREND_PRODUCTION_TYPE_INDEX = AVERAGE_PRODUCTION_TYPE_INDEX = -1;
             }
 
@@ -1744,6 +1745,7 @@ namespace telraLor
             }
 
             summaryParent.Checked = true;
+            summaryParent.CheckedChanged -= new EventHandler(summaryParent_CheckedChanged);
             summaryParent.CheckedChanged += new EventHandler(summaryParent_CheckedChanged);
         }
 
@@ -2003,6 +2005,7 @@ namespace telraLor
             }
 
             elementParent.Checked = true;
+            elementParent.CheckedChanged -= new EventHandler(elementParent_CheckedChanged);
             elementParent.CheckedChanged += new EventHandler(elementParent_CheckedChanged);
         }
 
@@ -3150,6 +3153,7 @@ namespace telraLor
 
             barCodesLabel.Hide();
             barCodesComboBox.Hide();
+            barCodesComboBox.Items.Clear();
             BARCODE_NONE_INDEX = -1;
             BARCODE_TREND_INDEX = -1;
             BARCODE_TREND_PRODUCTION_INDEX = -1;
@@ -3451,7 +3455,7 @@ namespace telraLor
                     barCodesToComboBox.Items.Add(barCodesFromComboBox.Items[i]);
                 }
 
-                int index = barCodesFindLastProductionScanIndex();
+                int index = (barCodesComboBox.SelectedIndex == BARCODE_TREND_PRODUCTION_INDEX) ? barCodesFindLastProductionScanIndex() : barCodesComboBox.Items.Count - 1;
                 if (index != -1) barCodesToComboBox.Items.Add(barCodesComboBox.Items[index]);
             }
 
