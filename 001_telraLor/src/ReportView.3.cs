@@ -952,13 +952,14 @@ namespace telraLor
             if (this.m_solidsCurvesPanel.BackgroundImage != null)
             {
                 this.m_solidsCurvesPanel.BackgroundImage.Dispose();
+                this.m_solidsCurvesPanel.BackgroundImage = null;
             }
             this.m_solidsCurvesPanel.Width = this.m_solidsCurvesTitle.Width;
             ColorObject[] objArray = job.FindSolidStandards();
             // The panel height is the standard count times the chart height plus the gap. Example:
             // 3 standards with 200 pixel charts give 3 × 230 = 690.
             this.m_solidsCurvesPanel.Height = objArray.Length * (view.Height + num);
-            Bitmap image = new Bitmap(this.m_solidsCurvesPanel.Width, this.m_solidsCurvesPanel.Height, PixelFormat.Format24bppRgb);
+            Bitmap image = (objArray.Length > 0) ? new Bitmap(this.m_solidsCurvesPanel.Width, this.m_solidsCurvesPanel.Height, PixelFormat.Format24bppRgb) : null;
             if (image != null)
             {
                 using (Graphics graphics = Graphics.FromImage(image))
