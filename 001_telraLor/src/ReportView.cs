@@ -145,7 +145,7 @@ namespace telraLor
                         // paper and solid come from scanIndexes. Both must describe the same scans
                         // for the TVI to be consistent.
                         var scanTint = m_job.FindAvgMeasuredColorByTypeAndDotPercent(LastScanIndex, solid.GetColorType(), tint.GetDotPercent(), bAvg4Reports);
-                        if (scanTint == null) continue;
+                        if (scanTint == null || pAvg == null) continue;
                         var tvi = solid.GetTVI();
                         double nominalTVI = Math.Round(tvi.FindTVIForDotPercent(tint.GetDotPercent()), 2);
                         double deltaTVI = Math.Round(tTol.ColorObject.GetDeltaTVI(tint.GetDotPercent()), 2);
@@ -178,8 +178,8 @@ namespace telraLor
             }
 
             // Production reports are ready only when production scans exist. Other reports need
-            // any scan at all. The sections below gate on this, but solid, TVI, the K rows and the
-            // weighted score check m_job.Scans directly.
+            // any scan at all. The sections below gate on this, but solid, TVI and the weighted
+            // score check m_job.Scans directly.
             bool bReadyForSummary = false;
             if (!bAvg4Reports)
                 bReadyForSummary = m_job.Scans.Length != 0;
@@ -237,9 +237,8 @@ namespace telraLor
                                 var ylw = findColorByType(solidStds, Zalterix.Object.ColorCMYKPlusN.ColorType.Y);
                                 var mgntaMsr = (mgnta != null) ? m_job.FindAvgMeasuredColorForStandard(mgnta, scanIndexes) : null;
                                 var ylwMsr = (ylw != null) ? m_job.FindAvgMeasuredColorForStandard(ylw, scanIndexes) : null;
-                                // All four must be present, or trap stays 0. pAvg is used without
-                                // a null check.
-                                if (mgnta != null && ylw != null && mgntaMsr != null && ylwMsr != null)
+                                // All four and the paper average must be present, or trap stays 0.
+                                if (pAvg != null && mgnta != null && ylw != null && mgntaMsr != null && ylwMsr != null)
                                     trapMeas = Zalterix.Object.ColorLib.CalcTrapPercent(pAvg.GetRef31(), mgntaMsr.GetRef31(), ylwMsr.GetRef31(), msrOp.GetRef31(), m_job.DensityFilter);
                             }
                             else if (op.GetColorType() == Zalterix.Object.ColorCMYKPlusN.ColorType.CY)
@@ -248,7 +247,7 @@ namespace telraLor
                                 var ylw = findColorByType(solidStds, Zalterix.Object.ColorCMYKPlusN.ColorType.Y);
                                 var cyanMsr = (cyan != null) ? m_job.FindAvgMeasuredColorForStandard(cyan, scanIndexes) : null;
                                 var ylwMsr = (ylw != null) ? m_job.FindAvgMeasuredColorForStandard(ylw, scanIndexes) : null;
-                                if (cyan != null && ylw != null && cyanMsr != null && ylwMsr != null)
+                                if (pAvg != null && cyan != null && ylw != null && cyanMsr != null && ylwMsr != null)
                                     trapMeas = Zalterix.Object.ColorLib.CalcTrapPercent(pAvg.GetRef31(), cyanMsr.GetRef31(), ylwMsr.GetRef31(), msrOp.GetRef31(), m_job.DensityFilter);
                             }
                             else if (op.GetColorType() == Zalterix.Object.ColorCMYKPlusN.ColorType.CM)
@@ -257,7 +256,7 @@ namespace telraLor
                                 var mgnta = findColorByType(solidStds, Zalterix.Object.ColorCMYKPlusN.ColorType.M);
                                 var cyanMsr = (cyan != null) ? m_job.FindAvgMeasuredColorForStandard(cyan, scanIndexes) : null;
                                 var mgntaMsr = (mgnta != null) ? m_job.FindAvgMeasuredColorForStandard(mgnta, scanIndexes) : null;
-                                if (cyan != null && mgnta != null && cyanMsr != null && mgntaMsr != null)
+                                if (pAvg != null && cyan != null && mgnta != null && cyanMsr != null && mgntaMsr != null)
                                     trapMeas = Zalterix.Object.ColorLib.CalcTrapPercent(pAvg.GetRef31(), cyanMsr.GetRef31(), mgntaMsr.GetRef31(), msrOp.GetRef31(), m_job.DensityFilter);
                             }
                             trapMeas = Math.Round(trapMeas, 0);
@@ -474,10 +473,8 @@ namespace telraLor
                             tolSummary.Type = Zalterix.Object.ReportTemplate.SummaryType.CMY_G7;
                             tolSummary.Color = System.Drawing.Color.Gray;
                             tolSummary.Name = paramNames[i];
-                            // This gate checks m_job.Scans instead of bReadyForSummary, unlike the
-                            // CMY block. A production report with scans but no production scans
-                            // therefore still gets a result, compared against the zeroed deltas.
-                            if (m_job.Scans.Length != 0)
+                            // This gate checks bReadyForSummary, like the CMY block.
+                            if (bReadyForSummary)
                             {
                                 switch (i)
                                 {
@@ -608,8 +605,9 @@ namespace telraLor
                     continue;
 
                 var standard = job.FindStandardByColorType(patch.ColorObject.GetColorType());
-                // The standard is dereferenced here, before the null check inside the loop, so the
-                // later `standard != null` test cannot catch a missing standard for this patch.
+                // A patch without a matching standard is skipped before its standard is read.
+                if (standard == null)
+                    continue;
                 var labStd = standard.GetLab();
                 double sumL = 0;
                 double sumA = 0;
