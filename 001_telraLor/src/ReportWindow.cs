@@ -70,9 +70,9 @@ namespace telraLor
         void GlobalChromaDatabase_UserChanged(object sender, EventArgs e)
         {
             navBar1.AdjustForUser(ChromaDatabase.GlobalChromaDatabase.User, NavBar.ButtonId.Reports);
-            // While this window is visible, a user change only updates the nav bar. The access
-            // check and the list refresh run only while it is hidden.
-            if (this.Visible) return;
+            // While this window is hidden, a user change only updates the nav bar. The access
+            // check and the list refresh run only while it is visible.
+            if (!this.Visible) return;
             
             if (!UserUtils.CanEnterReportsBranch(ChromaDatabase.GlobalChromaDatabase.User))
             {
@@ -267,6 +267,7 @@ namespace telraLor
             ReportWizard rptWiz = OpenReport( this, job);
             if (rptWiz != null)
             {
+                m_IClosedReportWizard = false;
                 rptWiz.BackClicked += new EventHandler(rptWizard_BackClicked);
                 rptWiz.FormClosed += new FormClosedEventHandler(rptWizard_FormClosed);
                 this.Hide();
