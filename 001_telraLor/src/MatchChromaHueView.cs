@@ -339,17 +339,19 @@ namespace telraLor
                         {
                             double[] r31Std = cos[k].GetRef31();
                             if (r31Std != null)
+                            {
                                 addRef31(ref sumRef31, r31Std);
+                                usageIndex++;
+                            }
                             // After the loop labchStd holds the values of the last sample found,
                             // or null if that sample had none. LoadData receives it as its second
                             // argument.
                             labchStd = cos[k].GetLabch();
                             if (labchStd != null)
                                 cosList.Add(new Tuple<ColorObject, double[]>(cos[k], labchStd));
-                            usageIndex++;
                         }
                     }
-                    if (cosList.Count > 0)
+                    if (cosList.Count > 0 && usageIndex > 0)
                     {
                         double[] labchOrig = std.GetLabch();
                         // The spectra are averaged first and only the mean spectrum is converted
@@ -492,11 +494,13 @@ namespace telraLor
                     {
                         double[] r31Std = cos[k].GetRef31();
                         if (r31Std != null)
+                        {
                             addRef31(ref sumRef31, r31Std);
+                            usageIndex++;
+                        }
                         labchStd = cos[k].GetLabch();
                         if (labchStd != null)
                             cosList.Add(new Tuple<ColorObject, double[]>(cos[k], labchStd));
-                        usageIndex++;
                     }
                 }
                 if (usageIndex > 0)

@@ -212,8 +212,10 @@ namespace telraLor
 					double[] ref31 = c.GetRef31();
 					
 					if (ref31 != null)
+					{
 						addRef31(ref newRef31, ref31);
-					count++;
+						count++;
+					}
 				}
 			}
 
@@ -267,8 +269,10 @@ namespace telraLor
 				averagedValueColor[i] = m_currentJob.FindMeasuredColorForSpotStandard(m_currentJob.Sets[m_sampleSetIndex].StandardSet[standardIndex], m_currentJob.Sets[m_sampleSetIndex].StandardSet[standardIndex].DrawDownValues[i], m_sampleSetIndex);
 				double[] ref31 = averagedValueColor[i].GetRef31();
 				if (ref31 != null)
+				{
 					addRef31(ref newRef31, ref31);
-				count++;
+					count++;
+				}
 			}
 
 			if (count > 0)
@@ -319,6 +323,32 @@ namespace telraLor
 
 			m_newStandard.Name = ColorName;
 
+			ColorBook colorBook = null;
+			ColorBook colorBookFull = null;
+			if (selectColorBookPanel1.Visible)
+			{
+				colorBook = selectColorBookPanel1.GetSelectedColorBook();
+
+				if (colorBook == null)
+				{
+					MessageBox.Show(Strings.MasterLocalizationList.PleaseSelectAColorBook);
+					this.DialogResult = DialogResult.None;
+					return;
+				}
+
+				// reload it because we want the colors
+				colorBookFull = ChromaDatabase.GlobalChromaDatabase.RetrieveColorBook(colorBook.Id, colorBook.Name, false, true, false);
+
+				m_selectedColorBook = colorBookFull;
+
+				// DialogResult.None keeps the dialog open so the user can enter another name.
+				if (colorBookFull != null && !isUniqueColorName())
+				{
+					this.DialogResult = DialogResult.None;
+					return;
+				}
+			}
+
 			if (m_replaceStd)
 			{
 				// This must run before StandardsNoSubstrate[m_stdIndex] is overwritten below,
@@ -346,28 +376,10 @@ namespace telraLor
 			
 			if (selectColorBookPanel1.Visible)
 			{
-				ColorBook colorBook = selectColorBookPanel1.GetSelectedColorBook();
-
-				if (colorBook == null)
-				{
-					MessageBox.Show(Strings.MasterLocalizationList.PleaseSelectAColorBook);
-					this.DialogResult = DialogResult.None;
-					return;
-				}
-
-				// reload it because we want the colors
-				ColorBook colorBookFull = ChromaDatabase.GlobalChromaDatabase.RetrieveColorBook(colorBook.Id, colorBook.Name, false, true, false);
-
-				m_selectedColorBook = colorBookFull;
-
-				// DialogResult.None keeps the dialog open so the user can enter another name.
-				if (!isUniqueColorName())
-					this.DialogResult = DialogResult.None;
-				else
 				{
 					WaitDlg w = new WaitDlg();
 					w.Show();
-					w.Message = String.Format(Strings.WaitMessageStrings.SavingBlankToBlank, ColorName, colorBookFull.Name);
+					w.Message = String.Format(Strings.WaitMessageStrings.SavingBlankToBlank, ColorName, colorBook.Name);
 					this.Cursor = Cursors.WaitCursor;
 		
 					if (colorBookFull == null)
