@@ -44,15 +44,24 @@ namespace telraLor
                         double metricValue = calcMetricValue(m_cards[s], scanIndexes);
 
                         double metricAvgValue = 0.0;
-                        // A scan index outside the job's scans makes calcMetricValue return -1,
-                        // which is summed into the average like any other value.
+                        int validCount = 0;
+                        // A scan index outside the job's scans, or a metric that cannot be
+                        // computed, makes calcMetricValue return -1, which is left out of the average.
                         foreach (var scanIndex in scanIndexes)
-                            metricAvgValue += calcMetricValue(m_cards[s], scanIndex);
+                        {
+                            double scanValue = calcMetricValue(m_cards[s], scanIndex);
+                            if (scanValue < 0)
+                                continue;
+                            metricAvgValue += scanValue;
+                            validCount++;
+                        }
 
-                        // With a single index the sum is already the average; the guard skips a
-                        // divide by one.
-                        if (scanIndexes.Length > 1)
-                            metricAvgValue /= scanIndexes.Length;
+                        // With a single value the sum is already the average; the guard skips a
+                        // divide by one. With no value the metric stays -1.
+                        if (validCount > 1)
+                            metricAvgValue /= validCount;
+                        else if (validCount == 0)
+                            metricAvgValue = -1.0;
 
                         // The averaged per-scan value drives the score; the 0.001 nudge pushes
                         // values sitting just below a .xx5 boundary over it before rounding to two
@@ -64,7 +73,7 @@ namespace telraLor
                         // metrics; only value feeds the score.
                         score.measValue = Math.Round(metricValue + 0.001, 2);
 
-                        score.score = MetricToScoreValue(m_cards[s], score.value);
+                        score.score = validCount > 0 ? MetricToScoreValue(m_cards[s], score.value) : m_cards[s].WorstScoreValue;
 
                         score.weight = scoreWeightExtPrefs;
 
@@ -241,8 +250,8 @@ namespace telraLor
 
         /// <summary>
         /// Computes one card's metric for a single measurement. Returns -1 when the index is out of
-        /// range or the card's metric type is not handled for its patch type; callers average this
-        /// value in as it is.
+        /// range or the card's metric type is not handled for its patch type; callers leave this
+        /// value out of the average.
         /// </summary>
         private double calcMetricValue(Zalterix.Object.ScoreCard card, int scanIndex)
         {
