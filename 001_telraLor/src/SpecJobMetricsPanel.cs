@@ -488,7 +488,7 @@ namespace telraLor
             if (!m_prefs.AllowTintsLocked)
             {
                 tintsTVICheckBox.Enabled = m_job.ScanCount < 1;
-                tintsMTSCheckBox.Enabled = m_job.ScanCount < 1;
+                tintsMTSCheckBox.Enabled = m_job.ScanCount < 1 && !(job.ColorBar.HasSpotColors && !job.ColorBar.HasProcessSolids);
             }
 
             if (!m_prefs.AllowOverprintsLocked)
@@ -801,7 +801,7 @@ namespace telraLor
                     job.ScoreWeights.TVI75_Tints = 0.0;
                 }
             }
-            if (!job.AllowTintsTVI && job.ScoreWeights.MidToneSpread_Tints > 0.0)
+            if (!job.AllowTintsMTS && job.ScoreWeights.MidToneSpread_Tints > 0.0)
             {
                 int totalMetrics = job.ScoreWeights.FindNumberOfActiveMetrics();
                 if (totalMetrics > 1)
