@@ -342,6 +342,9 @@ namespace telraLor
         /// </summary>
         private void jobEditButton_Click(object sender, EventArgs e)
         {
+            if (!m_canEdit)
+                return;
+
             //Check network connection status, any log in user can do it without needing to be an administrator
             if (!ChromaDatabase.GlobalChromaDatabase.CheckNetwork(this))
                 return;
@@ -398,7 +401,10 @@ namespace telraLor
 
                     // If loading already set DialogResult to Cancel, the dialog is not shown.
                     if (specJob.DialogResult == DialogResult.Cancel)
+                    {
+                        ChromaDatabase.GlobalChromaDatabase.SetJobLocked(job.Id, false);
                         return;
+                    }
 
                     if (specJob.ShowDialog(this) == DialogResult.OK)
                     {
