@@ -109,6 +109,8 @@ namespace telraLor
             {
                 string wifi = m_tdService.GetProperty("DeviceWiFiEnable");
                 string autoSearch = m_tdService.GetProperty("WiFiAutoSearch");
+                try
+                {
                 // The device is forced to WiFi on and auto-search off so the scan below can run.
                 // The values read above are restored at the end, so the device is left as it was
                 // found.
@@ -124,8 +126,9 @@ namespace telraLor
 
                 // network type
                 string network_type = m_tdService.GetProperty("DeviceWiFiNetworkType").ToUpperInvariant();
-                // Any device value other than AdHoc shows as Infrastructure.
-                networkTypeComboBox.SelectedItem = (network_type == Strings.MasterLocalizationList.AdHoc) ? Strings.MasterLocalizationList.AdHoc : Strings.MasterLocalizationList.Infrastructure;
+                // Ad hoc reads "AdHocOpen" from the device, or the "Ad Hoc" text that saveSettings wrote;
+                // any other value shows as Infrastructure.
+                networkTypeComboBox.SelectedItem = network_type.Replace(" ", "").StartsWith("ADHOC") ? Strings.MasterLocalizationList.AdHoc : Strings.MasterLocalizationList.Infrastructure;
 
                 // DHCP or manual ip address
                 if (m_tdService.GetProperty("DeviceWiFiDHCP").ToUpperInvariant() == "ENABLED")
@@ -158,10 +161,14 @@ namespace telraLor
                 // password
                 passwordEditBox.Text = m_tdService.GetProperty("DeviceWiFiPassword");
 
+                }
+                finally
+                {
                 // This puts back the original enable and auto-search values once reading and
                 // scanning are done.
                 if (wifi.ToUpper() != "TRUE") m_tdService.SetProperty("DeviceWiFiEnable", wifi);
                 if (autoSearch.ToUpper() != "FALSE") m_tdService.SetProperty("WiFiAutoSearch", autoSearch);
+                }
             }
             catch (Exception ex)
             {
