@@ -481,7 +481,7 @@ public class SpectroEdgeDeltaETrendView : UserControl
             else
             {
                 // if over-scanning, remove the first bar from the graph
-                if (scanCount >= bgraph.ExpectedBarCount)
+                if (scanCount > bgraph.ExpectedBarCount)
                 {
                     bgraph.DeleteBar(0);
                 }

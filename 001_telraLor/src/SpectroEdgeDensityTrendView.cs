@@ -404,7 +404,7 @@ namespace telraLor
                 else
                 {
                     // when we run out of space, shift old ones to the left
-                    if (totalBarCount >= graph.ExpectedBarCount)
+                    if (totalBarCount > graph.ExpectedBarCount)
                     {
                         // drop the oldest scan
                         graph.DeleteBar(0);

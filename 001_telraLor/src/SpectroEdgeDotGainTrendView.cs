@@ -370,9 +370,9 @@ namespace telraLor
                 else
                 {
                     // In a fixed-width graph, the oldest bar is dropped before the new one is
-                    // added once the scan count reaches the bar capacity. The graph then slides
+                    // added once the scan count passes the bar capacity. The graph then slides
                     // instead of growing.
-                    if (scanCount >= barGraph.ExpectedBarCount)
+                    if (scanCount > barGraph.ExpectedBarCount)
                         barGraph.DeleteBar(0);
                     barGraph.AddBar();
                 }
