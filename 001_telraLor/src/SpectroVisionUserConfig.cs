@@ -36,7 +36,7 @@ namespace telraLor
                 {
                     folder = yearFolders[BiggestYearIndex];
                     BiggestYearIndex = -1;
-                    double BiggestSum = -1.0;
+                    int[] BiggestParts = null;
                     var versionFolders = Directory.GetDirectories(folder);
                     for (int i = 0; i < versionFolders.Length; i++)
                     {
@@ -45,20 +45,17 @@ namespace telraLor
                         // GetValueAsString.
                         var tokens = versionFolders[i].Split('\\');
                         var list = tokens[tokens.Length - 1].Split('.');
-                        // Weights overlap, so "1.12" scores 2200 and beats "2.0" at 2000; the
-                        // highest sum wins, and the first folder wins a tie.
-                        double sum = 0.0;
-                        if (list.Length >= 1)
-                            sum += int.Parse(list[0]) * 1000;
-                        if (list.Length >= 2)
-                            sum += int.Parse(list[1]) * 100;
-                        if (list.Length >= 3)
-                            sum += int.Parse(list[2]) * 10;
-                        if (list.Length >= 4)
-                            sum += int.Parse(list[3]);
-                        if (sum > BiggestSum)
+                        // Parts are compared in order from the major part down; the highest
+                        // version wins, and the first folder wins a tie.
+                        int[] parts = new int[4];
+                        for (int j = 0; j < list.Length && j < 4; j++)
+                            parts[j] = int.Parse(list[j]);
+                        int cmp = 0;
+                        for (int j = 0; j < 4 && cmp == 0 && BiggestParts != null; j++)
+                            cmp = parts[j].CompareTo(BiggestParts[j]);
+                        if (BiggestParts == null || cmp > 0)
                         {
-                            BiggestSum = sum;
+                            BiggestParts = parts;
                             BiggestYearIndex = i;
                         }
                     }
