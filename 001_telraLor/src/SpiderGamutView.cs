@@ -398,6 +398,9 @@ namespace telraLor
 
                 }
 
+                if (count == 0)
+                    continue;
+
                 avgL = sumAvgL / count;
                 avgA = sumAvgA / count;
                 avgB = sumAvgB / count;
@@ -428,6 +431,9 @@ namespace telraLor
                         sumAvgTintB += Lab[2];
                         countTint++;
                     }
+
+                    if (countTint == 0)
+                        continue;
 
                     avgTintL = sumAvgTintL / countTint;
                     avgTintA = sumAvgTintA / countTint;
@@ -481,6 +487,9 @@ namespace telraLor
 
 
                 }
+
+                if (countOP == 0)
+                    continue;
 
                 OPavgL = sumOPAvgL / countOP;
                 OPavgA = sumOPAvgA / countOP;
