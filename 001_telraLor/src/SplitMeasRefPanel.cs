@@ -64,11 +64,15 @@ namespace telraLor
             this.m_meaVertices[1].Y = 0;
             this.m_meaVertices[2].X = Width;
             this.m_meaVertices[2].Y = Height;
+            this.ResizeRedraw = true;
             this.Paint += SplitMeasRefPanel_Paint;
         }
 
         private void SplitMeasRefPanel_Paint(object sender, PaintEventArgs e)
         {
+            this.m_meaVertices[1].X = Width;
+            this.m_meaVertices[2].X = Width;
+            this.m_meaVertices[2].Y = Height;
             e.Graphics.FillPolygon(new SolidBrush(ForeColor), m_meaVertices);
 
             // On a near-white reference (every channel above 245) the triangle's diagonal edge is
