@@ -326,8 +326,8 @@ namespace telraLor {
             return null;
         }
         public void RefreshRefColors(Job job) {
-            for (int i = 0; i < this.PatchCount; i++) {
-                SplitPatch patch = FindPatchAt(i);
+            for (int i = 0; i < this.Controls.Count; i++) {
+                SplitPatch patch = this.Controls[i] as SplitPatch;
                 if (patch != null) {
                     // Skips patches whose Index is outside the given job's colour bar.
                     if (patch.Index >= 0 && patch.Index < job.ColorBar.PatchCount) {
@@ -364,9 +364,13 @@ namespace telraLor {
                     SplitPatch patch = (SplitPatch)this.Controls[i];
                     patch.Click -= m_patchClickEventHandler;
                     patch.ExportCxfSelected -= m_patchExportEventHandler;
+                    toolTip1.SetToolTip(patch, null);
                     this.Controls.RemoveAt(i);
+                    patch.Dispose();
                 } else if (this.Controls[i] is Label) {
+                    Control label = this.Controls[i];
                     this.Controls.RemoveAt(i);
+                    label.Dispose();
                 }
             }
         }
