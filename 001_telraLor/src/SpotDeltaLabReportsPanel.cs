@@ -81,8 +81,11 @@ namespace telraLor
         {
             if (m_graphList.Count > 0)
             {
-                SpotDeltaLabGraph lastSpotDeltaLabGraph = m_graphList[m_graphList.Count - 1];
-                this.Height = (lastSpotDeltaLabGraph.Bottom + V_MARGIN);
+                int lastBottom = 0;
+                foreach (Control ctrl in this.Controls)
+                    if (ctrl is SpotDeltaLabPanel)
+                        lastBottom = Math.Max(lastBottom, ctrl.Bottom);
+                this.Height = (lastBottom + V_MARGIN);
             }
         }
 
@@ -159,10 +162,6 @@ namespace telraLor
         public void LoadTrendGraphs(Job job, int[] sampleSetIndexes, bool productionOnly = false)
         {
             ClearData(); // Remove all existing controls
-
-            // This widens m_graphSize and keeps the change, so later LoadAverageProductionGraphs
-            // calls see the new width and rescale the height to 3:4 of it.
-            m_graphSize.Width = Math.Max(600, this.Width);
 
             Point graphLoc = new Point(this.Width / 2 - m_trendGraphSize.Width / 2, 30);
             m_graphLoc = graphLoc;
@@ -327,13 +326,16 @@ namespace telraLor
                     }
                 }
 
-                avLabch[0] /= countDE;
-                avLabch[1] /= countDE;
-                avLabch[2] /= countDE;
-                avLabch[3] /= countDE;
-                avLabch[4] /= countDE;
+                if (countDE > 0)
+                {
+                    avLabch[0] /= countDE;
+                    avLabch[1] /= countDE;
+                    avLabch[2] /= countDE;
+                    avLabch[3] /= countDE;
+                    avLabch[4] /= countDE;
 
-                averageMeasDE /= countDE;
+                    averageMeasDE /= countDE;
+                }
 
                 double[] stdLabch = stds[xx].GetLabch();
 
@@ -342,8 +344,11 @@ namespace telraLor
                 var tol = job.FindToleranceByColorType(job.Sets[sampleSetInds[0]].StandardSet[ii].GetColorType());
                 double de = tol.ColorObject.GetDeltaE();
 
-                spotDEPanel.Graph.LoadData(stdLabch, avLabch, de, deltaeFormula, deltaeFormulaLCHFactors, false, job.StandardsNoSubstrate.Length, true, null, false, false, true, -1, false, null, null);
-                spotDEPanel.DeltaEStatusIcon = setTriStatusIndicator(totDE, job.Sets[sampleSetInds[0]].StandardSet[ii], job);
+                if (countDE > 0)
+                {
+                    spotDEPanel.Graph.LoadData(stdLabch, avLabch, de, deltaeFormula, deltaeFormulaLCHFactors, false, job.StandardsNoSubstrate.Length, true, null, false, false, true, -1, false, null, null);
+                    spotDEPanel.DeltaEStatusIcon = setTriStatusIndicator(averageMeasDE, job.Sets[sampleSetInds[0]].StandardSet[ii], job);
+                }
 
                 m_graphList.Add(spotDEPanel.Graph);
 
@@ -444,6 +449,7 @@ namespace telraLor
 
             // Only standards with drawdown values get a graph. The original index is kept so the
             // measured average can be found by position.
+            if (sampleSetIndexes[0] >= 0 && sampleSetIndexes[0] < job.Sets.Length)
             for (int ii = 0; ii < job.Sets[sampleSetIndexes[0]].StandardSet.Length; ii++)
                 if (job.Sets[sampleSetIndexes[0]].StandardSet[ii].DrawDownValues.Length > 0)
                     displayStds1.Add(new Tuple<ColorObject, int>(job.Sets[sampleSetIndexes[0]].StandardSet[ii], ii));
@@ -505,8 +511,8 @@ namespace telraLor
                     measuredStd = null;
                 }
 
-                // For -1 or an out-of-range set index, the panel is still added but shows no data
-                // and no status icon.
+                // Not reached for -1 or an out-of-range set index: no standard is listed above for
+                // it, so no panel is added.
                 if (ss == -1)
                 {
 
