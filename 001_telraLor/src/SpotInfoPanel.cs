@@ -902,6 +902,7 @@ namespace telraLor
                 //Load the values.
                 m_isLoading = true;
                 m_job = job;
+                m_logoFilePath = (logoFile != null && logoFile.File != null && logoFile.File.Path != null) ? logoFile.File.Path : "";
 
                 if (job.IsTemplate)
                     label11.Text = telraLor.Strings.MasterLocalizationList.TempInfo;
