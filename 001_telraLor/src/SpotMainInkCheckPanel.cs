@@ -11,6 +11,7 @@ namespace telraLor
         public SpotMainInkCheckPanel()
         {
             InitializeComponent();
+            this.inkCheckDEDensityGraph1.DoubleClick -= new System.EventHandler(this.inkCheckDEDensityGraph1_DoubleClick);
             this.inkCheckDEDensityGraph1.DoubleClick += new System.EventHandler(this.inkCheckDEDensityGraph1_DoubleClick);
             // Double-clicks on the graph's line and title also raise DetailsButtonClick, so any
             // part of the graph opens details.
