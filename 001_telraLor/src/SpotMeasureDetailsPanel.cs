@@ -146,6 +146,7 @@ namespace telraLor
 		{
 			m_canCreateNewStandards = UserUtils.CanCreateNewColorStandardsMatchBranch(ChromaDatabase.GlobalChromaDatabase.User);
 			m_viewOnly = !UserUtils.CanEditMatchJobsContainingMeasurements(ChromaDatabase.GlobalChromaDatabase.User);
+			updateControls();
 		}
 		
 		
@@ -317,6 +318,11 @@ namespace telraLor
 			if (m_std == null || m_job == null) return;
 			
 			m_isLoading = true;
+			var clickArgs = (Object)e as SampleClickEventArgs;
+			m_loadFromClickSampleIndex = clickArgs.SampleIndex;
+			if (!m_chromaHueHasValidSampleIndexes) {
+				m_loadFromClickSampleIndex = graphSampleIndexToDrawDownIndex(clickArgs.SampleIndex);
+			}
 			m_isLoading = false;
 			
 			Zalterix.ColorLibrary.DeltaEFormulaType deForm = m_job.GetSpotDeltaEFormula();
