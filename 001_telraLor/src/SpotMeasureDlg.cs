@@ -197,7 +197,7 @@ namespace telraLor
 
             if (MaximizedGraphPanelWidth != -1)
                 this.MinimumSize = new System.Drawing.Size(MaximizedGraphPanelWidth, MaximizedGraphPanelHeight);
-            if (spotMeasureMainPanel1.LoadFromJob(job, MaximizedGraphPanelWidth, MaximizedGraphPanelHeight) == false)
+            if (spotMeasureMainPanel1.LoadFromJob(m_job, MaximizedGraphPanelWidth, MaximizedGraphPanelHeight) == false)
                 return false;
 
             // Make sure the status bar is current
@@ -247,6 +247,9 @@ namespace telraLor
                 foreach (var ic in m_origInkCorrections)
                     ChromaDatabase.GlobalChromaDatabase.AddJobInkCorrectionToCache(ic);
             }
+
+            // Stop autosave so it cannot save a job on a closed form.
+            TeardownAutoSaveTimer();
         }
 
         private bool CheckIfOkayToClose()
@@ -263,7 +266,7 @@ namespace telraLor
             // Did anything change on the main form
             SampleSet[] sets = spotMeasureMainPanel1.Job.Sets;
             bool jobChanged = false;
-            if (sets.Length != m_orig_job.Sets.Length)
+            if (m_orig_job.Sets == null || sets.Length != m_orig_job.Sets.Length)
             {
                 jobChanged = true;
             }
