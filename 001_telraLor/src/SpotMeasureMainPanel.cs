@@ -462,7 +462,7 @@ namespace telraLor {
             // stays 4×2 in size, and further rows are placed below it inside the scrolling graphs
             // panel.
             if (numGraphs <= 2) {
-                numAcross = numGraphs;
+                numAcross = Math.Max(1, numGraphs);
                 numDown = 1;
             }
             else if (numGraphs <= 4) {
