@@ -900,10 +900,9 @@ namespace telraLor
                 {
                     if (tn.Parent != null)
                     {
-                        // The child node's index is used as the index into the parent book's
-                        // Colors. This requires the colour nodes to stay in the book's array
-                        // order.
-                        Zalterix.Object.ColorObject color = (tn.Parent.Tag as ColorBranchTreeNode).CBook.Colors[tn.Index];
+                        // The child node's index counts only the non-null entries of the parent
+                        // book's Colors, in the book's array order.
+                        Zalterix.Object.ColorObject color = colorFromBookNodeIndex((tn.Parent.Tag as ColorBranchTreeNode).CBook, tn.Index);
                         cbnode.CObject = color;
                         treeViewSelectedColor = color;
                     }
@@ -918,6 +917,17 @@ namespace telraLor
                     }
                 }
             }
+        }
+
+        private Zalterix.Object.ColorObject colorFromBookNodeIndex(ColorBook book, int nodeIndex)
+        {
+            int n = -1;
+            foreach (Zalterix.Object.ColorObject c in book.Colors)
+            {
+                if (c != null && ++n == nodeIndex)
+                    return c;
+            }
+            return null;
         }
 
         /// <summary>
@@ -1046,10 +1056,10 @@ namespace telraLor
 
                     Label swatch = findDestSwatchAtIndex(index);
                     // A row inside the original job's standards asks whether measurements stay
-                    // with the replaced standard. With 5 original standards, rows 1 to 4 ask and
-                    // row 5 does not. On Yes, the 1-based row number is recorded for
+                    // with the replaced standard. With 5 original standards, rows 1 to 5 ask and
+                    // row 6 does not. On Yes, the 1-based row number is recorded for
                     // UpdateStandardSets.
-                    if (index < m_origJob.StandardsNoSubstrate.Length - 1)
+                    if (index < m_origJob.StandardsNoSubstrate.Length)
                     {
                         DialogResult dResult = MessageBox.Show(Strings.MasterLocalizationList.DoYouWishToKeepMeasurementAssociatedWithPreviousColorStandard,
                             "", MessageBoxButtons.YesNo );
@@ -1548,13 +1558,13 @@ namespace telraLor
             System.Windows.Forms.TreeViewEventArgs tvea = new System.Windows.Forms.TreeViewEventArgs(tn);
             colorTreeView_AfterSelect(sender, tvea);
 
-            // Fills only the first row whose name label is empty or still holds the designer's
-            // destName1 text, then stops. The loop stops at that row even if the row has no copy
-            // button.
+            // Fills only the first row whose name label is empty, still holds the designer's
+            // destName1 text, or shows the none-selected text, then stops. The loop stops at that
+            // row even if the row has no copy button.
             for( int i = 0; i < m_rowCount; i++ )
             {
                 Label    namedLabel = findDestNameAtIndex( i );
-                if (namedLabel != null && !namedLabel.Text.Equals(String.Empty) && !namedLabel.Text.Equals(Strings.MasterLocalizationList.destName1))
+                if (namedLabel != null && !namedLabel.Text.Equals(String.Empty) && !namedLabel.Text.Equals(Strings.MasterLocalizationList.destName1) && !namedLabel.Text.Equals(Strings.MasterLocalizationList.NoneSelected))
                     continue;
 
                 Button copyButton = findDestCopyButtonAtIndex( i );
@@ -1805,7 +1815,7 @@ namespace telraLor
 
                         // The swatch colour comes from the parent book by node index, under the
                         // same ordering rule as updatePropertiesDlg.
-                        Zalterix.Object.ColorObject col = (e.Node.Parent.Tag as ColorBranchTreeNode).CBook.Colors[e.Node.Index];
+                        Zalterix.Object.ColorObject col = colorFromBookNodeIndex((e.Node.Parent.Tag as ColorBranchTreeNode).CBook, e.Node.Index);
                         SolidBrush brush = new SolidBrush(col.GetColor());
                         e.Graphics.FillRectangle(brush, colorRect);
                         brush.Dispose();
@@ -1983,6 +1993,9 @@ namespace telraLor
                         childNode.Nodes.Clear();
                         for (int i = 0; i < cBook.Colors.Length; i++)
                         {
+                            if (cBook.Colors[i] == null)
+                                continue;
+
                             Zalterix.Object.ColorObject col = cBook.Colors[i];
 
                             TreeNode fnode = new TreeNode(cBook.Colors[i].Name);
