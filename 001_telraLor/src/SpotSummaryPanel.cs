@@ -464,7 +464,7 @@ namespace telraLor
             deltaAValue.Text = addPlusMinus(dA, refLCH[1], tempLCH[1]);
             deltaBValue.Text = addPlusMinus(dB, refLCH[2], tempLCH[2]);
             deltaCValue.Text = addPlusMinus(dC, refLCH[3], tempLCH[3]);
-            deltaHValue.Text = addPlusMinus(dH, refLCH[4], tempLCH[4]);
+            deltaHValue.Text = Math.Abs(tempLCH[4] - refLCH[4]) > 180 ? addPlusMinus(dH, tempLCH[4], refLCH[4]) : addPlusMinus(dH, refLCH[4], tempLCH[4]);
 
             // shows whether it is AVG or Meas
             measLabel.Text = m_showAvg ? MasterLocalizationList.Avg : MasterLocalizationList.LastMeas;
@@ -729,16 +729,16 @@ namespace telraLor
             double measDE = ColorLib.DeltaE(stdLab, measLab, spotDeltaEType, cmcRatio);
             
             // calculate inkcheck results
-            double adjustD, measD2, bestD, bestDE;
+            double adjustD, measD2, bestD, bestDE, measDE2;
             System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<double, double>> curve;
             bool showWarning = false;
-            // measDE is passed in and also receives the out value, so the figure stored below
-            // comes from the ink check result, not from the DeltaE call above.
-            CalcInkCheck(m_job, cData.Std, m_paper, sObj.GetRef31(), measD, measDE, numSamples, cData.MaxDE, out adjustD, out bestDE, out bestD, out curve, out measD2, out measDE, out showWarning);
+            // When a paper is available, the figures stored below come from the ink check result,
+            // not from the DeltaE call above.
+            CalcInkCheck(m_job, cData.Std, m_paper, sObj.GetRef31(), measD, measDE, numSamples, cData.MaxDE, out adjustD, out bestDE, out bestD, out curve, out measD2, out measDE2, out showWarning);
 
         	cData.MeaLabch = ColorLib.LabToLabCh(measLab[0], measLab[1], measLab[2]);
-            cData.MeaD = measD2;
-            cData.MeaDE = measDE;
+            cData.MeaD = m_paper == null ? measD : measD2;
+            cData.MeaDE = m_paper == null ? measDE : measDE2;
         	cData.ICBestDE = bestDE;
             cData.ICBestDensity = bestD;
             cData.ICAdjDensity = adjustD;
