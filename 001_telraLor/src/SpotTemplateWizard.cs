@@ -298,9 +298,9 @@ namespace telraLor
             if (success)
             {
                 m_job = adddjob;
-                // Both fields now reference the same saved job, so the close check finds no
+                // The baseline now holds a copy of the saved job, so the close check finds no
                 // unsaved changes until the user edits again.
-                m_origJob = m_job;
+                m_origJob = new Job(m_job);
             }
             else
             {
@@ -345,7 +345,8 @@ namespace telraLor
         /// </summary>
         private void stripQAInfoPanel1_SaveClicked(object sender, EventArgs e)
         {
-            spotInfoPanel1.SaveToJob(ref m_job);
+            if (!spotInfoPanel1.SaveToJob(ref m_job))
+                return;
 
             if (saveJob())
             {
