@@ -122,6 +122,7 @@ namespace telraLor
             this.m_deTolerance = deTol;
             this.m_deFormLCH = deFormulaLCH;
 
+            // The list holds only the selected colours, so the one shown is always the first.
             index = 0;
 
             if (matchingStdWithDE.Count == 0)
@@ -170,12 +171,13 @@ namespace telraLor
             this.m_isLoading = false;
             this.m_reference = reference;
             this.m_matchingStdsList = matchingStdsList;
+            this.m_matchingStdWithDE = matchingStdsList.Select(t => Tuple.Create(t.Item1, t.Item2)).ToList();
             this.m_deFormula = deForm;
             this.m_measCond = measCond;
             this.m_deTolerance = deTol;
             this.m_deFormLCH = deFormLCH;
 
-            int index = 0;
+            int index = selectedIndex;
 
             if (matchingStdsList.Count == 0)
             {
