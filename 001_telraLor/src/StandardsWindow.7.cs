@@ -233,7 +233,7 @@ namespace telraLor
                 PrintTechnology = m_printTechnology,
                 AniloxVolume = m_aniloxVolume,
                 AniloxVolumeUnits = m_aniloxVolumeUnits,
-                Colors = rows.OrderBy(r => int.Parse((string)r.Cells[0].Value))       // order by "#" column
+                Colors = rows.OrderBy(r => { int n; Int32.TryParse(r.Cells[0].Value as string, out n); return n; })       // order by "#" column
                              .Select(r => r.Cells).Select(cells => {
                                  ColorObject colorObject = cells[10].Value as ColorObject;
                                  if (colorObject == null)
@@ -387,6 +387,11 @@ namespace telraLor
             {
                 m_selectedIndex = sel == -1 ? firstSelectedInkGridRowIndex() : sel;
                 ColorObject co = this.inkGridView[10, m_selectedIndex].Value as ColorObject;
+                if (co == null)
+                {
+                    m_isLoading = wasLoading;
+                    return;
+                }
                 co.Name = (string)this.inkGridView[2, m_selectedIndex].Value;
                 this.colorCompareList1.Ref = co;
                 // Standards without an original id use -1, which selects the corrections stored
@@ -540,7 +545,9 @@ namespace telraLor
                     }
                     else if (result == DialogResult.Yes)
                     {
-                        saveColorBookToDb();
+                        bool saved = saveToSelectedColorBook();
+                        updateControls(false, false);
+                        if (!saved) return false;
                     }
                     else if (result == DialogResult.No)
                     {
