@@ -775,7 +775,7 @@ namespace telraLor
                     {
                         if (!cbtn.CBook.IsColorantSet)
                         {
-                            foreach (ColorObject color in cbtn.CBook.Colors)
+                            foreach (ColorObject color in cbtn.CBook.Colors.Where(c => c != null))
                             {
                                 color.PigmentLoad = null;
                             }
@@ -789,7 +789,7 @@ namespace telraLor
                         ColorBranchTreeNode cbtnParent = (ColorBranchTreeNode)tn.Parent.Tag;
                         if (cbtnParent.Type != NodeType.ColorBookLocked)
                         {
-                            ColorObject co = cbtnParent.CBook.Colors[tn.Index];
+                            ColorObject co = cbtnParent.CBook.Colors.Where(c => c != null).ElementAt(tn.Index);
                             if (co == null)
                             {
                                 MessageBox.Show(ChromaDatabase.GlobalChromaDatabase.LastError);

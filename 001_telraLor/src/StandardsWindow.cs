@@ -164,7 +164,7 @@ namespace telraLor
 				// ColorBooks does not meet null.
 				if (originatingLib != null && originatingLib.ColorBooks == null)
 				{
-					originatingLib.ColorBooks = new ColorBook[1];
+					originatingLib.ColorBooks = new[] { cb };
 				}
 			}
 
@@ -173,7 +173,7 @@ namespace telraLor
 			// ColorBranchTreeNode sees the new book.
 			item.CBook = cb;
 			// create and add new nodes for the color items
-			var bookNodes = cb.Colors.Select(color => new TreeNode(color.Name)
+			var bookNodes = cb.Colors.Where(color => color != null).Select(color => new TreeNode(color.Name)
 				{
 					ImageIndex = 3,
 					SelectedImageIndex = 3,
@@ -931,8 +931,8 @@ namespace telraLor
 						swatchRect.Height -= 4;
 
 						// The swatch color is looked up by the node's position in its parent, so
-						// child order must match the order of the book's Colors array.
-						ColorObject cobj = ((((ColorBranchTreeNode)e.Node.Parent.Tag).CBook).Colors[e.Node.Index]);
+						// child order must match the order of the non-null entries in the book's Colors array.
+						ColorObject cobj = ((((ColorBranchTreeNode)e.Node.Parent.Tag).CBook).Colors.Where(c => c != null).ElementAt(e.Node.Index));
 						System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(cobj.GetColor());
 
 						e.Graphics.FillRectangle(brush, swatchRect);
