@@ -350,7 +350,7 @@ namespace telraLor
 			if (string.IsNullOrWhiteSpace(tb.Text) || tb.Text == "-"
 					|| tb.Text == ".")
 			{
-				m_isLoading = true;
+				m_isLoading = false;
 				tb.Text = "0";
 				m_isLoading = false;
 			}
@@ -432,6 +432,8 @@ namespace telraLor
 		}
 		private void addPtBoxes()
 		{
+			bool wasLoading = m_isLoading;
+			m_isLoading = true;
 			// shortcut textbox
 			TextBox currTviBox = m_tviTextBoxes[m_tviTextBoxes.Count - 1];
 			TextBox currTvBox = m_tvTextBoxes[m_tvTextBoxes.Count - 1];
@@ -472,7 +474,7 @@ namespace telraLor
 			m_tvTextBoxes.Add(newTvBox);
 			m_prev_tvText.Add(newTvBox.Text);
 
-			m_isLoading = false;
+			m_isLoading = wasLoading;
 		}
 		/// <summary>
 		/// Rewrites every y box as a symmetric hump that keeps only the current peak, and spaces x
