@@ -211,6 +211,18 @@ namespace telraLor
             }
             topNode.AppendChild(whichGrayBalsNode);
 
+            XmlElement showSubstrateNode = doc.CreateElement("ShowSubstrate");
+            showSubstrateNode.InnerText = (m_ShowSubstrate ? "true" : "false");
+            topNode.AppendChild(showSubstrateNode);
+
+            XmlElement whichSubstrateNode = doc.CreateElement("WhichSubstrate");
+            for (int i = 0; i < m_WhichSubstrate.Length; i++)
+            {
+                XmlNode childNode = m_WhichSubstrate[i].ToXmlNode(doc);
+                whichSubstrateNode.AppendChild(childNode);
+            }
+            topNode.AppendChild(whichSubstrateNode);
+
             // The colour is wrapped in a BarColor element whose first child carries the colour
             // data, which is the shape the constructor reads back.
             XmlElement barColorNode = doc.CreateElement("BarColor");
