@@ -1023,7 +1023,7 @@ namespace telraLor
         {
             double maxValue = double.MinValue;
 
-            foreach (PointF pt in _points)
+            foreach (PointF pt in _points ?? new PointF[0])
             {
                 maxValue = Math.Max(maxValue, Math.Abs(pt.Y));
             }
@@ -1486,7 +1486,8 @@ namespace telraLor
                 {
                     PointF[] points = createDeltaDensityCurve(job, inkIndex, colorIndex++, options.m_scanIndexes);
                     maxPointY = Math.Max(maxPointY, findMaxValueFromPoints(points));
-                    maxPointY = Math.Max(maxPointY, Math.Abs(findMinValueFromPoints(points)));
+                    if (points.Length > 0)
+                        maxPointY = Math.Max(maxPointY, Math.Abs(findMinValueFromPoints(points)));
                 }
             }
             // Net effect is the largest absolute deviation plus 0.1, rounded to one decimal,
@@ -1686,27 +1687,27 @@ namespace telraLor
 
             double maxPointY = double.MinValue;
             int colorIndex = 0;
-            for (int i = 0; i < options.m_WhichSolids.Length; i++)
+            for (int i = 0; options.m_ShowSolids && i < options.m_WhichSolids.Length; i++)
             {
                 PointF[] points = createDeltaECurve(job, options.m_WhichSolids[i], colorIndex++, options.m_scanIndexes);
                 maxPointY = Math.Max(maxPointY, findMaxValueFromPoints(points));
             }
-            for (int i = 0; i < options.m_WhichTints.Length; i++)
+            for (int i = 0; options.m_ShowTints && i < options.m_WhichTints.Length; i++)
             {
                 PointF[] points = createDeltaECurve(job, options.m_WhichTints[i], colorIndex++, options.m_scanIndexes);
                 maxPointY = Math.Max(maxPointY, findMaxValueFromPoints(points));
             }
-            for (int i = 0; i < options.m_WhichOverprints.Length; i++)
+            for (int i = 0; options.m_ShowOverprints && i < options.m_WhichOverprints.Length; i++)
             {
                 PointF[] points = createDeltaECurve(job, options.m_WhichOverprints[i], colorIndex++, options.m_scanIndexes);
                 maxPointY = Math.Max(maxPointY, findMaxValueFromPoints(points));
             }
-            for (int i = 0; i < options.m_WhichGrayBals.Length; i++)
+            for (int i = 0; options.m_ShowGrayBals && i < options.m_WhichGrayBals.Length; i++)
             {
                 PointF[] points = createDeltaECurve(job, options.m_WhichGrayBals[i], colorIndex++, options.m_scanIndexes);
                 maxPointY = Math.Max(maxPointY, findMaxValueFromPoints(points));
             }
-            for (int i = 0; i < options.m_WhichSubstrate.Length; i++)
+            for (int i = 0; options.m_ShowSubstrate && i < options.m_WhichSubstrate.Length; i++)
             {
                 PointF[] points = createDeltaECurve(job, options.m_WhichSubstrate[i], colorIndex++, options.m_scanIndexes);
                 maxPointY = Math.Max(maxPointY, findMaxValueFromPoints(points));
@@ -1830,6 +1831,7 @@ namespace telraLor
             for (int i = 0; i < options.m_WhichTints.Length; i++)
             {
                 PointF[] points = drawDotGainCurve(job, options.m_WhichTints[i], colorIndex++, options);
+                if (points == null) continue;
                 maxPointY = Math.Max(maxPointY, findMaxValueFromPoints(points));
                 maxPointY = Math.Max(maxPointY, Math.Abs(findMinValueFromPoints(points)));
             }
