@@ -22,14 +22,14 @@ namespace telraLor
         /// </summary>
         public static bool CanRunPressJob(User user, Job job)
         {
-            // Only Roles is tested here. A null user.Groups or job.Groups would throw below rather
-            // than return false.
-            if (user?.Roles == null) return false;
+            // A null Roles, user.Groups or job.Groups gives false, and null group entries are
+            // skipped.
+            if (user?.Roles == null || user.Groups == null || job?.Groups == null) return false;
             
             if(!CanEditPressBranch(user)) return false;
             // The group comparison is by Name only, so two distinct group objects with the same
             // name count as a match.
-            return user.Groups.Where(t => t is not null).Any(t => Array.Find(job.Groups, g => g.Name == t.Name) != null);
+            return user.Groups.Where(t => t is not null).Any(t => Array.Find(job.Groups, g => g is not null && g.Name == t.Name) != null);
         }
         
         public static bool UserHasRole(User user, string roleName)
