@@ -254,8 +254,10 @@ namespace Zalterix.GUI
             }
             else
             {
-                drawCircle(g, m_refValue);
-                drawCrossHair(g, m_value);
+                if (m_refValue >= 0)
+                    drawCircle(g, m_refValue);
+                if (m_value >= 0)
+                    drawCrossHair(g, m_value);
             }
         }
 
