@@ -486,8 +486,8 @@ namespace Zalterix
 
 		/// <summary>
 		/// Recursively collects directories matching appType under Local\DaldaVex, keyed by
-		/// folder name. A repeated name throws inside the try and stops collecting. GetDirectories
-		/// throws out of this method if the folder is missing. Otherwise it returns 0.
+		/// folder name. A repeated name throws inside the try and stops collecting. A missing
+		/// folder returns -1. Otherwise it returns 0.
 		/// </summary>
 		private static int FindChromaKeys(string _appDirPath, string appType, ref ChromaQA_AppData appData)
 		{
@@ -495,6 +495,7 @@ namespace Zalterix
 			if (string.IsNullOrEmpty(_appDirPath)) return result;
 
 			string localPath = _appDirPath + "\\Local\\DaldaVex";
+			if (!Directory.Exists(localPath)) return result;
 
 			string[] cqasInstalled = Directory.GetDirectories(localPath, appType, SearchOption.AllDirectories);
 
