@@ -516,10 +516,9 @@ namespace Dradevio
                     return ret;
                 }
 
-                // Only a disconnect made through port 0 clears the auto-selection. Disconnecting
-                // the same instrument by its explicit port number removes its table entry but
-                // leaves AutoSelectedInstrumentNumber set.
-                if (comPort == 0)
+                // A disconnect made through port 0, or of the auto-selected instrument by its
+                // explicit port number, clears the auto-selection.
+                if (comPort == 0 || instrumentNumber == AutoSelectedInstrumentNumber)
                 {
                     AutoSelectedInstrumentNumber = null;
                 }
