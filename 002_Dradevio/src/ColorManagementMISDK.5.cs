@@ -337,9 +337,9 @@ namespace Dradevio
                     error_code = _error_code;
                     if (!ErrorDefine.IsNormalCode(_error_code))
                     {
-                        // A key that cannot be read keeps its old value and the loop goes on, but
-                        // the returned error code is that of the last key read.
-                        continue;
+                        // A key that cannot be read keeps its old value and ends the call with
+                        // that key's error code.
+                        goto OUTPUT;
                     }
 
                     tolerance.Tolerance[key] = new ToleranceParam
