@@ -132,11 +132,13 @@ namespace Dradevio
                             break;
                         }
                     }
-                    // Whatever the loop ended on, the result passed on is always 0, so a call that
-                    // reaches the device returns the normal message even when the loop stopped
-                    // early or no metric was read. The caller sees only the metrics that went into
-                    // the dictionary.
-                    apiRet = 0;
+                    // When the loop runs to the end, the result passed on is 0, so skipped metrics
+                    // do not turn into an error. If the loop stopped on an abnormal code, that code
+                    // is reported. The caller sees only the metrics that went into the dictionary.
+                    if (apiRet == 25 || ErrorDefine.IsNormalCode(apiRet))
+                    {
+                        apiRet = 0;
+                    }
                 }
                 //---------------------------------------------
                 ReturnMessage retMessage = ColorManagementMISDK.ReturnMessageFromErrorCode((int)apiRet, instNo);
