@@ -736,6 +736,7 @@ namespace Dradevio
                 case InstrumentModel.CM_36dG:
                 case InstrumentModel.CM_36d:
                 case InstrumentModel.CM_3630A:
+                case InstrumentModel.CM_3610d:
                     return 39;
 
                 case InstrumentModel.CM_25d:
