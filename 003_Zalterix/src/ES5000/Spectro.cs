@@ -461,9 +461,9 @@ namespace Zalterix.ES5000
                 disconnect();
             }
 
-            // State is reset, the connect event is raised and the first receive is armed only when
-            // a listener is attached. With no subscriber, nothing here starts receiving.
-            if (rc && MessageReceived != null)
+            // State is reset and the first receive is armed on every successful connect; the
+            // connect event is raised only when a listener is attached.
+            if (rc)
             {
                 m_requestedSamples = 0;
                 m_capturedSamples = 0;
@@ -475,8 +475,11 @@ namespace Zalterix.ES5000
                 m_isPressCalibrating = false;
                 m_isLampOn = false;
 
-                SpectroEventArgs args = new SpectroEventArgs(SpectroEventType.connect);
-                MessageReceived(this, args);
+                if (MessageReceived != null)
+                {
+                    SpectroEventArgs args = new SpectroEventArgs(SpectroEventType.connect);
+                    MessageReceived(this, args);
+                }
 
                 receiveNextMessage();
             }
@@ -784,7 +787,7 @@ namespace Zalterix.ES5000
             // precalculated spot data is requested
             if (Utility.CompareVersions(FirmwareVersion, "1.0.50") < 0)
             {
-                // Same firmware gating as sendMeasureCmd, but here the adjusted m_dataTypes is the
+                // Same firmware gating as sendMeasureCmd; the adjusted m_dataTypes is the
                 // value sent.
                 m_dataTypes &= ~(int)tk_data_type.tk_labMainDSpecD;
             }
@@ -872,8 +875,8 @@ namespace Zalterix.ES5000
         {
             m_dataTypes = data_types;
             // Firmware older than 1.0.50 never gets the labMainDSpec bit. Newer firmware gets it
-            // added whenever bit 0 (XYZ) is requested. Only m_dataTypes is changed; the message
-            // below is still built from the caller's data_types.
+            // added whenever bit 0 (XYZ) is requested. The message below is built from the
+            // adjusted m_dataTypes.
             if (Utility.CompareVersions(FirmwareVersion, "1.0.50") < 0)
             {
                 m_dataTypes = m_dataTypes & (~(int)tk_data_type.tk_labMainDSpecD);
@@ -904,7 +907,7 @@ namespace Zalterix.ES5000
             m_lastMissedTgts = 0;
             m_wroteRawExtraData = false;
 
-            SpectroMessage message = new SpectroMessage(mode, duration_msecs, data_types, illobs, ds, direction, tachcue_timeout_msecs, num_groups,
+            SpectroMessage message = new SpectroMessage(mode, duration_msecs, m_dataTypes, illobs, ds, direction, tachcue_timeout_msecs, num_groups,
                 group_interval, group_len_mm);
 
             // The start time is taken before sending; processMeasureEventData subtracts it at the
