@@ -159,9 +159,9 @@ namespace Zalterix.ES5000
                     else if (isEvt)
                     {
                         // The event body is read only when the header size is greater than the
-                        // current index. Otherwise nothing more is read, measEvt keeps its earlier
+                        // bytes read so far. Otherwise nothing more is read, measEvt keeps its earlier
                         // contents, and only the header bytes are counted.
-                        if (hdr.size > index)
+                        if (hdr.size > (index - offset))
                         {
                             // The event layout can depend on the firmware version, so fwVers is
                             // passed through.
@@ -562,6 +562,16 @@ namespace Zalterix.ES5000
                     }
                     break;
                 case tk_message_id.msg_Date:
+                    if (isRsp)
+                    {
+                        index += dateRsp.get(buffer, index);
+                    }
+                    else
+                    {
+                        index += dateCmd.get(buffer, index);
+                    }
+                    break;
+                case tk_message_id.msg_CalDate:
                     if (isRsp)
                     {
                         index += dateRsp.get(buffer, index);
