@@ -490,6 +490,11 @@ namespace Zalterix.ES5000
                 inc += tk_util.setInt(trigStat, buffer, inc);
             }
 
+            if (errorCode == (int)tk_error.tkerr_allTargetsNotFound)
+            {
+                inc += tk_util.setInt(missedTgts, buffer, inc);
+            }
+
             if ((dataTypes & 0x40000) != 0)
             {
                 for (int i = 0; i < lab.Length; ++i)
