@@ -21,7 +21,8 @@ namespace DaldaVex.OmniConnect.Helpers
 
         public void Start()
         {
-            _cancellationTokenSource = new CancellationTokenSource();
+            var cancellationTokenSource = new CancellationTokenSource();
+            _cancellationTokenSource = cancellationTokenSource;
 
             Task.Run(() =>
             {
@@ -29,7 +30,7 @@ namespace DaldaVex.OmniConnect.Helpers
 
                 while (true)
                 {
-                    if (_cancellationTokenSource.Token.IsCancellationRequested)
+                    if (cancellationTokenSource.Token.IsCancellationRequested)
                     {
                         break;
                     }
