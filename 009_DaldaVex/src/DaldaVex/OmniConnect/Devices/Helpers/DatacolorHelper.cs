@@ -249,7 +249,7 @@ namespace DaldaVex.OmniConnect.Devices.Helpers
 				}
 
 				// Viewer Error
-				switch (statusString.ElementAtOrDefault(7))
+				switch (statusString.ElementAtOrDefault(10))
 				{
 					case '1':
 						out_status.ViewerError = ViewerErrorCode.NotInUse;
@@ -273,7 +273,7 @@ namespace DaldaVex.OmniConnect.Devices.Helpers
 				}
 
 				// Measurement Error
-				switch (statusString.ElementAtOrDefault(7))
+				switch (statusString.ElementAtOrDefault(11))
 				{
 					case 'E':
 						out_status.MeasurementError = MeasurementErrorCode.Error;
@@ -293,7 +293,7 @@ namespace DaldaVex.OmniConnect.Devices.Helpers
 				}
 
 				// Spec. Port Error
-				switch (statusString.ElementAtOrDefault(7))
+				switch (statusString.ElementAtOrDefault(13))
 				{
 					case 'E':
 						out_status.SpecPortError = SpecPortErrorCode.PositionNotSupported;
@@ -309,7 +309,7 @@ namespace DaldaVex.OmniConnect.Devices.Helpers
 				}
 
 				// Aperture Error
-				switch (statusString.ElementAtOrDefault(7))
+				switch (statusString.ElementAtOrDefault(14))
 				{
 					case 'E':
 						out_status.ApertureError = ApertureErrorCode.SizeNotSupported;
@@ -325,7 +325,7 @@ namespace DaldaVex.OmniConnect.Devices.Helpers
 				}
 
 				// Filter Error
-				switch (statusString.ElementAtOrDefault(7))
+				switch (statusString.ElementAtOrDefault(15))
 				{
 					case 'E':
 						out_status.FilterError = FilterErrorCode.FilterNotSupported;
