@@ -5,6 +5,7 @@ using OmniConnect.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Reflection;
@@ -144,7 +145,7 @@ public class OmniSimConnectionListener : IConnectionListener
                 return;
             }
 
-            // Comma separated values in the current culture; with no ref31 the response stays
+            // Comma separated values in the invariant culture; with no ref31 the response stays
             // empty.
             var reff = context.Request.QueryString.Get("ref31");
             if (reff is null)
@@ -153,7 +154,7 @@ public class OmniSimConnectionListener : IConnectionListener
             }
 
             var doubles = reff.Split(',')
-                .Select(double.Parse)
+                .Select(s => double.Parse(s, CultureInfo.InvariantCulture))
                 .ToArray();
 
             // m0 to m3 map to Me2, Me4, Me6 and Me8.
@@ -276,7 +277,15 @@ public class OmniSimConnectionListener : IConnectionListener
         {
             _listener = new HttpListener();
             _listener.Prefixes.Add(_urlPrefix);
-            _listener.Start();
+            try
+            {
+                _listener.Start();
+            }
+            catch (Exception e) when (e is HttpListenerException || e is System.Net.Sockets.SocketException)
+            {
+                _isRunning = false;
+                return;
+            }
 
             // Requests are handled one at a time on this thread.
             while (_isRunning)
