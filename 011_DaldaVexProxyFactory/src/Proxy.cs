@@ -74,7 +74,8 @@ namespace DaldaVex.ProxyFactory
                             // that has already succeeded or stop the other handlers.
                             IgnoreErrors(() =>
                             {
-                                var headerValue = incomingHeaders.GetHeader<string>(header, string.Empty);
+                                var headerIndex = incomingHeaders.FindHeader(header, string.Empty);
+                                var headerValue = headerIndex < 0 ? string.Empty : incomingHeaders.GetHeader<string>(headerIndex);
                                 headerHandlers[header].Invoke(headerValue);
                             });
                         }
@@ -136,7 +137,8 @@ namespace DaldaVex.ProxyFactory
                         {
                             IgnoreErrors(() =>
                             {
-                                var headerValue = incomingHeaders.GetHeader<string>(header, string.Empty);
+                                var headerIndex = incomingHeaders.FindHeader(header, string.Empty);
+                                var headerValue = headerIndex < 0 ? string.Empty : incomingHeaders.GetHeader<string>(headerIndex);
                                 headerHandlers[header].Invoke(headerValue);
                             });
                         }
