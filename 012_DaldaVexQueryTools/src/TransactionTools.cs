@@ -35,13 +35,19 @@ namespace DaldaVex.QueryTools
             TReturn ret;
             // Disposing the transaction happens before Close; by then the inner overload has
             // already committed or rolled back.
-            using(DbTransaction transaction = connection.BeginTransaction())
+            try
             {
-                ret = UseTransaction(transaction, run);
+                using(DbTransaction transaction = connection.BeginTransaction())
+                {
+                    ret = UseTransaction(transaction, run);
+                }
             }
-            // Close runs only on success; if run throws, the exception leaves before this line and
-            // the connection stays open.
-            connection.Close();
+            finally
+            {
+                // Close runs on success and when run or the commit throws, so the connection
+                // opened here is always closed.
+                connection.Close();
+            }
 
             return (ret);
         }
