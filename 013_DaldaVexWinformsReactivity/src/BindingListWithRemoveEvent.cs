@@ -27,5 +27,13 @@ namespace DaldaVex.WinformsReactivity
             
             base.RemoveItem(itemIndex);
         }
+
+        protected override void ClearItems()
+        {
+            foreach (var item in new List<T>(Items))
+                BeforeRemove?.Invoke(this, item);
+
+            base.ClearItems();
+        }
     }
 }
