@@ -128,8 +128,11 @@ namespace DaldaVex.WinformsReactivity.Extensions
                 if (!_attached.Remove(control))
                     return;
 
-                control.GetType().GetEvent(_eventName, BindingFlags.Public | BindingFlags.Instance)
-                    ?.RemoveEventHandler(control, _handler);
+                var evt = control.GetType().GetEvent(_eventName, BindingFlags.Public | BindingFlags.Instance);
+                if (evt?.EventHandlerType == _eventInfo.EventHandlerType)
+                {
+                    evt.RemoveEventHandler(control, _handler);
+                }
 
                 foreach (Control child in control.Controls)
                 {
