@@ -12,11 +12,14 @@ namespace DaldaVex.WinformsReactivity.Helpers
         /// </summary>
         public static void HandlePropertyChanged<T>(Dictionary<string, string[]> methodDependencyTree, Dictionary<string, string[]> propertyDependencyTree, object sender, PropertyChangedEventArgs e) 
         {
+            if (e.PropertyName == null)
+                return;
+
             if (methodDependencyTree.TryGetValue(e.PropertyName, out var methods))
             {
                 foreach (var method in methods)
                 {
-                    var methodInfo = typeof(T).GetMethod(method);
+                    var methodInfo = (sender?.GetType() ?? typeof(T)).GetMethod(method);
                     methodInfo?.Invoke(sender, Array.Empty<object>());
                 }
             }

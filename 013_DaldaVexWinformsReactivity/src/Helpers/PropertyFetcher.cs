@@ -6,12 +6,12 @@ namespace DaldaVex.WinformsReactivity.Helpers
     internal static class PropertyFetcher 
     {
         /// <summary>
-        /// Returns null when no field named PropertyChanged exists on T or its bases, as with
-        /// custom add/remove accessors.
+        /// Returns null when no field named PropertyChanged exists on the sender's runtime type (T
+        /// for a null sender) or its bases, as with custom add/remove accessors.
         /// </summary>
         public static MulticastDelegate GetPropertyChangedDelegate<T>(object sender)
         {
-            Type? currentType = typeof(T);
+            Type? currentType = sender?.GetType() ?? typeof(T);
             FieldInfo? field;
 
             // Walk up the inheritance chain to find the PropertyChanged field
