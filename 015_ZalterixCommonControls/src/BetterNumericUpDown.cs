@@ -129,6 +129,9 @@ namespace Zalterix.CommonControls
             // second.
             _innerSteppers = Controls[0];
             _innerTextBox = Controls[1] as TextBox;
+            _maximum = base.Maximum;
+            _minimum = base.Minimum;
+            _increment = base.Increment;
             ValueChanged += OnValueChanged;
             TextChanged += OnTextChanged;
             if (_innerTextBox != null) {
