@@ -19,8 +19,8 @@ namespace Zalterix.CommonControls
             MouseEventHandler onMouseDown = (sender, e) =>
             {
                 // Bounds are relative to the parent, so they are converted to screen coordinates
-                // to match the filter's screen position; a control with no parent fails here.
-                if (!userControl.Parent.RectangleToScreen(userControl.Bounds).Contains(e.Location))
+                // to match the filter's screen position; a control with no parent keeps its own bounds.
+                if (!(userControl.Parent != null ? userControl.Parent.RectangleToScreen(userControl.Bounds) : userControl.Bounds).Contains(e.Location))
                 {
                     return;
                 }
@@ -51,7 +51,7 @@ namespace Zalterix.CommonControls
             {
                 // Same screen-coordinate test as for mouse down; a press elsewhere followed by a
                 // release over the control still counts.
-                if (!userControl.Parent.RectangleToScreen(userControl.Bounds).Contains(e.Location))
+                if (!(userControl.Parent != null ? userControl.Parent.RectangleToScreen(userControl.Bounds) : userControl.Bounds).Contains(e.Location))
                 {
                     return;
                 }
