@@ -279,8 +279,8 @@ namespace telraLor
 
         /// <summary>
         /// The stored flavour decides which overload is replayed from the saved fields: 0 the
-        /// delta-E one, 1 the dLab one, 2 the Δa/Δb one, 3 the empty grid. Nothing loaded yet
-        /// means nothing is redrawn.
+        /// delta-E one, 1 the dLab one, 2 the Δa/Δb one, 3 the empty grid, 6 the draw-down one
+        /// with the caller's draw-downs. Nothing loaded yet means nothing is redrawn.
         /// </summary>
         public void ReloadData(bool singleGraph, int jobStdCount, bool spotDetailsView = false, List<Tuple<ColorObject, double[]>> drawDownsWithMeasData = null)
         {
@@ -300,6 +300,9 @@ namespace telraLor
                     break;
                 case 3:
                     BackgroundImage = emptyGridForCIELab();
+                    break;
+                case 6:
+                    LoadData(m_stdLABCH, m_meaLABCH, m_maxDE, m_deForm, m_deFormLCH, jobStdCount, singleGraph, spotDetailsView, drawDownsWithMeasData);
                     break;
             }
         }
@@ -361,7 +364,7 @@ namespace telraLor
                 // A null image means the list was null or empty.
                 if (img == null)
                     img = emptyGridForCIELab();
-                m_loadDataFlavor = 0;
+                m_loadDataFlavor = 6;
             }
 
             this.BackgroundImage = img;

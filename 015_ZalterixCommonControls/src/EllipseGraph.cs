@@ -32,8 +32,8 @@ namespace Zalterix.CommonControls
         public event EventHandler DeleteItemFromRightClick;
 
         /// <summary>
-        /// Records which LoadData overload ran last so ReloadData can replay it. Values 0, 1 and 2
-        /// are replayed; 3 marks the no-data grid.
+        /// Records which LoadData overload ran last so ReloadData can replay it. Values 0, 1, 2, 4,
+        /// 5 and 6 are replayed; 3 marks the no-data grid, which is redrawn empty.
         /// </summary>
         private int m_loadDataFlavor = 0;
         private double[] m_stdLABCH = null;
@@ -44,6 +44,10 @@ namespace Zalterix.CommonControls
         private double[] m_maxDLAB = null;
         private double m_deltaA = 0.0;
         private double m_deltaB = 0.0;
+        private double[] m_meaLABCH_2 = null;
+        private double[] m_avgLab = null;
+        private double[] m_meaLABs = null;
+        private int m_selectIndex = -1;
 
         private int m_labelCountX = 5;
 
@@ -347,6 +351,18 @@ namespace Zalterix.CommonControls
                 case 0:
                     LoadData(m_stdLABCH, m_meaLABCH, m_maxDE, m_deForm, m_deFormLCH, singleGraph);
                     break;
+                case 6:
+                    LoadData(m_stdLABCH, m_meaLABCH, m_maxDE, m_deForm, m_deFormLCH, jobStdCount, singleGraph, spotDetailsView, drawDownsWithMeasData);
+                    break;
+                case 3:
+                    BackgroundImage = emptyGridForCIELab();
+                    break;
+                case 4:
+                    LoadData(m_stdLABCH, m_meaLABCH, m_meaLABCH_2, m_maxDE, m_deForm, m_deFormLCH, singleGraph);
+                    break;
+                case 5:
+                    LoadData(m_avgLab, m_meaLABs, m_selectIndex);
+                    break;
                 case 1:
                     LoadData(m_stdLABCH, m_meaLABCH, m_maxDLAB);
                     break;
@@ -371,6 +387,7 @@ namespace Zalterix.CommonControls
             // replaced.
             if (BackgroundImage != null)
                 BackgroundImage.Dispose();
+            m_clickRectList.Clear();
             Image image = imageForCIEAB(stdLABCH, meaLABCH, maxDE, deForm, deFormLCH, singleGraph);
 
             BackgroundImage = image;
@@ -384,17 +401,19 @@ namespace Zalterix.CommonControls
         {
             m_stdLABCH = stdLABCH;
             m_meaLABCH = meaLABCH_1;
+            m_meaLABCH_2 = meaLABCH_2;
             m_maxDE = maxDE;
             m_deForm = deForm;
             m_deFormLCH = deFormLCH;
 
             if (BackgroundImage != null)
                 BackgroundImage.Dispose();
+            m_clickRectList.Clear();
             Image image = imageForCIEAB(stdLABCH, meaLABCH_1, meaLABCH_2, maxDE, deForm, deFormLCH, singleGraph);
 
             BackgroundImage = image;
 
-            m_loadDataFlavor = 0;
+            m_loadDataFlavor = 4;
         }
         /// <summary>
         /// noData shows an empty grid, and spotDetailsView plots a single measurement; otherwise
@@ -414,6 +433,7 @@ namespace Zalterix.CommonControls
 
             if (BackgroundImage != null)
                 BackgroundImage.Dispose();
+            m_clickRectList.Clear();
             Image image;
             if (noData)
             {
@@ -437,7 +457,7 @@ namespace Zalterix.CommonControls
                 {
                     image = emptyGridForCIELab();
                 }
-                m_loadDataFlavor = 0;
+                m_loadDataFlavor = 6;
             }
             this.BackgroundImage = image;
         }
@@ -519,6 +539,7 @@ namespace Zalterix.CommonControls
 
             if (BackgroundImage != null)
                 BackgroundImage.Dispose();
+            m_clickRectList.Clear();
 
             Image image = imageForCIEAB(stdLABCH, meaLABCH, maxDLAB);
 
@@ -535,6 +556,7 @@ namespace Zalterix.CommonControls
             {
                 BackgroundImage.Dispose();
             }
+            m_clickRectList.Clear();
 
             Image image = imageForCIEAB(deltaA, deltaB);
 
@@ -549,6 +571,9 @@ namespace Zalterix.CommonControls
         /// </summary>
         public void LoadData(double[] avgLab, double[] meaLABs, int selectIndex)
         {
+            m_avgLab = avgLab;
+            m_meaLABs = meaLABs;
+            m_selectIndex = selectIndex;
             if (BackgroundImage != null)
             {
                 BackgroundImage.Dispose();
@@ -558,12 +583,13 @@ namespace Zalterix.CommonControls
 
             BackgroundImage = image;
 
-            m_loadDataFlavor = 0;
+            m_loadDataFlavor = 5;
         }
 
         public void UnloadData()
         {
             BackgroundImage = null;
+            m_clickRectList.Clear();
         }
 
         /// <summary>
