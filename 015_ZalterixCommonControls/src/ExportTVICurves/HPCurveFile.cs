@@ -33,16 +33,17 @@ namespace Zalterix.CommonControls.ExportTVICurves
                     line = line.Replace(',', '.');
                     // Space, tab and semicolon all separate fields; lines with fewer than two
                     // fields, such as headers or blank lines, are skipped.
-                    var lineToks = line.Split(new char[] { ' ', '\t', ';' });
+                    var lineToks = line.Split(new char[] { ' ', '\t', ';' }, StringSplitOptions.RemoveEmptyEntries);
                     if(lineToks.Length > 1)
                     {
                         double tmpX = 0;
                         double tmpY = 0;
-                        double.TryParse(lineToks[0], NumberStyles.Any, m_usCulture, out tmpX);
-                        double.TryParse(lineToks[1], NumberStyles.Any, m_usCulture, out tmpY);
+                        bool okX = double.TryParse(lineToks[0], NumberStyles.Any, m_usCulture, out tmpX);
+                        bool okY = double.TryParse(lineToks[1], NumberStyles.Any, m_usCulture, out tmpY);
                         // Values are multiplied by 100, so 0.5 in the file becomes 50, which
                         // matches the division in toFileString.
-                        points.Add(new ColorTVI.TVIPoint(100.0 * tmpX, 100.0 * tmpY));
+                        if (okX && okY)
+                            points.Add(new ColorTVI.TVIPoint(100.0 * tmpX, 100.0 * tmpY));
                     }
                 }
             }
