@@ -103,15 +103,15 @@ namespace Zalterix.CommonControls.ExportTVICurves
 
         private void parseCurveValues(string curveString, ref ColorTVI curve)
         {
-            // Tokens alternate between x and y; with an odd count the final x has no partner, so
-            // toks[j + 1] runs past the end of the array.
-            var toks = curveString.Trim().Split(' ');
+            // Tokens alternate between x and y; with an odd count the final x has no partner and
+            // is skipped.
+            var toks = curveString.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             var pnts = new ColorTVI.TVIPoint[toks.Length / 2];
             // Values are stored as integers times 100000, so 50000 on disk becomes 0.5.
             var scale = 100000.0;
             var i = 0;
 
-            for (int j = 0; j < toks.Length; j += 2)
+            for (int j = 0; j + 1 < toks.Length; j += 2)
             {
                 double p1, p2;
                 // A token that fails to parse leaves the value at 0 rather than throwing.
