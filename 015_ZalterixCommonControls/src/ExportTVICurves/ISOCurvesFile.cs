@@ -107,13 +107,12 @@ namespace Zalterix.CommonControls.ExportTVICurves
         {
             curveXml = curveXml.Replace(',', '.');
             curveXml = curveXml.Trim();
-            var toks = curveXml.Split(' ');
-            // As in the other readers, an odd token count makes toks[j + 1] run past the end of
-            // the array.
+            var toks = curveXml.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+            // With an odd token count, the last token has no partner and is skipped.
             var pnts = new ColorTVI.TVIPoint[toks.Length / 2];
             var i = 0;
 
-            for (int j = 0; j < toks.Length; j += 2)
+            for (int j = 0; j + 1 < toks.Length; j += 2)
             {
                 double p1, p2;
                 double.TryParse(toks[j], NumberStyles.Any, m_usCulture, out p1);
