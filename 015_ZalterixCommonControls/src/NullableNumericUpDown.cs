@@ -117,6 +117,8 @@ namespace Zalterix.CommonControls {
                     base.Value = tempValue;
                 } else {
                     //In order for the control to appear blank, base.Value must equal base.Minimum.
+                    // Clearing first lets OnValueChanged see the null state while base.Value changes.
+                    this.Text = string.Empty;
                     base.Value = base.Minimum;
                     // Must follow the base.Value assignment, which writes Minimum into the text;
                     // clearing afterwards keeps the box blank and satisfies the check in
