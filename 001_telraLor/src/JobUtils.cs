@@ -3283,7 +3283,7 @@ namespace telraLor
             if (job.AllowGrayBalanceDE || job.AllowG7DLCh || job.EnableColorDrive) grays = job.ColorBar.FindUniqueColorsOfType(Zalterix.Object.PatchType.PATCH_TYPE_GRAYBAL);
             // Gray balance colours are put in the order SelectColorsPanel defines before listing.
             grays = SelectColorsPanel.SortGrayBalanceColorsOut(grays);
-            foreach (ColorObject col in grays)
+            foreach (ColorObject col in grays.Where(g => g != null))
                 sb.Append(col.GetColorType().ToString() + "," + SelectColorsPanel.DestLabelTextFromColorOut(col) + "," + col.Name + ", " + col.Id.ToString() + "\n");
 
             // For G7, the first gray balance patch at 25, 50 and 75 percent is added as well, even

@@ -857,7 +857,8 @@ namespace telraLor
                 grays = job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_GRAYBAL);
             grays = sortGrayBalanceColors(grays);
             foreach (var i in grays)
-                addDestinationRow(i);
+                if (i != null)
+                    addDestinationRow(i);
                 
             if(job.AllowG7DLCh)
             {
@@ -992,7 +993,7 @@ namespace telraLor
                     selectedColors.TryGetValue("g7Cmys", out grays);
                 for (int i = 0; i < graysInBar.Length; ++i)
                 {
-                    if (profileHasTarget(profile, graysInBar[i])) continue;
+                    if (graysInBar[i] == null || profileHasTarget(profile, graysInBar[i])) continue;
                     // A shorter gray array leaves the remaining rows unselected rather than
                     // failing.
                     ColorObject color = grays != null && grays.Length > i ? grays[i] : null;

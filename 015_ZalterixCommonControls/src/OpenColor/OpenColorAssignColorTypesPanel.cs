@@ -506,7 +506,10 @@ public class OpenColorAssignColorTypesPanel : UserControl
         array2 = sortGrayBalanceColors(array2);
         foreach (ColorObject color4 in array2)
         {
-            addColorTypeAssignRow(color4, autoCalculated: true);
+            if (color4 != null)
+            {
+                addColorTypeAssignRow(color4, autoCalculated: true);
+            }
         }
 
         if (!job.AllowG7DLCh)
