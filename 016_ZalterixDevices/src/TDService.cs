@@ -825,6 +825,12 @@ namespace Zalterix.Devices
                 catch (Exception)
                 {
                 }
+                if (m_connectThread != null && m_connectThread != Thread.CurrentThread)
+                {
+                    m_connectThread.Join();
+                }
+                connectState = ConnectState.None;
+                m_device = "";
             }
         }
 
@@ -1183,7 +1189,8 @@ namespace Zalterix.Devices
 
             // Calibration starts only from Dens_Ready. Otherwise LastError is set to the current
             // state and false is returned. The state stays Dens_Calibrating until a
-            // CALIBRATIONABSOLUTE or CALIBRATIONERROR message arrives.
+            // CALIBRATIONABSOLUTE or CALIBRATIONERROR message arrives, or returns to Dens_Ready
+            // when the start message cannot be sent.
             if (connectState != ConnectState.Dens_Ready)
             {
                 m_error = "Device is busy (state: " + connectState.ToString() + ")";
@@ -1201,6 +1208,8 @@ namespace Zalterix.Devices
             }
             catch (Exception)
             {
+                if (connectState == ConnectState.Dens_Calibrating)
+                    connectState = ConnectState.Dens_Ready;
             }
             return false;
         }
