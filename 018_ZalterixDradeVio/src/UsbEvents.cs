@@ -41,7 +41,7 @@ namespace Zalterix.DradeVio
         /// <summary>
         /// The port number is read from a "COMn" in the Caption. If there is none, it stays 0.
         /// </summary>
-        Regex PortRegex = new Regex(@"COM(\d*)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+        Regex PortRegex = new Regex(@"COM(\d+)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
 
         /// <summary>
         /// An empty array means that criterion accepts anything. The criteria are combined with
