@@ -60,7 +60,7 @@ namespace Zalterix.Object.Api
 			this.m_errorCodes[10] = new ErrorCode()	{ Description = "This method is only accessable from Auto Agent App.", Details = "", ErrorCodeId = 10 };
 			this.m_errorCodes[11] = new ErrorCode() { Description = "Invalid Password.", Details = "", ErrorCodeId = 11 };
 			this.m_errorCodes[12] = new ErrorCode() { Description = "Error saving Auto Agent Status.", Details = "", ErrorCodeId = 12 };
-            this.m_errorCodes[13] = new ErrorCode() { Description = "Invalid API credentials", Details = "", ErrorCodeId = 12 };
+            this.m_errorCodes[13] = new ErrorCode() { Description = "Invalid API credentials", Details = "", ErrorCodeId = 13 };
         }
 
 		/// <summary>
