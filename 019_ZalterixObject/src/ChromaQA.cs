@@ -1470,15 +1470,14 @@ namespace Zalterix.Object
         public long Parms { get; set; }
 
         /// <summary>
-        /// Same upper-casing as Location: the value is upper-cased on every read and in the
-        /// serialized output. Any case-sensitive part of the address (for example a path or query)
-        /// comes back altered. A payload without this member leaves the field null, and the getter
-        /// then throws.
+        /// Unlike Location, the value is returned and serialized exactly as set, so any
+        /// case-sensitive part of the address (for example a path or query) is preserved. A
+        /// payload without this member leaves the field null, and the getter then returns null.
         /// </summary>
         [DataMember]
         public string BaseApiUrl
         {
-            get { return baseApiUrl.ToUpper(); }
+            get { return baseApiUrl; }
             set { baseApiUrl = value; }
         }
 
