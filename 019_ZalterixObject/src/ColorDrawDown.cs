@@ -81,9 +81,10 @@ namespace Zalterix.Object
             return true;
         }
         /// <summary>
-        /// Unlike the parent's version, this reads Illuminant, Observer, DensityFilter,
-        /// DeltaEFormula and the three factors with .Value and no fallback, so it needs sampleColor
-        /// to have them all set whenever Ref31 is present.
+        /// Like the parent's version, a missing Illuminant, Observer or DensityFilter falls back to
+        /// D50, the 2 degree observer and no filter. DeltaEFormula and the three factors are read
+        /// with .Value and no fallback, so it needs sampleColor to have them set whenever Ref31 is
+        /// present.
         /// </summary>
         public MainColor[] ToMainColors(MainColor stdColor, MainColor sampleColor, int historyIndex)
         {
@@ -121,13 +122,15 @@ namespace Zalterix.Object
             if (this.Ref31 != null && this.Ref31.Values != null)
             {
                 drawDownColor.Ref31 = ColorLib.Ref31ToCSVString(this.Ref31.Values);
-                double[] lab = ColorLib.Ref31ToLab(this.Ref31.Values, (IlluminantType)drawDownColor.Illuminant.Value,
-                        (ObserverType)drawDownColor.Observer.Value);
+                double[] lab = ColorLib.Ref31ToLab(this.Ref31.Values, drawDownColor.Illuminant.HasValue ?
+                        (IlluminantType)drawDownColor.Illuminant.Value : IlluminantType.D50,
+                        drawDownColor.Observer.HasValue ?
+                        (ObserverType)drawDownColor.Observer.Value : ObserverType.CIE_1931);
                 drawDownColor.LabL = lab[0]; drawDownColor.LabA = lab[1]; drawDownColor.LabB = lab[2];
                 byte[] rgb = ColorLib.LabToRGB(lab[0], lab[1], lab[2]);
                 drawDownColor.SetRGB(rgb);
                 drawDownColor.Density = ColorLib.Ref31ToDensity(this.Ref31.Values,
-                        (FilterType)drawDownColor.DensityFilter.Value);
+                        drawDownColor.DensityFilter.HasValue ? (FilterType)drawDownColor.DensityFilter.Value : FilterType.NONE_FILTER);
                 double[] stdLab = stdColor.GetLab();
                 if (stdLab != null)
                 {
@@ -296,9 +299,8 @@ namespace Zalterix.Object
 
             if (this.DeltaETolerance != inComp.DeltaETolerance) return false;
             if (this.DeltaEFormula != inComp.DeltaEFormula) return false;
-            // History is compared only when either side holds more than one entry; two
-            // single-entry histories with different content still count as equal.
-            if (this.Ref31History.Length > 1 || inComp.Ref31History.Length > 1)
+            // History is compared entry by entry whenever either side holds any entry.
+            if (this.Ref31History.Length > 0 || inComp.Ref31History.Length > 0)
             {
                 if (this.Ref31History.Length != inComp.Ref31History.Length) return false;
                 for (int i = 0; i < this.Ref31History.Length; i++)
