@@ -86,7 +86,7 @@ namespace Zalterix.Object
 
        public bool AreColorBooksEqual(ColorBook[] inBooks)
         {
-            bool equal = false;
+            bool equal = ColorBooks.Count() == inBooks.Count();
             // Books are matched by position, so the same books in a different order compare as
             // unequal.
             if (ColorBooks.Count() == inBooks.Count())
@@ -99,7 +99,7 @@ namespace Zalterix.Object
                         break;
                 }
             }
-            // Two empty arrays return false, because the loop never runs to set equal to true.
+            // Two empty arrays return true, because equal starts from the count comparison.
             return equal;
         }
     }
