@@ -123,7 +123,8 @@ namespace Zalterix.Object
 			Editable = inCopy.Editable;
 			SendToColorDrive = inCopy.SendToColorDrive;
 			JobFieldType = inCopy.JobFieldType;
-			// MapColNo is not copied, so a copy keeps its default of zero.
+			// MapColNo is copied so the copy keeps the source's QPAC column.
+			MapColNo = inCopy.MapColNo;
 			Position = inCopy.Position;
 		}
 
