@@ -340,10 +340,9 @@ namespace Zalterix.Object
                 // way, so inComp needs at least as many points.
                 for (int i = 0; i < ColorTVI.Points.Length; i++)
                 {
-                    // A point counts as different only when both x and y differ. A point that
-                    // shares either coordinate passes, so (10,12) against (10,15) is treated as
-                    // equal.
-                    if (this.ColorTVI.Points[i].x != inComp.Points[i].x &&
+                    // A point counts as different when either x or y differs, so (10,12) against
+                    // (10,15) is treated as a mismatch.
+                    if (this.ColorTVI.Points[i].x != inComp.Points[i].x ||
                         this.ColorTVI.Points[i].y != inComp.Points[i].y)
                     {
                         return false;
