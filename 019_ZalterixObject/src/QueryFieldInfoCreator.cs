@@ -505,14 +505,14 @@ namespace Zalterix.Object
 				ReturnQueryMode = QueryMode.Basic | QueryMode.Advanced
 			});
 
-			// The EnumName text here differs from the enum type named in GetEnumList. Generated
+			// The EnumName text here names the enum type used in GetEnumList. Generated
 			// code uses the EnumName text, not the type.
 			fieldInfoList.Add(new QueryFieldInfo()
 			{
 				FieldName = "Tint Calculation",
 				ColumnName = "SpotColorToneValue",
 				QueryDataType = QueryFieldDataType.Enum,
-				EnumName = "SpotColorToneValue",
+				EnumName = $"{nameof(SpotColorToneValueType)}",
 				InputType = QueryFieldInputType.Option,
 				Options = GetEnumList<SpotColorToneValueType>(),
 				OptionsDisplay = SpotColorToneValueDisplay(),
@@ -1126,8 +1126,8 @@ namespace Zalterix.Object
 
 		/// <summary>
 		/// This is the match job counterpart of FillJobPatchRefFields. All entries use TableName
-		/// "JobSpotReference", which is not "JobPatchRef", so the generators give these entries the
-		/// suffix "Mea" as well.
+		/// "JobSpotReference", which the generators treat as a reference table, so these entries get
+		/// the suffix "Ref" as well.
 		/// </summary>
 		void FillMatchSpotJobRefFields(Group[] groups, ref List<QueryFieldInfo> fieldInfoList)
 		{
@@ -1303,11 +1303,9 @@ namespace Zalterix.Object
 			{
 				FieldName = "Delta E L_Factor",
 				ColumnName = "DeltaE_LFactor",
-				QueryDataType = QueryFieldDataType.Enum,
-				EnumName = $"{nameof(DeltaEFormulaType)}",
-				InputType = QueryFieldInputType.Option,
-				Options = GetEnumList<DeltaEFormulaType>(),
-				OptionsDisplay = DeltaEFormulaTypeDisplay(),
+				QueryDataType = QueryFieldDataType.Decimal,
+				InputType = QueryFieldInputType.Value,
+				Options = null,
 				TableName = "JobSpotReference",
 				CanBeCriteria = true,
 				CanBeOrderBy = true,
@@ -1321,11 +1319,9 @@ namespace Zalterix.Object
 			{
 				FieldName = "Delta E C_Factor",
 				ColumnName = "DeltaE_CFactor",
-				QueryDataType = QueryFieldDataType.Enum,
-				EnumName = $"{nameof(DeltaEFormulaType)}",
-				InputType = QueryFieldInputType.Option,
-				Options = GetEnumList<DeltaEFormulaType>(),
-				OptionsDisplay = DeltaEFormulaTypeDisplay(),
+				QueryDataType = QueryFieldDataType.Decimal,
+				InputType = QueryFieldInputType.Value,
+				Options = null,
 				TableName = "JobSpotReference",
 				CanBeCriteria = true,
 				CanBeOrderBy = true,
@@ -1339,11 +1335,9 @@ namespace Zalterix.Object
 			{
 				FieldName = "Delta E H_Factor",
 				ColumnName = "DeltaE_HFactor",
-				QueryDataType = QueryFieldDataType.Enum,
-				EnumName = $"{nameof(DeltaEFormulaType)}",
-				InputType = QueryFieldInputType.Option,
-				Options = GetEnumList<DeltaEFormulaType>(),
-				OptionsDisplay = DeltaEFormulaTypeDisplay(),
+				QueryDataType = QueryFieldDataType.Decimal,
+				InputType = QueryFieldInputType.Value,
+				Options = null,
 				TableName = "JobSpotReference",
 				CanBeCriteria = true,
 				CanBeOrderBy = true,
@@ -3546,7 +3540,7 @@ namespace Zalterix.Object
 		/// <summary>
 		/// Generates C# source fragments as text: property declarations, per-row load assignments,
 		/// Has flags, and the logic that sets those flags. It covers only output fields. Each
-		/// property is named ColumnName plus "Ref" for JobPatchRef or "Mea" for any other table, so
+		/// property is named ColumnName plus "Ref" for JobPatchRef or JobSpotReference, or "Mea" for any other table, so
 		/// column L from JobScanPatch becomes LMea and HasLMea. A data type not matched below still
 		/// gets its Has flag but no property.
 		/// </summary>
@@ -3561,42 +3555,42 @@ namespace Zalterix.Object
 			{
 				if (fieldInfoList[i].CanBeOutput)
 				{
-					var patchRef = (fieldInfoList[i].TableName == "JobPatchRef") ? "Ref" : "Mea";
+					var patchRef = (fieldInfoList[i].TableName == "JobPatchRef" || fieldInfoList[i].TableName == "JobSpotReference") ? "Ref" : "Mea";
 
 					if (fieldInfoList[i].QueryDataType == QueryFieldDataType.Bool)
 					{
 						loadVariables.Append("public bool? " + fieldInfoList[i].ColumnName + patchRef + " {get; set;}\n");
-						loadLogic.Append("MyObject." + fieldInfoList[i].ColumnName + patchRef + " = dr[\"" + fieldInfoList[i].ColumnName + patchRef + "\"] != DBNull.Value != null ?  Convert.ToBoolean(dr[\"" + fieldInfoList[i].ColumnName + patchRef + "\"], CultureInfo.InvariantCulture) : null;\n");
+						loadLogic.Append("MyObject." + fieldInfoList[i].ColumnName + patchRef + " = dr[\"" + fieldInfoList[i].ColumnName + patchRef + "\"] != DBNull.Value ?  (bool?)(Convert.ToBoolean(dr[\"" + fieldInfoList[i].ColumnName + patchRef + "\"], CultureInfo.InvariantCulture)) : null;\n");
 					}
 					else if (fieldInfoList[i].QueryDataType == QueryFieldDataType.DateTime)
 					{
 						loadVariables.Append("public DateTime? " + fieldInfoList[i].ColumnName + patchRef + " {get; set;}\n");
-						loadLogic.Append("MyObject." + fieldInfoList[i].ColumnName + patchRef + " = dr[\"" + fieldInfoList[i].ColumnName + patchRef + "\"] != DBNull.Value != null ?   Helper.ConvertTimeFromUtc2(myChromaQA,dr[\"" + fieldInfoList[i].ColumnName + patchRef + "\"])  : null;\n");
+						loadLogic.Append("MyObject." + fieldInfoList[i].ColumnName + patchRef + " = dr[\"" + fieldInfoList[i].ColumnName + patchRef + "\"] != DBNull.Value ?   (DateTime?) Helper.ConvertTimeFromUtc2(myChromaQA,dr[\"" + fieldInfoList[i].ColumnName + patchRef + "\"])  : null;\n");
 					}
 					else if (fieldInfoList[i].QueryDataType == QueryFieldDataType.DateTimeString)
 					{
 						loadVariables.Append("public string " + fieldInfoList[i].ColumnName + patchRef + " {get; set;}\n");
-						loadLogic.Append("MyObject." + fieldInfoList[i].ColumnName + patchRef + " = dr[\"" + fieldInfoList[i].ColumnName + patchRef + "\"] != DBNull.Value != null ?   dr[\"" + fieldInfoList[i].ColumnName + patchRef + "\"].ToString() : null;\n");
+						loadLogic.Append("MyObject." + fieldInfoList[i].ColumnName + patchRef + " = dr[\"" + fieldInfoList[i].ColumnName + patchRef + "\"] != DBNull.Value ?   dr[\"" + fieldInfoList[i].ColumnName + patchRef + "\"].ToString() : null;\n");
 					}
 					else if (fieldInfoList[i].QueryDataType == QueryFieldDataType.Decimal)
 					{
 						loadVariables.Append("public double? " + fieldInfoList[i].ColumnName + patchRef + " {get; set;}\n");
-						loadLogic.Append("MyObject." + fieldInfoList[i].ColumnName + patchRef + " = dr[\"" + fieldInfoList[i].ColumnName + patchRef + "\"] != DBNull.Value != null ?   Convert.ToDouble(dr[\"" + fieldInfoList[i].ColumnName + patchRef + "\"]) : null;\n");
+						loadLogic.Append("MyObject." + fieldInfoList[i].ColumnName + patchRef + " = dr[\"" + fieldInfoList[i].ColumnName + patchRef + "\"] != DBNull.Value ?   (double?)Convert.ToDouble(dr[\"" + fieldInfoList[i].ColumnName + patchRef + "\"]) : null;\n");
 					}
 					else if (fieldInfoList[i].QueryDataType == QueryFieldDataType.Enum)
 					{
-						loadVariables.Append("public " + fieldInfoList[i].EnumName + " " + fieldInfoList[i].ColumnName + patchRef + " {get; set;}\n");
-						loadLogic.Append("MyObject." + fieldInfoList[i].ColumnName + patchRef + " = dr[\"" + fieldInfoList[i].ColumnName + patchRef + "\"] != DBNull.Value != null ?   Enum.Parse(typeof(" + fieldInfoList[i].EnumName + "),dr[\"" + fieldInfoList[i].ColumnName + patchRef + "\"].ToString()) : null;\n");
+						loadVariables.Append("public " + fieldInfoList[i].EnumName + "? " + fieldInfoList[i].ColumnName + patchRef + " {get; set;}\n");
+						loadLogic.Append("MyObject." + fieldInfoList[i].ColumnName + patchRef + " = dr[\"" + fieldInfoList[i].ColumnName + patchRef + "\"] != DBNull.Value ?   (" + fieldInfoList[i].EnumName + "?) Enum.Parse(typeof(" + fieldInfoList[i].EnumName + "),dr[\"" + fieldInfoList[i].ColumnName + patchRef + "\"].ToString()) : null;\n");
 					}
 					else if (fieldInfoList[i].QueryDataType == QueryFieldDataType.Int)
 					{
 						loadVariables.Append("public int? " + fieldInfoList[i].ColumnName + patchRef + " {get; set;}\n");
-						loadLogic.Append("MyObject." + fieldInfoList[i].ColumnName + patchRef + " = dr[\"" + fieldInfoList[i].ColumnName + patchRef + "\"] != DBNull.Value != null ?   Convert.ToInt32(dr[\"" + fieldInfoList[i].ColumnName + patchRef + "\"], CultureInfo.InvariantCulture) : null;\n");
+						loadLogic.Append("MyObject." + fieldInfoList[i].ColumnName + patchRef + " = dr[\"" + fieldInfoList[i].ColumnName + patchRef + "\"] != DBNull.Value ?   (int?)Convert.ToInt32(dr[\"" + fieldInfoList[i].ColumnName + patchRef + "\"], CultureInfo.InvariantCulture) : null;\n");
 					}
 					else if (fieldInfoList[i].QueryDataType == QueryFieldDataType.String)
 					{
 						loadVariables.Append("public string " + fieldInfoList[i].ColumnName + patchRef + " {get; set;}\n");
-						loadLogic.Append("MyObject." + fieldInfoList[i].ColumnName + patchRef + " = dr[\"" + fieldInfoList[i].ColumnName + patchRef + "\"] != DBNull.Value != null ?   dr[\"" + fieldInfoList[i].ColumnName + patchRef + "\"].ToString() : null;\n");
+						loadLogic.Append("MyObject." + fieldInfoList[i].ColumnName + patchRef + " = dr[\"" + fieldInfoList[i].ColumnName + patchRef + "\"] != DBNull.Value ?   dr[\"" + fieldInfoList[i].ColumnName + patchRef + "\"].ToString() : null;\n");
 					}
 
 					loadCheckVariables.Append("public bool Has" + fieldInfoList[i].ColumnName + patchRef + " {get; set;}\n");
@@ -3638,7 +3632,7 @@ namespace Zalterix.Object
 			{
 				if (fieldInfoList[i].CanBeOutput)
 				{
-					var patchRef = (fieldInfoList[i].TableName == "JobPatchRef") ? "Ref" : "Mea";
+					var patchRef = (fieldInfoList[i].TableName == "JobPatchRef" || fieldInfoList[i].TableName == "JobSpotReference") ? "Ref" : "Mea";
 
 					if (fieldInfoList[i].QueryDataType == QueryFieldDataType.Bool)
 					{
