@@ -1001,8 +1001,8 @@ namespace Zalterix.Object
             hashTable.Add("太平洋標準時間 (墨西哥)", "Pacific Standard Time (Mexico)");
             hashTable.Add("太平洋標準時間", "Pacific Standard Time");
             hashTable.Add("美國山區標準時間", "US Mountain Standard Time");
-            hashTable.Add("美加山區標準時間", "Mountain Standard Time (Mexico)");
-            hashTable.Add("山區標準時間 (墨西哥)", "Mountain Standard Time");
+            hashTable.Add("美加山區標準時間", "Mountain Standard Time");
+            hashTable.Add("山區標準時間 (墨西哥)", "Mountain Standard Time (Mexico)");
             hashTable.Add("中美洲標準時間", "Central America Standard Time");
             hashTable.Add("美加中部標準時間", "Central Standard Time");
             hashTable.Add("伊斯特島標準時間", "Easter Island Standard Time");

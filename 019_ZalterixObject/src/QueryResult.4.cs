@@ -27,8 +27,8 @@ namespace Zalterix.Object
             MyHashTable.Add("太平洋標準時間", "Pacific Standard Time");
 
             MyHashTable.Add("美國山區標準時間", "US Mountain Standard Time");
-            MyHashTable.Add("美加山區標準時間", "Mountain Standard Time (Mexico)");
-            MyHashTable.Add("山區標準時間 (墨西哥)", "Mountain Standard Time");
+            MyHashTable.Add("美加山區標準時間", "Mountain Standard Time");
+            MyHashTable.Add("山區標準時間 (墨西哥)", "Mountain Standard Time (Mexico)");
 
             MyHashTable.Add("中美洲標準時間", "Central America Standard Time");
 
