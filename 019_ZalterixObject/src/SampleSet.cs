@@ -188,9 +188,9 @@ namespace Zalterix.Object
                 newList.Add(newstd);
             }
 
-            // A substrate last in the old list is carried over to the end of the new one. This
-            // reads the last element, so an empty set throws here.
-            if (m_standards[m_standards.Count - 1].ObjectType == ColorObjectType.Substrate) newList.Add(new ColorObject(m_standards[m_standards.Count - 1]));
+            // A substrate last in the old list is carried over to the end of the new one. An
+            // empty set carries nothing over.
+            if (m_standards.Count > 0 && m_standards[m_standards.Count - 1].ObjectType == ColorObjectType.Substrate) newList.Add(new ColorObject(m_standards[m_standards.Count - 1]));
 
             m_standards.Clear();
 
