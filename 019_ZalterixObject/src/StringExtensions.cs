@@ -43,7 +43,7 @@ namespace Zalterix.Object
                 return value;
             }
 
-            value = System.Text.RegularExpressions.Regex.Replace(value, "[^a-zA -Z0-9]", string.Empty);
+            value = System.Text.RegularExpressions.Regex.Replace(value, "[^a-zA-Z0-9]", string.Empty);
 
             if (value.Length <= 15)
             {
@@ -75,7 +75,7 @@ namespace Zalterix.Object
 				return value;
 			}
 
-			value = System.Text.RegularExpressions.Regex.Replace(value, "[^a-zA -Z0-9]", string.Empty);
+			value = System.Text.RegularExpressions.Regex.Replace(value, "[^a-zA-Z0-9]", string.Empty);
 
 			string r1 = value.Length > 10 ? value.Substring(0, 10) : value;
 			// The checksum covers the whole filtered value, so two names that share their first 10
