@@ -147,11 +147,17 @@ namespace Zalterix.Object
             // The curves are summed point by point and then divided by the scan count. Every scan
             // curve must have the same length and x order as the first one.
             ColorTVI.TVIPoint[]tvCurve = null;
+            int curveCount = 0;
             foreach (int scanIndex in scanIndexes)
             {
-                // A scan that yields no data returns null. Adding a null curve after the first
-                // would throw, and a null first curve is kept as the running total.
+                // A scan that yields no data returns null. Such a scan is skipped and not
+                // counted in the average.
                 ColorTVI.TVIPoint[] curve = FindScanTVICurve(job, scanIndex, colorType);
+                if (curve == null)
+                {
+                    continue;
+                }
+                curveCount++;
                 if (tvCurve == null)
                 {
                     tvCurve = curve;
@@ -163,9 +169,9 @@ namespace Zalterix.Object
             }
                 
             // With one scan, the sum is already the average. An empty index list returns null.
-            if (scanIndexes.Length > 1)
+            if (curveCount > 1)
             { 
-                tvCurve = divideCurve(tvCurve, (double)scanIndexes.Length);   
+                tvCurve = divideCurve(tvCurve, (double)curveCount);   
             }
             return tvCurve;
         }
@@ -214,7 +220,7 @@ namespace Zalterix.Object
         public static ColorTVI.TVIPoint[] FindScanTVICurve(Job job, int scanIndex, ColorCMYKPlusN.ColorType colorType)
         {
             // Returns null when the job has no scans or patches, the index is out of range, or a
-            // solid or substrate measurement is missing.
+            // solid, substrate or tint measurement is missing.
             if (job.Scans == null || job.ColorBar == null || job.ColorBar.Patches == null)
             {
                 return null;
@@ -253,6 +259,10 @@ namespace Zalterix.Object
                 ColorObject patchColor = patchColors[idx];
                 Double dotPercent = patchColor.GetDotPercent();
                 ColorObject tintColor = job.FindAvgMeasuredColorByTypeAndDotPercent(scanIndex, colorType, dotPercent, false, null);
+                if (tintColor == null)
+                {
+                    return null;
+                }
                 // Every tint is recorded here, including one at 100 if the colour bar holds it. In
                 // that case the 100 anchor is duplicated.
                 tviCurve[idx + 1].x = (float)dotPercent;
