@@ -207,7 +207,7 @@ namespace Zalterix.PantoneLIVE
 			// The library requires this argument to be 0, so any value the caller passes is
 			// overwritten.
 			reserved_must_be_0 = 0;
-			if (PL_Calls.PL_ConnectionControl_SetServer(plh ,select_server, server_URL, server_port, reserved_must_be_0) != PL_TRUE)
+			if (PL_Calls.PL_ConnectionControl_SetServer(plh ,select_server, server_URL, server_port, reserved_must_be_0) == PL_TRUE)
 			{
 				return true;
 			}
@@ -903,7 +903,7 @@ namespace Zalterix.PantoneLIVE
 		/// </summary>
 		public static string PL_CacheControl_LoadPalette(System.IntPtr p_handle, int include_tints, uint CB_flags)
 		{
-			return Marshal.PtrToStringAnsi(PL_Calls.PL_CacheControl_LoadPalette(p_handle, 0, CB_flags));
+			return Marshal.PtrToStringAnsi(PL_Calls.PL_CacheControl_LoadPalette(p_handle, include_tints, CB_flags));
 		}
 
 		public static uint PL_CacheControl_SetDefaultFlags(System.IntPtr plh, uint flags)
