@@ -191,8 +191,8 @@ namespace Zalterix.ProductRegistration.Data
         /// <summary>
         /// Builds new, active feature links for this account from the features allowed for the
         /// product type. Id is copied into a local first, so every link gets the account id as it
-        /// stood when this was called. UtcCreateDate is set from DateTime.Now, which is local time
-        /// despite the name. An empty or non-matching feature array gives an empty result.
+        /// stood when this was called. UtcCreateDate is set from DateTime.UtcNow, which is UTC
+        /// as the name says. An empty or non-matching feature array gives an empty result.
         /// </summary>
         public ProductAccountFeature[] GetProductAccountFeaturesByProductType(Feature[] features, int productTypeIndex = CHROMA_QA)
         {
@@ -202,7 +202,7 @@ namespace Zalterix.ProductRegistration.Data
                 {
                     FeatureId = feature.Id,
                     ProductAccountId = productAccountID,
-                    UtcCreateDate = DateTime.Now,
+                    UtcCreateDate = DateTime.UtcNow,
                     UtcModifiedDate = null,
                     FeatureName = feature.Name,
                     Active = true
