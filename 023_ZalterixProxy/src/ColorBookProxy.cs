@@ -115,10 +115,13 @@ namespace Zalterix.Proxy
             {
                 string xml = Utility.Utility.Decompress(serviceClient.SelectXml(myChromaQa, colorBookId));
                 ColorBook ret = Utility.Utility.FromXml<ColorBook>(xml);
-                // The calls below run before the null fallback, so a null result from FromXml
-                // would reach them first. FixLineEndingsInNotes reads book.Colors directly, while
-                // ValidateAniloxData accepts null.
-                FixLineEndingsInNotes(ref ret);
+                // The calls below run before the null fallback. FixLineEndingsInNotes reads
+                // book.Colors directly, so it only runs on a book, while ValidateAniloxData
+                // accepts null.
+                if (ret != null)
+                {
+                    FixLineEndingsInNotes(ref ret);
+                }
                 ValidateAniloxData(ref ret);
                 // Callers get an empty ColorBook rather than null.
                 return ret ?? new ColorBook();
