@@ -17,14 +17,21 @@ namespace Zalterix.Utility
 
 		public SecurityToken(String token)
 		{
-			ConvertToken(token);
+			SecurityToken parsed = ConvertToken(token);
+			TimeStamp = parsed.TimeStamp;
+			Guid = parsed.Guid;
+			SecurityTokenType = parsed.SecurityTokenType;
+			Token = parsed.Token;
 		}
 
 		public void GenerateToken(int tokenType)
 		{
-			String ms = DateTime.UtcNow.ToBinary().ToString();
+			TimeStamp = DateTime.UtcNow;
+			SecurityTokenType = (SecurityTokenType)tokenType;
+			String ms = TimeStamp.ToBinary().ToString();
 			String tt = tokenType.ToString();
-			String g = Guid.NewGuid().ToString();
+			Guid = Guid.NewGuid();
+			String g = Guid.ToString();
 			byte[] arr = EncryptDecrypt.StringToByteArr(ms + "|" + tokenType.ToString() + "|" + g);
 			Token = Convert.ToBase64String(arr.ToArray());
 		}
@@ -69,6 +76,8 @@ namespace Zalterix.Utility
 					throw new Exception("Bad Security Token Type.");
 				}
 				SecurityToken token_out = new SecurityToken((int)tokenType);
+				token_out.Token = token;
+				token_out.SecurityTokenType = tokenType;
 
 				try
 				{
