@@ -180,7 +180,9 @@ namespace Zalterix.Utility
             }
             catch (Exception)
             {
-                return GetXMLFromObject(new T());
+                var defaultWriter = new StringWriter();
+                new XmlSerializer(typeof(T)).Serialize(new XmlTextWriter(defaultWriter), new T());
+                return defaultWriter.ToString();
             }
             finally
             {
@@ -829,7 +831,7 @@ namespace Zalterix.Utility
                 {
                     continue;
                 }
-                if ((targetProperty.GetSetMethod().Attributes & MethodAttributes.Static) != 0)
+                if ((targetProperty.GetSetMethod(true).Attributes & MethodAttributes.Static) != 0)
                 {
                     continue;
                 }
