@@ -1578,7 +1578,7 @@ namespace telraLor.ChromaSpec
 
                 // Save a back-up of the files in the Spectro directory
                 m_job.SpectroXML = markupFile.SerializeToString();
-                string xmlPath = Path.Combine(FileManager.JobDirPath(m_job.Name), m_job.Name + ".xml");
+                string xmlPath = Path.Combine(FileManager.JobDirPath(m_job.Name), FileManager.CleanDirectoryName(m_job.Name) + ".xml");
                 markupFile.WriteToFile(xmlPath);
 
             }

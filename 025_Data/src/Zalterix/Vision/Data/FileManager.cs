@@ -88,13 +88,13 @@ namespace Zalterix.Vision.Data
             get { return Path.Combine(FileManager.ZalterixLogDirPath, "spectro_firmware_log.txt"); }
         }
         /// <summary>
-        /// Replaces each invalid path character with '_' after trimming. Path separators are valid
+        /// Replaces each invalid path character, and each of : ? * " &lt; &gt;, with '_' after trimming. Path separators are valid
         /// path characters, so a name with '\' still produces nested folders.
         /// </summary>
         public static string CleanDirectoryName(string dirName)
         {
             string cleanString = dirName.Trim();
-            char[] invalids = System.IO.Path.GetInvalidPathChars();
+            char[] invalids = (new string(System.IO.Path.GetInvalidPathChars()) + ":?*\"<>").ToCharArray();
 
             foreach (char dirChar in dirName)
             {
