@@ -93,10 +93,11 @@ namespace Zalterix.Vision.Data
                 try
                 {
                     using (MemoryStream memStream = new MemoryStream(Thumbnail))
+                    using (Bitmap decoded = new Bitmap(memStream))
                     {
                         // GDI+ expects the source stream to stay open for the bitmap's lifetime;
-                        // here it is disposed on return.
-                        return new Bitmap(memStream);
+                        // the returned copy does not depend on the stream.
+                        return new Bitmap(decoded);
                     }
                 }
                 catch (Exception)
