@@ -193,6 +193,7 @@ namespace Zalterix.Vision.Data
             catch (Exception e)
             {
                 e.ToString();
+                throw;
             }
         }
 
