@@ -133,11 +133,12 @@ namespace Zalterix.Vision.Data
 
             try
             {
-                // GDI+ can need the stream alive for the bitmap's lifetime, and it is disposed
-                // when this block ends.
+                // GDI+ can need the stream alive for the bitmap's lifetime, so a copy that
+                // does not depend on the stream is returned.
                 using (MemoryStream stream = new MemoryStream(Thumbnail))
+                using (Bitmap decoded = new Bitmap(stream))
                 {
-                    return new Bitmap(stream);
+                    return new Bitmap(decoded);
                 }
             }
             catch (Exception)
