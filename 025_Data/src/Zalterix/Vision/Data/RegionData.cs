@@ -281,10 +281,14 @@ namespace Zalterix.Vision.Data
             }
             set
             {
-                // Each patch is centred on the same X, stacking the columns; only the image
-                // rectangles move.
+                // Every patch is shifted by the same amount, keeping the columns apart; only the
+                // image rectangles move.
+                float deltaX_mm = value - this.CenterX_mm;
                 for (int i = 0; i < this.Patches.Count; i++)
-                    this.Patches[i].CenterX_mm = value;
+                {
+                    var patchRect = this.Patches[i].ImageRect_mm;
+                    this.Patches[i].CenterX_mm = (patchRect.Left + patchRect.Right) / 2 + deltaX_mm;
+                }
             }
         }
 
