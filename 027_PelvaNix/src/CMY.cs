@@ -118,7 +118,9 @@ namespace PelvaNix
         /// </summary>
         public override bool Equals(object obj)
         {
-			CMY target = (CMY)obj;
+			CMY target = obj as CMY;
+			if (target == null)
+				return false;
 			if (this.C != target.C)
 				return false;
 			if (this.M != target.M)
@@ -126,6 +128,18 @@ namespace PelvaNix
 			if (this.Y != target.Y)
 				return false;
             return true;
+        }
+
+        public override int GetHashCode()
+        {
+			unchecked
+			{
+				int hash = 17;
+				hash = hash * 31 + m_C;
+				hash = hash * 31 + m_M;
+				hash = hash * 31 + m_Y;
+				return hash;
+			}
         }
     }
 }
