@@ -724,10 +724,10 @@ namespace PelvaNix
             node.AppendChild(tnode);
 
             tnode = doc.CreateElement("InkNames");
-            // Throws when there are no inks or m_inkNames is null. Ink names containing commas
+            // With no inks, or m_inkNames null, the element is written empty. Ink names containing commas
             // will not split back apart on load.
-            string inkNamesString = m_inkNames[0];
-            for(int i = 1; i < m_inkNames.Length; i++)
+            string inkNamesString = (m_inkNames != null && m_inkNames.Length > 0) ? m_inkNames[0] : "";
+            for(int i = 1; m_inkNames != null && i < m_inkNames.Length; i++)
             {
                 inkNamesString += ",";
                 inkNamesString += m_inkNames[i];
