@@ -232,7 +232,7 @@ namespace PelvaNix
             }
             else
             {
-                fx = (fx - (0)) / 7.787;
+                fx = (fx - (16.0 / 116.0)) / 7.787;
             }
 
             if (cube_fx > 0.008856)
@@ -241,7 +241,7 @@ namespace PelvaNix
             }
             else
             {
-                fy = (fy - (0)) / 7.787;
+                fy = (fy - (16.0 / 116.0)) / 7.787;
             }
 
             if (cube_fz > 0.008856)
@@ -250,7 +250,7 @@ namespace PelvaNix
             }
             else
             {
-                fz = (fz - (0)) / 7.787;
+                fz = (fz - (16.0 / 116.0)) / 7.787;
             }
 
             // Scales by the D65 reference white (95.047, 100, 108.883) declared above.
