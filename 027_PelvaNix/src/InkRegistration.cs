@@ -72,9 +72,10 @@ namespace PelvaNix
                 return;
 
             DateRecorded = inCopy.DateRecorded;
-            // The dictionary is shared, not copied, so changes through either instance show in
-            // both; InkName and RegScore are not copied.
-            m_inkRegDict = inCopy.m_inkRegDict;
+            // The dictionary is copied, so changes through either instance do not show in the other.
+            m_inkName = inCopy.m_inkName;
+            m_regScore = inCopy.m_regScore;
+            m_inkRegDict = new Dictionary<string, string>(inCopy.m_inkRegDict);
         }
 
         /// <summary>
@@ -83,16 +84,17 @@ namespace PelvaNix
         /// <param name="inString">The string to construct a new instance from.</param>
         public InkRegistration(string inString)
         {
-            // NumProperties is 1, yet the next lines read three fields; a string with fewer than
-            // three comma-separated parts fails at properties[1] or properties[2].
+            // The next lines read three fields; a string with fewer than three comma-separated
+            // parts leaves this instance empty.
             string[] properties = inString.Split(',');
-            if (properties.Length < NumProperties)
+            if (properties.Length < 3)
                 return;
 
             DateTime dt;
             // A date or score that fails to parse leaves DateTime.MinValue or 0 rather than
             // throwing.
-            DateTime.TryParse(properties[0], out dt);
+            if (DateTime.TryParse(properties[0], out dt))
+                dt = dt.ToLocalTime();
             DateRecorded = dt;
 
             int score = 0;
