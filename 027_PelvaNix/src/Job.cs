@@ -213,6 +213,28 @@ namespace PelvaNix
             SpotDeltaEFormulaLCHFactors = inCopy.SpotDeltaEFormulaLCHFactors;
             G7DeltaEFormulaLCHFactors = inCopy.G7DeltaEFormulaLCHFactors;
             AniloxLutId = inCopy.AniloxLutId;
+            JobType = inCopy.JobType;
+            MinPassingScore = inCopy.MinPassingScore;
+            ScoreCardType = inCopy.ScoreCardType;
+            SpectroXML = inCopy.SpectroXML;
+            ColorCount = inCopy.ColorCount;
+            ColorDriveXmlT1Response = inCopy.ColorDriveXmlT1Response;
+            IsTemplate = inCopy.IsTemplate;
+            SCCA = inCopy.SCCA;
+            SpecWarningThreshold = inCopy.SpecWarningThreshold;
+            MidToneSpread = inCopy.MidToneSpread;
+            MeasurementCondition = inCopy.MeasurementCondition;
+            InkColorRepresentAllPatches = inCopy.InkColorRepresentAllPatches;
+            UserName = inCopy.UserName;
+            JobScore = inCopy.JobScore;
+            ProcessColorProfileName = inCopy.ProcessColorProfileName;
+            m_de = inCopy.m_de;
+            m_deltaMinD = inCopy.m_deltaMinD;
+            m_deltaMaxD = inCopy.m_deltaMaxD;
+            if (inCopy.OrigTolerances != null)
+            {
+                OrigTolerances = inCopy.OrigTolerances;
+            }
             //copy scans array list
             m_scans = new ArrayList();
             for (int i = 0; i < inCopy.Scans.Length; i++)
