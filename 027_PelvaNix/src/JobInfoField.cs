@@ -183,7 +183,9 @@ namespace PelvaNix
         /// <param name="obj">The JOBINFOField to compare this instance against.</param>
         public override bool Equals(object obj)
         {
-            JobInfoField testObj = (JobInfoField)obj;
+            JobInfoField testObj = obj as JobInfoField;
+            if (testObj == null)
+                return false;
             // Comparison is case-sensitive and ordinal; a null Title or Default throws rather than
             // comparing.
             if (!Title.Equals(testObj.Title))
