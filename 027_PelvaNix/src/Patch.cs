@@ -261,21 +261,21 @@ namespace PelvaNix
 				switch (ToleranceType)
 				{
 				case ToleranceType.C:
-					// If no ink is above 0, FirstNonEmptyInk returns -1 and the indexing throws.
-					cmyk[0] = m_inks[FirstNonEmptyInk()] * 100;
+					// If no ink is above 0, FirstNonEmptyInk returns -1 and the value stays 0.
+					cmyk[0] = FirstNonEmptyInk() < 0 ? 0 : m_inks[FirstNonEmptyInk()] * 100;
 					break;
 				case ToleranceType.M:
-					cmyk[1] = m_inks[FirstNonEmptyInk()] * 100;
+					cmyk[1] = FirstNonEmptyInk() < 0 ? 0 : m_inks[FirstNonEmptyInk()] * 100;
 					break;
 				case ToleranceType.Y:
-					cmyk[2] = m_inks[FirstNonEmptyInk()] * 100;
+					cmyk[2] = FirstNonEmptyInk() < 0 ? 0 : m_inks[FirstNonEmptyInk()] * 100;
 					break;
 				case ToleranceType.K:
 				case ToleranceType.HC_K:
 				case ToleranceType.HR_K:
 				case ToleranceType.SC_K:
 				case ToleranceType.G7_K:
-					cmyk[3] = m_inks[FirstNonEmptyInk()] * 100;
+					cmyk[3] = FirstNonEmptyInk() < 0 ? 0 : m_inks[FirstNonEmptyInk()] * 100;
 					break;
 				case ToleranceType.CM:
 				case ToleranceType.CY:
@@ -631,7 +631,7 @@ namespace PelvaNix
 				return false;
 			}
 
-			if (!Label.Equals(objP.Label))
+			if (!String.Equals(Label, objP.Label))
 			{
 				return false;
 			}
