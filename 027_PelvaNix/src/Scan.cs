@@ -257,7 +257,7 @@ namespace PelvaNix
             str += ",";
             str += Comment;
             str += ",";
-            str += PaperRef.ToString();
+            if (PaperRef != null) str += PaperRef.ToString();
             str += ",";
             str += ID.ToString();
             str += ",";
