@@ -389,16 +389,16 @@ namespace PelvaNix
                 // Density difference bands end at 0.25; a larger difference matches nothing and
                 // scores 0.
                 case Metric.DeltaD:
-                    defaultScore = new Score[8];
+                    defaultScore = new Score[9];
                     defaultScore[0] = new Score();
                     defaultScore[0].ScoreValue = 4.0;
                     defaultScore[0].MinValue = 0.0;
                     defaultScore[0].MaxValue = 0.02;
 
-                    defaultScore[1] = new Score();
-                    defaultScore[1].ScoreValue = 3.75;
-                    defaultScore[1].MinValue = 0.03;
-                    defaultScore[1].MaxValue = 0.05;
+                    defaultScore[8] = new Score();
+                    defaultScore[8].ScoreValue = 3.75;
+                    defaultScore[8].MinValue = 0.03;
+                    defaultScore[8].MaxValue = 0.05;
 
                     defaultScore[1] = new Score();
                     defaultScore[1].ScoreValue = 3.5;
