@@ -390,9 +390,11 @@ namespace PelvaNix
         /// </summary>
         public override bool Equals(object obj)
         {
-            // obj is cast directly rather than tested with 'as', so anything that is not a
-            // ScoreWeights does not reach the field comparisons.
-            ScoreWeights target = (ScoreWeights)obj;
+            // obj is tested with 'as', so anything that is not a ScoreWeights does not reach
+            // the field comparisons.
+            ScoreWeights target = obj as ScoreWeights;
+            if (target == null)
+                return false;
 
             // The checks follow the same order as the copy constructor, which makes it easier to
             // see that every weight is covered.
