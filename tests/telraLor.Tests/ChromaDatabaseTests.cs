@@ -31,6 +31,14 @@ namespace telraLor.Tests
         }
 
         /// <summary>
+        /// Signs in as the login does, then what the status strip reads: "result|connected".
+        /// </summary>
+        public string ConnectAndIsConnected(string url, string userName, string password)
+        {
+            return Db.Connect(url, userName, password) + "|" + Db.IsConnected();
+        }
+
+        /// <summary>
         /// Adds a job template and gets it back (addingTemplate, gettingTemplate):
         /// "name|type|template|standards|user|LastError".
         /// </summary>
@@ -64,6 +72,20 @@ namespace telraLor.Tests
                 return Db.LastError;
             return string.Join(";", Db.ColorLibraryList.SelectMany(l => (l.ColorBooks ?? new ColorBook[0])
                 .Select(b => l.Name + "/" + b.Name + ":" + string.Join(",", (b.Colors ?? new ColorObject[0]).Select(c => c.Name))))) + "|" + Db.LastError;
+        }
+
+        /// <summary>
+        /// Stores a book of an own colour and then a PantoneLIVE colour (one drawdown), saves it
+        /// again as an edited book is saved, and reads it back from the server: "colours|LastError".
+        /// </summary>
+        public string UpdateBookWithAPantoneLiveColour(string libraryName, string bookName)
+        {
+            int libraryId = Db.AddColorLibrary(new ColorLibrary { Name = libraryName });
+            var book = new ColorBook { Name = bookName, Colors = new[] { new ColorObject { Name = "Own" }, new ColorObject { Name = "Live", PantoneColorID = "PL-1", DrawDownValues = new[] { new ColorDrawDown() } } } };
+            if (libraryId == -1 || Db.AddColorBook(libraryId, book) == -1 || !Db.UpdateColorBook(book, false))
+                return Db.LastError;
+            ColorBook back = Db.RetrieveColorBook(book.Id, getFresh: true);
+            return string.Join(",", back.Colors.Select(c => c.Name)) + "|" + Db.LastError;
         }
 
         /// <summary>
@@ -119,9 +141,22 @@ namespace telraLor.Tests
         }
 
         [Fact]
+        public void AnUpdatedBookKeepsItsColoursBeforeAPantoneLiveColour()
+        {
+            SignIn();
+            Assert.Equal("Own,Live|", _s.Client.UpdateBookWithAPantoneLiveColour("Live inks", "Mixed set"));
+        }
+
+        [Fact]
         public void SignInWithAWrongPasswordIsRefusedWithTheProgramsMessage()
         {
             Assert.Equal("False|Invalid user name or password.", _s.Client.Connect(_s.Url, ChromaDatabaseServer.AdminName, "wrong"));
+        }
+
+        [Fact]
+        public void SignInAtAnAddressWhereNoServerAnswersLeavesNobodyConnected()
+        {
+            Assert.Equal("False|False", _s.Client.ConnectAndIsConnected("http://127.0.0.1:" + StartSide.ClosedPort() + "/", ChromaDatabaseServer.AdminName, ChromaDatabaseServer.AdminPassword));
         }
 
         [Fact]
