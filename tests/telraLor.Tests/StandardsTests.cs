@@ -585,6 +585,39 @@ namespace telraLor.Tests
         }
 
         /// <summary>
+        /// A file of two colours imported into a new book, then a file of those two and a third
+        /// (no duplicates): the first colour's Import Option set to Replace by a right-click on its
+        /// cell, then a right-click on the third colour's cell and its menu's first item picked if
+        /// the menu offers one; Cancel: "each row's Import Option|items the third row's menu offered".
+        /// </summary>
+        public string PickFromTheMenuOfARowWithoutDuplicates(string path, string morePath)
+        {
+            string seen = null;
+            return InNewBook(() =>
+            {
+                Import(path);
+                Answer(() => Field<ToolStripMenuItem>(W, "importFromFileMenuItem").PerformClick(), FileDialog(morePath), Ok("SelectIlluminantObserver"),
+                    ("ImportColorLibraryDlg", f =>
+                    {
+                        var grid = Field<DataGridView>(f, "gridView");
+                        var menu = Field<ContextMenuStrip>(f, "importOptionMenu");
+                        foreach (var (row, option) in new[] { (0, 2), (2, 0) })
+                        {
+                            Call(f, "GridView_CellMouseDown", grid, new DataGridViewCellMouseEventArgs(6, row, 0, 0, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0)));
+                            seen = menu.Items.Count.ToString();
+                            if (menu.Items.Count > option)
+                                typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(menu, new object[] { new ToolStripItemClickedEventArgs(menu.Items[option]) });
+                            menu.Close();
+                        }
+                        seen = string.Join(",", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[6].Value)) + "|" + seen;
+                        Field<Button>(f, "cancelButton").PerformClick();
+                    }));
+                Click("saveAsButton");
+                return seen;
+            });
+        }
+
+        /// <summary>
         /// A CGATS file of two Lab colours imported into a new book, its dialog answered with the
         /// search panel's measurement condition and the illuminant and observer left as shown, then
         /// saved; the first colour's details, then a ΔE search from it under D50/2: "conditions
@@ -963,6 +996,16 @@ namespace telraLor.Tests
                 "1\tBrick\t50\t60\t30\n2\tOcean\t40\t10\t-50\nEND_DATA\n");
 
             Assert.Equal("1:Brick,2:Ocean,3:Ocean (1)|False|", _p.Call<StandardsSide>("ReplaceOneImportTheOtherAndSave", path));
+        }
+
+        [Fact]
+        public void TheImportOptionMenuOfARowWithoutDuplicatesLeavesTheOtherRowsOptionAlone()
+        {
+            string head = "CGATS.17\nBEGIN_DATA_FORMAT\nSAMPLE_ID\tSAMPLE_NAME\tLAB_L\tLAB_A\tLAB_B\nEND_DATA_FORMAT\nBEGIN_DATA\n1\tBrick\t50\t60\t30\n2\tOcean\t40\t10\t-50\n";
+            string path = Temp("two.txt", head + "END_DATA\n"), morePath = Temp("three.txt", head + "3\tLime\t85\t-60\t70\nEND_DATA\n");
+
+            // Brick keeps Replace, and the menu of Lime (no duplicates) offers nothing.
+            Assert.Equal("Replace \"Brick\" with \"Brick\",Do not import \"Ocean\",|0", _p.Call<StandardsSide>("PickFromTheMenuOfARowWithoutDuplicates", path, morePath));
         }
 
         [Fact]
