@@ -235,6 +235,24 @@ namespace telraLor.Tests
         }
 
         /// <summary>
+        /// Measures one set of the stored job in its run, with Warm Red named "Warm Red, Matte" (a
+        /// name with a comma, as Standards takes it), then More options → Export Job to CSV to
+        /// path: the file's first row after the header.
+        /// </summary>
+        public string ExportCsvOfACommaName(string name, int port, string path)
+        {
+            var (_, match, measure, main, _) = MeasuredRun(name, port);
+            return OnUi(() =>
+            {
+                ((SpotMeasureMainPanel)main).Job.StandardsNoSubstrate.First(s => s.Name == "Warm Red").Name = "Warm Red, Matte";
+                StandardsSide.Answer(() => Field<ComboBox>(main, "moreOptionsComboBox").SelectedIndex = 1, StandardsSide.FileDialog(path));
+                measure.Hide();
+                HomeWin.GotoHome(match);
+                return File.ReadLines(path).Skip(1).First();
+            });
+        }
+
+        /// <summary>
         /// Runs the stored job from the Match list, goes Back, and runs it again in the same
         /// window: "each run's window inside the screen's working area|summary rows of the second
         /// run|message boxes".
@@ -548,6 +566,14 @@ namespace telraLor.Tests
         {
             // The red reading's Delta E*76 to Warm Red, in the CIELab page and on the ink check's.
             Assert.Equal("19.63|19.63|", _p.Call<MatchSide>("Details", "Match details", StartSide.ClosedPort()));
+        }
+
+        [Fact]
+        public void AnExportedCsvQuotesAStandardNameThatHoldsAComma()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "telraLor.Tests-" + Guid.NewGuid().ToString("N") + ".csv");
+            // Set 1, the name as one quoted field, reading 1: the columns stay under their header.
+            Assert.StartsWith("1,\"Warm Red, Matte\",1,", _p.Call<MatchSide>("ExportCsvOfACommaName", "Match csv", StartSide.ClosedPort(), path));
         }
 
         [Fact]
