@@ -307,6 +307,30 @@ namespace telraLor.Tests
         }
 
         /// <summary>
+        /// The Wi-Fi dialog from the status strip and its settings: the network type they show,
+        /// then that type chosen (none: as it was) and OK.
+        /// </summary>
+        public string SetNetworkType(string type)
+        {
+            FromStatusStrip("SpectroDens Wi-Fi");
+            SpectroDensWiFiDlg dlg = Open<SpectroDensWiFiDlg>();
+            Click(dlg, "settingsButton");
+            Form settings = Open<SpectroDensWiFiSettingsDlg>();
+            string seen = OnUi(() =>
+            {
+                var types = Field<ComboBox>(settings, "networkTypeComboBox");
+                string shown = types.Text;
+                if (type.Length > 0)
+                    types.SelectedItem = type;
+                return shown;
+            });
+            Click(settings, "okButton");
+            Open<SpectroDensWiFiDlg>(d => !Application.OpenForms.OfType<SpectroDensWiFiSettingsDlg>().Any());
+            Close(dlg);
+            return seen;
+        }
+
+        /// <summary>
         /// The Wi-Fi settings with a secured network chosen, in automatic and then manual
         /// addressing: each shown field that is cut by its group, touches another control or does
         /// not stand on its label's line right of it (comma between; "|" between the modes).
@@ -423,6 +447,20 @@ namespace telraLor.Tests
             Assert.Equal("Connected via USB|||" + networks + "|", _p.Call<SpectroDensSide>("SetWiFi", "Print room", "secret"));
             Assert.Equal("Connected via USB|Print room|secret|Print room,Press hall,Visitors|", _p.Call<SpectroDensSide>("SetWiFi", "", ""));
             Assert.Equal("WPA2", _service.Instrument.GetProperty("DeviceWiFiSecurityMode"));
+        }
+
+        [Fact]
+        public void AnAdHocNetworkTypeIsShownAgainWhenTheSettingsReopen()
+        {
+            try
+            {
+                Assert.Equal("Infrastructure", _p.Call<SpectroDensSide>("SetNetworkType", "Ad Hoc"));
+                Assert.Equal("Ad Hoc", _p.Call<SpectroDensSide>("SetNetworkType", ""));
+            }
+            finally
+            {
+                _p.Call<SpectroDensSide>("SetNetworkType", "Infrastructure");
+            }
         }
 
         [Fact]
