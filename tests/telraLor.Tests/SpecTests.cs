@@ -627,6 +627,50 @@ namespace telraLor.Tests
         }
 
         /// <summary>
+        /// A new template on a stored bar of a spot solid, a 50 % cyan tint and paper (midtones
+        /// but no process solid), Next on its colour bar step: "tints row shown, midtone spread
+        /// box shown, enabled" on the metrics step.
+        /// </summary>
+        public string SpotBarMidtoneSpread(string name)
+        {
+            try
+            {
+                OnUi(() =>
+                {
+                    ColorBar bar = PaperAndSolids(name + " bar");
+                    var tint = new ColorObject(bar.Patches.First(p => p.ColorObject.GetColorType() == ColorCMYKPlusN.ColorType.C).ColorObject);
+                    tint.SetCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.C, 50));
+                    var spots = (ColorObject[])typeof(ColorPickerDlg).GetMethod("createDefaultSpotColors", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).Invoke(null, null);
+                    bar.Patches = new[] { new Patch(spots[0]), new Patch(tint), bar.Patches.Last() };
+                    bar.NumRowPatches = new[] { bar.NumPatchesAcross = bar.Patches.Length };
+                    Db.AddColorBar(bar);
+                });
+                object regions = NewTemplateBarStep(name);
+                SelectColorBarDlg bars = Open<SelectColorBarDlg>(regions, "addBarButton");
+                OnUi(() =>
+                {
+                    Field<DataGridView>(bars, "gridView").Rows.Cast<DataGridViewRow>().First(r => r.Cells.Cast<DataGridViewCell>().Any(c => (name + " bar").Equals(c.Value))).Selected = true;
+                    Field<RadioButton>(bars, "gearRadioButton").Checked = true;
+                    Click(bars, "nextButton");
+                    Click(bars, "selectButton");
+                });
+                Closed(bars);
+                return OnUi(() =>
+                {
+                    Field<NumericUpDown>(regions, "stockWidthDial").Value = 500;
+                    Click(regions, "nextButton");
+                    object metrics = Field<object>(Application.OpenForms.OfType<SpecJobWindow>().First(f => f.Visible), "specJobMetricsPanel1");
+                    CheckBox mts = Field<CheckBox>(metrics, "tintsMTSCheckBox");
+                    return $"{Field<Control>(metrics, "tintsRow").Visible} {mts.Visible} {mts.Enabled}";
+                });
+            }
+            finally
+            {
+                Leave();
+            }
+        }
+
+        /// <summary>
         /// As MakeTemplateWithout, where only the channel boxes that Select Color Bar's channels
         /// page shows whole are unticked, as a user can: "channels shown~" then MakeTemplate's answer.
         /// </summary>
@@ -806,6 +850,12 @@ namespace telraLor.Tests
         {
             // The spot controls lie on the solids row's second line, inside the row; Spot Delta E is stored.
             Assert.Equal("Default|substrateRow,solidsRow True|True||Spot run;6|6|False|True|Default;True", _p.Call<SpecSide>("MakeSpotTemplate", "Spot run"));
+        }
+
+        [Fact]
+        public void TheMidtoneSpreadBoxStaysDisabledForABarWithSpotsButNoProcessSolid()
+        {
+            Assert.Equal("True True False", _p.Call<SpecSide>("SpotBarMidtoneSpread", "Spot midtone run"));
         }
 
         [Fact]
