@@ -106,6 +106,35 @@ namespace telraLor.Tests
         }
 
         /// <summary>
+        /// Edits the stored job, which has a logo, in the Match window's wizard (Next, then Save
+        /// on the colours page): "the logo's path read back|message boxes".
+        /// </summary>
+        public string EditKeepsLogo(string name)
+        {
+            ClearMessageBoxes();
+            int id = OnUi(() =>
+            {
+                Job job = StoredJob(name);
+                job.Logo = new JobFile { JobFileType = JobFileType.Logo, JobId = job.Id };
+                job.Logo.File.FileName = "logo.png";
+                job.Logo.File.Path = @"C:\logos\logo.png";
+                Db.UpdateJob(job, false, false);
+                return job.Id;
+            });
+            Form match = OpenModule("Match");
+            OnUi(() => SelectRow(match, name));
+            Home.BeginInvoke(new Action(() => Field<Button>(match, "jobEditButton").PerformClick()));
+            var wizard = WaitFor(() => Application.OpenForms.OfType<SpotTemplateWizard>().FirstOrDefault(f => f.Visible));
+            OnUi(() => Field<Button>(Field<Control>(wizard, "spotInfoPanel1"), "nextButton").PerformClick());
+            OnUi(() => Field<Button>(Field<Control>(wizard, "spotQAColorsPanel1"), "saveButton").PerformClick());
+            return OnUi(() =>
+            {
+                HomeWin.GotoHome(match);
+                return Db.GetJob(null, id, showWait: false).Logo?.File?.Path + "|" + MessageBoxes;
+            });
+        }
+
+        /// <summary>
         /// The address of the program's OmniSim listener, connected: the press tests' side adds it
         /// once (the registry gives the device path "OmniSim" to the first factory that takes it,
         /// so both sides share it) and connects it once.
@@ -549,6 +578,12 @@ namespace telraLor.Tests
             // Cool Blue with its new 2.5; the run's summary lists both colours.
             Assert.Equal("Warm Red:S1:3,Cool Blue:S2:4|Warm Red:S1:3,Cool Blue:S2:2.5|Warm Red 0;Cool Blue 0|",
                 _p.Call<MatchSide>("EditAndRun", "Match edit"));
+        }
+
+        [Fact]
+        public void AnEditedSpotJobKeepsItsLogo()
+        {
+            Assert.Equal(@"C:\logos\logo.png|", _p.Call<MatchSide>("EditKeepsLogo", "Match logo"));
         }
 
         [Fact]
