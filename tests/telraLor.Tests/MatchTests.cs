@@ -359,6 +359,26 @@ namespace telraLor.Tests
         }
 
         /// <summary>
+        /// A measured set of the stored job, then Print Report: each colour's Delta Lab graph as
+        /// "name:whether the report's graph panel holds it whole", then "|" and the message boxes.
+        /// </summary>
+        public string ReportGraphsWhole(string name, int port)
+        {
+            var (_, match, measure, main, _) = MeasuredRun(name, port);
+            Home.BeginInvoke(new Action(() => Field<Button>(main, "printReportButton").PerformClick()));
+            var report = WaitFor(() => Application.OpenForms.OfType<MatchReportWizard>().FirstOrDefault(f => f.Visible));
+            return OnUi(() =>
+            {
+                Control graphs = Field<Control>(report, "spotReportsPanel1");
+                string seen = string.Join(",", graphs.Controls.OfType<SpotDeltaLabPanel>().Select(p => p.Header + ":" + (p.Bottom <= graphs.Height)));
+                report.Close();
+                measure.Hide();
+                HomeWin.GotoHome(match);
+                return seen + "|" + MessageBoxes;
+            });
+        }
+
+        /// <summary>
         /// Two sample sets of the stored job measured in its run, then Print Report, Print and OK
         /// on the print dialog (the default queue, PDF, writes to folder): the pages of the PDF
         /// that the print made, each as the colours whose graph it shows (the graph's swatch in
@@ -625,6 +645,12 @@ namespace telraLor.Tests
             // whole-section mark); the last set's Delta Lab graphs, then the trend over both sets.
             Assert.Equal("True|Job Name,Last Modified By,Date,Scans|Warm Red,Cool Blue|Warm Red,Cool Blue|",
                 _p.Call<MatchSide>("Report", "Match report", StartSide.ClosedPort()));
+        }
+
+        [Fact]
+        public void TheMatchReportHoldsEachSpotGraphWhole()
+        {
+            Assert.Equal("Warm Red:True,Cool Blue:True|", _p.Call<MatchSide>("ReportGraphsWhole", "Match report whole", StartSide.ClosedPort()));
         }
 
         [Fact]
