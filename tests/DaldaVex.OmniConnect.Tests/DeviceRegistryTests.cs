@@ -135,6 +135,28 @@ namespace DaldaVex.OmniConnect.Tests
         }
 
         [Fact]
+        public void OmniSimPortHeldByAnotherProgramLeavesTheRegistryWithoutDevice()
+        {
+            // Another program listens on the OmniSim port: the listener stays off, the process goes on.
+            var holder = new TcpListener(IPAddress.Loopback, 0);
+            holder.Start();
+            try
+            {
+                var port = ((IPEndPoint)holder.LocalEndpoint).Port;
+                using (var registry = new DeviceRegistry())
+                {
+                    registry.AddDeviceFactory(new OmniSimFactory($"http://localhost:{port}/"));
+                    Thread.Sleep(1000);
+                    Assert.Empty(registry.Devices);
+                }
+            }
+            finally
+            {
+                holder.Stop();
+            }
+        }
+
+        [Fact]
         public void WithoutInstrumentsOrSimulatorTheRegistryHasNoDevice()
         {
             // The factories that Program adds at start; no USB device and no simulator are present.
