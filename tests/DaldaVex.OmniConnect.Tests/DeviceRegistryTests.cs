@@ -135,6 +135,37 @@ namespace DaldaVex.OmniConnect.Tests
         }
 
         [Fact]
+        public void OmniSimReadingKeepsItsValuesUnderACommaDecimalCulture()
+        {
+            var samplePath = Path.GetTempFileName();
+            File.WriteAllLines(samplePath, new[] { "400 0.25", "700 0.75" });
+            var port = FreePort();
+            var culture = CultureInfo.DefaultThreadCurrentCulture;
+            // The listener's thread takes this culture, as on a German Windows.
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                using (var registry = RegistryWithOmniSim(port))
+                {
+                    var readings = new List<ReadOnlyDictionary<MeasurementType, double[]>>();
+                    registry.MeasurementReceived += (sender, values) => readings.Add(values);
+
+                    Assert.Equal(0, RunOmniSim(port, "connect"));
+                    Assert.Equal(0, RunOmniSim(port, "measure", samplePath, "m0"));
+
+                    var reading = Assert.Single(readings)[MeasurementType.Ref31MeasurementNativeM0];
+                    Assert.Equal(0.25, reading[0], 10);
+                    Assert.Equal(0.75, reading[30], 10);
+                }
+            }
+            finally
+            {
+                CultureInfo.DefaultThreadCurrentCulture = culture;
+                File.Delete(samplePath);
+            }
+        }
+
+        [Fact]
         public void OmniSimPortHeldByAnotherProgramLeavesTheRegistryWithoutDevice()
         {
             // Another program listens on the OmniSim port: the listener stays off, the process goes on.
