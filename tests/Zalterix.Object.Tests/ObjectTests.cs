@@ -131,6 +131,29 @@ namespace Zalterix.Object.Tests
         }
 
         [Fact]
+        public void TviCurveAveragedOverScansLeavesOutAScanNotMeasuredYet()
+        {
+            Job job = new Job { ColorBar = Bar(), Illuminant = Zalterix.ColorLibrary.IlluminantType.D50, Observer = Zalterix.ColorLibrary.ObserverType.CIE_1931 };
+            ColorObject reading(double r)
+            {
+                ColorObject c = new ColorObject();
+                c.AddColorValue(new ColorValue(job.GetColorSpecification(), new ReflectanceSpectrum(Enumerable.Repeat(r, 31).ToArray())));
+                return c;
+            }
+            job.Scans = new[]
+            {
+                new Scan { Values = new[] { reading(0.9), reading(0.1), reading(0.3) } },
+                new Scan { Values = new ColorObject[] { null, null, null } },
+            };
+
+            ColorTVI.TVIPoint[] one = TviUtils.FindAvgScanTVICurve(job, new[] { 0 }, ColorCMYKPlusN.ColorType.C);
+            ColorTVI.TVIPoint[] both = TviUtils.FindAvgScanTVICurve(job, new[] { 0, 1 }, ColorCMYKPlusN.ColorType.C);
+
+            Assert.Equal(one.Select(p => p.y), both.Select(p => p.y));
+            Assert.NotEqual(0f, both[1].y);
+        }
+
+        [Fact]
         public void JobIsReadFromTheServiceDataSet()
         {
             Job job = new Job { Id = 12, Name = "Carton run", ColorBar = Bar() };
