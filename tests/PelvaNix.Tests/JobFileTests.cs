@@ -90,6 +90,20 @@ namespace PelvaNix.Tests
         }
 
         [Fact]
+        public void JobFile_WithNoInksYet_IsSavedAndReadBack()
+        {
+            Job job = new Job();
+            job.Name = "Blank 7";
+            string path = Path.Combine(m_dir, "blank" + Job.JOB_EXT);
+
+            Assert.True(job.Save(path));
+
+            Job loaded = new Job(path);
+            Assert.Equal("Blank 7", loaded.Name);
+            Assert.Empty(loaded.Inks);
+        }
+
+        [Fact]
         public void MalformedJobFile_GivesDefaultJobAndNoInks()
         {
             string path = Path.Combine(m_dir, "broken" + Job.JOB_EXT);
