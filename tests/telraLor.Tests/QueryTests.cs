@@ -210,6 +210,26 @@ namespace telraLor.Tests
             });
         }
 
+        /// <summary>Searches the query list for the text: "pages listed|total shown".</summary>
+        public string SearchTotal(string names, string search)
+        {
+            OnUi(() =>
+            {
+                foreach (string name in names.Split('|').Where(n => n.Length > 0))
+                    ChromaDatabase.GlobalChromaDatabase.AddQuery(new Query { QueryName = name });
+            });
+            Form window = OpenModule("Query");
+            return OnUi(() =>
+            {
+                Field<TextBox>(window, "querySearchBox").Text = search;
+                Field<Button>(window, "searchButton").PerformClick();
+                string seen = Field<ComboBox>(window, "pageComboBox").Items.Count + "|" + Field<Label>(window, "totalQueries").Text;
+                Field<Button>(window, "undoSearchButton").PerformClick();
+                HomeWin.GotoHome(window);
+                return seen;
+            });
+        }
+
         /// <summary>Export, separator ",", saved as the file given: the file's text.</summary>
         public string ExportCsv(string path)
         {
@@ -574,6 +594,12 @@ namespace telraLor.Tests
             Assert.Equal("Bob's E jobs,Average E jobs,Cyan E jobs", _p.Call<QuerySide>("QueryList", "Bob's E jobs|Average E jobs|Cyan E jobs|Scan list", "e j", 2));
             Assert.Equal("Cyan E jobs,Bob's E jobs,Average E jobs", _p.Call<QuerySide>("QueryList", "", "e j", 1));
             Assert.Equal("Bob's E jobs", _p.Call<QuerySide>("QueryList", "", "'s", 0));
+        }
+
+        [Fact]
+        public void ASearchThatFindsNoQueryShowsNoPagesAndNoQueries()
+        {
+            Assert.Equal("0|No queries", _p.Call<QuerySide>("SearchTotal", "Found by search", "zzz no such query"));
         }
 
         [Fact]
