@@ -541,6 +541,37 @@ namespace telraLor.Tests
             });
         }
 
+        /// <summary>The colour bar editor's paper swatch pressed and let go twice, as two drags begin: "pressed".</summary>
+        public string PressSwatchTwice(string name)
+        {
+            try
+            {
+                SelectColorBarDlg bars = Open<SelectColorBarDlg>(NewTemplateBarStep(name), "addBarButton");
+                SpecJobColorBarDlg barEditor = Open<SpecJobColorBarDlg>(bars, "addButton");
+                string seen = OnUi(() =>
+                {
+                    Control swatch = Field<Control>(barEditor, "PAP_swatch");
+                    var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+                    var press = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
+                    for (int i = 0; i < 2; i++)
+                    {
+                        typeof(Control).GetMethod("OnMouseDown", flags).Invoke(swatch, new object[] { press });
+                        typeof(Control).GetMethod("OnMouseUp", flags).Invoke(swatch, new object[] { press });
+                    }
+                    return "pressed";
+                });
+                OnUi(() => Click(barEditor, "cancelButton"));
+                Closed(barEditor);
+                OnUi(() => Click(bars, "cancelButton"));
+                Closed(bars);
+                return seen;
+            }
+            finally
+            {
+                Leave();
+            }
+        }
+
         /// <summary>The template list after a search for that text: the names listed.</summary>
         public string Search(string text)
         {
@@ -1011,6 +1042,12 @@ namespace telraLor.Tests
             // Gray balance ΔE preferred and locked: chosen, and its choice cannot be changed; else G7.
             Assert.Equal("∆E Gray Balance|True|False|False", _p.Call<SpecSide>("NewBarGrayMetric", true));
             Assert.Equal("∆Ch Gray Balance|False|True|True", _p.Call<SpecSide>("NewBarGrayMetric", false));
+        }
+
+        [Fact]
+        public void APatchOfTheColourBarEditorPressedTwiceThrowsNothing()
+        {
+            Assert.Equal("pressed", _p.Call<SpecSide>("PressSwatchTwice", "Pressed swatch"));
         }
 
         [Fact]
