@@ -50,6 +50,26 @@ namespace Zalterix.CommonControls.Tests
         }
 
         [Fact]
+        public void AnHpCurveFileWithAHeaderLineAndDoubledSpacesGivesOnlyItsPoints()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "tvi-" + Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            var path = Path.Combine(dir, "press1-C.txt");
+            try
+            {
+                File.WriteAllText(path, "Input Output\n0.0000 0.0000\n0.2500  0.3100\n1.0000 1.0000\n");
+
+                TviCurveSet read = TviImportUtils.ImportCurveSetFromLUTFiles(new[] { path });
+
+                AssertSameCurves(new[] { new ColorTVI("C", new double[] { 0, 25, 100 }, new double[] { 0, 31, 100 }) }, read.Curves);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
         public void HarmonyExportIsReadBackAsTheSameCurves()
         {
             var path = Path.Combine(Path.GetTempPath(), "tvi-" + Path.GetRandomFileName() + ".hmy");
