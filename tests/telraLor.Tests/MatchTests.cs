@@ -282,6 +282,37 @@ namespace telraLor.Tests
         }
 
         /// <summary>
+        /// Measures one set of the stored job in its run and a second, darker red reading, then
+        /// clicks Select on Warm Red's Lab graph: how many red dots (readings) the graph shows,
+        /// counted as runs of rows inside the plot (a dot's cross line parts no run)|message boxes.
+        /// </summary>
+        public string SelectGraph(string name, int port)
+        {
+            var (_, match, measure, main, url) = MeasuredRun(name, port);
+            Send(url, Enumerable.Range(0, 31).Select(i => i < 18 ? 0.05 : 0.4).ToArray());
+            while (OnUi(() => ((SpotMeasureMainPanel)main).Job.Sets.Last().StandardSet.Sum(s => s.DrawDownValues.Length) < 3 || Field<System.Windows.Forms.Timer>(main, "m_grayOutTimer").Enabled)) Thread.Sleep(100);
+            return OnUi(() =>
+            {
+                ClickTab(Field<Control>(main, "tabBar1"), 2);
+                var panel = Field<Control>(main, "graphsPanel").Controls.OfType<SpotDeltaLabPanel>().First(p => p.Header == "Warm Red");
+                Field<Button>(panel, "forceSelectButton").PerformClick();
+                var graph = panel.Graph.SpotEllipseGraph;
+                Padding m = graph.Margins;
+                int dots;
+                using (var image = new Bitmap(graph.BackgroundImage))
+                {
+                    // 12 pixels in from the plot's edges, clear of the axis colour bars.
+                    var rows = Enumerable.Range(m.Top + 12, image.Height - m.Vertical - 24).Where(y => Enumerable.Range(m.Left + 12, image.Width - m.Horizontal - 24)
+                        .Select(x => image.GetPixel(x, y)).Any(c => c.R >= 200 && c.G <= 50 && c.B <= 50)).ToList();
+                    dots = rows.Count(y => !rows.Any(r => r < y && r >= y - 4));
+                }
+                measure.Hide();
+                HomeWin.GotoHome(match);
+                return dots + "|" + MessageBoxes;
+            });
+        }
+
+        /// <summary>
         /// Runs the stored job from the Match list, goes Back, and runs it again in the same
         /// window: "each run's window inside the screen's working area|summary rows of the second
         /// run|message boxes".
@@ -629,6 +660,14 @@ namespace telraLor.Tests
             string path = Path.Combine(Path.GetTempPath(), "telraLor.Tests-" + Guid.NewGuid().ToString("N") + ".csv");
             // Set 1, the name as one quoted field, reading 1: the columns stay under their header.
             Assert.StartsWith("1,\"Warm Red, Matte\",1,", _p.Call<MatchSide>("ExportCsvOfACommaName", "Match csv", StartSide.ClosedPort(), path));
+        }
+
+        [Fact]
+        public void SelectingAColourKeepsEveryReadingOnItsLabGraph()
+        {
+            // Both red readings (L* 59.9 and a darker one) stay plotted when the graph is redrawn
+            // on the highlight colour.
+            Assert.Equal("2|", _p.Call<MatchSide>("SelectGraph", "Match select", StartSide.ClosedPort()));
         }
 
         [Fact]
