@@ -446,24 +446,32 @@ namespace telraLor
             m_addedSampleNames.Clear();
             for (int i = 0; i < dlg.Samples.Length; i++)
             {
-                Object[] itemValues = new object[sampleList.ColumnCount];
-                ColorDrawDown drawDown = dlg.Samples[i];
-
-                itemValues[COLOR_DRAWDOWN_COLUMN] = drawDown;
-                itemValues[INK_CORRECTIONS_COLUMN] = dlg.InkCorrectionsForSample(i).ToArray();
-                itemValues[SAMPLE_NAME_COLUMN] = drawDown.Name;
-                itemValues[USER_COLUMN] = drawDown.UserName;
-                itemValues[NOTE_COLUMN] = !string.IsNullOrWhiteSpace(drawDown.Note) ? Properties.Resources.Note_18x18 : Properties.Resources.empty;
-                itemValues[LAST_MODIFIED_COLUMN] = drawDown.ClientLastModified;
-
-                sampleList.Rows.Add(itemValues);
-                m_addedSampleNames.Add(drawDown.Name);
+                addSampleRow(dlg, i);
             }
             sampleList.ClearSelection();
             // This assumes the dialog returned at least one sample; an empty Samples array throws
             // here.
             sampleList.Rows[sampleList.RowCount - 1].Selected = true;
             sampleList.ResumeLayout();
+        }
+
+        /// <summary>
+        /// Adds the dialog's sample i as a new row and records its name as added.
+        /// </summary>
+        private void addSampleRow(ColorCompareDlg dlg, int i)
+        {
+            Object[] itemValues = new object[sampleList.ColumnCount];
+            ColorDrawDown drawDown = dlg.Samples[i];
+
+            itemValues[COLOR_DRAWDOWN_COLUMN] = drawDown;
+            itemValues[INK_CORRECTIONS_COLUMN] = dlg.InkCorrectionsForSample(i).ToArray();
+            itemValues[SAMPLE_NAME_COLUMN] = drawDown.Name;
+            itemValues[USER_COLUMN] = drawDown.UserName;
+            itemValues[NOTE_COLUMN] = !string.IsNullOrWhiteSpace(drawDown.Note) ? Properties.Resources.Note_18x18 : Properties.Resources.empty;
+            itemValues[LAST_MODIFIED_COLUMN] = drawDown.ClientLastModified;
+
+            sampleList.Rows.Add(itemValues);
+            m_addedSampleNames.Add(drawDown.Name);
         }
 
         private void processModifiedSamplesFromColorCompareDlg(ColorCompareDlg dlg)
@@ -501,18 +509,7 @@ namespace telraLor
             // added.
             for (int i = sampleList.RowCount; i < dlg.Samples.Length; i++)
             {
-                Object[] itemValues = new object[sampleList.ColumnCount];
-                ColorDrawDown drawDown = dlg.Samples[i];
-
-                itemValues[COLOR_DRAWDOWN_COLUMN] = drawDown;
-                itemValues[INK_CORRECTIONS_COLUMN] = dlg.InkCorrectionsForSample(i).ToArray();
-                itemValues[SAMPLE_NAME_COLUMN] = drawDown.Name;
-                itemValues[USER_COLUMN] = drawDown.UserName;
-                itemValues[NOTE_COLUMN] = !string.IsNullOrWhiteSpace(drawDown.Note) ? Properties.Resources.Note_18x18 : Properties.Resources.empty;
-                itemValues[LAST_MODIFIED_COLUMN] = drawDown.ClientLastModified;
-
-                sampleList.Rows.Add(itemValues);
-                m_addedSampleNames.Add(drawDown.Name);
+                addSampleRow(dlg, i);
             }
         }
 
