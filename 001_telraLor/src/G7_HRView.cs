@@ -276,14 +276,7 @@ namespace telraLor
                 Remission M = ColorLib.CreateRemission31(fieldFullM.GetRef31(), ColorLib.Ref31WaveLengths);
                 Remission Y = ColorLib.CreateRemission31(fieldFullY.GetRef31(), ColorLib.Ref31WaveLengths);
                 Remission paper = ColorLib.CreateRemission31(paperObj.GetRef31(), ColorLib.Ref31WaveLengths);
-                Zalterix.ColorLibrary.FilterType dType = job.DensityFilter;
-                // A filter value of -1 falls back to the global preference. If that is also -1,
-                // DIN16536 is used.
-                if ((int)dType == -1)
-                    dType = ChromaDatabase.GlobalChromaDatabase.GetGlobalPreference().DensityFilterType;
-                if ((int)dType == -1)
-                    dType = Zalterix.ColorLibrary.FilterType.DIN16536;
-                List<double> outVals = ColorCheck.calcG7DensCorrections(smpLab, stdLab, dType, io, G7, C, M, Y, paper);
+                List<double> outVals = ColorCheck.calcG7DensCorrections(smpLab, stdLab, densityFilter(job), io, G7, C, M, Y, paper);
                 // outVals must hold at least three values. They are plotted in order as C1, C2 and
                 // B.
                 double C1 = Math.Round(outVals[0], 2);
@@ -300,6 +293,20 @@ namespace telraLor
             {
                 cmyCheckGraph1.LoadData(0, 0, 0, 0);
             }        
+        }
+
+        /// <summary>
+        /// The job's density filter. A value of -1 falls back to the global preference. If that is
+        /// also -1, DIN16536 is used.
+        /// </summary>
+        static Zalterix.ColorLibrary.FilterType densityFilter(Job job)
+        {
+            Zalterix.ColorLibrary.FilterType dType = job.DensityFilter;
+            if ((int)dType == -1)
+                dType = ChromaDatabase.GlobalChromaDatabase.GetGlobalPreference().DensityFilterType;
+            if ((int)dType == -1)
+                dType = Zalterix.ColorLibrary.FilterType.DIN16536;
+            return dType;
         }
 
         private void abNoDataLabel_Click(object sender, EventArgs e)
@@ -513,12 +520,7 @@ namespace telraLor
                 Remission Y = ColorLib.CreateRemission31(avgRef31_Y, ColorLib.Ref31WaveLengths);
                 Remission paper = ColorLib.CreateRemission31(avgRef31_P, ColorLib.Ref31WaveLengths);
 
-                Zalterix.ColorLibrary.FilterType dType = job.DensityFilter;
-                if ((int)dType == -1)
-                    dType = ChromaDatabase.GlobalChromaDatabase.GetGlobalPreference().DensityFilterType;
-                if ((int)dType == -1)
-                    dType = Zalterix.ColorLibrary.FilterType.DIN16536;
-                List<double> outVals = ColorCheck.calcG7DensCorrections(smpLab, stdLab, dType, io, G7, C, M, Y, paper);
+                List<double> outVals = ColorCheck.calcG7DensCorrections(smpLab, stdLab, densityFilter(job), io, G7, C, M, Y, paper);
                 double C1 = Math.Round(outVals[0], 2);
                 double C2 = Math.Round(outVals[1], 2);
                 double B = Math.Round(outVals[2], 2);
