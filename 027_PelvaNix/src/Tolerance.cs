@@ -40,12 +40,7 @@ namespace PelvaNix
             {
                 int sum = NumPropertiesWithNoDotGains;
 
-                if (m_dotGain != null)
-                {
-                    // A null dot-gain array adds nothing, which the XML constructor can leave when
-                    // there is no DotGains element.
-                    sum += m_dotGain.Length * (4 + ColorLib.NumLabProperties);
-                }
+                sum += m_dotGain.Length * (4 + ColorLib.NumLabProperties);
 
                 return sum;
 
@@ -173,8 +168,9 @@ namespace PelvaNix
 
             double deltaD = -1;
 
-            // Set before the loop so a record with no CMY element still has one.
+            // Set before the loop so a record with no CMY or DotGains element still has them.
             CMY = new CMY();
+            m_dotGain = new DotGain[0];
 
             for (int i = 0; i < node.ChildNodes.Count; i++)
             {
