@@ -166,16 +166,20 @@ namespace SelmeRia
 				string line = sr.ReadLine();
 				if (line == null) { break; }
 				string[] s = line.Split(',');
-				// Any first cell containing "library" starts a new library and resets the column
-				// flags until the next Name row.
-				if (s[0].ToLower().Contains("library") && s.Length >= 2)
+				// The first cell, without quotes and closing colon, ends in the word "Library" or
+				// "Library Name" on a library row ("Library:" as Save writes it) and in "Name" on the
+				// header row ("Name", "Sample Name"), so a measurement named "Library Blue" or
+				// "Named Red" stays a measurement. A library row resets the column flags until the
+				// next Name row.
+				string head = " " + s[0].Trim().Trim('"').TrimEnd(':').Replace('_', ' ').ToLower();
+				if ((head.EndsWith(" library") || head.EndsWith(" library name")) && s.Length >= 2)
 				{
 					m_colorLibraryCollection.Add(new ColorLibrary(s[1]));
 					spectral = false;
 					lab = false;
 					cmyk = false;
 				}
-				else if (s[0].ToLower().Contains("name"))
+				else if (head.EndsWith(" name"))
 				{
 					// Detection is by substring on the whole header line, so "l", "a" and "b"
 					// match letters anywhere, including in "Name".
