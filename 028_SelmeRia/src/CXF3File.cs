@@ -112,7 +112,8 @@ namespace SelmeRia
         }
 
 		/// <summary>
-		/// This is stamped on every imported measurement. It stays at its default, M0_Incandescent,
+		/// This is stamped on an imported measurement whose spec names no known device illumination,
+		/// and on PantoneLive imports. It stays at its default, M0_Incandescent,
 		/// unless RetrieveColorLibraries sets it first.
 		/// </summary>
 		MeasurementConditionType selectedMeasurementCondition;  // For mapping the Colors to the corresponding Illuminations (if the file only has one illumination per object).
@@ -646,13 +647,13 @@ namespace SelmeRia
 
 					// the 'ReflectanceSpectrum' node should contain a text string
 					// of the reflectance spectrum
-					string[] rsStr = CXF3File.XMLFindChildNodeByLocalName(colorValues, "ReflectanceSpectrum").InnerText.Split(' ');
+					string[] rsStr = CXF3File.XMLFindChildNodeByLocalName(colorValues, "ReflectanceSpectrum").InnerText.Split(new char[]{' ', '\n', '\r', '\t'}, StringSplitOptions.RemoveEmptyEntries);
 
-					// More than 31 tokens is read as a spectrum that carries leading entries
+					// At least 33 tokens is read as a spectrum that carries leading entries
 					// before the 31 values. Tokens 2 through 32 are taken, so a 36-token list
 					// keeps indices 2..32 and drops the rest. Shorter lists are kept whole at
 					// their own length.
-					if(rsStr.Length > 31)  // avoid wavelengths (starting at 300nm)
+					if(rsStr.Length >= 2+31)  // avoid wavelengths (starting at 300nm)
 					{
 						remission = new double[31];
 						for(int j=2; j<2+31; j++) //start at 2 to bypass wavelengths
@@ -1010,7 +1011,7 @@ namespace SelmeRia
 							cm.RemissionValue = remissionFromReflectanceSpectrum(colorValues.ChildNodes[i]);
 							cm.Illuminant = illuminantTypeFromColorSpecID(cSpec);
 							cm.Observer = observerTypeFromColorSpecID(cSpec);
-							cm.MeasurementCondition = selectedMeasurementCondition;
+							cm.MeasurementCondition = measurementConditionFromColorSpecID(cSpec);
 						}
 						else if (colorValues.ChildNodes[i].LocalName == "ColorCIELab")
 						{
@@ -1018,7 +1019,7 @@ namespace SelmeRia
 							cm.Illuminant = illuminantTypeFromColorSpecID(cSpec);
 							cm.Observer = observerTypeFromColorSpecID(cSpec);
 							cm.LabValue = labFromColorCIELab(colorValues.ChildNodes[i]);
-							cm.MeasurementCondition = selectedMeasurementCondition;
+							cm.MeasurementCondition = measurementConditionFromColorSpecID(cSpec);
 						}
 						else if (colorValues.ChildNodes[i].LocalName == "ColorDensity")
 						{
@@ -1088,9 +1089,8 @@ namespace SelmeRia
 			double wl_incr = wavelengthIncrementFromColorSpecID(cspecID);
 
 			char[] separators = new char[]{' ', '\n', '\r', '\t'};
-			// Splitting on single characters yields empty tokens between consecutive separators.
-			// Each empty token parses to 0 and adds a wavelength slot.
-			string[] remap_strs = rsNode.InnerText.Trim().Split(separators);
+			// Empty tokens between consecutive separators are discarded.
+			string[] remap_strs = rsNode.InnerText.Trim().Split(separators, StringSplitOptions.RemoveEmptyEntries);
 
 			double[] remission = new double[remap_strs.Length];
 			double[] wls = new double[remap_strs.Length];
@@ -1151,6 +1151,26 @@ namespace SelmeRia
 			}
 			return retType;
 		}
+		private MeasurementConditionType measurementConditionFromColorSpecID(string specID)
+		{
+			for(int i=0; i<m_colorSpecList.Count; i++)
+			{
+				ColorSpec cs = (ColorSpec)m_colorSpecList[i];
+				if(cs.id == specID)
+				{
+					if(cs.deviceIlluminations == "M0_Incandescent")
+						return MeasurementConditionType.M0;
+					else if(cs.deviceIlluminations == "M1_Daylight")
+						return MeasurementConditionType.M1;
+					else if(cs.deviceIlluminations == "M2_UVExcluded")
+						return MeasurementConditionType.M2;
+					else if(cs.deviceIlluminations == "M3_Polarized")
+						return MeasurementConditionType.M3;
+					break;
+				}
+			}
+			return selectedMeasurementCondition;
+		}
 		private double wavelengthStartFromColorSpecID(string specID)
 		{
 			double wl_start = 400;
@@ -1194,7 +1214,7 @@ namespace SelmeRia
 					// Only the last Density, Filter and Status children count. A single density
 					// value is stored in one channel chosen by Filter, and anything other than
 					// CYAN, MAGENTA or YELLOW goes to K.
-					double.TryParse(densNode.ChildNodes[i].InnerText.Trim(), out tempVal);
+					double.TryParse(densNode.ChildNodes[i].InnerText.Trim(), NumberStyles.Any, CultureInfo.InvariantCulture, out tempVal);
 				}
 				else if(densNode.ChildNodes[i].Name.ToUpper() == "FILTER")
 				{
