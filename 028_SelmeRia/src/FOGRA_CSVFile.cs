@@ -49,21 +49,21 @@ namespace SelmeRia
             if (vals.Length > 1)
             {
                 val = vals[1].Trim();
-                // Only a leading quote is stripped before Enum.Parse. An unknown or still-quoted
-                // name makes Enum.Parse throw, and the exception ends the whole load.
-                val = val.TrimStart('"');
+                // Quotes on both sides are stripped before Enum.Parse. An unknown name makes
+                // Enum.Parse throw, and the exception ends the whole load.
+                val = val.Trim('"');
                 illum = (Zalterix.ColorLibrary.IlluminantType)Enum.Parse(typeof(Zalterix.ColorLibrary.IlluminantType), val);
             }
             if (vals.Length > 2)
             {
-                val = vals[2].Trim();
+                val = vals[2].Trim().Trim('"');
                 // Any text that does not start with "2" is read as the 10 degree observer,
                 // including an empty field.
                 obs = val.StartsWith("2") ? Zalterix.ColorLibrary.ObserverType.CIE_1931 : Zalterix.ColorLibrary.ObserverType.CIE_1964;
             }
             if (vals.Length > 3)
             {
-                val = vals[3].Trim();
+                val = vals[3].Trim().Trim('"');
                 mc = (Zalterix.ColorLibrary.MeasurementConditionType)Enum.Parse(typeof(Zalterix.ColorLibrary.MeasurementConditionType), val);
             }
             if (vals.Length > 4)

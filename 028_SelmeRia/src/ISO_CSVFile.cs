@@ -65,17 +65,17 @@ namespace SelmeRia
             if(vals.Length > 1)
             {
                 str = vals[1].Trim();
-                str = str.TrimStart('\"');
+                str = str.Trim('\"');
                 illum = (IlluminantType)Enum.Parse(typeof(IlluminantType), str);
             }
             if(vals.Length > 2)
             {
-                str = vals[2].Trim();
+                str = vals[2].Trim().Trim('\"');
                 obs = str.StartsWith("2")? ObserverType.CIE_1931: ObserverType.CIE_1964;
             }
             if(vals.Length > 3)
             {
-                str = vals[3].Trim();
+                str = vals[3].Trim().Trim('\"');
                 mc = (MeasurementConditionType)Enum.Parse(typeof(MeasurementConditionType), str);
             }
             if(vals.Length > 4)
