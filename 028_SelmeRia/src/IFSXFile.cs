@@ -278,11 +278,11 @@ namespace SelmeRia
             // missing or unparseable value gives 0.
             int.TryParse(start.TrimEnd(new char[] { 'n', 'm' }), NumberStyles.Any, CultureInfo.InvariantCulture, out nStartWave);
             int.TryParse(resolution.TrimEnd(new char[] { 'n', 'm' }), NumberStyles.Any, CultureInfo.InvariantCulture, out nResolution);
-            if (nStartWave <= 400 && nResolution == 10)
+            if (nStartWave <= 400 && nResolution == 10 && spec31.Count >= (400 - nStartWave) / 10 + Ref31.Length)
             {
                 // Number of values to skip to reach 400 nm. For example, a start of 380 skips
-                // (400-380)/10 = 2 values. The spectrum has to run to at least 700 nm, or indexing
-                // throws.
+                // (400-380)/10 = 2 values. A spectrum that does not run to 700 nm gives all
+                // zeros.
                 int offset = (400 - nStartWave) / nResolution;
                 for (int idx = 0; idx < Ref31.Length; idx++)
                 {
