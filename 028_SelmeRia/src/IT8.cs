@@ -398,7 +398,7 @@ namespace SelmeRia
                 // measurement object.
                 SDMeasurement m = PelvaNix.ColorLib.NewDefaultMeasurement;
                 m.Name = m_records[i].ColorName;
-                m.Info = UTF8Encoding.UTF8.GetBytes(m_records[i].ColorName);
+                m.Info = UTF8Encoding.UTF8.GetBytes(m_records[i].ColorName ?? "");
                 m.Illuminant = Illuminant;
                 m.Observer = Observer;
                 if (m_records[i].Ref31 != null)
