@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 
 namespace SelmeRia
@@ -20,8 +21,8 @@ namespace SelmeRia
             UoM = MeterageUofMType.ft;
         }
         /// <summary>
-        /// A failed TryParse yields 0. The numbers are read with the current culture, so "1,5" and
-        /// "1.5" can read differently depending on the machine's locale.
+        /// A failed TryParse yields 0. Meterage is read with the invariant culture, as ToXMLElement
+        /// writes it, or else with the current culture, as earlier versions wrote it.
         /// </summary>
         public PQXRunPosition(XmlNode node) : this()
         {
@@ -38,7 +39,8 @@ namespace SelmeRia
             if (!String.IsNullOrEmpty(att))
             {
                 float meterage;
-                float.TryParse(att, out meterage);
+                if (!float.TryParse(att, NumberStyles.Float, CultureInfo.InvariantCulture, out meterage))
+                    float.TryParse(att, out meterage);
                 runPos.Meterage = meterage;
             }
             att = PQXFile.XMLFindAttributeValueByLocalName(node, "UoM");
@@ -48,14 +50,14 @@ namespace SelmeRia
             }
         }
         /// <summary>
-        /// All three attributes are always written, using current-culture formatting, so a value
-        /// written on one locale may not read back the same on another.
+        /// All three attributes are always written; Meterage uses invariant-culture formatting so it
+        /// reads back the same on any locale.
         /// </summary>
         public XmlElement ToXMLElement(XmlDocument doc)
         {
             XmlElement mainNode = doc.CreateElement("RunPosition");
             mainNode.SetAttribute("Roll", this.Roll.ToString());
-            mainNode.SetAttribute("Meterage", this.Meterage.ToString());
+            mainNode.SetAttribute("Meterage", this.Meterage.ToString(CultureInfo.InvariantCulture));
             mainNode.SetAttribute("UoM", this.UoM.ToString());
             return mainNode;
         }
@@ -80,7 +82,8 @@ namespace SelmeRia
             if (!String.IsNullOrEmpty(att))
             {
                 float lengthOfTime;
-                float.TryParse(att, out lengthOfTime);
+                if (!float.TryParse(att, NumberStyles.Float, CultureInfo.InvariantCulture, out lengthOfTime))
+                    float.TryParse(att, out lengthOfTime);
                 this.LengthOfTime = lengthOfTime;
             }
             att = PQXFile.XMLFindAttributeValueByLocalName(node, "UnitOfTime");
@@ -93,7 +96,7 @@ namespace SelmeRia
         public XmlElement ToXMLElement(XmlDocument doc)
         {
             XmlElement mainNode = doc.CreateElement("SamplingDuration");
-            mainNode.SetAttribute("LengthOfTime", this.LengthOfTime.ToString());
+            mainNode.SetAttribute("LengthOfTime", this.LengthOfTime.ToString(CultureInfo.InvariantCulture));
             mainNode.SetAttribute("UnitOfTime", this.UnitOfTime.ToString());
             return mainNode;
         }
@@ -119,7 +122,8 @@ namespace SelmeRia
             if (!String.IsNullOrEmpty(att))
             {
                 float occurrence;
-                float.TryParse(att, out occurrence);
+                if (!float.TryParse(att, NumberStyles.Float, CultureInfo.InvariantCulture, out occurrence))
+                    float.TryParse(att, out occurrence);
                 this.Occurrence = occurrence;
             }
             att = PQXFile.XMLFindAttributeValueByLocalName(node, "UnitOfTime");
@@ -131,7 +135,7 @@ namespace SelmeRia
         public XmlElement ToXMLElement(XmlDocument doc)
         {
             XmlElement mainNode = doc.CreateElement("SamplingFrequency");
-            mainNode.SetAttribute("Occurrence", this.Occurrence.ToString());
+            mainNode.SetAttribute("Occurrence", this.Occurrence.ToString(CultureInfo.InvariantCulture));
             mainNode.SetAttribute("UnitOfTime", this.UnitOfTime.ToString());
             return mainNode;
         }
