@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 
@@ -9,8 +10,9 @@ namespace SelmeRia
         /// <summary>
         /// Reads what Save writes: the recipe ID and Quantity, each [ComponentN] ID and Part, and
         /// the measured ([MeasValue]) and recipe ([ActRecipe]) spectra. Keys and values are
-        /// separated by tabs; numbers use the current culture, as Save writes them. A spectrum of
-        /// 36 values (380 to 730 nm) gives the 31 values from 400 to 700 nm.
+        /// separated by tabs; numbers are read with the invariant culture, as Save writes them, or
+        /// else with the current culture, as earlier versions wrote them. A spectrum of 36 values
+        /// (380 to 730 nm) gives the 31 values from 400 to 700 nm.
         /// </summary>
         public static RezFile FromStreamReader(StreamReader streamReader)
         {
@@ -41,18 +43,18 @@ namespace SelmeRia
                     if (key == "ID")
                         rez.ID = value;
                     else if (key == "Quantity" && value.Length > 0)
-                        rez.Quantity = double.Parse(value);
+                        rez.Quantity = parseNumber(value);
                 }
                 else if (section.StartsWith("Component"))
                 {
                     if (key == "ID")
                         componentID = value;
                     else if (key == "Part" && value.Length > 0)
-                        rez.AddComponent(componentID, double.Parse(value));
+                        rez.AddComponent(componentID, parseNumber(value));
                 }
                 else if (key == "Remission" && values.Length > 0)
                 {
-                    double[] ref36 = values.Select(v => double.Parse(v)).ToArray();
+                    double[] ref36 = values.Select(v => parseNumber(v)).ToArray();
                     double[] ref31 = ref36.Length == 36 ? ref36.Skip(2).Take(31).ToArray() : ref36;
                     if (section == "MeasValue")
                         rez.MeasuredRef31 = ref31;
@@ -62,6 +64,12 @@ namespace SelmeRia
             }
 
             return rez;
+        }
+
+        private static double parseNumber(string value)
+        {
+            double number;
+            return double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out number) ? number : double.Parse(value);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 
@@ -99,10 +100,10 @@ namespace SelmeRia
             string str_sep = "" + sep;
             str_sep += sep;
 
-            // Values are rounded to five decimals and formatted with F5 under the current culture,
-            // so the decimal separator follows the thread culture.
-            string firstValue = Math.Round(ref31[0], 5).ToString("F5");
-            string lastValue = Math.Round(ref31[ref31.Length - 1], 5).ToString("F5");
+            // Values are rounded to five decimals and formatted with F5 under the invariant culture,
+            // so the decimal separator does not depend on the thread culture.
+            string firstValue = Math.Round(ref31[0], 5).ToString("F5", CultureInfo.InvariantCulture);
+            string lastValue = Math.Round(ref31[ref31.Length - 1], 5).ToString("F5", CultureInfo.InvariantCulture);
 
             StringBuilder sb = new StringBuilder();
             sb.Append(firstValue);
@@ -112,7 +113,7 @@ namespace SelmeRia
 
             for (int i = 0; i < ref31.Length; ++i)
             {
-                sb.Append(Math.Round(ref31[i], 5).ToString("F5"));
+                sb.Append(Math.Round(ref31[i], 5).ToString("F5", CultureInfo.InvariantCulture));
                 sb.Append(str_sep);
             }
             sb.Append(lastValue);
@@ -152,7 +153,7 @@ namespace SelmeRia
 
                 writer.WriteLine("Date=" + sep + dateString + sep + timeString);
                 writer.WriteLine("UseLeftovers=" + sep + "NO");
-                writer.WriteLine("Quantity=" + sep + Math.Round(this.Quantity, 5).ToString("F5"));
+                writer.WriteLine("Quantity=" + sep + Math.Round(this.Quantity, 5).ToString("F5", CultureInfo.InvariantCulture));
 
                 writer.WriteLine("AddInkQualityFactor=");
                 writer.WriteLine("IFT=");
@@ -170,7 +171,7 @@ namespace SelmeRia
                     writer.WriteLine(String.Format("[Component{0:D}]", i + 1));
                     writer.WriteLine("ID=" + sep + m_componentList[i].ID);
                     writer.WriteLine("Info=");
-                    writer.WriteLine("Part=" + sep + Math.Round(m_componentList[i].Part, 5).ToString("F5"));
+                    writer.WriteLine("Part=" + sep + Math.Round(m_componentList[i].Part, 5).ToString("F5", CultureInfo.InvariantCulture));
                     writer.WriteLine("");
                 }
 
