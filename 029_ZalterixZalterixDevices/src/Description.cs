@@ -383,9 +383,6 @@ namespace Zalterix.ZalterixDevices
 
             m.Illuminant = (Zalterix.ColorLibrary.IlluminantType)Lichtart_M;
             m.Observer = (Zalterix.ColorLibrary.ObserverType)Winkel_M;
-            // Filter is set from the shared byte in every case; for condition modes this value is
-            // not a real filter but is still passed to GraphDToCMYK below.
-            m.Filter = (Zalterix.ColorLibrary.FilterType)Filter_DEN_M;
             m.WhiteRef = (Zalterix.ColorLibrary.WhiteRefType)Weiss_Bezug_Flg_M;
             m.MeasurementMode = (MeasurementModeType)Mode_M;
 
