@@ -36,7 +36,7 @@ namespace Zalterix.ZalterixDevices
         private USBConnection usbConnection_;
 
         private FlashMessage flashMessageHandler = null;
-        private FlashProgress flashProgressHandler = null;
+        private FlashProgress flashProgressHandler = delegate { };
 
         private double flashProgress_ = 0;
 
