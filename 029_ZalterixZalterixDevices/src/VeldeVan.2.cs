@@ -661,6 +661,11 @@ namespace Zalterix.ZalterixDevices
             {
                 // The filter is taken from the last byte received, whatever the reply length.
                 PolarizationFilterType polfilter = (PolarizationFilterType)Enum.Parse(typeof(PolarizationFilterType), ((byte)InBuffer.GetValue(len - 1)).ToString());
+                if (m_illuminantObserver == null)
+                {
+                    m_illuminantObserver = new IlluminantObserver();
+                }
+                m_illuminantObserver.Polfilter = polfilter;
 
                 return (polfilter.ToString());
             }
