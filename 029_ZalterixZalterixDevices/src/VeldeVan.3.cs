@@ -221,7 +221,7 @@ namespace Zalterix.ZalterixDevices
         /// </summary>
         private String GetSampleInfo()
         {
-            if (m_lastSample.Values["INFO"] == null)
+            if (m_lastSample == null || m_lastSample.Values == null || m_lastSample.Values["INFO"] == null)
                 return "";
 
             byte[] info = (byte[])m_lastSample.Values["INFO"];
@@ -451,7 +451,7 @@ namespace Zalterix.ZalterixDevices
 
         private String GetReferenceInfo()
         {
-            if (m_lastReference.Values["INFO"] == null)
+            if (m_lastReference == null || m_lastReference.Values == null || m_lastReference.Values["INFO"] == null)
                 return "";
 
             byte[] info = (byte[])m_lastReference.Values["INFO"];
@@ -465,7 +465,7 @@ namespace Zalterix.ZalterixDevices
 
         private String GetReferenceVarValues()
         {
-            if (m_lastReference.Values["VARVALUES"] == null)
+            if (m_lastReference == null || m_lastReference.Values == null || m_lastReference.Values["VARVALUES"] == null)
                 return "";
 
             float[] varvals = (float[])m_lastReference.Values["VARVALUES"];
@@ -923,7 +923,7 @@ namespace Zalterix.ZalterixDevices
 
 	        int status = 0;
 	        System.Array buffer = this.getByteValueArray(USB_SERVICE_REQUESTS.USB_SERVICE_REQUEST_WLAN_ENABLE, out status);
-	        if((status == 0) && (buffer.Length == 2))
+	        if((status == 0) && (buffer != null) && (buffer.Length == 2))
 	        {
                 byte[] info = (byte[])buffer;
 		        if(info[0] == 0 && info[1] == 0)
@@ -1099,7 +1099,7 @@ namespace Zalterix.ZalterixDevices
 
 	        int status = 0;
 	        System.Array buffer = this.getByteValueArray(USB_SERVICE_REQUESTS.USB_SERVICE_REQUEST_BATTERIE_STATUS, out status);
-	        if((status == 0) && (buffer.Length == 5))
+	        if((status == 0) && (buffer != null) && (buffer.Length == 5))
 	        {
 		        byte[] batt = new byte[4];
                 byte[] info = (byte[])buffer;
