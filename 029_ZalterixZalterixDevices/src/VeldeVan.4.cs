@@ -1120,9 +1120,8 @@ namespace Zalterix.ZalterixDevices
 
                 collection[index].Measurements.Add(newEntry);
 
-                // err is passed by value and is already empty here, so the check below cannot see
-                // errors from writeAllLibraries.
-                this.writeAllLibraries(err, collection, false);
+                // err takes the result of writeAllLibraries, so the check below sees its errors.
+                err = this.writeAllLibraries(err, collection, false);
                 if (err != "")
                 {
                     return err;
