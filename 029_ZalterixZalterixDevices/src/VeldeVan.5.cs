@@ -105,16 +105,13 @@ namespace Zalterix.ZalterixDevices
             {
                 Application.DoEvents();
             }
-            // A negative acknowledge without a timeout resets the timer and flash mode but still
-            // returns an empty string, so only a timeout is reported to the caller.
+            // A negative acknowledge or a timeout resets the timer and flash mode and is reported
+            // to the caller as a failed write.
             if (m_requestAcknTimeOut || !m_requestWaitForAcknValue)
             {
                 ResetAcknTimer();
                 SetFlashModeExt(0);
-                if (m_requestAcknTimeOut)
-                {
-                    return "Error: 0x00005120" + Environment.NewLine + "Writing library to device failed";
-                }
+                return "Error: 0x00005120" + Environment.NewLine + "Writing library to device failed";
             }
             ResetAcknTimer();
             return "";

@@ -64,8 +64,8 @@ namespace Zalterix.ZalterixDevices
 						// recorded.
 						if ((ids[i] == (int)INTERRUPT_ID.GENERIC || ids[i] == (int)INTERRUPT_ID.GENERIC_ERROR) && m_requestWaitForAckn)
 						{
-							m_requestWaitForAckn = false;
 							m_requestWaitForAcknValue = (ids[i] == (int)INTERRUPT_ID.GENERIC);
+							m_requestWaitForAckn = false;
 						}
 						ProcessInterrupt(ids[i]);
 
@@ -519,8 +519,8 @@ namespace Zalterix.ZalterixDevices
 
 					if ((id == (int)INTERRUPT_ID.GENERIC || id == (int)INTERRUPT_ID.GENERIC_ERROR) && m_requestWaitForAckn)
 					{
-						m_requestWaitForAckn = false;
 						m_requestWaitForAcknValue = (id == (int)INTERRUPT_ID.GENERIC);
+						m_requestWaitForAckn = false;
 					}
 					ProcessInterrupt(id);
 
