@@ -506,13 +506,13 @@ namespace Zalterix.ZalterixDevices
             dblValues[0, 26] = Math.Round(m_g7Values.Tolerance_SC_C, 1);
             dblValues[0, 27] = Math.Round(m_g7Values.DeltaC_SC, 2);
 
-            // Columns 28–29 and 32–33 read the same HC k pair.
+            // Columns 28–33 read the HC, HR and SC k pairs.
             dblValues[0, 28] = Math.Round(m_g7Values.Tolerance_HC_L_k, 1);
             dblValues[0, 29] = Math.Round(m_g7Values.DeltaL_HC_k, 2);
             dblValues[0, 30] = Math.Round(m_g7Values.Tolerance_HR_L_k, 1); ;
             dblValues[0, 31] = Math.Round(m_g7Values.DeltaL_HR_k, 2);
-            dblValues[0, 32] = Math.Round(m_g7Values.Tolerance_HC_L_k, 1);
-            dblValues[0, 33] = Math.Round(m_g7Values.DeltaL_HC_k, 2);
+            dblValues[0, 32] = Math.Round(m_g7Values.Tolerance_SC_L_k, 1);
+            dblValues[0, 33] = Math.Round(m_g7Values.DeltaL_SC_k, 2);
 
             return dblValues;
         }
