@@ -552,7 +552,7 @@ namespace Zalterix.ZalterixDevices
                 m_tCPClientEP1.Connect(ipaddressArray, 5001);
 
                 m_tCPClientEP1.GetStream().BeginRead(m_dataEP1, 0, USB_BUFFER_SIZE_EP1_IN,
-                        new AsyncCallback(this.DoStreamReceiveEP1), this);
+                        new AsyncCallback(this.DoStreamReceiveEP1), m_dataEP1);
 
                 m_tCPClientEP2.GetStream().BeginRead(m_dataEP2, 0, BufferSizeEP2,
                         new AsyncCallback(this.DoStreamReceiveEP2), this);
@@ -637,6 +637,7 @@ namespace Zalterix.ZalterixDevices
         {
             int size;
             NetworkStream stream = null;
+            bool closed = false;
             if (m_tCPClientEP1 == null)
                 return;
 
@@ -654,10 +655,16 @@ namespace Zalterix.ZalterixDevices
                 m_WiFiKeepAlive = DateTime.Now;
                 System.Diagnostics.Debug.WriteLine("Keep alive set");
 
-                // End of stream or a failed read: whatever has arrived so far is delivered and the
-                // count is reset.
-                if (size <= 0)
+                if (!object.ReferenceEquals(ar.AsyncState, m_dataEP1))
                 {
+                    // These bytes were read into a buffer that has since been discarded.
+                }
+                else if (size <= 0)
+                {
+                    // End of stream or a failed read: whatever has arrived so far is delivered and
+                    // the count is reset. A read into a full buffer returns 0 as well, so only a
+                    // read that had room means that the peer closed the channel.
+                    closed = m_dataSizeEP1 < BufferSizeEP1;
                     ReadComplete_EP1(null);
                     m_dataSizeEP1 = 0;
                 }
@@ -665,13 +672,20 @@ namespace Zalterix.ZalterixDevices
                 {
                     m_dataSizeEP1 += size;
                 }
-                if (IsScanComplete())
+                while (IsScanComplete())
                 {
+                    int total = m_dataSizeEP1;
+                    int blockSize = m_dataEP1[2] + (m_dataEP1[3] << 8) + (m_dataEP1[4] << 16) + (m_dataEP1[5] << 24);
+                    if (blockSize <= 0 || blockSize > total)
+                        blockSize = total;
+                    m_dataSizeEP1 = blockSize;
                     ReadComplete_EP1(null);
-                    m_dataSizeEP1 = 0;
                     // A fresh array, because the handlers receive copies and the next block must
                     // start at offset 0.
-                    m_dataEP1 = new byte[BufferSizeEP1];
+                    byte[] next = new byte[BufferSizeEP1];
+                    Array.Copy(m_dataEP1, blockSize, next, 0, total - blockSize);
+                    m_dataSizeEP1 = total - blockSize;
+                    m_dataEP1 = next;
                 }
             }
             catch (Exception e)
@@ -683,12 +697,12 @@ namespace Zalterix.ZalterixDevices
             {
                 try
                 {
-                    if (m_tCPClientEP1.Connected && stream != null)
+                    if (!closed && m_tCPClientEP1.Connected && stream != null)
                     {
-                        // Always re-arms the read at the current fill level, including after an
-                        // exception, so the loop keeps running as long as the socket is connected.
+                        // Re-arms the read at the current fill level, including after an
+                        // exception, until the peer closes the channel or the socket disconnects.
                         stream.BeginRead(m_dataEP1, m_dataSizeEP1, BufferSizeEP1 - m_dataSizeEP1,
-                                new AsyncCallback(this.DoStreamReceiveEP1), this);
+                                new AsyncCallback(this.DoStreamReceiveEP1), m_dataEP1);
                     }
                 }
                 catch (Exception e)
@@ -737,6 +751,7 @@ namespace Zalterix.ZalterixDevices
         {
             int size;
             NetworkStream stream = null;
+            bool closed = false;
             if (m_tCPClientEP2 == null) return;
 
             if (!m_tCPClientEP2.Connected) return;
@@ -753,6 +768,7 @@ namespace Zalterix.ZalterixDevices
 
                 if (size <= 0)
                 {
+                    closed = true;
                     m_dataSizeEP2 = 0;
                 }
                 else
@@ -812,7 +828,7 @@ namespace Zalterix.ZalterixDevices
             {
                 try
                 {
-                    if (m_tCPClientEP2 != null && m_tCPClientEP2.Connected && stream != null)
+                    if (!closed && m_tCPClientEP2 != null && m_tCPClientEP2.Connected && stream != null)
                     {
                         stream.BeginRead(m_dataEP2, m_dataSizeEP2, BufferSizeEP2 - m_dataSizeEP2,
                                 new AsyncCallback(this.DoStreamReceiveEP2), this);
