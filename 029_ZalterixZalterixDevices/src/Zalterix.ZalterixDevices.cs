@@ -253,6 +253,8 @@ namespace Zalterix.ZalterixDevices
 						bulkCounter += 4;
 						break;
 					}
+					else
+						break;
 				}
 			}
 			// Ready to raise Message with Bulk Array
@@ -856,7 +858,7 @@ namespace Zalterix.ZalterixDevices
 			Array array1 = box1;
 			int byteCount = 2;
 			readBytes = ReadData(0x40, 0, id, ref byteCount, ref array1);
-			val = (ushort)(((byte)array1.GetValue(0) >> 8) + (byte)array1.GetValue(1));
+			val = (ushort)(((byte)array1.GetValue(1) << 8) + (byte)array1.GetValue(0));
 		}
 		
 		public void ReadItem(int id, ref uint val)
