@@ -78,6 +78,25 @@ namespace PelvaNix.Tests
         }
 
         [Fact]
+        public void JobFile_WithTolerancesWithoutDotGains_IsReadComparedAndSavedAgain()
+        {
+            Job job = TwoInkJob();
+            job.Tolerances = job.Tolerances.Concat(new[] { new Tolerance(ToleranceType.PAP) }).ToArray();
+            string path = Path.Combine(m_dir, "old" + Job.JOB_EXT);
+            Assert.True(job.Save(path));
+            XmlDocument doc = new XmlDocument();
+            doc.Load(path);
+            foreach (XmlNode node in doc.SelectNodes("//Tolerance/DotGains").Cast<XmlNode>().ToArray())
+                node.ParentNode.RemoveChild(node);
+            doc.Save(path);
+
+            Job loaded = new Job(path);
+
+            Assert.True(loaded.TolerancesAreEqual(job.Tolerances));
+            Assert.True(loaded.Save(Path.Combine(m_dir, "again" + Job.JOB_EXT)));
+        }
+
+        [Fact]
         public void SetupFile_IsSavedWithoutScans()
         {
             string path = Path.Combine(m_dir, "carton" + Job.SETUP_EXT);
