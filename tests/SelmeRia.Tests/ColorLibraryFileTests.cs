@@ -77,6 +77,20 @@ namespace SelmeRia.Tests
         }
 
         [Fact]
+        public void Csv_SavedLibrary_KeepsMeasurementsNamedLikeHeaders()
+        {
+            string path = TempPath("words.csv");
+            new CSVFile(Library("Brand", Meas("Library Blue", 0.3, new[] { 40.0, 10.0, -50.0 }), Meas("Named Red", 0.6, new[] { 48.0, 68.0, 48.0 }))).Save(path);
+
+            CSVFile read = new CSVFile(path);
+
+            ColorLibrary lib = Assert.Single(read.ColorLibraries.Cast<ColorLibrary>());
+            Assert.Equal(new[] { "Library Blue", "Named Red" }, lib.Measurements.Cast<SDMeasurement>().Select(m => m.Name));
+            Assert.Equal(0.6, lib.Measurements[1].RemissionValue.Values[30], 6);
+            Assert.Equal(68.0, lib.Measurements[1].LabValue.a, 2);
+        }
+
+        [Fact]
         public void Cxf_SavedLibrary_ReadsBackSampleNamesAndSpectra()
         {
             string path = TempPath("lib.cxf");
