@@ -246,6 +246,21 @@ namespace SelmeRia.Tests
         }
 
         [Fact]
+        public void FograCsv_QuotedMeasureConditions_AreRead()
+        {
+            FOGRA_CSVFile file = FOGRA_CSVFile.FromString(
+                "Standard,FOGRA39\n" +
+                "Measure Conditions,\"D50\",\"2\",\"M1\",\"DE2000\"\n" +
+                "Ink Name,Density,L,a,b,TVI\n" +
+                "Cyan,1.45,55,-37,-50,\n");
+
+            ColorSpecification cspec = file.Colors[(int)FOGRAColor.C].ColorValues[0].ColorSpecification;
+            Assert.Equal(IlluminantType.D50, cspec.IlluminantType);
+            Assert.Equal(ObserverType.CIE_1931, cspec.ObserverType);
+            Assert.Equal(MeasurementConditionType.M1, cspec.MeasurementConditionType);
+        }
+
+        [Fact]
         public void IsoCsv_StandardRows_FillTheColorSlots()
         {
             ISO_CSVFile file = ISO_CSVFile.FromString(
