@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using PelvaNix;
@@ -117,6 +118,45 @@ namespace SelmeRia.Tests
             Assert.Equal(0.7, lib.Measurements[1].RemissionValue.Values[20], 4);
 
             Assert.Null(CXF3File.FromString("<CxF><Resources>"));
+        }
+
+        [Fact]
+        public void Cxf3_SpectrumOnIndentedLines_ReadsBackTheSameValues()
+        {
+            string xml = new CXF3File(Library("Brand", Meas("Rubine", 0.35))).ToXmlString("tests")
+                .Replace("0.350000 ", "0.350000\n        ");
+
+            Assert.All(CXF3File.FromString(xml).ColorLibraries[0].Measurements[0].RemissionValue.Values, v => Assert.Equal(0.35, v, 4));
+            Assert.All(new CXF3File(xml, "P1").PantonePalette[0].ColorValues[0].ReflectanceSpectrum.Values, v => Assert.Equal(0.35, v, 4));
+        }
+
+        [Fact]
+        public void Cxf3_M1Library_ReadsBackAsM1()
+        {
+            SDMeasurement m = Meas("Rubine", 0.35);
+            m.MeasurementCondition = MeasurementConditionType.M1;
+            string xml = new CXF3File(Library("Brand", m)).ToXmlString("tests");
+
+            Assert.Equal(MeasurementConditionType.M1, CXF3File.FromString(xml).ColorLibraries[0].Measurements[0].MeasurementCondition);
+        }
+
+        [Fact]
+        public void Cxf3_DensityWithDecimalPoint_ReadsTheSameOnACommaDecimalMachine()
+        {
+            string xml = "<CxF xmlns=\"http://colorexchangeformat.com/CxF3-core\"><Resources><ObjectCollection>" +
+                "<Object ObjectType=\"Standard\" Name=\"Black\"><ColorValues><ColorDensity ColorSpecification=\"CS0\">" +
+                "<Density>1.25</Density><Filter>Visual</Filter></ColorDensity></ColorValues></Object></ObjectCollection>" +
+                "<ColorSpecificationCollection><ColorSpecification Id=\"CS0\" /></ColorSpecificationCollection></Resources></CxF>";
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(1.25, CXF3File.FromString(xml).ColorLibraries[0].Measurements[0].CMYKValue.K, 4);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
