@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using PelvaNix;
 using Xunit;
 using Zalterix.ColorLibrary;
@@ -43,6 +45,29 @@ namespace SelmeRia.Tests
             string text = File.ReadAllText(path);
             Assert.Contains("[Component2]", text);
             Assert.Contains("ID=\tExtender", text);
+        }
+
+        [Fact]
+        public void Rez_SavedOnCommaDecimalMachine_WritesPointDecimals_AndReadsBack()
+        {
+            RezFile rez = new RezFile { ID = "Mix 12", Quantity = 2.5, MeasuredRef31 = Ramp(0.1), RecipeRef31 = Ramp(0.2) };
+            rez.AddComponent("Yellow base", 0.75);
+            string path = TempPath("mix.rez");
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                rez.Save(path);
+                RezFile read = RezFile.FromFile(path);
+
+                Assert.Contains("Quantity=\t2.50000", File.ReadAllText(path));
+                Assert.Equal(2.5, read.Quantity, 5);
+                Assert.Equal(Ramp(0.1), read.MeasuredRef31);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
