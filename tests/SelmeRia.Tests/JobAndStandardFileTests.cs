@@ -242,6 +242,31 @@ namespace SelmeRia.Tests
             Assert.Null(PQXFile.FromString("<PQX>"));
         }
 
+        [Fact]
+        public void Pqx_RunPositionSavedOnCommaDecimalMachine_WritesPointDecimals_AndReadsBack()
+        {
+            PQXFile pqx = new PQXFile();
+            pqx.SampleCollection = new List<PQXSample>
+            {
+                new PQXSample { SampleDescription = new PQXSampleDescription { RunPosition = new PQXRunPosition { Roll = 2, Meterage = 1.5f } } },
+            };
+            string path = TempPath("run.pqx");
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                pqx.Save(path, "tests");
+                PQXFile read = PQXFile.FromFile(path);
+
+                Assert.Contains("Meterage=\"1.5\"", File.ReadAllText(path));
+                Assert.Equal(1.5f, Assert.Single(read.SampleCollection).SampleDescription.RunPosition.Meterage);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
         private const string IsoHeader =
             "Standard,ISO 12647-2 PC1\n" +
             "Paper:,\"Premium coated\"\n" +
