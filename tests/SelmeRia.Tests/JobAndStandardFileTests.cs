@@ -210,6 +210,24 @@ namespace SelmeRia.Tests
         }
 
         [Fact]
+        public void Ifsx_SpectrumEndingBefore700nm_LoadsTheFileWithAZeroSpectrum()
+        {
+            string ifsx =
+                "<Root><Assortment><AssortmentData>" +
+                "<Substrate><Header><Name>Foil</Name></Header><PaperWithClear><First><MeasurementValue><Spectrum>" +
+                "<Start>400nm</Start><End>690nm</End><Resolution>10nm</Resolution>" +
+                string.Concat(Enumerable.Repeat("<Value>0.8</Value>", 30)) +
+                "</Spectrum></MeasurementValue></First></PaperWithClear></Substrate>" +
+                "</AssortmentData></Assortment></Root>";
+
+            IFSXFile file = IFSXFile.FromString(ifsx);
+
+            IFSXFile.ColorantData substrate = Assert.Single(file.ColorantList);
+            Assert.Equal("Foil", substrate.Name);
+            Assert.Equal(new double[31], substrate.Ref31);
+        }
+
+        [Fact]
         public void Pqx_SavedReport_ReadsBackInksReportersAndEmbeddedCxf()
         {
             PQXFile pqx = new PQXFile();
