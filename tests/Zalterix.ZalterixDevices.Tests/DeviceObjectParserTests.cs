@@ -68,6 +68,18 @@ namespace Zalterix.ZalterixDevices.Tests
         }
 
         [Fact]
+        public void ByteArrayToLibraryDoesNotTakeTheConditionOfAnEntryAsItsDensityFilter()
+        {
+            SDMeasurement m = Measurement("Red 032", 0.25);
+            m.MeasurementCondition = MeasurementConditionType.M1;
+
+            SDMeasurement entry = new DeviceObjectParser().ByteArrayToLibrary(LibraryBytes("Spot", m)).Measurements[0];
+
+            Assert.Equal(MeasurementConditionType.M1, entry.MeasurementCondition);
+            Assert.Equal(FilterType.NONE_FILTER, entry.CMYKValue.Filter);
+        }
+
+        [Fact]
         public void ByteArrayToLibraryReturnsNullForAShortBuffer()
         {
             byte[] bytes = LibraryBytes("Spot", Measurement("Red 032", 0.25));
