@@ -1,5 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using Zalterix.ColorLibrary;
 using Xunit;
 
@@ -86,6 +91,67 @@ namespace Zalterix.ZalterixDevices.Tests
             Array.Resize(ref bytes, bytes.Length - 10);
 
             Assert.Null(new DeviceObjectParser().ByteArrayToLibrary(bytes));
+        }
+
+        /// <summary>
+        /// Connects a WiFi link to a device on this machine (control 5000, bulk 5001, events 5002)
+        /// and hands the test the link and the device's end of the bulk channel.
+        /// </summary>
+        private static void WithWiFiDevice(Action<WiFi, Socket> test)
+        {
+            TcpListener[] listeners = new TcpListener[3];
+            WiFi wifi = new WiFi();
+            try
+            {
+                for (int i = 0; i < 3; i++)
+                {
+                    listeners[i] = new TcpListener(IPAddress.Loopback, 5000 + i);
+                    listeners[i].Start();
+                }
+                Assert.True(wifi.Connect("127.0.0.1"));
+                using (Socket bulk = listeners[1].AcceptSocket())
+                    test(wifi, bulk);
+            }
+            finally
+            {
+                wifi.Disconnect();
+                foreach (TcpListener listener in listeners)
+                    listener?.Stop();
+            }
+        }
+
+        /// <summary>A bulk block: ID, total length, packet number, payload, checksum.</summary>
+        private static byte[] BulkBlock(ushort id, params byte[] payload)
+        {
+            MemoryStream ms = new MemoryStream();
+            BinaryWriter writer = new BinaryWriter(ms);
+            writer.Write(id);
+            writer.Write(2 + 4 + 4 + payload.Length + 4);
+            writer.Write(0);
+            writer.Write(payload);
+            writer.Write(0);
+            return ms.ToArray();
+        }
+
+        [Fact]
+        public void TwoBulkBlocksArrivingTogetherReachTheHandlersAsTwoMessages()
+        {
+            WithWiFiDevice((wifi, bulk) =>
+            {
+                List<byte[]> received = new List<byte[]>();
+                wifi.OnDeviceMessageHandler += (sender, e) =>
+                {
+                    if (e.MessageName == "BulkMessage")
+                        lock (received) received.Add((byte[])e.Parameters);
+                };
+                byte[] first = BulkBlock(0x5001, 1, 2, 3), second = BulkBlock(0x5002, 4, 5);
+
+                bulk.Send(first.Concat(second).ToArray());
+
+                for (int i = 0; i < 100 && received.Count < 2; i++)
+                    Thread.Sleep(20);
+                lock (received) Assert.Equal(new[] { first, second }, received);
+            });
         }
     }
 }
