@@ -153,5 +153,19 @@ namespace Zalterix.ZalterixDevices.Tests
                 lock (received) Assert.Equal(new[] { first, second }, received);
             });
         }
+
+        [Fact]
+        public void ABulkChannelClosedByTheDeviceLetsTheKeepAliveAge()
+        {
+            WithWiFiDevice((wifi, bulk) =>
+            {
+                bulk.Shutdown(SocketShutdown.Send);
+
+                Thread.Sleep(300);
+                DateTime stamp = wifi.WiFiKeepAlive;
+                Thread.Sleep(300);
+                Assert.Equal(stamp, wifi.WiFiKeepAlive);
+            });
+        }
     }
 }
