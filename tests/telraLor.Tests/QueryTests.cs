@@ -190,28 +190,21 @@ namespace telraLor.Tests
         /// text and chooses the sort (0 name A-Z, 1 Z-A, 2 oldest first, 3 newest first): the
         /// queries listed.
         /// </summary>
-        public string QueryList(string names, string search, int sort)
+        public string QueryList(string names, string search, int sort) => SearchQueries(names, search, window =>
         {
-            OnUi(() =>
-            {
-                foreach (string name in names.Split('|').Where(n => n.Length > 0))
-                    ChromaDatabase.GlobalChromaDatabase.AddQuery(new Query { QueryName = name });
-            });
-            Form window = OpenModule("Query");
-            return OnUi(() =>
-            {
-                Field<TextBox>(window, "querySearchBox").Text = search;
-                Field<Button>(window, "searchButton").PerformClick();
-                Field<ComboBox>(window, "sortComboBox").SelectedIndex = sort;
-                string listed = string.Join(",", Field<DataGridView>(window, "queryGridView").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
-                Field<Button>(window, "undoSearchButton").PerformClick();
-                HomeWin.GotoHome(window);
-                return listed;
-            });
-        }
+            Field<ComboBox>(window, "sortComboBox").SelectedIndex = sort;
+            return string.Join(",", Field<DataGridView>(window, "queryGridView").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
+        });
 
         /// <summary>Searches the query list for the text: "pages listed|total shown".</summary>
-        public string SearchTotal(string names, string search)
+        public string SearchTotal(string names, string search) => SearchQueries(names, search, window =>
+            Field<ComboBox>(window, "pageComboBox").Items.Count + "|" + Field<Label>(window, "totalQueries").Text);
+
+        /// <summary>
+        /// Stores the queries (names, "|" between them), opens the Query module and searches for
+        /// the text: what the step reads there, before the search is undone.
+        /// </summary>
+        private static string SearchQueries(string names, string search, Func<Form, string> step)
         {
             OnUi(() =>
             {
@@ -223,7 +216,7 @@ namespace telraLor.Tests
             {
                 Field<TextBox>(window, "querySearchBox").Text = search;
                 Field<Button>(window, "searchButton").PerformClick();
-                string seen = Field<ComboBox>(window, "pageComboBox").Items.Count + "|" + Field<Label>(window, "totalQueries").Text;
+                string seen = step(window);
                 Field<Button>(window, "undoSearchButton").PerformClick();
                 HomeWin.GotoHome(window);
                 return seen;

@@ -512,15 +512,7 @@ namespace telraLor.Tests
         {
             try
             {
-                object regions = NewTemplateBarStep("Units");
-                SelectColorBarDlg bars = Open<SelectColorBarDlg>(regions, "addBarButton");
-                SpecJobColorBarDlg barEditor = Open<SpecJobColorBarDlg>(bars, "addButton");
-                string units = OnUi(() => string.Join(",", new[] { "patchWidthUnits", "patchHeightUnits", "spacerUnits" }.Select(l => Field<Label>(barEditor, l).Text)));
-                OnUi(() => Click(barEditor, "cancelButton"));
-                Closed(barEditor);
-                OnUi(() => Click(bars, "cancelButton"));
-                Closed(bars);
-                return units;
+                return InNewBarEditor("Units", barEditor => string.Join(",", new[] { "patchWidthUnits", "patchHeightUnits", "spacerUnits" }.Select(l => Field<Label>(barEditor, l).Text)));
             }
             finally
             {
@@ -541,14 +533,28 @@ namespace telraLor.Tests
             });
         }
 
+        /// <summary>
+        /// The colour bar editor opened with Add on the bar list of a new template's colour bar
+        /// step: what the step reads there (on the program's thread), then both dialogs cancelled.
+        /// </summary>
+        private static string InNewBarEditor(string name, Func<SpecJobColorBarDlg, string> step)
+        {
+            SelectColorBarDlg bars = Open<SelectColorBarDlg>(NewTemplateBarStep(name), "addBarButton");
+            SpecJobColorBarDlg barEditor = Open<SpecJobColorBarDlg>(bars, "addButton");
+            string seen = OnUi(() => step(barEditor));
+            OnUi(() => Click(barEditor, "cancelButton"));
+            Closed(barEditor);
+            OnUi(() => Click(bars, "cancelButton"));
+            Closed(bars);
+            return seen;
+        }
+
         /// <summary>The colour bar editor's paper swatch pressed and let go twice, as two drags begin: "pressed".</summary>
         public string PressSwatchTwice(string name)
         {
             try
             {
-                SelectColorBarDlg bars = Open<SelectColorBarDlg>(NewTemplateBarStep(name), "addBarButton");
-                SpecJobColorBarDlg barEditor = Open<SpecJobColorBarDlg>(bars, "addButton");
-                string seen = OnUi(() =>
+                return InNewBarEditor(name, barEditor =>
                 {
                     Control swatch = Field<Control>(barEditor, "PAP_swatch");
                     var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
@@ -560,11 +566,6 @@ namespace telraLor.Tests
                     }
                     return "pressed";
                 });
-                OnUi(() => Click(barEditor, "cancelButton"));
-                Closed(barEditor);
-                OnUi(() => Click(bars, "cancelButton"));
-                Closed(bars);
-                return seen;
             }
             finally
             {
@@ -748,20 +749,12 @@ namespace telraLor.Tests
                     prefs.AllowG7DLCh = false;
                     Db.UpdateGlobalPreference(prefs);
                 });
-                object regions = NewTemplateBarStep("Gray");
-                SelectColorBarDlg bars = Open<SelectColorBarDlg>(regions, "addBarButton");
-                SpecJobColorBarDlg barEditor = Open<SpecJobColorBarDlg>(bars, "addButton");
-                string gray = OnUi(() =>
+                return InNewBarEditor("Gray", barEditor =>
                 {
                     DoubleClick(barEditor, "CMY_swatch");
                     return string.Join("|", Field<ComboBox>(barEditor, "grayComboBox").Text, Field<CheckBox>(barEditor, "grayBalanceDECheckBox").Checked,
                         Field<CheckBox>(barEditor, "g7LCHCheckBox").Checked, Field<ComboBox>(barEditor, "grayComboBox").Enabled);
                 });
-                OnUi(() => Click(barEditor, "cancelButton"));
-                Closed(barEditor);
-                OnUi(() => Click(bars, "cancelButton"));
-                Closed(bars);
-                return gray;
             }
             finally
             {

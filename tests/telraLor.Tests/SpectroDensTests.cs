@@ -284,11 +284,7 @@ namespace telraLor.Tests
         /// </summary>
         public string SetWiFi(string ssid, string password)
         {
-            FromStatusStrip("SpectroDens Wi-Fi");
-            SpectroDensWiFiDlg dlg = Open<SpectroDensWiFiDlg>();
-            Click(dlg, "settingsButton");
-            Form settings = Open<SpectroDensWiFiSettingsDlg>();
-            string seen = OnUi(() =>
+            return InWiFiSettings("okButton", (dlg, settings) =>
             {
                 var ssids = Field<ComboBox>(settings, "ssidComboBox");
                 var shown = Field<Label>(dlg, "statusLabel").Text + "|" + ssids.Text + "|" + Field<TextBox>(settings, "passwordEditBox").Text + "|" +
@@ -299,11 +295,7 @@ namespace telraLor.Tests
                     Field<TextBox>(settings, "passwordEditBox").Text = password;
                 }
                 return shown;
-            });
-            Click(settings, "okButton");
-            Open<SpectroDensWiFiDlg>(d => !Application.OpenForms.OfType<SpectroDensWiFiSettingsDlg>().Any());
-            Close(dlg);
-            return seen + "|" + MessageBoxes;
+            }) + "|" + MessageBoxes;
         }
 
         /// <summary>
@@ -312,11 +304,7 @@ namespace telraLor.Tests
         /// </summary>
         public string SetNetworkType(string type)
         {
-            FromStatusStrip("SpectroDens Wi-Fi");
-            SpectroDensWiFiDlg dlg = Open<SpectroDensWiFiDlg>();
-            Click(dlg, "settingsButton");
-            Form settings = Open<SpectroDensWiFiSettingsDlg>();
-            string seen = OnUi(() =>
+            return InWiFiSettings("okButton", (dlg, settings) =>
             {
                 var types = Field<ComboBox>(settings, "networkTypeComboBox");
                 string shown = types.Text;
@@ -324,10 +312,6 @@ namespace telraLor.Tests
                     types.SelectedItem = type;
                 return shown;
             });
-            Click(settings, "okButton");
-            Open<SpectroDensWiFiDlg>(d => !Application.OpenForms.OfType<SpectroDensWiFiSettingsDlg>().Any());
-            Close(dlg);
-            return seen;
         }
 
         /// <summary>
@@ -337,13 +321,9 @@ namespace telraLor.Tests
         /// </summary>
         public string WiFiSettingsLayout()
         {
-            FromStatusStrip("SpectroDens Wi-Fi");
-            SpectroDensWiFiDlg dlg = Open<SpectroDensWiFiDlg>();
-            Click(dlg, "settingsButton");
-            Form settings = Open<SpectroDensWiFiSettingsDlg>();
             string[] pairs = { "label4 networkTypeComboBox", "label1 configIpComboBox", "m_lblIPAddress staticIPEditBox dynamicIPlabel",
                 "subnetLabel subnetEditBox dynamicSubnetLabel", "m_lblSSID ssidComboBox", "passwordLabel passwordEditBox" };
-            string seen = OnUi(() =>
+            return InWiFiSettings("cancelButton", (dlg, settings) =>
             {
                 Field<ComboBox>(settings, "ssidComboBox").SelectedItem = "Print room";
                 return string.Join("|", new[] { 0, 1 }.Select(mode =>
@@ -359,7 +339,20 @@ namespace telraLor.Tests
                         }).Select(f => f.Name)));
                 }));
             });
-            Click(settings, "cancelButton");
+        }
+
+        /// <summary>
+        /// The Wi-Fi dialog from the status strip and its settings: what the step reads from them
+        /// (on the program's thread), then the settings closed with the button given.
+        /// </summary>
+        private static string InWiFiSettings(string closeButton, Func<SpectroDensWiFiDlg, Form, string> step)
+        {
+            FromStatusStrip("SpectroDens Wi-Fi");
+            SpectroDensWiFiDlg dlg = Open<SpectroDensWiFiDlg>();
+            Click(dlg, "settingsButton");
+            Form settings = Open<SpectroDensWiFiSettingsDlg>();
+            string seen = OnUi(() => step(dlg, settings));
+            Click(settings, closeButton);
             Open<SpectroDensWiFiDlg>(d => !Application.OpenForms.OfType<SpectroDensWiFiSettingsDlg>().Any());
             Close(dlg);
             return seen;
