@@ -9,7 +9,7 @@ using Xunit;
 
 namespace telraLor.Tests
 {
-    /// <summary>The texts a module window shows, as the user sees them (issue 23).</summary>
+    /// <summary>The texts a module window shows, as the user sees them.</summary>
     public sealed class ScreenTextSide : ProgramSide
     {
         private static readonly Regex s_placeholder = new Regex(@"^(Label \d+|Column \d+|Module Title|Edit Property 1|[A-Za-z ]+ Parent|Check Box \d+|Button \d+|Radio Button \d+|Swatch \d+|Color Name \d+|Group Box \d+|[A-Za-z ]+ Header \d+|[A-Z][A-Za-z ]* \d+|Title|Header|[A-Za-z ]+ (Header|Title|Icon|Lock Image|Val|Value))$");
