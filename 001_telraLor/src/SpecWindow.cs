@@ -193,7 +193,7 @@ namespace telraLor
             SpecJobWindow job = new SpecJobWindow(this);
             job.LoadFromAdmin(ChromaDatabase.GlobalChromaDatabase);
 
-            // Fix for issue #1257 - prevent color standard 'Default' (0) on new templates in Spec
+            // Prevent color standard 'Default' (0) on new templates in Spec
             Job newSpecJob = ChromaDatabase.GlobalChromaDatabase.CreateDefaultJob();
             // The new template starts with no color standard file rather than the default one.
             newSpecJob.ColorStandardFileName = string.Empty;
