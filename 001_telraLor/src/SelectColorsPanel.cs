@@ -1934,8 +1934,8 @@ namespace telraLor
                     int ndx = gridView.SelectedRows[i].Index;
                     if (gridView[2, ndx].Value is string)
                     {
-                        string str = gridView[2, ndx].Value as string;
-                        if (str.Length > 50)
+                        string name = gridView[2, ndx].Value as string;
+                        if (name.Length > 50)
                             return false;
                     }
                 }

@@ -125,8 +125,8 @@ namespace telraLor
             {
                 if (cbox.Items[i] is ColorObject)
                 {
-                    ColorObject obj = cbox.Items[i] as ColorObject;
-                    if (obj.Name == colorObj.Name)
+                    ColorObject menuColor = cbox.Items[i] as ColorObject;
+                    if (menuColor.Name == colorObj.Name)
                     {
                         cbox.Items.RemoveAt(i);
                         return;
@@ -135,11 +135,11 @@ namespace telraLor
                 else if (cbox.Items[i] is ColorTVI)
                 {
                     ColorTVI cTVI = cbox.Items[i] as ColorTVI;
-                    ColorTVI myTVi = colorObj.GetTVI();
+                    ColorTVI colorTVI = colorObj.GetTVI();
 
-                    if (myTVi != null)
+                    if (colorTVI != null)
                     {
-                        if (cTVI.Name == myTVi.Name)
+                        if (cTVI.Name == colorTVI.Name)
                         {
                             cbox.Items.RemoveAt(i);
                             return;

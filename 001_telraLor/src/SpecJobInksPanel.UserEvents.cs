@@ -88,50 +88,50 @@ namespace telraLor
         /// <returns></returns>
         private Dictionary<string, ColorObject[]> GetAllSelectedColors()
         {
-            Dictionary<string, ColorObject[]> tmpDict = new Dictionary<string, ColorObject[]>();
+            Dictionary<string, ColorObject[]> selectedColors = new Dictionary<string, ColorObject[]>();
 
             // add substrate
             if (m_hasPAPER && substrateComboBox.Enabled && substrateComboBox.SelectedItem != null && substrateComboBox.SelectedItem is ColorObject)
             {
                 ColorObject substrateColor = new ColorObject((ColorObject)substrateComboBox.SelectedItem);
                 substrateColor.ObjectType = ColorObjectType.Substrate;
-                tmpDict.Add("substrates", new ColorObject[] { substrateColor });
+                selectedColors.Add("substrates", new ColorObject[] { substrateColor });
             }
 
             // Each helper returns null when it has nothing to report, and null groups are left out
             // of the dictionary. The keys are fixed strings the select dialog looks up.
-            var s = getSolidAndTintStandards(false, false);
+            var solids = getSolidAndTintStandards(false, false);
 
             // add solids
-            if (s != null)
-                tmpDict.Add("solids", s);
+            if (solids != null)
+                selectedColors.Add("solids", solids);
 
             // add overprints
-            ColorObject[] ovs = getOverprintStandards(false, false);
-            if (ovs != null)
-                tmpDict.Add("overprints", ovs);
+            ColorObject[] overprints = getOverprintStandards(false, false);
+            if (overprints != null)
+                selectedColors.Add("overprints", overprints);
 
             // add grays
             if (m_job.AllowGrayBalanceDE)
             {
                 var grays = getGrayBalanceStandards(false, false);
                 if (grays != null)
-                    tmpDict.Add("grays", grays);
+                    selectedColors.Add("grays", grays);
             }
 
             // add g7
             if (m_job.AllowG7DLCh)
             {
-                Dictionary<string, ColorObject[]> tmpG7Dict = getG7StandardsFromCb(false);
-                if (tmpG7Dict != null)
+                Dictionary<string, ColorObject[]> g7Colors = getG7StandardsFromCb(false);
+                if (g7Colors != null)
                 {
                     // Both g7Cmys and g7Ks are expected in the G7 dictionary whenever it is not
                     // null. A missing key would throw here.
-                    tmpDict.Add("g7Cmys", tmpG7Dict["g7Cmys"]);
-                    tmpDict.Add("g7Ks", tmpG7Dict["g7Ks"]);
+                    selectedColors.Add("g7Cmys", g7Colors["g7Cmys"]);
+                    selectedColors.Add("g7Ks", g7Colors["g7Ks"]);
                 }
             }
-            return tmpDict;
+            return selectedColors;
         }
 
         /// <summary>
@@ -673,10 +673,10 @@ namespace telraLor
                             ColorObject color = (ColorObject)substrateComboBox.SelectedItem;
 
                             // is this modifieded substrate is not found in current standard, show label
-                            bool tmpIsG7Standard = isG7StandardSelected();
+                            bool isG7Standard = isG7StandardSelected();
                             // For G7 only the G7 set is searched. Otherwise a match in either the
                             // ISO or the FOGRA set counts as standard.
-                            bool bFound = tmpIsG7Standard ? G7Colors.GlobalG7Colors.HasColor(color) : ISOColors.GlobalIsoColors.HasColor(color) || FOGRAColors.GlobalFOGRAColors.HasColor(color);
+                            bool bFound = isG7Standard ? G7Colors.GlobalG7Colors.HasColor(color) : ISOColors.GlobalIsoColors.HasColor(color) || FOGRAColors.GlobalFOGRAColors.HasColor(color);
 
                             if (!bFound)
                             {

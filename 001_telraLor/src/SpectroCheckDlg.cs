@@ -266,12 +266,12 @@ namespace telraLor
                     wait.Message = "Saving...";
 
                     // A return of -1 means the save failed and LastError holds the reason.
-                    int val = ChromaDatabase.GlobalChromaDatabase.SaveSpectroCheck(devCal);
+                    int id = ChromaDatabase.GlobalChromaDatabase.SaveSpectroCheck(devCal);
 
                     wait.Hide();
                     Cursor = Cursors.Default;
 
-                    if (val != -1)
+                    if (id != -1)
                     {
                         LoadDeviceData();
                     }
@@ -502,12 +502,12 @@ namespace telraLor
                 wait.Show(this);
                 wait.Message = "Saving results...";
 
-                int val = ChromaDatabase.GlobalChromaDatabase.SaveSpectroCheck(devCal);
+                int id = ChromaDatabase.GlobalChromaDatabase.SaveSpectroCheck(devCal);
 
                 wait.Hide();
                 Cursor = Cursors.Default;
 
-                if (val != -1)
+                if (id != -1)
                 {
                     LoadDeviceData();
                 }

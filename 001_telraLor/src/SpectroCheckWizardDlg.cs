@@ -82,14 +82,14 @@ namespace telraLor
             }
             if (isSC2)
             {
-                double temp;
-                string tempValue = TDService.GlobalTDService.GetProperty("SpectroCheckTemperature");
-                if (double.TryParse(tempValue, out temp))
+                double temperature;
+                string temperatureText = TDService.GlobalTDService.GetProperty("SpectroCheckTemperature");
+                if (double.TryParse(temperatureText, out temperature))
                 {
                     // NumericUpDown rejects values outside Minimum..Maximum (18..34), so the
                     // reading is clamped first. For example, 40.0 is shown as 34.0 and 12.0 as
                     // 18.0.
-                    temperatureDial.Value = Math.Max(temperatureDial.Minimum, Math.Min(temperatureDial.Maximum, (decimal)temp));
+                    temperatureDial.Value = Math.Max(temperatureDial.Minimum, Math.Min(temperatureDial.Maximum, (decimal)temperature));
                 }
                 string value = TDService.GlobalTDService.SetProperty("SpectroCheckMeasureEnable", "True");
                 connectStatus.Text = Strings.MasterLocalizationList.Connected;
@@ -233,11 +233,11 @@ namespace telraLor
                     m_spectroCheckIsAttached = checkIsSpectroCheck2Attached();
                     if (m_spectroCheckIsAttached)
                     {
-                        double temp;
-                        string tempValue = TDService.GlobalTDService.GetProperty("SpectroCheckTemperature");
-                        if (double.TryParse(tempValue, out temp))
+                        double temperature;
+                        string temperatureText = TDService.GlobalTDService.GetProperty("SpectroCheckTemperature");
+                        if (double.TryParse(temperatureText, out temperature))
                         {
-                            temperatureDial.Value = Math.Max(temperatureDial.Minimum, Math.Min(temperatureDial.Maximum, (decimal)temp));
+                            temperatureDial.Value = Math.Max(temperatureDial.Minimum, Math.Min(temperatureDial.Maximum, (decimal)temperature));
                         }
                     }
                     updateControls();

@@ -132,8 +132,8 @@ namespace telraLor
 				// not overwritten.
 				if (ipEditBox.Text.Length == 0)
 				{
-					string tmpIPAddress = Settings.UserSettings.SpectroDensIP;
-					if (TDService.IsIPValid(tmpIPAddress)) ipEditBox.Text = tmpIPAddress;
+					string savedIPAddress = Settings.UserSettings.SpectroDensIP;
+					if (TDService.IsIPValid(savedIPAddress)) ipEditBox.Text = savedIPAddress;
 				}
 			}
 

@@ -182,15 +182,15 @@ namespace telraLor
         {
             get
             {
-                string str = string.Empty;
+                string securityType = string.Empty;
                 // m_securityTypes runs in parallel with ssidComboBox.Items by index. The result is
                 // empty when nothing is selected or the selected entry came from the device rather
                 // than the scan.
                 if (m_securityTypes.Count > 0 && ssidComboBox.SelectedIndex >= 0 && ssidComboBox.SelectedIndex < m_securityTypes.Count)
                 {
-                    str = m_securityTypes[ssidComboBox.SelectedIndex];
+                    securityType = m_securityTypes[ssidComboBox.SelectedIndex];
                 }
-                return str;
+                return securityType;
             }
         }
 

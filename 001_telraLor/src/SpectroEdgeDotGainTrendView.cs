@@ -131,10 +131,10 @@ namespace telraLor
             {
                 if (panel1.Controls[i] is BarGraph)
                 {
-                    BarGraph tempBarGraph = panel1.Controls[i] as BarGraph;
+                    BarGraph barGraph = panel1.Controls[i] as BarGraph;
                     panel1.Controls.RemoveAt(i);
                     // The graph is removed from the panel before it is disposed.
-                    tempBarGraph.Dispose();
+                    barGraph.Dispose();
                 }
             }
         }

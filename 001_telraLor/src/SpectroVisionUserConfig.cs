@@ -44,12 +44,12 @@ namespace telraLor
                         // int.Parse throw, and that exception escapes the getter and is caught by
                         // GetValueAsString.
                         var tokens = versionFolders[i].Split('\\');
-                        var list = tokens[tokens.Length - 1].Split('.');
+                        var versionNumbers = tokens[tokens.Length - 1].Split('.');
                         // Parts are compared in order from the major part down; the highest
                         // version wins, and the first folder wins a tie.
                         int[] parts = new int[4];
-                        for (int j = 0; j < list.Length && j < 4; j++)
-                            parts[j] = int.Parse(list[j]);
+                        for (int j = 0; j < versionNumbers.Length && j < 4; j++)
+                            parts[j] = int.Parse(versionNumbers[j]);
                         int cmp = 0;
                         for (int j = 0; j < 4 && cmp == 0 && BiggestParts != null; j++)
                             cmp = parts[j].CompareTo(BiggestParts[j]);
