@@ -2108,53 +2108,51 @@ namespace telraLor
         }
         private ColorObject[] findAllStdColorsByKeyword(string keyword, bool caseSensitive)
         {
-            var retColors = new List<ColorObject>();
+            var foundColors = new List<ColorObject>();
 
             if (m_colorBook.Colors.Length == 0)
                 return null;
 
             foreach (ColorObject measure in m_colorBook.Colors)
             {
-                string myName = measure.Name;
+                string name = measure.Name;
                 if (!caseSensitive)
                 {
                     // Both sides are upper-cased, so the search ignores case.
-                    myName = myName.ToUpper();
+                    name = name.ToUpper();
                     keyword = keyword.ToUpper();
                 }
 
-                if (myName.Contains(keyword))
+                if (name.Contains(keyword))
                 {
-                    retColors.Add(measure);
+                    foundColors.Add(measure);
                 }
             }
-            ColorObject[] foundColors = retColors.ToArray();
-            return foundColors;
+            return foundColors.ToArray();
         }
 
         private ColorObject[] findAllPantoneLiveColorsByKeyword(string keyword, bool caseSensitive)
         {
-            List<ColorObject> retColors = new List<ColorObject>();
+            List<ColorObject> foundColors = new List<ColorObject>();
 
             if (m_pantonePalette.Length == 0)
                 return null;
 
             foreach (ColorObject measurement in m_pantonePalette)
             {
-                string myName = measurement.Name;
+                string name = measurement.Name;
                 if (!caseSensitive)
                 {
-                    myName = myName.ToUpper();
+                    name = name.ToUpper();
                     keyword = keyword.ToUpper();
                 }
 
-                if (myName.Contains(keyword))
+                if (name.Contains(keyword))
                 {
-                    retColors.Add(measurement);
+                    foundColors.Add(measurement);
                 }
             }
-            ColorObject[] foundColors = retColors.ToArray();
-            return foundColors;
+            return foundColors.ToArray();
 
         }
 
@@ -2173,15 +2171,15 @@ namespace telraLor
             {
                 // The Info bytes, read as UTF-8, replace the measurement name as the search text
                 // when present and not starting with a zero byte.
-                string myName = (measurement.Info != null && measurement.Info.Length > 0 && measurement.Info[0] != 0) ?
+                string name = (measurement.Info != null && measurement.Info.Length > 0 && measurement.Info[0] != 0) ?
                   System.Text.Encoding.UTF8.GetString(measurement.Info) : measurement.Name;
                 if (!caseSensitive)
                 {
-                    myName = myName.ToUpper();
+                    name = name.ToUpper();
                     keyword = keyword.ToUpper();
                 }
 
-                if (myName.Contains(keyword))
+                if (name.Contains(keyword))
                 {
                     foundMeasurements.Measurements.Add(measurement);
                 }

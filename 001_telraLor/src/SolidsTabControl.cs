@@ -207,8 +207,7 @@ namespace telraLor
             get
             {
                 // Throws when no row is selected.
-                string selStr = (string)tabGridView[1, tabGridView.SelectedRows[0].Index].Value;
-                return selStr;
+                return (string)tabGridView[1, tabGridView.SelectedRows[0].Index].Value;
             }
         }
 
