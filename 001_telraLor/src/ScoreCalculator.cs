@@ -236,15 +236,15 @@ namespace telraLor
             if (card.BestMetricValue < card.WorstMetricValue)
                 val = 1 - val;
 
-            double ret = 0;
+            double score = 0;
             // E.g. worst score 0, best score 100, val 0.8 gives 80. With the scores reversed
             // (worst 100, best 0) the same val gives 20.
             if (card.BestScoreValue > card.WorstScoreValue)
-                ret = card.WorstScoreValue + (val * Math.Abs(card.BestScoreValue - card.WorstScoreValue));
+                score = card.WorstScoreValue + (val * Math.Abs(card.BestScoreValue - card.WorstScoreValue));
             else
-                ret = card.WorstScoreValue - (val * Math.Abs(card.BestScoreValue - card.WorstScoreValue));
+                score = card.WorstScoreValue - (val * Math.Abs(card.BestScoreValue - card.WorstScoreValue));
 
-            return ret;
+            return score;
         }
 
 
@@ -255,36 +255,36 @@ namespace telraLor
         /// </summary>
         private double calcMetricValue(Zalterix.Object.ScoreCard card, int scanIndex)
         {
-            double ret = -1.0;
+            double metricValue = -1.0;
 
             var job = m_job;
 
             // Covers the -1 index of an unmeasured job: no metric is computed and -1 is returned.
             if (scanIndex < 0 || scanIndex >= job.ScanCount)
-                return ret;
+                return metricValue;
 
             switch ((Zalterix.Object.PatchType)card.PatchType)
             {
                 case Zalterix.Object.PatchType.PATCH_TYPE_SOLIDS:
                     {
                         if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_PROCESS_DE)
-                            ret = calcDeltaEForProcessSolids(scanIndex);
+                            metricValue = calcDeltaEForProcessSolids(scanIndex);
                         else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_PROCESS_DD)
-                            ret = calcDeltaDForProcessSolids(scanIndex);
+                            metricValue = calcDeltaDForProcessSolids(scanIndex);
                         else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_SPOT_DE)
-                            ret = calcDeltaEForSpotSolids(scanIndex);
+                            metricValue = calcDeltaEForSpotSolids(scanIndex);
                         else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_SPOT_DD)
-                            ret = calcDeltaDForSpotSolids(scanIndex);
+                            metricValue = calcDeltaDForSpotSolids(scanIndex);
                         break;
                     }
                 case Zalterix.Object.PatchType.PATCH_TYPE_TINTS:
                     {
                         if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_DTVI25)
-                            ret = calcDeltaTVI25ForTints(scanIndex);
+                            metricValue = calcDeltaTVI25ForTints(scanIndex);
                         else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_DTVI50)
-                            ret = calcDeltaTVI50ForTints(scanIndex);
+                            metricValue = calcDeltaTVI50ForTints(scanIndex);
                         else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_DTVI75)
-                            ret = calcDeltaTVI75ForTints(scanIndex);
+                            metricValue = calcDeltaTVI75ForTints(scanIndex);
                         else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_MTS)
                         {
                             // Midtone spread is computed by the older job model, so the job is
@@ -298,7 +298,7 @@ namespace telraLor
                                 // Only spread above the tolerance counts; a spread within
                                 // tolerance gives 0, e.g. spread 4 with tolerance 5 gives 0,
                                 // spread 7 gives 2.
-                                ret = Math.Max(0, val - t.ColorObject.GetMidToneSpread());
+                                metricValue = Math.Max(0, val - t.ColorObject.GetMidToneSpread());
                             }
                         }
                         break;
@@ -308,22 +308,22 @@ namespace telraLor
                         // Any overprint metric other than delta E, not only trap percent, is
                         // computed as delta trap.
                         if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_DE)
-                            ret = calcDeltaEForOverprints(scanIndex);
+                            metricValue = calcDeltaEForOverprints(scanIndex);
                         else
-                            ret = calcDeltaTrapForOverprints(scanIndex);
+                            metricValue = calcDeltaTrapForOverprints(scanIndex);
 
                         break;
                     }
                 case Zalterix.Object.PatchType.PATCH_TYPE_GRAYBAL:
                     {
                         if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_GB_DE_25CMY)
-                            ret = calcDeltaEForGrayBalanceDP(scanIndex, (Zalterix.Object.ColorCMYKPlusN.ColorType)Zalterix.Object.ColorCMYKPlusN.ColorType.CMY25, 25);
+                            metricValue = calcDeltaEForGrayBalanceDP(scanIndex, Zalterix.Object.ColorCMYKPlusN.ColorType.CMY25, 25);
                         if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_GB_DE_50CMY)
-                            ret = calcDeltaEForGrayBalanceDP(scanIndex, (Zalterix.Object.ColorCMYKPlusN.ColorType)Zalterix.Object.ColorCMYKPlusN.ColorType.CMY50, 50);
+                            metricValue = calcDeltaEForGrayBalanceDP(scanIndex, Zalterix.Object.ColorCMYKPlusN.ColorType.CMY50, 50);
                         if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_GB_DE_75CMY)
-                            ret = calcDeltaEForGrayBalanceDP(scanIndex, (Zalterix.Object.ColorCMYKPlusN.ColorType)Zalterix.Object.ColorCMYKPlusN.ColorType.CMY75, 75);
+                            metricValue = calcDeltaEForGrayBalanceDP(scanIndex, Zalterix.Object.ColorCMYKPlusN.ColorType.CMY75, 75);
                         if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_GB_DE_100CMY)
-                            ret = calcDeltaEForGrayBalanceDP(scanIndex, (Zalterix.Object.ColorCMYKPlusN.ColorType)Zalterix.Object.ColorCMYKPlusN.ColorType.CMY, 100);
+                            metricValue = calcDeltaEForGrayBalanceDP(scanIndex, Zalterix.Object.ColorCMYKPlusN.ColorType.CMY, 100);
                         break;
                     }
                 case Zalterix.Object.PatchType.PATCH_TYPE_G7:
@@ -332,53 +332,53 @@ namespace telraLor
                         {
                             double wdCh = 0, wdL = 0, maxWdCh = 0, maxWdL = 0;
                             calcCMYWeightedDeltasForG7(scanIndex, out wdCh, out wdL, out maxWdCh, out maxWdL);
-                            ret = wdCh;
+                            metricValue = wdCh;
                         }
                         else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_AVG_CMY_DL)
                         {
                             double wdCh = 0, wdL = 0, maxWdCh = 0, maxWdL = 0;
                             calcCMYWeightedDeltasForG7(scanIndex, out wdCh, out wdL, out maxWdCh, out maxWdL);
-                            ret = wdL;
+                            metricValue = wdL;
                         }
                         else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_AVG_K_DL)
                         {
                             double wdL = 0, maxWdL = 0;
                             calcKWeightedDeltasForG7(scanIndex, out wdL, out maxWdL);
-                            ret = wdL;
+                            metricValue = wdL;
                         }
                         else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_MAX_CMY_DCH)
                         {
                             double wdCh = 0, wdL = 0, maxWdCh = 0, maxWdL = 0;
                             calcCMYWeightedDeltasForG7(scanIndex, out wdCh, out wdL, out maxWdCh, out maxWdL);
-                            ret = maxWdCh;
+                            metricValue = maxWdCh;
                         }
                         else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_MAX_CMY_DL)
                         {
                             double wdCh = 0, wdL = 0, maxWdCh = 0, maxWdL = 0;
                             calcCMYWeightedDeltasForG7(scanIndex, out wdCh, out wdL, out maxWdCh, out maxWdL);
-                            ret = maxWdL;
+                            metricValue = maxWdL;
                         }
                         else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_MAX_K_DL)
                         {
                             double wdL = 0, maxWdL = 0;
                             calcKWeightedDeltasForG7(scanIndex, out wdL, out maxWdL);
-                            ret = maxWdL;
+                            metricValue = maxWdL;
                         }
                         else
                         {
-                            ret = -1.0;
+                            metricValue = -1.0;
                         }
                         break;
                     }
                 // Image patches always give substrate delta E, whatever the metric type.
                 case Zalterix.Object.PatchType.PATCH_TYPE_SUBSTRATE:
                     {
-                        ret = calcDeltaEForSubstrate(scanIndex);
+                        metricValue = calcDeltaEForSubstrate(scanIndex);
                         break;
                     }
             }
 
-            return ret;
+            return metricValue;
         }
 
         /// <summary>
@@ -388,7 +388,7 @@ namespace telraLor
         /// </summary>
         private double calcMetricValue(Zalterix.Object.ScoreCard card, int[] scanIndexes)
         {
-            double ret = -1.0;
+            double metricValue = -1.0;
 
             var job = m_job;
 
@@ -397,51 +397,51 @@ namespace telraLor
                 case Zalterix.Object.PatchType.PATCH_TYPE_SOLIDS:
                     {
                         if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_PROCESS_DE)
-                            ret = calcDeltaEForProcessSolids(scanIndexes);
+                            metricValue = calcDeltaEForProcessSolids(scanIndexes);
                         else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_PROCESS_DD)
-                            ret = calcDeltaDForProcessSolids(scanIndexes);
+                            metricValue = calcDeltaDForProcessSolids(scanIndexes);
                         else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_SPOT_DE)
-                            ret = calcDeltaEForSpotSolids(scanIndexes);
+                            metricValue = calcDeltaEForSpotSolids(scanIndexes);
                         else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_SPOT_DD)
-                            ret = calcDeltaDForSpotSolids(scanIndexes);
+                            metricValue = calcDeltaDForSpotSolids(scanIndexes);
                         break;
                     }
                 case Zalterix.Object.PatchType.PATCH_TYPE_TINTS:
                     {
                         if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_DTVI25)
-                            ret = calcDeltaTVI25ForTints(scanIndexes);
+                            metricValue = calcDeltaTVI25ForTints(scanIndexes);
                         else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_DTVI50)
-                            ret = calcDeltaTVI50ForTints(scanIndexes);
+                            metricValue = calcDeltaTVI50ForTints(scanIndexes);
                         else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_DTVI75)
-                            ret = calcDeltaTVI75ForTints(scanIndexes);
+                            metricValue = calcDeltaTVI75ForTints(scanIndexes);
                         else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_MTS)
                         {
                             PelvaNix.Job oldJob = ObjectConverter.NewJobToOldJob(job);
                             // Unlike the single-scan path, no tolerance is subtracted here, so
                             // this value is the raw average spread.
-                            ret = JobUtils.calcAvgMidToneSpread(oldJob, scanIndexes);
+                            metricValue = JobUtils.calcAvgMidToneSpread(oldJob, scanIndexes);
                         }
                         break;
                     }
                 case Zalterix.Object.PatchType.PATCH_TYPE_OVERPRINTS:
                     {
                         if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_DE)
-                            ret = calcDeltaEForOverprints(scanIndexes);
+                            metricValue = calcDeltaEForOverprints(scanIndexes);
                         else
-                            ret = calcDeltaTrapForOverprints(scanIndexes);
+                            metricValue = calcDeltaTrapForOverprints(scanIndexes);
 
                         break;
                     }
                 case Zalterix.Object.PatchType.PATCH_TYPE_GRAYBAL:
                     {
                         if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_GB_DE_25CMY)
-                            ret = calcDeltaEForGrayBalanceDP(scanIndexes, (Zalterix.Object.ColorCMYKPlusN.ColorType)Zalterix.Object.ColorCMYKPlusN.ColorType.CMY25, 25);
+                            metricValue = calcDeltaEForGrayBalanceDP(scanIndexes, Zalterix.Object.ColorCMYKPlusN.ColorType.CMY25, 25);
                         if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_GB_DE_50CMY)
-                            ret = calcDeltaEForGrayBalanceDP(scanIndexes, (Zalterix.Object.ColorCMYKPlusN.ColorType)Zalterix.Object.ColorCMYKPlusN.ColorType.CMY50, 50);
+                            metricValue = calcDeltaEForGrayBalanceDP(scanIndexes, Zalterix.Object.ColorCMYKPlusN.ColorType.CMY50, 50);
                         if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_GB_DE_75CMY)
-                            ret = calcDeltaEForGrayBalanceDP(scanIndexes, (Zalterix.Object.ColorCMYKPlusN.ColorType)Zalterix.Object.ColorCMYKPlusN.ColorType.CMY75, 75);
+                            metricValue = calcDeltaEForGrayBalanceDP(scanIndexes, Zalterix.Object.ColorCMYKPlusN.ColorType.CMY75, 75);
                         if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_GB_DE_100CMY)
-                            ret = calcDeltaEForGrayBalanceDP(scanIndexes, (Zalterix.Object.ColorCMYKPlusN.ColorType)Zalterix.Object.ColorCMYKPlusN.ColorType.CMY, 100);
+                            metricValue = calcDeltaEForGrayBalanceDP(scanIndexes, Zalterix.Object.ColorCMYKPlusN.ColorType.CMY, 100);
                         break;
                     }
                 case Zalterix.Object.PatchType.PATCH_TYPE_G7:
@@ -450,52 +450,52 @@ namespace telraLor
                         {
                             double wdCh = 0, wdL = 0, maxWdCh = 0, maxWdL = 0;
                             calcCMYWeightedDeltasForG7(scanIndexes, out wdCh, out wdL, out maxWdCh, out maxWdL);
-                            ret = wdCh;
+                            metricValue = wdCh;
                         }
                         else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_AVG_CMY_DL)
                         {
                             double wdCh = 0, wdL = 0, maxWdCh = 0, maxWdL = 0;
                             calcCMYWeightedDeltasForG7(scanIndexes, out wdCh, out wdL, out maxWdCh, out maxWdL);
-                            ret = wdL;
+                            metricValue = wdL;
                         }
                         else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_AVG_K_DL)
                         {
                             double wdL = 0, maxWdL = 0;
                             calcKWeightedDeltasForG7(scanIndexes, out wdL, out maxWdL);
-                            ret = wdL;
+                            metricValue = wdL;
                         }
                         else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_MAX_CMY_DCH)
                         {
                             double wdCh = 0, wdL = 0, maxWdCh = 0, maxWdL = 0;
                             calcCMYWeightedDeltasForG7(scanIndexes, out wdCh, out wdL, out maxWdCh, out maxWdL);
-                            ret = maxWdCh;
+                            metricValue = maxWdCh;
                         }
                         else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_MAX_CMY_DL)
                         {
                             double wdCh = 0, wdL = 0, maxWdCh = 0, maxWdL = 0;
                             calcCMYWeightedDeltasForG7(scanIndexes, out wdCh, out wdL, out maxWdCh, out maxWdL);
-                            ret = maxWdL;
+                            metricValue = maxWdL;
                         }
                         else if (card.MetricType == (int)Zalterix.Object.MetricType.METRIC_MAX_K_DL)
                         {
                             double wdL = 0, maxWdL = 0;
                             calcKWeightedDeltasForG7(scanIndexes, out wdL, out maxWdL);
-                            ret = maxWdL;
+                            metricValue = maxWdL;
                         }
                         else
                         {
-                            ret = -1.0;
+                            metricValue = -1.0;
                         }
                         break;
                     }
                 case Zalterix.Object.PatchType.PATCH_TYPE_SUBSTRATE:
                     {
-                        ret = calcDeltaEForSubstrate(scanIndexes);
+                        metricValue = calcDeltaEForSubstrate(scanIndexes);
                         break;
                     }
             }
 
-            return ret;
+            return metricValue;
         }
 
         /// <summary>
