@@ -62,7 +62,7 @@ namespace telraLor
 			textBox1.TextChanged += TextBox1_TextChanged;
 			okButton.Enabled = false;
 			// This raises SelectedIndexChanged, which clears m_avgProd before the user chooses.
-			optionsComboBox.SelectedIndex = 0;
+			optionsComboBox.SelectedIndex = AVG_CURRENT_SET_OPTION;
 
 			// Index 1 must exist only when the job has production sets, since selecting it
 			// switches OK to production averaging.
@@ -78,7 +78,7 @@ namespace telraLor
 			else
 			{
 				if (optionsComboBox.Items.Count > 1)
-					optionsComboBox.Items.Remove(optionsComboBox.Items[1]);
+					optionsComboBox.Items.Remove(optionsComboBox.Items[AVG_PROD_OPTION]);
 			}
 			selectColorBookPanel1.HideButtons();
 			// The book panel is shown on open, so OK takes the save-to-book path while the panel

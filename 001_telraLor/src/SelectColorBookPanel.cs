@@ -252,19 +252,19 @@ namespace telraLor {
 
             // For the Library Name column, the width is set to the max among the names of all
             // libraries loaded when searching is reset and when filtered by color book name while searched.
-            if (gridView.Columns[2].Width < 150) {
-                gridView.Columns[2].AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
+            if (gridView.Columns[(int)Column.LibName].Width < 150) {
+                gridView.Columns[(int)Column.LibName].AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
             } else {
-                gridView.Columns[2].AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
-                gridView.Columns[2].Width = 150;
+                gridView.Columns[(int)Column.LibName].AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
+                gridView.Columns[(int)Column.LibName].Width = 150;
             }
 
             // Same the for Book Name column
-            if (gridView.Columns[3].Width < 150) {
-                gridView.Columns[3].AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
+            if (gridView.Columns[(int)Column.BookName].Width < 150) {
+                gridView.Columns[(int)Column.BookName].AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
             } else {
-                gridView.Columns[3].AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
-                gridView.Columns[3].Width = 150;
+                gridView.Columns[(int)Column.BookName].AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
+                gridView.Columns[(int)Column.BookName].Width = 150;
             }
         }
 

@@ -21,7 +21,6 @@ namespace telraLor
         #region CONSTANTS
         /// <summary>
         /// Values are grid column indexes in AddRange order: Column3, Column1, Column2, Column4.
-        /// The literal indexes 1, 2 and 3 used elsewhere mean Ref, Name and ColorObject.
         /// </summary>
         private enum Column
         {
@@ -529,7 +528,7 @@ namespace telraLor
                 for (int i = 0; i < gridView.SelectedRows.Count; i++)
                 {
                     int ndx = gridView.SelectedRows[i].Index;
-                    if (!(gridView[2, ndx].Style.ForeColor == System.Drawing.SystemColors.GrayText))
+                    if (!(gridView[(int)Column.Name, ndx].Style.ForeColor == System.Drawing.SystemColors.GrayText))
                         selected[i] = ndx;
                 }
                 Array.Sort(selected);
@@ -538,7 +537,7 @@ namespace telraLor
 
                 for (int i = 0; i < selected.Length; i++)
                 {
-                    ColorObject color = (ColorObject)gridView[3, selected[i]].Value;
+                    ColorObject color = (ColorObject)gridView[(int)Column.ColorObject, selected[i]].Value;
                     colors[i] = color;
                 }
 
@@ -564,7 +563,7 @@ namespace telraLor
                 for (int i = 0; i < gridView.SelectedRows.Count; i++)
                 {
                     int ndx = gridView.SelectedRows[i].Index;
-                    if (!(gridView[2, ndx].Style.ForeColor == System.Drawing.SystemColors.GrayText))
+                    if (!(gridView[(int)Column.Name, ndx].Style.ForeColor == System.Drawing.SystemColors.GrayText))
                         selected.Add(ndx);
                 }
                 selected.Sort();
@@ -573,7 +572,7 @@ namespace telraLor
 
                 for (int i = 0; i < colors.Length; i++)
                 {
-                    colors[i] = (ColorObject)gridView[3, selected[i]].Value;
+                    colors[i] = (ColorObject)gridView[(int)Column.ColorObject, selected[i]].Value;
                 }
             }
             return colors;
@@ -1842,8 +1841,8 @@ namespace telraLor
 
                     // The Ref cell is the color swatch. Its selection color is set equal so
                     // selecting a row does not hide the swatch.
-                    gridView[1, i].Style.BackColor = colorObjArray[i].GetColor();
-                    gridView[1, i].Style.SelectionBackColor = gridView[1, i].Style.BackColor;
+                    gridView[(int)Column.Ref, i].Style.BackColor = colorObjArray[i].GetColor();
+                    gridView[(int)Column.Ref, i].Style.SelectionBackColor = gridView[(int)Column.Ref, i].Style.BackColor;
                 }
             }
             if (m_isFromFile)
@@ -1887,8 +1886,8 @@ namespace telraLor
 
                         gridView.Rows.Add(row);
 
-                        gridView[1, i].Style.BackColor = colorObjs[i].GetColor();
-                        gridView[1, i].Style.SelectionBackColor = gridView[1, i].Style.BackColor;
+                        gridView[(int)Column.Ref, i].Style.BackColor = colorObjs[i].GetColor();
+                        gridView[(int)Column.Ref, i].Style.SelectionBackColor = gridView[(int)Column.Ref, i].Style.BackColor;
                     }
                 }
                 else if (clib != null)
@@ -1904,8 +1903,8 @@ namespace telraLor
 
                         gridView.Rows.Add(row);
 
-                        gridView[1, i].Style.BackColor = color.GetColor();
-                        gridView[1, i].Style.SelectionBackColor = gridView[1, i].Style.BackColor;
+                        gridView[(int)Column.Ref, i].Style.BackColor = color.GetColor();
+                        gridView[(int)Column.Ref, i].Style.SelectionBackColor = gridView[(int)Column.Ref, i].Style.BackColor;
                     }
                 }
                 totalColors.Text = String.Format(Strings.MessageBoxStrings.TotalColorCount, gridView.RowCount);
@@ -1932,9 +1931,9 @@ namespace telraLor
                 for (int i = 0; i < gridView.SelectedRows.Count; ++i)
                 {
                     int ndx = gridView.SelectedRows[i].Index;
-                    if (gridView[2, ndx].Value is string)
+                    if (gridView[(int)Column.Name, ndx].Value is string)
                     {
-                        string name = gridView[2, ndx].Value as string;
+                        string name = gridView[(int)Column.Name, ndx].Value as string;
                         if (name.Length > 50)
                             return false;
                     }
