@@ -676,14 +676,14 @@ namespace telraLor {
             if (pref.AllowGrayBalanceDE) {
                 grayBalanceDECheckBox.Checked = true;
                 g7LCHCheckBox.Checked = false;
-                grayComboBox.SelectedIndex = 0;
+                grayComboBox.SelectedIndex = MENU_ITEM_GRAYBAL;
                 grayBalanceDECheckBox.Enabled = !pref.AllowGrayBalanceLocked;
                 grayComboBox.Enabled = !pref.AllowGrayBalanceLocked;
             }
             else {
                 grayBalanceDECheckBox.Checked = false;
                 g7LCHCheckBox.Checked = true;
-                grayComboBox.SelectedIndex = 1;
+                grayComboBox.SelectedIndex = MENU_ITEM_G7;
                 g7LCHCheckBox.Enabled = !pref.AllowG7Locked;
                 grayComboBox.Enabled = !pref.AllowG7Locked;
             }
@@ -708,7 +708,7 @@ namespace telraLor {
             colorBar.ReportMetrics.AllowOverprintsTrap = colorBar.HasPatchType( PatchType.PATCH_TYPE_OVERPRINTS ) && overprintsTrapCheckBox.Checked;
             // Exactly one gray method can be saved as enabled, chosen by the combo index. Any
             // index other than 0 counts as G7.
-            if (grayComboBox.SelectedIndex == 0) {
+            if (grayComboBox.SelectedIndex == MENU_ITEM_GRAYBAL) {
                 colorBar.ReportMetrics.AllowGrayBalanceDE = colorBar.HasPatchType( PatchType.PATCH_TYPE_GRAYBAL ) && grayBalanceDECheckBox.Checked;
                 colorBar.ReportMetrics.AllowG7DLCh = false;          
             }
@@ -737,11 +737,11 @@ namespace telraLor {
             if (colorBar.ReportMetrics.AllowGrayBalanceDE) {
                 grayBalanceDECheckBox.Checked = true;
                 g7LCHCheckBox.Checked = false;
-                grayComboBox.SelectedIndex = 0;
+                grayComboBox.SelectedIndex = MENU_ITEM_GRAYBAL;
             } else if (colorBar.ReportMetrics.AllowG7DLCh) {
                 grayBalanceDECheckBox.Checked = false;
                 g7LCHCheckBox.Checked = true;
-                grayComboBox.SelectedIndex = 1;
+                grayComboBox.SelectedIndex = MENU_ITEM_G7;
             }
         }
         #endregion

@@ -304,7 +304,7 @@ namespace telraLor
                 // string.
                 foreach (DataGridViewRow rowSel in jobListGrid1.jobGridView.SelectedRows)
                 {
-                    int id = int.Parse((string)jobListGrid1.jobGridView[0, rowSel.Index].Value);
+                    int id = int.Parse((string)jobListGrid1.jobGridView[(int)JobListGrid.JobColumn.id, rowSel.Index].Value);
 
                     // view a job and deletes without returning to grid
                     if (!ChromaDatabase.GlobalChromaDatabase.GetJobLocked(id))
