@@ -830,8 +830,8 @@ namespace telraLor
         private ComboBox findTintComboBoxByIndex(int index)
         {
             String findName = String.Format("tintComboBox{0:D}", index + 1);
-            Control ctl = tintComboBox1.Parent;
-            foreach (Control cbox in ctl.Controls)
+            Control parent = tintComboBox1.Parent;
+            foreach (Control cbox in parent.Controls)
             {
                 if (cbox is ComboBox)
                 {
@@ -847,14 +847,14 @@ namespace telraLor
         private Label findTintLabelByIndex(int index)
         {
             String findName = String.Format("tintLabel{0:D}", index + 1);
-            Control ctl = tintLabel1.Parent;
-            foreach (Control cbox in ctl.Controls)
+            Control parent = tintLabel1.Parent;
+            foreach (Control control in parent.Controls)
             {
-                if (cbox is Label)
+                if (control is Label)
                 {
-                    if (cbox.Name == findName)
+                    if (control.Name == findName)
                     {
-                        return (Label)cbox;
+                        return (Label)control;
                     }
                 }
             }
@@ -864,14 +864,14 @@ namespace telraLor
         private LineGraph findTintGraphByIndex(int index)
         {
             String findName = String.Format("tintLineGraph{0:D}", index + 1);
-            Control ctl = tintLineGraph1.Parent;
-            foreach (Control cbox in ctl.Controls)
+            Control parent = tintLineGraph1.Parent;
+            foreach (Control control in parent.Controls)
             {
-                if (cbox is LineGraph)
+                if (control is LineGraph)
                 {
-                    if (cbox.Name == findName)
+                    if (control.Name == findName)
                     {
-                        return (LineGraph)cbox;
+                        return (LineGraph)control;
                     }
                 }
             }

@@ -322,8 +322,8 @@ namespace telraLor
                 // list is refreshed in both cases.
                 foreach (var deleteJobId in jobIdsDel)
                 {
-                    bool result1 = ChromaDatabase.GlobalChromaDatabase.DeleteJob(deleteJobId);
-                    if (!result1)
+                    bool deleted = ChromaDatabase.GlobalChromaDatabase.DeleteJob(deleteJobId);
+                    if (!deleted)
                     {
                         MessageBox.Show(ChromaDatabase.GlobalChromaDatabase.LastError);
                         break;

@@ -270,11 +270,11 @@ namespace telraLor
 	                var networkList = networks.Split(new char[]{'\t'});
 					foreach (var net in networkList) 
 					{
-						var ss2 = net.Split(new string[]{";"}, StringSplitOptions.RemoveEmptyEntries);
-						if (ss2.Length > 1)
+						var fields = net.Split(new string[]{";"}, StringSplitOptions.RemoveEmptyEntries);
+						if (fields.Length > 1)
 						{
-	                        ssidComboBox.Items.Add(ss2[0]);
-	                        m_securityTypes.Add(ss2[1]);
+	                        ssidComboBox.Items.Add(fields[0]);
+	                        m_securityTypes.Add(fields[1]);
 						}
 					}
 					// Selecting the first entry raises SelectedIndexChanged, which updates the
