@@ -70,9 +70,9 @@ namespace telraLor
 			{
 				if (optionsComboBox.Items.Count == 1)
 				{
-					object option3 = new object();
-					option3 = "New standard from average of production measurement sets";
-					optionsComboBox.Items.Add(option3);
+					object productionOption = new object();
+					productionOption = "New standard from average of production measurement sets";
+					optionsComboBox.Items.Add(productionOption);
 				}
 			}
 			else
@@ -110,10 +110,10 @@ namespace telraLor
 
 		private void showSelectColorBookPanel()
 		{
-			WaitDlg w = new WaitDlg();
+			WaitDlg waitDlg = new WaitDlg();
 			this.Cursor = Cursors.WaitCursor;
-			w.Show();
-			w.Message = Strings.WaitMessageStrings.LoadingColorBooks;
+			waitDlg.Show();
+			waitDlg.Message = Strings.WaitMessageStrings.LoadingColorBooks;
 
 			System.Diagnostics.Stopwatch sw = new System.Diagnostics.Stopwatch();
 			sw.Start();
@@ -133,7 +133,7 @@ namespace telraLor
 
 			this.CenterToScreen();
 			this.Cursor = Cursors.Default;
-			w.Close();
+			waitDlg.Close();
 		}
 
 		private void hideSelectColorBookPanel()
@@ -377,14 +377,14 @@ namespace telraLor
 			if (selectColorBookPanel1.Visible)
 			{
 				{
-					WaitDlg w = new WaitDlg();
-					w.Show();
-					w.Message = String.Format(Strings.WaitMessageStrings.SavingBlankToBlank, ColorName, colorBook.Name);
+					WaitDlg waitDlg = new WaitDlg();
+					waitDlg.Show();
+					waitDlg.Message = String.Format(Strings.WaitMessageStrings.SavingBlankToBlank, ColorName, colorBook.Name);
 					this.Cursor = Cursors.WaitCursor;
 		
 					if (colorBookFull == null)
 					{
-						w.Close();
+						waitDlg.Close();
 						this.Cursor = Cursors.Default;
 						MessageBox.Show(Strings.MasterLocalizationList.UnableToAddNewStandardToBook);
 						this.Close();
@@ -399,7 +399,7 @@ namespace telraLor
 						colorBookFull.AddColorObject(newStandardColor);
 						if (!ChromaDatabase.GlobalChromaDatabase.UpdateColorBook(colorBookFull, true))
 						{
-							w.Close();
+							waitDlg.Close();
 							this.Cursor = Cursors.Default;
 							MessageBox.Show(Strings.MasterLocalizationList.UnableToAddNewStandardToBook);
 							this.Close();
@@ -409,7 +409,7 @@ namespace telraLor
 							if (NewStdToBook != null)
 								NewStdToBook(this, new EventArgs());
 							
-							w.Close();
+							waitDlg.Close();
 							this.Cursor = Cursors.Default;
 							MessageBox.Show(Strings.MasterLocalizationList.SaveSuccessful);
 

@@ -511,7 +511,7 @@ namespace telraLor
         /// </summary>
         public static double MetricToScoreValue(ScoreCard card, double metricVal)
         {
-            double scoreVal = 0.0;
+            double normalizedValue = 0.0;
 
             double minMetricValue = Math.Min(card.WorstMetricValue, card.BestMetricValue);
             double maxMetricValue = Math.Max(card.WorstMetricValue, card.BestMetricValue);
@@ -525,22 +525,22 @@ namespace telraLor
             metricVal = Math.Max(Math.Min(metricVal, maxMetricValue), minMetricValue);
 
             // Find normalization.
-            scoreVal = (metricVal - minMetricValue) / (maxMetricValue - minMetricValue);
+            normalizedValue = (metricVal - minMetricValue) / (maxMetricValue - minMetricValue);
 
             // Reverse if necessary (<= limit is better).
             if (card.BestMetricValue < card.WorstMetricValue)
-                scoreVal = 1.0 - scoreVal;
+                normalizedValue = 1.0 - normalizedValue;
 
             // Calculate score.
-            double minMeasScore = 0.0;
+            double score = 0.0;
             // The normalized value runs from 0 at the worst end to 1 at the best end. It is added
             // to the worst score when higher scores are better and subtracted from it when they
             // are lower.
             if (card.BestScoreValue > card.WorstScoreValue)
-                minMeasScore = card.WorstScoreValue + scoreVal * Math.Abs(card.BestScoreValue - card.WorstScoreValue);
+                score = card.WorstScoreValue + normalizedValue * Math.Abs(card.BestScoreValue - card.WorstScoreValue);
             else
-                minMeasScore = card.WorstScoreValue - scoreVal * Math.Abs(card.BestScoreValue - card.WorstScoreValue);
-            return minMeasScore;
+                score = card.WorstScoreValue - normalizedValue * Math.Abs(card.BestScoreValue - card.WorstScoreValue);
+            return score;
         }
 
         /// <summary>
