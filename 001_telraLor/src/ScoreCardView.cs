@@ -463,7 +463,6 @@ namespace telraLor
                         else if (card.MetricType == (int)MetricType.METRIC_DTVI75) weight = job.ScoreWeights.TVI75_Tints;
                         else if (card.MetricType == (int)MetricType.METRIC_MTS) weight = job.ScoreWeights.MidToneSpread_Tints;
                     }
-                    // May 17 : TKTS-388
                     else if(job.AllowTintsMTS && !job.AllowTintsTVI)
                     {
                         if (card.MetricType == (int)MetricType.METRIC_MTS) weight = job.ScoreWeights.MidToneSpread_Tints;

@@ -222,7 +222,7 @@ namespace telraLor
 
             newJob.Scans = new Scan[0]; //Yes, we actually want these wiped out
 
-            // OMNI-25497 - Spec job duplication does not check for Color Drive jobs
+            // Without this, Spec job duplication does not check for Color Drive jobs
             SpecJobWindow.ValidateJobWithColorDrive(this, ref newJob);
 
             return newJob;
