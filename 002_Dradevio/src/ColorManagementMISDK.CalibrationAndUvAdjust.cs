@@ -346,10 +346,10 @@ namespace Dradevio
                     // Data is copied before the plate ID is checked, so on error 190 the caller
                     // already holds the new data but an old PlateId.
                     calData.Data = calData2.Data;
-                    int num = 0;
+                    int plateId = 0;
                     // A plate ID that is not a whole decimal number cannot fit the integer field
                     // and is reported as error 190.
-                    if (int.TryParse(calData2.PlateId, out num) == false)
+                    if (int.TryParse(calData2.PlateId, out plateId) == false)
                     {
                         return ReturnMessageFromErrorCode(190, instrumentNumber);
                     }
