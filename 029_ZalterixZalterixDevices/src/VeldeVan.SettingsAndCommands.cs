@@ -19,8 +19,8 @@ namespace Zalterix.ZalterixDevices
     {
         private string writeLibToDevice(ColorLibrary colorLibrary, bool isPantone = false, DateTime? expirationDate = null)
         {
-            Byte[] bytes1 = { 0 };
-            Array TXData1 = bytes1;
+            Byte[] bytes = { 0 };
+            Array TXData = bytes;
             int written;
             // The entry count is written as an unsigned 16-bit value, so a library with more than
             // 65535 measurements would wrap and the count in the header would no longer match the
@@ -90,14 +90,14 @@ namespace Zalterix.ZalterixDevices
             // book.
             ResetAcknTimer();
             StartAcknTimer(30000);
-            TXData1 = createBulkBuffer(0x8008, 0, buffer);
+            TXData = createBulkBuffer(0x8008, 0, buffer);
             if (IsWiFiConnected())
             {
-                m_wifiConnection.SendBulkData(TXData1);
+                m_wifiConnection.SendBulkData(TXData);
             }
             else
             {
-                m_usbPipe_EP1_OUT.WriteData(ref TXData1, 0, out written);
+                m_usbPipe_EP1_OUT.WriteData(ref TXData, 0, out written);
             }
             // The loop keeps the UI message pump running while it waits for the device acknowledge
             // or the timeout.
@@ -230,17 +230,17 @@ namespace Zalterix.ZalterixDevices
             // Parameters take a book index and an entry index separated by semicolon, comma or
             // space, for example "2;5" or "2 5"; any extra values are ignored.
             string[] indices = parameters.Split(new string[] { ";", ",", " " }, StringSplitOptions.RemoveEmptyEntries);
-            UInt16 index1 = 0;
-            UInt16 index2 = 0;
+            UInt16 bookIndex = 0;
+            UInt16 entryIndex = 0;
             // Fewer than two values, or values that are not unsigned 16-bit numbers, give the same
             // parse error.
             if (indices.Length < 2)
             {
                 return "Error: 0x00005080" + Environment.NewLine + "Description: Unable to parse parameters.";
             }
-            if (indices.Length >= 2 && UInt16.TryParse(indices[0], out index1) && UInt16.TryParse(indices[1], out index2))
+            if (indices.Length >= 2 && UInt16.TryParse(indices[0], out bookIndex) && UInt16.TryParse(indices[1], out entryIndex))
             {
-                if (index1 >= m_colorBookStatus.NumberColorBooks)
+                if (bookIndex >= m_colorBookStatus.NumberColorBooks)
                 {
                     return "Error: 0x00005090" + Environment.NewLine + "Description: Colorbook index too high.";
                 }
@@ -253,13 +253,13 @@ namespace Zalterix.ZalterixDevices
             ColorLibraryCollection colLibColl = loadAllLibraries();
             // Entry indices are checked against the book read back from the device, because the
             // status only reports how many books there are.
-            if (index2 >= colLibColl[index1].Measurements.Count)
+            if (entryIndex >= colLibColl[bookIndex].Measurements.Count)
             {
                 return "Error: 0x00005100" + Environment.NewLine + "Description: Colorbook entry index too high.";
             }
             // Only the entry is removed here; the book count and the status list stay unchanged,
             // so the date stamps still line up with the books.
-            colLibColl[index1].Measurements.RemoveAt(index2);
+            colLibColl[bookIndex].Measurements.RemoveAt(entryIndex);
             String deviceError = writeAllLibraries(error, colLibColl);
             if (deviceError != "")
             {
@@ -332,12 +332,12 @@ namespace Zalterix.ZalterixDevices
                 return "Error: 0x00002002" + Environment.NewLine + "Description: Unable to parse integer value."; ;
             }
             int error = 0;
-            Byte[] bytes2 = { 0, 0 };
-            bytes2[1] = 0;
+            Byte[] bytes = { 0, 0 };
+            bytes[1] = 0;
             // Only the low byte of the index is sent, so values above 255 wrap; the second byte is
             // always zero.
-            bytes2[0] = (Byte)value;
-            Array TXData = bytes2;
+            bytes[0] = (Byte)value;
+            Array TXData = bytes;
             // The selection is sent as vendor request 0x8000 with request type 0x40, which the
             // other send functions in this class also use.
             USBVendorRequestSet(ref TXData, 0x40, 0x8000, 0x0000, out error);
@@ -704,10 +704,10 @@ namespace Zalterix.ZalterixDevices
             // truncating, for example 15.02 gives 1502 rather than 1501.
             int version = (int) (versionResult * 100 + 0.1);
             USBConnection connection = new USBConnection();
-            long num = connection.GetDeviceList();
+            long deviceCount = connection.GetDeviceList();
             // The flash update only runs when exactly one device is present on USB, and it opens
             // device 0.
-            if (num != 1)
+            if (deviceCount != 1)
             {
                 return "Error: Could not connect to device";
             }
@@ -820,9 +820,9 @@ namespace Zalterix.ZalterixDevices
                 return "Error: 0x00001011" + Environment.NewLine + "Description: Device not connected.";
             }
             int error = 0;
-            Byte[] bytes1 = { 0 };
-            Array TXData1 = bytes1;
-            USBVendorRequestSet(ref TXData1, 0x40, 0x1001, 0x0000, out error);
+            Byte[] bytes = { 0 };
+            Array TXData = bytes;
+            USBVendorRequestSet(ref TXData, 0x40, 0x1001, 0x0000, out error);
             if(error == 0)
             {
                 return "";
@@ -836,9 +836,9 @@ namespace Zalterix.ZalterixDevices
                 return "Error: 0x00001011" + Environment.NewLine + "Description: Device not connected.";
             }
             int error = 0;
-            Byte[] bytes1 = { 0 };
-            Array TXData1 = bytes1;
-            USBVendorRequestSet(ref TXData1, 0x40, 0x1000, 0x0000, out error);
+            Byte[] bytes = { 0 };
+            Array TXData = bytes;
+            USBVendorRequestSet(ref TXData, 0x40, 0x1000, 0x0000, out error);
             if (error == 0)
             {
                 return "";
@@ -853,8 +853,8 @@ namespace Zalterix.ZalterixDevices
                 return "Error: 0x00001011" + Environment.NewLine + "Description: Device not connected.";
             }
             int error = 0;
-            Byte[] bytes1 = { 0 };
-            Array TXData1 = bytes1;
+            Byte[] bytes = { 0 };
+            Array TXData = bytes;
             USB_SERVICE_REQUESTS request = USB_SERVICE_REQUESTS.USB_SERVICE_REQUEST_CAL_AUTO;
             // Any parameter other than Paper or Absolute, compared without case, starts the
             // automatic calibration.
@@ -866,7 +866,7 @@ namespace Zalterix.ZalterixDevices
             {
                 request = USB_SERVICE_REQUESTS.USB_SERVICE_REQUEST_CAL_ABS;
             }
-            USBVendorRequestSet(ref TXData1, 0x40, (int)request, 0x0000, out error);
+            USBVendorRequestSet(ref TXData, 0x40, (int)request, 0x0000, out error);
             if (error == 0)
             {
                 return "";
@@ -897,13 +897,13 @@ namespace Zalterix.ZalterixDevices
             {
                 return "Error: 0x00002002" + Environment.NewLine + "Description: Unable to parse integer value."; ;
             }
-            Byte[] bytes1 = { 0, 0 };
+            Byte[] bytes = { 0, 0 };
             // The scan parameter is sent as two bytes, low byte first; only the low 16 bits of the
             // value are kept.
-            bytes1[1] = (Byte)((param & 0xff00) >> 8);
-            bytes1[0] = (Byte)param;
-            Array TXData1 = bytes1;
-            USBVendorRequestSet(ref TXData1, 0x40, 0x1006, 0x0000, out error);
+            bytes[1] = (Byte)((param & 0xff00) >> 8);
+            bytes[0] = (Byte)param;
+            Array TXData = bytes;
+            USBVendorRequestSet(ref TXData, 0x40, 0x1006, 0x0000, out error);
             if (error == 0)
             {
                 return "";
@@ -926,9 +926,9 @@ namespace Zalterix.ZalterixDevices
                 return "Error: 0x00001011" + Environment.NewLine + "Description: Device not connected.";
             }
             int error;
-            Byte[] bytes1 = { 0 };
-            Array TXData1 = bytes1;
-            USBVendorRequestSet(ref TXData1, 0x40, 0x1007, 0x0000, out error);
+            Byte[] bytes = { 0 };
+            Array TXData = bytes;
+            USBVendorRequestSet(ref TXData, 0x40, 0x1007, 0x0000, out error);
             if (error == 0)
             {
                 return "";
@@ -945,9 +945,9 @@ namespace Zalterix.ZalterixDevices
         private string SendPowerDown(string parameters)
         {
             int error; 
-            Byte[] bytes1 = { 0 };
-            Array TXData1 = bytes1;
-            USBVendorRequestSet(ref TXData1, 0x40, 0x5001, 0x0000, out error);
+            Byte[] bytes = { 0 };
+            Array TXData = bytes;
+            USBVendorRequestSet(ref TXData, 0x40, 0x5001, 0x0000, out error);
             if (error == 0)
             {
                 return "";

@@ -261,8 +261,8 @@ namespace Zalterix.ZalterixDevices
 
                 // Short delay so the reply can arrive before the first poll.
                 Thread.Sleep(20);
-                int index1 = 0;
-                int planed = 0;
+                int receivedCount = 0;
+                int bytesRead = 0;
                 try
                 {
                     do
@@ -277,8 +277,8 @@ namespace Zalterix.ZalterixDevices
                         {
                             if (m_tCPClientEP0.GetStream().DataAvailable)
                             {
-                                planed = m_tCPClientEP0.GetStream().Read(m_dataEP0, index1, m_dataEP0.Length - index1);
-                                index1 += planed;
+                                bytesRead = m_tCPClientEP0.GetStream().Read(m_dataEP0, receivedCount, m_dataEP0.Length - receivedCount);
+                                receivedCount += bytesRead;
                                 m_WiFiKeepAlive = DateTime.Now;
                                 System.Diagnostics.Debug.WriteLine("Keep alive set");
 
@@ -299,7 +299,7 @@ namespace Zalterix.ZalterixDevices
                             return status;
                         }
                         Thread.Sleep(5);
-                    } while ((index1 < SIZE_EP0_IN_HEADER) && (DateTime.Now <= waitTill) || m_tCPClientEP0.GetStream().DataAvailable);
+                    } while ((receivedCount < SIZE_EP0_IN_HEADER) && (DateTime.Now <= waitTill) || m_tCPClientEP0.GetStream().DataAvailable);
 
                     if (DateTime.Now > waitTill)
                     {
@@ -316,13 +316,13 @@ namespace Zalterix.ZalterixDevices
                 {
                     Debug.WriteLine("WIFI GetVendorRequest receive: {0:x} {1:x} ", m_dataEP0[1], (m_dataEP0[2] + (m_dataEP0[3] << 8)));
 
-                    byteCount = index1 - SIZE_EP0_IN_HEADER;
+                    byteCount = receivedCount - SIZE_EP0_IN_HEADER;
                     // The payload is copied only if the reply is marked 0x01 and echoes the
                     // request byte and both value bytes; otherwise status stays 0 and buffer is
                     // left untouched. Example: value 0x1004 expects bytes 2–3 to be 0x04, 0x10.
                     if (m_dataEP0[0] == 0x01 && m_dataEP0[1] == (request & 0xFF) && m_dataEP0[2] == (value & 0xFF) && m_dataEP0[3] == value / 256)
                     {
-                        for (int i = 0; i < Math.Min(index1 - SIZE_EP0_IN_HEADER, buffer.Length); i++)
+                        for (int i = 0; i < Math.Min(receivedCount - SIZE_EP0_IN_HEADER, buffer.Length); i++)
                         {
                             buffer.SetValue(m_dataEP0[i + SIZE_EP0_IN_HEADER], i);
                         }
@@ -447,8 +447,8 @@ namespace Zalterix.ZalterixDevices
                 DateTime start = DateTime.Now;
                 DateTime waitTill = start.AddSeconds(5);
 
-                int index1 = 0;
-                int planed = 0;
+                int receivedCount = 0;
+                int bytesRead = 0;
                 try
                 {
                     do
@@ -464,8 +464,8 @@ namespace Zalterix.ZalterixDevices
                             if (m_tCPClientEP0.GetStream().DataAvailable)
                             {
 
-                                planed = m_tCPClientEP0.GetStream().Read(m_dataEP0, index1, m_dataEP0.Length - index1);
-                                index1 += planed;
+                                bytesRead = m_tCPClientEP0.GetStream().Read(m_dataEP0, receivedCount, m_dataEP0.Length - receivedCount);
+                                receivedCount += bytesRead;
                                 if (m_dataEP0[0] == 0xFE)
                                 {
                                     status = CONNECTION_ERROR;
@@ -480,7 +480,7 @@ namespace Zalterix.ZalterixDevices
                             status = CONNECTION_ERROR;
                             return status;
                         }
-                    } while (index1 < SIZE_EP0_IN_HEADER);
+                    } while (receivedCount < SIZE_EP0_IN_HEADER);
                 }
                 catch (Exception excep)
                 {
@@ -491,7 +491,7 @@ namespace Zalterix.ZalterixDevices
                 {
                     if (m_dataEP0[0] == 0x01 && m_dataEP0[1] == (request & 0xFF) && m_dataEP0[2] == (value & 0xFF) && m_dataEP0[3] == value / 256)
                     {
-                        for (int i = 0; i < Math.Min(index1 - SIZE_EP0_IN_HEADER, buffer.Length); i++)
+                        for (int i = 0; i < Math.Min(receivedCount - SIZE_EP0_IN_HEADER, buffer.Length); i++)
                         {
                             buffer.SetValue(m_dataEP0[i + SIZE_EP0_IN_HEADER], i);
                         }

@@ -267,10 +267,10 @@ namespace Zalterix.ZalterixDevices
 			}
 			else if (noBytes < 1024 && bulkBuffer.Length != 0)
 			{
-				byte[] box2 = new byte[noBytes];
+				byte[] bulkData = new byte[noBytes];
 				for (i = 0; i < noBytes; i++)
-					box2[i] = bulkBuffer[i];
-				UpdateEventArgs e = new UpdateEventArgs(bulkID, Types.USBPipe.Pipe_Bulk, box2);
+					bulkData[i] = bulkBuffer[i];
+				UpdateEventArgs e = new UpdateEventArgs(bulkID, Types.USBPipe.Pipe_Bulk, bulkData);
 				bulkCounter = 0;
 				USBLog(String.Format("USB: OnReadCompleteBulk Receive: {0:x} Text: {1}", bulkID, text));
 				OnUpdate(e);
@@ -443,23 +443,23 @@ namespace Zalterix.ZalterixDevices
 			USBBulk_.DeviceRequestTimeout = 3000;
 			USBBulkOut_.DeviceRequestTimeout = 3000;
 
-			byte[] box1 = new byte[2];
-			Array array1 = box1;
+			byte[] buffer = new byte[2];
+			Array readBuffer = buffer;
 			int byteCount = 2;
 			// A nonzero first byte from either flash-mode query sets state 2 and stops before the
 			// pipes are configured.
-			ReadData((int)USB_VENDOR_REQUESTS.USB_VENDOR_REQ_PROG_FLASH_MODE, 0, 0, ref byteCount, ref array1);
+			ReadData((int)USB_VENDOR_REQUESTS.USB_VENDOR_REQ_PROG_FLASH_MODE, 0, 0, ref byteCount, ref readBuffer);
 			if (byteCount > 0) {
-				byte val1 = (byte)array1.GetValue(0);
-				if (val1 != 0) { IsUSBConnected_ = 2;System.Diagnostics.Debug.WriteLine("----USB.OpenDevice()-End: NoFlashProgram");return 1; }
+				byte flashMode = (byte)readBuffer.GetValue(0);
+				if (flashMode != 0) { IsUSBConnected_ = 2;System.Diagnostics.Debug.WriteLine("----USB.OpenDevice()-End: NoFlashProgram");return 1; }
 			}
 
 			// extended read flash prog
 			byteCount = 2;
-			ReadData((int)USB_VENDOR_REQUESTS.USB_VENDER_REQ_PROG_FLASH_EXT, 0, 0, ref byteCount, ref array1);
+			ReadData((int)USB_VENDOR_REQUESTS.USB_VENDER_REQ_PROG_FLASH_EXT, 0, 0, ref byteCount, ref readBuffer);
 			if (byteCount > 0) {
-				byte val1 = (byte)array1.GetValue(0);
-				if (val1 != 0) { IsUSBConnected_ = 2;System.Diagnostics.Debug.WriteLine("----USB.OpenDevice()-End: NoFlashProgram");return 1; }
+				byte flashMode = (byte)readBuffer.GetValue(0);
+				if (flashMode != 0) { IsUSBConnected_ = 2;System.Diagnostics.Debug.WriteLine("----USB.OpenDevice()-End: NoFlashProgram");return 1; }
 			}
 			// The device is unconfigured and the interface added again before SetConfiguration,
 			// and pipes can only be bound after that.
@@ -693,8 +693,8 @@ namespace Zalterix.ZalterixDevices
 
 		public int FlashReadData(long pFlashAddress, long pMaxNoBytes, ref short[] pFlashData)
 		{
-			byte[] box1 = new byte[64];
-			Array array1 = box1;
+			byte[] buffer = new byte[64];
+			Array readBuffer = buffer;
 			int byteCount;
 			byteCount = 64;
 			int status;
@@ -703,13 +703,13 @@ namespace Zalterix.ZalterixDevices
 			int index = (int)(pFlashAddress & 0xFFFF);
 			int value = (int)((pFlashAddress & 0xFFFF0000) >> 16);
 			
-			USBDevice_.ClassOrVendorInRequest(ref array1, ref byteCount, 0x10000, 0x2, 0, 0, (int)USB_VENDOR_REQUESTS.USB_VENDOR_REQ_READ_FLASH, index, value, out status);
+			USBDevice_.ClassOrVendorInRequest(ref readBuffer, ref byteCount, 0x10000, 0x2, 0, 0, (int)USB_VENDOR_REQUESTS.USB_VENDOR_REQ_READ_FLASH, index, value, out status);
 			USBError(status);
 
 			// pFlashData gets one byte per element, and elements after byteCount up to pMaxNoBytes
 			// are zeroed.
 			for (int counter = 0; counter < byteCount; counter++)
-				pFlashData[counter] = (byte)array1.GetValue(counter);
+				pFlashData[counter] = (byte)readBuffer.GetValue(counter);
 			
 			// clear extra bytes to 0
 			for (int counter = byteCount; counter < pMaxNoBytes; counter++)
@@ -743,19 +743,19 @@ namespace Zalterix.ZalterixDevices
 			if (status != 0)
 				return status;
 			
-			byte[] temp2;
+			byte[] block;
 			for (int i = 0; i < numSequence; i++) {
 				if (64 < pNoBytes - i*64)
 					byteCount = 64;
 				else
 					byteCount = (int)(pNoBytes - i*64);
 				
-				temp2 = new byte[byteCount];
+				block = new byte[byteCount];
 				for (int counter = 0; counter < byteCount; counter++) {
 					int j = i * 64;
-					temp2.SetValue((byte)pFlashData[j + counter], counter);
+					block.SetValue((byte)pFlashData[j + counter], counter);
 				}
-				status = SendData((int)USB_VENDOR_REQUESTS.USB_VENDOR_REQ_WRITE_FLASH, i+1, 0, byteCount, temp2);
+				status = SendData((int)USB_VENDOR_REQUESTS.USB_VENDOR_REQ_WRITE_FLASH, i+1, 0, byteCount, block);
 				if (status != 0)
 					return status;
 			}
@@ -769,11 +769,11 @@ namespace Zalterix.ZalterixDevices
 		public byte[] LongToByteBuffer(long pFlashAddress)
 		{
 			byte[] value = new byte[8];
-			byte num;
+			byte addressByte;
 			for(long i = 0; i<8; i++)
 			{
-				num = (byte)(pFlashAddress>>((int)i*8) & 0xff);
-				value[i] = num;
+				addressByte = (byte)(pFlashAddress>>((int)i*8) & 0xff);
+				value[i] = addressByte;
 				Console.Out.WriteLine(value[i]);
 			}
 			return value;
@@ -829,24 +829,24 @@ namespace Zalterix.ZalterixDevices
 		public void ReadItem(int id, ref byte val)
 		{
 			int readBytes;
-			byte[] box1 = new byte[1];
-			Array array1 = box1;
+			byte[] buffer = new byte[1];
+			Array readBuffer = buffer;
 			int byteCount = 1;
-			readBytes = ReadData(0x40, 0, id, ref byteCount, ref array1);
-			val = (byte)array1.GetValue(0);
+			readBytes = ReadData(0x40, 0, id, ref byteCount, ref readBuffer);
+			val = (byte)readBuffer.GetValue(0);
 		}
 		
 		public void ReadItem(int id, ref byte[] val)
 		{
 			int readBytes;
-			byte[] box1 = new byte[64];
-			Array array1 = box1;
+			byte[] buffer = new byte[64];
+			Array readBuffer = buffer;
 			int byteCount = 64;
-			readBytes = ReadData(0x40, 0, id, ref byteCount, ref array1);
+			readBytes = ReadData(0x40, 0, id, ref byteCount, ref readBuffer);
 			
 			byte[] data = new byte[byteCount];
 			for (int i = 0; i < byteCount; i++) {
-				data[i] = (byte)array1.GetValue(i);
+				data[i] = (byte)readBuffer.GetValue(i);
 			}
 			val = data;	
 		}
@@ -854,21 +854,21 @@ namespace Zalterix.ZalterixDevices
 		public void ReadItem(int id, ref ushort val)
 		{
 			int readBytes;
-			byte[] box1 = new byte[2];
-			Array array1 = box1;
+			byte[] buffer = new byte[2];
+			Array readBuffer = buffer;
 			int byteCount = 2;
-			readBytes = ReadData(0x40, 0, id, ref byteCount, ref array1);
-			val = (ushort)(((byte)array1.GetValue(1) << 8) + (byte)array1.GetValue(0));
+			readBytes = ReadData(0x40, 0, id, ref byteCount, ref readBuffer);
+			val = (ushort)(((byte)readBuffer.GetValue(1) << 8) + (byte)readBuffer.GetValue(0));
 		}
 		
 		public void ReadItem(int id, ref uint val)
 		{
 			int readBytes;
-			byte[] box1 = new byte[4];
-			Array array1 = box1;
+			byte[] buffer = new byte[4];
+			Array readBuffer = buffer;
 			int byteCount = 4;
-			readBytes = ReadData(0x40, 0, id, ref byteCount, ref array1);
-            val = ByteBufferToUInt32((byte[])array1);
+			readBytes = ReadData(0x40, 0, id, ref byteCount, ref readBuffer);
+            val = ByteBufferToUInt32((byte[])readBuffer);
 		}
 		
 		public void ReadItem(int id, ref float val)
@@ -879,11 +879,11 @@ namespace Zalterix.ZalterixDevices
 		public void ReadItem(int id, ref String val)
 		{
 			int readBytes;
-			byte[] box1 = new byte[64];
-			Array array1 = box1;
+			byte[] buffer = new byte[64];
+			Array readBuffer = buffer;
 			int byteCount = 64;
-			readBytes = ReadData(0x40, 0, id, ref byteCount, ref array1);
-			val = System.Text.Encoding.ASCII.GetString((byte[])array1, 0, byteCount).TrimEnd('\0');
+			readBytes = ReadData(0x40, 0, id, ref byteCount, ref readBuffer);
+			val = System.Text.Encoding.ASCII.GetString((byte[])readBuffer, 0, byteCount).TrimEnd('\0');
 		}
 		
 		public int SendData(int Request, int Index, int Value, int NoBytes, Array Buffer)
@@ -981,11 +981,11 @@ namespace Zalterix.ZalterixDevices
 		public void WriteItem(int id, byte[] buffer)
 		{
 			int status;
-			byte[] box1 = new byte[buffer.Length];
+			byte[] bytes = new byte[buffer.Length];
 			for (int i = 0; i < buffer.Length; i++) {
-				box1[i] = buffer[i];
+				bytes[i] = buffer[i];
 			}
-			status = SendData(0x40, 0, id, buffer.Length, box1);
+			status = SendData(0x40, 0, id, buffer.Length, bytes);
 		}
 
 		public void WriteItem(int id, ushort val)
@@ -1003,12 +1003,12 @@ namespace Zalterix.ZalterixDevices
 		{
 			int status;
 			char[] buffer = val.ToCharArray();
-			byte[] box1 = new byte[buffer.Length];
-			for (int i = 0; i < box1.Length; i++) {
-				box1[i] = (byte)buffer[i];
+			byte[] bytes = new byte[buffer.Length];
+			for (int i = 0; i < bytes.Length; i++) {
+				bytes[i] = (byte)buffer[i];
 			}
 			// Each character is cut to its low byte, and at most 64 bytes are sent.
-			status = SendData(0x40, 0, id, box1.Length, box1);
+			status = SendData(0x40, 0, id, bytes.Length, bytes);
 		}
 
 
