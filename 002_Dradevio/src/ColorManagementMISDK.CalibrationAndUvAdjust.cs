@@ -880,11 +880,11 @@ namespace Dradevio
                 }
                 else
                 {
-                    var data2 = new CMMISDK_Data()
+                    var apiData = new CMMISDK_Data()
                     {
                         data = ArrayFromList(data, 39)
                     };
-                    errorCode = CMMISDK_API.CMMISDK_SetProfileForUvAdjust(instrumentNumber.Value, ref data2);
+                    errorCode = CMMISDK_API.CMMISDK_SetProfileForUvAdjust(instrumentNumber.Value, ref apiData);
                 }
 
                 return ReturnMessageFromErrorCode(errorCode, instrumentNumber);
@@ -921,11 +921,11 @@ namespace Dradevio
                 }
                 else
                 {
-                    var data2 = new CMMISDK_Data()
+                    var apiData = new CMMISDK_Data()
                     {
                         data = ArrayFromList(data, 39)
                     };
-                    errorCode = CMMISDK_API.CMMISDK_SetEachProfileForUvAdjust(instrumentNumber.Value, (int)uvtype, ref data2);
+                    errorCode = CMMISDK_API.CMMISDK_SetEachProfileForUvAdjust(instrumentNumber.Value, (int)uvtype, ref apiData);
                 }
 
                 return ReturnMessageFromErrorCode(errorCode, instrumentNumber);
@@ -965,14 +965,14 @@ namespace Dradevio
                 }
                 else
                 {
-                    var data2 = new CMMISDK_Data();
-                    errorCode = CMMISDK_API.CMMISDK_GetProfileForUvAdjust(instrumentNumber.Value, ref data2);
+                    var apiData = new CMMISDK_Data();
+                    errorCode = CMMISDK_API.CMMISDK_GetProfileForUvAdjust(instrumentNumber.Value, ref apiData);
 
                     if (ErrorDefine.IsNormalCode(errorCode))
                     {
                         // The returned list has the full native width; unlike the calibration
                         // getters no entries are removed for any model.
-                        data = data2.data.ToList();
+                        data = apiData.data.ToList();
                     }
                 }
 
@@ -1014,12 +1014,12 @@ namespace Dradevio
                 }
                 else
                 {
-                    var data2 = new CMMISDK_Data();
-                    errorCode = CMMISDK_API.CMMISDK_GetEachProfileForUvAdjust(instrumentNumber.Value, (int)uvtype, ref data2);
+                    var apiData = new CMMISDK_Data();
+                    errorCode = CMMISDK_API.CMMISDK_GetEachProfileForUvAdjust(instrumentNumber.Value, (int)uvtype, ref apiData);
 
                     if (ErrorDefine.IsNormalCode(errorCode))
                     {
-                        data = data2.data.ToList();
+                        data = apiData.data.ToList();
                     }
                 }
 
@@ -1056,12 +1056,12 @@ namespace Dradevio
                 {
                     // Only value and tolerance are copied into the native struct; no range check
                     // is done here, so the instrument decides what is accepted.
-                    var data2 = new CMMISDK_UvAdjustIndex()
+                    var apiData = new CMMISDK_UvAdjustIndex()
                     {
                         value = data.value,
                         tolerance = data.tolerance
                     };
-                    errorCode = CMMISDK_API.CMMISDK_SetWiForUvAdjust(instrumentNumber.Value, ref data2);
+                    errorCode = CMMISDK_API.CMMISDK_SetWiForUvAdjust(instrumentNumber.Value, ref apiData);
                 }
 
                 return ReturnMessageFromErrorCode(errorCode, instrumentNumber);
@@ -1096,12 +1096,12 @@ namespace Dradevio
                 }
                 else
                 {
-                    var data2 = new CMMISDK_UvAdjustIndex()
+                    var apiData = new CMMISDK_UvAdjustIndex()
                     {
                         value = data.value,
                         tolerance = data.tolerance
                     };
-                    errorCode = CMMISDK_API.CMMISDK_SetEachWiForUvAdjust(instrumentNumber.Value, (int)uvtype, ref data2);
+                    errorCode = CMMISDK_API.CMMISDK_SetEachWiForUvAdjust(instrumentNumber.Value, (int)uvtype, ref apiData);
                 }
 
                 return ReturnMessageFromErrorCode(errorCode, instrumentNumber);
@@ -1135,15 +1135,15 @@ namespace Dradevio
                 }
                 else
                 {
-                    var data2 = new CMMISDK_UvAdjustIndex();
-                    errorCode = CMMISDK_API.CMMISDK_GetWiForUvAdjust(instrumentNumber.Value, ref data2);
+                    var apiData = new CMMISDK_UvAdjustIndex();
+                    errorCode = CMMISDK_API.CMMISDK_GetWiForUvAdjust(instrumentNumber.Value, ref apiData);
 
                     if (ErrorDefine.IsNormalCode(errorCode))
                     {
                         // The caller's object is filled in place and only on a normal code; on
                         // failure it keeps its previous values.
-                        data.value = data2.value;
-                        data.tolerance = data2.tolerance;
+                        data.value = apiData.value;
+                        data.tolerance = apiData.tolerance;
                     }
                 }
 
@@ -1179,15 +1179,15 @@ namespace Dradevio
                 }
                 else
                 {
-                    var data2 = new CMMISDK_UvAdjustIndex();
-                    errorCode = CMMISDK_API.CMMISDK_GetEachWiForUvAdjust(instrumentNumber.Value, (int)uvtype, ref data2);
+                    var apiData = new CMMISDK_UvAdjustIndex();
+                    errorCode = CMMISDK_API.CMMISDK_GetEachWiForUvAdjust(instrumentNumber.Value, (int)uvtype, ref apiData);
 
                     if (ErrorDefine.IsNormalCode(errorCode))
                     {
                         // Filled in place only on a normal code; a null data argument throws and
                         // is reported through the catch.
-                        data.value = data2.value;
-                        data.tolerance = data2.tolerance;
+                        data.value = apiData.value;
+                        data.tolerance = apiData.tolerance;
                     }
                 }
 
@@ -1222,12 +1222,12 @@ namespace Dradevio
                 }
                 else
                 {
-                    var data2 = new CMMISDK_UvAdjustIndex()
+                    var apiData = new CMMISDK_UvAdjustIndex()
                     {
                         value = data.value,
                         tolerance = data.tolerance
                     };
-                    errorCode = CMMISDK_API.CMMISDK_SetTintForUvAdjust(instrumentNumber.Value, ref data2);
+                    errorCode = CMMISDK_API.CMMISDK_SetTintForUvAdjust(instrumentNumber.Value, ref apiData);
                 }
 
                 return ReturnMessageFromErrorCode(errorCode, instrumentNumber);
@@ -1262,12 +1262,12 @@ namespace Dradevio
                 }
                 else
                 {
-                    var data2 = new CMMISDK_UvAdjustIndex()
+                    var apiData = new CMMISDK_UvAdjustIndex()
                     {
                         value = data.value,
                         tolerance = data.tolerance
                     };
-                    errorCode = CMMISDK_API.CMMISDK_SetEachTintForUvAdjust(instrumentNumber.Value, (int)uvtype, ref data2);
+                    errorCode = CMMISDK_API.CMMISDK_SetEachTintForUvAdjust(instrumentNumber.Value, (int)uvtype, ref apiData);
                 }
 
                 return ReturnMessageFromErrorCode(errorCode, instrumentNumber);
@@ -1301,15 +1301,15 @@ namespace Dradevio
                 }
                 else
                 {
-                    var data2 = new CMMISDK_UvAdjustIndex();
-                    errorCode = CMMISDK_API.CMMISDK_GetTintForUvAdjust(instrumentNumber.Value, ref data2);
+                    var apiData = new CMMISDK_UvAdjustIndex();
+                    errorCode = CMMISDK_API.CMMISDK_GetTintForUvAdjust(instrumentNumber.Value, ref apiData);
 
                     if (ErrorDefine.IsNormalCode(errorCode))
                     {
                         // Filled in place only on a normal code; on failure the caller's values
                         // stay unchanged.
-                        data.value = data2.value;
-                        data.tolerance = data2.tolerance;
+                        data.value = apiData.value;
+                        data.tolerance = apiData.tolerance;
                     }
                 }
 
@@ -1345,15 +1345,15 @@ namespace Dradevio
                 }
                 else
                 {
-                    var data2 = new CMMISDK_UvAdjustIndex();
-                    errorCode = CMMISDK_API.CMMISDK_GetEachTintForUvAdjust(instrumentNumber.Value, (int)uvtype, ref data2);
+                    var apiData = new CMMISDK_UvAdjustIndex();
+                    errorCode = CMMISDK_API.CMMISDK_GetEachTintForUvAdjust(instrumentNumber.Value, (int)uvtype, ref apiData);
 
                     if (ErrorDefine.IsNormalCode(errorCode))
                     {
                         // Filled in place only on a normal code; on failure the caller's values
                         // stay unchanged.
-                        data.value = data2.value;
-                        data.tolerance = data2.tolerance;
+                        data.value = apiData.value;
+                        data.tolerance = apiData.tolerance;
                     }
                 }
 
@@ -1390,12 +1390,12 @@ namespace Dradevio
                 {
                     // Value and tolerance are passed through without range checks; the instrument
                     // validates them.
-                    var data2 = new CMMISDK_UvAdjustIndex()
+                    var apiData = new CMMISDK_UvAdjustIndex()
                     {
                         value = data.value,
                         tolerance = data.tolerance
                     };
-                    errorCode = CMMISDK_API.CMMISDK_SetIsoBrightnessForUvAdjust(instrumentNumber.Value, ref data2);
+                    errorCode = CMMISDK_API.CMMISDK_SetIsoBrightnessForUvAdjust(instrumentNumber.Value, ref apiData);
                 }
 
                 return ReturnMessageFromErrorCode(errorCode, instrumentNumber);
@@ -1430,12 +1430,12 @@ namespace Dradevio
                 }
                 else
                 {
-                    var data2 = new CMMISDK_UvAdjustIndex()
+                    var apiData = new CMMISDK_UvAdjustIndex()
                     {
                         value = data.value,
                         tolerance = data.tolerance
                     };
-                    errorCode = CMMISDK_API.CMMISDK_SetEachIsoBrightnessForUvAdjust(instrumentNumber.Value, (int)uvtype, ref data2);
+                    errorCode = CMMISDK_API.CMMISDK_SetEachIsoBrightnessForUvAdjust(instrumentNumber.Value, (int)uvtype, ref apiData);
                 }
 
                 return ReturnMessageFromErrorCode(errorCode, instrumentNumber);

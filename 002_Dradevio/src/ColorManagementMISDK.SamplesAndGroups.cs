@@ -52,28 +52,28 @@ namespace Dradevio
 
                         if (ErrorDefine.IsNormalCode(errorCode))
                         {
-                            CMMISDK_ParametricCoef cMMISDK_ParametricCoef = default(CMMISDK_ParametricCoef);
+                            CMMISDK_ParametricCoef cmcCoef = default(CMMISDK_ParametricCoef);
                             // Coefficient index 0 fills CMC, 1 fills DeltaE94 and 2 fills
                             // DeltaE00. Each read runs only if the previous one succeeded, so on a
                             // failure part way through, the earlier lists in parametric are
                             // already replaced and the later ones are left untouched.
-                            errorCode = CMMISDK_API.CMMISDK_GetParametricForTarget(instrumentNumber.Value, (int)type.Value, 0, ref cMMISDK_ParametricCoef);
+                            errorCode = CMMISDK_API.CMMISDK_GetParametricForTarget(instrumentNumber.Value, (int)type.Value, 0, ref cmcCoef);
 
                             if (ErrorDefine.IsNormalCode(errorCode))
                             {
-                                parametric.CMC = cMMISDK_ParametricCoef.coef.ToList();
-                                CMMISDK_ParametricCoef cMMISDK_ParametricCoef2 = default(CMMISDK_ParametricCoef);
-                                errorCode = CMMISDK_API.CMMISDK_GetParametricForTarget(instrumentNumber.Value, (int)type.Value, 1, ref cMMISDK_ParametricCoef2);
+                                parametric.CMC = cmcCoef.coef.ToList();
+                                CMMISDK_ParametricCoef deltaE94Coef = default(CMMISDK_ParametricCoef);
+                                errorCode = CMMISDK_API.CMMISDK_GetParametricForTarget(instrumentNumber.Value, (int)type.Value, 1, ref deltaE94Coef);
 
                                 if (ErrorDefine.IsNormalCode(errorCode))
                                 {
-                                    parametric.DeltaE94 = cMMISDK_ParametricCoef2.coef.ToList();
-                                    CMMISDK_ParametricCoef cMMISDK_ParametricCoef3 = default(CMMISDK_ParametricCoef);
-                                    errorCode = CMMISDK_API.CMMISDK_GetParametricForTarget(instrumentNumber.Value, (int)type.Value, 2, ref cMMISDK_ParametricCoef3);
+                                    parametric.DeltaE94 = deltaE94Coef.coef.ToList();
+                                    CMMISDK_ParametricCoef deltaE00Coef = default(CMMISDK_ParametricCoef);
+                                    errorCode = CMMISDK_API.CMMISDK_GetParametricForTarget(instrumentNumber.Value, (int)type.Value, 2, ref deltaE00Coef);
 
                                     if (ErrorDefine.IsNormalCode(errorCode))
                                     {
-                                        parametric.DeltaE00 = cMMISDK_ParametricCoef3.coef.ToList();
+                                        parametric.DeltaE00 = deltaE00Coef.coef.ToList();
                                     }
                                 }
                             }
@@ -151,7 +151,7 @@ namespace Dradevio
 
             int errorCode;
             int inIndex;
-            CMMISDK_GroupList cMMISDK_GroupList;
+            CMMISDK_GroupList groupList;
             try
             {
                 var instrumentNumber = this.InstrumentNumberFromComPort(comPort);
@@ -172,14 +172,14 @@ namespace Dradevio
                     else
                     {
                         inIndex = 0;
-                        cMMISDK_GroupList = default(CMMISDK_GroupList);
-                        errorCode = CMMISDK_API.CMMISDK_GetTargetFilter(instrumentNumber.Value, ref inIndex, ref cMMISDK_GroupList);
+                        groupList = default(CMMISDK_GroupList);
+                        errorCode = CMMISDK_API.CMMISDK_GetTargetFilter(instrumentNumber.Value, ref inIndex, ref groupList);
 
                         if (ErrorDefine.IsNormalCode(errorCode))
                         {
                             // The raw device value is cast to FilterIndex with no range check.
                             index = (FilterIndex)inIndex;
-                            numGroup = cMMISDK_GroupList.group.ToList();
+                            numGroup = groupList.group.ToList();
                         }
                     }
                 }
@@ -376,13 +376,13 @@ namespace Dradevio
                                 sample.Mode = (MeasCondMode)sampleProperty.meas_mode;
                                 if (instrumentModel == InstrumentModel.CM_25cG)
                                 {
-                                    CMMISDK_Data cMMISDK_Data= default(CMMISDK_Data);
+                                    CMMISDK_Data spectralData= default(CMMISDK_Data);
                                     if (sample.Mode != MeasCondMode.MeasModeGlossOnly)
                                     {
                                         // Data type 1 is read as the spectral array for this
                                         // model, and type 0 below as the gloss array. Only element
                                         // 0 of the gloss array is used.
-                                        errorCode = CMMISDK_API.CMMISDK_GetSampleData(instrumentNumber.Value, 1, ref cMMISDK_Data);
+                                        errorCode = CMMISDK_API.CMMISDK_GetSampleData(instrumentNumber.Value, 1, ref spectralData);
                                         // goto skips every later assignment. Name, Date and Mode
                                         // may already be set on sample while Data keeps its
                                         // earlier value.
@@ -394,12 +394,12 @@ namespace Dradevio
                                         // zero-filled array of 39 stands in, so Spec still gets 39
                                         // entries and the later trim or colour conversion has a
                                         // full-length list.
-                                        cMMISDK_Data.data = new double[39];
+                                        spectralData.data = new double[39];
                                     }
-                                    CMMISDK_Data cMMISDK_Data2 = default(CMMISDK_Data);
+                                    CMMISDK_Data glossData = default(CMMISDK_Data);
                                     if (sample.Mode != MeasCondMode.MeasModeColorOnly)
                                     {
-                                        errorCode = CMMISDK_API.CMMISDK_GetSampleData(instrumentNumber.Value, 0, ref cMMISDK_Data2);
+                                        errorCode = CMMISDK_API.CMMISDK_GetSampleData(instrumentNumber.Value, 0, ref glossData);
                                         if (!ErrorDefine.IsNormalCode(errorCode)) goto RET;
                                     }
                                     else
@@ -407,13 +407,13 @@ namespace Dradevio
                                         // In colour-only mode no gloss read is made. This zero
                                         // array makes Gloss below read 0 instead of failing on a
                                         // null array.
-                                        cMMISDK_Data2.data = new double[39];
+                                        glossData.data = new double[39];
                                     }
                                     // Gloss always comes from element 0 of the gloss array. For
                                     // colour-only samples that is the zero placeholder.
                                     sample.Data = new SpecData {
-                                        Spec = cMMISDK_Data.data.ToList(),
-                                        Gloss = cMMISDK_Data2.data[0],
+                                        Spec = spectralData.data.ToList(),
+                                        Gloss = glossData.data[0],
                                     };
                                     // The stored data of this model has no data type or
                                     // irradiation direction, so both are marked NO_PARAM.
@@ -561,15 +561,15 @@ namespace Dradevio
                                 sample.data = new Dictionary<DataId, List<double>>();
                                 foreach (var item in dataIds)
                                 {
-                                    CMMISDK_Data cMMISDK_Data = default(CMMISDK_Data);
+                                    CMMISDK_Data apiData = default(CMMISDK_Data);
                                     // On the first failed read the loop stops. IDs already read
                                     // stay in sample.data, and the failing code is returned.
-                                    errorCode = CMMISDK_API.CMMISDK_GetSampleData(instrumentNumber.Value, (int)item, ref cMMISDK_Data);
+                                    errorCode = CMMISDK_API.CMMISDK_GetSampleData(instrumentNumber.Value, (int)item, ref apiData);
                                     if (!ErrorDefine.IsNormalCode(errorCode))
                                     {
                                         break;
                                     }
-                                    sample.data[item] = cMMISDK_Data.data.ToList();
+                                    sample.data[item] = apiData.data.ToList();
 
                                     if (instrumentModel == InstrumentModel.CM_M6
                                         || instrumentModel == InstrumentModel.CM_25d
@@ -994,7 +994,7 @@ namespace Dradevio
             numGroup = null;
 
             int errorCode;
-            CMMISDK_GroupList cMMISDK_GroupList;
+            CMMISDK_GroupList groupList;
             try
             {
                 var instrumentNumber = this.InstrumentNumberFromComPort(comPort);
@@ -1015,13 +1015,13 @@ namespace Dradevio
                     }
                     else
                     {
-                        cMMISDK_GroupList = default(CMMISDK_GroupList);
-                        errorCode = CMMISDK_API.CMMISDK_GetActiveGroup(instrumentNumber.Value, ref cMMISDK_GroupList);
+                        groupList = default(CMMISDK_GroupList);
+                        errorCode = CMMISDK_API.CMMISDK_GetActiveGroup(instrumentNumber.Value, ref groupList);
                         if (ErrorDefine.IsNormalCode(errorCode))
                         {
                             // The list always has as many entries as the device's fixed group
                             // array. Unused slots are included.
-                            numGroup = cMMISDK_GroupList.group.ToList();
+                            numGroup = groupList.group.ToList();
                         }
                     }
                 }
@@ -1086,11 +1086,11 @@ namespace Dradevio
                 }
                 else
                 {
-                    var cMMISDK_Group = default(CMMISDK_Group);
-                    errorCode = CMMISDK_API.CMMISDK_GetGroupName(instrumentNumber.Value, numGroup, ref cMMISDK_Group);
+                    var apiGroup = default(CMMISDK_Group);
+                    errorCode = CMMISDK_API.CMMISDK_GetGroupName(instrumentNumber.Value, numGroup, ref apiGroup);
                     if (ErrorDefine.IsNormalCode(errorCode))
                     {
-                        name = StringFromByteArray(cMMISDK_Group.name);
+                        name = StringFromByteArray(apiGroup.name);
                     }
                 }
                 return ReturnMessageFromErrorCode(errorCode, instrumentNumber);

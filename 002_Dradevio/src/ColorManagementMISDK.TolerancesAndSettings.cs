@@ -509,22 +509,22 @@ namespace Dradevio
 
                 // Coefficient sets are written in the order CMC (0), DeltaE94 (1), DeltaE00 (2);
                 // each holds three values, and a failure stops before the save so none are stored.
-                var _apiData = new CMMISDK_ParametricCoef { coef = ArrayFromList(parametric.CMC, 3) };
-                _error_code = CMMISDK_API.CMMISDK_SetParametric((int)instrument_number, (int)toleranceType, 0, ref _apiData);
+                var cmcCoef = new CMMISDK_ParametricCoef { coef = ArrayFromList(parametric.CMC, 3) };
+                _error_code = CMMISDK_API.CMMISDK_SetParametric((int)instrument_number, (int)toleranceType, 0, ref cmcCoef);
                 error_code = _error_code;
                 if (!ErrorDefine.IsNormalCode(_error_code))
                 {
                     goto OUTPUT;
                 }
-                var apiData = new CMMISDK_ParametricCoef { coef = ArrayFromList(parametric.DeltaE94, 3) };
-                _error_code = CMMISDK_API.CMMISDK_SetParametric((int)instrument_number, (int)toleranceType, 1, ref apiData);
+                var deltaE94Coef = new CMMISDK_ParametricCoef { coef = ArrayFromList(parametric.DeltaE94, 3) };
+                _error_code = CMMISDK_API.CMMISDK_SetParametric((int)instrument_number, (int)toleranceType, 1, ref deltaE94Coef);
                 error_code = _error_code;
                 if (!ErrorDefine.IsNormalCode(_error_code))
                 {
                     goto OUTPUT;
                 }
-                var apiData__ = new CMMISDK_ParametricCoef { coef = ArrayFromList(parametric.DeltaE00, 3) };
-                _error_code = CMMISDK_API.CMMISDK_SetParametric((int)instrument_number, (int)toleranceType, 2, ref apiData__);
+                var deltaE00Coef = new CMMISDK_ParametricCoef { coef = ArrayFromList(parametric.DeltaE00, 3) };
+                _error_code = CMMISDK_API.CMMISDK_SetParametric((int)instrument_number, (int)toleranceType, 2, ref deltaE00Coef);
                 error_code = _error_code;
                 if (!ErrorDefine.IsNormalCode(_error_code))
                 {
@@ -581,8 +581,8 @@ namespace Dradevio
                     goto OUTPUT;
                 }
 
-                var apiData = new CMMISDK_ParametricCoef();
-                _error_code = CMMISDK_API.CMMISDK_GetParametric((int)instrument_number, (int)toleranceType, 0, ref apiData);
+                var cmcCoef = new CMMISDK_ParametricCoef();
+                _error_code = CMMISDK_API.CMMISDK_GetParametric((int)instrument_number, (int)toleranceType, 0, ref cmcCoef);
                 error_code = _error_code;
                 if (!ErrorDefine.IsNormalCode(_error_code))
                 {
@@ -590,25 +590,25 @@ namespace Dradevio
                 }
                 // Each set is copied to the caller only once its own read succeeds, so a later
                 // failure leaves earlier sets already updated in the caller's object.
-                parametric.CMC = apiData.coef.ToList();
+                parametric.CMC = cmcCoef.coef.ToList();
 
-                var apiData2 = new CMMISDK_ParametricCoef();
-                _error_code = CMMISDK_API.CMMISDK_GetParametric((int)instrument_number, (int)toleranceType, 1, ref apiData2);
+                var deltaE94Coef = new CMMISDK_ParametricCoef();
+                _error_code = CMMISDK_API.CMMISDK_GetParametric((int)instrument_number, (int)toleranceType, 1, ref deltaE94Coef);
                 error_code = _error_code;
                 if (!ErrorDefine.IsNormalCode(_error_code))
                 {
                     goto OUTPUT;
                 }
-                parametric.DeltaE94 = apiData2.coef.ToList();
+                parametric.DeltaE94 = deltaE94Coef.coef.ToList();
 
-                var apiData3 = new CMMISDK_ParametricCoef();
-                _error_code = CMMISDK_API.CMMISDK_GetParametric((int)instrument_number, (int)toleranceType, 2, ref apiData3);
+                var deltaE00Coef = new CMMISDK_ParametricCoef();
+                _error_code = CMMISDK_API.CMMISDK_GetParametric((int)instrument_number, (int)toleranceType, 2, ref deltaE00Coef);
                 error_code = _error_code;
                 if (!ErrorDefine.IsNormalCode(_error_code))
                 {
                     goto OUTPUT;
                 }
-                parametric.DeltaE00 = apiData3.coef.ToList();
+                parametric.DeltaE00 = deltaE00Coef.coef.ToList();
             OUTPUT:
                 return ReturnMessageFromErrorCode(error_code, instrument_number);
             }

@@ -178,9 +178,9 @@ namespace Dradevio
                 // return
                 return ReturnMessageFromErrorCode(errorCode, instrumentNumber);
             }
-            catch (Exception exp1)
+            catch (Exception ex)
             {
-                return ReturnMessageFromException(exp1);
+                return ReturnMessageFromException(ex);
             }
         }
 
@@ -282,9 +282,9 @@ namespace Dradevio
                 // return
                 return ReturnMessageFromErrorCode(errorCode, instrumentNumber);
             }
-            catch (Exception exp1)
+            catch (Exception ex)
             {
-                return ReturnMessageFromException(exp1);
+                return ReturnMessageFromException(ex);
             }
         }
 
@@ -391,9 +391,9 @@ namespace Dradevio
                 // return
                 return ReturnMessageFromErrorCode(errorCode, instrumentNumber);
             }
-            catch (Exception exp1)
+            catch (Exception ex)
             {
-                return ReturnMessageFromException(exp1);
+                return ReturnMessageFromException(ex);
             }
         }
 
@@ -511,9 +511,9 @@ namespace Dradevio
                 // return
                 return ReturnMessageFromErrorCode(errorCode, instrumentNumber);
             }
-            catch (Exception exp1)
+            catch (Exception ex)
             {
-                return ReturnMessageFromException(exp1);
+                return ReturnMessageFromException(ex);
             }
         }
         
@@ -804,9 +804,9 @@ namespace Dradevio
 
                 return ReturnMessageFromErrorCode(errorCode, instrumentNumber);
             }
-            catch (Exception exp1)
+            catch (Exception ex)
             {
-                return ReturnMessageFromException(exp1);
+                return ReturnMessageFromException(ex);
             }
         }
 
@@ -855,9 +855,9 @@ namespace Dradevio
 
                 return ReturnMessageFromErrorCode(errorCode, instrumentNumber);
             }
-            catch (Exception exp1)
+            catch (Exception ex)
             {
-                return ReturnMessageFromException(exp1);
+                return ReturnMessageFromException(ex);
             }
         }
 
@@ -929,9 +929,9 @@ namespace Dradevio
 
                 return ReturnMessageFromErrorCode(errorCode, instrumentNumber);
             }
-            catch (Exception exp1)
+            catch (Exception ex)
             {
-                return ReturnMessageFromException(exp1);
+                return ReturnMessageFromException(ex);
             }
         }
     }

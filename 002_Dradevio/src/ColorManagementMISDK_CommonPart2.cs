@@ -43,8 +43,8 @@ namespace Dradevio
                 }
                 else
                 {
-                    API.CMMISDK_UvAdjustIndex a = new API.CMMISDK_UvAdjustIndex();
-                    errorCode = API.CMMISDK_API.CMMISDK_GetIsoBrightnessForUvAdjust((int)instrumentNumber, ref a);
+                    API.CMMISDK_UvAdjustIndex apiData = new API.CMMISDK_UvAdjustIndex();
+                    errorCode = API.CMMISDK_API.CMMISDK_GetIsoBrightnessForUvAdjust((int)instrumentNumber, ref apiData);
 
                     // The fields are copied only on a normal code. On any other code, data keeps
                     // whatever values the caller put in it.
@@ -53,8 +53,8 @@ namespace Dradevio
                         // data is first touched after the instrument call. A null data therefore
                         // throws only after the device has been queried, and the result comes back
                         // through the exception path.
-                        data.value = a.value;
-                        data.tolerance = a.tolerance;
+                        data.value = apiData.value;
+                        data.tolerance = apiData.tolerance;
                     }
                 }
                 // ReturnMessageFromErrorCode is given instrumentNumber on the port-failure path
@@ -85,16 +85,16 @@ namespace Dradevio
                 }
                 else
                 {
-                    API.CMMISDK_UvAdjustIndex a = new API.CMMISDK_UvAdjustIndex();
+                    API.CMMISDK_UvAdjustIndex apiData = new API.CMMISDK_UvAdjustIndex();
                     // This overload goes to the Each variant of the native call and passes uvtype
                     // as its int value. The overload without uvtype calls a function that takes no
                     // data type at all.
-                    errorCode = API.CMMISDK_API.CMMISDK_GetEachIsoBrightnessForUvAdjust((int)instrumentNumber,(int)uvtype, ref a);
+                    errorCode = API.CMMISDK_API.CMMISDK_GetEachIsoBrightnessForUvAdjust((int)instrumentNumber,(int)uvtype, ref apiData);
 
                     if (ErrorDefine.IsNormalCode(errorCode))
                     {
-                        data.value = a.value;
-                        data.tolerance = a.tolerance;
+                        data.value = apiData.value;
+                        data.tolerance = apiData.tolerance;
                     }
                 }
                 return ReturnMessageFromErrorCode(errorCode, instrumentNumber);
@@ -126,14 +126,14 @@ namespace Dradevio
                     // A null data throws here, before anything is sent to the instrument. WI and
                     // Tint are each built with length argument 5. count goes over as given and is
                     // not checked against the lengths of the two lists.
-                    API.CMMISDK_UvAdjustGG a = new API.CMMISDK_UvAdjustGG()
+                    API.CMMISDK_UvAdjustGG apiData = new API.CMMISDK_UvAdjustGG()
                     {
                         count = data.count,
                         WI = ArrayFromList<double>(data.WI, 5),
                         Tint = ArrayFromList<double>(data.Tint, 5)
                     };
 
-                    errorCode = API.CMMISDK_API.CMMISDK_SetGanzForUvAdjust((int)instrumentNumber, ref a);
+                    errorCode = API.CMMISDK_API.CMMISDK_SetGanzForUvAdjust((int)instrumentNumber, ref apiData);
                 }
                 return ReturnMessageFromErrorCode(errorCode, instrumentNumber);
             }
@@ -163,7 +163,7 @@ namespace Dradevio
                 {
                     // Same conversion as the overload without uvtype, so the length argument 5 for
                     // WI and Tint must stay the same in both places.
-                    API.CMMISDK_UvAdjustGG a = new API.CMMISDK_UvAdjustGG()
+                    API.CMMISDK_UvAdjustGG apiData = new API.CMMISDK_UvAdjustGG()
                     {
                         count = data.count,
                         WI = ArrayFromList<double>(data.WI, 5),
@@ -171,7 +171,7 @@ namespace Dradevio
                     };
 
                     // uvtype goes as its int value to the Each variant of the native set call.
-                    errorCode = API.CMMISDK_API.CMMISDK_SetEachGanzForUvAdjust((int)instrumentNumber, (int)uvtype, ref a);
+                    errorCode = API.CMMISDK_API.CMMISDK_SetEachGanzForUvAdjust((int)instrumentNumber, (int)uvtype, ref apiData);
                 }
                 return ReturnMessageFromErrorCode(errorCode, instrumentNumber);
             }
@@ -200,16 +200,16 @@ namespace Dradevio
                 {
                     // On success the struct's arrays replace the caller's lists. The caller's list
                     // objects are not filled in place.
-                    API.CMMISDK_UvAdjustGG a = new API.CMMISDK_UvAdjustGG();
-                    errorCode = API.CMMISDK_API.CMMISDK_GetGanzForUvAdjust((int)instrumentNumber, ref a);
+                    API.CMMISDK_UvAdjustGG apiData = new API.CMMISDK_UvAdjustGG();
+                    errorCode = API.CMMISDK_API.CMMISDK_GetGanzForUvAdjust((int)instrumentNumber, ref apiData);
 
                     if (ErrorDefine.IsNormalCode(errorCode))
                     {
-                        data.count = a.count;
+                        data.count = apiData.count;
                         // The list lengths come from the arrays in the returned struct, not from
                         // count. The two are copied independently of each other.
-                        data.WI = a.WI.ToList<double>();
-                        data.Tint = a.Tint.ToList<double>();
+                        data.WI = apiData.WI.ToList<double>();
+                        data.Tint = apiData.Tint.ToList<double>();
                     }
                 }
                 return ReturnMessageFromErrorCode(errorCode, instrumentNumber);
@@ -238,16 +238,16 @@ namespace Dradevio
                 }
                 else
                 {
-                    API.CMMISDK_UvAdjustGG a = new API.CMMISDK_UvAdjustGG();
+                    API.CMMISDK_UvAdjustGG apiData = new API.CMMISDK_UvAdjustGG();
                     // uvtype selects the glazing set through the Each variant. Nothing is copied
                     // into data unless the code is normal.
-                    errorCode = API.CMMISDK_API.CMMISDK_GetEachGanzForUvAdjust((int)instrumentNumber, (int)uvtype, ref a);
+                    errorCode = API.CMMISDK_API.CMMISDK_GetEachGanzForUvAdjust((int)instrumentNumber, (int)uvtype, ref apiData);
 
                     if (ErrorDefine.IsNormalCode(errorCode))
                     {
-                        data.count = a.count;
-                        data.WI = a.WI.ToList<double>();
-                        data.Tint = a.Tint.ToList<double>();
+                        data.count = apiData.count;
+                        data.WI = apiData.WI.ToList<double>();
+                        data.Tint = apiData.Tint.ToList<double>();
                     }
                 }
                 return ReturnMessageFromErrorCode(errorCode, instrumentNumber);
@@ -281,17 +281,17 @@ namespace Dradevio
                     // The full and cut lists are both built with length argument 39 and sent
                     // together in one call. A null list surfaces through the exception path before
                     // the call is made.
-                    API.CMMISDK_Data a = new API.CMMISDK_Data()
+                    API.CMMISDK_Data apiDataFull = new API.CMMISDK_Data()
                     {
                         data = ArrayFromList<double>(dataFull, 39)
                     };
-                    API.CMMISDK_Data b = new API.CMMISDK_Data()
+                    API.CMMISDK_Data apiDataCut = new API.CMMISDK_Data()
                     {
                         data = ArrayFromList<double>(dataCut, 39)
                     };
                     // num and datatype are passed through unchecked. Only the native call decides
                     // whether they are in range.
-                    errorCode = API.CMMISDK_API.CMMISDK_SetDataForUvAdjust((int)instrumentNumber,(int)datatype, num, ref a, ref b);
+                    errorCode = API.CMMISDK_API.CMMISDK_SetDataForUvAdjust((int)instrumentNumber,(int)datatype, num, ref apiDataFull, ref apiDataCut);
                 }
                 return ReturnMessageFromErrorCode(errorCode, instrumentNumber);
             }
@@ -324,16 +324,16 @@ namespace Dradevio
                 }
                 else
                 {
-                    API.CMMISDK_Data a = new API.CMMISDK_Data();
-                    API.CMMISDK_Data b = new API.CMMISDK_Data();
-                    errorCode = API.CMMISDK_API.CMMISDK_GetDataForUvAdjust((int)instrumentNumber, (int)datatype, num, ref a, ref b);
+                    API.CMMISDK_Data apiDataFull = new API.CMMISDK_Data();
+                    API.CMMISDK_Data apiDataCut = new API.CMMISDK_Data();
+                    errorCode = API.CMMISDK_API.CMMISDK_GetDataForUvAdjust((int)instrumentNumber, (int)datatype, num, ref apiDataFull, ref apiDataCut);
 
                     if (ErrorDefine.IsNormalCode(errorCode))
                     {
                         // Both lists are created from the struct's arrays, so their lengths are
                         // whatever the native struct holds.
-                        dataFull = a.data.ToList<double>();
-                        dataCut = b.data.ToList<double>();
+                        dataFull = apiDataFull.data.ToList<double>();
+                        dataCut = apiDataCut.data.ToList<double>();
                     }
                 }
                 return ReturnMessageFromErrorCode(errorCode, instrumentNumber);
@@ -464,7 +464,7 @@ namespace Dradevio
                     // before anything is sent to the instrument. coefficient and correction are
                     // built with length argument 39 and param with 7. These are the same lengths
                     // SetDataForUvAdjust uses for its full and cut data.
-                    API.CMMISDK_UvAdjustCoef a = new API.CMMISDK_UvAdjustCoef()
+                    API.CMMISDK_UvAdjustCoef apiData = new API.CMMISDK_UvAdjustCoef()
                     {
                         coefficient = ArrayFromList<double>(coef.coefficient, 39),
                         correction = ArrayFromList<double>(coef.correction, 39),
@@ -482,7 +482,7 @@ namespace Dradevio
                     // of them would still compile and would send the wrong values, so their order
                     // must follow the native call's parameter order.
                     errorCode = API.CMMISDK_API.CMMISDK_SetCoefForUvAdjust(
-                        (int)instrumentNumber, (int)area,(int) uvtype, (int)cond,ref a);
+                        (int)instrumentNumber, (int)area,(int) uvtype, (int)cond,ref apiData);
 
                 }
                 return ReturnMessageFromErrorCode(errorCode, instrumentNumber);
@@ -525,28 +525,28 @@ namespace Dradevio
                 }
                 else
                 {
-                    // o is cast into cond only when the call reports a normal code. On any other
+                    // condValue is cast into cond only when the call reports a normal code. On any other
                     // code cond keeps UVADJ_NONE from the top of the method, and the -1 is never
                     // exposed.
-                    int o = -1;
-                    API.CMMISDK_UvAdjustCoef a = new API.CMMISDK_UvAdjustCoef();
+                    int condValue = -1;
+                    API.CMMISDK_UvAdjustCoef apiData = new API.CMMISDK_UvAdjustCoef();
                     errorCode = API.CMMISDK_API.CMMISDK_GetCoefForUvAdjust(
-                        (int)instrumentNumber, (int)area, (int)uvtype,ref o, ref a);
+                        (int)instrumentNumber, (int)area, (int)uvtype,ref condValue, ref apiData);
                     if (ErrorDefine.IsNormalCode(errorCode))
                     {
                         // The cast does not validate the value. An int with no matching
                         // CondUvAdjust member still becomes a CondUvAdjust holding that number.
-                        cond = (CondUvAdjust)o;
-                        coef.coefficient = a.coefficient.ToList<double>();
-                        coef.correction = a.correction.ToList<double>();
-                        coef.param = a.param.ToList<double>();
+                        cond = (CondUvAdjust)condValue;
+                        coef.coefficient = apiData.coefficient.ToList<double>();
+                        coef.correction = apiData.correction.ToList<double>();
+                        coef.param = apiData.param.ToList<double>();
                         // The six ints are read back in the order the setter writes them: year,
                         // month, day, hour, minute, second. If they do not form a valid DateTime,
                         // for example when all six are zero, this constructor throws. cond and the
                         // three lists above were already assigned by then, so the caller gets the
                         // exception message with those fields updated and coef.date still holding
                         // its old value.
-                        coef.date = new DateTime(a.date[0], a.date[1], a.date[2],a.date[3], a.date[4], a.date[5]);
+                        coef.date = new DateTime(apiData.date[0], apiData.date[1], apiData.date[2],apiData.date[3], apiData.date[4], apiData.date[5]);
                     }
                 }
                 return ReturnMessageFromErrorCode(errorCode, instrumentNumber);
@@ -1307,7 +1307,7 @@ namespace Dradevio
                     // A null smc throws here, before anything is sent. enable goes over as the int
                     // value of its OnOff member; threshold and times go over unchanged and are not
                     // range-checked here.
-                    API.CMMISDK_CondSMC a = new API.CMMISDK_CondSMC()
+                    API.CMMISDK_CondSMC apiData = new API.CMMISDK_CondSMC()
                     {
                         enable = (int)smc.enable,
                         threshold = smc.threshold,
@@ -1315,7 +1315,7 @@ namespace Dradevio
                     };
 
 
-                    errorCode = API.CMMISDK_API.CMMISDK_SetCondSMC((int)instrumentNumber, ref a);
+                    errorCode = API.CMMISDK_API.CMMISDK_SetCondSMC((int)instrumentNumber, ref apiData);
                 }
                 return ReturnMessageFromErrorCode(errorCode, instrumentNumber);
             }
@@ -1346,9 +1346,9 @@ namespace Dradevio
                 }
                 else
                 {
-                    API.CMMISDK_CondSMC a = new API.CMMISDK_CondSMC();
+                    API.CMMISDK_CondSMC apiData = new API.CMMISDK_CondSMC();
                     errorCode = API.CMMISDK_API.CMMISDK_GetCondSMC(
-                        (int)instrumentNumber, ref a);
+                        (int)instrumentNumber, ref apiData);
                     if (ErrorDefine.IsNormalCode(errorCode))
                     {
                         // A new object is created instead of filling one passed in, so the caller
@@ -1356,9 +1356,9 @@ namespace Dradevio
                         // check.
                         smc = new MeasCondSMC()
                         {
-                            enable = (OnOff)a.enable,
-                            threshold = a.threshold,
-                            times = a.times
+                            enable = (OnOff)apiData.enable,
+                            threshold = apiData.threshold,
+                            times = apiData.times
                         };
                     }
 
@@ -1494,22 +1494,22 @@ namespace Dradevio
                 }
                 else
                 {
-                    int tempInt1 = 0;
-                    int tempInt2 = 0;
+                    int observerValue = 0;
+                    int illuminantValue = 0;
 
-                    // tempInt1 receives the observer and tempInt2 the illuminant. Both are plain
+                    // observerValue receives the observer and illuminantValue the illuminant. Both are plain
                     // ints, so swapping them would still compile and would mix up the two results.
                     errorCode = API.CMMISDK_API.CMMISDK_GetObserverAndIlluminant(
                         (int)instrumentNumber,
                         num,
-                        ref tempInt1,
-                        ref tempInt2);
+                        ref observerValue,
+                        ref illuminantValue);
 
                     if (ErrorDefine.IsNormalCode(errorCode))
                     {
                         // Both values are cast without a range check, and only on a normal code.
-                        obs = (Observer)tempInt1;
-                        ill = (Illuminant)tempInt2;
+                        obs = (Observer)observerValue;
+                        ill = (Illuminant)illuminantValue;
                     }
 
                 }
