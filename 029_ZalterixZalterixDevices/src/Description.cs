@@ -85,7 +85,7 @@ namespace Zalterix.ZalterixDevices
 
 				// Convert from DateTime to timedate message
 				DateTime new_date = value;
-				int year1;
+				int year;
 
 				// kaputte Zeit umgehen
 				if( (new_date.Year < 2000) || (new_date.Year > 2099) )
@@ -96,10 +96,10 @@ namespace Zalterix.ZalterixDevices
 				}
 				else
 				{
-					year1 = new_date.Year;
-					year1 -= 2000; // do not show thousand  
-					// Example: 2024 gives year1 = 24, packed as (2 << 4) + 4 = 0x24.
-					Date_Year = (byte)(((year1 / 10) << 4) + year1 % 10);
+					year = new_date.Year;
+					year -= 2000; // do not show thousand  
+					// Example: 2024 gives year = 24, packed as (2 << 4) + 4 = 0x24.
+					Date_Year = (byte)(((year / 10) << 4) + year % 10);
 				}
 
 				Date_Month = (byte)((new_date.Month / 10 << 4) + new_date.Month % 10);

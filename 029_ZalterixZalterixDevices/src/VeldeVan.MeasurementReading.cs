@@ -678,19 +678,18 @@ namespace Zalterix.ZalterixDevices
             if (dateTimeBuffer.Length < 8)
                 return DateTime.Now;
 
-            int val0 = DateTimeValue(dateTimeBuffer[0]); //"seconds"
-            int val1 = DateTimeValue(dateTimeBuffer[1]); // "minutes"
-            int val2 = DateTimeValue(dateTimeBuffer[2]); //"hours"
+            int second = DateTimeValue(dateTimeBuffer[0]); //"seconds"
+            int minute = DateTimeValue(dateTimeBuffer[1]); // "minutes"
+            int hour = DateTimeValue(dateTimeBuffer[2]); //"hours"
             int val3 = DateTimeValue(dateTimeBuffer[3]);
-            int val4 = DateTimeValue(dateTimeBuffer[4]); //"days"
-            int val5 = DateTimeValue(dateTimeBuffer[5]); // "months"
-            int val6 = DateTimeValue(dateTimeBuffer[6]); // "year"
+            int day = DateTimeValue(dateTimeBuffer[4]); //"days"
+            int month = DateTimeValue(dateTimeBuffer[5]); // "months"
+            int year = DateTimeValue(dateTimeBuffer[6]); // "year"
             int val7 = DateTimeValue(dateTimeBuffer[7]);
             
             // The year byte is counted from 2000, so 0x24 becomes 2024. The DateTime constructor
             // throws on an impossible date such as month 0.
-            DateTime t = new DateTime(2000+val6, val5, val4, val2, val1, val0);
-            return t;
+            return new DateTime(2000+year, month, day, hour, minute, second);
         }
 
         /// <summary>

@@ -897,7 +897,7 @@ namespace Zalterix.ZalterixDevices
                     return "Error: 0x00005090" + Environment.NewLine + "Description: Colorbook index too high.";
                 }
                 ColorLibrary colorBook = new ColorLibrary();
-                String err2 = "";
+                String readError = "";
                 MeasurementModeType measurementMode = MeasurementModeType.CIELab;
 
                 if (parameterString.Length == 3)
@@ -913,10 +913,10 @@ namespace Zalterix.ZalterixDevices
                 }
 
 
-                err2 = readColorBookFromDevice(index, ref colorBook, false);
-                if (err2.ToUpperInvariant().Contains("ERROR"))
+                readError = readColorBookFromDevice(index, ref colorBook, false);
+                if (readError.ToUpperInvariant().Contains("ERROR"))
                 {
-                    return err2;
+                    return readError;
                 }
 
                 if (entryIndex >= colorBook.Measurements.Count)
