@@ -993,7 +993,7 @@ namespace Zalterix.ES5000
 
                 // this is where we can get the number of missed targets and
                 // the actual measurement length
-                // preliminary work on bugid #5317 shows that you can do this:
+                // preliminary work shows that you can do this:
                 // msg.getMissedTgts from start to end of measurement;
                 // however, it won't be useful until the firmware spits out timestamps more
                 // accurately.
