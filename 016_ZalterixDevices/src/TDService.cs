@@ -210,7 +210,7 @@ namespace Zalterix.Devices
             {
                 // Polls every 100 ms. Because state changes arrive from the message thread,
                 // progress is seen only through the locked connectState property.
-                System.Threading.Thread.Sleep(0x64);
+                System.Threading.Thread.Sleep(100);
 
                 switch (connectState)
                 {
