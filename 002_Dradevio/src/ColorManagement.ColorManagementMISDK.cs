@@ -171,7 +171,7 @@ namespace Dradevio
                 || ex is ArgumentOutOfRangeException
                 || ex is KeyNotFoundException)
             {
-                errorCode = 25;
+                errorCode = ErrorDefine.CMMISDK_PARAM;
             }
             else
             {

@@ -207,7 +207,7 @@ namespace Dradevio
                 {
                     // Error 30 is used throughout this file for a model that cannot perform the
                     // operation.
-                    return ReturnMessageFromErrorCode(30, instrumentNumber);
+                    return ReturnMessageFromErrorCode(ErrorDefine.CMMISDK_NONSUPPORT_COMMAND, instrumentNumber);
                 }
                 
                 var dataForm = ToCalDataType25cG(area);
@@ -215,7 +215,7 @@ namespace Dradevio
                 {
                     // Error 25 is used throughout this file for an argument the call cannot
                     // accept.
-                    return ReturnMessageFromErrorCode(25, instrumentNumber);
+                    return ReturnMessageFromErrorCode(ErrorDefine.CMMISDK_PARAM, instrumentNumber);
                 }
 
                 // The integer plate ID is turned into its decimal text so this overload can reuse
@@ -260,18 +260,18 @@ namespace Dradevio
                 var model = this.InstrumentModelFromInstrumentNumber(instrumentNumber.Value);
                 if (model.HasValue == false)
                 {
-                    return ReturnMessageFromErrorCode(30, instrumentNumber);
+                    return ReturnMessageFromErrorCode(ErrorDefine.CMMISDK_NONSUPPORT_COMMAND, instrumentNumber);
                 }
                 else if (model.Value == InstrumentModel.CM_M6 || model.Value == InstrumentModel.CM_23d)
                 {
-                    return ReturnMessageFromErrorCode(30, instrumentNumber);
+                    return ReturnMessageFromErrorCode(ErrorDefine.CMMISDK_NONSUPPORT_COMMAND, instrumentNumber);
                 }
 
                 // The list must hold exactly the number of values the model expects; a null or
                 // shorter or longer list is rejected before anything is sent.
                 if (calData.Data == null || calData.Data.Count != CalibrationDataCount(model.Value))
                 {
-                    return ReturnMessageFromErrorCode(25, instrumentNumber);
+                    return ReturnMessageFromErrorCode(ErrorDefine.CMMISDK_PARAM, instrumentNumber);
                 }
 
                 int errorCode;
@@ -327,13 +327,13 @@ namespace Dradevio
                 var model = this.InstrumentModelFromInstrumentNumber(instrumentNumber.Value);
                 if (model.HasValue == false || model.Value != InstrumentModel.CM_25cG)
                 {
-                    return ReturnMessageFromErrorCode(30, instrumentNumber);
+                    return ReturnMessageFromErrorCode(ErrorDefine.CMMISDK_NONSUPPORT_COMMAND, instrumentNumber);
                 }
                  
                 var dataForm = ToCalDataType25cG(area);
                 if (dataForm.HasValue == false)
                 {
-                    return ReturnMessageFromErrorCode(25, instrumentNumber);
+                    return ReturnMessageFromErrorCode(ErrorDefine.CMMISDK_PARAM, instrumentNumber);
                 }
 
                 var calData2 = new UserCalData2();

@@ -22,7 +22,7 @@ namespace Dradevio
             try
             {
                 //---------------------------------------------
-                int apiRet = 25;
+                int apiRet = ErrorDefine.CMMISDK_PARAM;
                 //---------------------------------------------
                 int? instNo = InstrumentNumberFromComPort(comPort);
                 // A null instrument number means the COM port maps to no known instrument. The
@@ -57,7 +57,7 @@ namespace Dradevio
             try
             {
                 //---------------------------------------------
-                int apiRet = 25;
+                int apiRet = ErrorDefine.CMMISDK_PARAM;
                 //---------------------------------------------
                 int? instNo = InstrumentNumberFromComPort(comPort);
                 if (instNo == null)
@@ -101,7 +101,7 @@ namespace Dradevio
             try
             {
                 //---------------------------------------------
-                int apiRet = 25;
+                int apiRet = ErrorDefine.CMMISDK_PARAM;
                 //---------------------------------------------
                 int? instNo = InstrumentNumberFromComPort(comPort);
                 if (instNo == null)
@@ -127,7 +127,7 @@ namespace Dradevio
                             // did not return has no key at all, not a zero value.
                             info[(MetricsId)item] = value;
                         }
-                        else if (apiRet != 25)
+                        else if (apiRet != ErrorDefine.CMMISDK_PARAM)
                         {
                             break;
                         }
@@ -135,7 +135,7 @@ namespace Dradevio
                     // When the loop runs to the end, the result passed on is 0, so skipped metrics
                     // do not turn into an error. If the loop stopped on an abnormal code, that code
                     // is reported. The caller sees only the metrics that went into the dictionary.
-                    if (apiRet == 25 || ErrorDefine.IsNormalCode(apiRet))
+                    if (apiRet == ErrorDefine.CMMISDK_PARAM || ErrorDefine.IsNormalCode(apiRet))
                     {
                         apiRet = 0;
                     }
@@ -155,7 +155,7 @@ namespace Dradevio
             try
             {
                 //---------------------------------------------
-                int apiRet = 25;
+                int apiRet = ErrorDefine.CMMISDK_PARAM;
                 //---------------------------------------------
                 int? instNo = InstrumentNumberFromComPort(comPort);
                 if (instNo == null)
@@ -183,7 +183,7 @@ namespace Dradevio
             try
             {
                 //---------------------------------------------
-                int apiRet = 25;
+                int apiRet = ErrorDefine.CMMISDK_PARAM;
                 //---------------------------------------------
                 int? instNo = InstrumentNumberFromComPort(comPort);
                 if (instNo == null)
@@ -210,7 +210,7 @@ namespace Dradevio
             try
             {
                 //---------------------------------------------
-                int apiRet = 25;
+                int apiRet = ErrorDefine.CMMISDK_PARAM;
                 //---------------------------------------------
                 int? instNo = InstrumentNumberFromComPort(comPort);
                 if (instNo == null)
@@ -255,7 +255,7 @@ namespace Dradevio
             try
             {
                 //---------------------------------------------
-                int apiRet = 25;
+                int apiRet = ErrorDefine.CMMISDK_PARAM;
                 //---------------------------------------------
                 int? instNo = InstrumentNumberFromComPort(comPort);
                 if (instNo == null)
@@ -299,7 +299,7 @@ namespace Dradevio
             try
             {
                 //---------------------------------------------
-                int apiRet = 25;
+                int apiRet = ErrorDefine.CMMISDK_PARAM;
                 //---------------------------------------------
                 int? instNo = InstrumentNumberFromComPort(comPort);
                 if (instNo == null)
@@ -326,7 +326,7 @@ namespace Dradevio
                             // hide earlier successes.
                             apiRet = tmpRet;
                         }
-                        else if (tmpRet == 25
+                        else if (tmpRet == ErrorDefine.CMMISDK_PARAM
                             || tmpRet == 190)
                         {
                             continue;
@@ -355,7 +355,7 @@ namespace Dradevio
             try
             {
                 //---------------------------------------------
-                int apiRet = 25;
+                int apiRet = ErrorDefine.CMMISDK_PARAM;
                 //---------------------------------------------
                 int? instNo = InstrumentNumberFromComPort(comPort);
                 if (instNo == null)
@@ -387,7 +387,7 @@ namespace Dradevio
             try
             {
                 //---------------------------------------------
-                int apiRet = 25;
+                int apiRet = ErrorDefine.CMMISDK_PARAM;
                 //---------------------------------------------
                 int? instNo = InstrumentNumberFromComPort(comPort);
                 if (instNo == null)
@@ -420,7 +420,7 @@ namespace Dradevio
             try
             {
                 //---------------------------------------------
-                int apiRet = 25;
+                int apiRet = ErrorDefine.CMMISDK_PARAM;
                 //---------------------------------------------
                 int? instNo = InstrumentNumberFromComPort(comPort);
                 if (instNo == null)
@@ -450,7 +450,7 @@ namespace Dradevio
             try
             {
                 //---------------------------------------------
-                int apiRet = 25;
+                int apiRet = ErrorDefine.CMMISDK_PARAM;
                 //---------------------------------------------
                 int? instNo = InstrumentNumberFromComPort(comPort);
                 if (instNo == null)
@@ -499,7 +499,7 @@ namespace Dradevio
             try
             {
                 //---------------------------------------------
-                int apiRet = 25;
+                int apiRet = ErrorDefine.CMMISDK_PARAM;
                 //---------------------------------------------
                 int? instNo = InstrumentNumberFromComPort(comPort);
                 if (instNo == null)
@@ -557,7 +557,7 @@ namespace Dradevio
             try
             {
                 //---------------------------------------------
-                int apiRet = 25;
+                int apiRet = ErrorDefine.CMMISDK_PARAM;
                 //---------------------------------------------
                 int? instNo = InstrumentNumberFromComPort(comPort);
                 if (instNo == null)

@@ -42,7 +42,7 @@ namespace Dradevio
                     var type = CreateToleranceType(instrumentModel.Value, dataForm);
                     if (type == null)
                     {
-                        errorCode = 25;
+                        errorCode = ErrorDefine.CMMISDK_PARAM;
                     }
                     else
                     {
@@ -110,11 +110,11 @@ namespace Dradevio
                 {
                     // Code 30 means no known model for this instrument. Here any known model is
                     // accepted.
-                    errorCode = 30;
+                    errorCode = ErrorDefine.CMMISDK_NONSUPPORT_COMMAND;
                 }
                 else if (numGroup == null || numGroup.Any() == false)
                 {
-                    errorCode = 25;
+                    errorCode = ErrorDefine.CMMISDK_PARAM;
                 }
                 else
                 {
@@ -167,7 +167,7 @@ namespace Dradevio
                     if (instrumentModel == null 
                         || instrumentModel != InstrumentModel.CM_M6)
                     {
-                        errorCode = 30;
+                        errorCode = ErrorDefine.CMMISDK_NONSUPPORT_COMMAND;
                     }
                     else
                     {
@@ -346,11 +346,11 @@ namespace Dradevio
                         || (instrumentModel != InstrumentModel.CM_25cG
                         && instrumentModel != InstrumentModel.CM_M6))
                     {
-                        errorCode = 30;
+                        errorCode = ErrorDefine.CMMISDK_NONSUPPORT_COMMAND;
                     }
                     else if (sample.ColorData == null)
                     {
-                        errorCode = 25;
+                        errorCode = ErrorDefine.CMMISDK_PARAM;
                     }
                     else
                     {
@@ -428,7 +428,7 @@ namespace Dradevio
                                     // m-led
                                     if (sample.DataForm == null)
                                     {
-                                        errorCode = 25;
+                                        errorCode = ErrorDefine.CMMISDK_PARAM;
                                         goto RET;
                                     }
 
@@ -438,7 +438,7 @@ namespace Dradevio
                                     var type = ToApiDataTypeM6(sample.DataForm.DataType, sample.DataForm.IrradiationDirection);
                                     if (type == null)
                                     {
-                                        errorCode = 25;
+                                        errorCode = ErrorDefine.CMMISDK_PARAM;
                                         goto RET;
                                     }
 
@@ -520,7 +520,7 @@ namespace Dradevio
                     // tables below.
                     if (instrumentModel == null)
                     {
-                        errorCode = 30;
+                        errorCode = ErrorDefine.CMMISDK_NONSUPPORT_COMMAND;
                     }
                     else
                     {
@@ -838,11 +838,11 @@ namespace Dradevio
                     if (instrumentModel == null 
                         || instrumentModel != InstrumentModel.CM_M6)
                     {
-                        errorCode = 30;
+                        errorCode = ErrorDefine.CMMISDK_NONSUPPORT_COMMAND;
                     }
                     else if (sample.ColorData == null)
                     {
-                        errorCode = 25;
+                        errorCode = ErrorDefine.CMMISDK_PARAM;
                     }
                     else
                     {
@@ -864,7 +864,7 @@ namespace Dradevio
                                 var types = ToApiDataTypesM6(dir);
                                 if (types == null)
                                 {
-                                    errorCode = 25;
+                                    errorCode = ErrorDefine.CMMISDK_PARAM;
                                     goto RET;
                                 }
 
@@ -960,11 +960,11 @@ namespace Dradevio
                         && instrumentModel != InstrumentModel.CM_36d
                         && instrumentModel != InstrumentModel.CM_3630A))
                     {
-                        errorCode = 30;
+                        errorCode = ErrorDefine.CMMISDK_NONSUPPORT_COMMAND;
                     }
                     else if (numGroup == null || numGroup.Any() == false)
                     {
-                        errorCode = 25;
+                        errorCode = ErrorDefine.CMMISDK_PARAM;
                     }
                     else
                     { 
@@ -1011,7 +1011,7 @@ namespace Dradevio
                         && instrumentModel != InstrumentModel.CM_36d
                         && instrumentModel != InstrumentModel.CM_3630A))
                     {
-                        errorCode = 30;
+                        errorCode = ErrorDefine.CMMISDK_NONSUPPORT_COMMAND;
                     }
                     else
                     {

@@ -374,7 +374,7 @@ namespace Dradevio
                 // ReturnMessageFromException.
                 if (info.name.Length > 32)
                 {
-                    return ReturnMessageFromErrorCode(25, instrumentNumber);
+                    return ReturnMessageFromErrorCode(ErrorDefine.CMMISDK_PARAM, instrumentNumber);
                 }
                 // The enum is stored as an int in the native struct. GetJobInfo casts it back.
                 var cmmisdkInfo = new CMMISDK_JobInfo()

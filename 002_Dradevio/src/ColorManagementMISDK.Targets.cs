@@ -33,7 +33,7 @@ namespace Dradevio {
                     // An instrument whose model cannot be found is refused with code 30 before any
                     // target is loaded.
                     if (instrumentModel == null) {
-                        errorCode = 30;
+                        errorCode = ErrorDefine.CMMISDK_NONSUPPORT_COMMAND;
                         goto outError;
                     }
 
@@ -245,14 +245,14 @@ namespace Dradevio {
                 // unknown one, gets code 30.
                 if (instrumentModel == null ||
                     instrumentModel != InstrumentModel.CM_M6) {
-                    errorCode = 30;
+                    errorCode = ErrorDefine.CMMISDK_NONSUPPORT_COMMAND;
                     goto outError;
                 }
 
                 // ColorData must be supplied by the caller because its colour mode chooses the
                 // conversion below and it receives the date.
                 if (target.ColorData == null) {
-                    errorCode = 25;
+                    errorCode = ErrorDefine.CMMISDK_PARAM;
                     goto outError;
                 }
 
@@ -295,7 +295,7 @@ namespace Dradevio {
                 // A null result means the irradiation direction has no CM_M6 data types, reported
                 // as code 25.
                 if (apiDataTypes == null) {
-                    errorCode = 25;
+                    errorCode = ErrorDefine.CMMISDK_PARAM;
                     goto outError;
                 }
 
@@ -472,7 +472,7 @@ namespace Dradevio {
                 // At least one tolerance entry is required; an empty or null dictionary is
                 // rejected before anything is sent to the instrument.
                 if (tolerance.Tolerance == null || !tolerance.Tolerance.Any()) {
-                    errorCode = 25;
+                    errorCode = ErrorDefine.CMMISDK_PARAM;
                     goto outError;
                 }
 
@@ -482,7 +482,7 @@ namespace Dradevio {
                     toleType = CreateToleranceType((InstrumentModel)instrumentModel,
                                                                   dataForm);
                 if (toleType == null) {
-                    errorCode = 25;
+                    errorCode = ErrorDefine.CMMISDK_PARAM;
                     goto outError;
                 }
 
@@ -503,7 +503,7 @@ namespace Dradevio {
                             pair.Value.upper_enable != 0 &&
                             pair.Value.lower_value == pair.Value.upper_value)).Any()) {
 
-                    errorCode = 25;
+                    errorCode = ErrorDefine.CMMISDK_PARAM;
                     goto outError;
                 }
                 errorCode = Dradevio.CMMISDK.API.CMMISDK_API.CMMISDK_LoadTargetInfo(
@@ -572,7 +572,7 @@ namespace Dradevio {
                 }
 
                 if (tolerance.Tolerance == null || !tolerance.Tolerance.Any()) {
-                    errorCode = 25;
+                    errorCode = ErrorDefine.CMMISDK_PARAM;
                     goto outError;
                 }
 
@@ -581,7 +581,7 @@ namespace Dradevio {
                 Dradevio.CMMISDK.API._CMMISDK_ToleranceType? toleType
                     = CreateToleranceType((InstrumentModel)instrumentModel, dataForm);
                 if (toleType == null) {
-                    errorCode = 25;
+                    errorCode = ErrorDefine.CMMISDK_PARAM;
                     goto outError;
                 }
 
@@ -643,7 +643,7 @@ namespace Dradevio {
                 // The instrument's selected list has exactly 14 slots, so any other length is
                 // rejected with code 25 before the instrument is contacted.
                 if (tolerance.Count != 14) {
-                    errorCode = 25;
+                    errorCode = ErrorDefine.CMMISDK_PARAM;
                     goto outError;
                 }
 
@@ -756,7 +756,7 @@ namespace Dradevio {
                 Dradevio.CMMISDK.API._CMMISDK_ToleranceType? toleType
                     = CreateToleranceType((InstrumentModel)instrumentModel, dataForm);
                 if (toleType == null) {
-                    errorCode = 25;
+                    errorCode = ErrorDefine.CMMISDK_PARAM;
                     goto outError;
                 }
 

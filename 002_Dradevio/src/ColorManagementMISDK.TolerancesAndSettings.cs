@@ -37,7 +37,7 @@ namespace Dradevio
                 {
                     // Error 30 is returned for an unknown model and for models this call does not
                     // serve, before any argument is checked.
-                    error_code = 30;
+                    error_code = ErrorDefine.CMMISDK_NONSUPPORT_COMMAND;
                     goto OUTPUT;
                 }
 
@@ -45,7 +45,7 @@ namespace Dradevio
                 // list; the remaining slots keep what the instrument already held.
                 if (name == null || !name.Any() || name.Count > 10)
                 {
-                    error_code = 25;
+                    error_code = ErrorDefine.CMMISDK_PARAM;
                     goto OUTPUT;
                 }
 
@@ -53,7 +53,7 @@ namespace Dradevio
                 // fifty slots.
                 if (groupList < 0 || groupList >= 5)
                 {
-                    error_code = 25;
+                    error_code = ErrorDefine.CMMISDK_PARAM;
                     goto OUTPUT;
                 }
 
@@ -129,13 +129,13 @@ namespace Dradevio
                     model.Value == InstrumentModel.CM_36d ||
                     model.Value == InstrumentModel.CM_3630A)
                 {
-                    error_code = 30;
+                    error_code = ErrorDefine.CMMISDK_NONSUPPORT_COMMAND;
                     goto OUTPUT;
                 }
 
                 if (groupList < 0 || groupList >= 5)
                 {
-                    error_code = 25;
+                    error_code = ErrorDefine.CMMISDK_PARAM;
                     goto OUTPUT;
                 }
 
@@ -197,7 +197,7 @@ namespace Dradevio
 
                 // Preset so that every early exit below, other than the port lookup, reports error
                 // 25.
-                error_code = 25;
+                error_code = ErrorDefine.CMMISDK_PARAM;
                 if (tolerance.Tolerance == null || !tolerance.Tolerance.Any())
                 {
                     goto OUTPUT;
@@ -231,7 +231,7 @@ namespace Dradevio
                         pair.Value.lower_enable != 0 && pair.Value.upper_enable != 0 && pair.Value.lower_value == pair.Value.upper_value
                      select pair).Any())
                 {
-                    error_code = 25;
+                    error_code = ErrorDefine.CMMISDK_PARAM;
                     goto OUTPUT;
                 }
 
@@ -307,7 +307,7 @@ namespace Dradevio
 
                 if (tolerance.Tolerance == null || !tolerance.Tolerance.Any())
                 {
-                    error_code = 25;
+                    error_code = ErrorDefine.CMMISDK_PARAM;
                     goto OUTPUT;
                 }
 
@@ -315,7 +315,7 @@ namespace Dradevio
                 var toleranceType = CreateToleranceType(model.Value, dataForm);
                 if (!toleranceType.HasValue)
                 {
-                    error_code = 25;
+                    error_code = ErrorDefine.CMMISDK_PARAM;
                     goto OUTPUT;
                 }
 
@@ -384,7 +384,7 @@ namespace Dradevio
                 // 14 are refused.
                 if (tolerance.Count < 14)
                 {
-                    error_code = 25;
+                    error_code = ErrorDefine.CMMISDK_PARAM;
                     goto OUTPUT;
                 }
 
@@ -503,7 +503,7 @@ namespace Dradevio
                 var toleranceType = CreateToleranceType(model.Value, dataForm);
                 if (!toleranceType.HasValue)
                 {
-                    error_code = 25;
+                    error_code = ErrorDefine.CMMISDK_PARAM;
                     goto OUTPUT;
                 }
 
@@ -577,7 +577,7 @@ namespace Dradevio
                 var toleranceType = CreateToleranceType(model.Value, dataForm);
                 if (!toleranceType.HasValue)
                 {
-                    error_code = 25;
+                    error_code = ErrorDefine.CMMISDK_PARAM;
                     goto OUTPUT;
                 }
 

@@ -38,7 +38,7 @@ namespace Dradevio
                     if (instrumentModel == null)
                     {
                         // Returned when the instrument number resolves but its model is unknown.
-                        errorCode = 30;
+                        errorCode = ErrorDefine.CMMISDK_NONSUPPORT_COMMAND;
                     }
                     else
                     {
@@ -315,7 +315,7 @@ namespace Dradevio
                     var instrumentModel = InstrumentModelFromInstrumentNumber(instrumentNumber.Value);
                     if (instrumentModel == null)
                     {
-                        errorCode = 30;
+                        errorCode = ErrorDefine.CMMISDK_NONSUPPORT_COMMAND;
                     }
                     else
                     {
@@ -420,7 +420,7 @@ namespace Dradevio
                     var instrumentModel = InstrumentModelFromInstrumentNumber(instrumentNumber.Value);
                     if (instrumentModel == null)
                     {
-                        errorCode = 30;
+                        errorCode = ErrorDefine.CMMISDK_NONSUPPORT_COMMAND;
                     }
                     else if((int)measurementData.color < 0 || (int)measurementData.color > 4)
                     {
@@ -777,7 +777,7 @@ namespace Dradevio
                     if (instrumentModel == null
                         || (instrumentModel != InstrumentModel.CM_3610d && instrumentModel != InstrumentModel.CM_M6))
                     {
-                        errorCode = 30;
+                        errorCode = ErrorDefine.CMMISDK_NONSUPPORT_COMMAND;
                     }
                     else
                     {
@@ -836,7 +836,7 @@ namespace Dradevio
 
                     if (instrumentModel == null)
                     {
-                        errorCode = 30;
+                        errorCode = ErrorDefine.CMMISDK_NONSUPPORT_COMMAND;
                     }
                     else if (calData.Data == null || calData.Data.Count != CalibrationDataCount(instrumentModel.Value))
                     {
@@ -890,7 +890,7 @@ namespace Dradevio
                     if (instrumentModel == null
                         || (instrumentModel != InstrumentModel.CM_3610d && instrumentModel != InstrumentModel.CM_M6))
                     {
-                        errorCode = 30;
+                        errorCode = ErrorDefine.CMMISDK_NONSUPPORT_COMMAND;
                     }
                     else
                     {

@@ -28,7 +28,7 @@ namespace Dradevio
                     && instrumentModel != InstrumentModel.FD_9)
                 )
                 {
-                    res = 30;
+                    res = ErrorDefine.CMMISDK_NONSUPPORT_COMMAND;
                     goto Exit;
                 }
 
@@ -73,7 +73,7 @@ namespace Dradevio
                         targetProperty.meas_ldirection |= 1;
                         if (dataList.Count != 6)
                         {
-                            res = 25;
+                            res = ErrorDefine.CMMISDK_PARAM;
                             goto Exit;
                         }
                     }
@@ -82,7 +82,7 @@ namespace Dradevio
                         targetProperty.meas_ldirection |= 2;
                         if (dataList.Count != 6)
                         {
-                            res = 25;
+                            res = ErrorDefine.CMMISDK_PARAM;
                             goto Exit;
                         }
                     }
@@ -91,7 +91,7 @@ namespace Dradevio
                         targetProperty.meas_ldirection |= 4;
                         if (dataList.Count != 6)
                         {
-                            res = 25;
+                            res = ErrorDefine.CMMISDK_PARAM;
                             goto Exit;
                         }
                     }
@@ -100,7 +100,7 @@ namespace Dradevio
                     // rejected with 25.
                     if (targetProperty.meas_ldirection == 2)
                     {
-                        res = 25; // 右75のみはCMと共通かつ必ず左75が計測されるのでエラー
+                        res = ErrorDefine.CMMISDK_PARAM; // 右75のみはCMと共通かつ必ず左75が計測されるのでエラー
                         goto Exit;
                     }
                 }
@@ -183,7 +183,7 @@ namespace Dradevio
                         var dataTypes = ToApiDataTypesM6(pair.Key);
                         if (dataTypes == null)
                         {
-                            res = 25;
+                            res = ErrorDefine.CMMISDK_PARAM;
                             break;
                         }
 
@@ -195,7 +195,7 @@ namespace Dradevio
                             var list = pair.Value.ElementAtOrDefault(item.index);
                             if (list == null)
                             {
-                                res = 25;
+                                res = ErrorDefine.CMMISDK_PARAM;
                                 break;
                             }
 
@@ -313,7 +313,7 @@ namespace Dradevio
                     var colorSpace = ToApiColorSpace(target.data_attr);
                     if (colorSpace == null)
                     {
-                        res = 25;
+                        res = ErrorDefine.CMMISDK_PARAM;
                         goto Exit;
                     }
 
@@ -564,7 +564,7 @@ namespace Dradevio
             if (colorValue.ColorModeId == ColorSpace.COLOR_MUNSELL_C)
             {
                 // マンセルは未対応です
-                return ReturnMessageFromErrorCode(25, null);
+                return ReturnMessageFromErrorCode(ErrorDefine.CMMISDK_PARAM, null);
             }
             var retMessage = SpecDataToColorData(out var tmp, colorValue.ColorModeId, specData, comPort);
             if (ErrorDefine.IsNormalCode(retMessage.errorCode))
@@ -595,13 +595,13 @@ namespace Dradevio
                     && instrumentModel != InstrumentModel.FD_9)
                 )
                 {
-                    res = 30;
+                    res = ErrorDefine.CMMISDK_NONSUPPORT_COMMAND;
                     goto Exit;
                 }
 
                 if (target.ColorData == null)
                 {
-                    res = 25;
+                    res = ErrorDefine.CMMISDK_PARAM;
                     goto Exit;
                 }
 
@@ -680,7 +680,7 @@ namespace Dradevio
                     // type and direction are read.
                     if (target.DataForm == null)
                     {
-                        res = 25;
+                        res = ErrorDefine.CMMISDK_PARAM;
                         goto Exit;
                     }
 
@@ -688,7 +688,7 @@ namespace Dradevio
                     var dataType = ToApiDataTypeM6(target.DataForm.DataType, target.DataForm.IrradiationDirection);
                     if (dataType == null)
                     {
-                        res = 25;
+                        res = ErrorDefine.CMMISDK_PARAM;
                         goto Exit;
                     }
 
