@@ -39,7 +39,7 @@ namespace Dradevio
                     apiRet = ApiMethod.CMMISDK_CheckLampIntensity(instNo.Value, ref ratio1, ref ratio2, ref ratio3);
                 }
                 //---------------------------------------------
-                ReturnMessage retMessage = ColorManagementMISDK.ReturnMessageFromErrorCode((int)apiRet, instNo);
+                ReturnMessage retMessage = ColorManagementMISDK.ReturnMessageFromErrorCode(apiRet, instNo);
                 // The message also carries the instrument number, which is null when the port
                 // lookup failed.
                 return retMessage;
@@ -85,7 +85,7 @@ namespace Dradevio
                     }
                 }
                 //---------------------------------------------
-                ReturnMessage retMessage = ColorManagementMISDK.ReturnMessageFromErrorCode((int)apiRet, instNo);
+                ReturnMessage retMessage = ColorManagementMISDK.ReturnMessageFromErrorCode(apiRet, instNo);
                 return retMessage;
             }
             catch (Exception ex)
@@ -137,11 +137,11 @@ namespace Dradevio
                     // is reported. The caller sees only the metrics that went into the dictionary.
                     if (apiRet == ErrorDefine.CMMISDK_PARAM || ErrorDefine.IsNormalCode(apiRet))
                     {
-                        apiRet = 0;
+                        apiRet = ErrorDefine.CMMISDK_NORMAL;
                     }
                 }
                 //---------------------------------------------
-                ReturnMessage retMessage = ColorManagementMISDK.ReturnMessageFromErrorCode((int)apiRet, instNo);
+                ReturnMessage retMessage = ColorManagementMISDK.ReturnMessageFromErrorCode(apiRet, instNo);
                 return retMessage;
             }
             catch (Exception ex)
@@ -169,7 +169,7 @@ namespace Dradevio
                     apiRet = ApiMethod.CMMISDK_SetOperationMode(instNo.Value, (int)mode);
                 }
                 //---------------------------------------------
-                ReturnMessage retMessage = ColorManagementMISDK.ReturnMessageFromErrorCode((int)apiRet, instNo);
+                ReturnMessage retMessage = ColorManagementMISDK.ReturnMessageFromErrorCode(apiRet, instNo);
                 return retMessage;
             }
             catch (Exception ex)
@@ -196,7 +196,7 @@ namespace Dradevio
                     apiRet = ApiMethod.CMMISDK_PressKey(instNo.Value, (int)key_info);
                 }
                 //---------------------------------------------
-                ReturnMessage retMessage = ColorManagementMISDK.ReturnMessageFromErrorCode((int)apiRet, instNo);
+                ReturnMessage retMessage = ColorManagementMISDK.ReturnMessageFromErrorCode(apiRet, instNo);
                 return retMessage;
             }
             catch (Exception ex)
@@ -241,7 +241,7 @@ namespace Dradevio
                     }
                 }
                 //---------------------------------------------
-                ReturnMessage retMessage = ColorManagementMISDK.ReturnMessageFromErrorCode((int)apiRet, instNo);
+                ReturnMessage retMessage = ColorManagementMISDK.ReturnMessageFromErrorCode(apiRet, instNo);
                 return retMessage;
             }
             catch (Exception ex)
@@ -282,7 +282,7 @@ namespace Dradevio
                     }
                 }
                 //---------------------------------------------
-                ReturnMessage retMessage = ColorManagementMISDK.ReturnMessageFromErrorCode((int)apiRet, instNo);
+                ReturnMessage retMessage = ColorManagementMISDK.ReturnMessageFromErrorCode(apiRet, instNo);
                 return retMessage;
             }
             catch (Exception ex)
@@ -341,7 +341,7 @@ namespace Dradevio
                     }
                 }
                 //---------------------------------------------
-                ReturnMessage retMessage = ColorManagementMISDK.ReturnMessageFromErrorCode((int)apiRet, instNo);
+                ReturnMessage retMessage = ColorManagementMISDK.ReturnMessageFromErrorCode(apiRet, instNo);
                 return retMessage;
             }
             catch (Exception ex)
@@ -371,7 +371,7 @@ namespace Dradevio
                     apiRet = ApiMethod.CMMISDK_SetAnnualCalibrationDate(instNo.Value, ref value);
                 }
                 //---------------------------------------------
-                ReturnMessage retMessage = ColorManagementMISDK.ReturnMessageFromErrorCode((int)apiRet, instNo);
+                ReturnMessage retMessage = ColorManagementMISDK.ReturnMessageFromErrorCode(apiRet, instNo);
                 return retMessage;
             }
             catch (Exception ex)
@@ -406,7 +406,7 @@ namespace Dradevio
                     }
                 }
                 //---------------------------------------------
-                ReturnMessage retMessage = ColorManagementMISDK.ReturnMessageFromErrorCode((int)apiRet, instNo);
+                ReturnMessage retMessage = ColorManagementMISDK.ReturnMessageFromErrorCode(apiRet, instNo);
                 return retMessage;
             }
             catch (Exception ex)
@@ -434,7 +434,7 @@ namespace Dradevio
                     apiRet = ApiMethod.CMMISDK_SetAnnualCalibrationInterval(instNo.Value, interval);
                 }
                 //---------------------------------------------
-                ReturnMessage retMessage = ColorManagementMISDK.ReturnMessageFromErrorCode((int)apiRet, instNo);
+                ReturnMessage retMessage = ColorManagementMISDK.ReturnMessageFromErrorCode(apiRet, instNo);
                 return retMessage;
             }
             catch (Exception ex)
@@ -464,7 +464,7 @@ namespace Dradevio
                     apiRet = ApiMethod.CMMISDK_GetAnnualCalibrationInterval(instNo.Value, ref interval);
                 }
                 //---------------------------------------------
-                ReturnMessage retMessage = ColorManagementMISDK.ReturnMessageFromErrorCode((int)apiRet, instNo);
+                ReturnMessage retMessage = ColorManagementMISDK.ReturnMessageFromErrorCode(apiRet, instNo);
                 return retMessage;
             }
             catch (Exception ex)
@@ -523,7 +523,7 @@ namespace Dradevio
                     }
                 }
                 //---------------------------------------------
-                ReturnMessage retMessage = ColorManagementMISDK.ReturnMessageFromErrorCode((int)apiRet, instNo);
+                ReturnMessage retMessage = ColorManagementMISDK.ReturnMessageFromErrorCode(apiRet, instNo);
                 return retMessage;
             }
             catch (Exception ex)
@@ -578,7 +578,7 @@ namespace Dradevio
                     }
                 }
                 //---------------------------------------------
-                ReturnMessage retMessage = ColorManagementMISDK.ReturnMessageFromErrorCode((int)apiRet, instNo);
+                ReturnMessage retMessage = ColorManagementMISDK.ReturnMessageFromErrorCode(apiRet, instNo);
                 return retMessage;
             }
             catch (Exception ex)
