@@ -491,7 +491,7 @@ namespace Zalterix.ES5000
 
         public static int syncFlagFromTk_data(tk_data inData)
         {
-            return (int)(inData.time >> (int)(tk_measdata_hdr.DATA_SYNC_TIME_SHIFT));
+            return (int)(inData.time >> tk_measdata_hdr.DATA_SYNC_TIME_SHIFT);
         }
 
         public static double timeStampFromTk_data(tk_data inData)
