@@ -685,9 +685,9 @@ namespace Zalterix.ZalterixDevices
 		public int FlashEraseBlock(long pFlashAddress)
 		{
 			int status;
-			byte[] temp = new byte[8];
-			temp = LongToByteBuffer(pFlashAddress);
-			status = SendData((int)USB_VENDOR_REQUESTS.USB_VENDOR_REQ_BLOCK_ERASE, 0, 0, 8, temp);
+			byte[] addressBytes = new byte[8];
+			addressBytes = LongToByteBuffer(pFlashAddress);
+			status = SendData((int)USB_VENDOR_REQUESTS.USB_VENDOR_REQ_BLOCK_ERASE, 0, 0, 8, addressBytes);
 			return status;
 		}
 
@@ -730,8 +730,8 @@ namespace Zalterix.ZalterixDevices
 			byte numSequence;
 			
 			// Secure first with flash address
-			byte[] temp = new byte[8];
-			temp = LongToByteBuffer(pFlashAddress);
+			byte[] addressBytes = new byte[8];
+			addressBytes = LongToByteBuffer(pFlashAddress);
 			// The block count rounds up. 150 bytes give 3 blocks of 64, 64 and 22 bytes.
 			numSequence = (byte)(pNoBytes / 64);
 			if (pNoBytes % 64!= 0)
@@ -739,7 +739,7 @@ namespace Zalterix.ZalterixDevices
 			// The first request carries the 8-byte address with the block count in Value. Data
 			// blocks then follow with sequence numbers 1, 2, 3 and so on in Index. Any nonzero
 			// status stops the write.
-			status = SendData((int)USB_VENDOR_REQUESTS.USB_VENDOR_REQ_WRITE_FLASH, 0, numSequence, 8, temp);
+			status = SendData((int)USB_VENDOR_REQUESTS.USB_VENDOR_REQ_WRITE_FLASH, 0, numSequence, 8, addressBytes);
 			if (status != 0)
 				return status;
 			
