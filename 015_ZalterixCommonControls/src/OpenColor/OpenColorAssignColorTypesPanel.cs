@@ -94,10 +94,10 @@ public class OpenColorAssignColorTypesPanel : UserControl
                         text = color.GetColorType().ToString();
                         // The cast truncates, so 99.6 gives "(99%)". At 100 or above no percentage
                         // is appended, which leaves solids as the bare type name.
-                        int num = (int)color.GetDotPercent();
-                        if (num < 100)
+                        int dotPercent = (int)color.GetDotPercent();
+                        if (dotPercent < 100)
                         {
-                            text += $" ({num:D}%)";
+                            text += $" ({dotPercent:D}%)";
                         }
 
                         break;
@@ -114,48 +114,47 @@ public class OpenColorAssignColorTypesPanel : UserControl
     /// </summary>
     private void InsertColor(ColorObject color, int index, bool keepSwatchWhite, bool densityAllowed = false, bool autoCalculated = false)
     {
-        int num = index;
-        if (num >= 0 && num < m_colorTypesRowCount && color != null)
+        if (index >= 0 && index < m_colorTypesRowCount && color != null)
         {
-            Label label = findDestSwatchAtIndex(num);
-            if (label != null)
+            Label swatchLabel = findDestSwatchAtIndex(index);
+            if (swatchLabel != null)
             {
-                label.Tag = color;
-                label.BackColor = keepSwatchWhite ? BackColor : color.GetColor();
+                swatchLabel.Tag = color;
+                swatchLabel.BackColor = keepSwatchWhite ? BackColor : color.GetColor();
             }
 
-            Label label2 = findDestNameAtIndex(num);
-            if (label2 != null)
+            Label nameLabel = findDestNameAtIndex(index);
+            if (nameLabel != null)
             {
                 if (autoCalculated)
                 {
-                    label2.ForeColor = Color.Black;
-                    label2.Text = "AUTO CALCULATED";
+                    nameLabel.ForeColor = Color.Black;
+                    nameLabel.Text = "AUTO CALCULATED";
                 }
                 else if ((keepSwatchWhite || (color.IsOverprint && color.ColorValues.Length <= 1)) ? true : false)
                 {
-                    label2.ForeColor = Color.Gray;
-                    label2.Text = "None selected";
+                    nameLabel.ForeColor = Color.Gray;
+                    nameLabel.Text = "None selected";
                 }
                 else
                 {
-                    label2.ForeColor = Color.Black;
-                    label2.Text = color.Name;
+                    nameLabel.ForeColor = Color.Black;
+                    nameLabel.Text = color.Name;
                 }
             }
 
-            Button button = findDestClearButtonAtIndex(num);
-            if (button != null)
+            Button clearButton = findDestClearButtonAtIndex(index);
+            if (clearButton != null)
             {
                 // A row can be cleared only when something is shown and the row is not
                 // auto-calculated.
-                button.Visible = label2 != null && label2.Text != "None selected" && !autoCalculated;
+                clearButton.Visible = nameLabel != null && nameLabel.Text != "None selected" && !autoCalculated;
             }
 
-            Button button2 = findDestCopyButtonAtIndex(num);
-            if (button2 != null)
+            Button copyButton = findDestCopyButtonAtIndex(index);
+            if (copyButton != null)
             {
-                button2.Visible = !autoCalculated;
+                copyButton.Visible = !autoCalculated;
             }
 
             // Raised once per inserted row, so loading a job fires this once for every row added.
@@ -179,85 +178,85 @@ public class OpenColorAssignColorTypesPanel : UserControl
 
         // Row pitch is button height plus vertical margin: 28 + 6 + 6 = 40 px, so the second row's
         // copy button sits at 9 + 40 = 49.
-        int num = destCopyButton1.Height + destCopyButton1.Margin.Vertical;
+        int rowPitch = destCopyButton1.Height + destCopyButton1.Margin.Vertical;
         AutoScrollOffset = new Point(0, 0);
-        Button button = new Button();
-        button.Name = "destCopyButton" + (m_colorTypesRowCount + 1);
-        button.Cursor = destCopyButton1.Cursor;
-        button.FlatStyle = destCopyButton1.FlatStyle;
-        button.FlatAppearance.BorderColor = destCopyButton1.FlatAppearance.BorderColor;
-        button.FlatAppearance.BorderSize = destCopyButton1.FlatAppearance.BorderSize;
-        button.BackColor = destCopyButton1.BackColor;
-        button.ForeColor = destCopyButton1.ForeColor;
-        button.UseVisualStyleBackColor = destCopyButton1.UseVisualStyleBackColor;
-        button.Size = destCopyButton1.Size;
-        button.Image = destCopyButton1.Image;
-        button.Left = destCopyButton1.Left;
-        button.Top = destCopyButton1.Top + m_colorTypesRowCount * num;
-        button.Click += CopyButton_Click;
-        Controls.Add(button);
-        Label label = new Label();
-        label.Name = "destLabel" + (m_colorTypesRowCount + 1);
-        label.ForeColor = destLabel1.ForeColor;
-        label.Text = destLabelTextFromColor(color);
-        label.AutoSize = destLabel1.AutoSize;
-        label.Font = destLabel1.Font;
-        label.Left = destLabel1.Left;
-        label.Top = destLabel1.Top + m_colorTypesRowCount * num;
-        label.TextAlign = destLabel1.TextAlign;
-        label.Size = destLabel1.Size;
-        Controls.Add(label);
-        Panel panel = new Panel();
-        panel.Name = "destPanel" + (m_colorTypesRowCount + 1);
-        panel.Size = destPanel1.Size;
-        panel.Left = destPanel1.Left;
-        panel.Top = destPanel1.Top + m_colorTypesRowCount * num;
-        panel.BackColor = destPanel1.BackColor;
-        panel.Padding = destPanel1.Padding;
-        Controls.Add(panel);
-        Label label2 = new Label();
-        label2.Name = "destSwatch" + (m_colorTypesRowCount + 1);
-        label2.BackColor = destSwatch1.BackColor;
-        label2.BorderStyle = destSwatch1.BorderStyle;
-        label2.AutoSize = destSwatch1.AutoSize;
-        label2.Size = destSwatch1.Size;
-        label2.Dock = DockStyle.Left;
-        panel.Controls.Add(label2);
-        Label label3 = new Label();
-        label3.Name = "destName" + (m_colorTypesRowCount + 1);
-        label3.BackColor = destName1.BackColor;
-        label3.BorderStyle = destName1.BorderStyle;
-        label3.Anchor = destName1.Anchor;
-        label3.TextAlign = destName1.TextAlign;
-        label3.AutoEllipsis = destName1.AutoEllipsis;
-        label3.Font = destName1.Font;
-        label3.ForeColor = destName1.ForeColor;
-        label3.Size = destName1.Size;
-        label3.AutoSize = destName1.AutoSize;
-        label3.Text = destName1.Text;
-        label3.Dock = DockStyle.Fill;
-        panel.Controls.Add(label3);
+        Button copyButton = new Button();
+        copyButton.Name = "destCopyButton" + (m_colorTypesRowCount + 1);
+        copyButton.Cursor = destCopyButton1.Cursor;
+        copyButton.FlatStyle = destCopyButton1.FlatStyle;
+        copyButton.FlatAppearance.BorderColor = destCopyButton1.FlatAppearance.BorderColor;
+        copyButton.FlatAppearance.BorderSize = destCopyButton1.FlatAppearance.BorderSize;
+        copyButton.BackColor = destCopyButton1.BackColor;
+        copyButton.ForeColor = destCopyButton1.ForeColor;
+        copyButton.UseVisualStyleBackColor = destCopyButton1.UseVisualStyleBackColor;
+        copyButton.Size = destCopyButton1.Size;
+        copyButton.Image = destCopyButton1.Image;
+        copyButton.Left = destCopyButton1.Left;
+        copyButton.Top = destCopyButton1.Top + m_colorTypesRowCount * rowPitch;
+        copyButton.Click += CopyButton_Click;
+        Controls.Add(copyButton);
+        Label typeLabel = new Label();
+        typeLabel.Name = "destLabel" + (m_colorTypesRowCount + 1);
+        typeLabel.ForeColor = destLabel1.ForeColor;
+        typeLabel.Text = destLabelTextFromColor(color);
+        typeLabel.AutoSize = destLabel1.AutoSize;
+        typeLabel.Font = destLabel1.Font;
+        typeLabel.Left = destLabel1.Left;
+        typeLabel.Top = destLabel1.Top + m_colorTypesRowCount * rowPitch;
+        typeLabel.TextAlign = destLabel1.TextAlign;
+        typeLabel.Size = destLabel1.Size;
+        Controls.Add(typeLabel);
+        Panel rowPanel = new Panel();
+        rowPanel.Name = "destPanel" + (m_colorTypesRowCount + 1);
+        rowPanel.Size = destPanel1.Size;
+        rowPanel.Left = destPanel1.Left;
+        rowPanel.Top = destPanel1.Top + m_colorTypesRowCount * rowPitch;
+        rowPanel.BackColor = destPanel1.BackColor;
+        rowPanel.Padding = destPanel1.Padding;
+        Controls.Add(rowPanel);
+        Label swatchLabel = new Label();
+        swatchLabel.Name = "destSwatch" + (m_colorTypesRowCount + 1);
+        swatchLabel.BackColor = destSwatch1.BackColor;
+        swatchLabel.BorderStyle = destSwatch1.BorderStyle;
+        swatchLabel.AutoSize = destSwatch1.AutoSize;
+        swatchLabel.Size = destSwatch1.Size;
+        swatchLabel.Dock = DockStyle.Left;
+        rowPanel.Controls.Add(swatchLabel);
+        Label nameLabel = new Label();
+        nameLabel.Name = "destName" + (m_colorTypesRowCount + 1);
+        nameLabel.BackColor = destName1.BackColor;
+        nameLabel.BorderStyle = destName1.BorderStyle;
+        nameLabel.Anchor = destName1.Anchor;
+        nameLabel.TextAlign = destName1.TextAlign;
+        nameLabel.AutoEllipsis = destName1.AutoEllipsis;
+        nameLabel.Font = destName1.Font;
+        nameLabel.ForeColor = destName1.ForeColor;
+        nameLabel.Size = destName1.Size;
+        nameLabel.AutoSize = destName1.AutoSize;
+        nameLabel.Text = destName1.Text;
+        nameLabel.Dock = DockStyle.Fill;
+        rowPanel.Controls.Add(nameLabel);
         // Docking is laid out from the back of the z-order. The swatch must be behind the name so
         // it takes the left edge before the Fill label takes the rest; without this the swatch
         // overlaps the name.
-        label2.SendToBack();
-        Button button2 = new Button();
-        button2.Name = "destClearButton" + (m_colorTypesRowCount + 1);
-        button2.Cursor = destClearButton1.Cursor;
-        button2.FlatStyle = destClearButton1.FlatStyle;
-        button2.FlatAppearance.BorderColor = destClearButton1.FlatAppearance.BorderColor;
-        button2.FlatAppearance.BorderSize = destClearButton1.FlatAppearance.BorderSize;
-        button2.FlatAppearance.MouseDownBackColor = destClearButton1.FlatAppearance.MouseDownBackColor;
-        button2.FlatAppearance.MouseOverBackColor = destClearButton1.FlatAppearance.MouseOverBackColor;
-        button2.BackColor = destClearButton1.BackColor;
-        button2.ForeColor = destClearButton1.ForeColor;
-        button2.Image = destClearButton1.Image;
-        button2.Size = destClearButton1.Size;
-        button2.Left = destClearButton1.Left;
-        button2.Top = destClearButton1.Top + m_colorTypesRowCount * num;
-        button2.Click += ClearButton_Click;
-        button2.Visible = destClearButton1.Visible;
-        Controls.Add(button2);
+        swatchLabel.SendToBack();
+        Button clearButton = new Button();
+        clearButton.Name = "destClearButton" + (m_colorTypesRowCount + 1);
+        clearButton.Cursor = destClearButton1.Cursor;
+        clearButton.FlatStyle = destClearButton1.FlatStyle;
+        clearButton.FlatAppearance.BorderColor = destClearButton1.FlatAppearance.BorderColor;
+        clearButton.FlatAppearance.BorderSize = destClearButton1.FlatAppearance.BorderSize;
+        clearButton.FlatAppearance.MouseDownBackColor = destClearButton1.FlatAppearance.MouseDownBackColor;
+        clearButton.FlatAppearance.MouseOverBackColor = destClearButton1.FlatAppearance.MouseOverBackColor;
+        clearButton.BackColor = destClearButton1.BackColor;
+        clearButton.ForeColor = destClearButton1.ForeColor;
+        clearButton.Image = destClearButton1.Image;
+        clearButton.Size = destClearButton1.Size;
+        clearButton.Left = destClearButton1.Left;
+        clearButton.Top = destClearButton1.Top + m_colorTypesRowCount * rowPitch;
+        clearButton.Click += ClearButton_Click;
+        clearButton.Visible = destClearButton1.Visible;
+        Controls.Add(clearButton);
         // The count is raised before InsertColor because InsertColor rejects indexes at or beyond
         // it.
         m_colorTypesRowCount++;
@@ -270,10 +269,10 @@ public class OpenColorAssignColorTypesPanel : UserControl
     /// </summary>
     private void CopyButton_Click(object sender, EventArgs e)
     {
-        Button obj = sender as Button;
-        string text = "destCopyButton";
-        string value = obj.Name.Remove(0, text.Length);
-        if (int.TryParse(value, out var result))
+        Button button = sender as Button;
+        string prefix = "destCopyButton";
+        string suffix = button.Name.Remove(0, prefix.Length);
+        if (int.TryParse(suffix, out var result))
         {
             result--;
             this.CopyClicked?.Invoke(this, new CopyClickEventArgs(result));
@@ -303,66 +302,66 @@ public class OpenColorAssignColorTypesPanel : UserControl
     /// </summary>
     public void SetColorAtRow(ColorObject color, int rowIndex)
     {
-        Label label = findDestSwatchAtIndex(rowIndex);
-        if (label != null)
+        Label swatchLabel = findDestSwatchAtIndex(rowIndex);
+        if (swatchLabel != null)
         {
-            label.Tag = color;
-            label.BackColor = color.GetColor();
+            swatchLabel.Tag = color;
+            swatchLabel.BackColor = color.GetColor();
         }
 
-        Label label2 = findDestNameAtIndex(rowIndex);
-        if (label2 != null)
+        Label nameLabel = findDestNameAtIndex(rowIndex);
+        if (nameLabel != null)
         {
-            label2.ForeColor = Color.Black;
-            label2.Text = color.Name;
+            nameLabel.ForeColor = Color.Black;
+            nameLabel.Text = color.Name;
         }
 
-        Button button = findDestClearButtonAtIndex(rowIndex);
-        if (button != null)
+        Button clearButton = findDestClearButtonAtIndex(rowIndex);
+        if (clearButton != null)
         {
-            button.Show();
-            Panel panel = findDestPanelAtIndex(rowIndex);
-            button.Top = panel.Top;
+            clearButton.Show();
+            Panel rowPanel = findDestPanelAtIndex(rowIndex);
+            clearButton.Top = rowPanel.Top;
         }
     }
 
     private void ClearButton_Click(object sender, EventArgs e)
     {
-        Button button = sender as Button;
+        Button clearButton = sender as Button;
         // A name without a parseable suffix leaves result at 0, which becomes -1 and is rejected
         // by the range check.
-        string s = button.Name.Replace("destClearButton", "");
+        string suffix = clearButton.Name.Replace("destClearButton", "");
         int result = 0;
-        int.TryParse(s, out result);
-        int num = result - 1;
-        if (num < 0 || num >= m_colorTypesRowCount)
+        int.TryParse(suffix, out result);
+        int rowIndex = result - 1;
+        if (rowIndex < 0 || rowIndex >= m_colorTypesRowCount)
         {
             return;
         }
 
-        Label label = findDestSwatchAtIndex(num);
-        if (label != null)
+        Label swatchLabel = findDestSwatchAtIndex(rowIndex);
+        if (swatchLabel != null)
         {
-            label.Tag = null;
-            label.BackColor = Color.White;
+            swatchLabel.Tag = null;
+            swatchLabel.BackColor = Color.White;
         }
 
-        Label label2 = findDestNameAtIndex(num);
-        if (label2 != null)
+        Label nameLabel = findDestNameAtIndex(rowIndex);
+        if (nameLabel != null)
         {
-            label2.Text = "None selected";
-            label2.ForeColor = Color.Gray;
+            nameLabel.Text = "None selected";
+            nameLabel.ForeColor = Color.Gray;
         }
 
-        if (button != null)
+        if (clearButton != null)
         {
-            button.Hide();
+            clearButton.Hide();
         }
 
-        Button button2 = findDestCopyButtonAtIndex(num);
-        if (button2 != null)
+        Button copyButton = findDestCopyButtonAtIndex(rowIndex);
+        if (copyButton != null)
         {
-            button2.Enabled = true;
+            copyButton.Enabled = true;
         }
 
         this.DataChanged?.Invoke(this, new EventArgs());
@@ -374,34 +373,34 @@ public class OpenColorAssignColorTypesPanel : UserControl
     /// </summary>
     public void RemoveAll()
     {
-        for (int num = 0; num < m_colorTypesRowCount; num++)
+        for (int rowIndex = 0; rowIndex < m_colorTypesRowCount; rowIndex++)
         {
-            Label label = findDestNameAtIndex(num);
-            if (label == null || !(label.Text == "AUTO CALCULATED"))
+            Label nameLabel = findDestNameAtIndex(rowIndex);
+            if (nameLabel == null || !(nameLabel.Text == "AUTO CALCULATED"))
             {
-                Label label2 = findDestSwatchAtIndex(num);
-                if (label2 != null)
+                Label swatchLabel = findDestSwatchAtIndex(rowIndex);
+                if (swatchLabel != null)
                 {
-                    label2.Tag = null;
-                    label2.BackColor = Color.White;
+                    swatchLabel.Tag = null;
+                    swatchLabel.BackColor = Color.White;
                 }
 
-                if (label != null)
+                if (nameLabel != null)
                 {
-                    label.Text = "None selected";
-                    label.ForeColor = Color.Gray;
+                    nameLabel.Text = "None selected";
+                    nameLabel.ForeColor = Color.Gray;
                 }
 
-                Button button = findDestClearButtonAtIndex(num);
-                if (button != null)
+                Button clearButton = findDestClearButtonAtIndex(rowIndex);
+                if (clearButton != null)
                 {
-                    button.Hide();
+                    clearButton.Hide();
                 }
 
-                Button button2 = findDestCopyButtonAtIndex(num);
-                if (button2 != null)
+                Button copyButton = findDestCopyButtonAtIndex(rowIndex);
+                if (copyButton != null)
                 {
-                    button2.Enabled = true;
+                    copyButton.Enabled = true;
                 }
             }
         }
@@ -417,28 +416,28 @@ public class OpenColorAssignColorTypesPanel : UserControl
     public void LoadColorsFromJob(Job job)
     {
         _job = job;
-        ColorObject[] array = new ColorObject[0];
+        ColorObject[] substrates = new ColorObject[0];
         if (job.AllowSubstrateDE || job.EnableColorDrive)
         {
-            array = job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_SUBSTRATE);
+            substrates = job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_SUBSTRATE);
         }
 
-        foreach (ColorObject color in array)
+        foreach (ColorObject color in substrates)
         {
             addColorTypeAssignRow(color, autoCalculated: true);
         }
 
-        ColorObject[] array2 = new ColorObject[0];
+        ColorObject[] colors = new ColorObject[0];
         if (job.AllowSpotSolidsDD || job.AllowSpotSolidsDE || job.AllowProcessSolidsDD || job.AllowProcessSolidsDE || job.EnableColorDrive)
         {
-            array2 = job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_SOLIDS);
+            colors = job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_SOLIDS);
         }
 
-        ColorObject[] array3 = array2;
-        for (int j = 0; j < array3.Length; j++)
+        ColorObject[] solids = colors;
+        for (int j = 0; j < solids.Length; j++)
         {
-            ColorObject color2 = array3[j];
-            addColorTypeAssignRow(color2);
+            ColorObject solid = solids[j];
+            addColorTypeAssignRow(solid);
         }
 
         // When the bar has gray or overprint patches, each of C, M, Y and K gets a row. Any of
@@ -446,69 +445,69 @@ public class OpenColorAssignColorTypesPanel : UserControl
         // the solids list is empty and all four placeholders are added.
         if (job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_GRAYBAL).Any() || job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_OVERPRINTS).Any())
         {
-            ColorObject[] array4 = array2;
-            if (array4.All((ColorObject s) => s.GetColorType() != ColorCMYKPlusN.ColorType.C))
+            ColorObject[] solidColors = colors;
+            if (solidColors.All((ColorObject s) => s.GetColorType() != ColorCMYKPlusN.ColorType.C))
             {
-                ColorObject colorObject = new ColorObject();
-                colorObject.AddCMYKPlusN(new ColorCMYKPlusN(100.0, 0.0, 0.0, 0.0));
-                colorObject.Id = -2;
-                addColorTypeAssignRow(colorObject);
+                ColorObject cyanPlaceholder = new ColorObject();
+                cyanPlaceholder.AddCMYKPlusN(new ColorCMYKPlusN(100.0, 0.0, 0.0, 0.0));
+                cyanPlaceholder.Id = -2;
+                addColorTypeAssignRow(cyanPlaceholder);
             }
 
-            array4 = array2;
-            if (array4.All((ColorObject s) => s.GetColorType() != ColorCMYKPlusN.ColorType.M))
+            solidColors = colors;
+            if (solidColors.All((ColorObject s) => s.GetColorType() != ColorCMYKPlusN.ColorType.M))
             {
-                ColorObject colorObject2 = new ColorObject();
-                colorObject2.AddCMYKPlusN(new ColorCMYKPlusN(0.0, 100.0, 0.0, 0.0));
-                colorObject2.Id = -2;
-                addColorTypeAssignRow(colorObject2);
+                ColorObject magentaPlaceholder = new ColorObject();
+                magentaPlaceholder.AddCMYKPlusN(new ColorCMYKPlusN(0.0, 100.0, 0.0, 0.0));
+                magentaPlaceholder.Id = -2;
+                addColorTypeAssignRow(magentaPlaceholder);
             }
 
-            array4 = array2;
-            if (array4.All((ColorObject s) => s.GetColorType() != ColorCMYKPlusN.ColorType.Y))
+            solidColors = colors;
+            if (solidColors.All((ColorObject s) => s.GetColorType() != ColorCMYKPlusN.ColorType.Y))
             {
-                ColorObject colorObject3 = new ColorObject();
-                colorObject3.AddCMYKPlusN(new ColorCMYKPlusN(0.0, 0.0, 100.0, 0.0));
-                colorObject3.Id = -2;
-                addColorTypeAssignRow(colorObject3);
+                ColorObject yellowPlaceholder = new ColorObject();
+                yellowPlaceholder.AddCMYKPlusN(new ColorCMYKPlusN(0.0, 0.0, 100.0, 0.0));
+                yellowPlaceholder.Id = -2;
+                addColorTypeAssignRow(yellowPlaceholder);
             }
 
-            array4 = array2;
-            if (array4.All((ColorObject s) => s.GetColorType() != ColorCMYKPlusN.ColorType.K))
+            solidColors = colors;
+            if (solidColors.All((ColorObject s) => s.GetColorType() != ColorCMYKPlusN.ColorType.K))
             {
-                ColorObject colorObject4 = new ColorObject();
-                colorObject4.AddCMYKPlusN(new ColorCMYKPlusN(0.0, 0.0, 0.0, 100.0));
-                colorObject4.Id = -2;
-                addColorTypeAssignRow(colorObject4);
+                ColorObject blackPlaceholder = new ColorObject();
+                blackPlaceholder.AddCMYKPlusN(new ColorCMYKPlusN(0.0, 0.0, 0.0, 100.0));
+                blackPlaceholder.Id = -2;
+                addColorTypeAssignRow(blackPlaceholder);
             }
         }
 
-        array2 = new ColorObject[0];
+        colors = new ColorObject[0];
         if (job.AllowOverprintsDE || job.AllowOverprintsTrap || job.EnableColorDrive)
         {
-            array2 = job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_OVERPRINTS);
+            colors = job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_OVERPRINTS);
         }
 
-        ColorObject[] array5 = array2;
-        for (int k = 0; k < array5.Length; k++)
+        ColorObject[] overprints = colors;
+        for (int k = 0; k < overprints.Length; k++)
         {
-            ColorObject color3 = array5[k];
-            addColorTypeAssignRow(color3, autoCalculated: true);
+            ColorObject overprint = overprints[k];
+            addColorTypeAssignRow(overprint, autoCalculated: true);
         }
 
-        array2 = new ColorObject[0];
+        colors = new ColorObject[0];
         if (job.AllowGrayBalanceDE || job.AllowG7DLCh || job.EnableColorDrive)
         {
-            array2 = job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_GRAYBAL);
+            colors = job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_GRAYBAL);
         }
 
         // Gray rows appear in 25, 50, 75, 100 order whatever their order on the bar.
-        array2 = sortGrayBalanceColors(array2);
-        foreach (ColorObject color4 in array2)
+        colors = sortGrayBalanceColors(colors);
+        foreach (ColorObject gray in colors)
         {
-            if (color4 != null)
+            if (gray != null)
             {
-                addColorTypeAssignRow(color4, autoCalculated: true);
+                addColorTypeAssignRow(gray, autoCalculated: true);
             }
         }
 
@@ -519,25 +518,25 @@ public class OpenColorAssignColorTypesPanel : UserControl
 
         // Only the first patch found at each K percentage gets a row. Indexes outside Patches are
         // skipped.
-        int[] array6 = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.K, 25.0);
-        int[] array7 = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.K, 50.0);
-        int[] array8 = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.K, 75.0);
-        if (array6.Length != 0 && array6[0] >= 0 && array6[0] < job.ColorBar.Patches.Length)
+        int[] k25Indexes = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.K, 25.0);
+        int[] k50Indexes = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.K, 50.0);
+        int[] k75Indexes = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.K, 75.0);
+        if (k25Indexes.Length != 0 && k25Indexes[0] >= 0 && k25Indexes[0] < job.ColorBar.Patches.Length)
         {
-            ColorObject color5 = job.ColorBar.Patches[array6[0]].ColorObject;
-            addColorTypeAssignRow(color5);
+            ColorObject k25Color = job.ColorBar.Patches[k25Indexes[0]].ColorObject;
+            addColorTypeAssignRow(k25Color);
         }
 
-        if (array7.Length != 0 && array7[0] >= 0 && array7[0] < job.ColorBar.Patches.Length)
+        if (k50Indexes.Length != 0 && k50Indexes[0] >= 0 && k50Indexes[0] < job.ColorBar.Patches.Length)
         {
-            ColorObject color6 = job.ColorBar.Patches[array7[0]].ColorObject;
-            addColorTypeAssignRow(color6);
+            ColorObject k50Color = job.ColorBar.Patches[k50Indexes[0]].ColorObject;
+            addColorTypeAssignRow(k50Color);
         }
 
-        if (array8.Length != 0 && array8[0] >= 0 && array8[0] < job.ColorBar.Patches.Length)
+        if (k75Indexes.Length != 0 && k75Indexes[0] >= 0 && k75Indexes[0] < job.ColorBar.Patches.Length)
         {
-            ColorObject color7 = job.ColorBar.Patches[array8[0]].ColorObject;
-            addColorTypeAssignRow(color7);
+            ColorObject k75Color = job.ColorBar.Patches[k75Indexes[0]].ColorObject;
+            addColorTypeAssignRow(k75Color);
         }
     }
 
@@ -553,64 +552,64 @@ public class OpenColorAssignColorTypesPanel : UserControl
     /// </summary>
     public static ColorObject[] SortGrayBalanceColorsOut(ColorObject[] grays)
     {
-        int num = 0;
-        ColorObject[] array = new ColorObject[grays.Length];
-        ColorObject[] array2 = grays;
-        foreach (ColorObject colorObject in array2)
+        int count = 0;
+        ColorObject[] sorted = new ColorObject[grays.Length];
+        ColorObject[] candidates = grays;
+        foreach (ColorObject gray in candidates)
         {
-            if (colorObject.GetColorType() == ColorCMYKPlusN.ColorType.CMY25)
+            if (gray.GetColorType() == ColorCMYKPlusN.ColorType.CMY25)
             {
-                array[num++] = colorObject;
+                sorted[count++] = gray;
                 break;
             }
         }
 
-        if (num >= grays.Length)
+        if (count >= grays.Length)
         {
-            return array;
+            return sorted;
         }
 
-        array2 = grays;
-        foreach (ColorObject colorObject2 in array2)
+        candidates = grays;
+        foreach (ColorObject gray in candidates)
         {
-            if (colorObject2.GetColorType() == ColorCMYKPlusN.ColorType.CMY50)
+            if (gray.GetColorType() == ColorCMYKPlusN.ColorType.CMY50)
             {
-                array[num++] = colorObject2;
+                sorted[count++] = gray;
                 break;
             }
         }
 
-        if (num >= grays.Length)
+        if (count >= grays.Length)
         {
-            return array;
+            return sorted;
         }
 
-        array2 = grays;
-        foreach (ColorObject colorObject3 in array2)
+        candidates = grays;
+        foreach (ColorObject gray in candidates)
         {
-            if (colorObject3.GetColorType() == ColorCMYKPlusN.ColorType.CMY75)
+            if (gray.GetColorType() == ColorCMYKPlusN.ColorType.CMY75)
             {
-                array[num++] = colorObject3;
+                sorted[count++] = gray;
                 break;
             }
         }
 
-        if (num >= grays.Length)
+        if (count >= grays.Length)
         {
-            return array;
+            return sorted;
         }
 
-        array2 = grays;
-        foreach (ColorObject colorObject4 in array2)
+        candidates = grays;
+        foreach (ColorObject gray in candidates)
         {
-            if (colorObject4.GetColorType() == ColorCMYKPlusN.ColorType.CMY)
+            if (gray.GetColorType() == ColorCMYKPlusN.ColorType.CMY)
             {
-                array[num++] = colorObject4;
+                sorted[count++] = gray;
                 break;
             }
         }
 
-        return array;
+        return sorted;
     }
 
     /// <summary>
@@ -620,17 +619,17 @@ public class OpenColorAssignColorTypesPanel : UserControl
     public ColorObject[] GetColorObjects(bool onlyColorBar = false)
     {
         System.Collections.Generic.List<ColorObject> list = new System.Collections.Generic.List<ColorObject>();
-        ColorObject[] array = (onlyColorBar && (_job.AllowSpotSolidsDD || _job.AllowSpotSolidsDE || _job.AllowProcessSolidsDD || _job.AllowProcessSolidsDE || _job.EnableColorDrive)) ? _job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_SOLIDS) : Array.Empty<ColorObject>();
+        ColorObject[] barSolids = (onlyColorBar && (_job.AllowSpotSolidsDD || _job.AllowSpotSolidsDE || _job.AllowProcessSolidsDD || _job.AllowProcessSolidsDE || _job.EnableColorDrive)) ? _job.ColorBar.FindUniqueColorsOfType(PatchType.PATCH_TYPE_SOLIDS) : Array.Empty<ColorObject>();
         for (int i = 0; i < m_colorTypesRowCount; i++)
         {
-            Label label = findDestNameAtIndex(i);
-            if (label == null || !(label.Text == "AUTO CALCULATED"))
+            Label nameLabel = findDestNameAtIndex(i);
+            if (nameLabel == null || !(nameLabel.Text == "AUTO CALCULATED"))
             {
-                Label label2 = findDestSwatchAtIndex(i);
-                if (label2 != null && label2.Tag != null && label2.Tag is ColorObject)
+                Label swatchLabel = findDestSwatchAtIndex(i);
+                if (swatchLabel != null && swatchLabel.Tag != null && swatchLabel.Tag is ColorObject)
                 {
-                    ColorObject colorObject = label2.Tag as ColorObject;
-                    Label label3 = findDestLabelAtIndex(i);
+                    ColorObject colorObject = swatchLabel.Tag as ColorObject;
+                    Label typeLabel = findDestLabelAtIndex(i);
                     colorObject.ObjectType = colorObjectTypeFromDestIndex(i);
                     // A printing-step colour has its CMYKPlusN replaced by the row's type before
                     // the type entry below is added.
@@ -639,11 +638,11 @@ public class OpenColorAssignColorTypesPanel : UserControl
                         colorObject.SetCMYKPlusN(new ColorCMYKPlusN(colorTypeFromDestIndex(i)));
                     }
 
-                    if (label3.Text.Contains("K ("))
+                    if (typeLabel.Text.Contains("K ("))
                     {
-                        string text = label3.Text;
+                        string labelText = typeLabel.Text;
                         // Any "K (" label other than 25% or 50% is taken as 75%.
-                        double percent = ((text == "K (25%)") ? 25.0 : ((text == "K (50%)") ? 50.0 : 75.0));
+                        double percent = ((labelText == "K (25%)") ? 25.0 : ((labelText == "K (50%)") ? 50.0 : 75.0));
                         colorObject.AddCMYKPlusN(new ColorCMYKPlusN(colorTypeFromDestIndex(i), percent));
                     }
                     else
@@ -655,7 +654,7 @@ public class OpenColorAssignColorTypesPanel : UserControl
                     // With onlyColorBar, a process C, M, Y or K colour is kept only if the bar's
                     // solids include that type. This excludes the placeholder rows. Other types
                     // are always kept.
-                    if (!onlyColorBar || (colorType != ColorCMYKPlusN.ColorType.C && colorType != ColorCMYKPlusN.ColorType.M && colorType != ColorCMYKPlusN.ColorType.Y && colorType != ColorCMYKPlusN.ColorType.K) || !array.All((ColorObject s) => s.GetColorType() != colorObject.GetColorType()))
+                    if (!onlyColorBar || (colorType != ColorCMYKPlusN.ColorType.C && colorType != ColorCMYKPlusN.ColorType.M && colorType != ColorCMYKPlusN.ColorType.Y && colorType != ColorCMYKPlusN.ColorType.K) || !barSolids.All((ColorObject s) => s.GetColorType() != colorObject.GetColorType()))
                     {
                         list.Add(colorObject);
                     }
@@ -663,9 +662,9 @@ public class OpenColorAssignColorTypesPanel : UserControl
             }
         }
 
-        ColorObject[] array2 = new ColorObject[list.Count];
-        list.CopyTo(array2);
-        return array2;
+        ColorObject[] result = new ColorObject[list.Count];
+        list.CopyTo(result);
+        return result;
     }
 
     public void TryGetCmyk(out ColorObject cyan, out ColorObject magenta, out ColorObject yellow, out ColorObject black)
@@ -709,10 +708,10 @@ public class OpenColorAssignColorTypesPanel : UserControl
     /// </summary>
     private Label findDestLabelAtIndex(int index)
     {
-        string text = "destLabel" + (index + 1);
+        string controlName = "destLabel" + (index + 1);
         foreach (Control control in Controls)
         {
-            if (control is Label && text == control.Name)
+            if (control is Label && controlName == control.Name)
             {
                 return control as Label;
             }
@@ -723,10 +722,10 @@ public class OpenColorAssignColorTypesPanel : UserControl
 
     private Button findDestCopyButtonAtIndex(int index)
     {
-        string text = "destCopyButton" + (index + 1);
+        string controlName = "destCopyButton" + (index + 1);
         foreach (Control control in Controls)
         {
-            if (control is Button && text == control.Name)
+            if (control is Button && controlName == control.Name)
             {
                 return control as Button;
             }
@@ -737,10 +736,10 @@ public class OpenColorAssignColorTypesPanel : UserControl
 
     private Button findDestClearButtonAtIndex(int index)
     {
-        string text = "destClearButton" + (index + 1);
+        string controlName = "destClearButton" + (index + 1);
         foreach (Control control in Controls)
         {
-            if (control is Button && text == control.Name)
+            if (control is Button && controlName == control.Name)
             {
                 return control as Button;
             }
@@ -758,10 +757,10 @@ public class OpenColorAssignColorTypesPanel : UserControl
         Panel panel = findDestPanelAtIndex(index);
         if (panel != null)
         {
-            string text = "destSwatch" + (index + 1);
+            string controlName = "destSwatch" + (index + 1);
             foreach (Control control in panel.Controls)
             {
-                if (control is Label && text == control.Name)
+                if (control is Label && controlName == control.Name)
                 {
                     return control as Label;
                 }
@@ -773,10 +772,10 @@ public class OpenColorAssignColorTypesPanel : UserControl
 
     private Panel findDestPanelAtIndex(int index)
     {
-        string text = "destPanel" + (index + 1);
+        string controlName = "destPanel" + (index + 1);
         foreach (Control control in Controls)
         {
-            if (control is Panel && text == control.Name)
+            if (control is Panel && controlName == control.Name)
             {
                 return control as Panel;
             }
@@ -790,10 +789,10 @@ public class OpenColorAssignColorTypesPanel : UserControl
         Panel panel = findDestPanelAtIndex(index);
         if (panel != null)
         {
-            string text = "destName" + (index + 1);
+            string controlName = "destName" + (index + 1);
             foreach (Control control in panel.Controls)
             {
-                if (control is Label && text == control.Name)
+                if (control is Label && controlName == control.Name)
                 {
                     return control as Label;
                 }
