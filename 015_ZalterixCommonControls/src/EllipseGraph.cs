@@ -1185,9 +1185,9 @@ namespace Zalterix.CommonControls
 
             // The label is parsed back into the 0-based sample index stored with the hit area. A
             // label that is not a number stores −1, the same as the no-item value.
-            int num = 0;
-            int.TryParse(number, out num);
-            m_clickRectList.Add(new Tuple<int, RectangleF>(num - 1, layoutRectangle));
+            int sampleNumber = 0;
+            int.TryParse(number, out sampleNumber);
+            m_clickRectList.Add(new Tuple<int, RectangleF>(sampleNumber - 1, layoutRectangle));
         }
 
         private void drawPlotPointDeltaE(Graphics g, Color color, float x, float y, float diameter, double deltaE)
