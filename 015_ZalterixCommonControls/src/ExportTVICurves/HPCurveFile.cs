@@ -114,24 +114,24 @@ namespace Zalterix.CommonControls.ExportTVICurves
         {
             var result = fileName;
 
-            var index1 = fileName.ToUpper().IndexOf("-C.");
-            if(index1 == -1)
-                index1 = fileName.ToUpper().IndexOf("CYAN");
-            if (index1 == -1)
-                index1 = fileName.ToUpper().IndexOf("-M.");
-            if (index1 == -1)
-                index1 = fileName.ToUpper().IndexOf("MAGENTA");
-            if (index1 == -1)
-                index1 = fileName.ToUpper().IndexOf("-Y.");
-            if (index1 == -1)
-                index1 = fileName.ToUpper().IndexOf("YELLOW");
-            if (index1 == -1)
-                index1 = fileName.ToUpper().IndexOf("-K.");
-            if (index1 == -1)
-                index1 = fileName.ToUpper().IndexOf("BLACK");
+            var markerIndex = fileName.ToUpper().IndexOf("-C.");
+            if(markerIndex == -1)
+                markerIndex = fileName.ToUpper().IndexOf("CYAN");
+            if (markerIndex == -1)
+                markerIndex = fileName.ToUpper().IndexOf("-M.");
+            if (markerIndex == -1)
+                markerIndex = fileName.ToUpper().IndexOf("MAGENTA");
+            if (markerIndex == -1)
+                markerIndex = fileName.ToUpper().IndexOf("-Y.");
+            if (markerIndex == -1)
+                markerIndex = fileName.ToUpper().IndexOf("YELLOW");
+            if (markerIndex == -1)
+                markerIndex = fileName.ToUpper().IndexOf("-K.");
+            if (markerIndex == -1)
+                markerIndex = fileName.ToUpper().IndexOf("BLACK");
 
-            if(index1 != -1)
-                result = fileName.Remove(index1);
+            if(markerIndex != -1)
+                result = fileName.Remove(markerIndex);
 
             return result;
         }

@@ -78,18 +78,18 @@ namespace Zalterix.CommonControls.ExportTVICurves
 
             // The cut is made at the first marker found, checked in C, M, Y, K, B order, and
             // matches any "-C…" text, for example "-Calib" in "x-Calib-M".
-            var index1 = result.ToUpper().IndexOf("-C");
-            if (index1 == -1)
-                index1 = result.ToUpper().IndexOf("-M");
-            if (index1 == -1)
-                index1 = result.ToUpper().IndexOf("-Y");
-            if (index1 == -1)
-                index1 = result.ToUpper().IndexOf("-K");
-            if (index1 == -1)
-                index1 = result.ToUpper().IndexOf("-B");
+            var markerIndex = result.ToUpper().IndexOf("-C");
+            if (markerIndex == -1)
+                markerIndex = result.ToUpper().IndexOf("-M");
+            if (markerIndex == -1)
+                markerIndex = result.ToUpper().IndexOf("-Y");
+            if (markerIndex == -1)
+                markerIndex = result.ToUpper().IndexOf("-K");
+            if (markerIndex == -1)
+                markerIndex = result.ToUpper().IndexOf("-B");
 
-            if (index1 != -1)
-                result = result.Remove(index1);
+            if (markerIndex != -1)
+                result = result.Remove(markerIndex);
 
             return result;
         }
