@@ -372,11 +372,11 @@ namespace Zalterix.CommonControls.QuickCompare
 
 			double[] deltaLabCh = ColorLib.CalcDeltaLabChH(refLabCh, sampleLabCh);
 
-			deltaLValue.Text = addPlusMinus((double)deltaLabCh[0], refLabCh[0], sampleLabCh[0]);
-			deltaAValue.Text = addPlusMinus((double)deltaLabCh[1], refLabCh[1], sampleLabCh[1]);
-			deltaBValue.Text = addPlusMinus((double)deltaLabCh[2], refLabCh[2], sampleLabCh[2]);
-			deltaCValue.Text = addPlusMinus((double)deltaLabCh[3], refLabCh[3], sampleLabCh[3]);
-			deltahValue.Text = addPlusMinus((double)deltaLabCh[4], refLabCh[4], sampleLabCh[4]);
+			deltaLValue.Text = addPlusMinus(deltaLabCh[0], refLabCh[0], sampleLabCh[0]);
+			deltaAValue.Text = addPlusMinus(deltaLabCh[1], refLabCh[1], sampleLabCh[1]);
+			deltaBValue.Text = addPlusMinus(deltaLabCh[2], refLabCh[2], sampleLabCh[2]);
+			deltaCValue.Text = addPlusMinus(deltaLabCh[3], refLabCh[3], sampleLabCh[3]);
+			deltahValue.Text = addPlusMinus(deltaLabCh[4], refLabCh[4], sampleLabCh[4]);
 			dHValue.Text = string.Format("ΔH {0:F2}", deltaLabCh[5]);
 		}
 
@@ -554,7 +554,7 @@ namespace Zalterix.CommonControls.QuickCompare
 			refPanel.BackColor = ColorLib.Ref31ToColor(ref31);
 			// Text is black on swatches lighter than L* 50 and white on darker ones; for example,
 			// L* 62.3 gives black.
-			refLabel.ForeColor = ((double)LabCh[0] > 50 ? Color.Black : Color.White);
+			refLabel.ForeColor = (LabCh[0] > 50 ? Color.Black : Color.White);
 			m_refLabCh = LabCh;
 			m_refIllum = illum;
 			m_refObs = obs;
@@ -578,7 +578,7 @@ namespace Zalterix.CommonControls.QuickCompare
 			sampleHVal.Text = Math.Round(LabCh[4], 2).ToString("F2");
 			sampleIllumObs.Text = string.Format("{0}/{1}", illum, obs);
 			samplePanel.BackColor = ColorLib.Ref31ToColor(ref31);
-			sampleLabel.ForeColor = ((double)LabCh[0] > 50 ? Color.Black : Color.White);
+			sampleLabel.ForeColor = (LabCh[0] > 50 ? Color.Black : Color.White);
 			m_sampleLabCh = LabCh;
 			m_sampleIllum = illum;
 			m_sampleObs = obs;
