@@ -439,9 +439,9 @@ namespace Zalterix.Object
             // Replaces Colors with a new array one element longer, so existing references to the
             // old array do not see the added colour.
             List<ColorObject> colorList = new List<ColorObject>();
-            foreach (ColorObject tempCO in this.Colors)
+            foreach (ColorObject color in this.Colors)
             {
-                colorList.Add(tempCO);
+                colorList.Add(color);
             }
             colorList.Add(newCo);
             colorList.ToArray();
@@ -583,9 +583,9 @@ namespace Zalterix.Object
             List<MainColor> ret = new List<MainColor>();
             for (int i = 0; i < this.Colors.Length; i++)
             {
-                MainColor[] co = this.Colors[i].ToMainColors(this.Id, clientLastUpdate, standardIndexStart + i);
-                for (int j = 0; j < co.Length; j++)
-                    ret.Add(co[j]);
+                MainColor[] mainColors = this.Colors[i].ToMainColors(this.Id, clientLastUpdate, standardIndexStart + i);
+                for (int j = 0; j < mainColors.Length; j++)
+                    ret.Add(mainColors[j]);
             }
             return ret.ToArray();
         }
@@ -643,10 +643,10 @@ namespace Zalterix.Object
                                 // with the same case-sensitive name. Existing colour values win.
                                 if (string.IsNullOrEmpty(Colors[j].ColorFieldSetArray[i].ColorFields[k].Values[0]))
                                 {
-                                    int tempIndex = individualFields.FindIndex(x => x.Name == Colors[j].ColorFieldSetArray[i].ColorFields[k].Name);
-                                    if (tempIndex != -1)
+                                    int bookFieldIndex = individualFields.FindIndex(x => x.Name == Colors[j].ColorFieldSetArray[i].ColorFields[k].Name);
+                                    if (bookFieldIndex != -1)
                                     {
-                                        Colors[j].ColorFieldSetArray[i].ColorFields[k].Values[0] = individualFields[tempIndex].Values[0];
+                                        Colors[j].ColorFieldSetArray[i].ColorFields[k].Values[0] = individualFields[bookFieldIndex].Values[0];
                                     }
                                 }
                             }
