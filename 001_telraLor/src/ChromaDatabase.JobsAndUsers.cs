@@ -546,12 +546,12 @@ namespace telraLor
             try
             {
                 // This defaults to Unlock, so false clears the lock and true sets it.
-                LockProperty flag = LockProperty.Unlock;
+                LockProperty lockVal = LockProperty.Unlock;
                 if (locked)
                 {
-                    flag = LockProperty.Lock;
+                    lockVal = LockProperty.Lock;
                 }
-                JobProxy.Lock(m_chromaQA, id, flag);
+                JobProxy.Lock(m_chromaQA, id, lockVal);
                 result = true;
             }
             catch (System.TimeoutException)

@@ -838,17 +838,17 @@ namespace telraLor
         /// </summary>
         public bool GetColorBarLocked(int id)
         {
-            bool flag = false;
+            bool locked = false;
             try
             {
-                flag = false;
+                locked = false;
                 var lockedBy = ColorBarProxy.LockedBy(m_chromaQA, id, LockProperty.Status);
                 // A non-empty lockedBy value means some user holds the lock.
                 if (lockedBy.Length > 0)
                 {
-                    flag = true;
+                    locked = true;
                 }
-                return flag;
+                return locked;
             }
             catch (TimeoutException te)
             {

@@ -804,12 +804,12 @@ namespace telraLor
                 avgScores.Add(scores[i]);
                 double val;
                 double.TryParse(scores[i].score, NumberStyles.Any, CultureInfo.GetCultureInfo("en-US"), out val);
-                double val2 = 0;
+                double total = 0;
                 if (i < avgScoresArr.Length)
-                    double.TryParse(avgScoresArr[i].score, NumberStyles.Any, CultureInfo.GetCultureInfo("en-US"), out val2);
+                    double.TryParse(avgScoresArr[i].score, NumberStyles.Any, CultureInfo.GetCultureInfo("en-US"), out total);
                 // Written with en-US formatting so the next TryParse with en-US reads it back; a
                 // culture using a decimal comma would turn 1.5 into "1,5".
-                avgScores[i].score = (val2 + val).ToString(CultureInfo.GetCultureInfo("en-US"));
+                avgScores[i].score = (total + val).ToString(CultureInfo.GetCultureInfo("en-US"));
             }
             return avgScores;
         }

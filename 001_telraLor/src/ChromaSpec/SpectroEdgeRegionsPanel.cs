@@ -646,17 +646,17 @@ namespace telraLor.ChromaSpec
             get
             {
                 if (stockWidthUnits.Text == "inches")
-                    return (double)((double)stockWidthDial.Value * 25.4);
+                    return (double)stockWidthDial.Value * 25.4;
                 return (double)stockWidthDial.Value;
             }
             set
             {
-                double num = value;
+                double dialValue = value;
                 if (stockWidthUnits.Text == "inches")
-                    num /= 25.4;
+                    dialValue /= 25.4;
                 // Out-of-range values are clamped to the dial's limits instead of throwing. The
                 // maximum of 20000 is in the dial's own units.
-                stockWidthDial.Value = Math.Max(stockWidthDial.Minimum, Math.Min(stockWidthDial.Maximum, (decimal)num));
+                stockWidthDial.Value = Math.Max(stockWidthDial.Minimum, Math.Min(stockWidthDial.Maximum, (decimal)dialValue));
             }
         }
 
