@@ -64,8 +64,7 @@ namespace telraLor
 		{
 			get
 			{
-				var list = m_viewType == ViewType.Report ? reportImageList : imageList1;
-				return list;
+				return m_viewType == ViewType.Report ? reportImageList : imageList1;
 			}
 		}
 

@@ -722,8 +722,7 @@ namespace telraLor
                 }
             }
 
-            ColorObject[] ret = cStandards.ToArray();
-            return ret;
+            return cStandards.ToArray();
         }
 
         /// <summary>

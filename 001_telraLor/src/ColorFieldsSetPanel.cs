@@ -669,8 +669,7 @@ namespace telraLor
 			if( Int32.TryParse( strIndex, out index ) )
 			{
 				index--;
-				Label l = findBookIcon( index );
-				return l;
+				return findBookIcon( index );
 			}
 			return null;
 		}
