@@ -438,7 +438,7 @@ namespace telraLor
 				return Role.AccessType.viewAddTags;
 
 			Debug.Assert(false);
-			return (Role.AccessType)(-1);
+			return Role.AccessType.undefined;
 		}
 
 		/// <summary>

@@ -587,7 +587,7 @@ namespace telraLor
             // solids and tints support sheet/web mapping
             // operator glasses buttons map to sheet or web segments
             // operator side hard coded to front
-            PatchType patchType = (PatchType)(-1);          // this is not a valid patch type, but use as a flag that we haven't read it yet
+            PatchType patchType = PatchType.Undefined;         // this is not a valid patch type, but use as a flag that we haven't read it yet
 
             if ((m_graphControl as SolidsTablePanel) != null)
             {

@@ -99,7 +99,7 @@ namespace telraLor.Common.SmartInk
 		/// A -1 color type marks "no job color"; AddCorrectionToHistory tests it together with
 		/// m_jobSetIndex.
 		/// </summary>
-		private ColorCMYKPlusN.ColorType m_jobColorType = (ColorCMYKPlusN.ColorType)(-1);
+		private ColorCMYKPlusN.ColorType m_jobColorType = ColorCMYKPlusN.ColorType.Undefined;
 		private int m_jobScanIndex = -1;
         private PressSideType m_jobPressSide = PressSideType.Both;
         private int m_jobSetIndex = -1;
@@ -1989,7 +1989,7 @@ namespace telraLor.Common.SmartInk
             m_isLoading = prevLoadingState;
             // Entries tied neither to a job color type nor to a sample set (both still -1) stay in
             // the list only and are not cached.
-            if (inkCorrection.JobColorType != (ColorCMYKPlusN.ColorType)(-1) || inkCorrection.JobSetIndex != -1) ChromaDatabase.GlobalChromaDatabase.AddJobInkCorrectionToCache(inkCorrection);
+            if (inkCorrection.JobColorType != ColorCMYKPlusN.ColorType.Undefined || inkCorrection.JobSetIndex != -1) ChromaDatabase.GlobalChromaDatabase.AddJobInkCorrectionToCache(inkCorrection);
             CorrectionsChanged?.Invoke(this, EventArgs.Empty);
             return newHistoryComboBox.SelectedIndex;
         }
