@@ -279,17 +279,17 @@ namespace telraLor
             double max = yRange;
 
             double incrementValue = (max - min) / (ticks - 1);
-            double text = max;      // start with highest and decrement
+            double tickValue = max;      // start with highest and decrement
 
-            string format2 = "F" + decimalPlaces.ToString();
+            string numberFormat = "F" + decimalPlaces.ToString();
 
             for (int i = 0; i < ticks; ++i) {
-                string label = Math.Round(text, decimalPlaces).ToString(format2);
+                string label = Math.Round(tickValue, decimalPlaces).ToString(numberFormat);
                 g.DrawString(label, font, axisBrush, labelCell, format);
 
                 labelCell.Y += labelCell.Height;
 
-                text -= incrementValue;
+                tickValue -= incrementValue;
             }
         }
 

@@ -109,16 +109,16 @@ namespace telraLor
             
             // Grows or shrinks by the spare room right of abBox. For example, boxes 600 px wide in
             // total with 150 px spare give 750 / 600 = 1.25; a negative spare shrinks them.
-            double scaleFactor = (double)(oldGraphTotalWidth + newGraphTotalWidth) / (double)oldGraphTotalWidth;
+            double widthScaleFactor = (double)(oldGraphTotalWidth + newGraphTotalWidth) / (double)oldGraphTotalWidth;
 
             int oldGraphHeight = abBox.Height;
             int newGraphHeight = this.Height - (abBox.Bottom + abBox.Margin.Bottom);
 
-            double scaleFactor1 = (double)(oldGraphHeight + newGraphHeight) / (double)oldGraphHeight;
+            double heightScaleFactor = (double)(oldGraphHeight + newGraphHeight) / (double)oldGraphHeight;
 
             // The smaller factor is applied to both dimensions so the boxes keep their proportions
             // and fit both ways.
-            double minScaleFactor = Math.Min(scaleFactor, scaleFactor1);
+            double minScaleFactor = Math.Min(widthScaleFactor, heightScaleFactor);
 
             deltaDBox.Width = (int)(minScaleFactor * deltaDBox.Width);
             deltaDBox.Height = (int)(minScaleFactor * deltaDBox.Height);

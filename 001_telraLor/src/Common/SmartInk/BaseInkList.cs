@@ -211,15 +211,15 @@ namespace telraLor.Common.SmartInk
 		        dial.ValueChanged += Dial_ValueChanged;
 		        panel1.Controls.Add(dial);
 
-		        var label2 = new Label();
-		        label2.Name = prefix_percentLabel + nextRowString;
-		        label2.AutoSize = percentLabel1.AutoSize;
-		        label2.Size = percentLabel1.Size;
-		        label2.Left = percentLabel1.Left;
-		        label2.Top = percentLabel1.Top + (m_rowCount * rowHeight);
-		        label2.Text = percentLabel1.Text;
-				label2.Visible = isDefaultChecked;	
-				panel1.Controls.Add(label2);
+		        var percentLabel = new Label();
+		        percentLabel.Name = prefix_percentLabel + nextRowString;
+		        percentLabel.AutoSize = percentLabel1.AutoSize;
+		        percentLabel.Size = percentLabel1.Size;
+		        percentLabel.Left = percentLabel1.Left;
+		        percentLabel.Top = percentLabel1.Top + (m_rowCount * rowHeight);
+		        percentLabel.Text = percentLabel1.Text;
+				percentLabel.Visible = isDefaultChecked;	
+				panel1.Controls.Add(percentLabel);
 
 				m_rowCount++;
 	        }
