@@ -287,17 +287,17 @@ namespace telraLor
             }
 
             int state = (int)e.State;
-            int sel = 0x0041;
-            int mouseover = 0x1000;
+            int selected = (int)(DrawItemState.Selected | DrawItemState.HotLight);
+            int comboBoxEdit = (int)DrawItemState.ComboBoxEdit;
             Brush brush = Brushes.Black;
-            // Text turns white only when a selection bit is set, the mouseover bit is clear and
+            // Text turns white only when a selection bit is set, the ComboBoxEdit bit is clear and
             // the box is enabled, so it contrasts with the highlight background.
-            if ((state & sel) != 0 && (state & mouseover) == 0 && combo.Enabled)
+            if ((state & selected) != 0 && (state & comboBoxEdit) == 0 && combo.Enabled)
                 brush = Brushes.White;
 
-            // The background and the focus rectangle are drawn only when the mouseover bit is
+            // The background and the focus rectangle are drawn only when the ComboBoxEdit bit is
             // clear.
-            if ((state & mouseover) == 0) e.DrawBackground();
+            if ((state & comboBoxEdit) == 0) e.DrawBackground();
 
             // Items that are not strings get a background but no text.
             if (combo.Items[e.Index] is string)
@@ -306,7 +306,7 @@ namespace telraLor
                 e.Graphics.DrawString(str, combo.Font, brush, e.Bounds);
             }
 
-            if ((state & mouseover) == 0) e.DrawFocusRectangle();
+            if ((state & comboBoxEdit) == 0) e.DrawFocusRectangle();
         }
 
         /// <summary>

@@ -318,17 +318,17 @@ namespace telraLor
             else
             {
                 int nState = (int)e.State;
-                int itemSelectedBit = 0x41;
-                int comboBoxLostFocusBit = 0x1000;
+                int itemSelectedBit = (int)(DrawItemState.Selected | DrawItemState.HotLight);
+                int comboBoxEditBit = (int)DrawItemState.ComboBoxEdit;
                 Brush scoreBrush = Brushes.Black;
 
-                if (((nState & itemSelectedBit) != 0) && (nState & comboBoxLostFocusBit) == 0
+                if (((nState & itemSelectedBit) != 0) && (nState & comboBoxEditBit) == 0
                     && currentCombo.Enabled)
                     scoreBrush = Brushes.White;
 
                 // When bit 0x1000 is set, the background and focus rectangle are not drawn and the
                 // text stays black.
-                if ((nState & comboBoxLostFocusBit) == 0)
+                if ((nState & comboBoxEditBit) == 0)
                     e.DrawBackground();
 
                 if (currentCombo.Items[e.Index] is string)
@@ -337,7 +337,7 @@ namespace telraLor
                     e.Graphics.DrawString(scoreString, currentCombo.Font, scoreBrush, e.Bounds);
                 }
 
-                if ((nState & comboBoxLostFocusBit) == 0)
+                if ((nState & comboBoxEditBit) == 0)
                     e.DrawFocusRectangle();
             }
         }

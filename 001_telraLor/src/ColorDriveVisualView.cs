@@ -648,10 +648,10 @@ namespace telraLor
             int itemState = (int)e.State;
 
             //Control "selected" & "focused" flags
-            int selectedFlag = 1 | 64;
+            int selectedFlag = (int)(DrawItemState.Selected | DrawItemState.HotLight);
             // 4096 matches DrawItemState.ComboBoxEdit, set when the closed box's edit area is
             // drawn rather than a drop-down entry.
-            int isComboBoxEdit = 4096;
+            int isComboBoxEdit = (int)DrawItemState.ComboBoxEdit;
 
             //By default Black text
             Brush itemBackBrush = Brushes.Black;

@@ -578,8 +578,8 @@ namespace telraLor
 				// These are DrawItemState flags: 0x41 is Selected | HotLight and 0x1000 is
 				// ComboBoxEdit. List rows get a background, white text when highlighted, and an
 				// icon. The edit portion gets plain text only.
-				int hasChecked = 0x0041;		//65
-				int isComboBox = 0x1000;		//4096
+				int hasChecked = (int)(DrawItemState.Selected | DrawItemState.HotLight);		//65
+				int isComboBox = (int)DrawItemState.ComboBoxEdit;		//4096
 
 				// Choose the color
 				Brush brush = Brushes.Black;

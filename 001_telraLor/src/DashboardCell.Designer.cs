@@ -304,10 +304,10 @@ namespace telraLor
 			ComboBox combo = (ComboBox)sender;
 
 			int state = (int)e.State;
-			int mask1 = (int)DrawItemState.ComboBoxEdit;
-			int mask2 = (int)(DrawItemState.Selected | DrawItemState.HotLight);
-			bool isEdit = (state & mask1) != 0;
-			bool isFocus = (state & mask2) != 0;
+			int editMask = (int)DrawItemState.ComboBoxEdit;
+			int focusMask = (int)(DrawItemState.Selected | DrawItemState.HotLight);
+			bool isEdit = (state & editMask) != 0;
+			bool isFocus = (state & focusMask) != 0;
 
 			Brush hiliteBrush = Utilities.HiliteBrush;
 			if (!isEdit && !isFocus) e.DrawBackground();
@@ -1372,19 +1372,19 @@ namespace telraLor
 			ComboBox combo = (ComboBox)sender;
 
             int state = (int)e.State;
-			int mask1 = (int)DrawItemState.ComboBoxEdit;
-			int mask2 = (int)(DrawItemState.Selected | DrawItemState.HotLight);
-			bool isEdit = (state & mask1) != 0;
-			bool isFocus = (state & mask2) != 0;
+			int editMask = (int)DrawItemState.ComboBoxEdit;
+			int focusMask = (int)(DrawItemState.Selected | DrawItemState.HotLight);
+			bool isEdit = (state & editMask) != 0;
+			bool isFocus = (state & focusMask) != 0;
 
 			Brush hiliteBrush = new SolidBrush(Utilities.HiliteColor);
 			Brush backgroundBrush = new SolidBrush(combo.BackColor);
 			Brush grayBrush = new SolidBrush(Color.FromArgb(240, 240, 240));
 			Brush textBrush = Utilities.TextBrush;
 
-			if ((state & mask1) == 0)	// not edit portion
+			if ((state & editMask) == 0)	// not edit portion
 			{
-				if ((state & mask2) != 0) e.Graphics.FillRectangle(Brushes.Gray, e.Bounds);				// focus
+				if ((state & focusMask) != 0) e.Graphics.FillRectangle(Brushes.Gray, e.Bounds);				// focus
 				else e.Graphics.FillRectangle(new SolidBrush(combo.BackColor), e.Bounds);				// normal
 			}
 

@@ -180,8 +180,8 @@ namespace telraLor.ChromaStandards
         {
             ComboBox cb = (ComboBox)sender;
             Int32 state = (Int32)e.State;
-            Int32 Hilite = 65;
-            Int32 ComboBoxEdit = 4096; //DrawItemState.ComboBoxEdit;
+            Int32 Hilite = (Int32)(DrawItemState.Selected | DrawItemState.HotLight);
+            Int32 ComboBoxEdit = (Int32)DrawItemState.ComboBoxEdit; //DrawItemState.ComboBoxEdit;
             Brush hiliteBrush = new SolidBrush(Utilities.HiliteColor);
             Brush backgroundBrush = new SolidBrush(cb.BackColor);
             Brush textBrush = Utilities.TextBrush;
@@ -221,8 +221,8 @@ namespace telraLor.ChromaStandards
         {
             ComboBox cb = (ComboBox)sender;
             Int32 state = (Int32)e.State;
-            Int32 Hilite = 65;
-            Int32 ComboBoxEdit = 4096; //DrawItemState.ComboBoxEdit;
+            Int32 Hilite = (Int32)(DrawItemState.Selected | DrawItemState.HotLight);
+            Int32 ComboBoxEdit = (Int32)DrawItemState.ComboBoxEdit; //DrawItemState.ComboBoxEdit;
             Brush hiliteBrush = new SolidBrush(Utilities.HiliteColor);
             Brush backgroundBrush = new SolidBrush(cb.BackColor);
             Brush textBrush = Utilities.TextBrush;
