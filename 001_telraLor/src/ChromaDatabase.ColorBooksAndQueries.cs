@@ -346,8 +346,8 @@ namespace telraLor
                 m_TVI_Job.Standards = new ColorObject[1];
                 m_TVI_Job.Standards[0] = obj;
 
-                Job job1 = UpdateJob(m_TVI_Job);
-                return job1 != null;
+                Job updatedJob = UpdateJob(m_TVI_Job);
+                return updatedJob != null;
 
             }
             else if (m_TVI_Job == null)
@@ -375,8 +375,8 @@ namespace telraLor
                 m_TVI_Job.Standards = new ColorObject[1];
                 m_TVI_Job.Standards[0] = obj;
 
-                Job job2 = UpdateJob(m_TVI_Job);
-                return job2 != null;
+                Job updatedJob = UpdateJob(m_TVI_Job);
+                return updatedJob != null;
             }
 
         }

@@ -138,8 +138,8 @@ namespace telraLor
             try
             {
                 Stopwatch sw = new Stopwatch();
-                Stopwatch sw2 = new Stopwatch();
-                sw2.Restart();
+                Stopwatch totalWatch = new Stopwatch();
+                totalWatch.Restart();
                 // If permission is granted, do the operation.
                 UserProxy.Online(m_chromaQA, "AddJob", false);
                 dlg.IncrementProgress(1);
@@ -209,7 +209,7 @@ namespace telraLor
                     UploadJobInkCorrectionsFromCache(job);
                 }
 
-                System.Console.WriteLine(String.Format("ChromaDatabase.AddJob: took {0:D} secs", (int)sw2.Elapsed.TotalSeconds));
+                System.Console.WriteLine(String.Format("ChromaDatabase.AddJob: took {0:D} secs", (int)totalWatch.Elapsed.TotalSeconds));
             }
             catch (System.TimeoutException)
             {
@@ -382,14 +382,14 @@ namespace telraLor
         public Job UpdateJob(Job job, bool updateImage = false, bool updatingTemplate = false)
         {
             Stopwatch sw = new Stopwatch();
-            Stopwatch sw2 = new Stopwatch();
+            Stopwatch totalWatch = new Stopwatch();
             WaitDlg dlg = new WaitDlg();
 
             dlg.Show();
             dlg.ProgressBar.Style = ProgressBarStyle.Continuous;
             dlg.ProgressBar.Maximum = 15 + 2 * job.ScanCount;
             dlg.ProgressBar.Show();
-            sw2.Restart();
+            totalWatch.Restart();
             if (updatingTemplate)
                 dlg.Message = telraLor.Strings.MasterLocalizationList.UpdatingTemplate;
             else
@@ -463,7 +463,7 @@ namespace telraLor
                 if (barOnlyIfVision != null && job.ColorBar == null)
                     job.ColorBar = barOnlyIfVision;
             }
-            System.Console.WriteLine(String.Format("ChromaDatabase.UpdateJob took {0:D} secs", (int)sw2.Elapsed.TotalSeconds));
+            System.Console.WriteLine(String.Format("ChromaDatabase.UpdateJob took {0:D} secs", (int)totalWatch.Elapsed.TotalSeconds));
             dlg.Close();
             return result;
         }

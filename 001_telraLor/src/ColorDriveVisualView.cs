@@ -746,12 +746,12 @@ namespace telraLor
             }
 
             // manage the selectedLabel text
-            string ss = selectedLabel.Text;
+            string labelText = selectedLabel.Text;
             // selectedLabel's text must contain '(' for the same reason as the tab captions.
-            int idxParen = ss.IndexOf('(');
-            ss = ss.Remove(idxParen);
-            ss += $"({numSelected:D})";
-            selectedLabel.Text = ss;
+            int idxParen = labelText.IndexOf('(');
+            labelText = labelText.Remove(idxParen);
+            labelText += $"({numSelected:D})";
+            selectedLabel.Text = labelText;
 
             // manage the selected text
             selectedDefects.Text = s.TrimEnd(',', ' ');

@@ -1888,8 +1888,8 @@ namespace telraLor
             float x1 = x + Convert.ToSingle(deltaA * ppx) - dist / 2.0f;
             float y1 = y - Convert.ToSingle(deltaB * ppy) - dist / 2.0f;
             rectG.FillEllipse(Brushes.Gray, m_margin.Left + x1, m_margin.Top + y1, dist, dist);
-            string ret = string.Format("CMY ({0:F2},{1:F2})", Math.Round(deltaA, 2), Math.Round(deltaB, 2));
-            SizeF sizeF = rectG.MeasureString(ret, this.Font);
+            string pointLabel = string.Format("CMY ({0:F2},{1:F2})", Math.Round(deltaA, 2), Math.Round(deltaB, 2));
+            SizeF sizeF = rectG.MeasureString(pointLabel, this.Font);
             // The text is centred under the point but clamped to the grid's left and right edges.
             // If it would drop below the grid, it moves up by two diameters.
             int textX = Math.Max(m_margin.Left, m_margin.Left + (int)(x1 - (sizeF.Width / 2)));
@@ -1897,7 +1897,7 @@ namespace telraLor
             int textY = m_margin.Top + (int)(y1 + dist);
             if (textY + sizeF.Height > m_margin.Top + h)
                 textY -= (int)(2.0f * dist);
-            rectG.DrawString(ret, this.Font, m_textBrush, textX, textY);
+            rectG.DrawString(pointLabel, this.Font, m_textBrush, textX, textY);
 
             //Draw the axis labels
             Font labelFont = this.Font;

@@ -14,13 +14,13 @@ namespace telraLor
             string sFile1 = (string)p1;
             string sFile2 = (string)p2;
 
-            bool b1 = sFile1 != null && System.IO.File.Exists(sFile1);
-            bool b2 = sFile2 != null && System.IO.File.Exists(sFile2);
+            bool exists1 = sFile1 != null && System.IO.File.Exists(sFile1);
+            bool exists2 = sFile2 != null && System.IO.File.Exists(sFile2);
             // Missing or null paths compare equal, so they sort after existing files in no fixed
             // order.
-            if (!b1 && !b2) return 0;
-            if (!b2) return -1;
-            if (!b1) return 1;
+            if (!exists1 && !exists2) return 0;
+            if (!exists2) return -1;
+            if (!exists1) return 1;
 
             // UTC times avoid daylight-saving shifts reordering files.
             return System.IO.File.GetLastWriteTimeUtc(sFile1).CompareTo(System.IO.File.GetLastWriteTimeUtc(sFile2));

@@ -375,8 +375,8 @@ namespace telraLor.ChromaSpec
             colorBarThumb.SetMinPatchSize(8, 8);
             // The largest swatch is half a row on each side, for example 16 x 16 px at a 32 px
             // row. The smallest is 8 x 8 px.
-            int ss = regionGridView.RowTemplate.Height / 2;
-            colorBarThumb.SetMaxPatchSize(ss, ss);
+            int maxSwatchSize = regionGridView.RowTemplate.Height / 2;
+            colorBarThumb.SetMaxPatchSize(maxSwatchSize, maxSwatchSize);
 
             // The thumbnail settings are ready, draw the thumbnail
             int selectedIdx = -1;
