@@ -192,7 +192,7 @@ namespace telraLor
             ColorObject G7Std = job.FindStandardByColorType(ColorCMYKPlusN.ColorType.CMY);
             ColorObject CM50Obj = job.FindAvgMeasuredColorByTypeAndDotPercent(scanIndex, ColorCMYKPlusN.ColorType.CM, 50.0f);
             ColorObject CM50Std = job.FindStandardByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.CM, 50.0f);
-            ColorObject paperObj = job.FindMeasuredColorForSubstrate(scanIndex, (Zalterix.ColorLibrary.FilterType) job.DensityFilter);
+            ColorObject paperObj = job.FindMeasuredColorForSubstrate(scanIndex, job.DensityFilter);
 
             // Index order is L, a, b, C, h. A zero array of length five keeps the indexing valid
             // when an object is missing, and deltas below are only taken when both sides exist.

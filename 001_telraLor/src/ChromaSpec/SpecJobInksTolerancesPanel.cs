@@ -75,7 +75,7 @@ namespace telraLor.ChromaSpec
             bool isNamedChecked = ((m_selectedProfileIndex == 0 && cb.Items[0] is Zalterix.Object.ProcessColorProfile));
             bool isChecked = isBarChecked || isNamedChecked;
 
-            DrawItemState state = (DrawItemState)e.State;
+            DrawItemState state = e.State;
             int hiliteState = (int)DrawItemState.Selected | (int)DrawItemState.HotLight;
             // ComboBoxEdit marks painting of the closed box itself. The background and focus
             // rectangle are left to the control there.
