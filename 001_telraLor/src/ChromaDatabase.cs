@@ -457,7 +457,7 @@ namespace telraLor
                         // have a value.
                         if (lmd.Year < 2010)
                             cbList[i].ClientLastModified = new DateTime(cbList[i].CreateDate.Ticks);
-                        validValidateColorBarReportingMetrics(cbList[i]);
+                        validateColorBarReportingMetrics(cbList[i]);
                         // Bars with an empty name are dropped from the list. A null Name would
                         // throw here.
                         if (cbList[i].Name.Length > 0)
@@ -483,7 +483,7 @@ namespace telraLor
             return ret;
         }
 
-        private void validValidateColorBarReportingMetrics(ColorBar cbar)
+        private void validateColorBarReportingMetrics(ColorBar cbar)
         {
             if (cbar == null) return;
             // A bar without reporting metrics gets defaults built from the global preferences, so
@@ -498,7 +498,7 @@ namespace telraLor
                 UserProxy.Online(m_chromaQA, "SelectColorBar");
                 ColorBar cbar = ColorBarProxy.Select(m_chromaQA, cbId);
                 ColorBar.ValidateNumRowPatches(cbar);
-                validValidateColorBarReportingMetrics(cbar);
+                validateColorBarReportingMetrics(cbar);
 
                 return cbar;
             });

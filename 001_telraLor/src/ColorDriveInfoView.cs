@@ -66,7 +66,7 @@ namespace telraLor
         /// Remove all measurement labels and combo boxes.
         /// Ideally designer should do this but it does not currently
         /// </summary>
-        private void removedAllFields()
+        private void removeAllFields()
         {
             // Walk backwards because RemoveAt shifts every later control down one place, and a
             // forward loop would skip the control after each removal. Only controls with the
@@ -102,7 +102,7 @@ namespace telraLor
         {
             // Existing rows are removed first so that calling this again rebuilds the panel
             // instead of stacking a second set of rows.
-            removedAllFields();
+            removeAllFields();
             m_defFields.Clear();
             Zalterix.Object.FieldType[] fields = dbase.GetCustomJobFields(false);
             // Only fields marked for Color Drive and of the measurements type get a row. Their
