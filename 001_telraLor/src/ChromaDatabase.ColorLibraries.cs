@@ -480,13 +480,13 @@ namespace telraLor
                                 {
                                     // Arrays have a fixed length, so the book list is copied into
                                     // an array one longer, with the new book at the end.
-                                    ColorBook[] temp = new ColorBook[ColorLibraryList[i].ColorBooks.Length + 1];
+                                    ColorBook[] books = new ColorBook[ColorLibraryList[i].ColorBooks.Length + 1];
                                     for (int j = 0; j < ColorLibraryList[i].ColorBooks.Length; j++)
                                     {
-                                        temp[j] = ColorLibraryList[i].ColorBooks[j];
+                                        books[j] = ColorLibraryList[i].ColorBooks[j];
                                     }
-                                    temp[ColorLibraryList[i].ColorBooks.Length] = cbook;
-                                    ColorLibraryList[i].ColorBooks = temp;
+                                    books[ColorLibraryList[i].ColorBooks.Length] = cbook;
+                                    ColorLibraryList[i].ColorBooks = books;
                                 }
                                 break;
                             }
@@ -834,15 +834,15 @@ namespace telraLor
                 {
                     // The new array is one shorter than the old. The bound check stops an overflow
                     // when the id is not in the array, and in that case the last book is dropped.
-                    ColorBook[] temp = new ColorBook[clib.ColorBooks.Length - 1];
+                    ColorBook[] books = new ColorBook[clib.ColorBooks.Length - 1];
                     int i = 0;
-                    foreach (ColorBook color in clib.ColorBooks)
+                    foreach (ColorBook book in clib.ColorBooks)
                     {
-                        if (color.Id == id) continue;
-                        if (i >= temp.Length) break;
-                        temp[i++] = color;
+                        if (book.Id == id) continue;
+                        if (i >= books.Length) break;
+                        books[i++] = book;
                     }
-                    clib.ColorBooks = temp;
+                    clib.ColorBooks = books;
                 }
             }
             catch (System.TimeoutException) { LastError = TIMEOUT_MESSAGE; }
