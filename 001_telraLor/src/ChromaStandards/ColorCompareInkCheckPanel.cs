@@ -181,7 +181,7 @@ namespace telraLor.ChromaStandards
             ComboBox cb = (ComboBox)sender;
             Int32 state = (Int32)e.State;
             Int32 Hilite = (Int32)(DrawItemState.Selected | DrawItemState.HotLight);
-            Int32 ComboBoxEdit = (Int32)DrawItemState.ComboBoxEdit; //DrawItemState.ComboBoxEdit;
+            Int32 ComboBoxEdit = (Int32)DrawItemState.ComboBoxEdit;
             Brush hiliteBrush = new SolidBrush(Utilities.HiliteColor);
             Brush backgroundBrush = new SolidBrush(cb.BackColor);
             Brush textBrush = Utilities.TextBrush;
@@ -222,7 +222,7 @@ namespace telraLor.ChromaStandards
             ComboBox cb = (ComboBox)sender;
             Int32 state = (Int32)e.State;
             Int32 Hilite = (Int32)(DrawItemState.Selected | DrawItemState.HotLight);
-            Int32 ComboBoxEdit = (Int32)DrawItemState.ComboBoxEdit; //DrawItemState.ComboBoxEdit;
+            Int32 ComboBoxEdit = (Int32)DrawItemState.ComboBoxEdit;
             Brush hiliteBrush = new SolidBrush(Utilities.HiliteColor);
             Brush backgroundBrush = new SolidBrush(cb.BackColor);
             Brush textBrush = Utilities.TextBrush;
