@@ -11,15 +11,15 @@ public partial class ReportView : System.Windows.Forms.UserControl
     /// </summary>
     private int loadGrays(Zalterix.Object.Job job, System.Drawing.Point loc)
     {
-        System.Drawing.Point loc2 = loc;
-        int num = V_SPACE;
+        System.Drawing.Point locStart = loc;
+        int spacing = V_SPACE;
         // Clearing first removes the controls from any earlier layout, so reloading does not leave
         // stale controls in the view.
         clearGrays();
         if (m_reportTemplate.GrayItems.Contains(Zalterix.Object.ReportTemplate.GrayElementType.Table))
         {
             loc.Y += loadGraysTable(job, loc);
-            loc.Y += num;
+            loc.Y += spacing;
             System.Drawing.Rectangle rect = unionRect(m_graysTableTitle.Bounds, m_graysTablePanel.Bounds);
             // The height runs from the title's top to loc.Y after V_SPACE has been added, so each
             // print rectangle includes the gap below its section. For example, a title at Y=100
@@ -30,22 +30,22 @@ public partial class ReportView : System.Windows.Forms.UserControl
         if (m_reportTemplate.GrayItems.Contains(Zalterix.Object.ReportTemplate.GrayElementType.DeltaLabGraph))
         {
             loc.Y += loadGraysDeltaLabGraph(job, loc);
-            loc.Y += num;
-            System.Collections.Generic.List<System.Drawing.Rectangle> list = m_graysDeltaLabGraph.CalcPrintRects();
-            for (int i = 0; i < list.Count; i++)
+            loc.Y += spacing;
+            System.Collections.Generic.List<System.Drawing.Rectangle> printRects = m_graysDeltaLabGraph.CalcPrintRects();
+            for (int i = 0; i < printRects.Count; i++)
             {
-                System.Drawing.Rectangle rect2 = list[i];
+                System.Drawing.Rectangle rect = printRects[i];
                 // CalcPrintRects returns rectangles relative to the graph control; offsetting by
                 // the graph's location moves them into report coordinates, matching the other
                 // entries in m_prnGraphRectangles.
-                rect2.Offset(m_graysDeltaLabGraph.Bounds.X, m_graysDeltaLabGraph.Bounds.Y);
+                rect.Offset(m_graysDeltaLabGraph.Bounds.X, m_graysDeltaLabGraph.Bounds.Y);
                 if (i == 0)
                 {
                     // The first print rectangle is stretched upward to start at the section title,
                     // so the title and the first graph page are kept together when the page
                     // breaks.
-                    rect2.Height = rect2.Bottom - m_graysDeltaLabTitle.Top;
-                    rect2.Y = m_graysDeltaLabTitle.Top;
+                    rect.Height = rect.Bottom - m_graysDeltaLabTitle.Top;
+                    rect.Y = m_graysDeltaLabTitle.Top;
                 }
                 else
                 {
@@ -53,20 +53,20 @@ public partial class ReportView : System.Windows.Forms.UserControl
                     // print rectangle plus V_SPACE, so the print rectangles stack in order rather
                     // than at the graph's own offsets. This relies on the previous entry in
                     // m_prnGraphRectangles being the one just added for this graph.
-                    rect2.Y = m_prnGraphRectangles[m_prnGraphRectangles.Count - 1].Bottom + num;
+                    rect.Y = m_prnGraphRectangles[m_prnGraphRectangles.Count - 1].Bottom + spacing;
                 }
-                m_prnGraphRectangles.Add(rect2);
+                m_prnGraphRectangles.Add(rect);
             }
         }
         if (m_reportTemplate.GrayItems.Contains(Zalterix.Object.ReportTemplate.GrayElementType.DeltaETrendGraph))
         {
             loc.Y += loadGrayBalanceDeltaETrendGraph(job, loc);
-            loc.Y += num;
-            System.Drawing.Rectangle rect3 = unionRect(m_graysDeltaETrendTitle.Bounds, m_graysDeltaETrendGraph.Bounds);
-            rect3.Height = loc.Y - m_graysDeltaETrendTitle.Top;
-            m_prnGraphRectangles.Add(rect3);
+            loc.Y += spacing;
+            System.Drawing.Rectangle rect = unionRect(m_graysDeltaETrendTitle.Bounds, m_graysDeltaETrendGraph.Bounds);
+            rect.Height = loc.Y - m_graysDeltaETrendTitle.Top;
+            m_prnGraphRectangles.Add(rect);
         }
-        return loc.Y - loc2.Y;
+        return loc.Y - locStart.Y;
     }
 
     /// <summary>
@@ -75,7 +75,7 @@ public partial class ReportView : System.Windows.Forms.UserControl
     /// </summary>
     private int loadG7Table(Zalterix.Object.Job job, System.Drawing.Point loc)
     {
-        System.Drawing.Point result = loc;
+        System.Drawing.Point locStart = loc;
         if (m_g7TableTitle == null)
         {
             m_g7TableTitle = createGraphTitle(telraLor.Strings.StringConstants.G7Table);
@@ -109,12 +109,12 @@ public partial class ReportView : System.Windows.Forms.UserControl
         m_g7TablePanel.Height = m_g7TablePanel.FilledHeight;
         Controls.Add(m_g7TablePanel);
         loc.Y += m_g7TablePanel.Height;
-        return loc.Y - result.Y;
+        return loc.Y - locStart.Y;
     }
 
     private int loadG7HCGraph(Zalterix.Object.Job job, System.Drawing.Point loc, double scale)
     {
-        System.Drawing.Point result = loc;
+        System.Drawing.Point locStart = loc;
         if (m_g7HCTitle == null)
         {
             m_g7HCTitle = createGraphTitle(telraLor.Strings.StringConstants.G7HC);
@@ -152,12 +152,12 @@ public partial class ReportView : System.Windows.Forms.UserControl
         m_g7HCPanel.Location = loc;
         Controls.Add(m_g7HCPanel);
         loc.Y += m_g7HCPanel.Height;
-        return loc.Y - result.Y;
+        return loc.Y - locStart.Y;
     }
 
     private int loadG7HRGraph(Zalterix.Object.Job job, System.Drawing.Point loc, double scale)
     {
-        System.Drawing.Point result = loc;
+        System.Drawing.Point locStart = loc;
         if (m_g7HRTitle == null)
         {
             m_g7HRTitle = createGraphTitle(telraLor.Strings.StringConstants.G7HR);
@@ -186,12 +186,12 @@ public partial class ReportView : System.Windows.Forms.UserControl
         m_g7HRPanel.Location = loc;
         Controls.Add(m_g7HRPanel);
         loc.Y += m_g7HRPanel.Height;
-        return loc.Y - result.Y;
+        return loc.Y - locStart.Y;
     }
 
     private int loadG7SCGraph(Zalterix.Object.Job job, System.Drawing.Point loc, double scale)
     {
-        System.Drawing.Point result = loc;
+        System.Drawing.Point locStart = loc;
         if (m_g7SCTitle == null)
         {
             m_g7SCTitle = createGraphTitle(telraLor.Strings.StringConstants.G7SC);
@@ -220,12 +220,12 @@ public partial class ReportView : System.Windows.Forms.UserControl
         m_g7SCPanel.Location = loc;
         Controls.Add(m_g7SCPanel);
         loc.Y += m_g7SCPanel.Height;
-        return loc.Y - result.Y;
+        return loc.Y - locStart.Y;
     }
 
     private int loadG7CMY100Graph(Zalterix.Object.Job job, System.Drawing.Point loc, double scale)
     {
-        System.Drawing.Point result = loc;
+        System.Drawing.Point locStart = loc;
         if (m_g7CMY100Title == null)
         {
             m_g7CMY100Title = createGraphTitle(telraLor.Strings.StringConstants.G7100CMY);
@@ -254,7 +254,7 @@ public partial class ReportView : System.Windows.Forms.UserControl
         m_g7CMY100Panel.Location = loc;
         Controls.Add(m_g7CMY100Panel);
         loc.Y += m_g7CMY100Panel.Height;
-        return loc.Y - result.Y;
+        return loc.Y - locStart.Y;
     }
 
     /// <summary>
@@ -263,8 +263,8 @@ public partial class ReportView : System.Windows.Forms.UserControl
     /// </summary>
     private int loadG7(Zalterix.Object.Job job, System.Drawing.Point loc)
     {
-        System.Drawing.Point loc2 = loc;
-        int num = V_SPACE;
+        System.Drawing.Point locStart = loc;
+        int spacing = V_SPACE;
         clearG7();
         G7_HRView g7_HRView = new G7_HRView(ViewType.Report);
         // One view is created only to read its default width, then disposed. The scale maps that
@@ -275,7 +275,7 @@ public partial class ReportView : System.Windows.Forms.UserControl
         if (m_reportTemplate.G7Items.Contains(Zalterix.Object.ReportTemplate.G7ElementType.Table))
         {
             loc.Y += loadG7Table(job, loc);
-            loc.Y += num;
+            loc.Y += spacing;
             System.Drawing.Rectangle rect = unionRect(m_g7TableTitle.Bounds, m_g7TablePanel.Bounds);
             rect.Height = loc.Y - m_g7TableTitle.Top;
             m_prnGraphRectangles.Add(rect);
@@ -283,41 +283,41 @@ public partial class ReportView : System.Windows.Forms.UserControl
         if (m_reportTemplate.G7Items.Contains(Zalterix.Object.ReportTemplate.G7ElementType.HCGraph))
         {
             loc.Y += loadG7HCGraph(job, loc, scale);
-            loc.Y += num;
-            System.Drawing.Rectangle rect2 = unionRect(m_g7HCTitle.Bounds, m_g7HCPanel.Bounds);
-            rect2.Height = loc.Y - m_g7HCTitle.Top;
-            m_prnGraphRectangles.Add(rect2);
+            loc.Y += spacing;
+            System.Drawing.Rectangle rect = unionRect(m_g7HCTitle.Bounds, m_g7HCPanel.Bounds);
+            rect.Height = loc.Y - m_g7HCTitle.Top;
+            m_prnGraphRectangles.Add(rect);
         }
         if (m_reportTemplate.G7Items.Contains(Zalterix.Object.ReportTemplate.G7ElementType.HRGraph))
         {
             loc.Y += loadG7HRGraph(job, loc, scale);
-            loc.Y += num;
-            System.Drawing.Rectangle rect3 = unionRect(m_g7HRTitle.Bounds, m_g7HRPanel.Bounds);
-            rect3.Height = loc.Y - m_g7HRTitle.Top;
-            m_prnGraphRectangles.Add(rect3);
+            loc.Y += spacing;
+            System.Drawing.Rectangle rect = unionRect(m_g7HRTitle.Bounds, m_g7HRPanel.Bounds);
+            rect.Height = loc.Y - m_g7HRTitle.Top;
+            m_prnGraphRectangles.Add(rect);
         }
         if (m_reportTemplate.G7Items.Contains(Zalterix.Object.ReportTemplate.G7ElementType.SCGraph))
         {
             loc.Y += loadG7SCGraph(job, loc, scale);
-            loc.Y += num;
-            System.Drawing.Rectangle rect4 = unionRect(m_g7SCTitle.Bounds, m_g7SCPanel.Bounds);
-            rect4.Height = loc.Y - m_g7SCTitle.Top;
-            m_prnGraphRectangles.Add(rect4);
+            loc.Y += spacing;
+            System.Drawing.Rectangle rect = unionRect(m_g7SCTitle.Bounds, m_g7SCPanel.Bounds);
+            rect.Height = loc.Y - m_g7SCTitle.Top;
+            m_prnGraphRectangles.Add(rect);
         }
         if (m_reportTemplate.G7Items.Contains(Zalterix.Object.ReportTemplate.G7ElementType.CMY100Graph))
         {
             loc.Y += loadG7CMY100Graph(job, loc, scale);
-            loc.Y += num;
-            System.Drawing.Rectangle rect5 = unionRect(m_g7CMY100Title.Bounds, m_g7CMY100Panel.Bounds);
-            rect5.Height = loc.Y - m_g7CMY100Title.Top;
-            m_prnGraphRectangles.Add(rect5);
+            loc.Y += spacing;
+            System.Drawing.Rectangle rect = unionRect(m_g7CMY100Title.Bounds, m_g7CMY100Panel.Bounds);
+            rect.Height = loc.Y - m_g7CMY100Title.Top;
+            m_prnGraphRectangles.Add(rect);
         }
-        return loc.Y - loc2.Y;
+        return loc.Y - locStart.Y;
     }
 
     private int loadSubstrateTable(Zalterix.Object.Job job, System.Drawing.Point loc)
     {
-        System.Drawing.Point result = loc;
+        System.Drawing.Point locStart = loc;
         bool averagePrinting = false;
         if (m_reportTemplate.Type == Zalterix.Object.ReportTemplate.ReportType.G7AveragePrinting) averagePrinting = true;
         if (m_substrateTableTitle == null)
@@ -350,12 +350,12 @@ public partial class ReportView : System.Windows.Forms.UserControl
         m_substrateTablePanel.Height = m_substrateTablePanel.FilledHeight;
         Controls.Add(m_substrateTablePanel);
         loc.Y += m_substrateTablePanel.Height;
-        return loc.Y - result.Y;
+        return loc.Y - locStart.Y;
     }
 
     private int loadSubstrateDeltaLabGraph(Zalterix.Object.Job job, System.Drawing.Point loc)
     {
-        System.Drawing.Point result = loc;
+        System.Drawing.Point locStart = loc;
         if (m_substrateDeltaLabTitle == null)
         {
             m_substrateDeltaLabTitle = createGraphTitle(telraLor.Strings.StringConstants.SubstrateDeltaLab);
@@ -385,7 +385,7 @@ public partial class ReportView : System.Windows.Forms.UserControl
         }
         Controls.Add(m_substrateDeltaLabGraph);
         loc.Y += m_substrateDeltaLabGraph.Height;
-        return loc.Y - result.Y;
+        return loc.Y - locStart.Y;
     }
 
     /// <summary>
@@ -394,7 +394,7 @@ public partial class ReportView : System.Windows.Forms.UserControl
     /// </summary>
     private int loadSubstrateDeltaETrendGraph(Zalterix.Object.Job job, System.Drawing.Point loc)
     {
-        System.Drawing.Point result = loc;
+        System.Drawing.Point locStart = loc;
         if (m_substrateDeltaETrendTitle == null)
         {
             m_substrateDeltaETrendTitle = createGraphTitle(telraLor.Strings.StringConstants.Substrate + ": " + telraLor.Strings.StringConstants.DeltaETrend);
@@ -436,7 +436,7 @@ public partial class ReportView : System.Windows.Forms.UserControl
         }
         Controls.Add(m_substrateDeltaETrendGraph);
         loc.Y += m_substrateDeltaETrendGraph.Height;
-        return loc.Y - result.Y;
+        return loc.Y - locStart.Y;
     }
 
     /// <summary>
@@ -444,7 +444,7 @@ public partial class ReportView : System.Windows.Forms.UserControl
     /// </summary>
     private int loadSubstrateDeltaLTrendGraph(Zalterix.Object.Job job, System.Drawing.Point loc)
     {
-        System.Drawing.Point result = loc;
+        System.Drawing.Point locStart = loc;
         if (m_substrateDeltaLTrendTitle == null)
         {
             m_substrateDeltaLTrendTitle = createGraphTitle(telraLor.Strings.StringConstants.Substrate + ": " + telraLor.Strings.MasterLocalizationList.DeltaLTrend);
@@ -481,7 +481,7 @@ public partial class ReportView : System.Windows.Forms.UserControl
         }
         Controls.Add(m_substrateDeltaLTrendGraph);
         loc.Y += m_substrateDeltaLTrendGraph.Height;
-        return loc.Y - result.Y;
+        return loc.Y - locStart.Y;
     }
 
     /// <summary>
@@ -489,7 +489,7 @@ public partial class ReportView : System.Windows.Forms.UserControl
     /// </summary>
     private int loadSubstrateDeltaATrendGraph(Zalterix.Object.Job job, System.Drawing.Point loc)
     {
-        System.Drawing.Point result = loc;
+        System.Drawing.Point locStart = loc;
         if (m_substrateDeltaATrendTitle == null)
         {
             m_substrateDeltaATrendTitle = createGraphTitle(telraLor.Strings.StringConstants.Substrate + ": " + telraLor.Strings.MasterLocalizationList.DeltaATrend);
@@ -524,7 +524,7 @@ public partial class ReportView : System.Windows.Forms.UserControl
         }
         Controls.Add(m_substrateDeltaATrendGraph);
         loc.Y += m_substrateDeltaATrendGraph.Height;
-        return loc.Y - result.Y;
+        return loc.Y - locStart.Y;
     }
 
     /// <summary>
@@ -532,7 +532,7 @@ public partial class ReportView : System.Windows.Forms.UserControl
     /// </summary>
     private int loadSubstrateDeltaBTrendGraph(Zalterix.Object.Job job, System.Drawing.Point loc)
     {
-        System.Drawing.Point result = loc;
+        System.Drawing.Point locStart = loc;
         if (m_substrateDeltaBTrendTitle == null)
         {
             m_substrateDeltaBTrendTitle = createGraphTitle(telraLor.Strings.StringConstants.Substrate + ": " + telraLor.Strings.MasterLocalizationList.DeltaBTrend);
@@ -567,7 +567,7 @@ public partial class ReportView : System.Windows.Forms.UserControl
         }
         Controls.Add(m_substrateDeltaBTrendGraph);
         loc.Y += m_substrateDeltaBTrendGraph.Height;
-        return loc.Y - result.Y;
+        return loc.Y - locStart.Y;
     }
 
     /// <summary>
@@ -577,13 +577,13 @@ public partial class ReportView : System.Windows.Forms.UserControl
     /// </summary>
     private int loadSubstrate(Zalterix.Object.Job job, System.Drawing.Point loc)
     {
-        System.Drawing.Point loc2 = loc;
-        int num = V_SPACE;
+        System.Drawing.Point locStart = loc;
+        int spacing = V_SPACE;
         clearSubstrate();
         if (m_reportTemplate.SubstrateItems.Contains(Zalterix.Object.ReportTemplate.SubstrateElementType.PaperWhiteTable))
         {
             loc.Y += loadSubstrateTable(job, loc);
-            loc.Y += num;
+            loc.Y += spacing;
             System.Drawing.Rectangle rect = unionRect(m_substrateTableTitle.Bounds, m_substrateTablePanel.Bounds);
             rect.Height = loc.Y - m_substrateTableTitle.Top;
             m_prnGraphRectangles.Add(rect);
@@ -591,43 +591,43 @@ public partial class ReportView : System.Windows.Forms.UserControl
         if (m_reportTemplate.SubstrateItems.Contains(Zalterix.Object.ReportTemplate.SubstrateElementType.DeltaLabGraph))
         {
             loc.Y += loadSubstrateDeltaLabGraph(job, loc);
-            loc.Y += num;
-            System.Drawing.Rectangle rect2 = unionRect(m_substrateDeltaLabTitle.Bounds, m_substrateDeltaLabGraph.Bounds);
-            rect2.Height = loc.Y - m_substrateDeltaLabTitle.Top;
-            m_prnGraphRectangles.Add(rect2);
+            loc.Y += spacing;
+            System.Drawing.Rectangle rect = unionRect(m_substrateDeltaLabTitle.Bounds, m_substrateDeltaLabGraph.Bounds);
+            rect.Height = loc.Y - m_substrateDeltaLabTitle.Top;
+            m_prnGraphRectangles.Add(rect);
         }
         if (m_reportTemplate.SubstrateItems.Contains(Zalterix.Object.ReportTemplate.SubstrateElementType.DeltaETrendGraph))
         {
             loc.Y += loadSubstrateDeltaETrendGraph(job, loc);
-            loc.Y += num;
-            System.Drawing.Rectangle rect3 = unionRect(m_substrateDeltaETrendTitle.Bounds, m_substrateDeltaETrendGraph.Bounds);
-            rect3.Height = loc.Y - m_substrateDeltaETrendTitle.Top;
-            m_prnGraphRectangles.Add(rect3);
+            loc.Y += spacing;
+            System.Drawing.Rectangle rect = unionRect(m_substrateDeltaETrendTitle.Bounds, m_substrateDeltaETrendGraph.Bounds);
+            rect.Height = loc.Y - m_substrateDeltaETrendTitle.Top;
+            m_prnGraphRectangles.Add(rect);
         }
         if (m_reportTemplate.SubstrateItems.Contains(Zalterix.Object.ReportTemplate.SubstrateElementType.DeltaLTrendGraph))
         {
             loc.Y += loadSubstrateDeltaLTrendGraph(job, loc);
-            loc.Y += num;
-            System.Drawing.Rectangle rect4 = unionRect(m_substrateDeltaLTrendTitle.Bounds, m_substrateDeltaLTrendGraph.Bounds);
-            rect4.Height = loc.Y - m_substrateDeltaLTrendTitle.Top;
-            m_prnGraphRectangles.Add(rect4);
+            loc.Y += spacing;
+            System.Drawing.Rectangle rect = unionRect(m_substrateDeltaLTrendTitle.Bounds, m_substrateDeltaLTrendGraph.Bounds);
+            rect.Height = loc.Y - m_substrateDeltaLTrendTitle.Top;
+            m_prnGraphRectangles.Add(rect);
         }
         if (m_reportTemplate.SubstrateItems.Contains(Zalterix.Object.ReportTemplate.SubstrateElementType.DeltaATrendGraph))
         {
             loc.Y += loadSubstrateDeltaATrendGraph(job, loc);
-            loc.Y += num;
-            System.Drawing.Rectangle rect5 = unionRect(m_substrateDeltaATrendTitle.Bounds, m_substrateDeltaATrendGraph.Bounds);
-            rect5.Height = loc.Y - m_substrateDeltaATrendTitle.Top;
-            m_prnGraphRectangles.Add(rect5);
+            loc.Y += spacing;
+            System.Drawing.Rectangle rect = unionRect(m_substrateDeltaATrendTitle.Bounds, m_substrateDeltaATrendGraph.Bounds);
+            rect.Height = loc.Y - m_substrateDeltaATrendTitle.Top;
+            m_prnGraphRectangles.Add(rect);
         }
         if (m_reportTemplate.SubstrateItems.Contains(Zalterix.Object.ReportTemplate.SubstrateElementType.DeltaBTrendGraph))
         {
             loc.Y += loadSubstrateDeltaBTrendGraph(job, loc);
-            loc.Y += num;
-            System.Drawing.Rectangle rect6 = unionRect(m_substrateDeltaBTrendTitle.Bounds, m_substrateDeltaBTrendGraph.Bounds);
-            rect6.Height = loc.Y - m_substrateDeltaBTrendTitle.Top;
-            m_prnGraphRectangles.Add(rect6);
+            loc.Y += spacing;
+            System.Drawing.Rectangle rect = unionRect(m_substrateDeltaBTrendTitle.Bounds, m_substrateDeltaBTrendGraph.Bounds);
+            rect.Height = loc.Y - m_substrateDeltaBTrendTitle.Top;
+            m_prnGraphRectangles.Add(rect);
         }
-        return loc.Y - loc2.Y;
+        return loc.Y - locStart.Y;
     }
 }

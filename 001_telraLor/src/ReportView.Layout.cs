@@ -264,13 +264,13 @@ namespace telraLor
             // block prints with that block and no strip falls between two rectangles. The last
             // rectangle keeps its own height. Example: tops 0, 120 and 300 give heights 120 and
             // 180 to the first two.
-            int num2 = 0;
-            while (num2 < (this.m_prnGraphRectangles.Count - 1))
+            int i = 0;
+            while (i < (this.m_prnGraphRectangles.Count - 1))
             {
-                Rectangle item = this.m_prnGraphRectangles[num2];
-                item.Height = this.m_prnGraphRectangles[num2 + 1].Top - item.Top;
-                this.m_prnGraphRectangles[num2] = item;
-                num2++;
+                Rectangle rect = this.m_prnGraphRectangles[i];
+                rect.Height = this.m_prnGraphRectangles[i + 1].Top - rect.Top;
+                this.m_prnGraphRectangles[i] = rect;
+                i++;
             }
             // The control's height is the last loc.Y plus the vertical padding, so the page fits
             // its content with no scroll area below the last section.
@@ -685,7 +685,7 @@ namespace telraLor
         /// </summary>
         private int loadSolidsTable(Job job, Point loc)
         {
-            Point point = loc;
+            Point locStart = loc;
             if (this.m_solidsTableTitle == null)
             {
                 this.m_solidsTableTitle = this.createGraphTitle(Strings.StringConstants.SolidsTable);
@@ -736,12 +736,12 @@ namespace telraLor
             this.m_solidsTablePanel.Height = this.m_solidsTablePanel.FilledHeight;
             base.Controls.Add(this.m_solidsTablePanel);
             loc.Y += this.m_solidsTablePanel.Height;
-            return loc.Y - point.Y;
+            return loc.Y - locStart.Y;
         }
 
         private int loadSolidsDeltaEGraph(Job job, Point loc)
         {
-            Point point = loc;
+            Point locStart = loc;
             if (this.m_solidsDeltaETitle == null)
             {
                 this.m_solidsDeltaETitle = this.createGraphTitle(Strings.StringConstants.SolidsDeltaE);
@@ -756,9 +756,9 @@ namespace telraLor
                 // ratio. Example: title 600 and graph 400 give 1.5, so a height of 200 becomes
                 // 300. This is done only when the graph is first made, so it is never scaled
                 // twice.
-                double num = ((double)this.m_solidsDeltaETitle.Width) / ((double)this.m_solidsDeltaEGraph.Width);
+                double scale = ((double)this.m_solidsDeltaETitle.Width) / ((double)this.m_solidsDeltaEGraph.Width);
                 this.m_solidsDeltaEGraph.Width = this.m_solidsDeltaETitle.Width;
-                this.m_solidsDeltaEGraph.Height = (int)(num * this.m_solidsDeltaEGraph.Height);
+                this.m_solidsDeltaEGraph.Height = (int)(scale * this.m_solidsDeltaEGraph.Height);
                 this.m_solidsDeltaEGraph.GraphBackColor = Color.FromArgb(240, 240, 240);
             }
             this.m_solidsDeltaEGraph.Location = loc;
@@ -777,12 +777,12 @@ namespace telraLor
             }
             base.Controls.Add(this.m_solidsDeltaEGraph);
             loc.Y += this.m_solidsDeltaEGraph.Height;
-            return loc.Y - point.Y;
+            return loc.Y - locStart.Y;
         }
 
         private int loadSolidsDensityGraph(Job job, Point loc)
         {
-            Point point = loc;
+            Point locStart = loc;
             if (this.m_solidsDensityTitle == null)
             {
                 this.m_solidsDensityTitle = this.createGraphTitle(Strings.StringConstants.SolidsDeltaD);
@@ -794,9 +794,9 @@ namespace telraLor
             {
                 this.m_solidsDensityGraph = new DensityGraphView(ViewType.Report);
                 // Same aspect-keeping scale as the delta E graph, done once on creation.
-                double num = ((double)this.m_solidsDensityTitle.Width) / ((double)this.m_solidsDensityGraph.Width);
+                double scale = ((double)this.m_solidsDensityTitle.Width) / ((double)this.m_solidsDensityGraph.Width);
                 this.m_solidsDensityGraph.Width = this.m_solidsDensityTitle.Width;
-                this.m_solidsDensityGraph.Height = (int)(num * this.m_solidsDensityGraph.Height);
+                this.m_solidsDensityGraph.Height = (int)(scale * this.m_solidsDensityGraph.Height);
                 this.m_solidsDensityGraph.GraphBackColor = Color.FromArgb(240, 240, 240);
             }
             this.m_solidsDensityGraph.Location = loc;
@@ -811,7 +811,7 @@ namespace telraLor
             }
             base.Controls.Add(this.m_solidsDensityGraph);
             loc.Y += this.m_solidsDensityGraph.Height;
-            return loc.Y - point.Y;
+            return loc.Y - locStart.Y;
         }
 
         /// <summary>
@@ -820,9 +820,9 @@ namespace telraLor
         /// </summary>
         private int loadSolidsSpiderGraph(Job job, Point loc)
         {
-            double num;
+            double scale;
             Bitmap image;
-            Point point = loc;
+            Point locStart = loc;
             if (this.m_solidsSpiderTitle == null)
             {
                 this.m_solidsSpiderTitle = this.createGraphTitle(Strings.StringConstants.SolidsSpiderGamut);
@@ -852,9 +852,9 @@ namespace telraLor
             }
             // The panel keeps the view's aspect ratio at the title's width. Example: title 600 and
             // view 300 by 250 give a panel of 600 by 500.
-            num = ((double)this.m_solidsSpiderTitle.Width) / ((double)this.m_solidsSpiderGraph.Width);
+            scale = ((double)this.m_solidsSpiderTitle.Width) / ((double)this.m_solidsSpiderGraph.Width);
             this.m_solidsSpiderGraphPanel.Width = this.m_solidsSpiderTitle.Width;
-            this.m_solidsSpiderGraphPanel.Height = (int)(this.m_solidsSpiderGraph.Height * num);
+            this.m_solidsSpiderGraphPanel.Height = (int)(this.m_solidsSpiderGraph.Height * scale);
             // The panel's previous bitmap is disposed before a new one is made, so reloading does
             // not keep old bitmaps alive.
             if (this.m_solidsSpiderGraphPanel.BackgroundImage != null)
@@ -872,12 +872,12 @@ namespace telraLor
             this.m_solidsSpiderGraphPanel.Location = loc;
             base.Controls.Add(this.m_solidsSpiderGraphPanel);
             loc.Y += this.m_solidsSpiderGraphPanel.Height;
-            return loc.Y - point.Y;
+            return loc.Y - locStart.Y;
         }
 
         private int loadSolidsChromaHueGraph(Job job, Point loc)
         {
-            Point point = loc;
+            Point locStart = loc;
             if (this.m_solidsChromaHueTitle == null)
             {
                 this.m_solidsChromaHueTitle = this.createGraphTitle(Strings.StringConstants.SolidsChromaHue);
@@ -891,7 +891,7 @@ namespace telraLor
                 this.m_solidsChromaHueGraph.BackColor = Color.White;
                 // Only the width follows the title here. The height comes from CalcPreferredHeight
                 // once a job is loaded.
-                double num = ((double)this.m_solidsChromaHueTitle.Width) / ((double)this.m_solidsChromaHueGraph.Width);
+                double scale = ((double)this.m_solidsChromaHueTitle.Width) / ((double)this.m_solidsChromaHueGraph.Width);
                 this.m_solidsChromaHueGraph.Width = this.m_solidsChromaHueTitle.Width;
             }
             if (job != null)
@@ -914,7 +914,7 @@ namespace telraLor
             }
             base.Controls.Add(this.m_solidsChromaHueGraph);
             loc.Y += this.m_solidsChromaHueGraph.Height;
-            return loc.Y - point.Y;
+            return loc.Y - locStart.Y;
         }
 
         /// <summary>
@@ -927,7 +927,7 @@ namespace telraLor
             {
                 return 0;
             }
-            Point point = loc;
+            Point locStart = loc;
             if (this.m_solidsCurvesTitle == null)
             {
                 this.m_solidsCurvesTitle = this.createGraphTitle(Strings.StringConstants.SolidsCurves);
@@ -939,10 +939,10 @@ namespace telraLor
             // is not added to the page.
             CurvesView view = new CurvesView(ViewType.Report);
             // Vertical gap in pixels between stacked charts.
-            int num = 30;
-            double num2 = ((double)this.m_solidsCurvesTitle.Width) / ((double)view.Width);
+            int gap = 30;
+            double scale = ((double)this.m_solidsCurvesTitle.Width) / ((double)view.Width);
             view.Width = this.m_solidsCurvesTitle.Width;
-            view.Height = (int)(num2 * view.Height);
+            view.Height = (int)(scale * view.Height);
             view.ReadOnly = true;
             if (this.m_solidsCurvesPanel == null)
             {
@@ -955,11 +955,11 @@ namespace telraLor
                 this.m_solidsCurvesPanel.BackgroundImage = null;
             }
             this.m_solidsCurvesPanel.Width = this.m_solidsCurvesTitle.Width;
-            ColorObject[] objArray = job.FindSolidStandards();
+            ColorObject[] standards = job.FindSolidStandards();
             // The panel height is the standard count times the chart height plus the gap. Example:
             // 3 standards with 200 pixel charts give 3 × 230 = 690.
-            this.m_solidsCurvesPanel.Height = objArray.Length * (view.Height + num);
-            Bitmap image = (objArray.Length > 0) ? new Bitmap(this.m_solidsCurvesPanel.Width, this.m_solidsCurvesPanel.Height, PixelFormat.Format24bppRgb) : null;
+            this.m_solidsCurvesPanel.Height = standards.Length * (view.Height + gap);
+            Bitmap image = (standards.Length > 0) ? new Bitmap(this.m_solidsCurvesPanel.Width, this.m_solidsCurvesPanel.Height, PixelFormat.Format24bppRgb) : null;
             if (image != null)
             {
                 using (Graphics graphics = Graphics.FromImage(image))
@@ -971,17 +971,17 @@ namespace telraLor
                 // Print rectangles are rebuilt on every load, one per chart, in bitmap
                 // coordinates.
                 this.m_solidsCurvesPrintRects.Clear();
-                int num3 = 0;
+                int y = 0;
                 int index = 0;
-                while (index < objArray.Length)
+                while (index < standards.Length)
                 {
                     // The same view is reused for each standard, so it is cleared before each load
                     // to keep data from the previous standard out.
                     view.ClearData();
                     view.LoadFromJob(job, this.LastScanIndex, index, PressSideType.Both);
-                    Rectangle rect = new Rectangle(0, num3, view.Width, view.Height);
+                    Rectangle rect = new Rectangle(0, y, view.Width, view.Height);
                     drawToBitmap(view, image, rect);
-                    num3 += view.Height + num;
+                    y += view.Height + gap;
                     this.m_solidsCurvesPrintRects.Add(rect);
                     index++;
                 }
@@ -989,16 +989,16 @@ namespace telraLor
                 // gap goes with the chart above it. The last one keeps the chart's height.
                 for (index = 0; index < (this.m_solidsCurvesPrintRects.Count - 1); index++)
                 {
-                    Rectangle rectangle2 = this.m_solidsCurvesPrintRects[index];
-                    rectangle2.Height = this.m_solidsCurvesPrintRects[index + 1].Top - rectangle2.Top;
-                    this.m_solidsCurvesPrintRects[index] = rectangle2;
+                    Rectangle printRect = this.m_solidsCurvesPrintRects[index];
+                    printRect.Height = this.m_solidsCurvesPrintRects[index + 1].Top - printRect.Top;
+                    this.m_solidsCurvesPrintRects[index] = printRect;
                 }
                 this.m_solidsCurvesPanel.BackgroundImage = image;
             }
             this.m_solidsCurvesPanel.Location = loc;
             base.Controls.Add(this.m_solidsCurvesPanel);
             loc.Y += this.m_solidsCurvesPanel.Height;
-            return loc.Y - point.Y;
+            return loc.Y - locStart.Y;
         }
     }
 }

@@ -41,9 +41,9 @@ namespace telraLor
                 // chosen scans.
                 int[] scanIndexes = m_reportTemplate.Type == ReportTemplate.ReportType.Production
                     ? job.GetProductionScanIndexes() : m_scanIndexes;
-                bool ref1 = m_reportTemplate.Type == ReportTemplate.ReportType.Production || m_reportTemplate.Type == ReportTemplate.ReportType.Batch;
-                bool ref2 = m_reportTemplate.Type != ReportTemplate.ReportType.Production;
-                m_scoreCardTablePanel.LoadData(cards, job, scanIndexes, ref1, false, ref2);
+                bool labelAsProduction = m_reportTemplate.Type == ReportTemplate.ReportType.Production || m_reportTemplate.Type == ReportTemplate.ReportType.Batch;
+                bool allowMeaAvgColumn = m_reportTemplate.Type != ReportTemplate.ReportType.Production;
+                m_scoreCardTablePanel.LoadData(cards, job, scanIndexes, labelAsProduction, false, allowMeaAvgColumn);
             }
             else
                 m_scoreCardTablePanel.ClearData();

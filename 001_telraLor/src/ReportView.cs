@@ -329,7 +329,7 @@ namespace telraLor
                             {
                                 int[] prodScanIndexes = m_job.GetProductionScanIndexes();
                                 // Calculate the average deltas from all production scans.
-                                double val1 = 0, val2 = 0, val3 = 0, val4 = 0;
+                                double sumAvgDCh = 0, sumMaxDCh = 0, sumAvgDL = 0, sumMaxDL = 0;
                                 int cnt = 0;
                                 // Each production scan's avg and max deltas are averaged across
                                 // scans. The reported "max" is therefore a mean of per-scan
@@ -337,20 +337,20 @@ namespace telraLor
                                 foreach (int scanIdx in prodScanIndexes)
                                 {
                                     calcG7CMYDeltasFromScan(m_job, scanIdx, out double aDCh, out double mDCh, out double aDL, out double mDL);
-                                    val1 += aDCh;
-                                    val2 += mDCh;
-                                    val3 += aDL;
-                                    val4 += mDL;
+                                    sumAvgDCh += aDCh;
+                                    sumMaxDCh += mDCh;
+                                    sumAvgDL += aDL;
+                                    sumMaxDL += mDL;
                                     cnt++;
                                 }
                                 // With no production scans the deltas stay 0, and every configured
                                 // G7 tolerance then passes.
                                 if (cnt > 0)
                                 {
-                                    avgDCh = val1 / cnt;
-                                    maxDCh = val2 / cnt;
-                                    avgDL = val3 / cnt;
-                                    maxDL = val4 / cnt;
+                                    avgDCh = sumAvgDCh / cnt;
+                                    maxDCh = sumMaxDCh / cnt;
+                                    avgDL = sumAvgDL / cnt;
+                                    maxDL = sumMaxDL / cnt;
                                 }
                             }
                             avgDCh = Math.Round(avgDCh, 2);
@@ -414,8 +414,8 @@ namespace telraLor
                         double avg = 0;
                         double max = 0;
                         double tot = 0;
-                        double val1 = 0;
-                        double val2 = 0;
+                        double sumAvgDL = 0;
+                        double sumMaxDL = 0;
                         int cnt = 0;
 
                         if (bReadyForSummary)
@@ -426,14 +426,14 @@ namespace telraLor
                             {
                                 int[] prodScanIndexes = m_job.GetProductionScanIndexes();
                                 // Calculate the average deltas from all production scans.
-                                val1 = 0;
-                                val2 = 0;
+                                sumAvgDL = 0;
+                                sumMaxDL = 0;
                                 cnt = 0;
                                 foreach (int scanIdx in prodScanIndexes)
                                 {
                                     calcG7KDeltasFromScan(m_job, scanIdx, out double aDL, out double mDL);
-                                    val1 += aDL;
-                                    val2 += mDL;
+                                    sumAvgDL += aDL;
+                                    sumMaxDL += mDL;
                                     cnt++;
                                 }
                             }
@@ -443,12 +443,12 @@ namespace telraLor
                             // 2.0.
                             if (bAvg4Reports == true)
                             {
-                                val1 = Math.Round(val1, 2);
-                                val2 = Math.Round(val2, 2);
+                                sumAvgDL = Math.Round(sumAvgDL, 2);
+                                sumMaxDL = Math.Round(sumMaxDL, 2);
                                 if (cnt > 0)
                                 {
-                                    avg = val1 / cnt;
-                                    max = val2 / cnt;
+                                    avg = sumAvgDL / cnt;
+                                    max = sumMaxDL / cnt;
                                 }
                                 avgDL = avg;
                                 maxDL = max;
