@@ -353,38 +353,38 @@ namespace telraLor
 
         private void upButton_Click(object sender, EventArgs e)
         {
-            int index1 = inkListBox.SelectedIndex;
-            int index2 = index1 - 1;
+            int selectedIndex = inkListBox.SelectedIndex;
+            int targetIndex = selectedIndex - 1;
 
-            // With no selection, index1 is -1 and index2 is -2. At the top, index2 is -1. Both
+            // With no selection, selectedIndex is -1 and targetIndex is -2. At the top, targetIndex is -1. Both
             // cases return here.
-            if (index2 < 0)
+            if (targetIndex < 0)
                 return;
 
-            string swap = inkListBox.Items[index2] as string;
+            string swap = inkListBox.Items[targetIndex] as string;
 
-            inkListBox.Items[index2] = inkListBox.Items[index1];
-            inkListBox.Items[index1] = swap;
+            inkListBox.Items[targetIndex] = inkListBox.Items[selectedIndex];
+            inkListBox.Items[selectedIndex] = swap;
 
             // The selection follows the moved item so repeated clicks keep moving the same ink.
-            inkListBox.SelectedIndex = index2;
+            inkListBox.SelectedIndex = targetIndex;
         }
 
         private void downButton_Click(object sender, EventArgs e)
         {
-            int index1 = inkListBox.SelectedIndex;
-            int index2 = index1 + 1;
+            int selectedIndex = inkListBox.SelectedIndex;
+            int targetIndex = selectedIndex + 1;
 
-            // Both ends are checked, since index1 + 1 is 0 when nothing is selected.
-            if (index1 < 0 || index2 >= inkListBox.Items.Count)
+            // Both ends are checked, since selectedIndex + 1 is 0 when nothing is selected.
+            if (selectedIndex < 0 || targetIndex >= inkListBox.Items.Count)
                 return;
 
-            string swap = inkListBox.Items[index2] as string;
+            string swap = inkListBox.Items[targetIndex] as string;
 
-            inkListBox.Items[index2] = inkListBox.Items[index1];
-            inkListBox.Items[index1] = swap;
+            inkListBox.Items[targetIndex] = inkListBox.Items[selectedIndex];
+            inkListBox.Items[selectedIndex] = swap;
 
-            inkListBox.SelectedIndex = index2;
+            inkListBox.SelectedIndex = targetIndex;
         }
         #endregion
     }

@@ -2343,8 +2343,8 @@ namespace telraLor {
                 UpdateScanNotesButton(job.Scans[scansComboBox.SelectedIndex].Comment);
             }
 
-            MoreOptionsMenuItem item2 = (MoreOptionsMenuItem)moreOptionsComboBox.Items[1]; // menu option 1: add notes
-            item2.enabled = scansComboBox.Items.Count > 0;
+            MoreOptionsMenuItem addNoteItem = (MoreOptionsMenuItem)moreOptionsComboBox.Items[MoreOptions_AddNoteToScan]; // menu option 1: add notes
+            addNoteItem.enabled = scansComboBox.Items.Count > 0;
         }
 
         /// <summary>
@@ -2387,8 +2387,8 @@ namespace telraLor {
             scansComboBox.SelectedIndex = scansComboBox.Items.Count - 1;
 
             UpdateScanNotesButton(scan.Comment);
-            MoreOptionsMenuItem item2 = (MoreOptionsMenuItem)moreOptionsComboBox.Items[1]; // menu option 1: add notes
-            item2.enabled = true;
+            MoreOptionsMenuItem addNoteItem = (MoreOptionsMenuItem)moreOptionsComboBox.Items[MoreOptions_AddNoteToScan]; // menu option 1: add notes
+            addNoteItem.enabled = true;
         }
         #endregion
 
@@ -2564,17 +2564,17 @@ namespace telraLor {
             }
             splitPatchPanel1.LoadFromScan(job.Scans[scanIndex]);
 
-            Zalterix.Object.Job job2 = ObjectConverter.OldJobToNewJob(job);
+            Zalterix.Object.Job newJob = ObjectConverter.OldJobToNewJob(job);
             
-            dashboardPanel1.LoadFromScan(job2, job, scanIndex, isNew);
-            solidsTabControl1.LoadFromScan(job, job2, scanIndex, isNew, isOkSheet);
-            tintsTabControl1.LoadFromScan(job, job2, scanIndex, isNew);
-            overprintsTabControl1.LoadFromScan(job, job2, scanIndex);
-            graysTabControl1.LoadFromScan(job, job2, scanIndex);
-            substrateTabControl1.LoadFromScan(job, job2, scanIndex, isNew);
-            g7TabControl1.LoadFromScan(job2, scanIndex);
-            scoreCardView1.LoadData(m_scoreCards, job2, scanIndex, isNew);
-            colorDriveTabControl1.LoadFromScan(job2, scanIndex, isNew);
+            dashboardPanel1.LoadFromScan(newJob, job, scanIndex, isNew);
+            solidsTabControl1.LoadFromScan(job, newJob, scanIndex, isNew, isOkSheet);
+            tintsTabControl1.LoadFromScan(job, newJob, scanIndex, isNew);
+            overprintsTabControl1.LoadFromScan(job, newJob, scanIndex);
+            graysTabControl1.LoadFromScan(job, newJob, scanIndex);
+            substrateTabControl1.LoadFromScan(job, newJob, scanIndex, isNew);
+            g7TabControl1.LoadFromScan(newJob, scanIndex);
+            scoreCardView1.LoadData(m_scoreCards, newJob, scanIndex, isNew);
+            colorDriveTabControl1.LoadFromScan(newJob, scanIndex, isNew);
             setColorDriveTabIndicator(calcColorDriveStatus(job));
 
             // Patches are selectable only in an editable scan, and then the previously recorded
@@ -2587,8 +2587,8 @@ namespace telraLor {
             
             // update display content in scan panel
             UpdateScanNotesButton(job.Scans[scanIndex].Comment);
-            MoreOptionsMenuItem item2 = (MoreOptionsMenuItem)moreOptionsComboBox.Items[MoreOptions_AddNoteToScan]; // menu option 1: add notes
-            item2.enabled = scansComboBox.Items.Count > 0;
+            MoreOptionsMenuItem addNoteItem = (MoreOptionsMenuItem)moreOptionsComboBox.Items[MoreOptions_AddNoteToScan]; // menu option 1: add notes
+            addNoteItem.enabled = scansComboBox.Items.Count > 0;
             string rollDescription = job.Scans[scanIndex].RollDescription;
             this.rollDescription.Text = string.IsNullOrEmpty(rollDescription) ? string.Empty : rollDescription;
             loadProductionScore(job);
@@ -2656,7 +2656,7 @@ namespace telraLor {
         /// </summary>
         private void okSheetButton_Click(object sender, EventArgs e) // menu option 0
         {
-            MoreOptionsMenuItem item = (MoreOptionsMenuItem)moreOptionsComboBox.Items[0]; // menu option 0: set ok sheet
+            MoreOptionsMenuItem item = (MoreOptionsMenuItem)moreOptionsComboBox.Items[MoreOptions_SetOkSheet]; // menu option 0: set ok sheet
             item.enabled = true;
             // use current scan as formula
             int currentFormulaScanIndex = scansComboBox.SelectedIndex;
@@ -3535,7 +3535,7 @@ namespace telraLor {
         {
             string sug = m_job.Name + ".xml";
             string filePath = string.Empty;
-            MoreOptionsMenuItem item = (MoreOptionsMenuItem)moreOptionsComboBox.Items[5]; //menu option 5: export XML
+            MoreOptionsMenuItem item = (MoreOptionsMenuItem)moreOptionsComboBox.Items[MoreOptions_ExportJobToXML]; //menu option 5: export XML
             item.enabled = false;
             if (GUITools.ShowSaveXMLFileDialog(TopLevelControl, sug, out filePath))
             {
@@ -3634,7 +3634,7 @@ namespace telraLor {
             if (scanIndex < 0 || scanIndex >= m_job.ScanCount) 
                 return;
 
-            MoreOptionsMenuItem item = (MoreOptionsMenuItem)moreOptionsComboBox.Items[3]; //menu option 3: export PQX File
+            MoreOptionsMenuItem item = (MoreOptionsMenuItem)moreOptionsComboBox.Items[MoreOptions_ExportScanToPQX]; //menu option 3: export PQX File
             item.enabled = false;
             DateTime prodDate = new DateTime(m_job.Scans[scanIndex].DateTicks);
 

@@ -681,16 +681,16 @@ namespace telraLor
             JobPatchRef jpr = new JobPatchRef();
 
             Zalterix.Object.Patch patch = NewJob.ColorBar.Patches[patchIndex];
-            PelvaNix.Patch patch2 = OldJob.ColorBar.Patches[patchIndex];
+            PelvaNix.Patch oldPatch = OldJob.ColorBar.Patches[patchIndex];
 
             // G7 and gray-balance classification depend on the job's G7 and gray-balance switches.
             // With those off, such patches fall through to solid, tint or other handling.
-            bool isG7 = isPatchForG7(patch2, NewJob.AllowG7DD);
-            bool isGrayBal = isPatchForGB(patch2, NewJob.AllowGrayBalanceDE);
-            bool isSolid = isPatchForSolid(patch2);
-            bool isSubstrate = (patch2.PatchType == PatchType.PAP);
-            bool isTint = isPatchForTint(patch2);
-            bool isOverprint = isPatchForOverprint(patch2);
+            bool isG7 = isPatchForG7(oldPatch, NewJob.AllowG7DD);
+            bool isGrayBal = isPatchForGB(oldPatch, NewJob.AllowGrayBalanceDE);
+            bool isSolid = isPatchForSolid(oldPatch);
+            bool isSubstrate = (oldPatch.PatchType == PatchType.PAP);
+            bool isTint = isPatchForTint(oldPatch);
+            bool isOverprint = isPatchForOverprint(oldPatch);
 
             bool isSpot = patch.IsSpot();
 
@@ -747,7 +747,7 @@ namespace telraLor
             jpr.PatchId = patch.Id;
             // One-based for display. The scan rows use the same convention.
             jpr.PatchIndex = patchIndex + 1;
-            jpr.DisplayColorName = patch2.Label;
+            jpr.DisplayColorName = oldPatch.Label;
 
             jpr.EnableColorDrive = NewJob.EnableColorDrive;
 
@@ -777,7 +777,7 @@ namespace telraLor
 
             jpr.JobType = Job.JobTypeToString(NewJob.JobType);
 
-            Tolerance t = JobUtils.findToleranceForPatch(OldJob, patch2);
+            Tolerance t = JobUtils.findToleranceForPatch(OldJob, oldPatch);
 
             if (t != null)
             {
@@ -852,17 +852,17 @@ namespace telraLor
                     }
                     else
                     {
-                        jpr.R = patch2.RGB[0];
-                        jpr.G = patch2.RGB[1];
-                        jpr.B = patch2.RGB[2];
+                        jpr.R = oldPatch.RGB[0];
+                        jpr.G = oldPatch.RGB[1];
+                        jpr.B = oldPatch.RGB[2];
                     }
 
                 }
 
                 if (isTint)
                 {
-                    jpr.TVI = Math.Round(t.findDotGainTarget(patch2.DotPercent), 2);
-                    jpr.MaxDeltaTVI = Math.Round(t.findDotGainTolerance(patch2.DotPercent), 2);
+                    jpr.TVI = Math.Round(t.findDotGainTarget(oldPatch.DotPercent), 2);
+                    jpr.MaxDeltaTVI = Math.Round(t.findDotGainTolerance(oldPatch.DotPercent), 2);
                     // Rounding to two decimals and then casting to int truncates toward zero, so
                     // 12.7 becomes 12.
                     jpr.MidToneSpread = (int)Math.Round(OldJob.MidToneSpread, 2);
@@ -961,7 +961,7 @@ namespace telraLor
                         }
 
                         // Replaces the ink or tolerance name that was set earlier.
-                        jpr.ColorName = getG7NameFromPatch(patch2);
+                        jpr.ColorName = getG7NameFromPatch(oldPatch);
                     }
                     catch (Exception exc)
                     {
@@ -971,7 +971,7 @@ namespace telraLor
 
                 if (isGrayBal)
                 {
-                    jpr.ColorName = patch2.Label;
+                    jpr.ColorName = oldPatch.Label;
                 }
 
                 if (isSubstrate)

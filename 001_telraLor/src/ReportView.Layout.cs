@@ -706,9 +706,9 @@ namespace telraLor
             if (job != null)
             {
                 // The table panel needs the job in both object models, so it is converted first.
-                PelvaNix.Job job2 = ObjectConverter.NewJobToOldJob(job);
+                PelvaNix.Job oldJob = ObjectConverter.NewJobToOldJob(job);
                 PressSideType both = PressSideType.Both;
-                if (job2.IsVisionJob)
+                if (oldJob.IsVisionJob)
                 {
                     // Vision jobs take the sides to show from the user setting. Enum.Parse throws
                     // if the stored text is not a PressSideType name. Other jobs always show both
@@ -722,13 +722,13 @@ namespace telraLor
                 {
                     showStableColumn = true;
                 }
-                this.m_solidsTablePanel.InitFromJob(job2, job, both, showStableColumn);
+                this.m_solidsTablePanel.InitFromJob(oldJob, job, both, showStableColumn);
                 this.m_solidsTablePanel.ShowLCH = this.m_reportTemplate.ShowLCH;
                 // Scan values are loaded only when the last selected index is a valid scan.
                 // Otherwise the table shows only what InitFromJob filled in.
                 if ((job.Scans.Length > 0) && ((this.LastScanIndex >= 0) && (this.LastScanIndex < job.Scans.Length)))
                 {
-                    this.m_solidsTablePanel.LoadFromScan(job2, job, this.LastScanIndex, showStableColumn);
+                    this.m_solidsTablePanel.LoadFromScan(oldJob, job, this.LastScanIndex, showStableColumn);
                 }
             }
             // The panel is sized to its filled content, so the layout below follows the number of
