@@ -515,7 +515,7 @@ namespace telraLor
                     inkCount++;
             }
 
-            int num = 0;
+            int toleranceCount = 0;
 
 
             foreach (PelvaNix.Tolerance tol in oldJob.Tolerances)
@@ -651,7 +651,7 @@ namespace telraLor
                     standards.Add(co);
                 }
 
-                num++;
+                toleranceCount++;
 
             }
 

@@ -33,16 +33,16 @@ namespace telraLor
         /// Growing an empty grid also creates its first row; shrinking to zero also clears the row
         /// count, so one dimension is never zero while the other is not.
         /// </summary>
-        private void setNumColumns(int num)
+        private void setNumColumns(int columns)
         {
-            if (num > m_columns)
+            if (columns > m_columns)
             {
                 if (m_rows == 0)
                     m_rows = 1;
                     
                 for (int r = 0; r < m_rows; r++)
                 {
-                    for (int i = m_columns; i < num; i++)
+                    for (int i = m_columns; i < columns; i++)
                     {
                         addEmptyPatchAtRowColumn(r, i);
                     }
@@ -52,7 +52,7 @@ namespace telraLor
             {
                 for (int r = 0; r < m_rows; r++)
                 {
-                    for (int i = m_columns - 1; i >= num; i--)
+                    for (int i = m_columns - 1; i >= columns; i--)
                     {
                         GridCell? gridCell = m_gridCells.Find(g => g.loc.row == r && g.loc.column == i);
                         if (gridCell != null && gridCell.Value.patch != null)
@@ -63,12 +63,12 @@ namespace telraLor
                     }
                 }
                 
-                if (num == 0)
+                if (columns == 0)
                     m_rows = 0;
             }
 
             // Updated only after the loops, which start from the old count.
-            m_columns = num;
+            m_columns = columns;
             adjustScrollMinSize();
             refreshLabels();
             updateContextMenu();
@@ -86,16 +86,16 @@ namespace telraLor
 		/// <summary>
 		/// Mirrors setNumColumns with rows and columns swapped.
 		/// </summary>
-		private void setNumRows(int num)
+		private void setNumRows(int rows)
 		{
-			if (num > m_rows)
+			if (rows > m_rows)
 			{
 				if (m_columns == 0)
 					m_columns = 1;
 					
 				for (int c = 0; c < m_columns; c++)
 				{
-					for (int r = m_rows; r < num; r++)
+					for (int r = m_rows; r < rows; r++)
 					{
 						addEmptyPatchAtRowColumn(r, c);
 					}
@@ -105,7 +105,7 @@ namespace telraLor
 			{
 				for (int c = 0; c < m_columns; c++)
 				{
-					for (int r = m_rows - 1; r >= num; r--)
+					for (int r = m_rows - 1; r >= rows; r--)
 					{
 						GridCell? gridCell = m_gridCells.Find(g => g.loc.row == r && g.loc.column == c);
 						if (gridCell != null && gridCell.Value.patch != null)
@@ -116,11 +116,11 @@ namespace telraLor
 					}
 				}
 				
-				if (num == 0)
+				if (rows == 0)
 					m_columns = 0;
 			}
 
-			m_rows = num;
+			m_rows = rows;
 			refreshLabels();
 			updateContextMenu();
 

@@ -1788,29 +1788,29 @@ namespace telraLor
                     else if (returnList[colIdx].FieldName == "Measured - Delta E")
                     {
 
-                        string val2 = row[m_specialFieldsList["Tolerance - Delta E"]].ToString();
-                        string val1 = row[m_specialFieldsList["Measured - Delta E"]].ToString();
-                        val1 = (string.IsNullOrWhiteSpace(val1) ? "N/A" : val1);
+                        string tolerance = row[m_specialFieldsList["Tolerance - Delta E"]].ToString();
+                        string measured = row[m_specialFieldsList["Measured - Delta E"]].ToString();
+                        measured = (string.IsNullOrWhiteSpace(measured) ? "N/A" : measured);
 
                         // The tuple holds (measured, tolerance). The tolerance comes from the
                         // "Tolerance - Delta E" field, which must be in the return list, or the
                         // lookup throws.
-                        Tuple<String, String> ret = new Tuple<String, String>(val1, val2);
+                        Tuple<String, String> ret = new Tuple<String, String>(measured, tolerance);
                         rowData[colIdx] = ret;
 
                     }
                     else if (returnList[colIdx].FieldName == "Measured - Max Delta E")
                     {
-                        string val4 = row[m_specialFieldsList["Measured - Max Delta E Ref"]].ToString();
-                        string val1 = row[m_specialFieldsList["Measured - Max Delta E"]].ToString();
-                        string val5 = row[m_specialFieldsList["MaxMeaDeltaEColorName"]].ToString();
+                        string maxRef = row[m_specialFieldsList["Measured - Max Delta E Ref"]].ToString();
+                        string measuredMax = row[m_specialFieldsList["Measured - Max Delta E"]].ToString();
+                        string colorName = row[m_specialFieldsList["MaxMeaDeltaEColorName"]].ToString();
 
 
-                        string val6 = row[m_specialFieldsList["MaxMeaDeltaERGB"]].ToString();
+                        string rgb = row[m_specialFieldsList["MaxMeaDeltaERGB"]].ToString();
                         // RGB arrives as "r;g;b". Fewer than three parts falls back to black. Any
                         // part that is not an integer makes int.Parse throw, which ends the fill
                         // and is reported by runButton_Click.
-                        string[] split = val6.Split(';');
+                        string[] split = rgb.Split(';');
                         split = (split != null && split.Length >= 3) ? split : new string[] { "0", "0", "0" };
                         int[] nums = new int[3];
                         if (split != null && split.Length >= 3)
@@ -1820,22 +1820,22 @@ namespace telraLor
                             nums[2] = int.Parse(split[2]);
                         }
 
-                        val1 = (string.IsNullOrWhiteSpace(val1) ? "N/A" : val1);
+                        measuredMax = (string.IsNullOrWhiteSpace(measuredMax) ? "N/A" : measuredMax);
                         // The tuple holds (measured max, its reference value, color name, RGB).
                         // CellPainting draws the value, the bar, then a swatch and the name.
-                        Tuple<String, String, String, int[]> ret = new Tuple<String, String, String, int[]>(val1, val4, val5, nums);
+                        Tuple<String, String, String, int[]> ret = new Tuple<String, String, String, int[]>(measuredMax, maxRef, colorName, nums);
                         rowData[colIdx] = ret;
 
                     }
                     else if (returnList[colIdx].FieldName == "Color Name")
                     {
-                        string val1 = row[m_specialFieldsList["Color Patch Value"]].ToString();
-                        string val2 = row[m_specialFieldsList["Color Name"]].ToString();
+                        string rgb = row[m_specialFieldsList["Color Patch Value"]].ToString();
+                        string colorName = row[m_specialFieldsList["Color Name"]].ToString();
 
                         // The swatch RGB comes from "Color Patch Value" as "r;g;b". Fewer than
                         // three parts gives black (0,0,0); an unparsable part gives white
                         // (255,255,255).
-                        string[] split = val1.Split(';');
+                        string[] split = rgb.Split(';');
                         split = (split != null && split.Length >= 3) ? split : new string[] { "0", "0", "0" };
                         int[] nums = new int[3];
                         bool r1 = int.TryParse(split[0], out nums[0]);
@@ -1847,7 +1847,7 @@ namespace telraLor
                             nums[0] = int.Parse(split[0]);
                             nums[1] = int.Parse(split[1]);
                             nums[2] = int.Parse(split[2]);
-                            Tuple<String, int[]> ret = new Tuple<String, int[]>(val2, nums);
+                            Tuple<String, int[]> ret = new Tuple<String, int[]>(colorName, nums);
                             rowData[colIdx] = ret;
                         }
                         else
@@ -1855,7 +1855,7 @@ namespace telraLor
                             nums[0] = 255;
                             nums[1] = 255;
                             nums[2] = 255;
-                            Tuple<String, int[]> ret = new Tuple<String, int[]>(val2, nums);
+                            Tuple<String, int[]> ret = new Tuple<String, int[]>(colorName, nums);
                             rowData[colIdx] = ret;
                         }
 
