@@ -2073,8 +2073,7 @@ namespace telraLor
 
             if (keyword.Length == 0)
             {
-                List<string> allColors  = m_allColorRows.Select((row) => (string)row.Cells[(Int32)Column.Num].Value).ToList();
-                return allColors;
+                return m_allColorRows.Select((row) => (string)row.Cells[(Int32)Column.Num].Value).ToList();
             }
 
             //make keyword upper for case insensitive search

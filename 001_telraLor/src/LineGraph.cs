@@ -713,9 +713,7 @@ namespace telraLor
         public int CalcMinWidthToHoldDataPts(int numDataPts)
         {
             int dataSpacing = 10;
-            int returnValue = m_leftMargin + numDataPts * dataSpacing + m_rightMargin;
-
-            return returnValue;
+            return m_leftMargin + numDataPts * dataSpacing + m_rightMargin;
         }
         /// <summary>
         /// Integer division rounds down, so a 431 px width holds (431-50-10)/10 = 37 points.
@@ -724,9 +722,7 @@ namespace telraLor
         {
 
             int dataSpacing = 10;
-            int returnValue = (width - m_leftMargin - m_rightMargin) / dataSpacing;
-
-            return returnValue;
+            return (width - m_leftMargin - m_rightMargin) / dataSpacing;
         }
 
 

@@ -192,8 +192,7 @@ namespace telraLor
 
 
 
-            Zalterix.Object.ColorObject[] colorObjArr = colorObjList.ToArray();
-            return colorObjArr;
+            return colorObjList.ToArray();
         }
 
 
@@ -304,9 +303,7 @@ namespace telraLor
         {
             // Returns the list of the passed instance; plh and this instance's own data play no
             // part.
-            List<Palette> paletteList = cxf3.PaletteList;
-
-            return paletteList;
+            return cxf3.PaletteList;
         }
 
 

@@ -309,9 +309,7 @@ namespace telraLor
                     colorBooks.Add(myColorBook);
             }
 
-            ColorBook[] cbArray = colorBooks.ToArray();
-
-            return cbArray;
+            return colorBooks.ToArray();
         }
 
         /// <summary>
@@ -378,9 +376,7 @@ namespace telraLor
             
             PL_CxF3 t = new PL_CxF3("Test",paletteInfo);
             m_palettes = t;
-            List<PL_CxF3.Palette> list = t.GetAvailablePalettes(Pantone_Live.CurrentPantoneHandle, t);
-
-            return list;
+            return t.GetAvailablePalettes(Pantone_Live.CurrentPantoneHandle, t);
         }
 
         // 4.0

@@ -771,8 +771,7 @@ namespace telraLor
 		/// </summary>
 		public int PatchCount()
 		{
-			int count = m_rows * m_columns;
-			return count;
+			return m_rows * m_columns;
 		}
 
         /// <summary>

@@ -3480,8 +3480,7 @@ namespace telraLor {
         private Job getExportPantoneLivejob(Job fullJob) {
             var newJob = ObjectConverter.OldJobToNewJob(fullJob);
             Zalterix.Object.Job pantoneLiveFriendlyNewJob = Zalterix.Object.Job.CeatePantoneLiveFriendlyJobForExport(newJob);
-            var job = ObjectConverter.NewJobToOldJob(pantoneLiveFriendlyNewJob);
-            return job;
+            return ObjectConverter.NewJobToOldJob(pantoneLiveFriendlyNewJob);
         }
 
         /// <summary>

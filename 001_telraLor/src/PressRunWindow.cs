@@ -627,8 +627,7 @@ namespace telraLor
         {
             // Names have one-second resolution. Two backups of the same job in the same second get
             // the same file, and StreamWriter overwrites the first.
-            string name = jobname + "_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".xml";
-            return name;
+            return jobname + "_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".xml";
         }
 
         void exportJobToXML(Job job)

@@ -1072,8 +1072,7 @@ namespace telraLor
 
         private QueryOperatorType GetOperatorType()
         {
-            var retVal = QueryFieldUtils.OperatorTypeFromString((string)operatorComboBox.SelectedItem);
-            return retVal;
+            return QueryFieldUtils.OperatorTypeFromString((string)operatorComboBox.SelectedItem);
         }
 
         /// <summary>
