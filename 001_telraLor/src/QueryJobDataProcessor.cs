@@ -936,7 +936,7 @@ namespace telraLor
                 {
                     // Tolerance half-width as the larger gap from target to limit. For example,
                     // target 1.40 with limits 1.30 and 1.55 gives 0.15.
-                    jpr.MaxDeltaD = (NewJob.AllowProcessSolidsDD || NewJob.AllowSpotSolidsDD) == true ? Math.Round((double)Math.Max(t.Density - t.MinD, t.MaxD - t.Density), 2) : (double?)null;
+                    jpr.MaxDeltaD = (NewJob.AllowProcessSolidsDD || NewJob.AllowSpotSolidsDD) == true ? Math.Round(Math.Max(t.Density - t.MinD, t.MaxD - t.Density), 2) : (double?)null;
                 }
 
                 if (isG7)
@@ -1408,7 +1408,7 @@ namespace telraLor
             {
                 if (patch.PatchType == PatchType.BAL && AllowG7) return true;
                 if (patch.PatchType == PatchType.DP && AllowG7 &&
-                    (patch.CMYKPercents[3] == (double)25.0 || patch.CMYKPercents[3] == (double)50.0 || patch.CMYKPercents[3] == (double)75.0))
+                    (patch.CMYKPercents[3] == 25.0 || patch.CMYKPercents[3] == 50.0 || patch.CMYKPercents[3] == 75.0))
                 {
                     return true;
                 }
