@@ -702,13 +702,13 @@ namespace telraLor
 			int stopScan = m_lastScanIndex;
 
 			// Analyze the inks.
-			for (int lokke = 0; lokke < job.Inks.Length; lokke++)
+			for (int inkIndex = 0; inkIndex < job.Inks.Length; inkIndex++)
 			{
 				// We need a known tolerance for inks.
-				Tolerance tol = JobUtils.findToleranceByInk(job, lokke);
+				Tolerance tol = JobUtils.findToleranceByInk(job, inkIndex);
 				if (tol == null) continue;
 
-				buffer += String.Format("100% {0:S}", job.Inks[lokke].Name);
+				buffer += String.Format("100% {0:S}", job.Inks[inkIndex].Name);
 				buffer += ",";
 
 				// We need scans to do the analysis.
@@ -716,7 +716,7 @@ namespace telraLor
 				{
 					// Analyze density.
 					// We need a known tolerance for density.
-					double absens = JobUtils.findAvgScanAbsDensity(job, startingScan, stopScan, lokke);
+					double absens = JobUtils.findAvgScanAbsDensity(job, startingScan, stopScan, inkIndex);
 					absens = Math.Round(absens, 2);
 					// An average density of zero or below after rounding is treated as having no
 					// measurement. Both sides of the comparison are rounded to 2 places, so a
@@ -728,7 +728,7 @@ namespace telraLor
 
 					// Analyze dE.
 					// We need a known tolerance for dE.
-					Lab lab = JobUtils.findAvgScanLab(job, startingScan, stopScan, lokke);
+					Lab lab = JobUtils.findAvgScanLab(job, startingScan, stopScan, inkIndex);
 					if (lab.IsValid)
 					{
 						double deltaE = lab.DeltaE(tol.Lab, tol.DeltaEFormula);
@@ -749,9 +749,9 @@ namespace telraLor
 
 			// Analyze the dot gain.
 			// We need scans to do the analysis.
-			for (int lokke = 0; lokke < job.Inks.Length; lokke++)
+			for (int inkIndex = 0; inkIndex < job.Inks.Length; inkIndex++)
 			{
-				Tolerance tol = JobUtils.findToleranceByInk(job, lokke);
+				Tolerance tol = JobUtils.findToleranceByInk(job, inkIndex);
 				if (tol == null) continue;
 
 				// We need target values to do the analysis.
@@ -759,7 +759,7 @@ namespace telraLor
 				{
 					// For example, a dot-gain step of 49.6 is shown as "50% Cyan" after rounding
 					// to a whole number.
-					buffer += String.Format("{0:D}% {1:S}", (int)Math.Round(tol.DotGain[i].percent, 0), job.Inks[lokke].Name);
+					buffer += String.Format("{0:D}% {1:S}", (int)Math.Round(tol.DotGain[i].percent, 0), job.Inks[inkIndex].Name);
 					buffer += ",";
 
 					// Analyze the scans if we have scans.
@@ -769,7 +769,7 @@ namespace telraLor
 						buffer += "NA,";
 
 						// Analyze dE.
-						Lab lab = JobUtils.findAvgScanLab(job, startingScan, stopScan, lokke, tol.DotGain[i].percent);
+						Lab lab = JobUtils.findAvgScanLab(job, startingScan, stopScan, inkIndex, tol.DotGain[i].percent);
 						if (lab.IsValid)
 						{
 							double deltaE = lab.DeltaE(tol.DotGain[i].lab, tol.DeltaEFormula);
@@ -781,21 +781,21 @@ namespace telraLor
 
 						// Analyze dot gain.
 						string strBuf = "NA";
-						double val1, val2, val3;
+						double targetArea, areaTolerance, measuredArea;
 						// The pass band is the nominal percent plus the target gain, plus or minus
 						// the tolerance. For example, 50% with a gain target of 14 and tolerance 3
 						// passes measured areas from 61 to 67.
-						val1 = tol.DotGain[i].percent + tol.DotGain[i].gainTgt;
-						val2 = tol.DotGain[i].gainTol;
+						targetArea = tol.DotGain[i].percent + tol.DotGain[i].gainTgt;
+						areaTolerance = tol.DotGain[i].gainTol;
 						// The tone value is requested at the truncated percent. For example, a
 						// step of 49.6 queries 49, while the label above shows 50.
-						val3 = tol.DotGain[i].percent + JobUtils.findAvgScanDotGain(job, startingScan, stopScan, lokke, (int)tol.DotGain[i].percent);
-						val3 = Math.Round(val3, 2);
+						measuredArea = tol.DotGain[i].percent + JobUtils.findAvgScanDotGain(job, startingScan, stopScan, inkIndex, (int)tol.DotGain[i].percent);
+						measuredArea = Math.Round(measuredArea, 2);
 						// A measured area of zero or below stays "NA".
-						if (val3 > 0)
+						if (measuredArea > 0)
 						{
-							if (val3 > Math.Round(val1 + val2, 2)) strBuf = analysisNotPassed;
-							else if (val3 < Math.Round(val1 - val2, 2)) strBuf = analysisNotPassed;
+							if (measuredArea > Math.Round(targetArea + areaTolerance, 2)) strBuf = analysisNotPassed;
+							else if (measuredArea < Math.Round(targetArea - areaTolerance, 2)) strBuf = analysisNotPassed;
 							else if (strBuf != analysisNotPassed) strBuf = analysisPassed;
 						}
 
@@ -809,14 +809,14 @@ namespace telraLor
 
 			// Analyze the overprints.
 			PatchType[] opUsed = findOverprintsUsed(job);
-			for (int lokke = 0; lokke < opUsed.Length; lokke++)
+			for (int overprintIndex = 0; overprintIndex < opUsed.Length; overprintIndex++)
 			{
 				// We need a known tolerance for overprints.
-				ToleranceType type = Job.OverprintToleranceTypeFromPatchType(opUsed[lokke]);
+				ToleranceType type = Job.OverprintToleranceTypeFromPatchType(opUsed[overprintIndex]);
 				Tolerance tol = JobUtils.findOverprintToleranceByType(job, type);
 				if (tol == null) continue;
 
-				Patch px = new Patch(opUsed[lokke]);
+				Patch px = new Patch(opUsed[overprintIndex]);
 				buffer += px.Label;
 				buffer += ",NA,";
 
@@ -840,22 +840,22 @@ namespace telraLor
 
 			// Analyze the gray balances.
 			CMY[] gbUsed = findGrayBalancesUsed(job);
-			for (int lokke = 0; lokke < gbUsed.Length; lokke++)
+			for (int grayIndex = 0; grayIndex < gbUsed.Length; grayIndex++)
 			{
 				// We need a known tolerance for gray balances.
-				Tolerance tol = JobUtils.findToleranceByCMY(job, gbUsed[lokke]);
+				Tolerance tol = JobUtils.findToleranceByCMY(job, gbUsed[grayIndex]);
 				if (tol == null) continue;
 
 				Patch px = new Patch();
 				// This is the easiest way to get a gray balance's label.
-				px.SetFromOverPrints(PatchType.BAL, gbUsed[lokke].C, gbUsed[lokke].M, gbUsed[lokke].Y);
+				px.SetFromOverPrints(PatchType.BAL, gbUsed[grayIndex].C, gbUsed[grayIndex].M, gbUsed[grayIndex].Y);
 				buffer += px.Label;
 				buffer += ",NA,";
 
 				// Analyze the scans if we have scans.
 				if (job.Scans != null && job.Scans.Length > 0)
 				{
-					Lab lab = JobUtils.findAvgScanLab(job, startingScan, stopScan, gbUsed[lokke]);
+					Lab lab = JobUtils.findAvgScanLab(job, startingScan, stopScan, gbUsed[grayIndex]);
 					if (lab.IsValid)
 					{
 						double deltaE = lab.DeltaE(tol.Lab, tol.DeltaEFormula);
