@@ -3290,32 +3290,32 @@ namespace telraLor
             // if it is already in the list above.
             if (job.AllowG7DLCh)
             {
-                int[] g7_1 = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.CMY, 25d);
-                if (g7_1.Length > 0)
+                int[] gray25Indexes = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.CMY, 25d);
+                if (gray25Indexes.Length > 0)
                 {
-                    if (g7_1[0] >= 0 && g7_1[0] < job.ColorBar.Patches.Length)
+                    if (gray25Indexes[0] >= 0 && gray25Indexes[0] < job.ColorBar.Patches.Length)
                     {
-                        ColorObject col = job.ColorBar.Patches[g7_1[0]].ColorObject;
+                        ColorObject col = job.ColorBar.Patches[gray25Indexes[0]].ColorObject;
                         sb.Append(col.GetColorType().ToString() + "," + SelectColorsPanel.DestLabelTextFromColorOut(col) + "," + col.Name + ", " + col.Id.ToString() + "\n");
                     }
                 }
 
-                int[] g7_4 = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.CMY, 50d);
-                if (g7_4.Length > 0)
+                int[] gray50Indexes = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.CMY, 50d);
+                if (gray50Indexes.Length > 0)
                 {
-                    if (g7_4[0] >= 0 && g7_4[0] < job.ColorBar.Patches.Length)
+                    if (gray50Indexes[0] >= 0 && gray50Indexes[0] < job.ColorBar.Patches.Length)
                     {
-                        ColorObject col = job.ColorBar.Patches[g7_4[0]].ColorObject;
+                        ColorObject col = job.ColorBar.Patches[gray50Indexes[0]].ColorObject;
                         sb.Append(col.GetColorType().ToString() + "," + SelectColorsPanel.DestLabelTextFromColorOut(col) + "," + col.Name + ", " + col.Id.ToString() + "\n");
                     }
                 }
 
-                int[] g7_M = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.CMY, 75d);
-                if (g7_M.Length > 0)
+                int[] gray75Indexes = job.ColorBar.FindPatchIndexesByColorTypeAndDotPercent(ColorCMYKPlusN.ColorType.CMY, 75d);
+                if (gray75Indexes.Length > 0)
                 {
-                    if (g7_M[0] >= 0 && g7_M[0] < job.ColorBar.Patches.Length)
+                    if (gray75Indexes[0] >= 0 && gray75Indexes[0] < job.ColorBar.Patches.Length)
                     {
-                        ColorObject col = job.ColorBar.Patches[g7_M[0]].ColorObject;
+                        ColorObject col = job.ColorBar.Patches[gray75Indexes[0]].ColorObject;
                         sb.Append(col.GetColorType().ToString() + "," + SelectColorsPanel.DestLabelTextFromColorOut(col) + "," + col.Name + ", " + col.Id.ToString() + "\n");
                     }
                 }

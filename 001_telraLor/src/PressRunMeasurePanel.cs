@@ -3239,14 +3239,14 @@ namespace telraLor {
                     // type and the scan has a paper reference.
                     if (hasSubstrate && (paperRef = scan.Scan.PaperRef) != null)
                     {
-                        var cxfMeasurement2 = ColorLib.NewSDMeasurement();
-                        cxfMeasurement2.Name = "substrate";
-                        cxfMeasurement2.Info = Encoding.UTF8.GetBytes("substrate");
-                        cxfMeasurement2.Illuminant = pantoneLiveFriendlyJob.Illuminant;
-                        cxfMeasurement2.Observer = pantoneLiveFriendlyJob.Observer;
-                        cxfMeasurement2.MeasurementCondition = pantoneLiveFriendlyJob.MeasurementCondition;
-                        cxfMeasurement2.RemissionValue = ColorLib.CreateRemission31(paperRef.Values, ColorLib.Ref31WaveLengths);
-                        cxfColorLibrary.Measurements.Add(cxfMeasurement2);
+                        var substrateMeasurement = ColorLib.NewSDMeasurement();
+                        substrateMeasurement.Name = "substrate";
+                        substrateMeasurement.Info = Encoding.UTF8.GetBytes("substrate");
+                        substrateMeasurement.Illuminant = pantoneLiveFriendlyJob.Illuminant;
+                        substrateMeasurement.Observer = pantoneLiveFriendlyJob.Observer;
+                        substrateMeasurement.MeasurementCondition = pantoneLiveFriendlyJob.MeasurementCondition;
+                        substrateMeasurement.RemissionValue = ColorLib.CreateRemission31(paperRef.Values, ColorLib.Ref31WaveLengths);
+                        cxfColorLibrary.Measurements.Add(substrateMeasurement);
                     }
 
                     //then other color patches  
@@ -3298,13 +3298,13 @@ namespace telraLor {
                 //add substrate patch first
                 if (!job.ColorBar.HasPatchType(PatchType.PAP)) {
                     if (job.Scans[scanIndex].PaperRef != null) {
-                        var cxfMeasurement2 = ColorLib.NewSDMeasurement();
-                        cxfMeasurement2.Name = "substrate";
-                        cxfMeasurement2.Illuminant = job.Illuminant;
-                        cxfMeasurement2.Observer = job.Observer;
-                        cxfMeasurement2.MeasurementCondition = job.MeasurementCondition;
-                        cxfMeasurement2.RemissionValue = ColorLib.CreateRemission31(job.Scans[scanIndex].PaperRef.Values, ColorLib.Ref31WaveLengths);
-                        cxfColorLibrary.Measurements.Add(cxfMeasurement2);
+                        var substrateMeasurement = ColorLib.NewSDMeasurement();
+                        substrateMeasurement.Name = "substrate";
+                        substrateMeasurement.Illuminant = job.Illuminant;
+                        substrateMeasurement.Observer = job.Observer;
+                        substrateMeasurement.MeasurementCondition = job.MeasurementCondition;
+                        substrateMeasurement.RemissionValue = ColorLib.CreateRemission31(job.Scans[scanIndex].PaperRef.Values, ColorLib.Ref31WaveLengths);
+                        cxfColorLibrary.Measurements.Add(substrateMeasurement);
                     }
                 }
 
@@ -3344,8 +3344,8 @@ namespace telraLor {
 
             var fileName = Strings.MessageBoxStrings.ScanFileName;
             var rangeString = ((selectionExportCxfDlg.Selection.Item1 + 1) + "-" + (selectionExportCxfDlg.Selection.Item2 + 1));
-            var dt0 = newJob.ClientLastModified;
-            string fileNameSuggestion = string.Format(fileName, rangeString, (dt0.HasValue ? dt0.GetValueOrDefault() : newJob.CreateDate).ToString("yyyyMMddHHmmss.fff"));
+            var lastModified = newJob.ClientLastModified;
+            string fileNameSuggestion = string.Format(fileName, rangeString, (lastModified.HasValue ? lastModified.GetValueOrDefault() : newJob.CreateDate).ToString("yyyyMMddHHmmss.fff"));
             if (!GUITools.ShowSaveCXFFileDialog(TopLevelControl, fileNameSuggestion, out string isWhat)) return;
 
             var cxf3File = createCXFFileFromScans(this.m_job, selectionExportCxfDlg.Selection, includeStandards: false);

@@ -3606,9 +3606,9 @@ namespace telraLor
         /// </summary>
         private int GetScanNumber(string str)
         {
-            int i1 = str.IndexOf("#") + 1;
-            int i2 = str.IndexOf(" ", i1);
-            return int.Parse(str.Substring(i1, i2 - i1));
+            int numberStart = str.IndexOf("#") + 1;
+            int numberEnd = str.IndexOf(" ", numberStart);
+            return int.Parse(str.Substring(numberStart, numberEnd - numberStart));
         }
 
         /// <summary>
