@@ -317,7 +317,7 @@ namespace telraLor
                     n++;
                     // Each reading must carry at least 31 reflectance values.
                     for (int kk = 0; kk < 31; kk++)
-                        avgR31[kk] += (double)standard.DrawDownValues[ii].Ref31.Values[kk];
+                        avgR31[kk] += standard.DrawDownValues[ii].Ref31.Values[kk];
                 }
             }
 
@@ -326,7 +326,7 @@ namespace telraLor
             if (n > 1)
             {
                 for (int mm = 0; mm < 31; mm++)
-                    avgR31[mm] /= (double)n;
+                    avgR31[mm] /= n;
             }
 
             avgLab = ColorLib.Ref31ToLab(avgR31, job.GetIlluminant(), job.GetObserver());
