@@ -1721,7 +1721,7 @@ namespace telraLor
             m_replacedDuplicateList.Clear();
 
             //change cursor
-            Cursor tmp = Cursor;
+            Cursor savedCursor = Cursor;
             Cursor = Cursors.WaitCursor;
             WaitDlg waitDlg = null;
             // The progress dialog appears only for large comparisons. For example, 500 rows
@@ -1771,7 +1771,7 @@ namespace telraLor
             totalDupsLabel.Text = MasterLocalizationList.TotalDuplicatesWithColon + " " + totalDuplicates.ToString();
 
             //reset cursor
-            Cursor = tmp;
+            Cursor = savedCursor;
 
             if (waitDlg != null) waitDlg.Close();
         }
@@ -2214,13 +2214,13 @@ namespace telraLor
                 double[] toReturn = new double[] { 1, 1, 1 };
                 if (deComboBox.SelectedItem != null && deComboBox.SelectedItem is string)
                 {
-                    string tempstr = (string)deComboBox.SelectedItem;
-                    if (tempstr.Contains(DeltaEFormulaType.CMC.ToString()))
+                    string formulaText = (string)deComboBox.SelectedItem;
+                    if (formulaText.Contains(DeltaEFormulaType.CMC.ToString()))
                     {
                         toReturn[0] = (double)kLDial.Value;
                         toReturn[1] = (double)kCDial.Value;
                     }
-                    else if (tempstr.Contains(DeltaEFormulaType.CIE2000.ToString()))
+                    else if (formulaText.Contains(DeltaEFormulaType.CIE2000.ToString()))
                     {
                         toReturn[0] = (double)kLDial.Value;
                         toReturn[1] = (double)kCDial.Value;

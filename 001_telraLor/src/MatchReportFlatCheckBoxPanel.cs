@@ -1025,14 +1025,14 @@ namespace telraLor
             // The entry's number is read from its text, so the text must carry the one-based
             // number.
             ComboBox cmb = (ComboBox)sender;
-            PelvaNix.Job tempJob = null;
+            PelvaNix.Job oldJob = null;
             try
             {
                 if (m_job != null)
                 {
-                    // Converted on every draw. A failed conversion is ignored and leaves tempJob
+                    // Converted on every draw. A failed conversion is ignored and leaves oldJob
                     // null.
-                    tempJob = ObjectConverter.NewJobToOldJob(m_job);
+                    oldJob = ObjectConverter.NewJobToOldJob(m_job);
                 }
             }
             catch
@@ -1071,7 +1071,7 @@ namespace telraLor
                 Rectangle rectText = e.Bounds;
                 e.Graphics.DrawString(itemstr, font, fontcolor, rectText);
 
-                if ((m_job.Scans != null && m_job.Scans.Length != 0 && tempJob != null) || (m_job.Sets != null && m_job.Sets.Length != 0))
+                if ((m_job.Scans != null && m_job.Scans.Length != 0 && oldJob != null) || (m_job.Sets != null && m_job.Sets.Length != 0))
                 {
                     int move_left = 20;
                     bool processed = true;
@@ -1080,7 +1080,7 @@ namespace telraLor
                     // read it from m_job's sets.
                     if (!m_job.IsSpotJob)
                     {
-                        if (!tempJob.Scans[currScanIndex].IsMakeReady)
+                        if (!oldJob.Scans[currScanIndex].IsMakeReady)
                             processed = false;
                     }
                     else
