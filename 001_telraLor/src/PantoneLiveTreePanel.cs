@@ -23,12 +23,12 @@ namespace telraLor
         private const int COLOR_SWATCH_COLOR_SEPARATOR = 4;
         private const int COLOR_SWATCH_WIDTH = 40;
         private const int TREEVIEW_NODE_X_OFFSET = 5;
-        private const int TREEVIEW_NODE_TEXT_OFFSET = 2;   // 4.1.2.2 locate text of tree selection col
-        private const int TREEVIEW_NODE_WIDTH_OFFSET = 50; // 4.1.2.2 locate text of tree selection col
+        private const int TREEVIEW_NODE_TEXT_OFFSET = 2;   // locate text of tree selection col
+        private const int TREEVIEW_NODE_WIDTH_OFFSET = 50; // locate text of tree selection col
 
         private ColorLibrary m_PantoneLiveColorLibrary;
 
-        // 4.1.2.2 retain name after searching
+        // retain name after searching
         private string CachRenameNodeText = "Default";
 
         private PL_CxF3 m_palettes;
@@ -47,14 +47,14 @@ namespace telraLor
             colorTreeView.DrawNode += new DrawTreeNodeEventHandler(colorTreeView_DrawNode_1);
             colorTreeView.AfterSelect += new TreeViewEventHandler(colorTreeView_AfterSelect_1);
 
-            // 4.2.5.14 Pan panel open double click
+            // Pan panel open double click
             colorTreeView.NodeMouseDoubleClick += new TreeNodeMouseClickEventHandler(ColorTreeView_NodeMouseDoubleClick);
 
-            // 4.1.2.2 locate text of tree selection col
+            // locate text of tree selection col
             colorTreeView.MouseClick += new MouseEventHandler(ColorTreeView_MouseClick);
         }
 
-        // 4.1.2.2 locate text of tree selection col
+        // locate text of tree selection col
         private void ColorTreeView_MouseClick(object sender, MouseEventArgs e)
         {
             // Rows are painted across the full control width, but TreeView itself selects only on
@@ -73,7 +73,7 @@ namespace telraLor
             }
         }
 
-        // 4.2.5.14 Pan panel open double click
+        // Pan panel open double click
         private void ColorTreeView_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
         {
             // Raised only when something has subscribed. The TreeNodeMouseClickEventArgs are
@@ -103,7 +103,7 @@ namespace telraLor
         }
 
         public event EventHandler SelectedNodeChanged;
-        public event EventHandler NodeDoubleClicked;// 4.2.5.14
+        public event EventHandler NodeDoubleClicked;
 
         public TreeView ColorTreeView
         {
@@ -144,7 +144,7 @@ namespace telraLor
         /////////////////////////////////////////////////////////// PantoneLIVE ///////////////////////////////////////////////////////////
         public bool LoadPantoneLiveData()
         {
-            // 4.2.4.0 PL row refresh
+            // PL row refresh
             if (m_rootTreeNode != null)
                 m_rootTreeNode.Remove();
             // Rebuilds the PantoneLIVE branch from scratch, and any earlier root was removed above
@@ -156,7 +156,7 @@ namespace telraLor
             m_rootTreeNode = new TreeNode("PantoneLIVE");
             if (m_rootTreeNode != null)
             {
-                // 4.0 node tag
+                // node tag
                 ColorBranchTreeNode t = new ColorBranchTreeNode(NodeType.Root, "PantoneLIVE");
                 m_rootTreeNode.Tag = t;
                 m_rootTreeNode.ImageIndex = 0;
@@ -389,7 +389,7 @@ namespace telraLor
             {
                 ColorBranchTreeNode t = e.Node.Tag as ColorBranchTreeNode;
 
-                // 4.1.2.2 retain name after searching
+                // retain name after searching
                 if (e.Node.Text == "" && CachRenameNodeText != null &&
                     (t.Type == NodeType.Library || t.Type == NodeType.ColorBook))
                 {
@@ -476,7 +476,7 @@ namespace telraLor
             {
                 if (colorTreeView.SelectedNode != null)
                 {
-                    // 4.1.2.2 retain name after searching
+                    // retain name after searching
                     CachRenameNodeText = colorTreeView.SelectedNode.Text;
 
                     ColorBranchTreeNode t = colorTreeView.SelectedNode.Tag as ColorBranchTreeNode;
