@@ -438,7 +438,7 @@ namespace telraLor
             dlg.Filter = m_filter;
             //in templates mode
             //hide scans
-            if (this.templatesJobsButton.SelectedIndex == 0)
+            if (this.templatesJobsButton.SelectedIndex == TEMPLATES_TAB)
                 dlg.HideScans();
 
             //in spec window hide scans
@@ -791,9 +791,9 @@ namespace telraLor
 
             // select the Jobs or Templates tab to match the loaded batch
             if (jb.JobBatchParams.JobTemplateReturnType == JobBatchParams.NEW_JOB)
-                templatesJobsButton.SelectedIndex = 1;
+                templatesJobsButton.SelectedIndex = JOBS_TAB;
             else
-                templatesJobsButton.SelectedIndex = 0;
+                templatesJobsButton.SelectedIndex = TEMPLATES_TAB;
 
             var JobList = jb.Jobs;
             // One array is reused for every row, because Rows.Add copies its values into new

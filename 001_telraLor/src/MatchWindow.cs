@@ -105,7 +105,7 @@ namespace telraLor
             jobListGrid1.JobNameChanged += JobListGrid1_JobNameChanged;
 
             jobListGrid1.TemplatesJobsButtonClicked += jobListGrid1_TemplatesJobButtonClicked;
-            jobListGrid1.TemplatesJobsButton.SelectedIndex = 0;
+            jobListGrid1.TemplatesJobsButton.SelectedIndex = JobListGrid.TEMPLATES_TAB;
             jobListGrid1.TemplatesJobsButton.Show();
             // Called before the permission flags are set. It only lays out and shows controls and
             // does not read them.
@@ -186,7 +186,7 @@ namespace telraLor
         /// </summary>
         private void AdjustButtonsForTemplatesVsJobs()
         {
-            if (jobListGrid1.TemplatesJobsButton.SelectedIndex == 0)
+            if (jobListGrid1.TemplatesJobsButton.SelectedIndex == JobListGrid.TEMPLATES_TAB)
             {
                 jobRunButton.Show();
                 jobAddButton.Show();
@@ -203,7 +203,7 @@ namespace telraLor
                 newToolStripMenuItem.Visible = true;
                 contextMenuStrip1.Items[(int)ContextMenuItem.newJob].Visible = false;
             }
-            else if (jobListGrid1.TemplatesJobsButton.SelectedIndex == 1)
+            else if (jobListGrid1.TemplatesJobsButton.SelectedIndex == JobListGrid.JOBS_TAB)
             {
                 // jobRunButton is not shown again here, so this branch depends on it being visible
                 // already.

@@ -41,7 +41,7 @@ namespace telraLor
 
             ChromaDatabase.GlobalChromaDatabase.UserChanged += GlobalChromaDatabase_UserChanged;
 
-            jobListGrid1.TemplatesJobsButton.SelectedIndex = 0;
+            jobListGrid1.TemplatesJobsButton.SelectedIndex = JobListGrid.TEMPLATES_TAB;
             jobListGrid1.TemplatesJobsButton.Show();
 
             // Must follow setting SelectedIndex, which decides the delete button's visibility.
@@ -165,9 +165,9 @@ namespace telraLor
         /// </summary>
         private void adjustJobDeleteButtonVisible()
         {
-            if (UserUtils.CanDeleteJobsPressBranch(ChromaDatabase.GlobalChromaDatabase.User) && jobListGrid1.TemplatesJobsButton.SelectedIndex == 1)
+            if (UserUtils.CanDeleteJobsPressBranch(ChromaDatabase.GlobalChromaDatabase.User) && jobListGrid1.TemplatesJobsButton.SelectedIndex == JobListGrid.JOBS_TAB)
                 jobDelButton.Visible = true;
-            else if (UserUtils.CanDeleteJobsPressBranch(ChromaDatabase.GlobalChromaDatabase.User) && jobListGrid1.TemplatesJobsButton.SelectedIndex == 0)
+            else if (UserUtils.CanDeleteJobsPressBranch(ChromaDatabase.GlobalChromaDatabase.User) && jobListGrid1.TemplatesJobsButton.SelectedIndex == JobListGrid.TEMPLATES_TAB)
                 jobDelButton.Visible = false;
             else
                 jobDelButton.Visible = false;
@@ -184,7 +184,7 @@ namespace telraLor
             contextMenuStrip1.Items[(int)ContextMenuItem.convertJobToTemplate].Enabled = jobListGrid1.SelectedCount == 1;
 
             // Multi-select, which delete relies on, is only allowed on tab index 1.
-            jobListGrid1.AllowMultiSelect = jobListGrid1.TemplatesJobsButton.SelectedIndex == 1;
+            jobListGrid1.AllowMultiSelect = jobListGrid1.TemplatesJobsButton.SelectedIndex == JobListGrid.JOBS_TAB;
         }
 
         private void showMessageBox(string msg)
