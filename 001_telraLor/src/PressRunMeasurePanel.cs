@@ -3346,15 +3346,15 @@ namespace telraLor {
             var rangeString = ((selectionExportCxfDlg.Selection.Item1 + 1) + "-" + (selectionExportCxfDlg.Selection.Item2 + 1));
             var lastModified = newJob.ClientLastModified;
             string fileNameSuggestion = string.Format(fileName, rangeString, (lastModified.HasValue ? lastModified.GetValueOrDefault() : newJob.CreateDate).ToString("yyyyMMddHHmmss.fff"));
-            if (!GUITools.ShowSaveCXFFileDialog(TopLevelControl, fileNameSuggestion, out string isWhat)) return;
+            if (!GUITools.ShowSaveCXFFileDialog(TopLevelControl, fileNameSuggestion, out string filePath)) return;
 
             var cxf3File = createCXFFileFromScans(this.m_job, selectionExportCxfDlg.Selection, includeStandards: false);
 
             if (cxf3File == null) return;
 
             // ".cxf" is appended when the chosen name lacks it; the check is case-sensitive.
-            if (!isWhat.EndsWith(".cxf")) isWhat += ".cxf";
-            cxf3File.Save(isWhat, Application.CompanyName);
+            if (!filePath.EndsWith(".cxf")) filePath += ".cxf";
+            cxf3File.Save(filePath, Application.CompanyName);
         }
 
         /// <summary>

@@ -640,9 +640,9 @@ namespace telraLor
             if (!goodResponse)
             {
                 // LastResponseDetails is shown when it is not empty, LastResponse otherwise.
-                string toDispaly = cd.LastResponseDetails.Length > 0 ? cd.LastResponseDetails : cd.LastResponse;
+                string message = cd.LastResponseDetails.Length > 0 ? cd.LastResponseDetails : cd.LastResponse;
                 parent.Cursor = Cursors.Default;
-                MessageBox.Show(toDispaly, Strings.MessageBoxStrings.CDError);
+                MessageBox.Show(message, Strings.MessageBoxStrings.CDError);
             }
             else if (!goodValidation)
             {
