@@ -589,13 +589,13 @@ namespace telraLor
 
 				if (m_job.Scans != null && m_job.Scans.Length > 0)
 				{
-					double[] flt = JobUtils.findAvgScanRelCMYK(m_job, FirstScanIndex, LastScanIndex, tol.CMY);
-					if (flt != null)
+					double[] relCmyk = JobUtils.findAvgScanRelCMYK(m_job, FirstScanIndex, LastScanIndex, tol.CMY);
+					if (relCmyk != null)
 					{
-						m_gray[lcv].C = String.Format(Culture.USCultInfo, "{0:F2}", Math.Round(flt[0], 2));
-						m_gray[lcv].M = String.Format(Culture.USCultInfo, "{0:F2}", Math.Round(flt[1], 2));
-						m_gray[lcv].Y = String.Format(Culture.USCultInfo, "{0:F2}", Math.Round(flt[2], 2));
-						m_gray[lcv].K = String.Format(Culture.USCultInfo, "{0:F2}", Math.Round(flt[3], 2));
+						m_gray[lcv].C = String.Format(Culture.USCultInfo, "{0:F2}", Math.Round(relCmyk[0], 2));
+						m_gray[lcv].M = String.Format(Culture.USCultInfo, "{0:F2}", Math.Round(relCmyk[1], 2));
+						m_gray[lcv].Y = String.Format(Culture.USCultInfo, "{0:F2}", Math.Round(relCmyk[2], 2));
+						m_gray[lcv].K = String.Format(Culture.USCultInfo, "{0:F2}", Math.Round(relCmyk[3], 2));
 					}
 				}
 			}
