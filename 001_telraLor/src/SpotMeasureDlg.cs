@@ -291,7 +291,7 @@ namespace telraLor
             if (jobChanged == false)
                 jobChanged = ChromaDatabase.GlobalChromaDatabase.JobInkCorrectionCacheIsDirty;
 
-            // And finally the anilox lut index being different from the original (IN-4255)
+            // And finally the anilox lut index being different from the original
             if (jobChanged == false)
                 jobChanged = (spotMeasureMainPanel1.Job.AniloxLutId != m_orig_job.AniloxLutId);
 

@@ -190,7 +190,7 @@ namespace telraLor
 
             if (instrumentIsOk)
             {
-                //299088: Changed "Average" to "Add" for this dialog since we can add non-average colors, too
+                //Changed "Average" to "Add" for this dialog since we can add non-average colors, too
                 StandardsAverageDlg dlg = new StandardsAverageDlg();
                 GUITools.AdjustFormSizeToFitInsideScreen(this, dlg);
 
@@ -370,7 +370,7 @@ namespace telraLor
                 // The two values are compared as trimmed strings. A difference counts only when
                 // samples already exist.
                 if (colorDetailsView2.MeasurementConditionValue.ToString().Trim() != colorCompareList1.MeasurementConditionValue.ToString().Trim())
-                {   // 299132:  We can't "Re-set" the measure Condition once a sample results from a particular condition.
+                {   // We can't "Re-set" the measure Condition once a sample results from a particular condition.
                     DialogResult result = MessageBox.Show(Strings.MasterLocalizationList.ExistSmplUseDiffMeaCondMsg, "", MessageBoxButtons.OKCancel);
                     if (result == DialogResult.Cancel)
                     {
@@ -551,7 +551,7 @@ namespace telraLor
                                     inkGridView.Rows[inkGridView.RowCount - 1].Selected = true;
                                 m_origColorBook = pantoneLiveStandards1.BooksToReload[i];
 
-                                // 284412: Initialize editable (current) list of fieldsets for this book so that we can edit and insert rows that don't conflict with what the user opened
+                                // Initialize editable (current) list of fieldsets for this book so that we can edit and insert rows that don't conflict with what the user opened
                                 // note: copy since this object is a reference type
                                 m_bookFieldSetArray = new ColorFieldSet[m_origColorBook.ColorFieldSetArray.Length];
                                 m_origColorBook.ColorFieldSetArray.CopyTo(m_bookFieldSetArray, 0);
@@ -795,8 +795,8 @@ namespace telraLor
                         if (inkGridView.Rows[index].Visible)
                         {
                             // A number that does not parse becomes 0, which sorts that row first.
-                            int.TryParse((string) inkGridView[0, index].Value, out int num);
-                            orderedList.Add(new Tuple<int, int>(index, num));
+                            int.TryParse((string) inkGridView[0, index].Value, out int rowNumber);
+                            orderedList.Add(new Tuple<int, int>(index, rowNumber));
                         }
                     }
 
