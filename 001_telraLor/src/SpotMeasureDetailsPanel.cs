@@ -995,13 +995,12 @@ namespace telraLor
 				String number = sampleList[(int)Column.SampleNumber, sampleList.SelectedRows[i].Index].Value.ToString();
 				number = number.Replace("#", "");
 				
-				int num;
-				int.TryParse(number , out num);
-				selectedSampleNumbers.Add(num - 1);
+				int sampleNumber;
+				int.TryParse(number , out sampleNumber);
+				selectedSampleNumbers.Add(sampleNumber - 1);
 			}
 			
-			int[] array = selectedSampleNumbers.ToArray();
-			return array;
+			return selectedSampleNumbers.ToArray();
 		}
 
 		private void deleteSampleButton_Click(object sender, EventArgs e) 

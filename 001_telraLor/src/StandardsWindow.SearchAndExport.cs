@@ -203,9 +203,9 @@ namespace telraLor
             rowNumbersAndIds = new List<Tuple<int, int>>();
             for (int i = 0; i < this.inkGridView.Rows.Count; i++)
             {
-                int temp;
-                Int32.TryParse(((string)this.inkGridView[0, i].Value), out temp);
-                rowNumbersAndIds.Add(new Tuple<int, int>(i, temp));
+                int rowNumber;
+                Int32.TryParse(((string)this.inkGridView[0, i].Value), out rowNumber);
+                rowNumbersAndIds.Add(new Tuple<int, int>(i, rowNumber));
             }
             // Rows are exported sorted by the "#" number; rows whose number does not parse count
             // as 0 and come first.
@@ -272,9 +272,9 @@ namespace telraLor
                     // selected rows are exported.
                     if (this.inkGridView.Rows[rowIndex].Visible)
                     {
-                        int temp;
-                        Int32.TryParse(((string)this.inkGridView[0, rowIndex].Value), out temp);
-                        rowNumbersAndIds.Add(new Tuple<int, int>(rowIndex, temp));
+                        int rowNumber;
+                        Int32.TryParse(((string)this.inkGridView[0, rowIndex].Value), out rowNumber);
+                        rowNumbersAndIds.Add(new Tuple<int, int>(rowIndex, rowNumber));
                     }
                 }
                 var uidOrder = rowNumbersAndIds.OrderBy(item => item.Item2);
@@ -439,9 +439,9 @@ namespace telraLor
             List<Tuple<int, int>> rowNumbersAndIds = new List<Tuple<int, int>>();
             for (int i = 0; i < this.inkGridView.RowCount; i++)
             {
-                int temp;
-                Int32.TryParse(((string)this.inkGridView[0, i].Value), out temp);
-                rowNumbersAndIds.Add(new Tuple<int, int>(i, temp));
+                int rowNumber;
+                Int32.TryParse(((string)this.inkGridView[0, i].Value), out rowNumber);
+                rowNumbersAndIds.Add(new Tuple<int, int>(i, rowNumber));
             }
             // Numbers are reassigned 1, 2, 3 in the current "#" order, closing gaps; for numbers
             // 2, 5, 9 the rows become 1, 2, 3.
