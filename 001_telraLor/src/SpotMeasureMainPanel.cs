@@ -1900,8 +1900,7 @@ namespace telraLor {
             // The result is rounded to 2 decimals, so averages and pass/fail checks built on this
             // value work on rounded figures. The sample's Lab comes from its spectrum under the
             // job's illuminant and observer, and the standard's Lab is its stored value.
-            double deltaE = Math.Round(ColorLib.DeltaE(stdLab, sampleLab, spotDeltaEFormula, dEFactors), 2);
-            return deltaE;
+            return Math.Round(ColorLib.DeltaE(stdLab, sampleLab, spotDeltaEFormula, dEFactors), 2);
         }
 
         private SpotDeltaLabPanel deltaLabPanelAtStandardIndex(int index) {

@@ -994,8 +994,7 @@ namespace telraLor
 
         private double getAvgDensity()
         {
-            double dens = (double)densityDial.Value;
-            return dens;
+            return (double)densityDial.Value;
         }
 
 

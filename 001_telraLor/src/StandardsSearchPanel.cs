@@ -1458,8 +1458,7 @@ namespace telraLor
             if (refLab == null)
                 return -1.0;
 
-            double dE = Math.Round(ColorLib.DeltaE(refLab, measLab, deFormula, cmcRatio), 2);
-            return dE;
+            return Math.Round(ColorLib.DeltaE(refLab, measLab, deFormula, cmcRatio), 2);
         }
 
         private void adjustLCHFactorsVisibility()
@@ -2764,8 +2763,7 @@ namespace telraLor
             if (GUITools.ShowSaveColorLibraryDialog(this.TopLevelControl, fTypes, initialName, ref filePath, ref filterIndex))
             {
                 // Write to file
-                bool status = saveColorLib(clibs, filePath, fTypes, filterIndex);
-                return status;
+                return saveColorLib(clibs, filePath, fTypes, filterIndex);
             }
             return false;
         }

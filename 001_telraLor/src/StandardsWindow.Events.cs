@@ -284,8 +284,7 @@ namespace telraLor
                 return null;
             else
             {
-                var selectedColor = (inkGridView[10, m_selectedIndex].Value as ColorObject);
-                return selectedColor;
+                return (inkGridView[10, m_selectedIndex].Value as ColorObject);
             }
         }
 

@@ -129,8 +129,7 @@ namespace telraLor
         /// <returns></returns>
         public TriStatus CalcStatus(List<PatchAlertStatus> ignorePatches)
         {
-            TriStatus status = substrateTablePanel1.CalcStatus(ignorePatches);
-            return status;
+            return substrateTablePanel1.CalcStatus(ignorePatches);
         }
 
         #endregion
