@@ -1159,7 +1159,7 @@ namespace telraLor
                 refL = Math.Round(refLabch[3], 2);
                 refC = Math.Round(refLabch[4], 2);
 
-                double deltaE = Math.Round((double)meaDEs[i], 2);
+                double deltaE = Math.Round(meaDEs[i], 2);
 
                 double[] deltaV = ColorLib.CalcDeltaLabChH(refLabch, meaLabch);
 

@@ -686,9 +686,9 @@ namespace telraLor
 
             // Gridlines at the quarter heights line up with the axis labels placed by
             // adjustLightBarLabelsForSize.
-            g.DrawLine(System.Drawing.Pens.Gray, 0, (int)(imageHeight / 4), imageWidth - 1, (int)(imageHeight / 4));
-            g.DrawLine(System.Drawing.Pens.Gray, 0, (int)(imageHeight / 2), imageWidth - 1, (int)(imageHeight / 2));
-            g.DrawLine(System.Drawing.Pens.Gray, 0, (int)(3 * imageHeight / 4), imageWidth - 1, (int)(3 * imageHeight / 4));
+            g.DrawLine(System.Drawing.Pens.Gray, 0, imageHeight / 4, imageWidth - 1, imageHeight / 4);
+            g.DrawLine(System.Drawing.Pens.Gray, 0, imageHeight / 2, imageWidth - 1, imageHeight / 2);
+            g.DrawLine(System.Drawing.Pens.Gray, 0, 3 * imageHeight / 4, imageWidth - 1, 3 * imageHeight / 4);
 
             drawVerticalTickMarks(g);
 

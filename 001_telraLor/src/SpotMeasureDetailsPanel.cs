@@ -676,7 +676,7 @@ namespace telraLor
 			m_chromaHueHasValidSampleIndexes = false;
 			// The flag is cleared here because this graph shows one sample, so its click indexes
 			// are positions among selected rows.
-			chromaHueView1.LoadFromStandard(sampleAsCO, std, maxDE, deForm, cmc, m_job, (bool)incDeltaE, false);
+			chromaHueView1.LoadFromStandard(sampleAsCO, std, maxDE, deForm, cmc, m_job, incDeltaE, false);
 		}
 		
 		

@@ -1307,7 +1307,7 @@ namespace telraLor
             {
                 if (base.InvokeRequired)
                 {
-                    base.Invoke((Delegate)(MethodInvoker)delegate
+                    base.Invoke((MethodInvoker)delegate
                     {
                         // The second argument defaults to true, so instrument agreement and
                         // calibration are checked for these readings.
@@ -1328,7 +1328,7 @@ namespace telraLor
             {
                 if (base.InvokeRequired)
                 {
-                    base.Invoke((Delegate)(MethodInvoker)delegate
+                    base.Invoke((MethodInvoker)delegate
                     {
                         showWarningIfInvalidMode();
                     });
@@ -1376,7 +1376,7 @@ namespace telraLor
             {
                 if (base.InvokeRequired)
                 {
-                    base.Invoke((Delegate)(MethodInvoker)delegate
+                    base.Invoke((MethodInvoker)delegate
                     {
                         addRef31FromDevice(ref31, false);
                     });

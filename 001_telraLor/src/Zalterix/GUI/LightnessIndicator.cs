@@ -469,7 +469,7 @@ namespace Zalterix.GUI
             Rectangle r = GraphRect;
             // SAMPLE_HT is added so that a value bar exactly at the tolerance limit still overlaps
             // the band. With an 11 px span this gives 21 px, centred on the reference.
-            r.Height = (int)h + SAMPLE_HT;
+            r.Height = h + SAMPLE_HT;
             r.Y = (int)(p.Y - r.Height / 2.0);
             // don't let it go off top or bottom
             if (r.Top < GraphRect.Top)
