@@ -803,7 +803,7 @@ namespace telraLor
             ArrayList meaList = new ArrayList();
             List<bool> isSpotList = new List<bool>();
             List<double> deltaEList = new List<double>();
-            double[] temp = new double[5];
+            double[] refLabch = new double[5];
             // Find target gamut values
 
             ColorObject[] solidStds = job.FindSolidStandards();
@@ -828,12 +828,12 @@ namespace telraLor
                 sumAvgH = 0;
                 sumAvgDE = 0;
 
-                temp = solidStds[i].GetLabch();
+                refLabch = solidStds[i].GetLabch();
 
                 // Reference and measured values are rounded to two decimals before the delta E is
                 // computed.
-                for (int t = 0; t < temp.Length; t++)
-                    temp[t] = Math.Round(temp[t], 2);
+                for (int t = 0; t < refLabch.Length; t++)
+                    refLabch[t] = Math.Round(refLabch[t], 2);
 
                 DeltaEFormulaType formula = solidStds[i].IsSpot() ? job.GetSpotDeltaEFormula() : job.GetProcessDeltaEFormula();
 
@@ -846,18 +846,18 @@ namespace telraLor
                     if (measObj != null)
                     {
 
-                        double[] meaTemp = measObj.GetLabch();
-                        for (int t = 0; t < meaTemp.Length; t++)
-                            meaTemp[t] = Math.Round(meaTemp[t], 2);
+                        double[] meaLabch = measObj.GetLabch();
+                        for (int t = 0; t < meaLabch.Length; t++)
+                            meaLabch[t] = Math.Round(meaLabch[t], 2);
 
-                        double deltaE = ColorLib.DeltaE(temp, meaTemp, formula, factors);
+                        double deltaE = ColorLib.DeltaE(refLabch, meaLabch, formula, factors);
                         // Each per-scan delta E is rounded before summing: 1.234 and 2.346 add as
                         // 1.23 + 2.35 = 3.58, for an average of 1.79.
                         sumAvgDE += Math.Round(deltaE,2);
                         // This sum runs before the chroma test. The test reads the reference,
                         // which is the same for every scan, so a low-chroma solid skips every
                         // scan, count stays 0 and the sum is never used.
-                        double refLChroma = temp[3];
+                        double refLChroma = refLabch[3];
                             
                         // skip solids whose chroma is too low
                         if (refLChroma < 10)
@@ -865,11 +865,11 @@ namespace telraLor
                             continue;
                         }
 
-                        sumAvgL += meaTemp[0];
-                        sumAvgA += meaTemp[1];
-                        sumAvgB += meaTemp[2];
-                        sumAvgC += meaTemp[3];
-                        sumAvgH += meaTemp[4];
+                        sumAvgL += meaLabch[0];
+                        sumAvgA += meaLabch[1];
+                        sumAvgB += meaLabch[2];
+                        sumAvgC += meaLabch[3];
+                        sumAvgH += meaLabch[4];
                         count++;
                     }
                 }
@@ -886,7 +886,7 @@ namespace telraLor
                     avgDE = sumAvgDE / count;
 
                     meaList.Add(new Lab(avgL, avgA, avgB));
-                    refList.Add(new Lab(temp[0], temp[1], temp[2]));
+                    refList.Add(new Lab(refLabch[0], refLabch[1], refLabch[2]));
                     deltaEList.Add(avgDE);
                     isSpotList.Add(solidStds[i].IsSpot());
                 }
@@ -904,9 +904,9 @@ namespace telraLor
                 sumAvgH = 0;
                 sumAvgDE = 0;
 
-                temp = overprintStds[i].GetLabch();
-                for (int t = 0; t < temp.Length; t++)
-                    temp[t] = Math.Round(temp[t], 2);
+                refLabch = overprintStds[i].GetLabch();
+                for (int t = 0; t < refLabch.Length; t++)
+                    refLabch[t] = Math.Round(refLabch[t], 2);
 
                 DeltaEFormulaType formula = overprintStds[i].IsSpot() ? job.GetSpotDeltaEFormula() : job.GetProcessDeltaEFormula();
                 double[] factors = overprintStds[i].IsSpot() ?
@@ -917,18 +917,18 @@ namespace telraLor
                     ColorObject measObj = job.FindMeasuredColorForStandard(overprintStds[i], scanIndex, patchIndices);
                     if (measObj != null)
                     {
-                        double[] meaTemp = measObj.GetLabch();
-                        for (int t = 0; t < meaTemp.Length; t++)
-                            meaTemp[t] = Math.Round(meaTemp[t], 2);
+                        double[] meaLabch = measObj.GetLabch();
+                        for (int t = 0; t < meaLabch.Length; t++)
+                            meaLabch[t] = Math.Round(meaLabch[t], 2);
 
-                        double deltaE = ColorLib.DeltaE(temp, meaTemp, formula, factors);
+                        double deltaE = ColorLib.DeltaE(refLabch, meaLabch, formula, factors);
                         sumAvgDE += Math.Round(deltaE, 2);
 
-                        sumAvgL += meaTemp[0];
-                        sumAvgA += meaTemp[1];
-                        sumAvgB += meaTemp[2];
-                        sumAvgC += meaTemp[3];
-                        sumAvgH += meaTemp[4];
+                        sumAvgL += meaLabch[0];
+                        sumAvgA += meaLabch[1];
+                        sumAvgB += meaLabch[2];
+                        sumAvgC += meaLabch[3];
+                        sumAvgH += meaLabch[4];
                         count++;
                     }
                 }
@@ -943,7 +943,7 @@ namespace telraLor
                     avgDE = sumAvgDE / count;
                     
                     meaList.Add(new Lab(avgL, avgA, avgB));
-                    refList.Add(new Lab(temp[0], temp[1], temp[2]));
+                    refList.Add(new Lab(refLabch[0], refLabch[1], refLabch[2]));
                     deltaEList.Add(avgDE);
                     isSpotList.Add(overprintStds[i].IsSpot());
                 }
@@ -990,7 +990,7 @@ namespace telraLor
             ArrayList refList = new ArrayList();
             ArrayList meaList = new ArrayList();
             List<bool> isSpotList = new List<bool>();
-            double[] temp = new double[5];
+            double[] refLabch = new double[5];
             // Find target gamut values
 
             ColorObject[] solidStds = job.FindSolidStandards();
@@ -1014,7 +1014,7 @@ namespace telraLor
                 sumAvgH = 0;
                 bool withinAvgTolerance = false;
 
-                temp = solidStds[i].GetLabch();
+                refLabch = solidStds[i].GetLabch();
 
                 foreach (int scanIndex in scanIndexList)
                 {
@@ -1022,21 +1022,21 @@ namespace telraLor
                     if (measObj != null)
                     {
 
-                        double[] meaTemp = measObj.GetLabch();
+                        double[] meaLabch = measObj.GetLabch();
 
-                        double refLChroma = temp[3];
+                        double refLChroma = refLabch[3];
                         if (refLChroma < 10)
                             continue;
 
-                        sumAvgL += meaTemp[0];
-                        sumAvgA += meaTemp[1];
-                        sumAvgB += meaTemp[2];
-                        sumAvgC += meaTemp[3];
-                        sumAvgH += meaTemp[4];
+                        sumAvgL += meaLabch[0];
+                        sumAvgA += meaLabch[1];
+                        sumAvgB += meaLabch[2];
+                        sumAvgC += meaLabch[3];
+                        sumAvgH += meaLabch[4];
                         count++;
 
                         withinAvgTolerance = true;
-                        labList.Add(new Lab(meaTemp[0], meaTemp[1], meaTemp[2]));
+                        labList.Add(new Lab(meaLabch[0], meaLabch[1], meaLabch[2]));
                     }
                 }
 
@@ -1053,7 +1053,7 @@ namespace telraLor
                     avgH = sumAvgH / count;
                     
                     meaList.Add(new Lab(avgL, avgA, avgB));
-                    refList.Add(new Lab(temp[0], temp[1], temp[2]));
+                    refList.Add(new Lab(refLabch[0], refLabch[1], refLabch[2]));
                     isSpotList.Add(solidStds[i].IsSpot());
                 }
 
@@ -1073,23 +1073,23 @@ namespace telraLor
                 count = 0;
                 bool withinAvgTolerance = false;
 
-                temp = overprintStds[i].GetLabch();
+                refLabch = overprintStds[i].GetLabch();
 
                 foreach (int scanIndex in scanIndexList)
                 {
                     ColorObject measObj = job.FindMeasuredColorForStandard(overprintStds[i], scanIndex, patchIndices);
                     if (measObj != null)
                     {
-                        double[] meaTemp = measObj.GetLabch();
+                        double[] meaLabch = measObj.GetLabch();
 
-                        sumAvgL += meaTemp[0];
-                        sumAvgA += meaTemp[1];
-                        sumAvgB += meaTemp[2];
-                        sumAvgC += meaTemp[3];
-                        sumAvgH += meaTemp[4];
+                        sumAvgL += meaLabch[0];
+                        sumAvgA += meaLabch[1];
+                        sumAvgB += meaLabch[2];
+                        sumAvgC += meaLabch[3];
+                        sumAvgH += meaLabch[4];
                         count++;
                         withinAvgTolerance = true;
-                        labList.Add(new Lab(meaTemp[0], meaTemp[1], meaTemp[2]));
+                        labList.Add(new Lab(meaLabch[0], meaLabch[1], meaLabch[2]));
                     }
                 }
                 if (withinAvgTolerance)
@@ -1101,7 +1101,7 @@ namespace telraLor
                     avgH = sumAvgH / count;
                     
                     meaList.Add(new Lab(avgL, avgA, avgB));
-                    refList.Add(new Lab(temp[0], temp[1], temp[2]));
+                    refList.Add(new Lab(refLabch[0], refLabch[1], refLabch[2]));
                     isSpotList.Add(overprintStds[i].IsSpot());
 
                 }

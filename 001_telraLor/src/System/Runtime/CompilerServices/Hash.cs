@@ -24,16 +24,16 @@ internal sealed class StringHash
     internal static uint ComputeStringHash(string s)
     {
         // A null string hashes to 0, and an empty string to the offset basis 2166136261.
-        uint num = 0;
+        uint hash = 0;
         if (s != null)
         {
-            num = 2166136261;
+            hash = 2166136261;
 
             // Arithmetic is unchecked by default, so the multiply wraps modulo 2^32.
             for (int i = 0; i < s.Length; i++)
-                num = (((uint)s[i]) ^ num) * 16777619;
+                hash = (((uint)s[i]) ^ hash) * 16777619;
         }
 
-        return num;
+        return hash;
     }
 }
