@@ -739,10 +739,10 @@ namespace telraLor {
                     }
                 }
                 // if measure tab is not the active tab switch to it
-                if (tabBar1.SelectedIndex == 0) {
+                if (tabBar1.SelectedIndex == TAB_INDEX_INFO) {
                     // A reading taken on the Info tab switches the view to Summary so that the new
                     // sample can be seen.
-                    tabBar1.SelectedIndex = 1;
+                    tabBar1.SelectedIndex = TAB_INDEX_SUMMARY;
                     tabButtonBar_SelectedIndexChanged(this, EventArgs.Empty);
                 }
                 // ensure after adding sample controls behave correctly
@@ -755,7 +755,7 @@ namespace telraLor {
             // arguments of the same type.
             var reloadJobEventArgs = (e as ReloadJobEventArgs);
             tabBar1.Show();
-            tabBar1.SelectedIndex = 1;
+            tabBar1.SelectedIndex = TAB_INDEX_SUMMARY;
             backButton.Show();
             tabButtonBar_SelectedIndexChanged(tabBar1, EventArgs.Empty);
             ReloadFromNewJob?.Invoke(this, new ReloadJobEventArgs(reloadJobEventArgs.NewJob));
@@ -1054,16 +1054,16 @@ namespace telraLor {
             m_isLoading = true;
             // The trend combo is reset to show all sets without running its handler. The trend
             // graphs are rebuilt further down anyway.
-            trendOptionsComboBox.SelectedIndex = 0;
+            trendOptionsComboBox.SelectedIndex = MENU_INDEX_SHOW_ALL;
             m_isLoading = false;
 
             // Template jobs open on the Info tab, and other jobs on Summary.
             if (job.IsTemplate) {
-                tabBar1.SelectedIndex = 0;
+                tabBar1.SelectedIndex = TAB_INDEX_INFO;
                 tabButtonBar_SelectedIndexChanged(tabBar1, EventArgs.Empty);
             }
             else {
-                tabBar1.SelectedIndex = 1;
+                tabBar1.SelectedIndex = TAB_INDEX_SUMMARY;
                 tabButtonBar_SelectedIndexChanged(tabBar1, EventArgs.Empty);
             }
 
@@ -2009,8 +2009,8 @@ namespace telraLor {
                 }
             }
 
-            if (tabBar1.SelectedIndex == 0) {
-                tabBar1.SelectedIndex = 1;
+            if (tabBar1.SelectedIndex == TAB_INDEX_INFO) {
+                tabBar1.SelectedIndex = TAB_INDEX_SUMMARY;
                 tabButtonBar_SelectedIndexChanged(this, EventArgs.Empty);
             }
 
@@ -2214,7 +2214,7 @@ namespace telraLor {
             LoadLabGraphs(m_job);
             // The trend graphs are rebuilt here only from the third set on (index 2 and above).
             if (sampleSetIndex > 1) {
-                LoadTrendGraphs(m_job, -1, -1, trendOptionsComboBox.SelectedIndex == 1);
+                LoadTrendGraphs(m_job, -1, -1, trendOptionsComboBox.SelectedIndex == MENU_INDEX_SHOW_PROD);
             }
 
             // clear details if showing
@@ -2328,8 +2328,8 @@ namespace telraLor {
                     }
                 }
                 // if measure tab is not the active tab switch to it
-                if (tabBar1.SelectedIndex == 0) {
-                    tabBar1.SelectedIndex = 1;
+                if (tabBar1.SelectedIndex == TAB_INDEX_INFO) {
+                    tabBar1.SelectedIndex = TAB_INDEX_SUMMARY;
                     tabButtonBar_SelectedIndexChanged(this, EventArgs.Empty);
                 }
                 // ensure after adding sample controls behave correctly
@@ -2653,7 +2653,7 @@ namespace telraLor {
             sampleSetComboBox.SelectedIndex = selectedSetIndex;
             // The trend graphs are rebuilt because the production-only filter depends on the flag
             // just changed.
-            LoadTrendGraphs(m_job, -1, -1, trendOptionsComboBox.SelectedIndex == 1);
+            LoadTrendGraphs(m_job, -1, -1, trendOptionsComboBox.SelectedIndex == MENU_INDEX_SHOW_PROD);
             this.Cursor = Cursors.Default;
         }
 
