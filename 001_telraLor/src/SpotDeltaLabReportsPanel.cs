@@ -445,16 +445,16 @@ namespace telraLor
             Point graphLoc = new Point(this.Width / 2 - m_graphSize.Width / 2, 30);
             m_graphLoc = graphLoc;
 
-            List<Tuple<ColorObject, int>> displayStds1 = new List<Tuple<ColorObject, int>>();
+            List<Tuple<ColorObject, int>> displayStds = new List<Tuple<ColorObject, int>>();
 
             // Only standards with drawdown values get a graph. The original index is kept so the
             // measured average can be found by position.
             if (sampleSetIndexes[0] >= 0 && sampleSetIndexes[0] < job.Sets.Length)
-            for (int ii = 0; ii < job.Sets[sampleSetIndexes[0]].StandardSet.Length; ii++)
-                if (job.Sets[sampleSetIndexes[0]].StandardSet[ii].DrawDownValues.Length > 0)
-                    displayStds1.Add(new Tuple<ColorObject, int>(job.Sets[sampleSetIndexes[0]].StandardSet[ii], ii));
+            for (int stdIndex = 0; stdIndex < job.Sets[sampleSetIndexes[0]].StandardSet.Length; stdIndex++)
+                if (job.Sets[sampleSetIndexes[0]].StandardSet[stdIndex].DrawDownValues.Length > 0)
+                    displayStds.Add(new Tuple<ColorObject, int>(job.Sets[sampleSetIndexes[0]].StandardSet[stdIndex], stdIndex));
 
-            int nGraphsToDisplay = displayStds1.Count;
+            int nGraphsToDisplay = displayStds.Count;
             int totToDisplay = 1;
             int numGraphs = nGraphsToDisplay;
 
@@ -467,10 +467,10 @@ namespace telraLor
 
             int currentIndex = 0;
 
-            foreach (var displayStd1 in displayStds1)
+            foreach (var displayStd in displayStds)
             {
-                var aveStd1 = displayStd1.Item1;
-                var jj = displayStd1.Item2;
+                var std = displayStd.Item1;
+                var stdIndex = displayStd.Item2;
 
                 SpotDeltaLabPanel spotDEPanel = new SpotDeltaLabPanel(ViewType.Report, job.StandardsNoSubstrate.Length);
 
@@ -478,9 +478,9 @@ namespace telraLor
 
                 spotDEPanel.Location = graphLoc;
                 spotDEPanel.Size = graphSize;
-                spotDEPanel.Header = aveStd1.Name;
-                spotDEPanel.StdSwatchColor = aveStd1.GetColor();
-                spotDEPanel.Graph.Tag = aveStd1.Name;
+                spotDEPanel.Header = std.Name;
+                spotDEPanel.StdSwatchColor = std.GetColor();
+                spotDEPanel.Graph.Tag = std.Name;
                 spotDEPanel.BackColor = Color.White;
                 spotDEPanel.Graph.BackColor = Color.White;
                 spotDEPanel.Graph.GraphBackColor = Color.White;
@@ -497,7 +497,7 @@ namespace telraLor
                 spotDEPanel.Visible = true;
                 spotDEPanel.HideLabels(true);
 
-                int ss = sampleSetIndexes[0];
+                int setIndex = sampleSetIndexes[0];
 
                 ColorObject[] measuredStd;
                 List<ColorObject> measuredStds = new List<ColorObject>();
@@ -513,11 +513,11 @@ namespace telraLor
 
                 // Not reached for -1 or an out-of-range set index: no standard is listed above for
                 // it, so no panel is added.
-                if (ss == -1)
+                if (setIndex == -1)
                 {
 
                 }
-                else if (ss > job.Sets.Length - 1)
+                else if (setIndex > job.Sets.Length - 1)
                 {
 
                 }
@@ -534,7 +534,7 @@ namespace telraLor
                     // always ends up false.
                     for (int xx = 0; xx < 1; xx++)
                     {
-                        measuredStd[xx] = job.FindAverageMeasuredSpotStandard(jj, ss);
+                        measuredStd[xx] = job.FindAverageMeasuredSpotStandard(stdIndex, setIndex);
 
                         if (measuredStd[xx] != null)
                         {
@@ -545,7 +545,7 @@ namespace telraLor
                                 measStdLabchs.Add(new Tuple<ColorObject, double[]>(measuredStd[xx], labch));
                             }
 
-                            deltaeMeas = calcDeltaE(job.Sets[ss].StandardSet[jj], measuredStd[xx], labch, job);
+                            deltaeMeas = calcDeltaE(job.Sets[setIndex].StandardSet[stdIndex], measuredStd[xx], labch, job);
 
                             deltaeMeasAvg += deltaeMeas;
 
@@ -555,9 +555,9 @@ namespace telraLor
 
                     if (measStdLabchs.Count > 0)
                     {
-                        var labStd = aveStd1.GetLabch();
+                        var labStd = std.GetLabch();
 
-                        var tol = job.FindToleranceByColorType(job.Sets[ss].StandardSet[jj].GetColorType());
+                        var tol = job.FindToleranceByColorType(job.Sets[setIndex].StandardSet[stdIndex].GetColorType());
                         double de = tol.ColorObject.GetDeltaE();
 
                         // A zero tolerance is drawn with 5 instead.
@@ -581,7 +581,7 @@ namespace telraLor
 
                 // The icon is set only when a measured average was found.
                 if (loadCount > 0)
-                    spotDEPanel.DeltaEStatusIcon = setTriStatusIndicator(deltaeMeas, job.Sets[ss].StandardSet[jj], job);
+                    spotDEPanel.DeltaEStatusIcon = setTriStatusIndicator(deltaeMeas, job.Sets[setIndex].StandardSet[stdIndex], job);
 
                 m_graphList.Add(spotDEPanel.Graph);
 

@@ -2362,10 +2362,10 @@ namespace telraLor {
 
             List<Tuple<string, double>> deltaEForEachStd = new List<Tuple<string, double>>();
             // Standards without a name are not candidates.
-            for (int index1 = 0; index1 < m_job.Sets[sampleSetComboBox.SelectedIndex].StandardSet.Length; index1++) {
-                if (string.IsNullOrEmpty(m_job.Sets[sampleSetComboBox.SelectedIndex].StandardSet[index1].Name)) continue;
-                string name = m_job.Sets[sampleSetComboBox.SelectedIndex].StandardSet[index1].Name;
-                var deltaE = calcDeltaE(m_job.Sets[sampleSetComboBox.SelectedIndex].StandardSet[index1], color);
+            for (int standardIndex = 0; standardIndex < m_job.Sets[sampleSetComboBox.SelectedIndex].StandardSet.Length; standardIndex++) {
+                if (string.IsNullOrEmpty(m_job.Sets[sampleSetComboBox.SelectedIndex].StandardSet[standardIndex].Name)) continue;
+                string name = m_job.Sets[sampleSetComboBox.SelectedIndex].StandardSet[standardIndex].Name;
+                var deltaE = calcDeltaE(m_job.Sets[sampleSetComboBox.SelectedIndex].StandardSet[standardIndex], color);
                 deltaEForEachStd.Add(new Tuple<string, double>(name, deltaE));
             }
             var sortedDeltaES = from item in deltaEForEachStd orderby item.Item2 select item;

@@ -1402,8 +1402,8 @@ namespace telraLor
             bool retValue = false;
             if (tn != null)
             {
-                ColorBranchTreeNode tn2 = tn.Tag as ColorBranchTreeNode;
-                if (tn2 != null && tn2.Type == NodeType.Root)
+                ColorBranchTreeNode cbtn = tn.Tag as ColorBranchTreeNode;
+                if (cbtn != null && cbtn.Type == NodeType.Root)
                     retValue = true;
             }
             return retValue;
@@ -1414,8 +1414,8 @@ namespace telraLor
             bool retValue = false;
             if (tn != null)
             {
-                ColorBranchTreeNode tn2 = tn.Tag as ColorBranchTreeNode;
-                if (tn2 != null && tn2.Type == NodeType.ColorBook)
+                ColorBranchTreeNode cbtn = tn.Tag as ColorBranchTreeNode;
+                if (cbtn != null && cbtn.Type == NodeType.ColorBook)
                     retValue = true;
             }
             return retValue;
@@ -1426,8 +1426,8 @@ namespace telraLor
             bool retValue = false;
             if (tn != null)
             {
-                ColorBranchTreeNode tn2 = tn.Tag as ColorBranchTreeNode;
-                if (tn2 != null && tn2.Type == NodeType.Library)
+                ColorBranchTreeNode cbtn = tn.Tag as ColorBranchTreeNode;
+                if (cbtn != null && cbtn.Type == NodeType.Library)
                     retValue = true;
             }
             return retValue;
@@ -1438,8 +1438,8 @@ namespace telraLor
             bool retValue = false;
             if (tn != null)
             {
-                ColorBranchTreeNode tn2 = tn.Tag as ColorBranchTreeNode;
-                if (tn2 != null && tn2.Type == NodeType.ColorItem)
+                ColorBranchTreeNode cbtn = tn.Tag as ColorBranchTreeNode;
+                if (cbtn != null && cbtn.Type == NodeType.ColorItem)
                     retValue = true;
             }
             return retValue;
