@@ -365,7 +365,7 @@ namespace telraLor
         /// <param name="e"></param>
         private void StandardsSearchPanel1_ColorBooksChanged(object sender, EventArgs e)
         {
-            ColorBooksChangedEventArgs ev = (object)e as ColorBooksChangedEventArgs;
+            ColorBooksChangedEventArgs ev = e as ColorBooksChangedEventArgs;
 
             // refresh tree from the database
             List<string> expandedItems = getExpandedNodes();
