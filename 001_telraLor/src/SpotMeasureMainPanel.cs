@@ -2637,8 +2637,8 @@ namespace telraLor {
                 // Only the last set asks for confirmation. The message depends on the current
                 // flag, and the set is shown by its 1-based number.
                 var message = (m_job.Sets[selectedSetIndex].IsMakeReady) ? string.Format(MessageBoxStrings.ProductionReady, selectedSetIndex + 1) : string.Format(MessageBoxStrings.ProductionNotReady, selectedSetIndex + 1);
-                var dlg = MessageBox.Show(message, "", MessageBoxButtons.OKCancel);
-                if (dlg == DialogResult.Cancel) return; 
+                var answer = MessageBox.Show(message, "", MessageBoxButtons.OKCancel);
+                if (answer == DialogResult.Cancel) return; 
             }
 
             this.Cursor = Cursors.WaitCursor;

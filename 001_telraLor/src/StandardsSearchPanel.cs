@@ -1358,7 +1358,7 @@ namespace telraLor
             // One value array is reused for every row. Rows.Add takes the values, and each used
             // slot is overwritten for the next result. Ref, LibraryId, BookId and BookObj are
             // never written and stay null; the Ref swatch comes from the cell style instead.
-            var crap = new object[searchResultsGridView.ColumnCount];
+            var cellValues = new object[searchResultsGridView.ColumnCount];
             if (resultList.Count > 0)
             {
                 noResultsLabel.Hide();
@@ -1368,35 +1368,35 @@ namespace telraLor
 
             foreach (SearchResult result in resultList)
             {
-                crap[(int)ResultsColumn.Name] = result.ColorObj.Name;
+                cellValues[(int)ResultsColumn.Name] = result.ColorObj.Name;
 
                 // The icon distinguishes three cases: no spectrum; a spectrum with
                 // SpectralGenerationColorantSetId other than -1; or a spectrum with that id at -1,
                 // which gets a blank image.
                 if (!result.ColorObj.HasRef31)
                 {
-                    crap[(int)ResultsColumn.NoSpectral] = Resources.no_spectral;
+                    cellValues[(int)ResultsColumn.NoSpectral] = Resources.no_spectral;
                 }
                 else if (result.ColorObj.SpectralGenerationColorantSetId != -1)
                 {
-                    crap[(int)ResultsColumn.NoSpectral] = Resources.add_spectral;
+                    cellValues[(int)ResultsColumn.NoSpectral] = Resources.add_spectral;
                 }
                 else
                 {
-                    crap[(int)ResultsColumn.NoSpectral] = Resources.empty;
+                    cellValues[(int)ResultsColumn.NoSpectral] = Resources.empty;
                 }
 
-                crap[(int)ResultsColumn.Path] = result.Path;
+                cellValues[(int)ResultsColumn.Path] = result.Path;
                 // -1 marks "no delta E" and is shown as a blank cell; SelectedColor and
                 // HasDeltaESearchResults treat a blank cell the same way. ToString uses the
                 // current culture, and so does double.TryParse when the value is read back.
-                crap[(int)ResultsColumn.dE] = result.DeltaE != -1.0 ? result.DeltaE.ToString() : string.Empty;
-                crap[(int)ResultsColumn.ResultObj] = result;
+                cellValues[(int)ResultsColumn.dE] = result.DeltaE != -1.0 ? result.DeltaE.ToString() : string.Empty;
+                cellValues[(int)ResultsColumn.ResultObj] = result;
 
                 // The row gets its values before it is added: under Mono, Rows.Add(values) adds the
                 // row (raising SelectionChanged on the first one) before it sets them.
                 DataGridViewRow newRow = new DataGridViewRow();
-                newRow.CreateCells(searchResultsGridView, crap);
+                newRow.CreateCells(searchResultsGridView, cellValues);
                 searchResultsGridView.Rows.Add(newRow);
 
                 int row = searchResultsGridView.RowCount - 1;
@@ -2017,7 +2017,7 @@ namespace telraLor
             MeasurementConditionType measCond = selectedMeasurementCondition();
 
             // name search
-            string stdN1ame = stdName.Trim().ToLower();
+            string lowerStdName = stdName.Trim().ToLower();
 
             List<string> libBooksSub = new List<string>();
 
@@ -2060,11 +2060,11 @@ namespace telraLor
                         bool hasSpotPass = false;
 
                         // Check for contained string against color name
-                        if (stdN1ame.Length > 0)
+                        if (lowerStdName.Length > 0)
                         {
                             // Case-insensitive substring match, using ToLower on both sides, e.g.
                             // "red" matches "Dark Red".
-                            hasNamePass = (!string.IsNullOrEmpty(colorArray[j].Name) && colorArray[j].Name.ToLower().Contains(stdN1ame));
+                            hasNamePass = (!string.IsNullOrEmpty(colorArray[j].Name) && colorArray[j].Name.ToLower().Contains(lowerStdName));
                             if (!hasNamePass)
                                 continue;
                         }
@@ -2191,13 +2191,13 @@ namespace telraLor
                             { 
                                 string libName = "";
 
-                                int number1 = 1;
+                                int rowNumber = 1;
 
                                 // The row number is the last character of the panel name; if that
-                                // is not a digit, TryParse sets number1 to 0.
-                                int.TryParse(l2Panel.Name.Last().ToString(), out number1);
+                                // is not a digit, TryParse sets rowNumber to 0.
+                                int.TryParse(l2Panel.Name.Last().ToString(), out rowNumber);
 
-                                ComboBox libCombo = findLibNamesComboBoxByIndex(l2Panel, number1);
+                                ComboBox libCombo = findLibNamesComboBoxByIndex(l2Panel, rowNumber);
                                 if (libCombo == null)
                                     return null;
                                 if (libCombo.SelectedItem == null || string.IsNullOrEmpty(libCombo.SelectedItem.ToString()))
@@ -2206,7 +2206,7 @@ namespace telraLor
                                 libName = libCombo.SelectedItem.ToString();
 
 
-                                ComboBox bookCombo = findBookNamesComboBoxByIndex(l2Panel, number1);
+                                ComboBox bookCombo = findBookNamesComboBoxByIndex(l2Panel, rowNumber);
                                 if (bookCombo == null)
                                     return null;
                                 if (bookCombo.SelectedItem == null || string.IsNullOrEmpty(bookCombo.SelectedItem.ToString()))
@@ -2254,11 +2254,11 @@ namespace telraLor
 
                     FieldType fld = new FieldType();
 
-                    int number1 = 1;
+                    int rowNumber = 1;
 
-                    int.TryParse(fieldPanel.Name.Last().ToString(), out number1);
+                    int.TryParse(fieldPanel.Name.Last().ToString(), out rowNumber);
 
-                    ComboBox namesCombo = findFieldNamesComboBoxByIndex(fieldPanel, number1);
+                    ComboBox namesCombo = findFieldNamesComboBoxByIndex(fieldPanel, rowNumber);
                     if (namesCombo == null)
                         return null;
                     if (namesCombo.SelectedItem == null || string.IsNullOrEmpty(namesCombo.SelectedItem.ToString()))
@@ -2269,7 +2269,7 @@ namespace telraLor
                     if (existField != -1)
                         fld = fieldsInThis[existField];
 
-                    ComboBox valuesCombo = findFieldValuesComboBoxByIndex(fieldPanel, number1);
+                    ComboBox valuesCombo = findFieldValuesComboBoxByIndex(fieldPanel, rowNumber);
                     if (valuesCombo == null)
                         return null;
 

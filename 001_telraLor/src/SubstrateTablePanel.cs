@@ -425,22 +425,22 @@ namespace telraLor
             // draw delta a
             deltaRect.X += deltaRect.Width;
             color = (System.Math.Abs(dA) > System.Math.Abs(mA)) ? Brushes.Red : Brushes.Green;
-            string t1 = "";
+            string deltaAText = "";
             if (dA > 0)
-                t1 = dA.ToString("F2");
+                deltaAText = dA.ToString("F2");
             else
-                t1 = dA.ToString("F2");
-            e.Graphics.DrawString(t1, e.CellStyle.Font, color, deltaRect, stringFormat);
+                deltaAText = dA.ToString("F2");
+            e.Graphics.DrawString(deltaAText, e.CellStyle.Font, color, deltaRect, stringFormat);
 
             // draw delta b
             deltaRect.X += deltaRect.Width;
             color = (System.Math.Abs(dB) > System.Math.Abs(mB)) ? Brushes.Red : Brushes.Green;
-            string t2 = "";
+            string deltaBText = "";
             if (dB > 0)
-                t2 = dB.ToString("F2");
+                deltaBText = dB.ToString("F2");
             else
-                t2 = dB.ToString("F2");
-            e.Graphics.DrawString(t2, e.CellStyle.Font, color, deltaRect, stringFormat);
+                deltaBText = dB.ToString("F2");
+            e.Graphics.DrawString(deltaBText, e.CellStyle.Font, color, deltaRect, stringFormat);
 
             e.Handled = true;
         }

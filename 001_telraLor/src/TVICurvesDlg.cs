@@ -295,12 +295,12 @@ namespace telraLor
 			// update tvi by parsing values from text boxes
 			for (int i = 0; i < tvi.Points.Length; i++)
 			{
-				double txt1; int txt2;
+				double tviValue; int tvValue;
 				// A failed parse leaves 0 in the point.
-				double.TryParse(m_tviTextBoxes[i].Text, out txt1);
-				int.TryParse(m_tvTextBoxes[i].Text, out txt2);
-				tvi.Points[i].y = txt1;
-				tvi.Points[i].x = txt2;
+				double.TryParse(m_tviTextBoxes[i].Text, out tviValue);
+				int.TryParse(m_tvTextBoxes[i].Text, out tvValue);
+				tvi.Points[i].y = tviValue;
+				tvi.Points[i].x = tvValue;
 			}
 		}
 

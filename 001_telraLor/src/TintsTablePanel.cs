@@ -466,14 +466,14 @@ namespace telraLor
 
             // Only the delta slot is filled later. The tolerance stored here stays fixed for the
             // row's lifetime.
-            double v1 = Math.Round(t.findDotGainTarget(p.DotPercent), 2);
-            double v2 = Math.Round(t.findDotGainTolerance(p.DotPercent), 2);
+            double dotGainTarget = Math.Round(t.findDotGainTarget(p.DotPercent), 2);
+            double dotGainTolerance = Math.Round(t.findDotGainTolerance(p.DotPercent), 2);
 
-            row[REF_TVI_COLUMN] = string.Format("{0:F2}%", v1);
+            row[REF_TVI_COLUMN] = string.Format("{0:F2}%", dotGainTarget);
             row[MEA_TVI_COLUMN] = "";
             // The delta starts at 0, so an unmeasured row draws green with an empty bar.
-            row[DELTA_TVI_COLUMN] = new double[] { 0, v2 };
-            row[DELTA_MAX_TVI_COLUMN] = string.Format("±{0:F1}%", v2);
+            row[DELTA_TVI_COLUMN] = new double[] { 0, dotGainTolerance };
+            row[DELTA_MAX_TVI_COLUMN] = string.Format("±{0:F1}%", dotGainTolerance);
 
             // The auto-sized name column may grow as rows are added, and its width handler resizes
             // the grid. Restoring the width keeps the grid as it was before the add.

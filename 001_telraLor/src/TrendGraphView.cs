@@ -109,16 +109,16 @@ namespace telraLor
             for (int i = 0; i < m_plotPointsList.Count; i++)
             {
                 int sampleIndex = m_plotPointsList[i].Item1;
-                PointF item2 = m_plotPointsList[i].Item2;  // plot point
-                Color item3 = m_plotPointsList[i].Item3; 
+                PointF plotPoint = m_plotPointsList[i].Item2;  // plot point
+                Color pointColor = m_plotPointsList[i].Item3; 
 
-                double dist = Math.Sqrt((item2.X - location.X) * (item2.X - location.X) + (item2.Y - location.Y) * (item2.Y - location.Y));
+                double dist = Math.Sqrt((plotPoint.X - location.X) * (plotPoint.X - location.X) + (plotPoint.Y - location.Y) * (plotPoint.Y - location.Y));
                 if (dist < minDist)
                 {
                     minDist = dist;
                     index = sampleIndex;
-                    matchPt = item2;
-                    matchColorItem = item3;
+                    matchPt = plotPoint;
+                    matchColorItem = pointColor;
                 }
             }
 
