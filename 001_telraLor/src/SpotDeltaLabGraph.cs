@@ -478,9 +478,9 @@ namespace telraLor
             lightMargins.Top = this.maxL1.Top;
             lightMargins.Bottom = this.Height - this.minL1.Bottom;
 
-            int w1 = this.spotEllipseGraph1.Width - this.spotEllipseGraph1.GraphRect.Right;
+            int ellipseRightMargin = this.spotEllipseGraph1.Width - this.spotEllipseGraph1.GraphRect.Right;
 
-            lightMargins.Right = w1 + (this.Width - this.spotEllipseGraph1.Right);
+            lightMargins.Right = ellipseRightMargin + (this.Width - this.spotEllipseGraph1.Right);
             
             return lightMargins;
         }

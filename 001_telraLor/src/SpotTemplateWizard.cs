@@ -264,7 +264,7 @@ namespace telraLor
             }
             #endregion
 
-            Job adddjob = null;
+            Job savedJob = null;
 
             m_job.ColorBar = new ColorBar();  // spot jobs has no color bar
             m_job.ColorBar.Id = 0;
@@ -276,7 +276,7 @@ namespace telraLor
                 // sent instead of m_job.
                 Job cJob = m_job.HasPantoneColors() ? 
                     Job.CeatePantoneLiveFriendlyJob(m_job) : m_job;
-                adddjob = ChromaDatabase.GlobalChromaDatabase.AddJob(cJob, cJob.IsTemplate, -1);
+                savedJob = ChromaDatabase.GlobalChromaDatabase.AddJob(cJob, cJob.IsTemplate, -1);
             }
             else
             {
@@ -287,17 +287,17 @@ namespace telraLor
                 m_job.IsTemplate = m_origJob.IsTemplate;     // m_origJob normally set in LoadFromJob
                 Job cJob = m_job.HasPantoneColors() ?
                      Job.CeatePantoneLiveFriendlyJob(m_job) : m_job;
-                adddjob = ChromaDatabase.GlobalChromaDatabase.UpdateJob(cJob, forceSave);
+                savedJob = ChromaDatabase.GlobalChromaDatabase.UpdateJob(cJob, forceSave);
 
 
             }
             this.Cursor = Cursors.Default;
             // A returned job that still has id -1 counts as a failed save.
-            success = (adddjob != null && adddjob.Id != -1);
+            success = (savedJob != null && savedJob.Id != -1);
 
             if (success)
             {
-                m_job = adddjob;
+                m_job = savedJob;
                 // The baseline now holds a copy of the saved job, so the close check finds no
                 // unsaved changes until the user edits again.
                 m_origJob = new Job(m_job);

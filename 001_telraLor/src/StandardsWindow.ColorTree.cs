@@ -500,8 +500,8 @@ namespace telraLor
             if (colorBranchNode.Type == NodeType.ColorItem) node = colorTreeView.SelectedNode.Parent;
 
             // simulate a colortreeview selection
-            TreeViewEventArgs _e = new TreeViewEventArgs(node);
-            colorTreeView_afterSelect(sender, _e);
+            TreeViewEventArgs afterSelectArgs = new TreeViewEventArgs(node);
+            colorTreeView_afterSelect(sender, afterSelectArgs);
 
             // Select the right color in the ink grid, based on where the control was double clicked
             selectMatchingColorInInkGridView(colorBranchNode.CObject);
@@ -701,8 +701,8 @@ namespace telraLor
             // selection falls back to the root.
             saveTreeState();
 
-            bool bLite = false;
-            refreshTreeViewfromDb(bLite);
+            bool loadSelectedWorkbench = false;
+            refreshTreeViewfromDb(loadSelectedWorkbench);
 
             restoreTreeState();
             standardsSearchPanel1.ResetSearchByLibsList();

@@ -675,11 +675,11 @@ namespace telraLor
             }
 
             string libStorage = Zalterix.Object.ColorLib.ColorLibraryToXML(clib,mct);
-            string ret2 = Zalterix.Devices.TDService.GlobalTDService.SetProperty("AddLibStorage", libStorage);
+            string reply = Zalterix.Devices.TDService.GlobalTDService.SetProperty("AddLibStorage", libStorage);
             // The device echoes the stored library text back on success, so an equal length is
             // taken as success; any other reply is kept as the error text shown to the user.
-            ret = (ret2.Length == libStorage.Length);
-            m_lastSpectroDensError = ret ? "" : ret2;
+            ret = (reply.Length == libStorage.Length);
+            m_lastSpectroDensError = ret ? "" : reply;
 
             return ret;
         }
@@ -835,8 +835,8 @@ namespace telraLor
                 // they keep field sets, ink settings and editor stamps that the measurement
                 // library does not carry.
                 case ".zip":
-                    Zalterix.Object.ColorBook c3b = colorBookFromInkGridView(selectionOnly);
-                    ret = Zalterix.Proxy.ColorBookProxy.WriteBookToZipFile(c3b, filePath);
+                    Zalterix.Object.ColorBook bookToZip = colorBookFromInkGridView(selectionOnly);
+                    ret = Zalterix.Proxy.ColorBookProxy.WriteBookToZipFile(bookToZip, filePath);
                     break;
 
                 case ".tkcs":

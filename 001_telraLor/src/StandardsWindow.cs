@@ -699,7 +699,7 @@ namespace telraLor
 		/// <returns> string representation of the sorted fields </returns>
 		private string makeFieldNamesCSVString(ColorFieldSet[] fieldSetArray)
 		{
-			string tmp = string.Empty;
+			string fieldNamesCSV = string.Empty;
 			int i = 1;
 			// Only field sets that have fields are numbered, so the numbering has no gaps. Two
 			// such sets give "Tag Set 1: A=x, B=y, Tag Set 2: C=z". Only the first value of each
@@ -707,15 +707,15 @@ namespace telraLor
 			for (int j = 0; j < fieldSetArray.Length; j++)
 			{
 				if (fieldSetArray[j].ColorFields != null)
-					tmp += "Tag Set " + i + ": ";
+					fieldNamesCSV += "Tag Set " + i + ": ";
 			    if (fieldSetArray[j].ColorFields != null)
 			    {
 				    foreach (ColorField field in fieldSetArray[j].ColorFields)
 				    {
-					    tmp += field.Name;
-					    tmp += "=";
-					    tmp += field.Values[0];
-					    tmp += COLOR_ITEM_PROP_COMMA;
+					    fieldNamesCSV += field.Name;
+					    fieldNamesCSV += "=";
+					    fieldNamesCSV += field.Values[0];
+					    fieldNamesCSV += COLOR_ITEM_PROP_COMMA;
 				    }
 			        i++;
 			    }
@@ -723,7 +723,7 @@ namespace telraLor
 
 			// Removes the separator left after the last field. An array with no fields gives an
 			// empty string.
-			return tmp.TrimEnd(new char[] { ',', ' ' });
+			return fieldNamesCSV.TrimEnd(new char[] { ',', ' ' });
 		}
 		private string loadGroups(string selectedIDs)
 		{

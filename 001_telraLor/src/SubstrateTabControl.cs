@@ -199,24 +199,24 @@ namespace telraLor
             // substrate patch. This check also keeps Rows[0] below from indexing an empty list.
             if (tabGridView.SelectedRows.Count < 1) return;
 
-            string selctdName = SUBSTRATE_TABLE_STRING;
+            string selectedName = SUBSTRATE_TABLE_STRING;
             switch (viewType)
             {
                 case DashboardCellType.SubstrateTable:
-                    selctdName = SUBSTRATE_TABLE_STRING;
+                    selectedName = SUBSTRATE_TABLE_STRING;
                     break;
                 case DashboardCellType.SubstrateDeltaLab:
-                    selctdName = DELTA_LAB_STRING;
+                    selectedName = DELTA_LAB_STRING;
                     break;
                 case DashboardCellType.SubstrateDeltaETrend:
-                    selctdName = SUBSTRATE_DE_TREND;
+                    selectedName = SUBSTRATE_DE_TREND;
                     break;
                 // Any other cell type maps to the ΔLab trend tab.
                 default:
-                    selctdName = SUBSTRATE_DLAB_TREND;
+                    selectedName = SUBSTRATE_DLAB_TREND;
                     break;
             }
-            LoadSubstrateTabFromDashboardCellDoubleClick(selctdName);
+            LoadSubstrateTabFromDashboardCellDoubleClick(selectedName);
         }
 
         /// <summary>
