@@ -1509,7 +1509,7 @@ namespace telraLor
             int[] scanIndexList = job.GetProductionScanIndexes();
 
             List<Lab> labs = new List<Lab>();
-            List<Lab> labVals2 = new List<Lab>(); // holds a copy of the current curve's values
+            List<Lab> curveLabs = new List<Lab>(); // holds a copy of the current curve's values
 
             ColorObject[] solidStds = job.FindSolidStandards();
             ColorObject[] overprintStds = job.FindOverprintStandards();
@@ -1612,12 +1612,12 @@ namespace telraLor
                 // Sort the Alab points in order of increasing A (left to right)
                 Array.Sort(pts, JobUtils.SortPointsByX);
                 // A new list is stored because labs is cleared and reused for the next curve.
-                labVals2 = new List<Lab>();
+                curveLabs = new List<Lab>();
                 labs.ForEach(labVal => {
                     Lab lab = new Lab(labVal.L, labVal.a, labVal.b);
-                    labVals2.Add(lab);
+                    curveLabs.Add(lab);
                 });
-                labsListList.Add(labVals2);
+                labsListList.Add(curveLabs);
                 labs.Clear();
             }
             ret.Add("solids", labsListList);
@@ -1667,12 +1667,12 @@ namespace telraLor
 
                 // Sort the Alab points in order of increasing A (left to right)
                 Array.Sort(pts, JobUtils.SortPointsByX);
-                labVals2 = new List<Lab>();
+                curveLabs = new List<Lab>();
                 labs.ForEach(labVal => {
                     Lab lab = new Lab(labVal.L, labVal.a, labVal.b);
-                    labVals2.Add(lab);
+                    curveLabs.Add(lab);
                 });
-                labsListList.Add(labVals2);
+                labsListList.Add(curveLabs);
                 labs.Clear(); // Needed to clear after the last channel
             }
             ret.Add("overprints", labsListList);
@@ -1693,7 +1693,7 @@ namespace telraLor
             Dictionary<string, List<List<Lab>>> ret = new Dictionary<string, List<List<Lab>>>();
 
             List<Lab> labs = new List<Lab>();
-            List<Lab> labVals2 = new List<Lab>(); // holds a copy of the current curve's values
+            List<Lab> curveLabs = new List<Lab>(); // holds a copy of the current curve's values
 
             ColorObject[] solidStds = job.FindSolidStandards();
             ColorObject[] overprintStds = job.FindOverprintStandards();
@@ -1742,12 +1742,12 @@ namespace telraLor
                 // Sort the Alab points in order of increasing A (left to right)
                 Array.Sort(ptsLab, JobUtils.SortPointsByX);
 
-                labVals2 = new List<Lab>();
+                curveLabs = new List<Lab>();
                 labs.ForEach(labVal => {
                     Lab lab = new Lab(labVal.L, labVal.a, labVal.b);
-                    labVals2.Add(lab);
+                    curveLabs.Add(lab);
                 });
-                labsListList.Add(labVals2);
+                labsListList.Add(curveLabs);
                 labs.Clear();
             }
             ret.Add("solids", labsListList);
@@ -1779,12 +1779,12 @@ namespace telraLor
                 // This call plots into the live graph.
                 spiderGraph1.SetCurve(solidStds.Length + i, ptsLab, overprintStds[i].GetColor());
 
-                labVals2 = new List<Lab>();
+                curveLabs = new List<Lab>();
                 labs.ForEach(labVal => {
                     Lab lab = new Lab(labVal.L, labVal.a, labVal.b);
-                    labVals2.Add(lab);
+                    curveLabs.Add(lab);
                 });
-                labsListList.Add(labVals2);
+                labsListList.Add(curveLabs);
                 labs.Clear();
             }
             ret.Add("overprints", labsListList);

@@ -955,19 +955,19 @@ namespace telraLor {
                     var semiBold = new Font("Segoe UI Semibold", e.Font.Size,
                         FontStyle.Regular);
 
-                    StringFormat sf2 = new StringFormat();
-                    sf2.LineAlignment = StringAlignment.Center;
+                    StringFormat stringFormat = new StringFormat();
+                    stringFormat.LineAlignment = StringAlignment.Center;
 
                     SampleSetMenuItem item = (SampleSetMenuItem)combo.Items[e.Index];
 
                     // Draw Measurement num and date
                     string numStr = string.Format(MasterLocalizationList.MeasSetNum + "{0:D}", item.num);
                     Rectangle bounds = e.Bounds;
-                    e.Graphics.DrawString(numStr, semiBold, fgBrush, bounds, sf2);
+                    e.Graphics.DrawString(numStr, semiBold, fgBrush, bounds, stringFormat);
                     bounds.X = bounds.X + (int)e.Graphics.MeasureString(numStr, semiBold).Width;                        
                     bounds.X += 2;
                     bounds.Width = e.Bounds.Right - bounds.Left;
-                    e.Graphics.DrawString(item.date, regular, fgBrush, bounds, sf2);
+                    e.Graphics.DrawString(item.date, regular, fgBrush, bounds, stringFormat);
 
                     // draw pencil icon or flag icon
                     if (item.canEdit) {
