@@ -87,7 +87,7 @@ namespace telraLor {
         /// </summary>
         private Timer m_doubleClickTimer = new Timer();
         private bool m_viewOnly = false;
-        private bool m_sampleSetExits = false;
+        private bool m_sampleSetExists = false;
 
         private const int PASS_INDEX = 0;
         private const int FAIL_INDEX = 1;
@@ -2190,7 +2190,7 @@ namespace telraLor {
             }
 
             if (sampleSetComboBox.Items.Count > 0) {
-                m_sampleSetExits = true;
+                m_sampleSetExists = true;
                 int lastIndex = sampleSetComboBox.Items.Count - 1;
                 // The last set is selected while m_isLoading is still true, so
                 // SelectedIndexChanged returns early and callers must load the graphs themselves.
