@@ -2504,15 +2504,15 @@ namespace telraLor {
         /// <param name="sender"></param>
         /// <param name="e"></param>
         private void deleteSampleSetButton_Click(object sender, EventArgs e) {
-            DialogResult dlg;
-            dlg = MessageBox.Show(MasterLocalizationList.AreYouSureDeleteSample, "", MessageBoxButtons.YesNo);
-            if (dlg == DialogResult.No) return;
+            DialogResult answer;
+            answer = MessageBox.Show(MasterLocalizationList.AreYouSureDeleteSample, "", MessageBoxButtons.YesNo);
+            if (answer == DialogResult.No) return;
             int selectedIndex = sampleSetComboBox.SelectedIndex;
             m_job.removeSet(selectedIndex);
             // canEditSampleSet returns true, so after a delete no set in the menu is marked
             // editable.
-            bool enableFlag = !canEditSampleSet();
-            loadSampleSetMenu(m_job, enableFlag);
+            bool canEditLastItem = !canEditSampleSet();
+            loadSampleSetMenu(m_job, canEditLastItem);
             // Deleting the last remaining set leaves the details view and reloads the whole job
             // into its empty state.
             if (sampleSetComboBox.Items.Count == 0) {
@@ -2630,7 +2630,7 @@ namespace telraLor {
         private void productionButton_Click(object sender, EventArgs e) {
 
             int selectedSetIndex = sampleSetComboBox.SelectedIndex;
-            bool enableFlag = canEditSampleSetAtIndex(selectedSetIndex);
+            bool canEditLastItem = canEditSampleSetAtIndex(selectedSetIndex);
 
             // prompt the user if it's the last sample set
             if (selectedSetIndex == sampleSetComboBox.Items.Count - 1) {
@@ -2647,7 +2647,7 @@ namespace telraLor {
             // Toggling IsMakeReady switches the set between make-ready and production.
             m_job.Sets[setIndex].IsMakeReady = !m_job.Sets[setIndex].IsMakeReady;
             m_job.Sets[setIndex].IsDirty = true;
-            loadSampleSetMenu(m_job, enableFlag);
+            loadSampleSetMenu(m_job, canEditLastItem);
             // The menu reload selects the last set, so the user's set is selected again. When it
             // differs, the assignment fires SelectedIndexChanged and that set is reloaded.
             sampleSetComboBox.SelectedIndex = selectedSetIndex;
