@@ -172,11 +172,11 @@ namespace telraLor
             if (this.m_ignoreColumnWidthChange)
                 return;
 
-            if (e.Column.Index == 2)    // NAME_COLUMN
+            if (e.Column.Index == NAME_COLUMN)    // NAME_COLUMN
             {
                 // better do the same with header
                 int dw = e.Column.Width - this.m_nameColumnWidth;
-                this.m_nameColumnWidth = this.dataGridView1.Columns[2].Width;
+                this.m_nameColumnWidth = this.dataGridView1.Columns[NAME_COLUMN].Width;
                 this.patchHeaderLabel.Width += dw;
                 this.refHeaderLabel.Left = this.patchHeaderLabel.Right;
                 this.meaHeaderLabel.Left = this.refHeaderLabel.Right;
@@ -354,11 +354,11 @@ namespace telraLor
             // Vision jobs get a wider patch-number column. The report triples it for the larger
             // font.
             int labelWidth = (m_job != null && m_job.IsVisionJob) ? 65 : 50;
-            dataGridView1.Columns[1].Width = (this.m_viewType == ViewType.Report) ? 3 * labelWidth : labelWidth;
+            dataGridView1.Columns[PATCH_COLUMN].Width = (this.m_viewType == ViewType.Report) ? 3 * labelWidth : labelWidth;
             LoadPatches(Zalterix.Object.PressSideType.Both, averageProdScans);
             // The patch header spans the number, name and swatch columns, plus the side column
             // when it is shown.
-            this.patchHeaderLabel.Width = dataGridView1.Columns[1].Width + dataGridView1.Columns[2].Width + dataGridView1.Columns[SPLIT_COLUMN].Width + this.dataGridView1.Left - this.patchHeaderLabel.Left - 1;
+            this.patchHeaderLabel.Width = dataGridView1.Columns[PATCH_COLUMN].Width + dataGridView1.Columns[NAME_COLUMN].Width + dataGridView1.Columns[SPLIT_COLUMN].Width + this.dataGridView1.Left - this.patchHeaderLabel.Left - 1;
             if(dataGridView1.Columns[SIDE_COLUMN].Visible)
                 this.patchHeaderLabel.Width += dataGridView1.Columns[SIDE_COLUMN].Width;
             this.refHeaderLabel.Left = this.patchHeaderLabel.Right + 1;
