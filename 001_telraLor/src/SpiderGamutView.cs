@@ -1341,11 +1341,11 @@ namespace telraLor
         private void updateColumnVisibility()
         {
 
-            dataGridView1.Columns[5].Visible = m_InLab;
-            dataGridView1.Columns[6].Visible = m_InLab;
-            dataGridView1.Columns[2].Visible = !m_InLab;
-            dataGridView1.Columns[3].Visible = !m_InLab;
-            dataGridView1.Columns[4].Visible = !m_InLab;
+            dataGridView1.Columns[DA_COLUMN].Visible = m_InLab;
+            dataGridView1.Columns[DB_COLUMN].Visible = m_InLab;
+            dataGridView1.Columns[DC_COLUMN].Visible = !m_InLab;
+            dataGridView1.Columns[Dh_COLUMN].Visible = !m_InLab;
+            dataGridView1.Columns[DH_COLUMN].Visible = !m_InLab;
         }
 
         /// <summary>

@@ -173,7 +173,7 @@ namespace telraLor
         {
             // Column 0 is GRP_COLUMN_CHECKBOX. Committing the edit first makes the cell's Value
             // hold the new state before updateControls reads it.
-            if (e.ColumnIndex == 0)
+            if (e.ColumnIndex == GRP_COLUMN_CHECKBOX)
             {
                 groupGridView.CommitEdit(DataGridViewDataErrorContexts.Commit);
                 updateControls();
