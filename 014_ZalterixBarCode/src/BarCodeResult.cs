@@ -243,19 +243,19 @@ namespace Zalterix.BarCode
         {
             get
             {
-                string num = string.Empty;
+                string sequenceNum = string.Empty;
                 if (this.IsIntelligentMail && (this.DecodedValue.Length >= 20))
                 {
                     if (this.DecodedValue[5] == '9')
                     {
-                        num = this.DecodedValue.Substring(14, 6);
+                        sequenceNum = this.DecodedValue.Substring(14, 6);
                     }
                     else
                     {
-                        num = this.DecodedValue.Substring(11, 9);
+                        sequenceNum = this.DecodedValue.Substring(11, 9);
                     }
                 }
-                return num;
+                return sequenceNum;
             }
         }
 
@@ -309,7 +309,7 @@ namespace Zalterix.BarCode
                     string barCodeId = this.IntelMailBarCodeId;
                     string serviceTypeId = this.IntelMailServiceTypeId;
                     string mailerId = this.IntelMailMailerId;
-                    string num = this.IntelMailSequenceNum;
+                    string sequenceNum = this.IntelMailSequenceNum;
                     string zip = this.IntelMailZipCode;
                     StringBuilder sb = new StringBuilder();
                     if (barCodeId != string.Empty)
@@ -326,10 +326,10 @@ namespace Zalterix.BarCode
                         sb.Append('-');
                         sb.Append(mailerId);
                     }
-                    if (num != string.Empty)
+                    if (sequenceNum != string.Empty)
                     {
                         sb.Append('-');
-                        sb.Append(num);
+                        sb.Append(sequenceNum);
                     }
                     if (zip != string.Empty)
                     {

@@ -122,9 +122,9 @@ namespace Zalterix.Utility
                 var valType = pi.PropertyType.ToString();
                 if (valType.Contains("Nullable"))
                 {
-                    var i1 = valType.IndexOf('[');
-                    var i2 = valType.IndexOf(']');
-                    valType = valType.Substring(i1 + 1, (i2 - i1 - 1));
+                    var openIndex = valType.IndexOf('[');
+                    var closeIndex = valType.IndexOf(']');
+                    valType = valType.Substring(openIndex + 1, (closeIndex - openIndex - 1));
                 }
                 ObjectProperty objVal =
                     new ObjectProperty { PropertyName = pi.Name, PropertyType = valType, PropertyValue = val };

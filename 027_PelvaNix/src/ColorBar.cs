@@ -20,16 +20,16 @@ namespace PelvaNix
                 // The 7 covers the bar's own fields. Each patch adds Patch.NumProperties and each
                 // ink adds one. For example, with Patch.NumProperties at 10, 3 patches and 4 inks
                 // give 7 + 30 + 4 = 41.
-                int num = 7;
+                int count = 7;
                 if (m_patches != null)
                 {
-                    num += Patch.NumProperties * m_patches.Length;
+                    count += Patch.NumProperties * m_patches.Length;
                 }
                 if (m_inkNames != null)
                 {
-                    num += m_inkNames.Count();
+                    count += m_inkNames.Count();
                 }
-                return num;
+                return count;
             }
         }
 

@@ -424,12 +424,12 @@ namespace PelvaNix
         public int NonEmptyPatchCount
         {
             get { 
-                int num = 0;
+                int count = 0;
                 for(int i=0; i<m_ref31s.Count; i++)
                 {
-                    if(!isEmptyPatch(i)) num++;
+                    if(!isEmptyPatch(i)) count++;
                 }
-                return num;
+                return count;
             }
         }
         // ------------------------------------------------------------

@@ -428,37 +428,37 @@ namespace PelvaNix
 
             // Copies are sorted by DotGainComparer so entry order does not affect equality and the
             // stored arrays stay unchanged.
-            DotGain[] array2 = new DotGain[tol2.DotGain.Length];
-            tol2.DotGain.CopyTo(array2, 0);
-            Array.Sort(array2, new DotGainComparer());
+            DotGain[] sortedOther = new DotGain[tol2.DotGain.Length];
+            tol2.DotGain.CopyTo(sortedOther, 0);
+            Array.Sort(sortedOther, new DotGainComparer());
 
-            DotGain[] array1 = new DotGain[DotGain.Length];
-            DotGain.CopyTo(array1, 0);
-            Array.Sort(array1, new DotGainComparer());
+            DotGain[] sortedOwn = new DotGain[DotGain.Length];
+            DotGain.CopyTo(sortedOwn, 0);
+            Array.Sort(sortedOwn, new DotGainComparer());
 
-            for (int i = 0; i < array2.Length; i++)
+            for (int i = 0; i < sortedOther.Length; i++)
             {
-                if (Math.Round(array2[i].percent, 2) != Math.Round(array1[i].percent, 2))
+                if (Math.Round(sortedOther[i].percent, 2) != Math.Round(sortedOwn[i].percent, 2))
                 {
                     return false;
                 }
 
-                if (Math.Round(array2[i].gainTgt, 2) != Math.Round(array1[i].gainTgt, 2))
+                if (Math.Round(sortedOther[i].gainTgt, 2) != Math.Round(sortedOwn[i].gainTgt, 2))
                 {
                     return false;
                 }
 
-                if (Math.Round(array2[i].gainTol, 2) != Math.Round(array1[i].gainTol, 2))
+                if (Math.Round(sortedOther[i].gainTol, 2) != Math.Round(sortedOwn[i].gainTol, 2))
                 {
                     return false;
                 }
 
-                if (Math.Round(array2[i].deltaE, 2) != Math.Round(array1[i].deltaE, 2))
+                if (Math.Round(sortedOther[i].deltaE, 2) != Math.Round(sortedOwn[i].deltaE, 2))
                 {
                     return false;
                 }
 
-                if (!ColorLib.EqualLab(array2[i].lab, array1[i].lab))
+                if (!ColorLib.EqualLab(sortedOther[i].lab, sortedOwn[i].lab))
                 {
                     return false;
                 }

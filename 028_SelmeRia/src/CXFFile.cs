@@ -128,7 +128,7 @@ namespace SelmeRia
         {
             string conditionID = "";
 
-            int num = 0;
+            int pointCount = 0;
             string spectrumType = "";
             for (int i = 0; i < node.ChildNodes.Count; i++)
             {
@@ -151,7 +151,7 @@ namespace SelmeRia
                         {
                             // The count is parsed with the invariant culture. A non-numeric value
                             // throws here and is not caught.
-                            num = int.Parse(z.InnerText, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture);
+                            pointCount = int.Parse(z.InnerText, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture);
                         }
                     }
                 }
@@ -159,7 +159,7 @@ namespace SelmeRia
             }
             if (!spectrumType.Equals("Remission"))
                 conditionID = "";
-            else if (num < m_minWavelengths)
+            else if (pointCount < m_minWavelengths)
                 conditionID = "";
 
             return conditionID;

@@ -222,10 +222,10 @@ namespace DaldaVex.QueryTools.Extensions
                                             s: d,
                                             style: NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint | NumberStyles.AllowExponent,
                                             provider: cultureInfo,
-                                            result: out double num
+                                            result: out double value
                                         ))
                             {
-                                return (num);
+                                return (value);
                             }
                             else
                             {
@@ -278,10 +278,10 @@ namespace DaldaVex.QueryTools.Extensions
                                             s: d,
                                             style: NumberStyles.Integer,
                                             provider: cultureInfo,
-                                            result: out int num
+                                            result: out int value
                                         ))
                             {
-                                return (num);
+                                return (value);
                             }
                             else
                             {
@@ -328,10 +328,10 @@ namespace DaldaVex.QueryTools.Extensions
                                             s: d,
                                             style: NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint | NumberStyles.AllowExponent,
                                             provider: cultureInfo,
-                                            result: out float num
+                                            result: out float value
                                         ))
                             {
-                                return (num);
+                                return (value);
                             }
                             else
                             {
@@ -378,10 +378,10 @@ namespace DaldaVex.QueryTools.Extensions
                                             s: d,
                                             style: NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint | NumberStyles.AllowExponent,
                                             provider: cultureInfo,
-                                            result: out decimal num
+                                            result: out decimal value
                                         ))
                             {
-                                return (num);
+                                return (value);
                             }
                             else
                             {
