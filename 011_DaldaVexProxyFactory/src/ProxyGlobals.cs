@@ -30,7 +30,7 @@ namespace DaldaVex.ProxyFactory
         public static void SetBindingFactory<TFactory>(TFactory factory)
             where TFactory : IBindingFactory
         {
-            BindingFactory = factory as IBindingFactory;
+            BindingFactory = factory;
         }
 
         public static void AddExceptionInterceptor(IExceptionInterceptor interceptor)

@@ -199,8 +199,8 @@ namespace Zalterix.BarCode
             toReturn.ReadingQuality = barcodeInfo.ReadingQuality;
             toReturn.Angle = barcodeInfo.Region.Angle;
             toReturn.Region = new Rectangle(barcodeInfo.Region.Rectangle.Location, barcodeInfo.Region.Rectangle.Size);
-            toReturn.Width_inches = (double)barcodeInfo.Region.Rectangle.Size.Width / (double)inImage.HorizontalResolution;
-            toReturn.Height_inches = (double)barcodeInfo.Region.Rectangle.Size.Height / (double)inImage.VerticalResolution;
+            toReturn.Width_inches = barcodeInfo.Region.Rectangle.Size.Width / (double)inImage.HorizontalResolution;
+            toReturn.Height_inches = barcodeInfo.Region.Rectangle.Size.Height / (double)inImage.VerticalResolution;
 
             toReturn.IsProduction = false;
 

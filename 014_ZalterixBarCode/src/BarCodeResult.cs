@@ -94,7 +94,7 @@ namespace Zalterix.BarCode
             // the lowest possible "grade" is the confidence, scaled appropriately,
             // so if confidence is 100 or expected result == decoded result then we
             // start with 4 otherwise start with something less depending on the confidence.
-            double result = (double)4 * Math.Min(100, this.Confidence) / 100;
+            double result = 4 * Math.Min(100, this.Confidence) / 100;
 
             if (!string.IsNullOrEmpty(this.ExpectedDecodedValue))
             {

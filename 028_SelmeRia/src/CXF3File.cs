@@ -703,7 +703,7 @@ namespace SelmeRia
 
 					for(int j=0; j < colorValueList.Count; j++)
 					{
-						cvArray[j] = (ColorValue)colorValueList[j];
+						cvArray[j] = colorValueList[j];
 					}
 
 					co.ColorValues = cvArray;

@@ -307,7 +307,7 @@ namespace SelmeRia
                 }
             }
 
-            return (XmlNode)null;
+            return null;
         }
         public static IFSXFile FromString(string str)
         {

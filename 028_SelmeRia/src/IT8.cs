@@ -408,8 +408,8 @@ namespace SelmeRia
                 else if (m_records[i].Lab != null)
                 {
                     m.LabValue = new Lab(m_records[i].Lab[0], m_records[i].Lab[1], m_records[i].Lab[2]);
-                    ((IlluminantObserver)m.LabValue).Illuminant = m.Illuminant;
-                    ((IlluminantObserver)m.LabValue).Observer = m.Observer;
+                    m.LabValue.Illuminant = m.Illuminant;
+                    m.LabValue.Observer = m.Observer;
                 }
                 clc[0].Measurements.Add(m);
             }

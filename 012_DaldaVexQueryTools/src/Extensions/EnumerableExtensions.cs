@@ -39,7 +39,7 @@ namespace DaldaVex.QueryTools.Extensions
             var dbCulture = cultureInfo ?? DbCulture;
             // A null sequence yields DBNull.Value so the result can be assigned straight to a
             // parameter value; an empty sequence yields an empty string, not DBNull.
-            return array != null ? string.Join(delimiter.ToString(), array.Select(r => r.ToString(dbCulture))) : (object)DBNull.Value;
+            return array != null ? string.Join(delimiter.ToString(), array.Select(r => r.ToString(dbCulture))) : DBNull.Value;
         }
 
         /// <summary>

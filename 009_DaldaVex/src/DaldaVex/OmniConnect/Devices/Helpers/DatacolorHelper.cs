@@ -230,7 +230,7 @@ namespace DaldaVex.OmniConnect.Devices.Helpers
 				// Calibration Error
 				out_status.CalibrationError = statusString.ElementAtOrDefault(8) == 'E'
 					? CalibrationErrorCode.Error
-					: (CalibrationErrorCode?)null;
+					: null;
 
 				// Firmware Error
 				switch (statusString.ElementAtOrDefault(9))
