@@ -468,22 +468,18 @@ namespace Zalterix.Utility
 
         public static string AddTimeStampToFile(string fileName)
         {
-            var result = string.Empty;
             var extension = Path.GetExtension(fileName);
             var dir = Path.GetDirectoryName(fileName);
             var fileNameNoExtension = Path.GetFileNameWithoutExtension(fileName);
-            result = Path.Combine(dir, fileNameNoExtension + " " + GetTimeStamp() + extension);
-            return result;
+            return Path.Combine(dir, fileNameNoExtension + " " + GetTimeStamp() + extension);
         }
 
         public static string AddToFileName(string fileName, string str)
         {
-            var result = string.Empty;
             var extension = Path.GetExtension(fileName);
             var dir = Path.GetDirectoryName(fileName);
             var fileNameNoExtension = Path.GetFileNameWithoutExtension(fileName);
-            result = Path.Combine(dir, fileNameNoExtension + " " + str + extension);
-            return result;
+            return Path.Combine(dir, fileNameNoExtension + " " + str + extension);
         }
 
         public static string ListToString(List<string> list, string delimeter)
@@ -525,8 +521,7 @@ namespace Zalterix.Utility
         {
             try
             {
-                double val = double.Parse(numObj.ToString());
-                return val;
+                return double.Parse(numObj.ToString());
             }
             catch
             {
@@ -779,8 +774,7 @@ namespace Zalterix.Utility
                 { 
                     if (serverUrl.ToUpper().Contains(serverUrlPair.Value.ToUpper()))
                     {
-                        var apiUrl = apiUrls[serverUrlPair.Key];
-                        return apiUrl;
+                        return apiUrls[serverUrlPair.Key];
                     }
                 }
                 throw new Exception("No api url.");
