@@ -1581,20 +1581,20 @@ namespace SelmeRia
 
 			XmlElement p2 = doc.CreateElement(Prefix, "GeometryChoice", CXF3File.NameSpaceURI);
 		
-			XmlElement temp1 = doc.CreateElement(Prefix, "SingleAngle", CXF3File.NameSpaceURI);
-			XmlElement temp2 = doc.CreateElement(Prefix, "SingleAngleConfiguration", CXF3File.NameSpaceURI);
-			temp2.InnerText = "Annular"; //hardcoded
-			temp1.AppendChild(temp2);
+			XmlElement singleAngle = doc.CreateElement(Prefix, "SingleAngle", CXF3File.NameSpaceURI);
+			XmlElement singleAngleConfiguration = doc.CreateElement(Prefix, "SingleAngleConfiguration", CXF3File.NameSpaceURI);
+			singleAngleConfiguration.InnerText = "Annular"; //hardcoded
+			singleAngle.AppendChild(singleAngleConfiguration);
 
-			XmlElement temp3 = doc.CreateElement(Prefix, "IlluminationAngle", CXF3File.NameSpaceURI);
-			temp3.InnerText = "45"; //hardcoded
-			temp1.AppendChild(temp3);
+			XmlElement illuminationAngle = doc.CreateElement(Prefix, "IlluminationAngle", CXF3File.NameSpaceURI);
+			illuminationAngle.InnerText = "45"; //hardcoded
+			singleAngle.AppendChild(illuminationAngle);
 
-			XmlElement temp4 = doc.CreateElement(Prefix, "MeasurementAngle", CXF3File.NameSpaceURI);
-			temp4.InnerText = "0.0";//hardcoded
-			temp1.AppendChild(temp4);
+			XmlElement measurementAngle = doc.CreateElement(Prefix, "MeasurementAngle", CXF3File.NameSpaceURI);
+			measurementAngle.InnerText = "0.0";//hardcoded
+			singleAngle.AppendChild(measurementAngle);
 
-			p2.AppendChild(temp1);
+			p2.AppendChild(singleAngle);
 			f.AppendChild(p2);
 
 			// this node is actually 'required' in the CxF3 format, so it will not be null
@@ -1765,19 +1765,19 @@ namespace SelmeRia
 			string cspecID = findColorSpecID(meas);
 			f.SetAttribute("ColorSpecification", cspecID);
 
-			XmlElement temp1 = doc.CreateElement(Prefix, "L", CXF3File.NameSpaceURI);
+			XmlElement lElement = doc.CreateElement(Prefix, "L", CXF3File.NameSpaceURI);
 			// Lab values are rounded to 3 decimals with the invariant culture, so re-imported
 			// values can differ by up to 0.0005.
-			temp1.InnerText = Math.Round(meas.LabValue.L, 3).ToString("F3", CultureInfo.InvariantCulture);
-			f.AppendChild(temp1);
+			lElement.InnerText = Math.Round(meas.LabValue.L, 3).ToString("F3", CultureInfo.InvariantCulture);
+			f.AppendChild(lElement);
 
-			XmlElement temp2 = doc.CreateElement(Prefix, "A", CXF3File.NameSpaceURI);
-			temp2.InnerText = Math.Round(meas.LabValue.a, 3).ToString("F3", CultureInfo.InvariantCulture); 
-			f.AppendChild(temp2);
+			XmlElement aElement = doc.CreateElement(Prefix, "A", CXF3File.NameSpaceURI);
+			aElement.InnerText = Math.Round(meas.LabValue.a, 3).ToString("F3", CultureInfo.InvariantCulture); 
+			f.AppendChild(aElement);
 
-			XmlElement temp3 = doc.CreateElement(Prefix, "B", CXF3File.NameSpaceURI);
-			temp3.InnerText = Math.Round(meas.LabValue.b, 3).ToString("F3", CultureInfo.InvariantCulture);
-			f.AppendChild(temp3);
+			XmlElement bElement = doc.CreateElement(Prefix, "B", CXF3File.NameSpaceURI);
+			bElement.InnerText = Math.Round(meas.LabValue.b, 3).ToString("F3", CultureInfo.InvariantCulture);
+			f.AppendChild(bElement);
 
 			return f;
 		}
@@ -1796,7 +1796,7 @@ namespace SelmeRia
 			for(int i=0; i<m_colorSpecList.Count; i++)
 			{
 				ColorSpec cs = (ColorSpec)m_colorSpecList[i];
-				string temp1 = PelvaNix.ColorLib.hasValidRemissionValue(meas) ? CXF3File.MEASTYPE_SPECTRUM : CXF3File.MEASTYPE_COLORIMETRIC;
+				string measType = PelvaNix.ColorLib.hasValidRemissionValue(meas) ? CXF3File.MEASTYPE_SPECTRUM : CXF3File.MEASTYPE_COLORIMETRIC;
 
 				if(meas.MeasurementCondition == MeasurementConditionType.M0)
 					coordsDevIllum = "M0_Incandescent";
@@ -1811,7 +1811,7 @@ namespace SelmeRia
 					meas.Observer == cs.obs && 
 					meas.Filter == cs.filter && 
 					coordsDevIllum.Equals(cs.deviceIlluminations) &&
-					temp1 == cs.measurementType )
+					measType == cs.measurementType )
 				{
 					return cs.id;
 				}
