@@ -596,8 +596,8 @@ namespace SelmeRia
 						continue;
 					ColorObject co = new ColorObject();
 					co.Name = CXF3File.XMLFindAttributeValueByLocalName(colorObjNode,"Name");
-					string t = CXF3File.XMLFindAttributeValueByLocalName(colorObjNode,"ObjectType");
-					if(t.Trim() == "Tint")
+					string objectType = CXF3File.XMLFindAttributeValueByLocalName(colorObjNode,"ObjectType");
+					if(objectType.Trim() == "Tint")
 						continue;
 					co.PantonePaletteID = paletteID;
 					co.PantoneColorID = colorObjID;
