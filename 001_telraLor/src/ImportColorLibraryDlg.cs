@@ -1498,7 +1498,7 @@ namespace telraLor
 
             if (m_colorLibraries != null && m_colorLibraries.Count > 0)
             {
-                //fixes telraLor-279 - making sure that the color libraries contain only unique color names
+                //making sure that the color libraries contain only unique color names
                 removeDuplicateColorNames(ref m_colorLibraries);
 
                 loadColorSetMenu(m_colorLibraries);

@@ -461,7 +461,7 @@ namespace telraLor
              */
             jobRunInfoPanel1.SaveNewPressFillValues(job);
 
-            // In case the Job name is changed GSM-4080
+            // In case the Job name is changed
             jobRunMeasurePanel1.Job.Name = job.Name;
 
             bool partialScan = JobUtils2.LastScanIsUnfinished(job,true);
