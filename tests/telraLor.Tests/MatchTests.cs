@@ -81,7 +81,7 @@ namespace telraLor.Tests
             Form match = OpenModule("Match");
             string before = OnUi(() => Tolerances(Db.GetJob(null, id, showWait: false)));
             OnUi(() => SelectRow(match, name));
-            Home.BeginInvoke(new Action(() => Field<Button>(match, "jobEditButton").PerformClick()));
+            IAsyncResult edit = Home.BeginInvoke(new Action(() => Field<Button>(match, "jobEditButton").PerformClick()));
             var wizard = WaitFor(() => Application.OpenForms.OfType<SpotTemplateWizard>().FirstOrDefault(f => f.Visible));
             OnUi(() => Field<Button>(Field<Control>(wizard, "spotInfoPanel1"), "nextButton").PerformClick());
             OnUi(() =>
@@ -91,6 +91,8 @@ namespace telraLor.Tests
                 Field<Control>(colors, "destContainer").Controls.OfType<NumericUpDown>().Single(d => d.Name == "dETolDial2").Value = 2.5m;
                 Field<Button>(colors, "saveButton").PerformClick();
             });
+            // Edit releases the job's lock only once the wizard's ShowDialog has returned.
+            edit.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(30));
             string after = OnUi(() => Tolerances(Db.GetJob(null, id, showWait: false)));
             OnUi(() => { SelectRow(match, name); Field<Button>(match, "jobRunButton").PerformClick(); });
             SpotMeasureDlg measure = WaitFor(() => Application.OpenForms.OfType<SpotMeasureDlg>().FirstOrDefault(f => f.Visible));

@@ -26,7 +26,7 @@ namespace telraLor.Tests
         /// </summary>
         private static Form Shown(Func<Form, bool> which, Action click)
         {
-            Home.BeginInvoke(click);
+            IAsyncResult clicked = Home.BeginInvoke(click);
             DateTime until = DateTime.Now.AddSeconds(30);
             Form form;
             while ((form = OnUi(() => Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && which(f)))) == null)
@@ -35,8 +35,16 @@ namespace telraLor.Tests
                     throw new TimeoutException("no window shown");
                 Thread.Sleep(100);
             }
+            if (form is QueryBuilderWindow)
+                s_builderOpened = clicked;
             return form;
         }
+
+        /// <summary>
+        /// The click that opened the builder: it ends once the builder's ShowDialog has returned
+        /// and the Query window has refreshed its list.
+        /// </summary>
+        private static IAsyncResult s_builderOpened;
 
         /// <summary>
         /// Two jobs, "Brochure A5" (average Delta E 1.5, max 2.5 against 3) and "Carton with
@@ -281,6 +289,8 @@ namespace telraLor.Tests
             DateTime until = DateTime.Now.AddSeconds(30);
             while (OnUi(() => builder.Visible) && DateTime.Now < until)
                 Thread.Sleep(100);
+            if (!OnUi(() => builder.Visible))
+                s_builderOpened?.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(30));
             return OnUi(() => Field<Query>(builder, "m_query").Id) + "|" + MessageBoxes;
         }
 
