@@ -286,11 +286,7 @@ namespace telraLor.Tests
                     groups.SetItemChecked(0, true);
                 Field<Button>(save, "okButton").PerformClick();
             }));
-            DateTime until = DateTime.Now.AddSeconds(30);
-            while (OnUi(() => builder.Visible) && DateTime.Now < until)
-                Thread.Sleep(100);
-            if (!OnUi(() => builder.Visible))
-                s_builderOpened?.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(30));
+            s_builderOpened.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(30));
             return OnUi(() => Field<Query>(builder, "m_query").Id) + "|" + MessageBoxes;
         }
 
