@@ -505,8 +505,8 @@ namespace telraLor {
                 string channelCombo = string.Empty;
                 string tintPercent = "100";
                 string measType = "Overprint";
-                // Red, green and any other overprint type are written as cyan+magenta, cyan+yellow
-                // and magenta+yellow respectively, so an unrecognised type lands in the last pair.
+                // Blue and green are written as cyan+magenta and cyan+yellow; red and any other
+                // overprint type as magenta+yellow, so an unrecognised type lands in the last pair.
                 if (o.GetColorType() == ColorCMYKPlusN.ColorType.CM) {
                     name = "CM100";
                     channelCombo = cyanIdx.ToString() + "+" + magentaIdx.ToString();
