@@ -381,7 +381,7 @@ namespace telraLor
                             }
                         }
 
-                        if (avg_k_dl == 0.0)
+                        if (avg_cmy_dl == 0.0 || avg_k_dl == 0.0)
                         {
                             if (tol.ColorObject.HasColorDifferenceValueType(ColorDifferenceValueType.AvgDeltaL))
                             {

@@ -1,0 +1,35 @@
+using Xunit;
+using Zalterix.Object;
+
+namespace telraLor.Tests
+{
+    /// <summary>The G7 tolerances that G7Colors reads from a job's gray patches.</summary>
+    public class G7ColorsTests
+    {
+        private static ColorObject color(ColorObjectType kind, ColorCMYKPlusN.ColorType type, double percent, params ColorDifferenceValue[] limits)
+        {
+            var co = new ColorObject { ObjectType = kind, ColorDifferenceValues = limits };
+            co.SetCMYKPlusN(new ColorCMYKPlusN(type, percent));
+            return co;
+        }
+
+        private static ColorDifferenceValue limit(ColorDifferenceValueType kind, double value) =>
+            new ColorDifferenceValue(ColorCMYKPlusN.ColorType.Undefined, "", kind, value);
+
+        [Fact]
+        public void AKOnlyPatchBeforeACmyPatchLeavesTheCmyDeltaLTolerancesRead()
+        {
+            Tolerance k = new Tolerance { ColorObject = color(ColorObjectType.Tolerance, ColorCMYKPlusN.ColorType.K, 100,
+                limit(ColorDifferenceValueType.AvgDeltaL, 4), limit(ColorDifferenceValueType.MaxDeltaL, 6)) };
+            Tolerance cmy = new Tolerance { ColorObject = new ColorObject { ObjectType = ColorObjectType.Tolerance, ColorDifferenceValues = new[] {
+                limit(ColorDifferenceValueType.AvgDeltaCH, 1.5), limit(ColorDifferenceValueType.MaxDeltaCH, 3),
+                limit(ColorDifferenceValueType.AvgDeltaL, 1), limit(ColorDifferenceValueType.MaxDeltaL, 2) } } };
+            Job job = new Job { Tolerances = new[] { cmy, k }, ColorBar = new ColorBar { Patches = new[] {
+                new Patch(color(ColorObjectType.Standard, ColorCMYKPlusN.ColorType.K, 50)), new Patch(color(ColorObjectType.Standard, ColorCMYKPlusN.ColorType.C, 50)) } } };
+
+            new G7Colors().FindG7TolerancesCustomStdName(job, out double avgDch, out double maxDch, out double avgDl, out double maxDl, out double avgKDl, out double maxKDl);
+
+            Assert.Equal(new[] { 1.5, 3, 1, 2, 4, 6 }, new[] { avgDch, maxDch, avgDl, maxDl, avgKDl, maxKDl });
+        }
+    }
+}
