@@ -582,12 +582,13 @@ namespace telraLor
                     m.MeasurementName = p.Label;
                     m.PatchType =  PQXFile.PQXPatchTypeFromPatchType(p.PatchType);
                     m.CxFSampleObjectIdLink = "C" + (measurementList.Count + 1).ToString();
-                    // The reference link uses the patch's position in the colour bar, so every
-                    // scan points at the same reference entry. The sample link uses the running
-                    // measurement count, so numbering carries on across scans. For example, with
+                    // The reference link uses the patch's position among the bar's valid patches,
+                    // as the reference data numbers them, so every scan points at the same
+                    // reference entry. The sample link uses the running measurement count, so
+                    // numbering carries on across scans. For example, with
                     // 10 valid patches, the first patch of scan 2 becomes M11 with sample link C11
                     // and reference link C1.
-                    m.CxFReferenceObjectIdLink = "C" + (patchIdx + 1).ToString();
+                    m.CxFReferenceObjectIdLink = "C" + (measurementList.Count - firstMeasurementIdx + 1).ToString();
                     m.PrintedInkInfo = PQXPrintedInkInfosFromPatch(job,inkCollection,p);
 
                     // A later substrate patch in the same scan replaces an earlier one as the link

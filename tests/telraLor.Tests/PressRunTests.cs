@@ -733,5 +733,17 @@ namespace telraLor.Tests
             Assert.Equal("100%CMY 29.98|∆E: C+M+Y: 29.98 27.28", first[0] + "|" + first[2]);
             Assert.Equal("100%CMY 27.28|∆E: C+M+Y: 29.98 27.28", second[0] + "|" + second[2]);
         }
+
+        [Fact]
+        public void AnExportedMeasurementAfterASpacerLinksToItsEntryInTheReferenceData()
+        {
+            // The PQX reference data leaves the spacer out, so the paper is its entry C1.
+            Job job = new Job { ColorBar = new ColorBar { Patches = new[] {
+                new Patch(new ColorObject { Name = Patch.SPACER_NAME }), new Patch(new ColorObject { Name = "Paper", ObjectType = ColorObjectType.Substrate }) } } };
+
+            var paper = PQXUtils.PQXSampleCollectionFromJob(job, new[] { 0 }, new System.Collections.Generic.List<SelmeRia.PQXInk>())[0].ColorReport.MeasurementSet.Measurement.Single();
+
+            Assert.Equal("C1", paper.CxFReferenceObjectIdLink);
+        }
     }
 }
