@@ -26,7 +26,7 @@ namespace telraLor
     {
         /// <summary>
         /// Averaged Lab and density of one job standard across all production sets, indexed in step
-        /// with the non-paper standards.
+        /// with the set's standards, paper included.
         /// </summary>
         private struct LabDensity
         {
@@ -123,10 +123,8 @@ namespace telraLor
             for (int i = 0; i < jobStds.Length; i++)
             {
                 if (waitDlg != null) waitDlg.IncrementProgress(1);
-                // Paper standards are skipped, so labd has no entry for them. Later,
-                // jobStdAvglabs[std] is indexed by the set's full standard index, so the two only
-                // line up while no paper standard comes before a colored one.
-                if (jobStds[i].ObjectType == ColorObjectType.Substrate) continue;
+                // Paper standards are averaged too: jobStdAvglabs[std] is indexed below by the
+                // set's full standard index, paper included.
                 double[] avglab = new double[3];
                 double avgD = 0.0;
                 // The job-wide average is the mean of the per-set averages, not the mean of every
@@ -187,8 +185,7 @@ namespace telraLor
                         sampleObj.IsPaper = setStds[std].ObjectType == ColorObjectType.Substrate;
                         sampleObj.Notes = setStds[std].DrawDownValues[dd].Note;
 
-                        // Job-wide averages for this standard; see the index caveat on the paper
-                        // skip above.
+                        // Job-wide averages for this standard.
                         double[] stdLch = { (double)jobStdAvglabs[std].L, (double)jobStdAvglabs[std].a, (double)jobStdAvglabs[std].b };
                         double stdLchD = jobStdAvglabs[std].D;
 
@@ -260,10 +257,10 @@ namespace telraLor
             int count = 0;
             for (int i = 0; i < job.Sets.Length; i++)
             {
-                // Indexes StandardSet[stdIndex] with no bounds or null check, so every production
-                // set must hold at least stdIndex + 1 non-null standards.
+                // A set without the standard (the paper is kept in the first set only) is passed
+                // over; StandardSet[stdIndex] itself has no null check.
                 if (!job.Sets[i].IsProduction) continue;
-                if (job.Sets[i].StandardSet[stdIndex].DrawDownValues.Length == 0) continue;
+                if (stdIndex >= job.Sets[i].StandardSet.Length || job.Sets[i].StandardSet[stdIndex].DrawDownValues.Length == 0) continue;
 
                 double[] lab;
                 double d;

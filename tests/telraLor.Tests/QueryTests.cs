@@ -762,6 +762,22 @@ namespace telraLor.Tests
         {
             Assert.Equal("False|True,True,True", _p.Call<QuerySide>("SearchField", "Searched first|Searched second"));
         }
+
+        [Fact]
+        public void ASpotJobsPaperRowsAndColourRowsEachTakeTheirOwnStandardsJobAverage()
+        {
+            // As Match keeps them: the paper after the colour, in the first set only; both sets production.
+            ColorObject std(string name, ColorObjectType type, double l) => new ColorObject(name, l, 0, 0, Zalterix.ColorLibrary.IlluminantType.D50, Zalterix.ColorLibrary.ObserverType.CIE_1931, Zalterix.ColorLibrary.MeasurementConditionType.M0)
+                { ObjectType = type, DrawDownValues = new[] { new ColorDrawDown { Ref31 = new ReflectanceSpectrum(Enumerable.Repeat(l / 100, 31).ToArray()) } } };
+            Job job = new Job { IsSpotJob = true, Illuminant = Zalterix.ColorLibrary.IlluminantType.D50, Observer = Zalterix.ColorLibrary.ObserverType.CIE_1931, Sets = new[] {
+                new SampleSet { StandardSet = new[] { std("Warm Red", ColorObjectType.Standard, 40), std("Paper", ColorObjectType.Substrate, 95) } },
+                new SampleSet { StandardSet = new[] { std("Warm Red", ColorObjectType.Standard, 40) } } } };
+            job.Standards = job.Sets[0].StandardSet;
+
+            new QueryJobDataProcessor().ProcessSpotJob(job, out List<JobSpotReference> refs, out List<JobSpotSample> samples);
+
+            Assert.Equal("0:0:True,0:1:True,1:0:True", string.Join(",", samples.Select(s => s.SetIndex + ":" + s.StandardIndex + ":" + (s.Std_L == s.L))));
+        }
     }
 
     /// <summary>Whether the query builder lies whole within the screen's working area.</summary>
