@@ -448,6 +448,7 @@ namespace telraLor
 
             switch (patch.PatchType)
             {
+                case PatchType.PATCH_TYPE_SOLIDS:
                 case PatchType.PATCH_TYPE_TINTS:
                 case PatchType.PATCH_TYPE_SUBSTRATE:
                 {

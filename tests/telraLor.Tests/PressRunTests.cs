@@ -745,5 +745,19 @@ namespace telraLor.Tests
 
             Assert.Equal("C1", paper.CxFReferenceObjectIdLink);
         }
+
+        [Fact]
+        public void AnExportedSolidCarriesItsInkAndItsTintLinksToIt()
+        {
+            ColorObject cyan = new ColorObject("Cyan", 55, -37, -50, IlluminantType.D50, ObserverType.CIE_1931, MeasurementConditionType.M0);
+            cyan.SetCMYKPlusN(new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.C, 100));
+            var tint = new Patch(new ColorObject(cyan));
+            tint.AdjustDotPercent(0, 160, 220, 50);
+            Job job = new Job { Standards = new[] { cyan, tint.ColorObject }, ColorBar = new ColorBar { Patches = new[] { new Patch(cyan), tint } } };
+
+            var measurements = PQXUtils.PQXSampleCollectionFromJob(job, new[] { 0 }, PQXUtils.PQXInkCollectionFromJob(job, new string[0]))[0].ColorReport.MeasurementSet.Measurement;
+
+            Assert.Equal("M1 I1 100 ;M2 I1 50 M1", string.Join(";", measurements.Select(m => m.Id + " " + string.Join(",", m.PrintedInkInfo.Select(i => i.InkIdLink + " " + i.TintValue + " " + i.PQXSolidInkParentIdLink)))));
+        }
     }
 }
