@@ -32,7 +32,7 @@ namespace telraLor
         public const int TARGET_VALUES = 24;
         public const int MEASURED_VALUES = 25;
         public const int ANALYSIS_VALUES = 26;
-        public const int SCORE_VALUES = 26;
+        public const int SCORE_VALUES = 30;
         public const int SCAN_NOTES = 27;
         public const int ROLL_NUMBER = 28;
         public const int ROLL_DESCRIPTION = 29;

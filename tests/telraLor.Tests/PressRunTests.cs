@@ -556,6 +556,14 @@ namespace telraLor.Tests
         }
 
         [Fact]
+        public void TheCsvFiltersScoreValuesAndAnalysisValuesAreTwoSwitches()
+        {
+            // Only the analysis values switched on: the score values stay off.
+            var filter = new ReportFileFilter(new System.Collections.Generic.Dictionary<string, bool> { { ReportFileFilter.ANALYSIS_VALUES.ToString(), true } });
+            Assert.Equal("True False", filter.isFilterOptionEnabled(ReportFileFilter.ANALYSIS_VALUES) + " " + filter.isFilterOptionEnabled(ReportFileFilter.SCORE_VALUES));
+        }
+
+        [Fact]
         public void TheAgfaPlateAdjustedFileHoldsTheMeasuredCurve()
         {
             run("Run Agfa TVI", g7: true);
