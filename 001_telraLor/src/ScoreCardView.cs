@@ -555,7 +555,7 @@ namespace telraLor
             switch ((PatchType)card.PatchType)
             {
                 case PatchType.PATCH_TYPE_SOLIDS:
-                    if (card.MetricType == (int)MetricType.METRIC_DE) metricVal = CalcDeltaEForSolids(job, scanIndex);
+                    if (card.MetricType == (int)MetricType.METRIC_DE || card.MetricType == (int)MetricType.METRIC_PROCESS_DE || card.MetricType == (int)MetricType.METRIC_SPOT_DE) metricVal = CalcDeltaEForSolids(job, scanIndex);
                     else metricVal = CalcDeltaDForSolids(job, scanIndex);
                     break;
                 case PatchType.PATCH_TYPE_TINTS:

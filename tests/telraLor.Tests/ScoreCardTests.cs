@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using Zalterix.ColorLibrary;
 using Zalterix.Object;
 
 namespace telraLor.Tests
@@ -291,6 +292,37 @@ namespace telraLor.Tests
                 CloseTemplate(spec, editor, add);
             }
         }
+
+        /// <summary>
+        /// A job in memory whose cyan is measured 3.0 ΔE*76 off its standard, scored by the score
+        /// card view with a solids card (0 scores 100, 10 scores 0) of the process, then of the spot
+        /// ΔE metric, each weighted 100: the two totals.
+        /// </summary>
+        public string SolidsDeltaEScores() => OnUi(() =>
+        {
+            var spec = new ColorSpecification(IlluminantType.D50, ObserverType.CIE_1931, MeasurementConditionType.M0);
+            ColorObject Cyan(ColorObjectType type, double b)
+            {
+                var color = new ColorObject { Name = "Cyan", ObjectType = type };
+                color.AddColorValue(new ColorValue(spec, new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.C)));
+                color.AddColorValue(new ColorValue(spec, new ColorCIELab(55, -37, b)));
+                return color;
+            }
+            ColorObject cyan = Cyan(ColorObjectType.Standard, -50);
+            var job = new Zalterix.Object.Job
+            {
+                Name = "Scored in memory", Illuminant = IlluminantType.D50, Observer = ObserverType.CIE_1931,
+                ProcessDeltaEFormula = DeltaEFormulaType.CIE1976, SpotDeltaEFormula = DeltaEFormulaType.CIE1976,
+                AllowProcessSolidsDE = true, AllowSpotSolidsDE = true,
+                ScoreWeights = new ScoreWeight { Process_DeltaE_Solids = 100, Spot_DeltaE_Solids = 100 },
+                ColorBar = new ColorBar { Name = "C", Patches = new[] { new Patch(new ColorObject(cyan)) } },
+                Standards = new[] { cyan },
+                Scans = new[] { new Scan { Values = new[] { Cyan(ColorObjectType.Trial, -47) } } },
+                ScanCount = 1,
+            };
+            return string.Join(" ", new[] { MetricType.METRIC_PROCESS_DE, MetricType.METRIC_SPOT_DE }.Select(metric => ScoreCardView.GetTotalScore(
+                new[] { new ScoreCard { PatchType = (int)PatchType.PATCH_TYPE_SOLIDS, MetricType = (int)metric } }, job, 0, null).ToString("F1", System.Globalization.CultureInfo.InvariantCulture)));
+        });
     }
 
     [Collection("RunningProgram")]
@@ -363,6 +395,13 @@ namespace telraLor.Tests
             {
                 _p.Call<ScoreCardSide>("ScoreCards", cards);
             }
+        }
+
+        [Fact]
+        public void ASolidsDeltaECardScoresTheSolidsDeltaE()
+        {
+            // ΔE 3.0 on a card where 0 scores 100 and 10 scores 0: 70.0, for the process and the spot ΔE metric.
+            Assert.Equal("70.0 70.0", _p.Call<ScoreCardSide>("SolidsDeltaEScores"));
         }
 
         [Fact]
