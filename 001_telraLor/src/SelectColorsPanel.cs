@@ -2204,6 +2204,7 @@ namespace telraLor
 
             NumericUpDown dialSender = sender as NumericUpDown;
             m_isLoading = true;
+            m_isLoading = false;
         }
 
         protected override void Dispose(bool disposing)
