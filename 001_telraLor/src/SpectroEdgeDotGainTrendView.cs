@@ -442,7 +442,7 @@ namespace telraLor
                 if (measuredTint == null) continue;
 
                 double tvi = 0;
-                if (job.SpotColorToneValue == SpotColorToneValueType.SCTV_ISO_20654 && solidStandard.IsSpot())
+                if ((solidStandard.IsSpot() ? job.SpotColorToneValue : job.ProcessColorToneValue) == SpotColorToneValueType.SCTV_ISO_20654)
                 {
                     tvi = job.CalcSCTV(substrate, solid, measuredTint, dotPercent);
                 }

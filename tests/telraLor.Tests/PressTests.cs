@@ -219,6 +219,36 @@ namespace telraLor.Tests
             return was.ToString();
         });
 
+        /// <summary>Sets the preferences' process tone value, which new templates take (CreateDefaultJob): its former setting.</summary>
+        public string ProcessToneValue(int type) => OnUi(() =>
+        {
+            GlobalPreference prefs = Db.GetGlobalPreference(false, false);
+            SpotColorToneValueType was = prefs.ProcessColorToneValueType;
+            prefs.ProcessColorToneValueType = (SpotColorToneValueType)type;
+            Db.UpdateGlobalPreference(prefs);
+            return ((int)was).ToString();
+        });
+
+        /// <summary>
+        /// The run's Tints TVI Trend, emptied (InitFromJob), given the run's measured scan as the
+        /// latest scan arriving whole (AddLatestScan), then reloaded (LoadFromScans): per graph,
+        /// "title: its bars' values", added and reloaded with "|" between.
+        /// </summary>
+        public string TviTrendAddedAndReloaded() => OnUi(() =>
+        {
+            var tints = Field<Control>(Field<PressRunMeasurePanel>(Application.OpenForms.OfType<PressRunWindow>().First(), "jobRunMeasurePanel1"), "tintsTabControl1");
+            var view = Field<SpectroEdgeDotGainTrendView>(tints, "dotGainTrendView1");
+            var job = Field<Job>(tints, "m_newJob");
+            string Bars() => string.Join(";", Field<System.Collections.Generic.List<BarGraph>>(view, "m_graphList")
+                .Select(g => Field<string>(g, "m_title") + ": " + string.Join(" ", Field<System.Collections.IList>(g, "m_bars").Cast<object>()
+                    .Select(b => ((double)b.GetType().GetProperty("Value").GetValue(b)).ToString("F2", CultureInfo.InvariantCulture)))));
+            view.InitFromJob(job, -1, PressSideType.Both, 50);
+            view.AddLatestScan(job);
+            string added = Bars();
+            view.LoadFromScans(job, job.ScanCount - 1);
+            return added + "|" + Bars();
+        });
+
         /// <summary>
         /// Shows the Solids tab at its ΔD Trend: "graphs reaching into the view's width/graphs|the view scrolls sideways".
         /// </summary>
@@ -287,6 +317,26 @@ namespace telraLor.Tests
             string trend = _p.Call<PressSide>("TviTrend");
             _p.Call<PressRunSide>("SaveAndClose");
             Assert.Equal("50% Cyan: 0.00 10.00", trend);
+        }
+
+        [Fact]
+        public void AScanArrivingWholeShowsTheProcessTintsSctvAsTheReloadedTrendDoes()
+        {
+            // Process tone value SCTV (ISO 20654): the 50 % cyan tint (70 % against the 90 % paper
+            // and the 50 % solid) is -4.84, added as the latest scan and reloaded alike.
+            int was = int.Parse(_p.Call<PressSide>("ProcessToneValue", (int)SpotColorToneValueType.SCTV_ISO_20654));
+            try
+            {
+                Assert.Equal("", _p.Call<PressRunSide>("Start", "SCTV trend", StartSide.ClosedPort(), false, true));
+                Assert.Equal("", _p.Call<PressRunSide>("Measure", 1.0, true));
+                string trend = _p.Call<PressSide>("TviTrendAddedAndReloaded");
+                _p.Call<PressRunSide>("SaveAndClose");
+                Assert.Equal("50% Cyan: -4.84|50% Cyan: -4.84", trend);
+            }
+            finally
+            {
+                _p.Call<PressSide>("ProcessToneValue", was);
+            }
         }
 
         [Fact]
