@@ -761,11 +761,15 @@ namespace telraLor
                         Bsum += mLABch[2];
                         Csum += mLABch[3];
                         Hsum += mLABch[4];
+
+                        count++;
                     }
                 }
-
-                count++;
             }
+
+            // Without a substrate reading in any production scan no panel is shown.
+            if (count == 0)
+                return;
 
             if (count != 0)
             {
@@ -893,6 +897,8 @@ namespace telraLor
             foreach (var colorType in colorTypeList)
             {
                 ColorObject std = job.FindStandardByColorType(colorType);
+                if (std == null)
+                    continue;
                 stdLabch = std.GetLabch();
                 // Sums and count are reset for each type so that types do not mix.
                 count = 0;
@@ -917,6 +923,10 @@ namespace telraLor
                         count++;
                     }
                 }
+
+                // A type with no reading in any production scan gets no panel.
+                if (count == 0)
+                    continue;
 
                 Lavg = Lsum / count;
                 Aavg = Asum / count;

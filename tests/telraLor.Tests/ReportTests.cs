@@ -314,6 +314,65 @@ namespace telraLor.Tests
             return grid.RowCount + "|" + string.Join(",", cut.Select(c => c.Value));
         });
 
+        /// <summary>
+        /// A job, not stored, of production scans: its bar cyan, paper, 50 % and 75 % grey, its
+        /// standards all but the 50 % grey.
+        /// </summary>
+        private static Job ProductionJob(params Scan[] scans)
+        {
+            ColorObject Grey(ColorCMYKPlusN.ColorType type)
+            {
+                var grey = new ColorObject { Name = type.ToString(), ObjectType = ColorObjectType.Standard };
+                grey.AddColorValue(new ColorValue(Spec, new ColorCMYKPlusN(type)));
+                grey.AddColorValue(new ColorValue(Spec, new ColorCIELab(60, 0, 0)));
+                return grey;
+            }
+            ColorObject cyan = Color("Cyan", ColorObjectType.Standard, 55, -37, -50), paper = Color("Paper", ColorObjectType.Substrate, 95, 0, -2), grey75 = Grey(ColorCMYKPlusN.ColorType.CMY75);
+            return new Job
+            {
+                Name = "Production graphs", JobType = JobType.Basic, Illuminant = IlluminantType.D50, Observer = ObserverType.CIE_1931,
+                ColorBar = new ColorBar { Name = "CPG", Patches = new[] { new Patch(new ColorObject(cyan)), new Patch(new ColorObject(paper)), new Patch(Grey(ColorCMYKPlusN.ColorType.CMY50)), new Patch(new ColorObject(grey75)) } },
+                Standards = new[] { cyan, paper, grey75 },
+                Tolerances = new[] { new Tolerance(ColorCMYKPlusN.ColorType.Undefined, "Paper", 3.0, DeltaEFormulaType.CIE1976) },
+                Scans = scans,
+                ScanCount = scans.Length,
+            };
+        }
+
+        private static Scan CyanOnly() => new Scan { Values = new[] { Color("Cyan", ColorObjectType.Trial, 55, -37, -47) } };
+
+        private static void LoadAverages(SpotDeltaLabGraphView graph, string load, Job job) =>
+            typeof(SpotDeltaLabGraphView).GetMethod(load, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(graph, new object[] { job });
+
+        /// <summary>
+        /// The substrate ΔLab graph's measured L* for two production scans, only the first with a
+        /// paper reading: from that scan alone, then averaged over the production scans, "L|L".
+        /// </summary>
+        public string SubstrateAverageL() => OnUi(() =>
+        {
+            Job job = ProductionJob(Scan(-47, false), CyanOnly());
+            var graph = new SpotDeltaLabGraphView();
+            Func<string> measuredL = () => Field<double[]>(Field<Control>(graph, "ellipseGraph1"), "m_meaLABCH")[0].ToString("F2");
+            graph.LoadSubstrateDataFromJob(job, 0);
+            string single = measuredL();
+            LoadAverages(graph, "LoadSubstrateDataFromJobAvgProd", job);
+            return single + "|" + measuredL();
+        });
+
+        /// <summary>
+        /// The ΔLab graph's filled height averaged over two production scans that read only the
+        /// cyan: for the substrate, then for the greys, "height|height".
+        /// </summary>
+        public string AveragesWithoutReadings() => OnUi(() =>
+        {
+            Job job = ProductionJob(CyanOnly(), CyanOnly());
+            var graph = new SpotDeltaLabGraphView();
+            LoadAverages(graph, "LoadSubstrateDataFromJobAvgProd", job);
+            string substrate = graph.FilledHeight.ToString();
+            LoadAverages(graph, "LoadGrayBalanceDataFromAvgProdScans", job);
+            return substrate + "|" + graph.FilledHeight;
+        });
+
         /// <summary>The L*a*b* of the job's first patch (its cyan) in each production scan, as the job holds it: "L a b;L a b".</summary>
         public string ProductionCyan(string id) => OnUi(() =>
         {
@@ -565,6 +624,20 @@ namespace telraLor.Tests
         {
             Run("Substrate table run");
             Assert.Equal("1|", _p.Call<ReportSide>("SubstrateCut"));
+        }
+
+        [Fact]
+        public void TheSubstrateGraphAveragesOnlyTheProductionScansWithAPaperReading()
+        {
+            string[] l = _p.Call<ReportSide>("SubstrateAverageL").Split('|');
+            Assert.Equal(l[0], l[1]);
+        }
+
+        [Fact]
+        public void TheAveragedGraphsShowNoPanelForAColourWithoutAReadingOrAStandard()
+        {
+            // The paper and the 75 % grey (which has a standard) are read in no production scan; the 50 % grey has no standard.
+            Assert.Equal("0|0", _p.Call<ReportSide>("AveragesWithoutReadings"));
         }
 
         [Fact]
