@@ -696,6 +696,17 @@ namespace telraLor.Tests
         }
 
         /// <summary>
+        /// A wheel given a gamut as flat L*a*b* triples: its outline's a*,b* points, in order.
+        /// </summary>
+        public string GamutOutline() => OnUi(() =>
+        {
+            var wheel = new Zalterix.GUI.ColorWheel();
+            wheel.addGamut(new double[] { 50, 10, -50, 60, 60, 30, 55, -40, 20 }, System.Drawing.Color.Black);
+            var outline = Field<System.Collections.ArrayList>(wheel, "m_polygons").Cast<Zalterix.GUI.Polygon>().Single();
+            return string.Join(" ", outline.Points.Select(p => p.X + "," + p.Y));
+        });
+
+        /// <summary>
         /// The colour search field above the book's grid at the window's normal size, then at the
         /// screen's working area, per size: "placeholder over the text box's left end, reset shown
         /// before a search, reset shown after Enter inside the box over the text box's right end,
@@ -1029,6 +1040,12 @@ namespace telraLor.Tests
         {
             // Normal size, then the screen's: the labels apart by at least their width, the wheel reachable.
             Assert.Equal("True True|True True|", _p.Call<StandardsSide>("DetailsWheelRoom"));
+        }
+
+        [Fact]
+        public void AGamutGivenAsLabTriplesIsOutlinedThroughEachColourInHueOrder()
+        {
+            Assert.Equal("60,30 -40,20 10,-50", _p.Call<StandardsSide>("GamutOutline"));
         }
 
         [Fact]

@@ -346,13 +346,17 @@ namespace Zalterix.GUI
             }
             addPolygon(pts, color);
         }
+        /// <summary>
+        /// Takes flat L, a, b triples and, like the Lab overload, sorts the caller's array in place
+        /// by hue.
+        /// </summary>
         public void addGamut(double[] labVals, Color color)
         {
-            Array.Sort(labVals, ColorLib.sortByHue(labVals));
-            PointF[] pts = new PointF[labVals.Length];
+            ColorLib.sortByHue(labVals).CopyTo(labVals, 0);
+            PointF[] pts = new PointF[labVals.Length / 3];
             for (int i = 0; i < pts.Length; i++)
             {
-                pts[i] = new PointF((float)labVals[1], (float)labVals[2]);
+                pts[i] = new PointF((float)labVals[i * 3 + 1], (float)labVals[i * 3 + 2]);
             }
             addPolygon(pts, color);
         }
