@@ -86,5 +86,23 @@ namespace Zalterix.CommonControls.Tests
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void AHarmonyFileHoldsFractionsTimes100000LikeTheOtherFormatsHoldPercents()
+        {
+            var path = Path.Combine(Path.GetTempPath(), "tvi-" + Path.GetRandomFileName() + ".hmy");
+            try
+            {
+                File.WriteAllText(path, "Curve1 Color = Cyan\nCurve1 = 0 0 50000 64200 100000 100000\n");
+
+                TviCurveSet read = TviImportUtils.GetCurveSetFromFile(path);
+
+                AssertSameCurves(new[] { new ColorTVI("C", new double[] { 0, 50, 100 }, new double[] { 0, 64.2, 100 }) }, read.Curves);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
     }
 }

@@ -107,8 +107,9 @@ namespace Zalterix.CommonControls.ExportTVICurves
             // is skipped.
             var toks = curveString.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             var pnts = new ColorTVI.TVIPoint[toks.Length / 2];
-            // Values are stored as integers times 100000, so 50000 on disk becomes 0.5.
-            var scale = 100000.0;
+            // Values are stored as the 0..1 fraction times 100000, so 50000 on disk becomes 50 (the
+            // 0..100 that curves hold in memory).
+            var scale = 1000.0;
             var i = 0;
 
             for (int j = 0; j + 1 < toks.Length; j += 2)
@@ -210,10 +211,10 @@ namespace Zalterix.CommonControls.ExportTVICurves
         {
             StringBuilder sb = new StringBuilder();
 
-            var scale = 100000.0;
+            var scale = 1000.0;
             foreach (var point in curve.Points)
             {
-                // The cast truncates rather than rounds, so 0.123456 becomes 12345.
+                // The cast truncates rather than rounds, so 12.3456 becomes 12345.
                 var x = (int)(scale * point.x);
                 var y = (int)(scale * point.y);
                 sb.Append(x.ToString(m_usCulture));
