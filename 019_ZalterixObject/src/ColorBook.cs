@@ -123,8 +123,8 @@ namespace Zalterix.Object
         public List<ColorField> GetAllUniqueFieldValues()
         {
             // Merges fields by exact, case-sensitive name. The first occurrence of a name is added
-            // by reference, so appending values afterwards also replaces the Values array on that
-            // source field object.
+            // as a copy, so appending values afterwards leaves the book's own field objects as
+            // they were.
             List<ColorField> retFields = new List<ColorField>();
 
             foreach(ColorFieldSet cfs in ColorFieldSetArray)
@@ -143,7 +143,7 @@ namespace Zalterix.Object
                     //If field doesn't exist
                     if (index == -1)
                     {
-                        retFields.Add(field);
+                        retFields.Add(new ColorField(field));
                     }
                     else // update field with new value if not already in the field
                     {
@@ -177,7 +177,7 @@ namespace Zalterix.Object
                         //If field doesn't exist
                         if (index == -1)
                         {
-                            retFields.Add(field);
+                            retFields.Add(new ColorField(field));
                         }
                         else // update field with new value if not already in the field
                         {

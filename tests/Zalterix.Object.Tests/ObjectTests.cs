@@ -274,5 +274,15 @@ namespace Zalterix.Object.Tests
             Assert.Equal(62.43, delta[3]);
             Assert.Equal(0, delta[5]);
         }
+
+        [Fact]
+        public void UniqueFieldValuesOfABookLeaveTheBooksOwnFieldsAsTheyWere()
+        {
+            ColorFieldSet set(string value) => new ColorFieldSet { ColorFields = new[] { new ColorField { Name = "Customer", Values = new[] { value } } } };
+            ColorBook book = new ColorBook { ColorFieldSetArray = new[] { set("Acme"), set("Zeta") } };
+
+            Assert.Equal(new[] { "Acme", "Zeta" }, book.GetAllUniqueFieldValues().Single().Values);
+            Assert.Equal(new[] { "Acme" }, book.ColorFieldSetArray[0].ColorFields[0].Values);
+        }
     }
 }
