@@ -23,6 +23,10 @@ namespace Zalterix.Object
         /// </summary>
         private static string _timeZoneStandardId = string.Empty;
         /// <summary>
+        /// Guards the cached name and zone above, which are only valid as a pair.
+        /// </summary>
+        private static readonly object _timeZoneLock = new object();
+        /// <summary>
         /// Used when a name is not in the table and when the system lookup of a mapped ID fails.
         /// Several table entries use this constant as their value, so changing it also changes
         /// where those names map. It must exist on the host, because the second lookup in
@@ -72,19 +76,25 @@ namespace Zalterix.Object
         /// <returns>TimeZoneInfo object matching the response from FindTimeZoneById.</returns>
         private static TimeZoneInfo GetTimeZoneInfo(ChromaQA myChromaQA)
         {
-            // Reuse applies only while the site's zone name equals the cached name exactly, as an
-            // ordinal and case-sensitive string comparison.
-            if ((_timeZoneInfo != null) && (_timeZoneStandardId == myChromaQA.TimeZoneStandardName))
+            // The name and the zone are read and written together under one lock, so a caller on
+            // another thread never gets a zone cached for another site's name.
+            lock (_timeZoneLock)
             {
+                // Reuse applies only while the site's zone name equals the cached name exactly, as
+                // an ordinal and case-sensitive string comparison.
+                if ((_timeZoneInfo != null) && (_timeZoneStandardId == myChromaQA.TimeZoneStandardName))
+                {
+                    return _timeZoneInfo;
+                }
+
+                // The name is stored before the zone is resolved. A resolution that throws
+                // therefore leaves the name updated while the cached zone is still the earlier one
+                // or null.
+                _timeZoneStandardId = myChromaQA.TimeZoneStandardName;
+                _timeZoneInfo = FindTimeZoneInfo(myChromaQA);
+
                 return _timeZoneInfo;
             }
-
-            // The name is stored before the zone is resolved. A resolution that throws therefore
-            // leaves the name updated while the cached zone is still the earlier one or null.
-            _timeZoneStandardId = myChromaQA.TimeZoneStandardName;
-            _timeZoneInfo = FindTimeZoneInfo(myChromaQA);
-
-            return _timeZoneInfo;
         }
 
         /// <summary>
