@@ -277,9 +277,9 @@ namespace Zalterix.Object
         }
 
         /// <summary>
-        /// English display names. Most map to themselves, but some map to a different standard ID,
-        /// such as the "UTC" and "Russia Time Zone" entries. Keys that differ only in case, such as
-        /// "Turks And Caicos" and "Turks and Caicos", count as distinct keys.
+        /// English display names. Each maps to the system ID of the same name, letter case aside.
+        /// Keys that differ only in case, such as "Turks And Caicos" and "Turks and Caicos", count
+        /// as distinct keys.
         /// </summary>
         private static Hashtable AddEnglish(Hashtable hashTable)
         {
@@ -330,8 +330,8 @@ namespace Zalterix.Object
             hashTable.Add("UTC-02", "UTC-02");
             hashTable.Add("Mid-Atlantic Standard Time", "Mid-Atlantic Standard Time");
             hashTable.Add("Azores Standard Time", "Azores Standard Time");
-            hashTable.Add("Cape Verde Standard Time", "Cabo Verde Standard Time");
-            hashTable.Add("UTC", "Coordinated Universal Time");
+            hashTable.Add("Cape Verde Standard Time", "Cape Verde Standard Time");
+            hashTable.Add("UTC", "UTC");
             hashTable.Add("Morocco Standard Time", "Morocco Standard Time");
             hashTable.Add("GMT Standard Time", "GMT Standard Time");
             hashTable.Add("Greenwich Standard Time", "Greenwich Standard Time");
@@ -347,29 +347,29 @@ namespace Zalterix.Object
             hashTable.Add("Egypt Standard Time", "Egypt Standard Time");
             hashTable.Add("E. Europe Standard Time", "E. Europe Standard Time");
             hashTable.Add("Syria Standard Time", "Syria Standard Time");
-            hashTable.Add("West Bank Standard Time", "West Bank Gaza Standard Time");
+            hashTable.Add("West Bank Standard Time", "West Bank Standard Time");
             hashTable.Add("South Africa Standard Time", "South Africa Standard Time");
             hashTable.Add("FLE Standard Time", "FLE Standard Time");
-            hashTable.Add("Israel Standard Time", "Jerusalem Standard Time");
-            hashTable.Add("Kaliningrad Standard Time", "Russia TZ 1 Standard Time");
+            hashTable.Add("Israel Standard Time", "Israel Standard Time");
+            hashTable.Add("Kaliningrad Standard Time", "Kaliningrad Standard Time");
             hashTable.Add("Libya Standard Time", "Libya Standard Time");
             hashTable.Add("Arabic Standard Time", "Arabic Standard Time");
             hashTable.Add("Turkey Standard Time", "Turkey Standard Time");
             hashTable.Add("Arab Standard Time", "Arab Standard Time");
             hashTable.Add("Belarus Standard Time", "Belarus Standard Time");
-            hashTable.Add("Russian Standard Time", "Russia TZ 2 Standard Time");
+            hashTable.Add("Russian Standard Time", "Russian Standard Time");
             hashTable.Add("E. Africa Standard Time", "E. Africa Standard Time");
             hashTable.Add("Iran Standard Time", "Iran Standard Time");
             hashTable.Add("Arabian Standard Time", "Arabian Standard Time");
             hashTable.Add("Astrakhan Standard Time", "Astrakhan Standard Time");
             hashTable.Add("Azerbaijan Standard Time", "Azerbaijan Standard Time");
-            hashTable.Add("Russia Time Zone 3", "Russia TZ 3 Standard Time");
+            hashTable.Add("Russia Time Zone 3", "Russia Time Zone 3");
             hashTable.Add("Mauritius Standard Time", "Mauritius Standard Time");
             hashTable.Add("Georgian Standard Time", "Georgian Standard Time");
             hashTable.Add("Caucasus Standard Time", "Caucasus Standard Time");
             hashTable.Add("Afghanistan Standard Time", "Afghanistan Standard Time");
             hashTable.Add("West Asia Standard Time", "West Asia Standard Time");
-            hashTable.Add("Ekaterinburg Standard Time", "Russia TZ 4 Standard Time");
+            hashTable.Add("Ekaterinburg Standard Time", "Ekaterinburg Standard Time");
             hashTable.Add("Pakistan Standard Time", "Pakistan Standard Time");
             hashTable.Add("India Standard Time", "India Standard Time");
             hashTable.Add("Sri Lanka Standard Time", "Sri Lanka Standard Time");
@@ -381,12 +381,12 @@ namespace Zalterix.Object
             hashTable.Add("SE Asia Standard Time", "SE Asia Standard Time");
             hashTable.Add("Altai Standard Time", "Altai Standard Time");
             hashTable.Add("W. Mongolia Standard Time", "W. Mongolia Standard Time");
-            hashTable.Add("North Asia Standard Time", "Russia TZ 6 Standard Time");
-            hashTable.Add("N. Central Asia Standard Time", "Novosibirsk Standard Time");
+            hashTable.Add("North Asia Standard Time", "North Asia Standard Time");
+            hashTable.Add("N. Central Asia Standard Time", "N. Central Asia Standard Time");
             hashTable.Add("Tomsk Standard Time", "Tomsk Standard Time");
             hashTable.Add("China Standard Time", "China Standard Time");
-            hashTable.Add("North Asia East Standard Time", "Russia TZ 7 Standard Time");
-            hashTable.Add("Singapore Standard Time", "Malay Peninsula Standard Time");
+            hashTable.Add("North Asia East Standard Time", "North Asia East Standard Time");
+            hashTable.Add("Singapore Standard Time", "Singapore Standard Time");
             hashTable.Add("W. Australia Standard Time", "W. Australia Standard Time");
             hashTable.Add("Taipei Standard Time", "Taipei Standard Time");
             hashTable.Add("Ulaanbaatar Standard Time", "Ulaanbaatar Standard Time");
@@ -395,22 +395,22 @@ namespace Zalterix.Object
             hashTable.Add("Transbaikal Standard Time", "Transbaikal Standard Time");
             hashTable.Add("Tokyo Standard Time", "Tokyo Standard Time");
             hashTable.Add("Korea Standard Time", "Korea Standard Time");
-            hashTable.Add("Yakutsk Standard Time", "Russia TZ 8 Standard Time");
+            hashTable.Add("Yakutsk Standard Time", "Yakutsk Standard Time");
             hashTable.Add("Cen. Australia Standard Time", "Cen. Australia Standard Time");
             hashTable.Add("AUS Central Standard Time", "AUS Central Standard Time");
             hashTable.Add("E. Australia Standard Time", "E. Australia Standard Time");
             hashTable.Add("AUS Eastern Standard Time", "AUS Eastern Standard Time");
             hashTable.Add("West Pacific Standard Time", "West Pacific Standard Time");
             hashTable.Add("Tasmania Standard Time", "Tasmania Standard Time");
-            hashTable.Add("Vladivostok Standard Time", "Russia TZ 9 Standard Time");
+            hashTable.Add("Vladivostok Standard Time", "Vladivostok Standard Time");
             hashTable.Add("Lord Howe Standard Time", "Lord Howe Standard Time");
             hashTable.Add("Bougainville Standard Time", "Bougainville Standard Time");
-            hashTable.Add("Russia Time Zone 10", "Russia TZ 10 Standard Time");
+            hashTable.Add("Russia Time Zone 10", "Russia Time Zone 10");
             hashTable.Add("Magadan Standard Time", "Magadan Standard Time");
             hashTable.Add("Norfolk Standard Time", "Norfolk Standard Time");
             hashTable.Add("Sakhalin Standard Time", "Sakhalin Standard Time");
             hashTable.Add("Central Pacific Standard Time", "Central Pacific Standard Time");
-            hashTable.Add("Russia Time Zone 11", "Russia TZ 11 Standard Time");
+            hashTable.Add("Russia Time Zone 11", "Russia Time Zone 11");
             hashTable.Add("New Zealand Standard Time", "New Zealand Standard Time");
             hashTable.Add("UTC+12", "UTC+12");
             hashTable.Add("Fiji Standard Time", "Fiji Standard Time");
@@ -435,15 +435,15 @@ namespace Zalterix.Object
             hashTable.Add("Hawaii Normalzeit", "Hawaiian Standard Time");
             hashTable.Add("Marquesas Normalzeit", "Marquesas Standard Time");
             hashTable.Add("Alaska Normalzeit", "Alaskan Standard Time");
-            hashTable.Add("Pacific Normalzeit (Mexiko)", "UTC-08");
+            hashTable.Add("Pacific Normalzeit (Mexiko)", "Pacific Standard Time (Mexico)");
             hashTable.Add("Pacific Normalzeit", "Pacific Standard Time");
             hashTable.Add("Mountain Normalzeit (Arizona)", "US Mountain Standard Time");
             hashTable.Add("Mountain Normalzeit (Mexiko)", "Mountain Standard Time (Mexico)");
             hashTable.Add("Mountain Normalzeit", "Mountain Standard Time");
-            hashTable.Add("Central Normalzeit", "Central America Standard Time");
-            hashTable.Add("Central Normalzeit (Mexiko)", "Central Standard Time");
-            hashTable.Add("Mittelamerikanische Normalzeit", "Easter Island Standard Time");
-            hashTable.Add("Osterinsel Normalzeit", "Central Standard Time (Mexico)");
+            hashTable.Add("Central Normalzeit", "Central Standard Time");
+            hashTable.Add("Central Normalzeit (Mexiko)", "Central Standard Time (Mexico)");
+            hashTable.Add("Mittelamerikanische Normalzeit", "Central America Standard Time");
+            hashTable.Add("Osterinsel Normalzeit", "Easter Island Standard Time");
             hashTable.Add("Central Normalzeit (Kanada)", "Canada Central Standard Time");
             hashTable.Add("Westl. Südamerika Normalzeit", "SA Pacific Standard Time");
             hashTable.Add("Eastern Normalzeit (Mexiko)", "Eastern Standard Time (Mexico)");
@@ -462,18 +462,18 @@ namespace Zalterix.Object
             hashTable.Add("Neufundland Normalzeit", "Newfoundland Standard Time");
             hashTable.Add("Tocantins Normalzeit", "Tocantins Standard Time");
             hashTable.Add("Östl. Südamerika Normalzeit", "E. South America Standard Time");
-            hashTable.Add("Argentinien Normalzeit", "SA Eastern Standard Time");
+            hashTable.Add("Argentinien Normalzeit", "Argentina Standard Time");
             // Two trailing spaces keep this key apart from the same text without spaces above.
             // Trimming either key would make Add throw on first use of the table.
-            hashTable.Add("Östl. Südamerika Normalzeit  ", "Argentina Standard Time"); // Deliberate space in the string
+            hashTable.Add("Östl. Südamerika Normalzeit  ", "SA Eastern Standard Time"); // Deliberate space in the string
             hashTable.Add("Grönland Normalzeit", "Greenland Standard Time");
             hashTable.Add("Montevideo Normalzeit", "Montevideo Standard Time");
-            hashTable.Add("Bahia Normalzeit", "Saint Pierre Standard Time");
-            hashTable.Add("Saint-Pierre Normalzeit", "Bahia Standard Time");
+            hashTable.Add("Bahia Normalzeit", "Bahia Standard Time");
+            hashTable.Add("Saint-Pierre Normalzeit", "Saint Pierre Standard Time");
             hashTable.Add("Mittelatlantik Normalzeit", "Mid-Atlantic Standard Time");
             hashTable.Add("Azoren Normalzeit", "Azores Standard Time");
-            hashTable.Add("Cabo Verde Normalzeit", "Cabo Verde Standard Time");
-            hashTable.Add("Koordinierte Weltzeit", "Coordinated Universal Time");
+            hashTable.Add("Cabo Verde Normalzeit", "Cape Verde Standard Time");
+            hashTable.Add("Koordinierte Weltzeit", "UTC");
             hashTable.Add("Marokko Normalzeit", "Morocco Standard Time");
             hashTable.Add("Westeuropäische Zeit", "GMT Standard Time");
             hashTable.Add("Westafrikanische Normalzeit", "Greenwich Standard Time");
@@ -491,15 +491,15 @@ namespace Zalterix.Object
             hashTable.Add("Osteuropäische Zeit", "GTB Standard Time");
             hashTable.Add("Mittlerer Osten Normalzeit", "Middle East Standard Time");
             // One trailing space, distinct from the plain and two-space forms of this name.
-            hashTable.Add("Osteuropäische Zeit ", "Egypt Standard Time"); // Deliberate space in the string
-            hashTable.Add("Syrien Normalzeit", "E. Europe Standard Time");
-            hashTable.Add("Westjordanland Gaza Normalzeit", "Syria Standard Time");
-            hashTable.Add("Südafrika Normalzeit", "West Bank Gaza Standard Time");
+            hashTable.Add("Osteuropäische Zeit ", "E. Europe Standard Time"); // Deliberate space in the string
+            hashTable.Add("Syrien Normalzeit", "Syria Standard Time");
+            hashTable.Add("Westjordanland Gaza Normalzeit", "West Bank Standard Time");
+            hashTable.Add("Südafrika Normalzeit", "South Africa Standard Time");
             // Two trailing spaces, distinct from the plain and one-space forms of this name.
-            hashTable.Add("Osteuropäische Zeit  ", "South Africa Standard Time"); // Deliberate space in the string
-            hashTable.Add("Jerusalem Normalzeit", "FLE Standard Time");
-            hashTable.Add("Ägypten Normalzeit", "Jerusalem Standard Time");
-            hashTable.Add("RTZ 1 Normalzeit", "Russia TZ 1 Standard Time");
+            hashTable.Add("Osteuropäische Zeit  ", "FLE Standard Time"); // Deliberate space in the string
+            hashTable.Add("Jerusalem Normalzeit", "Israel Standard Time");
+            hashTable.Add("Ägypten Normalzeit", "Egypt Standard Time");
+            hashTable.Add("RTZ 1 Normalzeit", "Kaliningrad Standard Time");
             hashTable.Add("Libyen Normalzeit", "Libya Standard Time");
             // One trailing space, kept apart from the plain key added later. The two-space form
             // further down is a third key.
@@ -507,21 +507,21 @@ namespace Zalterix.Object
             hashTable.Add("Türkei Normalzeit", "Turkey Standard Time");
             hashTable.Add("Arabische Normalzeit", "Arab Standard Time");
             hashTable.Add("Belarus Normalzeit", "Belarus Standard Time");
-            hashTable.Add("RTZ 2 Normalzeit", "Russia TZ 2 Standard Time");
+            hashTable.Add("RTZ 2 Normalzeit", "Russian Standard Time");
             hashTable.Add("Ostafrikanische Normalzeit", "E. Africa Standard Time");
             hashTable.Add("Iran Normalzeit", "Iran Standard Time");
             // Two trailing spaces. This is the third variant of this name.
             hashTable.Add("Arabische Normalzeit  ", "Arabian Standard Time"); // Deliberate space in the string
             hashTable.Add("Astrachan Normalzeit", "Astrakhan Standard Time");
             hashTable.Add("Aserbaidschan Normalzeit", "Azerbaijan Standard Time");
-            hashTable.Add("Kaukasische Normalzeit", "Russia TZ 3 Standard Time");
-            hashTable.Add("RTZ 3 Normalzeit", "Mauritius Standard Time");
-            hashTable.Add("Mauritius Normalzeit", "Georgian Standard Time");
-            hashTable.Add("Georgische Normalzeit", "Caucasus Standard Time");
+            hashTable.Add("Kaukasische Normalzeit", "Caucasus Standard Time");
+            hashTable.Add("RTZ 3 Normalzeit", "Russia Time Zone 3");
+            hashTable.Add("Mauritius Normalzeit", "Mauritius Standard Time");
+            hashTable.Add("Georgische Normalzeit", "Georgian Standard Time");
             hashTable.Add("Afghanistan Normalzeit", "Afghanistan Standard Time");
             hashTable.Add("West Asien Normalzeit", "West Asia Standard Time");
-            hashTable.Add("Pakistan Normalzeit", "Russia TZ 4 Standard Time");
-            hashTable.Add("RTZ 4 Normalzeit", "Pakistan Standard Time");
+            hashTable.Add("Pakistan Normalzeit", "Pakistan Standard Time");
+            hashTable.Add("RTZ 4 Normalzeit", "Ekaterinburg Standard Time");
             hashTable.Add("Indien Normalzeit", "India Standard Time");
             hashTable.Add("Sri Lanka Normalzeit", "Sri Lanka Standard Time");
             hashTable.Add("Nepal Normalzeit", "Nepal Standard Time");
@@ -531,23 +531,23 @@ namespace Zalterix.Object
             hashTable.Add("Südostasiatische Normalzeit", "SE Asia Standard Time");
             hashTable.Add("Altai Normalzeit", "Altai Standard Time");
             hashTable.Add("W. Mongolei Normalzeit", "W. Mongolia Standard Time");
-            hashTable.Add("RTZ 6 Normalzeit", "Russia TZ 6 Standard Time");
+            hashTable.Add("RTZ 6 Normalzeit", "North Asia Standard Time");
             // This German table entry has an English-looking key. It must not equal any English
             // key, or Add throws.
-            hashTable.Add("Novosibirsk Standard Time", "Novosibirsk Standard Time");
+            hashTable.Add("Novosibirsk Standard Time", "N. Central Asia Standard Time");
             hashTable.Add("Tomsk Normalzeit", "Tomsk Standard Time");
-            hashTable.Add("RTZ 7 Normalzeit", "China Standard Time");
-            hashTable.Add("Malaiische Halbinsel Normalzeit", "Russia TZ 7 Standard Time");
-            hashTable.Add("China Normalzeit", "Malay Peninsula Standard Time");
+            hashTable.Add("RTZ 7 Normalzeit", "North Asia East Standard Time");
+            hashTable.Add("Malaiische Halbinsel Normalzeit", "Singapore Standard Time");
+            hashTable.Add("China Normalzeit", "China Standard Time");
             hashTable.Add("Westaustralische Normalzeit", "W. Australia Standard Time");
             hashTable.Add("Taipeh Normalzeit", "Taipei Standard Time");
             hashTable.Add("Ulan-Bator Normalzeit", "Ulaanbaatar Standard Time");
             hashTable.Add("Nordkoreanische Normalzeit", "North Korea Standard Time");
             hashTable.Add("Zentralaustralische Normalzeit", "Aus Central W. Standard Time");
             hashTable.Add("Transbaikal Standardzeit", "Transbaikal Standard Time");
-            hashTable.Add("RTZ 8 Normalzeit", "Tokyo Standard Time");
-            hashTable.Add("Japanische Normalzeit", "Korea Standard Time");
-            hashTable.Add("Koreanische Normalzeit", "Russia TZ 8 Standard Time");
+            hashTable.Add("RTZ 8 Normalzeit", "Yakutsk Standard Time");
+            hashTable.Add("Japanische Normalzeit", "Tokyo Standard Time");
+            hashTable.Add("Koreanische Normalzeit", "Korea Standard Time");
             // A trailing space keeps this key distinct from the same text without a space above.
             hashTable.Add("Zentralaustralische Normalzeit ", "Cen. Australia Standard Time"); // Deliberate space in the string
             // Carries a trailing space like the entry above. A stored name without the space will
@@ -555,17 +555,17 @@ namespace Zalterix.Object
             hashTable.Add("Ostaustralische Normalzeit ", "E. Australia Standard Time"); // Deliberate space in the string
             hashTable.Add("Westpazifische Normalzeit", "West Pacific Standard Time");
             hashTable.Add("Tasmanien Normalzeit", "Tasmania Standard Time");
-            hashTable.Add("RTZ 9 Normalzeit", "Russia TZ 9 Standard Time");
+            hashTable.Add("RTZ 9 Normalzeit", "Vladivostok Standard Time");
             hashTable.Add("Lord-Howe Normalzeit", "Lord Howe Standard Time");
             hashTable.Add("Bougainville Normalzeit", "Bougainville Standard Time");
-            hashTable.Add("Magadan Normalzeit", "Russia TZ 10 Standard Time");
-            hashTable.Add("Norfolk Normalzeit", "Magadan Standard Time");
-            hashTable.Add("Sachalin Normalzeit", "Norfolk Standard Time");
-            hashTable.Add("Zentralpazifische Normalzeit", "Sakhalin Standard Time");
-            hashTable.Add("RTZ 10 Normalzeit", "Central Pacific Standard Time");
-            hashTable.Add("RTZ 11 Normalzeit", "Russia TZ 11 Standard Time");
+            hashTable.Add("Magadan Normalzeit", "Magadan Standard Time");
+            hashTable.Add("Norfolk Normalzeit", "Norfolk Standard Time");
+            hashTable.Add("Sachalin Normalzeit", "Sakhalin Standard Time");
+            hashTable.Add("Zentralpazifische Normalzeit", "Central Pacific Standard Time");
+            hashTable.Add("RTZ 10 Normalzeit", "Russia Time Zone 10");
+            hashTable.Add("RTZ 11 Normalzeit", "Russia Time Zone 11");
             hashTable.Add("Neuseeland Normalzeit", "New Zealand Standard Time");
-            hashTable.Add("Fidschi Normalzeit", "UTC+12");
+            hashTable.Add("Fidschi Normalzeit", "Fiji Standard Time");
             hashTable.Add("Kamtschatka Normalzeit", "Kamchatka Standard Time");
             hashTable.Add("Chatham-Inseln Normalzeit", "Chatham Islands Standard Time");
             hashTable.Add("Tonga Normalzeit", "Tonga Standard Time");
@@ -582,34 +582,34 @@ namespace Zalterix.Object
         private static Hashtable AddSpanish(Hashtable hashTable)
         {
             hashTable.Add("Hora estándar de línea de fecha", "Dateline Standard Time");
-            hashTable.Add("Hora estándar de Hawai", "Aleutian Standard Time");
-            hashTable.Add("Hora estándar Islas Aleutianas", "Hawaiian Standard Time");
+            hashTable.Add("Hora estándar de Hawai", "Hawaiian Standard Time");
+            hashTable.Add("Hora estándar Islas Aleutianas", "Aleutian Standard Time");
             hashTable.Add("Hora estándar de Marquesas", "Marquesas Standard Time");
             hashTable.Add("Hora estándar de Alaska", "Alaskan Standard Time");
             hashTable.Add("Hora estándar Pacífico (México)", "Pacific Standard Time (Mexico)");
-            hashTable.Add("Hora estándar del Pacífico", "UTC-08");
+            hashTable.Add("Hora estándar del Pacífico", "Pacific Standard Time");
             hashTable.Add("Hora estándar Montañas, EE.UU.", "US Mountain Standard Time");
             hashTable.Add("Hora estándar Montañas (México)", "Mountain Standard Time (Mexico)");
             hashTable.Add("Hora estándar de las Montañas", "Mountain Standard Time");
             hashTable.Add("Hora estándar, América Central", "Central America Standard Time");
-            hashTable.Add("Hora estándar central (México)", "Central Standard Time");
-            hashTable.Add("Hora estándar del Centro", "Easter Island Standard Time");
-            hashTable.Add("Hora estándar Isla de Pascua", "Central Standard Time (Mexico)");
+            hashTable.Add("Hora estándar central (México)", "Central Standard Time (Mexico)");
+            hashTable.Add("Hora estándar del Centro", "Central Standard Time");
+            hashTable.Add("Hora estándar Isla de Pascua", "Easter Island Standard Time");
             hashTable.Add("Hora estándar de Canadá central", "Canada Central Standard Time");
             hashTable.Add("Hora est. Pacífico, Sudamérica", "SA Pacific Standard Time");
             hashTable.Add("Hora estándar del Este (México)", "Eastern Standard Time (Mexico)");
+            hashTable.Add("Horario estándar de Haití", "Haiti Standard Time");
             // Uses the fallback constant, so it tracks FallbackTimeZone.
-            hashTable.Add("Horario estándar de Haití", FallbackTimeZone);
-            hashTable.Add("Hora estándar del Este", "Haiti Standard Time");
-            hashTable.Add("Hora estándar del Este, EE.UU.", "Cuba Standard Time");
-            hashTable.Add("Hora estándar de Cuba", "US Eastern Standard Time");
+            hashTable.Add("Hora estándar del Este", FallbackTimeZone);
+            hashTable.Add("Hora estándar del Este, EE.UU.", "US Eastern Standard Time");
+            hashTable.Add("Hora estándar de Cuba", "Cuba Standard Time");
             hashTable.Add("Hora estándar de Paraguay", "Paraguay Standard Time");
-            hashTable.Add("Hora estándar de Venezuela", "Atlantic Standard Time");
-            hashTable.Add("Hora estándar de Brasil central", "Venezuela Standard Time");
-            hashTable.Add("Hora estándar oeste, Sudamérica", "Central Brazilian Standard Time");
-            hashTable.Add("Hora estándar del Atlántico", "SA Western Standard Time");
-            hashTable.Add("Hora est. Islas Turcas y Caicos", "Pacific SA Standard Time");
-            hashTable.Add("Hora est. Sudamérica Pacífico", "Turks And Caicos Standard Time");
+            hashTable.Add("Hora estándar de Venezuela", "Venezuela Standard Time");
+            hashTable.Add("Hora estándar de Brasil central", "Central Brazilian Standard Time");
+            hashTable.Add("Hora estándar oeste, Sudamérica", "SA Western Standard Time");
+            hashTable.Add("Hora estándar del Atlántico", "Atlantic Standard Time");
+            hashTable.Add("Hora est. Islas Turcas y Caicos", "Turks And Caicos Standard Time");
+            hashTable.Add("Hora est. Sudamérica Pacífico", "Pacific SA Standard Time");
             hashTable.Add("Hora estándar de Terranova", "Newfoundland Standard Time");
             hashTable.Add("Horario estándar de Tocantins", "Tocantins Standard Time");
             hashTable.Add("Hora estándar Sudamérica este", "E. South America Standard Time");
@@ -617,11 +617,11 @@ namespace Zalterix.Object
             hashTable.Add("Hora estándar de Argentina", "Argentina Standard Time");
             hashTable.Add("Hora estándar de Groenlandia", "Greenland Standard Time");
             hashTable.Add("Hora estándar de Montevideo", "Montevideo Standard Time");
-            hashTable.Add("Hora estándar de Bahía", "Saint Pierre Standard Time");
+            hashTable.Add("Hora estándar de Bahía", "Bahia Standard Time");
             // Values are passed to the system lookup as written. If that lookup fails for a value,
             // the site gets the fallback zone.
-            hashTable.Add("Hora estándar de Saint-Pierre", "BaHia Standard Time");
-            hashTable.Add("Hora est. Atlántico Central", "UTC-02");
+            hashTable.Add("Hora estándar de Saint-Pierre", "Saint Pierre Standard Time");
+            hashTable.Add("Hora est. Atlántico Central", "Mid-Atlantic Standard Time");
             hashTable.Add("Hora estándar de las Azores", "Azores Standard Time");
             hashTable.Add("Hora estándar de Cabo Verde", "Cape Verde Standard Time");
             hashTable.Add("Hora universal coordinada", "UTC");
@@ -632,14 +632,14 @@ namespace Zalterix.Object
             hashTable.Add("Hora estándar Europa Central", "Central Europe Standard Time");
             hashTable.Add("Hora estándar romance", "Romance Standard Time");
             hashTable.Add("Hora estándar centroeuropea", "Central European Standard Time");
-            hashTable.Add("Hora estándar de Namibia", "W. Central Africa Standard Time");
-            hashTable.Add("Hora est. África Central Occid.", "Namibia Standard Time");
+            hashTable.Add("Hora estándar de Namibia", "Namibia Standard Time");
+            hashTable.Add("Hora est. África Central Occid.", "W. Central Africa Standard Time");
             hashTable.Add("Horario estándar de Jordania", "Jordan Standard Time");
             hashTable.Add("Hora estándar GTB", "GTB Standard Time");
             hashTable.Add("Horario est. del Medio Oriente", "Middle East Standard Time");
-            hashTable.Add("Hora estándar Europa Oriental", "Egypt Standard Time");
-            hashTable.Add("Hora estándar de Siria", "E. Europe Standard Time");
-            hashTable.Add("Hora estándar de Egipto", "Syria Standard Time");
+            hashTable.Add("Hora estándar Europa Oriental", "E. Europe Standard Time");
+            hashTable.Add("Hora estándar de Siria", "Syria Standard Time");
+            hashTable.Add("Hora estándar de Egipto", "Egypt Standard Time");
             hashTable.Add("Hora est. de Cisjordania y Gaza", "West Bank Standard Time");
             hashTable.Add("Hora estándar de Sudáfrica", "South Africa Standard Time");
             hashTable.Add("Hora estándar FLE", "FLE Standard Time");
@@ -656,10 +656,10 @@ namespace Zalterix.Object
             hashTable.Add("Hora estándar árabiga", "Arabian Standard Time");
             hashTable.Add("Horario estándar de Astrakhan", "Astrakhan Standard Time");
             hashTable.Add("Horario estándar de Azerbaiyán", "Azerbaijan Standard Time");
-            hashTable.Add("Hora estándar del Cáucaso", "Russia Time Zone 3");
-            hashTable.Add("Hora estándar de Rusia TZ 3", "Mauritius Standard Time");
-            hashTable.Add("Hora estándar de Mauricio", "Georgian Standard Time");
-            hashTable.Add("Hora estándar de Georgia", "Caucasus Standard Time");
+            hashTable.Add("Hora estándar del Cáucaso", "Caucasus Standard Time");
+            hashTable.Add("Hora estándar de Rusia TZ 3", "Russia Time Zone 3");
+            hashTable.Add("Hora estándar de Mauricio", "Mauritius Standard Time");
+            hashTable.Add("Hora estándar de Georgia", "Georgian Standard Time");
             hashTable.Add("Hora estándar de Afganistán", "Afghanistan Standard Time");
             hashTable.Add("Hora estándar Asia Occidental", "West Asia Standard Time");
             hashTable.Add("Hora estándar de Rusia TZ 4", "Ekaterinburg Standard Time");
@@ -675,9 +675,9 @@ namespace Zalterix.Object
             hashTable.Add("Hora est. Mongolia Occidental", "W. Mongolia Standard Time");
             hashTable.Add("Hora estándar de Rusia TZ 6", "North Asia Standard Time");
             hashTable.Add("Hora estándar de Tomsk", "Tomsk Standard Time");
-            hashTable.Add("Hora estándar de Rusia TZ 7", "CHina Standard Time");
-            hashTable.Add("Hora estándar Península Malaya", "North Asia East Standard Time");
-            hashTable.Add("Hora estándar de CHina", "Singapore Standard Time");
+            hashTable.Add("Hora estándar de Rusia TZ 7", "North Asia East Standard Time");
+            hashTable.Add("Hora estándar Península Malaya", "Singapore Standard Time");
+            hashTable.Add("Hora estándar de CHina", "China Standard Time");
             hashTable.Add("Hora est. Australia Occidental", "W. Australia Standard Time");
             hashTable.Add("Hora estándar de Taipei", "Taipei Standard Time");
             hashTable.Add("Hora estándar de Ulán Bator", "Ulaanbaatar Standard Time");
@@ -695,15 +695,15 @@ namespace Zalterix.Object
             hashTable.Add("Hora estándar de Tasmania", "Tasmania Standard Time");
             hashTable.Add("Hora estándar de Rusia TZ 9", "Vladivostok Standard Time");
             hashTable.Add("Hora estándar de Lord Howe", "Lord Howe Standard Time");
-            hashTable.Add("Hora estándar de Rusia TZ 10", "Bougainville Standard Time");
-            hashTable.Add("Hora estándar de Bougainville", "Russia Time Zone 10");
-            hashTable.Add("Hora estándar de Norfolk", "Magadan Standard Time");
-            hashTable.Add("Hora estándar Pacífico Central", "Norfolk Standard Time");
-            hashTable.Add("Hora estándar de Magadán", "Sakhalin Standard Time");
-            hashTable.Add("Hora estándar de Sajalín", "Central Pacific Standard Time");
+            hashTable.Add("Hora estándar de Rusia TZ 10", "Russia Time Zone 10");
+            hashTable.Add("Hora estándar de Bougainville", "Bougainville Standard Time");
+            hashTable.Add("Hora estándar de Norfolk", "Norfolk Standard Time");
+            hashTable.Add("Hora estándar Pacífico Central", "Central Pacific Standard Time");
+            hashTable.Add("Hora estándar de Magadán", "Magadan Standard Time");
+            hashTable.Add("Hora estándar de Sajalín", "Sakhalin Standard Time");
             hashTable.Add("Hora estándar de Rusia TZ 11", "Russia Time Zone 11");
             hashTable.Add("Hora estándar de Nueva Zelanda", "New Zealand Standard Time");
-            hashTable.Add("Hora estándar de Fiji", "UTC+12");
+            hashTable.Add("Hora estándar de Fiji", "Fiji Standard Time");
             hashTable.Add("Hora estándar de Kamchatka", "Kamchatka Standard Time");
             hashTable.Add("Hora estándar de Islas Chatham", "Chatham Islands Standard Time");
             hashTable.Add("Hora estándar de Tonga", "Tonga Standard Time");

@@ -23,15 +23,15 @@ namespace Zalterix.Object
             MyHashTable.Add("Hawaii Normalzeit", "Hawaiian Standard Time");
             MyHashTable.Add("Marquesas Normalzeit", "Marquesas Standard Time");
             MyHashTable.Add("Alaska Normalzeit", "Alaskan Standard Time");
-            MyHashTable.Add("Pacific Normalzeit (Mexiko)", "UTC-08");
+            MyHashTable.Add("Pacific Normalzeit (Mexiko)", "Pacific Standard Time (Mexico)");
             MyHashTable.Add("Pacific Normalzeit", "Pacific Standard Time");
             MyHashTable.Add("Mountain Normalzeit (Arizona)", "US Mountain Standard Time");
             MyHashTable.Add("Mountain Normalzeit (Mexiko)", "Mountain Standard Time (Mexico)");
             MyHashTable.Add("Mountain Normalzeit", "Mountain Standard Time");
-            MyHashTable.Add("Central Normalzeit", "Central America Standard Time");
-            MyHashTable.Add("Central Normalzeit (Mexiko)", "Central Standard Time");
-            MyHashTable.Add("Mittelamerikanische Normalzeit", "Easter Island Standard Time");
-            MyHashTable.Add("Osterinsel Normalzeit", "Central Standard Time (Mexico)");
+            MyHashTable.Add("Central Normalzeit", "Central Standard Time");
+            MyHashTable.Add("Central Normalzeit (Mexiko)", "Central Standard Time (Mexico)");
+            MyHashTable.Add("Mittelamerikanische Normalzeit", "Central America Standard Time");
+            MyHashTable.Add("Osterinsel Normalzeit", "Easter Island Standard Time");
             MyHashTable.Add("Central Normalzeit (Kanada)", "Canada Central Standard Time");
             MyHashTable.Add("Westl. Südamerika Normalzeit", "SA Pacific Standard Time");
             MyHashTable.Add("Eastern Normalzeit (Mexiko)", "Eastern Standard Time (Mexico)");
@@ -49,19 +49,19 @@ namespace Zalterix.Object
             MyHashTable.Add("Neufundland Normalzeit", "Newfoundland Standard Time");
             MyHashTable.Add("Tocantins Normalzeit", "Tocantins Standard Time");
             MyHashTable.Add("Östl. Südamerika Normalzeit", "E. South America Standard Time");
-            MyHashTable.Add("Argentinien Normalzeit", "SA Eastern Standard Time");
+            MyHashTable.Add("Argentinien Normalzeit", "Argentina Standard Time");
             // This key differs from the one above only by two trailing spaces. Without them, Add
             // would throw on a duplicate key. Trimming these keys, or trimming input before
             // lookup, would merge entries or make this one unreachable.
-            MyHashTable.Add("Östl. Südamerika Normalzeit  ", "Argentina Standard Time");
+            MyHashTable.Add("Östl. Südamerika Normalzeit  ", "SA Eastern Standard Time");
             MyHashTable.Add("Grönland Normalzeit", "Greenland Standard Time");
             MyHashTable.Add("Montevideo Normalzeit", "Montevideo Standard Time");
-            MyHashTable.Add("Bahia Normalzeit", "Saint Pierre Standard Time");
-            MyHashTable.Add("Saint-Pierre Normalzeit", "Bahia Standard Time");
+            MyHashTable.Add("Bahia Normalzeit", "Bahia Standard Time");
+            MyHashTable.Add("Saint-Pierre Normalzeit", "Saint Pierre Standard Time");
             MyHashTable.Add("Mittelatlantik Normalzeit", "Mid-Atlantic Standard Time");
             MyHashTable.Add("Azoren Normalzeit", "Azores Standard Time");
-            MyHashTable.Add("Cabo Verde Normalzeit", "Cabo Verde Standard Time");
-            MyHashTable.Add("Koordinierte Weltzeit", "Coordinated Universal Time");
+            MyHashTable.Add("Cabo Verde Normalzeit", "Cape Verde Standard Time");
+            MyHashTable.Add("Koordinierte Weltzeit", "UTC");
             MyHashTable.Add("Marokko Normalzeit", "Morocco Standard Time");
             MyHashTable.Add("Westeuropäische Zeit", "GMT Standard Time");
             MyHashTable.Add("Westafrikanische Normalzeit", "Greenwich Standard Time");
@@ -82,16 +82,16 @@ namespace Zalterix.Object
             MyHashTable.Add("Mittlerer Osten Normalzeit", "Middle East Standard Time");
             // One trailing space separates this from "Osteuropäische Zeit" above. The two-space
             // variant follows further down.
-            MyHashTable.Add("Osteuropäische Zeit ", "Egypt Standard Time");
-            MyHashTable.Add("Syrien Normalzeit", "E. Europe Standard Time");
-            MyHashTable.Add("Westjordanland Gaza Normalzeit", "Syria Standard Time");
-            MyHashTable.Add("Südafrika Normalzeit", "West Bank Gaza Standard Time");
+            MyHashTable.Add("Osteuropäische Zeit ", "E. Europe Standard Time");
+            MyHashTable.Add("Syrien Normalzeit", "Syria Standard Time");
+            MyHashTable.Add("Westjordanland Gaza Normalzeit", "West Bank Standard Time");
+            MyHashTable.Add("Südafrika Normalzeit", "South Africa Standard Time");
             // Two trailing spaces. This is the third Osteuropäische Zeit key, after the zero-space
             // and one-space ones.
-            MyHashTable.Add("Osteuropäische Zeit  ", "South Africa Standard Time");
-            MyHashTable.Add("Jerusalem Normalzeit", "FLE Standard Time");
-            MyHashTable.Add("Ägypten Normalzeit", "Jerusalem Standard Time");
-            MyHashTable.Add("RTZ 1 Normalzeit", "Russia TZ 1 Standard Time");
+            MyHashTable.Add("Osteuropäische Zeit  ", "FLE Standard Time");
+            MyHashTable.Add("Jerusalem Normalzeit", "Israel Standard Time");
+            MyHashTable.Add("Ägypten Normalzeit", "Egypt Standard Time");
+            MyHashTable.Add("RTZ 1 Normalzeit", "Kaliningrad Standard Time");
             MyHashTable.Add("Libyen Normalzeit", "Libya Standard Time");
             // This key has one trailing space and the plain "Arabische Normalzeit" is added two
             // lines below. A third, two-space variant follows later. The three must stay distinct.
@@ -99,7 +99,7 @@ namespace Zalterix.Object
             MyHashTable.Add("Türkei Normalzeit", "Turkey Standard Time");
             MyHashTable.Add("Arabische Normalzeit", "Arab Standard Time");
             MyHashTable.Add("Belarus Normalzeit", "Belarus Standard Time");
-            MyHashTable.Add("RTZ 2 Normalzeit", "Russia TZ 2 Standard Time");
+            MyHashTable.Add("RTZ 2 Normalzeit", "Russian Standard Time");
             MyHashTable.Add("Ostafrikanische Normalzeit", "E. Africa Standard Time");
             MyHashTable.Add("Iran Normalzeit", "Iran Standard Time");
             // Two trailing spaces. This completes the set of Arabische Normalzeit keys: none, one
@@ -107,14 +107,14 @@ namespace Zalterix.Object
             MyHashTable.Add("Arabische Normalzeit  ", "Arabian Standard Time");
             MyHashTable.Add("Astrachan Normalzeit", "Astrakhan Standard Time");
             MyHashTable.Add("Aserbaidschan Normalzeit", "Azerbaijan Standard Time");
-            MyHashTable.Add("Kaukasische Normalzeit", "Russia TZ 3 Standard Time");
-            MyHashTable.Add("RTZ 3 Normalzeit", "Mauritius Standard Time");
-            MyHashTable.Add("Mauritius Normalzeit", "Georgian Standard Time");
-            MyHashTable.Add("Georgische Normalzeit", "Caucasus Standard Time");
+            MyHashTable.Add("Kaukasische Normalzeit", "Caucasus Standard Time");
+            MyHashTable.Add("RTZ 3 Normalzeit", "Russia Time Zone 3");
+            MyHashTable.Add("Mauritius Normalzeit", "Mauritius Standard Time");
+            MyHashTable.Add("Georgische Normalzeit", "Georgian Standard Time");
             MyHashTable.Add("Afghanistan Normalzeit", "Afghanistan Standard Time");
             MyHashTable.Add("West Asien Normalzeit", "West Asia Standard Time");
-            MyHashTable.Add("Pakistan Normalzeit", "Russia TZ 4 Standard Time");
-            MyHashTable.Add("RTZ 4 Normalzeit", "Pakistan Standard Time");
+            MyHashTable.Add("Pakistan Normalzeit", "Pakistan Standard Time");
+            MyHashTable.Add("RTZ 4 Normalzeit", "Ekaterinburg Standard Time");
             MyHashTable.Add("Indien Normalzeit", "India Standard Time");
             MyHashTable.Add("Sri Lanka Normalzeit", "Sri Lanka Standard Time");
             MyHashTable.Add("Nepal Normalzeit", "Nepal Standard Time");
@@ -124,23 +124,23 @@ namespace Zalterix.Object
             MyHashTable.Add("Südostasiatische Normalzeit", "SE Asia Standard Time");
             MyHashTable.Add("Altai Normalzeit", "Altai Standard Time");
             MyHashTable.Add("W. Mongolei Normalzeit", "W. Mongolia Standard Time");
-            MyHashTable.Add("RTZ 6 Normalzeit", "Russia TZ 6 Standard Time");
+            MyHashTable.Add("RTZ 6 Normalzeit", "North Asia Standard Time");
             // The key is the English name as it stands. It coexists with the German keys because
             // the table does not distinguish key languages.
-            MyHashTable.Add("Novosibirsk Standard Time", "Novosibirsk Standard Time");
+            MyHashTable.Add("Novosibirsk Standard Time", "N. Central Asia Standard Time");
             MyHashTable.Add("Tomsk Normalzeit", "Tomsk Standard Time");
-            MyHashTable.Add("RTZ 7 Normalzeit", "China Standard Time");
-            MyHashTable.Add("Malaiische Halbinsel Normalzeit", "Russia TZ 7 Standard Time");
-            MyHashTable.Add("China Normalzeit", "Malay Peninsula Standard Time");
+            MyHashTable.Add("RTZ 7 Normalzeit", "North Asia East Standard Time");
+            MyHashTable.Add("Malaiische Halbinsel Normalzeit", "Singapore Standard Time");
+            MyHashTable.Add("China Normalzeit", "China Standard Time");
             MyHashTable.Add("Westaustralische Normalzeit", "W. Australia Standard Time");
             MyHashTable.Add("Taipeh Normalzeit", "Taipei Standard Time");
             MyHashTable.Add("Ulan-Bator Normalzeit", "Ulaanbaatar Standard Time");
             MyHashTable.Add("Nordkoreanische Normalzeit", "North Korea Standard Time");
             MyHashTable.Add("Zentralaustralische Normalzeit", "Aus Central W. Standard Time");
             MyHashTable.Add("Transbaikal Standardzeit", "Transbaikal Standard Time");
-            MyHashTable.Add("RTZ 8 Normalzeit", "Tokyo Standard Time");
-            MyHashTable.Add("Japanische Normalzeit", "Korea Standard Time");
-            MyHashTable.Add("Koreanische Normalzeit", "Russia TZ 8 Standard Time");
+            MyHashTable.Add("RTZ 8 Normalzeit", "Yakutsk Standard Time");
+            MyHashTable.Add("Japanische Normalzeit", "Tokyo Standard Time");
+            MyHashTable.Add("Koreanische Normalzeit", "Korea Standard Time");
             // The trailing space keeps this key distinct from "Zentralaustralische Normalzeit"
             // added a few lines above. Without it, Add would throw.
             MyHashTable.Add("Zentralaustralische Normalzeit ", "Cen. Australia Standard Time");
@@ -148,17 +148,17 @@ namespace Zalterix.Object
             MyHashTable.Add("Ostaustralische Normalzeit ", "E. Australia Standard Time");
             MyHashTable.Add("Westpazifische Normalzeit", "West Pacific Standard Time");
             MyHashTable.Add("Tasmanien Normalzeit", "Tasmania Standard Time");
-            MyHashTable.Add("RTZ 9 Normalzeit", "Russia TZ 9 Standard Time");
+            MyHashTable.Add("RTZ 9 Normalzeit", "Vladivostok Standard Time");
             MyHashTable.Add("Lord-Howe Normalzeit", "Lord Howe Standard Time");
             MyHashTable.Add("Bougainville Normalzeit", "Bougainville Standard Time");
-            MyHashTable.Add("Magadan Normalzeit", "Russia TZ 10 Standard Time");
-            MyHashTable.Add("Norfolk Normalzeit", "Magadan Standard Time");
-            MyHashTable.Add("Sachalin Normalzeit", "Norfolk Standard Time");
-            MyHashTable.Add("Zentralpazifische Normalzeit", "Sakhalin Standard Time");
-            MyHashTable.Add("RTZ 10 Normalzeit", "Central Pacific Standard Time");
-            MyHashTable.Add("RTZ 11 Normalzeit", "Russia TZ 11 Standard Time");
+            MyHashTable.Add("Magadan Normalzeit", "Magadan Standard Time");
+            MyHashTable.Add("Norfolk Normalzeit", "Norfolk Standard Time");
+            MyHashTable.Add("Sachalin Normalzeit", "Sakhalin Standard Time");
+            MyHashTable.Add("Zentralpazifische Normalzeit", "Central Pacific Standard Time");
+            MyHashTable.Add("RTZ 10 Normalzeit", "Russia Time Zone 10");
+            MyHashTable.Add("RTZ 11 Normalzeit", "Russia Time Zone 11");
             MyHashTable.Add("Neuseeland Normalzeit", "New Zealand Standard Time");
-            MyHashTable.Add("Fidschi Normalzeit", "UTC+12");
+            MyHashTable.Add("Fidschi Normalzeit", "Fiji Standard Time");
             MyHashTable.Add("Kamtschatka Normalzeit", "Kamchatka Standard Time");
             MyHashTable.Add("Chatham-Inseln Normalzeit", "Chatham Islands Standard Time");
             MyHashTable.Add("Tonga Normalzeit", "Tonga Standard Time");
@@ -180,37 +180,35 @@ namespace Zalterix.Object
             // may repeat freely, and several zone ids appear under both the German and the Spanish
             // keys.
             MyHashTable.Add("Hora estándar de línea de fecha", "Dateline Standard Time");
-            MyHashTable.Add("Hora estándar de Hawai", "Aleutian Standard Time");
-            MyHashTable.Add("Hora estándar Islas Aleutianas", "Hawaiian Standard Time");
+            MyHashTable.Add("Hora estándar de Hawai", "Hawaiian Standard Time");
+            MyHashTable.Add("Hora estándar Islas Aleutianas", "Aleutian Standard Time");
             MyHashTable.Add("Hora estándar de Marquesas", "Marquesas Standard Time");
             MyHashTable.Add("Hora estándar de Alaska", "Alaskan Standard Time");
             MyHashTable.Add("Hora estándar Pacífico (México)", "Pacific Standard Time (Mexico)");
-            MyHashTable.Add("Hora estándar del Pacífico", "UTC-08");
+            MyHashTable.Add("Hora estándar del Pacífico", "Pacific Standard Time");
             MyHashTable.Add("Hora estándar Montañas, EE.UU.", "US Mountain Standard Time");
             MyHashTable.Add("Hora estándar Montañas (México)", "Mountain Standard Time (Mexico)");
             MyHashTable.Add("Hora estándar de las Montañas", "Mountain Standard Time");
             MyHashTable.Add("Hora estándar, América Central", "Central America Standard Time");
-            MyHashTable.Add("Hora estándar central (México)", "Central Standard Time");
-            MyHashTable.Add("Hora estándar del Centro", "Easter Island Standard Time");
-            MyHashTable.Add("Hora estándar Isla de Pascua", "Central Standard Time (Mexico)");
+            MyHashTable.Add("Hora estándar central (México)", "Central Standard Time (Mexico)");
+            MyHashTable.Add("Hora estándar del Centro", "Central Standard Time");
+            MyHashTable.Add("Hora estándar Isla de Pascua", "Easter Island Standard Time");
             MyHashTable.Add("Hora estándar de Canadá central", "Canada Central Standard Time");
             MyHashTable.Add("Hora est. Pacífico, Sudamérica", "SA Pacific Standard Time");
             MyHashTable.Add("Hora estándar del Este (México)", "Eastern Standard Time (Mexico)");
             // Keys here begin with either "Hora" or "Horario". A lookup must use the exact prefix
             // stored, since no normalization is applied.
-            MyHashTable.Add("Horario estándar de Haití", "Eastern Standard Time");
-            MyHashTable.Add("Hora estándar del Este", "Haiti Standard Time");
-            MyHashTable.Add("Hora estándar del Este, EE.UU.", "Cuba Standard Time");
-            MyHashTable.Add("Hora estándar de Cuba", "US Eastern Standard Time");
+            MyHashTable.Add("Horario estándar de Haití", "Haiti Standard Time");
+            MyHashTable.Add("Hora estándar del Este", "Eastern Standard Time");
+            MyHashTable.Add("Hora estándar del Este, EE.UU.", "US Eastern Standard Time");
+            MyHashTable.Add("Hora estándar de Cuba", "Cuba Standard Time");
             MyHashTable.Add("Hora estándar de Paraguay", "Paraguay Standard Time");
-            MyHashTable.Add("Hora estándar de Venezuela", "Atlantic Standard Time");
-            MyHashTable.Add("Hora estándar de Brasil central", "Venezuela Standard Time");
-            MyHashTable.Add("Hora estándar oeste, Sudamérica", "Central Brazilian Standard Time");
-            MyHashTable.Add("Hora estándar del Atlántico", "SA Western Standard Time");
-            MyHashTable.Add("Hora est. Islas Turcas y Caicos", "Pacific SA Standard Time");
-            // The value's casing is kept exactly as written. Anything that compares it to a system
-            // zone id has to allow for that casing.
-            MyHashTable.Add("Hora est. Sudamérica Pacífico", "Turks And Caicos Standard Time");
+            MyHashTable.Add("Hora estándar de Venezuela", "Venezuela Standard Time");
+            MyHashTable.Add("Hora estándar de Brasil central", "Central Brazilian Standard Time");
+            MyHashTable.Add("Hora estándar oeste, Sudamérica", "SA Western Standard Time");
+            MyHashTable.Add("Hora estándar del Atlántico", "Atlantic Standard Time");
+            MyHashTable.Add("Hora est. Islas Turcas y Caicos", "Turks And Caicos Standard Time");
+            MyHashTable.Add("Hora est. Sudamérica Pacífico", "Pacific SA Standard Time");
             MyHashTable.Add("Hora estándar de Terranova", "Newfoundland Standard Time");
             MyHashTable.Add("Horario estándar de Tocantins", "Tocantins Standard Time");
             MyHashTable.Add("Hora estándar Sudamérica este", "E. South America Standard Time");
@@ -218,11 +216,10 @@ namespace Zalterix.Object
             MyHashTable.Add("Hora estándar de Argentina", "Argentina Standard Time");
             MyHashTable.Add("Hora estándar de Groenlandia", "Greenland Standard Time");
             MyHashTable.Add("Hora estándar de Montevideo", "Montevideo Standard Time");
-            MyHashTable.Add("Hora estándar de Bahía", "Saint Pierre Standard Time");
-            // The value is stored as written, mixed casing included. The Hashtable only stores it
-            // and does not check it against any zone list.
-            MyHashTable.Add("Hora estándar de Saint-Pierre", "BaHia Standard Time");
-            MyHashTable.Add("Hora est. Atlántico Central", "UTC-02");
+            MyHashTable.Add("Hora estándar de Bahía", "Bahia Standard Time");
+            // The Hashtable only stores the value and does not check it against any zone list.
+            MyHashTable.Add("Hora estándar de Saint-Pierre", "Saint Pierre Standard Time");
+            MyHashTable.Add("Hora est. Atlántico Central", "Mid-Atlantic Standard Time");
             MyHashTable.Add("Hora estándar de las Azores", "Azores Standard Time");
             MyHashTable.Add("Hora estándar de Cabo Verde", "Cape Verde Standard Time");
             // Values are plain strings and are never validated here. Short forms such as this one
@@ -235,14 +232,14 @@ namespace Zalterix.Object
             MyHashTable.Add("Hora estándar Europa Central", "Central Europe Standard Time");
             MyHashTable.Add("Hora estándar romance", "Romance Standard Time");
             MyHashTable.Add("Hora estándar centroeuropea", "Central European Standard Time");
-            MyHashTable.Add("Hora estándar de Namibia", "W. Central Africa Standard Time");
-            MyHashTable.Add("Hora est. África Central Occid.", "Namibia Standard Time");
+            MyHashTable.Add("Hora estándar de Namibia", "Namibia Standard Time");
+            MyHashTable.Add("Hora est. África Central Occid.", "W. Central Africa Standard Time");
             MyHashTable.Add("Horario estándar de Jordania", "Jordan Standard Time");
             MyHashTable.Add("Hora estándar GTB", "GTB Standard Time");
             MyHashTable.Add("Horario est. del Medio Oriente", "Middle East Standard Time");
-            MyHashTable.Add("Hora estándar Europa Oriental", "Egypt Standard Time");
-            MyHashTable.Add("Hora estándar de Siria", "E. Europe Standard Time");
-            MyHashTable.Add("Hora estándar de Egipto", "Syria Standard Time");
+            MyHashTable.Add("Hora estándar Europa Oriental", "E. Europe Standard Time");
+            MyHashTable.Add("Hora estándar de Siria", "Syria Standard Time");
+            MyHashTable.Add("Hora estándar de Egipto", "Egypt Standard Time");
             MyHashTable.Add("Hora est. de Cisjordania y Gaza", "West Bank Standard Time");
             MyHashTable.Add("Hora estándar de Sudáfrica", "South Africa Standard Time");
             MyHashTable.Add("Hora estándar FLE", "FLE Standard Time");
@@ -259,10 +256,10 @@ namespace Zalterix.Object
             MyHashTable.Add("Hora estándar árabiga", "Arabian Standard Time");
             MyHashTable.Add("Horario estándar de Astrakhan", "Astrakhan Standard Time");
             MyHashTable.Add("Horario estándar de Azerbaiyán", "Azerbaijan Standard Time");
-            MyHashTable.Add("Hora estándar del Cáucaso", "Russia Time Zone 3");
-            MyHashTable.Add("Hora estándar de Rusia TZ 3", "Mauritius Standard Time");
-            MyHashTable.Add("Hora estándar de Mauricio", "Georgian Standard Time");
-            MyHashTable.Add("Hora estándar de Georgia", "Caucasus Standard Time");
+            MyHashTable.Add("Hora estándar del Cáucaso", "Caucasus Standard Time");
+            MyHashTable.Add("Hora estándar de Rusia TZ 3", "Russia Time Zone 3");
+            MyHashTable.Add("Hora estándar de Mauricio", "Mauritius Standard Time");
+            MyHashTable.Add("Hora estándar de Georgia", "Georgian Standard Time");
             MyHashTable.Add("Hora estándar de Afganistán", "Afghanistan Standard Time");
             MyHashTable.Add("Hora estándar Asia Occidental", "West Asia Standard Time");
             MyHashTable.Add("Hora estándar de Rusia TZ 4", "Ekaterinburg Standard Time");
@@ -278,11 +275,11 @@ namespace Zalterix.Object
             MyHashTable.Add("Hora est. Mongolia Occidental", "W. Mongolia Standard Time");
             MyHashTable.Add("Hora estándar de Rusia TZ 6", "North Asia Standard Time");
             MyHashTable.Add("Hora estándar de Tomsk", "Tomsk Standard Time");
-            MyHashTable.Add("Hora estándar de Rusia TZ 7", "CHina Standard Time");
-            MyHashTable.Add("Hora estándar Península Malaya", "North Asia East Standard Time");
+            MyHashTable.Add("Hora estándar de Rusia TZ 7", "North Asia East Standard Time");
+            MyHashTable.Add("Hora estándar Península Malaya", "Singapore Standard Time");
             // Keys are case-sensitive, so only this exact capitalization finds the entry. An input
             // of "Hora estándar de China" would miss it.
-            MyHashTable.Add("Hora estándar de CHina", "Singapore Standard Time");
+            MyHashTable.Add("Hora estándar de CHina", "China Standard Time");
             MyHashTable.Add("Hora est. Australia Occidental", "W. Australia Standard Time");
             MyHashTable.Add("Hora estándar de Taipei", "Taipei Standard Time");
             MyHashTable.Add("Hora estándar de Ulán Bator", "Ulaanbaatar Standard Time");
@@ -304,15 +301,15 @@ namespace Zalterix.Object
             MyHashTable.Add("Hora estándar de Tasmania", "Tasmania Standard Time");
             MyHashTable.Add("Hora estándar de Rusia TZ 9", "Vladivostok Standard Time");
             MyHashTable.Add("Hora estándar de Lord Howe", "Lord Howe Standard Time");
-            MyHashTable.Add("Hora estándar de Rusia TZ 10", "Bougainville Standard Time");
-            MyHashTable.Add("Hora estándar de Bougainville", "Russia Time Zone 10");
-            MyHashTable.Add("Hora estándar de Norfolk", "Magadan Standard Time");
-            MyHashTable.Add("Hora estándar Pacífico Central", "Norfolk Standard Time");
-            MyHashTable.Add("Hora estándar de Magadán", "Sakhalin Standard Time");
-            MyHashTable.Add("Hora estándar de Sajalín", "Central Pacific Standard Time");
+            MyHashTable.Add("Hora estándar de Rusia TZ 10", "Russia Time Zone 10");
+            MyHashTable.Add("Hora estándar de Bougainville", "Bougainville Standard Time");
+            MyHashTable.Add("Hora estándar de Norfolk", "Norfolk Standard Time");
+            MyHashTable.Add("Hora estándar Pacífico Central", "Central Pacific Standard Time");
+            MyHashTable.Add("Hora estándar de Magadán", "Magadan Standard Time");
+            MyHashTable.Add("Hora estándar de Sajalín", "Sakhalin Standard Time");
             MyHashTable.Add("Hora estándar de Rusia TZ 11", "Russia Time Zone 11");
             MyHashTable.Add("Hora estándar de Nueva Zelanda", "New Zealand Standard Time");
-            MyHashTable.Add("Hora estándar de Fiji", "UTC+12");
+            MyHashTable.Add("Hora estándar de Fiji", "Fiji Standard Time");
             MyHashTable.Add("Hora estándar de Kamchatka", "Kamchatka Standard Time");
             MyHashTable.Add("Hora estándar de Islas Chatham", "Chatham Islands Standard Time");
             MyHashTable.Add("Hora estándar de Tonga", "Tonga Standard Time");

@@ -284,5 +284,31 @@ namespace Zalterix.Object.Tests
             Assert.Equal(new[] { "Acme", "Zeta" }, book.GetAllUniqueFieldValues().Single().Values);
             Assert.Equal(new[] { "Acme" }, book.ColorFieldSetArray[0].ColorFields[0].Values);
         }
+
+        [Fact]
+        public void GermanAndSpanishZoneNamesLeadToTheirOwnZoneIds()
+        {
+            // The tables are private; every copy is read the way its own code reads it.
+            const System.Reflection.BindingFlags hidden = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Instance;
+            System.Collections.Hashtable query = new System.Collections.Hashtable();
+            typeof(QueryResult).GetMethod("AddGerman", hidden).Invoke(new QueryResult(), new object[] { query });
+            typeof(QueryResult).GetMethod("AddSpanish", hidden).Invoke(new QueryResult(), new object[] { query });
+            System.Collections.Hashtable site = (System.Collections.Hashtable)typeof(ChromaQA).GetProperty("TimeZoneIds", hidden).GetValue(null);
+
+            foreach (var (name, id) in new[]
+            {
+                ("Central Normalzeit", "Central Standard Time"),
+                ("Mittelamerikanische Normalzeit", "Central America Standard Time"),
+                ("Osterinsel Normalzeit", "Easter Island Standard Time"),
+                ("Hora estándar Isla de Pascua", "Easter Island Standard Time"),
+                ("Hora estándar de Bahía", "Bahia Standard Time"),
+                ("RTZ 2 Normalzeit", "Russian Standard Time"),
+            })
+            {
+                Assert.Equal(id, typeof(Helper).GetMethod("FindTimeZoneById", hidden).Invoke(null, new object[] { name }));
+                Assert.Equal(id, query[name]);
+                Assert.Equal(id, site[name]);
+            }
+        }
     }
 }
