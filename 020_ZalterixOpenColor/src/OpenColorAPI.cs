@@ -434,8 +434,8 @@ namespace Zalterix.OpenColor
             while (status == "Running")
             {
                 Thread.Sleep(1000);
-                // Polling re-posts the original request URL instead of querying by task ID.
-                string statusResponse = HttpPost(requestUrl);
+                // Polls the started task's status by its ID, as the spot color targets do.
+                string statusResponse = HttpPost($"http://{URL}/proofProfile/get/{taskId}");
                 if (string.IsNullOrEmpty(statusResponse))
                 {
                     throw new Exception("Null or empty status data received");
