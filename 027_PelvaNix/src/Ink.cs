@@ -518,14 +518,14 @@ namespace PelvaNix
             else if (ColorLib.hasValidLabValue(meas))
             {
                 Type = DataType.Lab;
-                Lab = meas.LabValue;
                 // A Lab value with no illuminant of its own takes the measurement's illuminant and
-                // observer.
+                // observer, before the Lab setter fills an unknown one with D50, 2 degrees.
                 if (meas.LabValue.Illuminant == IlluminantType.Unknown)
                 {
-                    Lab.Illuminant = meas.Illuminant;
-                    Lab.Observer = meas.Observer;
+                    meas.LabValue.Illuminant = meas.Illuminant;
+                    meas.LabValue.Observer = meas.Observer;
                 }
+                Lab = meas.LabValue;
             }
             Illuminant = meas.Illuminant;
             Observer = meas.Observer;
