@@ -681,9 +681,8 @@ namespace PelvaNix
             rootNode.AppendChild(devSetupNode);
 
             XmlElement makeReadyCountNode = doc.CreateElement("MakeReadyCount");
-            // Written value is CalcMakeReadyCount: the number of scans not flagged make-ready, or
-            // 0 if every scan is make-ready or there are none.
-            makeReadyCountNode.InnerText = CalcMakeReadyCount(this).ToString();
+            // Written value is MakeReadyIndex, which initFromXMLNode reads back from this element.
+            makeReadyCountNode.InnerText = MakeReadyIndex.ToString();
             rootNode.AppendChild(makeReadyCountNode);
 
             XmlElement oKSheetIndexNode = doc.CreateElement("OKSheetIndex");

@@ -78,6 +78,17 @@ namespace PelvaNix.Tests
         }
 
         [Fact]
+        public void JobFile_SavedAndReadBack_KeepsMakeReadyIndex()
+        {
+            Job job = TwoInkJob();
+            string path = Path.Combine(m_dir, "carton" + Job.JOB_EXT);
+
+            Assert.True(job.Save(path));
+
+            Assert.Equal(-1, new Job(path).MakeReadyIndex);
+        }
+
+        [Fact]
         public void JobFile_WithTolerancesWithoutDotGains_IsReadComparedAndSavedAgain()
         {
             Job job = TwoInkJob();
