@@ -26,6 +26,38 @@ namespace SelmeRia
         }
 
         /// <summary>
+        /// Reads the element written by ToXMLElement. A Role that is not a member name leaves the
+        /// default, so the rest of the agent is still kept.
+        /// </summary>
+        public PQXAgent(XmlNode node) : this()
+        {
+            AgentRoleType role;
+            if (Enum.TryParse(PQXFile.XMLFindAttributeValueByLocalName(node, "Role"), out role))
+            {
+                this.Role = role;
+            }
+            for (int n = 0; n < node.ChildNodes.Count; n++)
+            {
+                if (node.ChildNodes[n].LocalName == "ParentCompany")
+                {
+                    this.ParentCompany = node.ChildNodes[n].InnerText;
+                }
+                else if (node.ChildNodes[n].LocalName == "CompanyName")
+                {
+                    this.CompanyName = node.ChildNodes[n].InnerText;
+                }
+                else if (node.ChildNodes[n].LocalName == "LocationDesignator")
+                {
+                    this.Location = node.ChildNodes[n].InnerText;
+                }
+                else if (node.ChildNodes[n].LocalName == "ContactDesignator")
+                {
+                    this.Contact = node.ChildNodes[n].InnerText;
+                }
+            }
+        }
+
+        /// <summary>
         /// Role is always written; each text field is written only when non-empty, so an empty
         /// string and a missing value come out the same.
         /// </summary>

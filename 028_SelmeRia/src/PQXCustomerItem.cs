@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Xml;
 
 namespace SelmeRia
@@ -40,8 +41,8 @@ namespace SelmeRia
         
         /// <summary>
         /// IdDisplayName is required: if it is missing or not a member name, Enum.Parse throws and
-        /// the whole item fails to load. Agent and QualitySpecEmployed children are not read here,
-        /// so they stay empty after loading.
+        /// the whole item fails to load. Agent and QualitySpecEmployed children are read in
+        /// document order.
         /// </summary>
         public PQXCustomerItem(XmlNode node)
         {
@@ -49,6 +50,8 @@ namespace SelmeRia
             this.Id = PQXFile.XMLFindAttributeValueByLocalName(node, "Id");
             String tmp = PQXFile.XMLFindAttributeValueByLocalName(node, "IdDisplayName");
             this.IdDisplayName = (CustomerItemIdType)Enum.Parse(typeof(CustomerItemIdType), tmp);
+            List<PQXAgent> agentList = new List<PQXAgent>();
+            List<PQXQualitySpecEmployed> qualitySpecList = new List<PQXQualitySpecEmployed>();
             for (int n = 0; n < node.ChildNodes.Count; n++)
             {
                 if (node.ChildNodes[n].LocalName == "Customer")
@@ -63,11 +66,21 @@ namespace SelmeRia
                 {
                     this.Product = node.ChildNodes[n].InnerText;
                 }
+                else if (node.ChildNodes[n].LocalName == "Agent")
+                {
+                    agentList.Add(new PQXAgent(node.ChildNodes[n]));
+                }
+                else if (node.ChildNodes[n].LocalName == "QualitySpecEmployed")
+                {
+                    qualitySpecList.Add(new PQXQualitySpecEmployed(node.ChildNodes[n]));
+                }
                 else if (node.ChildNodes[n].LocalName == "ItemDescription")
                 {
                     this.ItemDescription = node.ChildNodes[n].InnerText;
                 }
             }
+            this.Agent = agentList.ToArray();
+            this.QualitySpecEmployed = qualitySpecList.ToArray();
         }
         /// <summary>
         /// Id and IdDisplayName are always written as attributes. Customer is written only when

@@ -17,6 +17,12 @@ namespace SelmeRia
             this.Version = String.Empty;
         }
 
+        public PQXQualitySpecEmployed(XmlNode node)
+        {
+            this.Name = PQXFile.XMLFindAttributeValueByLocalName(node, "QualitySpecName");
+            this.Version = PQXFile.XMLFindAttributeValueByLocalName(node, "QualitySpecVersion");
+        }
+
         public XmlElement ToXMLElement(XmlDocument doc)
         {
             XmlElement mainNode = doc.CreateElement("QualitySpecEmployed");

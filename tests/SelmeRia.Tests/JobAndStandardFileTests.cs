@@ -261,6 +261,33 @@ namespace SelmeRia.Tests
         }
 
         [Fact]
+        public void Pqx_SavedCustomerItem_ReadsBackAgentsAndQualitySpecs()
+        {
+            PQXFile pqx = new PQXFile();
+            pqx.CustomerItemCollection = new List<PQXCustomerItem>
+            {
+                new PQXCustomerItem
+                {
+                    Id = "C1",
+                    Agent = new[] { new PQXAgent { Role = AgentRoleType.supplier, CompanyName = "Ink Works", Location = "Dock 4" } },
+                    QualitySpecEmployed = new[] { new PQXQualitySpecEmployed { Name = "House spec", Version = "2" } },
+                },
+            };
+            string path = TempPath("run.pqx");
+            pqx.Save(path, "tests");
+
+            PQXCustomerItem item = Assert.Single(PQXFile.FromFile(path).CustomerItemCollection);
+
+            PQXAgent agent = Assert.Single(item.Agent);
+            Assert.Equal(AgentRoleType.supplier, agent.Role);
+            Assert.Equal("Ink Works", agent.CompanyName);
+            Assert.Equal("Dock 4", agent.Location);
+            PQXQualitySpecEmployed spec = Assert.Single(item.QualitySpecEmployed);
+            Assert.Equal("House spec", spec.Name);
+            Assert.Equal("2", spec.Version);
+        }
+
+        [Fact]
         public void Pqx_RunPositionSavedOnCommaDecimalMachine_WritesPointDecimals_AndReadsBack()
         {
             PQXFile pqx = new PQXFile();
