@@ -149,7 +149,7 @@ namespace Zalterix.Object
             hashTable.Add("Altai Standard Time", "Altai Standard Time");
             hashTable.Add("W. Mongolia Standard Time", "W. Mongolia Standard Time");
             hashTable.Add("North Asia Standard Time", "North Asia Standard Time");
-            hashTable.Add("N. Central Asia Standard Time", "N. Central Asia Standard Time");
+            hashTable.Add("N. Central Asia Standard Time", "Novosibirsk Standard Time");
             hashTable.Add("Tomsk Standard Time", "Tomsk Standard Time");
             hashTable.Add("China Standard Time", "China Standard Time");
             hashTable.Add("North Asia East Standard Time", "North Asia East Standard Time");
@@ -293,7 +293,7 @@ namespace Zalterix.Object
             hashTable.Add("Altai Normalzeit", "Altai Standard Time");
             hashTable.Add("W. Mongolei Normalzeit", "W. Mongolia Standard Time");
             hashTable.Add("RTZ 6 Normalzeit", "North Asia Standard Time");
-            hashTable.Add("Novosibirsk Standard Time", "N. Central Asia Standard Time");
+            hashTable.Add("Novosibirsk Standard Time", "Novosibirsk Standard Time");
             hashTable.Add("Tomsk Normalzeit", "Tomsk Standard Time");
             hashTable.Add("RTZ 7 Normalzeit", "North Asia East Standard Time");
             hashTable.Add("Malaiische Halbinsel Normalzeit", "Singapore Standard Time");

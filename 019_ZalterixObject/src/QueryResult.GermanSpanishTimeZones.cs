@@ -127,7 +127,7 @@ namespace Zalterix.Object
             MyHashTable.Add("RTZ 6 Normalzeit", "North Asia Standard Time");
             // The key is the English name as it stands. It coexists with the German keys because
             // the table does not distinguish key languages.
-            MyHashTable.Add("Novosibirsk Standard Time", "N. Central Asia Standard Time");
+            MyHashTable.Add("Novosibirsk Standard Time", "Novosibirsk Standard Time");
             MyHashTable.Add("Tomsk Normalzeit", "Tomsk Standard Time");
             MyHashTable.Add("RTZ 7 Normalzeit", "North Asia East Standard Time");
             MyHashTable.Add("Malaiische Halbinsel Normalzeit", "Singapore Standard Time");
