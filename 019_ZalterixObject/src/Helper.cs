@@ -277,9 +277,9 @@ namespace Zalterix.Object
         }
 
         /// <summary>
-        /// English display names. Each maps to the system ID of the same name, letter case aside.
-        /// Keys that differ only in case, such as "Turks And Caicos" and "Turks and Caicos", count
-        /// as distinct keys.
+        /// English display names. Each maps to the system ID of the same name, letter case aside,
+        /// except "N. Central Asia Standard Time", which maps to Novosibirsk. Keys that differ only
+        /// in case, such as "Turks And Caicos" and "Turks and Caicos", count as distinct keys.
         /// </summary>
         private static Hashtable AddEnglish(Hashtable hashTable)
         {
