@@ -276,15 +276,18 @@ namespace SelmeRia
 
 
         /// <summary>
-        /// Root children go in this order: SampleSet first, then Conditions.
+        /// Root children go in this order: one SampleSet per library first, then Conditions.
         /// </summary>
         public XmlElement ToXMLElement(string name, XmlDocument doc)
         {
             XmlElement cxf = createNameCreateModifiedElement(doc, "CXF", name, DateTime.Now, DateTime.Now);
             cxf.SetAttribute("Version", m_cxfVersion);
             
-            XmlNode sampleSet = createSampleSet(doc);
-            cxf.AppendChild(sampleSet);
+            for (int i = 0; i < m_colorLibraryCollection.Count; i++)
+            {
+                XmlNode sampleSet = createSampleSet(doc, m_colorLibraryCollection[i]);
+                cxf.AppendChild(sampleSet);
+            }
             XmlNode lut = createConditions(doc);
             cxf.AppendChild(lut);
 
@@ -339,11 +342,8 @@ namespace SelmeRia
             return attr;
         }    
 
-        private XmlNode createSampleSet(XmlDocument doc)
+        private XmlNode createSampleSet(XmlDocument doc, ColorLibrary lib)
         {
-            // Only the first library in the collection is written, so any further sample sets are
-            // not saved.
-            ColorLibrary lib = m_colorLibraryCollection[0];
             XmlElement ss = createNameCreateModifiedElement(doc, "SampleSet", lib.Name, DateTime.Now, DateTime.Now);
             if (lib.Measurements != null)
             {

@@ -106,6 +106,29 @@ namespace SelmeRia.Tests
         }
 
         [Fact]
+        public void Cxf_LoadedFileWithTwoSampleSets_SavesBoth_AndFileWithoutRemissionConditionSaves()
+        {
+            ColorLibraryCollection clc = Library("Brand", Meas("Blue 072", 0.25));
+            clc.Add(Library("Second", Meas("Paper", 0.9), Meas("Black", 0.05))[0]);
+            string path = TempPath("two.cxf");
+            ColorLibraryCollectionToCXFConverter.Instance.Convert(clc).Save(path);
+            string again = TempPath("again.cxf");
+            CXFFile.FromFile(path).Save(again);
+
+            CXFFile read = CXFFile.FromFile(again);
+
+            Assert.Equal(new[] { "Brand", "Second" }, read.ColorLibraries.Cast<ColorLibrary>().Select(l => l.Name));
+            Assert.Equal(new[] { "Paper", "Black" }, read.ColorLibraries[1].Measurements.Cast<SDMeasurement>().Select(m => m.Name));
+            Assert.Equal(0.05, read.ColorLibraries[1].Measurements[1].RemissionValue.Values[30], 4);
+
+            CXFFile transmission = CXFFile.FromString(File.ReadAllText(path).Replace(">Remission<", ">Transmission<"));
+            Assert.Empty(transmission.ColorLibraries);
+            string empty = TempPath("empty.cxf");
+            transmission.Save(empty);
+            Assert.Empty(CXFFile.FromFile(empty).ColorLibraries);
+        }
+
+        [Fact]
         public void Cxf3_WrittenLibrary_ReadsBackNamesAndSpectra_AndBrokenXmlGivesNull()
         {
             string xml = new CXF3File(Library("Brand", Meas("Rubine", 0.35), Meas("Yellow", 0.7))).ToXmlString("tests");
