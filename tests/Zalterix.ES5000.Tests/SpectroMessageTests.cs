@@ -44,6 +44,22 @@ namespace Zalterix.ES5000.Tests
         }
 
         [Fact]
+        public void CorrectionGetRequestWithoutMatrixIsSentAsAFullRecord()
+        {
+            byte[] bytes = new SpectroMessage(true, null, null).getByteArray(FwVers);
+
+            SpectroMessageQueue queue = new SpectroMessageQueue(1024);
+            queue.appendBytes(bytes, bytes.Length);
+            tk_message msg = queue.next(FwVers).getMessage();
+
+            Assert.Equal(tk_header.REC_SIZE + tk_cmd_correct.REC_SIZE, bytes.Length);
+            Assert.Equal((int)tk_message_id.msg_Correction, msg.hdr.ID);
+            Assert.Equal(1, msg.correctCmd.isGet);
+            Assert.Equal(new int[16 * 16], msg.correctCmd.matrix);
+            Assert.Equal(new int[16], msg.correctCmd.wavelengths);
+        }
+
+        [Fact]
         public void TruncatedMessageIsHeldUntilTheRestArrives()
         {
             byte[] bytes = MeasureCommand().getByteArray(FwVers);

@@ -239,10 +239,13 @@ namespace Zalterix.ES5000
 
 		/// <summary>
 		/// Reuses an existing matrix array. Only a null array is sized from mat. set always
-		/// replaces it with 256 entries.
+		/// replaces it with 256 entries. A null mat (a get request) sends 256 zeros.
 		/// </summary>
 		public void setMatrix(double[] mat)
 		{
+			if (mat == null)
+				mat = new double[16 * 16];
+
 			if (matrix == null)
 				matrix = new int[mat.Length];
 
@@ -251,10 +254,14 @@ namespace Zalterix.ES5000
 		}
 
 		/// <summary>
-		/// Reuses an existing wavelengths array. Only a null array is sized from wl.
+		/// Reuses an existing wavelengths array. Only a null array is sized from wl. A null wl (a
+		/// get request) sends 16 zeros.
 		/// </summary>
 		public void setWavelengths(double[] wl)
 		{
+			if (wl == null)
+				wl = new double[16];
+
 			if (wavelengths == null)
 				wavelengths = new int[wl.Length];
 
