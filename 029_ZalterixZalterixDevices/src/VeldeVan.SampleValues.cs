@@ -39,7 +39,7 @@ namespace Zalterix.ZalterixDevices
 
 			// Only the first of the three entries is checked for device type, on the assumption
 			// that all three come from the same device.
-			if ( !LastMeasurementDeviceType( m_lastM02Reference[0], SpectroDens_Device_Types.SPECTRODENS_ADVANCED ) )
+			if ( m_lastM02Reference.Count < 3 || !LastMeasurementDeviceType( m_lastM02Reference[0], SpectroDens_Device_Types.SPECTRODENS_ADVANCED ) )
 				return null;
 
 			// Each row is one of the three measurement conditions and each column is one spectral
@@ -104,10 +104,9 @@ namespace Zalterix.ZalterixDevices
 			//refresh LastM02-array 
 			getM02SampleData();
 
-			// After the device-type check, the code indexes entries 0 to 2 directly, on the
-			// assumption that the refresh produced exactly three. If fewer arrived, the loop
-			// throws instead of returning null.
-			if ( !LastMeasurementDeviceType( m_lastM02Sample[0], SpectroDens_Device_Types.SPECTRODENS_ADVANCED ) )
+			// A set of fewer than three, as when the device did not answer, gives null. After the
+			// device-type check, the code indexes entries 0 to 2 directly.
+			if ( m_lastM02Sample.Count < 3 || !LastMeasurementDeviceType( m_lastM02Sample[0], SpectroDens_Device_Types.SPECTRODENS_ADVANCED ) )
 				return null;
 
 			// The result has one row per condition, in the order M0, M1, M2, taken from the list
@@ -134,7 +133,7 @@ namespace Zalterix.ZalterixDevices
 			//refresh LastM02Reference-array 
 			getM02ReferenceData();
 
-			if ( !LastMeasurementDeviceType( m_lastM02Reference[0], SpectroDens_Device_Types.SPECTRODENS_ADVANCED ) )
+			if ( m_lastM02Reference.Count < 3 || !LastMeasurementDeviceType( m_lastM02Reference[0], SpectroDens_Device_Types.SPECTRODENS_ADVANCED ) )
 				return null;
 
 			double[,] returnValues = new double[3, 3];
@@ -159,7 +158,7 @@ namespace Zalterix.ZalterixDevices
 			//refresh LastM02-array 
 			getM02SampleData();
 
-			if ( !LastMeasurementDeviceType( m_lastM02Sample[0], SpectroDens_Device_Types.SPECTRODENS_ADVANCED ) )
+			if ( m_lastM02Sample.Count < 3 || !LastMeasurementDeviceType( m_lastM02Sample[0], SpectroDens_Device_Types.SPECTRODENS_ADVANCED ) )
 				return null;
 
 			double[,] returnValues = new double[3, 3];
@@ -184,7 +183,7 @@ namespace Zalterix.ZalterixDevices
 			//refresh LastM02Reference-array 
 			getM02ReferenceData();
 
-			if ( !LastMeasurementDeviceType( m_lastM02Reference[0], SpectroDens_Device_Types.SPECTRODENS_ADVANCED ) )
+			if ( m_lastM02Reference.Count < 3 || !LastMeasurementDeviceType( m_lastM02Reference[0], SpectroDens_Device_Types.SPECTRODENS_ADVANCED ) )
 				return null;
 
 			double[,] returnValues = new double[3, 3];
@@ -209,7 +208,7 @@ namespace Zalterix.ZalterixDevices
 			//refresh LastM02-array 
 			getM02SampleData();
 
-			if ( !LastMeasurementDeviceType( m_lastM02Sample[0], SpectroDens_Device_Types.SPECTRODENS_ADVANCED ) )
+			if ( m_lastM02Sample.Count < 3 || !LastMeasurementDeviceType( m_lastM02Sample[0], SpectroDens_Device_Types.SPECTRODENS_ADVANCED ) )
 				return null;
 
 			double[,] returnValues = new double[3, 3];
@@ -234,7 +233,7 @@ namespace Zalterix.ZalterixDevices
 			//refresh LastM02Reference-array 
 			getM02ReferenceData();
 
-			if ( !LastMeasurementDeviceType( m_lastM02Reference[0], SpectroDens_Device_Types.SPECTRODENS_ADVANCED ) )
+			if ( m_lastM02Reference.Count < 3 || !LastMeasurementDeviceType( m_lastM02Reference[0], SpectroDens_Device_Types.SPECTRODENS_ADVANCED ) )
 				return null;
 
 			double[,] returnValues = new double[3, 3];
@@ -259,7 +258,7 @@ namespace Zalterix.ZalterixDevices
 			//refresh LastM02-array 
 			getM02SampleData();
 
-			if ( !LastMeasurementDeviceType( m_lastM02Sample[0], SpectroDens_Device_Types.SPECTRODENS_ADVANCED ) )
+			if ( m_lastM02Sample.Count < 3 || !LastMeasurementDeviceType( m_lastM02Sample[0], SpectroDens_Device_Types.SPECTRODENS_ADVANCED ) )
 				return null;
 
 			double[,] returnValues = new double[3, 3];
@@ -284,7 +283,7 @@ namespace Zalterix.ZalterixDevices
 			//refresh LastM02Reference-array 
 			getM02ReferenceData();
 
-			if ( !LastMeasurementDeviceType( m_lastM02Reference[0], SpectroDens_Device_Types.SPECTRODENS_ADVANCED ) )
+			if ( m_lastM02Reference.Count < 3 || !LastMeasurementDeviceType( m_lastM02Reference[0], SpectroDens_Device_Types.SPECTRODENS_ADVANCED ) )
 				return null;
 
 			double[,] returnValues = new double[3, 3];
@@ -309,7 +308,7 @@ namespace Zalterix.ZalterixDevices
 			//refresh LastM02-array 
 			getM02SampleData();
 
-			if ( !LastMeasurementDeviceType( m_lastM02Sample[0], SpectroDens_Device_Types.SPECTRODENS_ADVANCED ) )
+			if ( m_lastM02Sample.Count < 3 || !LastMeasurementDeviceType( m_lastM02Sample[0], SpectroDens_Device_Types.SPECTRODENS_ADVANCED ) )
 				return null;
 
 			double[,] returnValues = new double[3, 3];
@@ -334,7 +333,7 @@ namespace Zalterix.ZalterixDevices
 			//refresh LastM02Reference-array 
 			getM02ReferenceData();
 
-			if ( !LastMeasurementDeviceType( m_lastM02Reference[0], SpectroDens_Device_Types.SPECTRODENS_ADVANCED ) )
+			if ( m_lastM02Reference.Count < 3 || !LastMeasurementDeviceType( m_lastM02Reference[0], SpectroDens_Device_Types.SPECTRODENS_ADVANCED ) )
 				return null;
 
 			double[,] returnValues = new double[3, 3];
@@ -357,6 +356,9 @@ namespace Zalterix.ZalterixDevices
 
 			//refresh LastM02-array 
 			getM02SampleData();
+
+			if ( m_lastM02Sample.Count < 3 )
+				return null;
 
 			// This CMYK getter has no device-type check, so a lower-capability device still
 			// reaches the loop. A missing "CMYK" key there yields a null unbox, which throws.
@@ -382,6 +384,9 @@ namespace Zalterix.ZalterixDevices
 
 			//refresh LastM02Reference-array 
 			getM02ReferenceData();
+
+			if ( m_lastM02Reference.Count < 3 )
+				return null;
 
 			// Same as the sample CMYK getter: no device-type check is done, only the firmware
 			// gate.
@@ -413,18 +418,21 @@ namespace Zalterix.ZalterixDevices
 			m_readValuesExplicit = true;
 			// Sends the request for the M0/M1/M2 sample set, then blocks until
 			// m_readValuesExplicit goes false. Setting the flag before the send keeps a reply that
-			// arrives at once from being missed. The error code is not checked, so if the flag is
-			// never cleared this loop never ends.
+			// arrives at once from being missed. A failed request is not waited for, and the bulk
+			// timeout armed here ends the wait when no reply comes; the set then stays empty.
+			InitWaitForBulk(0x600B);
 			USBVendorRequestSet(ref byteParameterArray, 64, 0x600B, 0, out errorCode);
 
 			// DoEvents keeps the UI thread pumping while it waits, so the code that clears
 			// m_readValuesExplicit can run on this thread. It also means other UI events,
 			// including calls back into this class, can run during the wait.
-			while (m_readValuesExplicit)
+			while (errorCode == 0 && m_readValuesExplicit && !WaitForBulkTimeOut)
 			{
 				Thread.Sleep(10);
 				System.Windows.Forms.Application.DoEvents();
 			}
+			// A reply that never came must not hide the event of the next measurement.
+			m_readValuesExplicit = false;
 		}
 
 		/// <summary>
@@ -446,13 +454,15 @@ namespace Zalterix.ZalterixDevices
 			// This is the reference counterpart of the sample request and uses the same
 			// wait-on-flag pattern. The request code differs from the sample request only in its
 			// high byte.
+			InitWaitForBulk(0x700B);
 			USBVendorRequestSet(ref byteParameterArray, 64, 0x700B, 0, out errorCode);
 
-			while (m_readValuesExplicit)
+			while (errorCode == 0 && m_readValuesExplicit && !WaitForBulkTimeOut)
 			{
 				Thread.Sleep(10);
 				System.Windows.Forms.Application.DoEvents();
 			}
+			m_readValuesExplicit = false;
 		}
 
 		/// <summary>
@@ -466,13 +476,15 @@ namespace Zalterix.ZalterixDevices
 			byte[] byteParameter = new byte[1];
 			Array byteParameterArray = byteParameter;
 			m_readValuesExplicit = true;
+			InitWaitForBulk(0x600C);
 			USBVendorRequestSet(ref byteParameterArray, 64, 0x600C, 0, out errorCode);
 
-			while (m_readValuesExplicit)
+			while (errorCode == 0 && m_readValuesExplicit && !WaitForBulkTimeOut)
 			{
 				Thread.Sleep(10);
 				System.Windows.Forms.Application.DoEvents();
 			}
+			m_readValuesExplicit = false;
 		}
 
 		/// <summary>

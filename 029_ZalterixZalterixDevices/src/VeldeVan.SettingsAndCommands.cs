@@ -1012,7 +1012,7 @@ namespace Zalterix.ZalterixDevices
                 return null;
             }
             getM02SampleData();
-            if (!LastMeasurementDeviceType(m_lastM02Sample[0], SpectroDens_Device_Types.SPECTRODENS_ADVANCED))
+            if (m_lastM02Sample.Count < 3 || !LastMeasurementDeviceType(m_lastM02Sample[0], SpectroDens_Device_Types.SPECTRODENS_ADVANCED))
             {
                 return null;
             }
@@ -1037,7 +1037,7 @@ namespace Zalterix.ZalterixDevices
                 return null;
             }
             getM02ReferenceData();
-            if (!LastMeasurementDeviceType(m_lastM02Reference[0], SpectroDens_Device_Types.SPECTRODENS_ADVANCED))
+            if (m_lastM02Reference.Count < 3 || !LastMeasurementDeviceType(m_lastM02Reference[0], SpectroDens_Device_Types.SPECTRODENS_ADVANCED))
             {
                 return null;
             }
@@ -1081,7 +1081,7 @@ namespace Zalterix.ZalterixDevices
                 return null;
             }
             getM02SampleData();
-            if (!LastMeasurementDeviceType(m_lastM02Sample[0], SpectroDens_Device_Types.SPECTRODENS_ADVANCED))
+            if (m_lastM02Sample.Count < 3 || !LastMeasurementDeviceType(m_lastM02Sample[0], SpectroDens_Device_Types.SPECTRODENS_ADVANCED))
             {
                 return null;
             }
