@@ -263,7 +263,8 @@ namespace Zalterix.ZalterixDevices
         /// <summary>
         /// Asks the device to send its reference only when none is cached, then pumps the message
         /// loop until the receive path clears m_readValuesExplicit. The valueType argument is not
-        /// used. If the flag is never cleared, this loop does not return.
+        /// used. A failed request is not waited for, and the bulk timeout ends the wait when no
+        /// reply comes; no reference is cached then.
         /// </summary>
         private void getReferenceFromDeviceIfNotPresent(string valueType)
         {
@@ -275,15 +276,18 @@ namespace Zalterix.ZalterixDevices
 
                 // Must be set before the request goes out so a fast reply clearing it is not lost.
                 m_readValuesExplicit = true;
+                InitWaitForBulk(0x7000);
                 this.USBVendorRequestSet(ref arrRead, 64, 0x7000, 0, out nLenReceived);
 
-                while (m_readValuesExplicit == true)
+                while (nLenReceived == 0 && m_readValuesExplicit == true && !WaitForBulkTimeOut)
                 {
                     // DoEvents keeps the UI thread responsive and lets its queued events run while
                     // waiting, so re-entrant calls are possible here.
                     Thread.Sleep(10);
                     Application.DoEvents();
                 }
+                // A reply that never came must not hide the event of the next measurement.
+                m_readValuesExplicit = false;
             }
 
         }
@@ -300,13 +304,15 @@ namespace Zalterix.ZalterixDevices
                 Array arrRead = buffRead;
 
                 m_readValuesExplicit = true;
+                InitWaitForBulk(0x6000);
                 this.USBVendorRequestSet(ref arrRead, 64, 0x6000, 0, out nLenReceived);
 
-                while (m_readValuesExplicit == true)
+                while (nLenReceived == 0 && m_readValuesExplicit == true && !WaitForBulkTimeOut)
                 {
                     Thread.Sleep(10);
                     Application.DoEvents();
                 }
+                m_readValuesExplicit = false;
             }
 
         }
