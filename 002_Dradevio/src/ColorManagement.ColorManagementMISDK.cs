@@ -416,8 +416,14 @@ namespace Dradevio
                     isAutoDetect = true;
                 }
 
-                // Stale entries for this port are dropped before reconnecting, so a failed connect
-                // leaves the port untracked rather than pointing at an old instrument number.
+                // An instrument still tracked on this port is disconnected natively before its
+                // entry is dropped, so a failed connect leaves no open connection untracked; one
+                // that was auto-selected is auto-selected again when the connect succeeds.
+                foreach (var tracked in ConnectedInstrumentNumbers.Where((ele) => ele.ComPort == comPort))
+                {
+                    CMMISDK_API.CMMISDK_Disconnect(tracked.InstrumentNumber);
+                    isAutoDetect |= tracked.InstrumentNumber == AutoSelectedInstrumentNumber;
+                }
                 ConnectedInstrumentNumbers.RemoveAll((ele) => ele.ComPort == comPort);
                 if (isAutoDetect)
                 {
