@@ -406,10 +406,9 @@ namespace Zalterix.Object
 
         public bool HasColorDrawDown()
         {
-            // Iterates over the serialized ColorCount, not Colors.Length. If ColorCount is larger
-            // than Colors.Length this throws, and if it is smaller the extra colours are never
-            // checked.
-            for(int i = 0; i < this.ColorCount; i++)
+            // Iterates over the colours the book holds, not the serialized ColorCount, which a book
+            // built or extended locally leaves unset.
+            for(int i = 0; i < this.Colors.Length; i++)
             {
                 if(Colors[i].DrawDownValues.Length > 0)
                 {

@@ -286,6 +286,17 @@ namespace Zalterix.Object.Tests
         }
 
         [Fact]
+        public void ABookBuiltLocallyFindsTheDrawDownOfTheColourItWasGiven()
+        {
+            ColorBook book = new ColorBook();
+            book.AddColorObject(Colour(ColorObjectType.Standard, "Cyan", null));
+            Assert.False(book.HasColorDrawDown());
+
+            book.AddColorObject(new ColorObject { Name = "Red", DrawDownValues = new[] { new ColorDrawDown { Name = "Red 1" } } });
+            Assert.True(book.HasColorDrawDown());
+        }
+
+        [Fact]
         public void GermanAndSpanishZoneNamesLeadToTheirOwnZoneIds()
         {
             // The tables are private; every copy is read the way its own code reads it.
