@@ -3550,12 +3550,17 @@ namespace Zalterix.Object
 			StringBuilder loadLogic = new StringBuilder();
 			StringBuilder loadCheckVariables = new StringBuilder();
 			StringBuilder loadCheckLogic = new StringBuilder();
+			// Roll Distance (ft) and (m) both read column RollDistance_mm, so its property is
+			// generated once.
+			HashSet<string> properties = new HashSet<string>();
 
 			for (int i = 0; i < fieldInfoList.Count; i++)
 			{
 				if (fieldInfoList[i].CanBeOutput)
 				{
 					var patchRef = (fieldInfoList[i].TableName == "JobPatchRef" || fieldInfoList[i].TableName == "JobSpotReference") ? "Ref" : "Mea";
+					if (!properties.Add(fieldInfoList[i].ColumnName + patchRef))
+						continue;
 
 					if (fieldInfoList[i].QueryDataType == QueryFieldDataType.Bool)
 					{
@@ -3616,6 +3621,9 @@ namespace Zalterix.Object
 			List<string> loadCheckLogic = new List<string>();
 			List<string> FieldDict = new List<string>();
 
+			// Roll Distance (ft) and (m) both read column RollDistance_mm: each keeps its case, but
+			// they share one property and one Has flag, which either of them sets.
+			HashSet<string> properties = new HashSet<string>();
 
 			// The first FieldDict line is a header; each output field then adds a
 			// "FieldName,ColumnName" pair.
@@ -3633,6 +3641,7 @@ namespace Zalterix.Object
 				if (fieldInfoList[i].CanBeOutput)
 				{
 					var patchRef = (fieldInfoList[i].TableName == "JobPatchRef" || fieldInfoList[i].TableName == "JobSpotReference") ? "Ref" : "Mea";
+					bool repeated = !properties.Add(fieldInfoList[i].ColumnName + patchRef);
 
 					if (fieldInfoList[i].QueryDataType == QueryFieldDataType.Bool)
 					{
@@ -3672,10 +3681,11 @@ namespace Zalterix.Object
 						loadLogic.Add("case \"" + fieldInfoList[i].FieldName + "\":\n" + "MyObject." + fieldInfoList[i].ColumnName + patchRef + " = dr[\"" + fieldInfoList[i].FieldName + "\"] != DBNull.Value ?   dr[\"" + fieldInfoList[i].FieldName + "\"].ToString() : \"\";\n\nbreak;\n");
 					}
 
-					loadCheckVariables.Add("public bool Has" + fieldInfoList[i].ColumnName + patchRef + " {get; set;}\n");
+					if (!repeated)
+						loadCheckVariables.Add("public bool Has" + fieldInfoList[i].ColumnName + patchRef + " {get; set;}\n");
 					// This Has flag matches the output list by Name against FieldName, while
 					// CreateLoadObject matches by ColumnName.
-					loadCheckLogic.Add("Has" + fieldInfoList[i].ColumnName + patchRef + " = returnList.Find( x=> x.Name == \"" + fieldInfoList[i].FieldName + "\") != null; \n");
+					loadCheckLogic.Add("Has" + fieldInfoList[i].ColumnName + patchRef + (repeated ? " |= " : " = ") + "returnList.Find( x=> x.Name == \"" + fieldInfoList[i].FieldName + "\") != null; \n");
 
 					FieldDict.Add(fieldInfoList[i].FieldName + "," + fieldInfoList[i].ColumnName);
 				}
@@ -3683,7 +3693,7 @@ namespace Zalterix.Object
 
 			// Closes the switch and the for loop opened by the first element.
 			loadLogic.Add("default:\n" + "break;\n" + "}\n" + "}\n");
-			return new Tuple<List<string>, List<string>, List<string>, List<string>, List<string>>(loadVariables, loadLogic, loadCheckVariables, loadCheckLogic, FieldDict);
+			return new Tuple<List<string>, List<string>, List<string>, List<string>, List<string>>(loadVariables.Distinct().ToList(), loadLogic, loadCheckVariables, loadCheckLogic, FieldDict);
 		}
 
 		public QueryFieldInfo GetQueryFieldInfoFromFieldName (string fieldName)

@@ -209,6 +209,21 @@ namespace Zalterix.Object.Tests
         }
 
         [Fact]
+        public void TheLoadObjectOfANormalQueryDeclaresTheRollDistanceOnceAndEitherUnitSetsIt()
+        {
+            QueryFieldInfoCreator creator = new QueryFieldInfoCreator(new Group[0], new JobCustomFieldData { FieldTypes = new FieldType[0] }, new System.Collections.Generic.List<QueryFieldId>());
+            var single = creator.CreateLoadObject(creator.FieldInfoList);
+            var lists = creator.CreateLoadObjectLists(creator.FieldInfoList);
+
+            Assert.Single(single.Item1.Split('\n'), line => line.Contains(" RollDistance_mmMea "));
+            Assert.Single(single.Item3.Split('\n'), line => line.Contains(" HasRollDistance_mmMea "));
+            Assert.Single(lists.Item1, line => line.Contains(" RollDistance_mmMea "));
+            Assert.Single(lists.Item3, line => line.Contains(" HasRollDistance_mmMea "));
+            Assert.Equal(new[] { "case \"Roll Distance (ft)\"", "case \"Roll Distance (m)\"" }, lists.Item2.Where(line => line.Contains("RollDistance_mmMea")).Select(line => line.Split(':')[0]));
+            Assert.Equal(new[] { "HasRollDistance_mmMea = ", "HasRollDistance_mmMea |= " }, lists.Item4.Where(line => line.Contains("RollDistance_mmMea")).Select(line => line.Substring(0, line.IndexOf("returnList"))));
+        }
+
+        [Fact]
         public void JobCopySharesNothingAndSetUpComparisonIgnoresScans()
         {
             Job job = new Job { Name = "Job 1", ColorBar = Bar(), Standards = new[] { Colour(ColorObjectType.Standard, "Cyan", new ColorCMYKPlusN(100, 0, 0, 0)) } };
