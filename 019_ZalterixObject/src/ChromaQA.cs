@@ -13,7 +13,7 @@ namespace Zalterix.Object
     public class ChromaQA
     {
         private const string FallbackTimeZone = "Eastern Standard Time";
-        private static Hashtable _timeZoneIds;
+        private static volatile Hashtable _timeZoneIds;
         /// <summary>
         /// Built on first read and cached for the life of the process. Every later call returns the
         /// same table, so entries added after the first build are never seen.
@@ -28,19 +28,22 @@ namespace Zalterix.Object
                 // across all languages. Hashtable.Add throws ArgumentException on a duplicate key.
                 // A new entry that repeats any existing name, in any language, makes the whole
                 // build throw.
-                _timeZoneIds = new Hashtable();
+                // The table is filled before it is published, so a reader on another thread never
+                // sees it half-filled.
+                Hashtable timeZoneIds = new Hashtable();
                 // The English keys are mostly the system ids themselves. A stored name that is
                 // already an id therefore resolves to itself.
-                AddEnglish(_timeZoneIds);
-                AddGerman(_timeZoneIds);
-                AddSpanish(_timeZoneIds);
-                AddPortuguesePortugal(_timeZoneIds);
-                AddPortugueseBrazil(_timeZoneIds);
-                AddJapanese(_timeZoneIds);
-                AddItalian(_timeZoneIds);
-                AddFrench(_timeZoneIds);
-                AddChineseTraditional(_timeZoneIds);
-                AddChineseSimplified(_timeZoneIds);
+                AddEnglish(timeZoneIds);
+                AddGerman(timeZoneIds);
+                AddSpanish(timeZoneIds);
+                AddPortuguesePortugal(timeZoneIds);
+                AddPortugueseBrazil(timeZoneIds);
+                AddJapanese(timeZoneIds);
+                AddItalian(timeZoneIds);
+                AddFrench(timeZoneIds);
+                AddChineseTraditional(timeZoneIds);
+                AddChineseSimplified(timeZoneIds);
+                _timeZoneIds = timeZoneIds;
                 return _timeZoneIds;
             }
         }
