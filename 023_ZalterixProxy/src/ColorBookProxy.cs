@@ -437,10 +437,11 @@ namespace Zalterix.Proxy
             try
             {
                 string xml = Utility.Utility.Compress(Utility.Utility.SerializeObjectToXml<ColorBook>(myColorBook));
-                // The filePath argument is replaced here. The file always goes to the user's
-                // Personal folder and is named after the book. A book name that is not valid in a
-                // file name makes this throw, and the method then returns false.
-                filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), myColorBook.Name + ".zip");
+                // Only when no path is given does the file go to the user's Personal folder, named
+                // after the book. A book name that is not valid in a file name makes this throw,
+                // and the method then returns false.
+                if (string.IsNullOrEmpty(filePath))
+                    filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), myColorBook.Name + ".zip");
                 // The content is the compressed string written as text, and ReadBookFromZipFile
                 // reads it back the same way.
                 File.WriteAllText(filePath, xml);

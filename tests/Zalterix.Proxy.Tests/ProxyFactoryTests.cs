@@ -49,6 +49,29 @@ namespace Zalterix.Proxy.Tests.LabelService
         }
 
         [Fact]
+        public void ABookWrittenToAZipFileIsReadBackFromThePathTheCallerChose()
+        {
+            string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(folder);
+            try
+            {
+                string filePath = System.IO.Path.Combine(folder, "export.zip");
+                var book = new Zalterix.Object.ColorBook { Name = "Brand inks" };
+                book.AddColorObject(new Zalterix.Object.ColorObject { Name = "Cyan" });
+
+                Assert.True(ColorBookProxy.WriteBookToZipFile(book, filePath));
+                Zalterix.Object.ColorBook back = ColorBookProxy.ReadBookFromZipFile(filePath);
+
+                Assert.Equal("Brand inks", back.Name);
+                Assert.Equal("Cyan", back.Colors.Single().Name);
+            }
+            finally
+            {
+                System.IO.Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void UnauthorizedFaultIsShownToTheUserAndRethrown()
         {
             string address = "http://127.0.0.1:" + new Random().Next(20000, 40000) + "/";
