@@ -22,6 +22,29 @@ namespace DaldaVex.WinformsReactivity.Tests
         public void Recalculate() => Recalculations++;
     }
 
+    public interface IInk : System.ComponentModel.INotifyPropertyChanged
+    {
+        double Weight { get; set; }
+
+        [DependsOn(nameof(Weight))]
+        double Kilograms { get; }
+    }
+
+    public class PlainInk : IInk
+    {
+        private double _weight;
+
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        public double Weight
+        {
+            get => _weight;
+            set { _weight = value; PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(nameof(Weight))); }
+        }
+
+        public double Kilograms => Weight / 1000;
+    }
+
     public class DependsOnTests
     {
         [Fact]
@@ -37,6 +60,21 @@ namespace DaldaVex.WinformsReactivity.Tests
             // The dependency handler is subscribed first, so dependents arrive before the change itself.
             Assert.Equal(new[] { "Label", "Kilograms", "Weight" }, raised);
             Assert.Equal(1, ink.Recalculations);
+        }
+
+        [Fact]
+        public void AnInitializerTypedByAnInterfaceRaisesTheDependentsOfAChange()
+        {
+            var ink = new PlainInk();
+            var raised = new List<string>();
+            using (new ReactivityInitializer<IInk>(ink))
+            {
+                ink.PropertyChanged += (sender, e) => raised.Add(e.PropertyName);
+
+                ink.Weight = 1500;
+            }
+
+            Assert.Equal(new[] { "Kilograms", "Weight" }, raised);
         }
     }
 }
