@@ -307,6 +307,40 @@ namespace telraLor.Tests
         }
 
         /// <summary>
+        /// In a new anilox table adds the entries 3 in the first units and 3 in the second (one
+        /// reading each), then edits the second, changes only its units to the first and clicks
+        /// OK; the table is cancelled: "measure dialog:open after OK|units shown|entries
+        /// listed|message boxes".
+        /// </summary>
+        public string AniloxEntryGivenAnotherEntrysUnits()
+        {
+            ClearMessageBoxes();
+            return InAdmin(() =>
+            {
+                IAsyncResult opened = Home.BeginInvoke((Action)(() => Field<Button>(SelectTab<Control>("Anilox"), "aniloxAddButton").PerformClick()));
+                ChromaAdmin.AdminAniloxInfoDlg info = Shown<ChromaAdmin.AdminAniloxInfoDlg>(opened);
+                foreach (int units in new[] { 0, 1 })
+                    InDialog<ChromaAdmin.AdminAniloxMeasureDlg>(() => Field<Button>(info, "addButton").PerformClick(), dlg =>
+                    {
+                        Field<TextBox>(dlg, "aniloxVolumeValue").Text = "3";
+                        Field<ComboBox>(dlg, "unitsComboBox").SelectedIndex = units;
+                        dlg.Densities = new[] { 1.2 };
+                        return Ok(dlg);
+                    });
+                DataGridView entries = Field<DataGridView>(info, "entriesGridView");
+                string refused = Refused<ChromaAdmin.AdminAniloxMeasureDlg>(() =>
+                {
+                    entries.Rows[1].Selected = true;
+                    Field<Button>(info, "editButton").PerformClick();
+                }, dlg => Field<ComboBox>(dlg, "unitsComboBox").SelectedIndex = 0, dlg => Field<ComboBox>(dlg, "unitsComboBox").Text);
+                string listed = OnUi(() => Rows(entries, 0));
+                OnUi(() => Cancel(info));
+                Closed<ChromaAdmin.AdminAniloxInfoDlg>(opened);
+                return refused + "|" + listed + "|" + MessageBoxes;
+            });
+        }
+
+        /// <summary>
         /// Adds a cup size through the SmartInk tab's New and picks the unit among those the cup
         /// dialog offers: "units offered|unit box read-only|cups listed".
         /// </summary>
@@ -520,6 +554,12 @@ namespace telraLor.Tests
             string[] seen = _p.Call<AdminSide>("GroupOfferedToAnilox", "Press room", "Gravure 1", "Press hall").Split('|');
             Assert.Contains("Press room", seen[0].Split(','));
             Assert.Equal(new[] { "Default, Press room", "Default, Press hall" }, seen.Skip(1));
+        }
+
+        [Fact]
+        public void AnAniloxEntryEditedToTheUnitsOfAnEntryWithItsVolumeIsRefused()
+        {
+            Assert.Equal("AdminAniloxMeasureDlg:True|BCM|3.00 BCM;3.00 cm3/m2|Volume already exists.", _p.Call<AdminSide>("AniloxEntryGivenAnotherEntrysUnits"));
         }
 
         [Fact]

@@ -134,7 +134,12 @@ namespace telraLor.ChromaAdmin
             // Combo index 0 maps to enum value 1, so the enum's values must start at 1 and follow
             // the order of the combo items.
             get { return (AniloxVolumeUnits)unitsComboBox.SelectedIndex + 1; }
-            set { unitsComboBox.SelectedIndex = ((int)value) - 1; }
+            set
+            {
+                unitsComboBox.SelectedIndex = ((int)value) - 1;
+                // Remembers the starting units, as Volume does the starting volume.
+                m_origUnits = value;
+            }
         }
 
         /// <summary>
@@ -436,9 +441,9 @@ namespace telraLor.ChromaAdmin
 
         private void okButton_Click(object sender, EventArgs e)
         {
-            // The check runs only when the volume has changed, so re-saving an existing entry does
-            // not collide with itself.
-            if (ExistingLUT != null && Volume != m_origVolume)
+            // The check runs only when the volume or the units have changed, so re-saving an
+            // existing entry does not collide with itself.
+            if (ExistingLUT != null && (Volume != m_origVolume || Units != m_origUnits))
             {
                 double newVolume = Volume;
                 AniloxVolumeUnits newUnits = Units;
@@ -447,8 +452,7 @@ namespace telraLor.ChromaAdmin
                 if (Array.FindIndex(ExistingLUT.Entries, delegate(AniloxLookupTableEntry entry) { return (entry.Volume == newVolume) && (entry.Units == newUnits); } ) != -1)
                 {
                     MessageBox.Show(this, "Volume already exists.");
-                    // okButton has DialogResult OK in the designer, so it would close the form;
-                    // None keeps the dialog open.
+                    // None keeps the dialog open (okButton has no DialogResult of its own).
                     DialogResult = DialogResult.None;
                     return;
                 }
@@ -460,6 +464,7 @@ namespace telraLor.ChromaAdmin
         private Color m_emptyBackColor = Color.FromArgb(255, 190, 190);
 
         private double m_origVolume = 0;
+        private AniloxVolumeUnits m_origUnits;
 
         private IContainer components = null;
 
@@ -618,7 +623,8 @@ namespace telraLor.ChromaAdmin
             resources.ApplyResources(okButton, "okButton");
             okButton.BackColor = SystemColors.Highlight;
             okButton.Cursor = Cursors.Hand;
-            okButton.DialogResult = DialogResult.OK;
+            // OK has no DialogResult of its own (Mono closes a modal form once a button's result
+            // reaches it): okButton_Click sets OK once the volume is accepted.
             okButton.FlatAppearance.BorderColor = Color.Silver;
             okButton.FlatAppearance.BorderSize = 0;
             okButton.ForeColor = Color.White;
