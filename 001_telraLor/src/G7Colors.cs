@@ -568,9 +568,9 @@ namespace telraLor
         }
 
         /// <summary>
-        /// Every .csv file in the folder becomes one entry, in the order the file system lists
-        /// them. If the folder is missing or cannot be read, an empty array is returned and no
-        /// exception reaches the caller.
+        /// Every .csv file in the folder that reads becomes one entry, in the order the file system
+        /// lists them; a file that fails to read or parse is left out. If the folder is missing or
+        /// cannot be read, an empty array is returned and no exception reaches the caller.
         /// </summary>
         private G7_CSVFile[] loadG7Colors(string folderPath)
         {
@@ -584,14 +584,20 @@ namespace telraLor
 
                 for (int i = 0; i < colorSets.Length; i++)
                 {
-                    colorSets[i] = G7_CSVFile.FromFile(g7Files.ElementAt(i));
+                    try
+                    {
+                        colorSets[i] = G7_CSVFile.FromFile(g7Files.ElementAt(i));
+                    }
+                    catch (Exception)
+                    {
+                    }
                 }
             }
             catch (Exception)
             {
             }
 
-            return colorSets;
+            return colorSets.Where(c => c != null).ToArray();
         }
 
     } // class G7Colors

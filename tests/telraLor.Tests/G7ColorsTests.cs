@@ -1,3 +1,8 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using SelmeRia;
 using Xunit;
 using Zalterix.Object;
 
@@ -30,6 +35,28 @@ namespace telraLor.Tests
             new G7Colors().FindG7TolerancesCustomStdName(job, out double avgDch, out double maxDch, out double avgDl, out double maxDl, out double avgKDl, out double maxKDl);
 
             Assert.Equal(new[] { 1.5, 3, 1, 2, 4, 6 }, new[] { avgDch, maxDch, avgDl, maxDl, avgKDl, maxKDl });
+        }
+
+        [Fact]
+        public void AFileThatFailsToParseIsLeftOutAndTheOtherFilesAreLoaded()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "g7-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                string shipped = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "G7 Colors", "GRACoL2006 Coated1.csv"));
+                File.WriteAllText(Path.Combine(folder, "A.csv"), shipped);
+                // The Black row cut short, without its TVI field.
+                File.WriteAllText(Path.Combine(folder, "B.csv"), shipped.Replace("GRACoL2006 Coated1", "Cut short").Replace("Black,0,16,0,0,", "Black,0,16,0,0"));
+
+                var files = (G7_CSVFile[])typeof(G7Colors).GetMethod("loadG7Colors", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(new G7Colors(), new object[] { folder });
+
+                Assert.Equal(new[] { "GRACoL2006 Coated1" }, files.Select(f => f?.StandardName));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
         }
     }
 }
