@@ -2232,9 +2232,9 @@ namespace telraLor {
                 for (int i = nodeList.Count - 1; i >= 0; --i) {
                     XmlNode n = nodeList[i];
                     var attrib = n.Attributes.GetNamedItem("Name");
-                    // Matches the whole name exactly in upper case, unlike the Contains tests
-                    // elsewhere, so a family named e.g. "Registration" is not cleared by "REG".
-                    if (attrib.InnerText.ToUpper() == familyName) {
+                    // Matches a name containing familyName in upper case, as the Contains tests
+                    // elsewhere do, so a family named e.g. "Registration" is cleared by "REG".
+                    if (attrib.InnerText.ToUpper().Contains(familyName)) {
                         var scoreAttrib = n.Attributes.GetNamedItem("Score");
                         if (scoreAttrib != null) {
                             // Only existing scores count as cleared, so the blob is saved only

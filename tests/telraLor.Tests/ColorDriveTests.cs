@@ -127,6 +127,17 @@ namespace telraLor.Tests
         }
 
         [Fact]
+        public void ARegistrationScoreEnteredIsClearedFromAFamilyWithAFullName()
+        {
+            Scan scan = new Scan { ColorDriveData = "<Scoring><Families><Family Name=\"Registration\" Score=\"85\" BackgroundColor=\"Green\"/>"
+                + "<Family Name=\"Solid\" Score=\"90\"/></Families></Scoring>" };
+
+            Assert.True(ColorDriveUtils.ClearRegFamilyScoresInScan(scan));
+            Assert.Equal("<Scoring><Families><Family Name=\"Registration\" Score=\"\" BackgroundColor=\"\" /><Family Name=\"Solid\" Score=\"90\" /></Families></Scoring>",
+                scan.ColorDriveData);
+        }
+
+        [Fact]
         public void ASavedSubmittedRunReopensFromTheJobsListWithItsScans()
         {
             _p.SignIn();
