@@ -419,12 +419,12 @@ namespace telraLor
                 int scanIndex = scanCount - 1;
 
                 // The lookup first tries the patches on this side, then all patches. With no
-                // substrate at all, no bar can be computed and the loop stops.
+                // substrate at all, no value can be computed and this graph's new bar stays empty.
                 ColorObject substrate = job.FindMeasuredColorForSubstrate(scanIndex, solidFilter, validPatchIndexesForSide);
                 if (substrate == null)
                 {
                     substrate = job.FindMeasuredColorForSubstrate(scanIndex, solidFilter, null);
-                    if (substrate == null) break;
+                    if (substrate == null) continue;
                 }
 
                 ColorObject solid = job.FindMeasuredColorForStandard(solidStandard, scanIndex, validPatchIndexesForSide);
@@ -632,8 +632,8 @@ namespace telraLor
                     if (substrate == null)
                     {
                         substrate = job.FindMeasuredColorForSubstrate(offsetScanIndex, solidFilter, null);
-                        // Without any substrate for this scan, loading stops for this graph.
-                        if (substrate == null) break;
+                        // Without any substrate for this scan, its bar stays empty.
+                        if (substrate == null) continue;
                     }
 
                     ColorObject solid = job.FindMeasuredColorForStandard(solidStandard, offsetScanIndex, validPatchIndexesForSide);

@@ -249,6 +249,73 @@ namespace telraLor.Tests
             return added + "|" + Bars();
         });
 
+        private static readonly ColorSpecification s_m0 = new ColorSpecification(IlluminantType.D50, ObserverType.CIE_1931, MeasurementConditionType.M0);
+
+        /// <summary>A scan of flat reflectances, one reading each.</summary>
+        private static Scan FlatScan(params double[] reflectances) => new Scan
+        {
+            Values = reflectances.Select(r =>
+            {
+                var reading = new ColorObject();
+                reading.AddColorValue(new ColorValue(s_m0, new ReflectanceSpectrum(Enumerable.Repeat(r, 31).ToArray())));
+                return reading;
+            }).ToArray(),
+        };
+
+        /// <summary>
+        /// A job (not stored) with the ISO 12647-2:2013 PC1 paper and solids of the given names, and
+        /// with tints, 50 % tints of the solids; its colour bar holds the solids, then the tints.
+        /// </summary>
+        private static Job UnstoredJob(JobType type, bool tints, params string[] names)
+        {
+            ISOColors.GlobalIsoColors.LoadFiles();
+            ColorObject[] iso = ISOColors.GlobalIsoColors.FindColorsForStandard("ISO 12647-2:2013 PC1");
+            ColorObject[] solids = names.Select(n => iso.First(c => c.Name == n)).ToArray();
+            Patch[] tintPatches = (tints ? solids : new ColorObject[0]).Select(s => new Patch(new ColorObject(s))).ToArray();
+            foreach (Patch tint in tintPatches)
+                tint.AdjustDotPercent(0, 160, 220, 50);
+            var job = new Job
+            {
+                Name = "Unstored", JobType = type, AllowProcessSolidsDE = true, AllowProcessSolidsDD = true, AllowTintsTVI = tints,
+                Illuminant = IlluminantType.D50, Observer = ObserverType.CIE_1931, MeasurementCondition = MeasurementConditionType.M0,
+                ProcessDeltaEFormula = DeltaEFormulaType.CIE1976, DensityFilter = FilterType.STATUS_T_FILTER,
+                Standards = new[] { iso.First(c => c.ObjectType == ColorObjectType.Substrate) }.Concat(solids).Concat(tintPatches.Select(t => t.ColorObject)).ToArray(),
+                Tolerances = solids.Select(s => new Tolerance(s.GetColorType(), s.Name, 5, DeltaEFormulaType.CIE1976, 0.15))
+                    .Concat(tintPatches.Select(t => new Tolerance(t.ColorObject.GetColorType(), t.ColorObject.Name, 50, 5))).ToArray(),
+            };
+            job.ColorBar.Patches = solids.Select(s => new Patch(new ColorObject(s))).Concat(tintPatches).ToArray();
+            job.ColorBar.NumPatchesDown = 1;
+            job.ColorBar.NumRowPatches = new[] { job.ColorBar.NumPatchesAcross = job.ColorBar.Patches.Length };
+            return job;
+        }
+
+        /// <summary>Per graph, "title: its bars' values".</summary>
+        private static string TrendBars(SpectroEdgeDotGainTrendView view) => string.Join(";", Field<System.Collections.Generic.List<BarGraph>>(view, "m_graphList")
+            .Select(g => Field<string>(g, "m_title") + ": " + string.Join(" ", Field<System.Collections.IList>(g, "m_bars").Cast<object>()
+                .Select(b => ((double)b.GetType().GetProperty("Value").GetValue(b)).ToString("F2", CultureInfo.InvariantCulture)))));
+
+        /// <summary>
+        /// The TVI Trend of a job with 50 % cyan and magenta tints whose three scans read the paper
+        /// (90 %) ahead of the bar but for the second, which has none: the scans arriving one by one
+        /// (AddLatestScan), then reloaded (LoadFromScans), "bars|bars".
+        /// </summary>
+        public string TviTrendOfAScanWithoutPaper() => OnUi(() =>
+        {
+            Job job = UnstoredJob(JobType.Basic, true, "Cyan", "Magenta");
+            Scan[] scans = { FlatScan(0.9, 0.5, 0.4, 0.6, 0.6), FlatScan(0.5, 0.4, 0.6, 0.6), FlatScan(0.9, 0.5, 0.4, 0.6, 0.6) };
+            var view = new SpectroEdgeDotGainTrendView();
+            view.InitFromJob(job, -1, PressSideType.Both, 50);
+            for (int n = 1; n <= scans.Length; n++)
+            {
+                job.Scans = scans.Take(n).ToArray();
+                job.ScanCount = n;
+                view.AddLatestScan(job);
+            }
+            string added = TrendBars(view);
+            view.LoadFromScans(job, job.ScanCount - 1);
+            return added + "|" + TrendBars(view);
+        });
+
         /// <summary>
         /// Shows the Solids tab at its ΔD Trend: "graphs reaching into the view's width/graphs|the view scrolls sideways".
         /// </summary>
@@ -366,6 +433,16 @@ namespace telraLor.Tests
             string seen = _p.Call<PressSide>("OverprintsDeltaETrend");
             _p.Call<PressRunSide>("SaveAndClose");
             Assert.Equal("2/2", seen);
+        }
+
+        [Fact]
+        public void AScanWithoutPaperLeavesAnEmptyBarInEveryTviTrendGraph()
+        {
+            // Paper 90 %, solids 50 % (cyan) and 40 % (magenta), tints 60 %: TVI 25 for cyan, 10 for
+            // magenta. The second scan has no paper reading, so no TVI: each graph keeps an empty
+            // bar for it, and the third scan is shown as it came in and when reloaded.
+            Assert.Equal("50% Cyan: 25.00 0.00 25.00;50% Magenta: 10.00 0.00 10.00|50% Cyan: 25.00 0.00 25.00;50% Magenta: 10.00 0.00 10.00",
+                _p.Call<PressSide>("TviTrendOfAScanWithoutPaper"));
         }
 
         [Fact]
