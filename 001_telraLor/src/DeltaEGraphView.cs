@@ -277,8 +277,7 @@ namespace telraLor
                         {
                             MarkupFile markupFile = MarkupFile.LoadXMLFromDBString(job.SpectroXML);
                             // If the job's markup cannot be loaded, the gear position comes from
-                            // the user setting instead. The Split case and LoadData use the markup
-                            // without this fallback.
+                            // the user setting instead, as in the Split case and LoadData.
                             bool isGearOnRight = (markupFile == null ? Properties.Settings.UserSettings.GearIsOnRight : markupFile.GearSideRight);
                             titleLabel1.Image = (isGearOnRight ? Properties.Resources.person_gear_32x16 : Properties.Resources.gear_person_32x16);
                             // The leading spaces leave room for the icon drawn at the left of the
@@ -338,11 +337,12 @@ namespace telraLor
                     inkCheckView2.Show();
 
                     Zalterix.Vision.Data.MarkupFile markupFile2 = Zalterix.Vision.Data.MarkupFile.LoadXMLFromDBString(job.SpectroXML);
-                    titleLabel1.Image = (markupFile2.GearSideRight ? Properties.Resources.person_16x16 : Properties.Resources.gear_16x16);
+                    bool gearRight = (markupFile2 == null ? Properties.Settings.UserSettings.GearIsOnRight : markupFile2.GearSideRight);
+                    titleLabel1.Image = (gearRight ? Properties.Resources.person_16x16 : Properties.Resources.gear_16x16);
                     titleLabel1.Text = "    " + titleLabel1.Text.Trim();
                     titleLabel1.Left = barGraph1.Left + barGraph1.Width / 2 - titleLabel1.Width / 2;
 
-                    titleLabel2.Image = (markupFile2.GearSideRight ? Properties.Resources.gear_16x16 : Properties.Resources.person_16x16);
+                    titleLabel2.Image = (gearRight ? Properties.Resources.gear_16x16 : Properties.Resources.person_16x16);
                     titleLabel2.Text = "    " + titleLabel2.Text.Trim();
                     titleLabel2.Left = barGraph2.Left + barGraph2.Width / 2 - titleLabel2.Width / 2;
                     titleLabel2.Show();
@@ -397,11 +397,12 @@ namespace telraLor
             if (pressSide == PressSideType.Split)
             {
                 Zalterix.Vision.Data.MarkupFile markupFile = Zalterix.Vision.Data.MarkupFile.LoadXMLFromDBString(job.SpectroXML);
+                bool gearRight = (markupFile == null ? Properties.Settings.UserSettings.GearIsOnRight : markupFile.GearSideRight);
                 // In split mode the left graph shows whichever side is not on the gear side: Press
                 // when the gear is on the right, Gear otherwise. The second graph shows the other
                 // side.
-                m_graphData1 = loadGraphData(job, scanIndex, (markupFile.GearSideRight ? PressSideType.Operator : PressSideType.Gear), averageProdScans);
-                m_graphData2 = loadGraphData(job, scanIndex, (markupFile.GearSideRight ? PressSideType.Gear : PressSideType.Operator), averageProdScans);
+                m_graphData1 = loadGraphData(job, scanIndex, (gearRight ? PressSideType.Operator : PressSideType.Gear), averageProdScans);
+                m_graphData2 = loadGraphData(job, scanIndex, (gearRight ? PressSideType.Gear : PressSideType.Operator), averageProdScans);
 
                 // When both sides have no data this returns early and leaves m_isLoading true,
                 // which makes pressSide_SelectionChanged ignore every later selection change.

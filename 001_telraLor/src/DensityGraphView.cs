@@ -147,10 +147,13 @@ namespace telraLor
                     barGraph2.Width = Width - SystemInformation.VerticalScrollBarWidth - barGraph2.Left;
                     barGraph2.Show();
                     var markupImage = MarkupFile.LoadXMLFromDBString(job.SpectroXML);
-                    titleLabel1.Image = (markupImage.GearSideRight) ? Properties.Resources.person_16x16 : Properties.Resources.gear_16x16;
+                    // As in the Both case, a job without a markup file takes the user's gear-side
+                    // setting.
+                    var gearRight = (markupImage == null) ? Properties.Settings.UserSettings.GearIsOnRight : markupImage.GearSideRight;
+                    titleLabel1.Image = (gearRight) ? Properties.Resources.person_16x16 : Properties.Resources.gear_16x16;
                     titleLabel1.Text = "    " + titleLabel1.Text.Trim();
                     titleLabel1.Left = barGraph1.Left + barGraph1.Width / 2 - titleLabel1.Width / 2;
-                    titleLabel2.Image = (markupImage.GearSideRight) ? Properties.Resources.gear_16x16 : Properties.Resources.person_16x16;
+                    titleLabel2.Image = (gearRight) ? Properties.Resources.gear_16x16 : Properties.Resources.person_16x16;
                     titleLabel2.Text = "    " + titleLabel2.Text.Trim();
                     titleLabel2.Left = barGraph2.Left + barGraph2.Width / 2 - titleLabel2.Width / 2;
                     titleLabel2.Show();
@@ -166,21 +169,22 @@ namespace telraLor
             if (pressSide == PressSideType.Split)
             {
                 MarkupFile mf = MarkupFile.LoadXMLFromDBString(job.SpectroXML);
+                var gearRight = (mf == null) ? Properties.Settings.UserSettings.GearIsOnRight : mf.GearSideRight;
                 if (averageProdScans)
                 {
                     // barGraph1 is the left graph. With the gear on the right, the left half shows
                     // the person side, which matches the title icons set in setPressSide.
-                    loadBarGraphFromAvgProdScans(barGraph1, job, (mf.GearSideRight) ? PressSideType.Operator : PressSideType.Gear);
+                    loadBarGraphFromAvgProdScans(barGraph1, job, (gearRight) ? PressSideType.Operator : PressSideType.Gear);
                     // Passing barGraph1.MaxY makes both halves share one scale, so barGraph1 must
                     // be loaded first.
-                    loadBarGraphFromAvgProdScans(barGraph2, job, (mf.GearSideRight) ? PressSideType.Gear : PressSideType.Operator, barGraph1.MaxY);
+                    loadBarGraphFromAvgProdScans(barGraph2, job, (gearRight) ? PressSideType.Gear : PressSideType.Operator, barGraph1.MaxY);
                 }
                 else
                 {
-                    loadBarGraph(barGraph1, job, scanIndex, (mf.GearSideRight) ? PressSideType.Operator : PressSideType.Gear);
+                    loadBarGraph(barGraph1, job, scanIndex, (gearRight) ? PressSideType.Operator : PressSideType.Gear);
                     // The right graph reuses the left graph's scale, so the two loads must stay in
                     // this order.
-                    loadBarGraph(barGraph2, job, scanIndex, (mf.GearSideRight) ? PressSideType.Gear : PressSideType.Operator, barGraph1.MaxY);
+                    loadBarGraph(barGraph2, job, scanIndex, (gearRight) ? PressSideType.Gear : PressSideType.Operator, barGraph1.MaxY);
                 }
             }
             else

@@ -316,6 +316,25 @@ namespace telraLor.Tests
             return added + "|" + TrendBars(view);
         });
 
+        private static string HalvesBars(Control view) => Field<BarGraph>(view, "barGraph1").BarCount + "," + Field<BarGraph>(view, "barGraph2").BarCount;
+
+        /// <summary>
+        /// A vision job without a markup file, its scan reading paper, C, M, Y and K, shown with the
+        /// two sides split in the Solids ΔD and ΔE views: per view, "bars of the left half,bars of
+        /// the right half".
+        /// </summary>
+        public string SplitSolidsViewsWithoutMarkup() => OnUi(() =>
+        {
+            Job job = UnstoredJob(JobType.SpectroEdge, false, "Cyan", "Magenta", "Yellow", "Black");
+            job.Scans = new[] { FlatScan(0.9, 0.5, 0.4, 0.3, 0.05) };
+            job.ScanCount = 1;
+            var density = new DensityGraphView();
+            density.LoadData(job, 0, PressSideType.Split);
+            var deltaE = new DeltaEGraphView();
+            deltaE.LoadData(job, 0, PressSideType.Split);
+            return HalvesBars(density) + "|" + HalvesBars(deltaE);
+        });
+
         /// <summary>
         /// Shows the Solids tab at its ΔD Trend: "graphs reaching into the view's width/graphs|the view scrolls sideways".
         /// </summary>
@@ -443,6 +462,14 @@ namespace telraLor.Tests
             // bar for it, and the third scan is shown as it came in and when reloaded.
             Assert.Equal("50% Cyan: 25.00 0.00 25.00;50% Magenta: 10.00 0.00 10.00|50% Cyan: 25.00 0.00 25.00;50% Magenta: 10.00 0.00 10.00",
                 _p.Call<PressSide>("TviTrendOfAScanWithoutPaper"));
+        }
+
+        [Fact]
+        public void TheSolidsViewsOfAVisionJobWithoutMarkupShowBothSidesSplit()
+        {
+            // Without a markup file every patch counts for both sides, so each half shows the four
+            // solids.
+            Assert.Equal("4,4|4,4", _p.Call<PressSide>("SplitSolidsViewsWithoutMarkup"));
         }
 
         [Fact]
