@@ -404,10 +404,13 @@ namespace telraLor
                 m_graphData1 = loadGraphData(job, scanIndex, (gearRight ? PressSideType.Operator : PressSideType.Gear), averageProdScans);
                 m_graphData2 = loadGraphData(job, scanIndex, (gearRight ? PressSideType.Gear : PressSideType.Operator), averageProdScans);
 
-                // When both sides have no data this returns early and leaves m_isLoading true,
-                // which makes pressSide_SelectionChanged ignore every later selection change.
+                // When both sides have no data this returns early; m_isLoading is cleared first so
+                // that pressSide_SelectionChanged still takes later selection changes.
                 if ((m_graphData1 == null) && (m_graphData2 == null))
+                {
+                    m_isLoading = false;
                     return;
+                }
 
                 // Both halves of a split use one shared Y maximum, the larger of the two, so their
                 // bar heights can be compared. barGraph2 here is only passed through, because

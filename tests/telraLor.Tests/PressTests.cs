@@ -336,6 +336,30 @@ namespace telraLor.Tests
         });
 
         /// <summary>
+        /// The Solids ΔE view of a vision job without a markup file, shown split before its first
+        /// scan, then its side selector's Gear button clicked: the side the view then shows. The
+        /// saved side that the click stores is put back.
+        /// </summary>
+        public string DeltaESideChosenAfterASplitWithoutScans() => OnUi(() =>
+        {
+            var settings = (System.Configuration.ApplicationSettingsBase)Program.Assembly.GetType("telraLor.Properties.Settings").GetProperty("UserSettings").GetValue(null);
+            object saved = settings["SolidsDeltaE_Sides"];
+            try
+            {
+                var view = new DeltaEGraphView();
+                view.LoadData(UnstoredJob(JobType.SpectroEdge, false, "Cyan", "Magenta", "Yellow", "Black"), -1, PressSideType.Split);
+                Field<System.Collections.Generic.List<RadioButton>>(Field<OperatorGearSelector>(view, "operatorGearSelector1"), "m_buttons")
+                    .First(b => PressSideType.Gear.Equals(b.Tag)).PerformClick();
+                return Field<PressSideType>(view, "m_pressSide").ToString();
+            }
+            finally
+            {
+                settings["SolidsDeltaE_Sides"] = saved;
+                settings.Save();
+            }
+        });
+
+        /// <summary>
         /// Shows the Solids tab at its ΔD Trend: "graphs reaching into the view's width/graphs|the view scrolls sideways".
         /// </summary>
         public string DeltaDTrend() => OnUi(() =>
@@ -470,6 +494,12 @@ namespace telraLor.Tests
             // Without a markup file every patch counts for both sides, so each half shows the four
             // solids.
             Assert.Equal("4,4|4,4", _p.Call<PressSide>("SplitSolidsViewsWithoutMarkup"));
+        }
+
+        [Fact]
+        public void TheSolidsDeltaEViewTakesASideChosenAfterASplitWithoutScans()
+        {
+            Assert.Equal("Gear", _p.Call<PressSide>("DeltaESideChosenAfterASplitWithoutScans"));
         }
 
         [Fact]
