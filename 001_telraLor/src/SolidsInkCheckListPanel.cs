@@ -142,8 +142,11 @@ namespace telraLor
 				// The left column always shows the physically left side. When the gear side is on
 				// the right, "gearSideType" holds Person, and the icons follow in
 				// adjustForSplitView.
-				PressSideType gearSideType = (mf.GearSideRight) ? PressSideType.Operator : PressSideType.Gear;
-				PressSideType personSideType = (mf.GearSideRight) ? PressSideType.Gear : PressSideType.Operator;
+				// A job without a markup file takes the user's gear-side setting, as the solids graph
+				// views do.
+				bool gearRight = (mf == null) ? Properties.Settings.UserSettings.GearIsOnRight : mf.GearSideRight;
+				PressSideType gearSideType = (gearRight) ? PressSideType.Operator : PressSideType.Gear;
+				PressSideType personSideType = (gearRight) ? PressSideType.Gear : PressSideType.Operator;
 
 				this.adjustForSplitView(gearSideType, personSideType);
 				this.loadInkCheckPanels(job, gearSideType, true, nextPanelLocation);

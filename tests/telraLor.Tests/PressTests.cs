@@ -321,7 +321,7 @@ namespace telraLor.Tests
         /// <summary>
         /// A vision job without a markup file, its scan reading paper, C, M, Y and K, shown with the
         /// two sides split in the Solids ΔD and ΔE views: per view, "bars of the left half,bars of
-        /// the right half".
+        /// the right half", then whether the Solids ink check list shows its second side's column.
         /// </summary>
         public string SplitSolidsViewsWithoutMarkup() => OnUi(() =>
         {
@@ -332,7 +332,9 @@ namespace telraLor.Tests
             density.LoadData(job, 0, PressSideType.Split);
             var deltaE = new DeltaEGraphView();
             deltaE.LoadData(job, 0, PressSideType.Split);
-            return HalvesBars(density) + "|" + HalvesBars(deltaE);
+            var inkCheck = new SolidsInkCheckListPanel();
+            inkCheck.InitFromJob(null, job, PressSideType.Both);
+            return HalvesBars(density) + "|" + HalvesBars(deltaE) + "|" + Field<Panel>(inkCheck, "headerPanel2").Visible;
         });
 
         /// <summary>
@@ -492,8 +494,8 @@ namespace telraLor.Tests
         public void TheSolidsViewsOfAVisionJobWithoutMarkupShowBothSidesSplit()
         {
             // Without a markup file every patch counts for both sides, so each half shows the four
-            // solids.
-            Assert.Equal("4,4|4,4", _p.Call<PressSide>("SplitSolidsViewsWithoutMarkup"));
+            // solids, and the ink check list shows its second side's column.
+            Assert.Equal("4,4|4,4|True", _p.Call<PressSide>("SplitSolidsViewsWithoutMarkup"));
         }
 
         [Fact]
