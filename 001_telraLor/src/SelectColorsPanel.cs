@@ -1131,8 +1131,8 @@ namespace telraLor
                         break;
                     default:
                         // Solids and other types use the enum name, with the dot percent added
-                        // only below 100. A 50% tint of a type gives e.g. "Black (50%)", and a
-                        // full solid gives just "Black".
+                        // only below 100. A 50% tint of black gives "K (50%)", and a full solid
+                        // gives just "K".
                         colorTypeString = colorType.ToString();
                         int dotPercent = (int)color.GetDotPercent();
                         if (dotPercent < 100)
