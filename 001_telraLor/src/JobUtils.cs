@@ -597,22 +597,23 @@ namespace telraLor
             }
 
             // White point divisors per illuminant. The XYZ values are divided by these, so their
-            // scale has to match the scale Ref31ToXYZ returns for that illuminant.
+            // scale has to match the scale Ref31ToXYZ returns: white has Y = 100 under every
+            // illuminant.
             double XnDiv = 0.0;
             double YnDiv = 0.0;
             double ZnDiv = 0.0;
             IlluminantType it = inIllum;
             if (it == IlluminantType.A)
             {
-                XnDiv = 1.0985;
-                YnDiv = 1.000;
-                ZnDiv = 0.35585;
+                XnDiv = 109.85;
+                YnDiv = 100.000;
+                ZnDiv = 35.585;
             }
             else if (IlluminantType.C == it)
             {
-                XnDiv = 0.99072;
-                YnDiv = 1.000;
-                ZnDiv = 1.18232;
+                XnDiv = 98.074;
+                YnDiv = 100.000;
+                ZnDiv = 118.232;
             }
             else if (IlluminantType.D50 == it)
             {
@@ -622,33 +623,33 @@ namespace telraLor
             }
             else if (IlluminantType.D65 == it)
             {
-                XnDiv = 0.95047;
-                YnDiv = 1.000;
-                ZnDiv = 1.08883;
+                XnDiv = 95.047;
+                YnDiv = 100.000;
+                ZnDiv = 108.883;
             }
             else if (IlluminantType.F2 == it)
             {
-                XnDiv = 0.99186;
-                YnDiv = 1.000;
-                ZnDiv = 0.67393;
+                XnDiv = 99.186;
+                YnDiv = 100.000;
+                ZnDiv = 67.393;
             }
             else if (IlluminantType.F7 == it)
             {
-                XnDiv = 0.95041;
-                YnDiv = 1.0000;
-                ZnDiv = 1.08747;
+                XnDiv = 95.041;
+                YnDiv = 100.000;
+                ZnDiv = 108.747;
             }
             else if (IlluminantType.F11 == it)
             {
-                XnDiv = 1.00962;
-                YnDiv = 1.000;
-                ZnDiv = 0.6435;
+                XnDiv = 100.962;
+                YnDiv = 100.000;
+                ZnDiv = 64.35;
             }
             else if (IlluminantType.F12 == it)
             {
-                XnDiv = 0.99535;
-                YnDiv = 1.000;
-                ZnDiv = 0.63527;
+                XnDiv = 99.535;
+                YnDiv = 100.000;
+                ZnDiv = 63.527;
             }
             else
             {

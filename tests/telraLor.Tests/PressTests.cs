@@ -452,6 +452,24 @@ namespace telraLor.Tests
         }
 
         [Fact]
+        public void AGreyTintsSpotToneValueIsTheSameUnderEachIlluminant()
+        {
+            // Flat readings: paper 90 %, the 50 % tint 5 %, a dark solid 0.5 %. Under any illuminant
+            // X/Xn = Y/Yn = Z/Zn is the reflectance, so ISO 20654 gives 100 (f(0.9) - f(0.05)) /
+            // (f(0.9) - f(0.005)) - 50 = 25.71, the solid below (6/29)^3 on the linear segment.
+            Func<double, PelvaNix.Ref31> flat = r => new PelvaNix.Ref31(Enumerable.Repeat(r, 31).ToArray());
+            string sctv = string.Join(" ", new[] { IlluminantType.D50, IlluminantType.D65, IlluminantType.A }.Select(illuminant =>
+            {
+                var job = new PelvaNix.Job { Illuminant = illuminant, Observer = ObserverType.CIE_1931 };
+                job.ColorBar = new PelvaNix.ColorBar { Patches = new[] {
+                    new PelvaNix.Patch(PelvaNix.PatchType.SD, 6, 6, new[] { 1.0 }, new[] { 0, 0, 0 }), new PelvaNix.Patch(PelvaNix.PatchType.DP, 6, 6, new[] { 0.5 }, new[] { 128, 128, 128 }) } };
+                job.Scans = new[] { new PelvaNix.Scan { PaperRef = flat(0.9), Ref31s = new System.Collections.ArrayList { flat(0.005), flat(0.05) } } };
+                return JobUtils.findScanSCTV(job, 0, 1).ToString("F2", CultureInfo.InvariantCulture);
+            }));
+            Assert.Equal("25.71 25.71 25.71", sctv);
+        }
+
+        [Fact]
         public void ADashboardTintsTviTrendCellShowsItsGraphsInsideTheCell()
         {
             // The run of TheTintsTviTrendOfATwoScanRunDrawsItsGraph, its Dash tab's first cell set to
