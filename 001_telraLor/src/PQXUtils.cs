@@ -709,6 +709,7 @@ namespace telraLor
             ColorObject[] spotInks = job.Standards;
 
             List<PQXMeasurement> measurementList = new List<PQXMeasurement>();
+            int sampleIdx = 0;
 
             foreach (int idx in scanIndexes)
             {
@@ -721,13 +722,13 @@ namespace telraLor
                     m.Id = "M" + (measurementList.Count + 1).ToString();
                     m.MeasurementName = spotStd.Name;
                     m.PatchType = spotStd.ObjectType == ColorObjectType.Substrate ?  PatchTypeType.substrate : PatchTypeType.solid;
-                    m.CxFSampleObjectIdLink = "C" + (measurementList.Count + 1).ToString();
-                    // spotIdx counts every standard, substrate included, and restarts at 0 for
-                    // each scan.
-                    m.CxFReferenceObjectIdLink = "C" + (spotIdx + 1).ToString();
-
+                    // The CxF sample and reference data leave the substrate out, so it gets no
+                    // links and is not counted: sampleIdx counts the spot measurements of all
+                    // scans, spotIdx the scan's spot standards (restarting at 0 for each scan).
                     if (m.PatchType == PatchTypeType.solid)
                     {
+                        m.CxFSampleObjectIdLink = "C" + (++sampleIdx).ToString();
+                        m.CxFReferenceObjectIdLink = "C" + (++spotIdx).ToString();
                         // An ink is looked up by name. A full tone without a matching ink is added
                         // with no printed ink info.
                         PQXInk ink = inkCollection.Find((PQXInk i) => { return i.Name == spotStd.Name; });
@@ -741,7 +742,6 @@ namespace telraLor
                     }
 
                     measurementList.Add(m);                    
-                    spotIdx ++;
 
                     // The last substrate standard in the list wins if there are several.
                     if (m.PatchType == PatchTypeType.substrate)

@@ -767,5 +767,23 @@ namespace telraLor.Tests
 
             Assert.Equal("M1 I1 100 ;M2 I1 50 M1", string.Join(";", measurements.Select(m => m.Id + " " + string.Join(",", m.PrintedInkInfo.Select(i => i.InkIdLink + " " + i.TintValue + " " + i.PQXSolidInkParentIdLink)))));
         }
+
+        [Fact]
+        public void AnExportedSpotJobsColoursLinkToTheirCxFEntriesPastThePaper()
+        {
+            // The spot job's CxF sample and reference data hold its colours, not the paper: over
+            // two scans the colours' measurements link to the sample entries C1 to C4 and to the
+            // reference entries named as they are; the paper links to none.
+            ColorObject std(string name, ColorObjectType type) => new ColorObject(name, 50, 0, 0, IlluminantType.D50, ObserverType.CIE_1931, MeasurementConditionType.M0) { ObjectType = type };
+            Job job = new Job { IsSpotJob = true, Standards = new[] { std("Paper", ColorObjectType.Substrate), std("Warm Red", ColorObjectType.Standard), std("Blue", ColorObjectType.Standard) } };
+
+            var measurements = PQXUtils.PQXSampleCollectionFromSpotJob(job, new[] { 0, 1 }, PQXUtils.PQXInkCollectionFromSpotJob(job, new string[0]))[0].ColorReport.MeasurementSet.Measurement;
+            var reference = System.Xml.Linq.XDocument.Parse(PQXUtils.CxFReferenceDataFromSpotJob(job).ToXmlString("telraLor")).Descendants().Where(e => e.Name.LocalName == "Object")
+                .ToDictionary(e => e.Attribute("Id").Value, e => e.Attribute("Name").Value);
+
+            Assert.Equal("M1 Paper  ;M2 Warm Red C1 Warm Red;M3 Blue C2 Blue;M4 Paper  ;M5 Warm Red C3 Warm Red;M6 Blue C4 Blue",
+                string.Join(";", measurements.Select(m => m.Id + " " + m.MeasurementName + " " + m.CxFSampleObjectIdLink + " "
+                    + (m.CxFReferenceObjectIdLink == "" ? "" : reference.TryGetValue(m.CxFReferenceObjectIdLink, out string name) ? name : "dangling " + m.CxFReferenceObjectIdLink))));
+        }
     }
 }
