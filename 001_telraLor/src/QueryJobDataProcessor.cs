@@ -1206,7 +1206,7 @@ namespace telraLor
                 double k_CurveResult = 0.0;
                 double r_Result = 0.0;
                 
-                double target_Result = Math.Round(t.findDotGainTarget(tdbPatch.DotPercent), 2);
+                double target_Result = t == null ? 0 : Math.Round(t.findDotGainTarget(tdbPatch.DotPercent), 2);
                 
                 // The curve method (Multi) is chosen by the spot tone setting for spot patches and
                 // by the process setting for others.
@@ -1220,7 +1220,7 @@ namespace telraLor
                         jsp.TVI = k_CurveResult;
 
                         // Deviation is rounded to one decimal, while TVI is rounded to two.
-                        jsp.DeltaTVI = Math.Round(r_Result - target_Result, 1);
+                        jsp.DeltaTVI = t == null ? 0 : Math.Round(r_Result - target_Result, 1);
                     }
                     catch
                     {

@@ -778,6 +778,42 @@ namespace telraLor.Tests
 
             Assert.Equal("0:0:True,0:1:True,1:0:True", string.Join(",", samples.Select(s => s.SetIndex + ":" + s.StandardIndex + ":" + (s.Std_L == s.L))));
         }
+
+        [Fact]
+        public void APressJobsTintWithoutATolerancePutsItsRowsIntoTheQueryData()
+        {
+            // A cyan solid, its 50 % tint and paper, read 50 %, 70 % and 90 %, and no tolerance: each
+            // patch has its rows, the tint its tone value (a TVI of 0, or with the ISO 20654 tone
+            // value -4.84) and, having no target, no deviation.
+            var spec = new ColorSpecification(Zalterix.ColorLibrary.IlluminantType.D50, Zalterix.ColorLibrary.ObserverType.CIE_1931, Zalterix.ColorLibrary.MeasurementConditionType.M0);
+            ColorObject color(string name, ColorObjectType type, double percent, double r)
+            {
+                var c = new ColorObject { Name = name, ObjectType = type };
+                if (type != ColorObjectType.Substrate)
+                    c.AddColorValue(new ColorValue(spec, new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.C, percent)));
+                c.AddColorValue(new ColorValue(spec, new ColorCIELab(55, -37, -50)));
+                if (r > 0)
+                    c.AddColorValue(new ColorValue(spec, new ReflectanceSpectrum(Enumerable.Repeat(r, 31).ToArray())));
+                return c;
+            }
+            ColorObject cyan = color("Cyan", ColorObjectType.Standard, 100, 0), paper = color("Paper", ColorObjectType.Substrate, 0, 0.9);
+            var job = new Job
+            {
+                Name = "Tint without tolerance", JobType = JobType.Basic, Illuminant = Zalterix.ColorLibrary.IlluminantType.D50, Observer = Zalterix.ColorLibrary.ObserverType.CIE_1931, AllowTintsTVI = true,
+                ColorBar = new ColorBar { Name = "CTP", Patches = new[] { new Patch(new ColorObject(cyan)), new Patch(color("50% C", ColorObjectType.ProcessColor, 50, 0)), new Patch(new ColorObject(paper)) } },
+                Standards = new[] { cyan, paper },
+                Tolerances = new Tolerance[0],
+                Scans = new[] { new Scan { Values = new[] { color("Cyan", ColorObjectType.Trial, 100, 0.5), color("50% C", ColorObjectType.Trial, 50, 0.7), color("Paper", ColorObjectType.Substrate, 0, 0.9) } } },
+                ScanCount = 1,
+            };
+
+            var rows = new QueryJobDataProcessor().ProcessJob(job, new ScoreCard[0]);
+            job.ProcessColorToneValue = SpotColorToneValueType.SCTV_ISO_20654;
+            JobScanPatch sctv = new QueryJobDataProcessor().ProcessJob(job, new ScoreCard[0]).Item2.Single(r => r.PatchIndex == 2);
+
+            JobScanPatch tint = rows.Item2.Single(r => r.PatchIndex == 2);
+            Assert.Equal("3 3|0 0|-4.84 0", rows.Item1.Count + " " + rows.Item2.Count + "|" + tint.TVI + " " + tint.DeltaTVI + "|" + sctv.TVI + " " + sctv.DeltaTVI);
+        }
     }
 
     /// <summary>Whether the query builder lies whole within the screen's working area.</summary>
