@@ -1338,10 +1338,10 @@ namespace telraLor
 			if ((patchType == PatchType.DP) && (inkIndex != -1))
 			{
 				double percent = job.ColorBar.Patches[patchIndex].calcDotPercent();
-				// tol is dereferenced without a null check, so a tint patch needs a tolerance
-				// here.
-				double target = tol.findDotGainTarget(percent);
-				double tolerance = tol.findDotGainTolerance(percent);
+				// A tint without a tolerance has no target to be checked against; it keeps its
+				// score, which needs none.
+				double target = tol == null ? 0 : tol.findDotGainTarget(percent);
+				double tolerance = tol == null ? 0 : tol.findDotGainTolerance(percent);
 				double sd = JobUtils.findScanRelDensity(job, scanIndex, inkIndex, null);
 				// The dot area comes from the tint's relative density and the same ink's solid
 				// density in the same scan. It is checked against percent + target plus or minus
@@ -1352,7 +1352,7 @@ namespace telraLor
 				double maxDg = Math.Round(percent + target + tolerance, 2);
 				double minDg = Math.Round(percent + target - tolerance, 2);
 
-				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.ANALYSIS_DOT_GAIN))
+				if (fileFilter.isFilterOptionEnabled(ReportFileFilter.ANALYSIS_DOT_GAIN) && tol != null)
 				{
 					_row["ANALYSIS_Dot_Gain"] = ((area > maxDg) || (area < minDg)) ? analysisNotPassed : analysisPassed;
 				}

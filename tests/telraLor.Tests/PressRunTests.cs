@@ -564,6 +564,26 @@ namespace telraLor.Tests
         }
 
         [Fact]
+        public void TheDetailedCsvOfATintWithoutAToleranceHoldsItsDotGainAndNoDotGainAnalysis()
+        {
+            // A cyan solid and its 50 % tint read 50 % and 70 % against the 90 % paper (a dot gain
+            // of 0), with no tolerance: the tint has no target to be checked against.
+            Func<double, PelvaNix.Ref31> flat = r => new PelvaNix.Ref31(Enumerable.Repeat(r, 31).ToArray());
+            var bar = new PelvaNix.ColorBar { InkNames = new[] { "Cyan" }, Patches = new[] {
+                new PelvaNix.Patch(PelvaNix.PatchType.SD, 6, 6, new[] { 1.0 }, new[] { 0, 160, 220 }), new PelvaNix.Patch(PelvaNix.PatchType.DP, 6, 6, new[] { 0.5 }, new[] { 128, 208, 238 }) { LabelP = "50%" } } };
+            var job = new PelvaNix.Job(new[] { new PelvaNix.Ink(PelvaNix.ToleranceType.C, "Cyan", "", "") }, bar, new PelvaNix.Tolerance[0]) { Name = "Tint without tolerance" };
+            job.Scans = new[] { new PelvaNix.Scan { PaperRef = flat(0.9), Ref31s = new System.Collections.ArrayList { flat(0.5), flat(0.7) } } };
+            string path = Path.Combine(Path.GetTempPath(), "telraLor.Tests-" + Guid.NewGuid().ToString("N") + ".csv");
+            var options = new[] { ReportFileFilter.DETAILED_ANALYSIS, ReportFileFilter.MEASURED_DOT_GAIN, ReportFileFilter.ANALYSIS_DOT_GAIN }.ToDictionary(o => o.ToString(), o => true);
+
+            new ReportFile("telraLor", "1", job).Save(path, options, null);
+
+            string[] lines = File.ReadAllLines(path);
+            File.Delete(path);
+            Assert.Equal("\"1\",\"\",\"1\",\" Cyan\",\"\",\"\"|\"1\",\"\",\"2\",\"50% Cyan\",\"0.00\",\"\"", string.Join("|", lines.Skip(2)));
+        }
+
+        [Fact]
         public void TheAgfaPlateAdjustedFileHoldsTheMeasuredCurve()
         {
             run("Run Agfa TVI", g7: true);
