@@ -474,23 +474,23 @@ namespace Zalterix.Object
            
             // X, Y and Z for 2 degree observer supplemental standard illuminants
             double xIlluminant, yIlluminant, zIlluminant;
-            // D50 white is on a 0..100 scale while the other illuminants are on 0..1. The scale of
-            // the values from Ref31ToXYZ decides which of them gives sensible ratios.
+            // The white is on the 0..100 scale that Ref31ToXYZ returns (white has Y = 100 under
+            // every illuminant).
             switch (inIllum)
             {
                 case Zalterix.ColorLibrary.IlluminantType.A :
                 {
-                 xIlluminant = 1.09850; 
-                 yIlluminant = 1.0;  
-                 zIlluminant = 0.35585;
+                 xIlluminant = 109.850; 
+                 yIlluminant = 100.0;  
+                 zIlluminant = 35.585;
                 }
                 break;
 
                 case Zalterix.ColorLibrary.IlluminantType.C :
                 {
-                 xIlluminant = 0.99072; 
-                 yIlluminant = 1.0; 
-                 zIlluminant = 1.18232;
+                 xIlluminant = 98.074; 
+                 yIlluminant = 100.0; 
+                 zIlluminant = 118.232;
                 }
                 break;
 
@@ -504,41 +504,41 @@ namespace Zalterix.Object
 
                 case Zalterix.ColorLibrary.IlluminantType.D65 :
                 {
-                 xIlluminant = 0.95047; 
-                 yIlluminant = 1.0;  
-                 zIlluminant = 1.08883; 
+                 xIlluminant = 95.047; 
+                 yIlluminant = 100.0;  
+                 zIlluminant = 108.883; 
                 }
                 break;
 
                 case Zalterix.ColorLibrary.IlluminantType.F2 :
                 {
-                 xIlluminant = 0.99186; 
-                 yIlluminant = 1.0; 
-                 zIlluminant = 0.67393;
+                 xIlluminant = 99.186; 
+                 yIlluminant = 100.0; 
+                 zIlluminant = 67.393;
                 }
                 break;
 
                 case Zalterix.ColorLibrary.IlluminantType.F7 :
                 {
-                 xIlluminant = 0.95041; 
-                 yIlluminant = 1.0;  
-                 zIlluminant = 1.08747;
+                 xIlluminant = 95.041; 
+                 yIlluminant = 100.0;  
+                 zIlluminant = 108.747;
                 }
                 break;
 
                 case Zalterix.ColorLibrary.IlluminantType.F11 :
                 {
-                 xIlluminant = 1.00962; 
-                 yIlluminant = 1.0;  
-                 zIlluminant = 0.64350;
+                 xIlluminant = 100.962; 
+                 yIlluminant = 100.0;  
+                 zIlluminant = 64.350;
                 }
                 break;
 
                 case Zalterix.ColorLibrary.IlluminantType.F12 :
                 {
-                 xIlluminant = 0.99535; 
-                 yIlluminant = 1.0;  
-                 zIlluminant = 0.63527;
+                 xIlluminant = 99.535; 
+                 yIlluminant = 100.0;  
+                 zIlluminant = 63.527;
                 }
                 break;
 

@@ -261,6 +261,26 @@ namespace Zalterix.Object.Tests
         }
 
         [Fact]
+        public void AGreyTintsSpotToneValueIsTheSameUnderEachIlluminant()
+        {
+            // Flat readings: paper 90 %, the 50 % tint 5 %, a dark solid 0.5 %. Under any illuminant
+            // X/Xn = Y/Yn = Z/Zn is the reflectance, so ISO 20654 gives 100 (f(0.9) - f(0.05)) /
+            // (f(0.9) - f(0.005)) - 50 = 25.71, the solid below (6/29)^3 on the linear segment.
+            string sctv = string.Join(" ", new[] { Zalterix.ColorLibrary.IlluminantType.D50, Zalterix.ColorLibrary.IlluminantType.D65, Zalterix.ColorLibrary.IlluminantType.A }.Select(illuminant =>
+            {
+                Job job = new Job { Illuminant = illuminant, Observer = Zalterix.ColorLibrary.ObserverType.CIE_1931 };
+                ColorObject reading(double r)
+                {
+                    ColorObject c = new ColorObject();
+                    c.AddColorValue(new ColorValue(job.GetColorSpecification(), new ReflectanceSpectrum(Enumerable.Repeat(r, 31).ToArray())));
+                    return c;
+                }
+                return job.CalcSCTV(reading(0.9), reading(0.005), reading(0.05), 50).ToString("F2", System.Globalization.CultureInfo.InvariantCulture);
+            }));
+            Assert.Equal("25.71 25.71 25.71", sctv);
+        }
+
+        [Fact]
         public void ScanWithAPrependedPaperReadingIsCompleteWhenEveryPatchFollows()
         {
             Job job = new Job { ColorBar = Bar() };
