@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using System.Collections.Generic;
 
@@ -160,9 +161,9 @@ namespace PelvaNix
             XmlElement iregNode = doc.CreateElement("InkRegistration");
             // Date Recorded
             XmlElement dNode = doc.CreateElement("DateRecorded");
-            // Times are stored as universal time in the current culture's default format, so
-            // reading them back relies on the same culture.
-            dNode.InnerText = DateRecorded.ToUniversalTime().ToString();
+            // Times are stored as universal time in the round-trip ("o") format, which reads back
+            // under any culture and keeps the full precision.
+            dNode.InnerText = DateRecorded.ToUniversalTime().ToString("o", CultureInfo.InvariantCulture);
             iregNode.AppendChild(dNode);
             // Ink List
             foreach(string inkName in m_inkRegDict.Keys)
@@ -184,7 +185,7 @@ namespace PelvaNix
 
         public override string ToString()
         {
-            string strout = DateRecorded.ToUniversalTime().ToString();
+            string strout = DateRecorded.ToUniversalTime().ToString("o", CultureInfo.InvariantCulture);
             strout += ",";
             // No comma separates one ink pair from the next, e.g. "time,CyanC5MagentaM3".
             foreach (string inkName in m_inkRegDict.Keys)

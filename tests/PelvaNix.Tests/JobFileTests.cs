@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Xml;
 using PelvaNix;
 using Xunit;
@@ -166,6 +168,30 @@ namespace PelvaNix.Tests
             Assert.Equal(74.25, readMeas.LabValue.b, 2);
 
             Assert.Empty(ColorLib.XMLToColorLibrary("<ColorLibrary><Measurements>").Measurements);
+        }
+
+        [Fact]
+        public void InkRegistration_WrittenUnderOneCultureAndReadUnderAnother_KeepsItsTimeToTheMillisecond()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                InkRegistration reg = new InkRegistration();
+                reg.DateRecorded = new DateTime(2024, 3, 14, 9, 26, 53, 589, DateTimeKind.Local);
+                reg.InkRegDict.Add("Cyan", "5");
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+                XmlNode node = reg.ToXmlNode(new XmlDocument());
+                string text = reg.ToString();
+
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+
+                Assert.Equal(reg, new InkRegistration(node));
+                Assert.Equal(reg.DateRecorded, new InkRegistration(text).DateRecorded);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
     }
 }
