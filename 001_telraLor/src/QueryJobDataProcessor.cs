@@ -1136,13 +1136,14 @@ namespace telraLor
                     }
 
                     // Each delta is an absolute difference, since sqrt of a square is |x|. The hue
-                    // delta is an angle difference in degrees and is not wrapped: 350 against 10
-                    // gives 340.
+                    // delta is the smaller angle between the hues in degrees: 350 against 10 gives
+                    // 20.
                     double? deltaL = Math.Sqrt(Math.Pow(((double)maingrid_a - (double)maingrid_b), 2.0));
                     double? deltaa = Math.Sqrt(Math.Pow(((double)maingrid_c) - ((double)maingrid_d), 2.0));
                     double? deltab = Math.Sqrt(Math.Pow(((double)maingrid_e) - ((double)maingrid_f), 2.0));
                     double? deltaC = Math.Sqrt(Math.Pow(((double)maingrid_g - (double)maingrid_h), 2.0));
                     double? deltaH = Math.Sqrt(Math.Pow(((double)maingrid_i - (double)maingrid_j), 2.0));
+                    if (deltaH > 180.0) deltaH = 360.0 - deltaH;
 
                     jsp.C = (double?)maingrid_h;
                     jsp.H = (double?)maingrid_j;

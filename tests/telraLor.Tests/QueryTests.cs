@@ -814,6 +814,43 @@ namespace telraLor.Tests
             JobScanPatch tint = rows.Item2.Single(r => r.PatchIndex == 2);
             Assert.Equal("3 3|0 0|-4.84 0", rows.Item1.Count + " " + rows.Item2.Count + "|" + tint.TVI + " " + tint.DeltaTVI + "|" + sctv.TVI + " " + sctv.DeltaTVI);
         }
+
+        [Fact]
+        public void ASolidsHueDifferenceAcrossZeroDegreesIsTheSmallerAngle()
+        {
+            // A red read from a spectrum high at both ends (a hue between 0 and 90 degrees), its target the
+            // same red mirrored below zero degrees: the hue difference is twice the read hue.
+            var spec = new ColorSpecification(Zalterix.ColorLibrary.IlluminantType.D50, Zalterix.ColorLibrary.ObserverType.CIE_1931, Zalterix.ColorLibrary.MeasurementConditionType.M0);
+            double[] red = Enumerable.Range(0, 31).Select(i => i < 3 ? 0.3 : i < 18 ? 0.05 : 0.8).ToArray();
+            Zalterix.ColorLibrary.Lab read = PelvaNix.ColorLib.Ref31ToLab(red, Zalterix.ColorLibrary.IlluminantType.D50, Zalterix.ColorLibrary.ObserverType.CIE_1931);
+            ColorObject color(string name, ColorObjectType type, double l, double a, double b, double[] r)
+            {
+                var c = new ColorObject { Name = name, ObjectType = type };
+                if (type != ColorObjectType.Substrate)
+                    c.AddColorValue(new ColorValue(spec, new ColorCMYKPlusN(ColorCMYKPlusN.ColorType.M, 100)));
+                c.AddColorValue(new ColorValue(spec, new ColorCIELab(l, a, b)));
+                if (r != null)
+                    c.AddColorValue(new ColorValue(spec, new ReflectanceSpectrum(r)));
+                return c;
+            }
+            double[] white = Enumerable.Repeat(0.9, 31).ToArray();
+            ColorObject target = color("Magenta", ColorObjectType.Standard, read.L, read.a, -read.b, null), paper = color("Paper", ColorObjectType.Substrate, 95, 0, 0, white);
+            var job = new Job
+            {
+                Name = "Hue across zero", JobType = JobType.Basic, Illuminant = Zalterix.ColorLibrary.IlluminantType.D50, Observer = Zalterix.ColorLibrary.ObserverType.CIE_1931,
+                ColorBar = new ColorBar { Name = "CTP", Patches = new[] { new Patch(new ColorObject(target)), new Patch(new ColorObject(paper)) } },
+                Standards = new[] { target, paper },
+                Tolerances = new[] { new Tolerance(ColorCMYKPlusN.ColorType.M, "Magenta", 5, Zalterix.ColorLibrary.DeltaEFormulaType.CIE1976) },
+                Scans = new[] { new Scan { Values = new[] { color("Magenta", ColorObjectType.Trial, 0, 0, 0, red), color("Paper", ColorObjectType.Substrate, 95, 0, 0, white) } } },
+                ScanCount = 1,
+            };
+
+            JobScanPatch solid = new QueryJobDataProcessor().ProcessJob(job, new ScoreCard[0]).Item2.Single(r => r.PatchIndex == 1);
+
+            double hue = 180 / Math.PI * Math.Atan2(read.b, read.a);
+            Assert.InRange(hue, 1, 89);
+            Assert.Equal(2 * hue, solid.DeltaH.Value, 0);
+        }
     }
 
     /// <summary>Whether the query builder lies whole within the screen's working area.</summary>
