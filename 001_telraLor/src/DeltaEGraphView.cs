@@ -706,7 +706,8 @@ namespace telraLor
         private double calcMaxTgtDeltaE(GraphData[] graphData)
         {
             double maxTgtDeltaE = 0;
-            for (int i = 0; i < graphData.Length; i++)
+            // A side without data (null) has no tolerances, as after a split load with no scan.
+            for (int i = 0; graphData != null && i < graphData.Length; i++)
                 maxTgtDeltaE = Math.Max(maxTgtDeltaE, graphData[i].tgtDeltaE);
             return maxTgtDeltaE;
         }
