@@ -150,8 +150,8 @@ namespace telraLor
             }
             else
             {
-                // UpdateJob reports failure by returning a job whose Id is -1.
-                bool ok = ChromaDatabase.GlobalChromaDatabase.UpdateJob(job, false, job.IsTemplate).Id != -1;
+                // UpdateJob reports failure by returning null.
+                bool ok = ChromaDatabase.GlobalChromaDatabase.UpdateJob(job, false, job.IsTemplate) != null;
                 ChromaDatabase.GlobalChromaDatabase.SetJobLocked(job.Id, false);
                 Cursor = Cursors.Default;
                 if (ok)
@@ -1074,15 +1074,18 @@ namespace telraLor
 
                 if ((newTemplate).Id == -1)
                 {
-                    ChromaDatabase.GlobalChromaDatabase.AddJob(newTemplate, true, -1);
+                    newTemplate = ChromaDatabase.GlobalChromaDatabase.AddJob(newTemplate, true, -1);
                 }
                 else
                 {
                     newTemplate.ResetScanSubmitDates = true;
-                    ChromaDatabase.GlobalChromaDatabase.UpdateJob(newTemplate, modified, true);
+                    newTemplate = ChromaDatabase.GlobalChromaDatabase.UpdateJob(newTemplate, modified, true);
                 }
             }
             Cursor = Cursors.Default;
+            // AddJob and UpdateJob return null on failure, and LastError then holds the message.
+            if (newTemplate == null)
+                MessageBox.Show(ChromaDatabase.GlobalChromaDatabase.LastError);
         }
 
         private void newToolStripMenuItem_Click(object sender, EventArgs e)

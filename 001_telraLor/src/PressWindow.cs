@@ -755,9 +755,12 @@ namespace telraLor
             // Make sure we don't have duplicate numbers
             newTemplate = Job.CeatePantoneLiveFriendlyJob(newTemplate, true);
 
-            ChromaDatabase.GlobalChromaDatabase.AddJob(newTemplate, true, -1);
+            newTemplate = ChromaDatabase.GlobalChromaDatabase.AddJob(newTemplate, true, -1);
             ChromaDatabase.GlobalChromaDatabase.AddUserInteraction(UserInteraction.Types.PRESS_SAVE_JOB);
             this.Cursor = Cursors.Default;
+            // AddJob returns null on failure, and LastError then holds the message.
+            if (newTemplate == null)
+                showMessageBox(ChromaDatabase.GlobalChromaDatabase.LastError);
         }
 
         private void colorsButton_Click(object sender, EventArgs e)

@@ -613,6 +613,42 @@ namespace telraLor.Tests
         }
 
         /// <summary>
+        /// Converts the stored job to a template from the Match list, its save dialog answered OK
+        /// with the first group ticked while the database's address is a closed port: "templates
+        /// under the name|message boxes".
+        /// </summary>
+        public string ConvertToATemplateThatCannotBeSaved(string name, int closedPort)
+        {
+            ClearMessageBoxes();
+            OnUi(() => StoredJob(name));
+            Form match = OpenModule("Match");
+            ChromaQA qa = OnUi(() => Db.GetChromaQA());
+            string location = qa.Location;
+            try
+            {
+                OnUi(() =>
+                {
+                    SelectRow(match, name);
+                    StandardsSide.Answer(() => Field<ToolStripMenuItem>(match, "convertJobToTemplateToolStripMenuItem").PerformClick(), ("SaveJobIDDlg", f =>
+                    {
+                        Field<CheckedListBox>(f, "groupsListBox").SetItemChecked(0, true);
+                        qa.Location = "http://127.0.0.1:" + closedPort + "/";
+                        Field<Button>(f, "okButton").PerformClick();
+                    }));
+                });
+            }
+            finally
+            {
+                qa.Location = location;
+            }
+            return OnUi(() =>
+            {
+                HomeWin.GotoHome(match);
+                return Db.SelectAllJobIdNameList().Rows.Cast<System.Data.DataRow>().Count(r => (string)r["Name"] == name) + "|" + MessageBoxes;
+            });
+        }
+
+        /// <summary>
         /// Runs the stored job from the Match list while the instrument's settings differ from the
         /// job's; its question to change them is closed, so the run window is not loaded: "whether
         /// the job is locked|message boxes".
@@ -810,6 +846,16 @@ namespace telraLor.Tests
                 _p.Call<SpectroDensSide>("Unplugged");
                 service.Stop();
             }
+        }
+
+        [Fact]
+        public void AConversionToATemplateThatCannotBeSavedSaysSo()
+        {
+            // The job alone keeps its name; the save's error is shown, then the list's (the address
+            // is still closed when the list is read again).
+            string shown = _p.Call<MatchSide>("ConvertToATemplateThatCannotBeSaved", "Match unsaved template", StartSide.ClosedPort());
+            Assert.StartsWith("1|", shown);
+            Assert.Equal(2, shown.Split(new[] { "There was a problem accessing the database" }, StringSplitOptions.None).Length - 1);
         }
 
         [Fact]

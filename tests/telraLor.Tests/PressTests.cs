@@ -68,6 +68,43 @@ namespace telraLor.Tests
         }
 
         /// <summary>
+        /// Converts the stored job to a template from the Press list, its save dialog answered OK
+        /// (its bar has no groups to offer) while the database's address is a closed port:
+        /// "templates under the name|message boxes".
+        /// </summary>
+        public string ConvertToATemplateThatCannotBeSaved(string name, int closedPort)
+        {
+            ClearMessageBoxes();
+            OnUi(() => StoredJob(name, false));
+            Form press = OpenModule("Press");
+            ChromaQA qa = OnUi(() => ChromaDatabase.GlobalChromaDatabase.GetChromaQA());
+            string location = qa.Location;
+            try
+            {
+                OnUi(() =>
+                {
+                    var grid = Field<JobListGrid>(press, "jobListGrid1").jobGridView;
+                    grid.ClearSelection();
+                    grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[1].Value == name).Selected = true;
+                    StandardsSide.Answer(() => Field<ToolStripMenuItem>(press, "convertToolStripMenuItem").PerformClick(), ("SaveJobIDDlg", f =>
+                    {
+                        qa.Location = "http://127.0.0.1:" + closedPort + "/";
+                        Field<Button>(f, "okButton").PerformClick();
+                    }));
+                });
+            }
+            finally
+            {
+                qa.Location = location;
+            }
+            return OnUi(() =>
+            {
+                HomeWin.GotoHome(press);
+                return ChromaDatabase.GlobalChromaDatabase.SelectAllJobIdNameList().Rows.Cast<System.Data.DataRow>().Count(r => (string)r["Name"] == name) + "|" + MessageBoxes;
+            });
+        }
+
+        /// <summary>
         /// Stores the job, runs it from the Press list, opens the Measure tab and measures the
         /// paper and the four patches through the OmniSim listener on port, then saves the run:
         /// "list row|run window visible|solids table rows|message boxes|scans stored".
@@ -362,6 +399,20 @@ namespace telraLor.Tests
         });
 
         /// <summary>
+        /// The Solids ΔE view of a vision job shown split before its first scan, then its preview
+        /// box ticked and cleared: the view's side, once both redraws are done.
+        /// </summary>
+        public string DeltaEPreviewToggledAfterASplitWithoutScans() => OnUi(() =>
+        {
+            var view = new DeltaEGraphView();
+            view.LoadData(UnstoredJob(JobType.SpectroEdge, false, "Cyan", "Magenta", "Yellow", "Black"), -1, PressSideType.Split);
+            CheckBox preview = Field<CheckBox>(view, "previewCheckBox");
+            preview.Checked = !preview.Checked;
+            preview.Checked = !preview.Checked;
+            return Field<PressSideType>(view, "m_pressSide").ToString();
+        });
+
+        /// <summary>
         /// Shows the Solids tab at its ΔD Trend: "graphs reaching into the view's width/graphs|the view scrolls sideways".
         /// </summary>
         public string DeltaDTrend() => OnUi(() =>
@@ -418,6 +469,15 @@ namespace telraLor.Tests
             string run = _p.Call<PressSide>("RunPressJob", "Press run", StartSide.ClosedPort());
             Assert.Equal("Press run,SpectroDens,Job,4,0,|True|100% C 76.07 0.00 0.00 65.57 0.30;100% M 69.47 0.00 0.00 78.12 0.40;"
                 + "100% Y 61.65 0.00 0.00 97.02 0.52;100% K 26.73 0.00 0.00 10.73 1.30||1", run);
+        }
+
+        [Fact]
+        public void AConversionToATemplateThatCannotBeSavedSaysSo()
+        {
+            // As in Match: the save's error, then the list's (the address is still closed).
+            string shown = _p.Call<PressSide>("ConvertToATemplateThatCannotBeSaved", "Press unsaved template", StartSide.ClosedPort());
+            Assert.StartsWith("1|", shown);
+            Assert.Equal(2, shown.Split(new[] { "There was a problem accessing the database" }, StringSplitOptions.None).Length - 1);
         }
 
         [Fact]
@@ -541,6 +601,12 @@ namespace telraLor.Tests
         public void TheSolidsDeltaEViewTakesASideChosenAfterASplitWithoutScans()
         {
             Assert.Equal("Gear", _p.Call<PressSide>("DeltaESideChosenAfterASplitWithoutScans"));
+        }
+
+        [Fact]
+        public void TheSolidsDeltaEPreviewTogglesAfterASplitWithoutScans()
+        {
+            Assert.Equal("Split", _p.Call<PressSide>("DeltaEPreviewToggledAfterASplitWithoutScans"));
         }
 
         [Fact]
