@@ -613,25 +613,24 @@ namespace telraLor.Tests
         }
 
         /// <summary>
-        /// Converts the stored job to a template from the Match list, its save dialog answered OK
-        /// with the first group ticked while the database's address is a closed port: "templates
-        /// under the name|message boxes".
+        /// Converts the stored job named name to a template from window's list through its menu
+        /// item, the save dialog answered OK (its first group ticked, where it offers groups)
+        /// while the database's address is a closed port: how many jobs then bear the name.
         /// </summary>
-        public string ConvertToATemplateThatCannotBeSaved(string name, int closedPort)
+        internal static int ConvertWithTheDatabaseClosed(Form window, string menuItem, string name, int closedPort)
         {
-            ClearMessageBoxes();
-            OnUi(() => StoredJob(name));
-            Form match = OpenModule("Match");
             ChromaQA qa = OnUi(() => Db.GetChromaQA());
             string location = qa.Location;
             try
             {
                 OnUi(() =>
                 {
-                    SelectRow(match, name);
-                    StandardsSide.Answer(() => Field<ToolStripMenuItem>(match, "convertJobToTemplateToolStripMenuItem").PerformClick(), ("SaveJobIDDlg", f =>
+                    SelectRow(window, name);
+                    StandardsSide.Answer(() => Field<ToolStripMenuItem>(window, menuItem).PerformClick(), ("SaveJobIDDlg", f =>
                     {
-                        Field<CheckedListBox>(f, "groupsListBox").SetItemChecked(0, true);
+                        CheckedListBox groups = Field<CheckedListBox>(f, "groupsListBox");
+                        if (groups.Items.Count > 0)
+                            groups.SetItemChecked(0, true);
                         qa.Location = "http://127.0.0.1:" + closedPort + "/";
                         Field<Button>(f, "okButton").PerformClick();
                     }));
@@ -643,9 +642,20 @@ namespace telraLor.Tests
             }
             return OnUi(() =>
             {
-                HomeWin.GotoHome(match);
-                return Db.SelectAllJobIdNameList().Rows.Cast<System.Data.DataRow>().Count(r => (string)r["Name"] == name) + "|" + MessageBoxes;
+                HomeWin.GotoHome(window);
+                return Db.SelectAllJobIdNameList().Rows.Cast<System.Data.DataRow>().Count(r => (string)r["Name"] == name);
             });
+        }
+
+        /// <summary>
+        /// The stored job converted to a template from the Match list while the database cannot
+        /// be reached (ConvertWithTheDatabaseClosed): "templates under the name|message boxes".
+        /// </summary>
+        public string ConvertToATemplateThatCannotBeSaved(string name, int closedPort)
+        {
+            ClearMessageBoxes();
+            OnUi(() => StoredJob(name));
+            return ConvertWithTheDatabaseClosed(OpenModule("Match"), "convertJobToTemplateToolStripMenuItem", name, closedPort) + "|" + MessageBoxes;
         }
 
         /// <summary>

@@ -68,40 +68,15 @@ namespace telraLor.Tests
         }
 
         /// <summary>
-        /// Converts the stored job to a template from the Press list, its save dialog answered OK
-        /// (its bar has no groups to offer) while the database's address is a closed port:
-        /// "templates under the name|message boxes".
+        /// The stored job converted to a template from the Press list while the database cannot
+        /// be reached (MatchSide.ConvertWithTheDatabaseClosed): "templates under the name|message
+        /// boxes".
         /// </summary>
         public string ConvertToATemplateThatCannotBeSaved(string name, int closedPort)
         {
             ClearMessageBoxes();
             OnUi(() => StoredJob(name, false));
-            Form press = OpenModule("Press");
-            ChromaQA qa = OnUi(() => ChromaDatabase.GlobalChromaDatabase.GetChromaQA());
-            string location = qa.Location;
-            try
-            {
-                OnUi(() =>
-                {
-                    var grid = Field<JobListGrid>(press, "jobListGrid1").jobGridView;
-                    grid.ClearSelection();
-                    grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[1].Value == name).Selected = true;
-                    StandardsSide.Answer(() => Field<ToolStripMenuItem>(press, "convertToolStripMenuItem").PerformClick(), ("SaveJobIDDlg", f =>
-                    {
-                        qa.Location = "http://127.0.0.1:" + closedPort + "/";
-                        Field<Button>(f, "okButton").PerformClick();
-                    }));
-                });
-            }
-            finally
-            {
-                qa.Location = location;
-            }
-            return OnUi(() =>
-            {
-                HomeWin.GotoHome(press);
-                return ChromaDatabase.GlobalChromaDatabase.SelectAllJobIdNameList().Rows.Cast<System.Data.DataRow>().Count(r => (string)r["Name"] == name) + "|" + MessageBoxes;
-            });
+            return MatchSide.ConvertWithTheDatabaseClosed(OpenModule("Press"), "convertToolStripMenuItem", name, closedPort) + "|" + MessageBoxes;
         }
 
         /// <summary>

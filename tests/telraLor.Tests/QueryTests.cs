@@ -818,8 +818,9 @@ namespace telraLor.Tests
         [Fact]
         public void ASolidsHueDifferenceAcrossZeroDegreesIsTheSmallerAngle()
         {
-            // A red read from a spectrum high at both ends (a hue between 0 and 90 degrees), its target the
-            // same red mirrored below zero degrees: the hue difference is twice the read hue.
+            // A red read from a spectrum high at both ends (a hue between 0 and 90 degrees), its
+            // target the same red mirrored below zero degrees: the hue difference is twice the read
+            // hue.
             var spec = new ColorSpecification(Zalterix.ColorLibrary.IlluminantType.D50, Zalterix.ColorLibrary.ObserverType.CIE_1931, Zalterix.ColorLibrary.MeasurementConditionType.M0);
             double[] red = Enumerable.Range(0, 31).Select(i => i < 3 ? 0.3 : i < 18 ? 0.05 : 0.8).ToArray();
             Zalterix.ColorLibrary.Lab read = PelvaNix.ColorLib.Ref31ToLab(red, Zalterix.ColorLibrary.IlluminantType.D50, Zalterix.ColorLibrary.ObserverType.CIE_1931);
